@@ -1,0 +1,21 @@
+using BattleTech.Designed;
+using BattleTech.Serialization;
+using System;
+
+
+
+namespace BattleTech.Framework
+{
+
+    /// <summary>
+    /// Keep this contract name fixed so saved objective references resolve.
+    /// </summary>
+    [Serializable]
+    [SerializableContract("EscortXUnitsObjectiveRef")]
+    public class EscortXUnitsObjectiveRef : EncounterObjectRef<EscortXUnitsObjective>
+    {
+        public EscortXUnitsObjectiveRef()
+        {
+        }
+    }
+}

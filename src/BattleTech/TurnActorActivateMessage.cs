@@ -1,0 +1,81 @@
+using BattleTech;
+using ZENVORIA.Util;
+
+namespace BattleTech {
+
+/// <summary>
+/// A turn actor is activated in a given round and phase. The layout is the base fields, then Round,
+/// then Phase.
+/// </summary>
+public class TurnActorActivateMessage : TurnActorMessage {
+    
+	public override MessageCenterMessageType MessageType {
+		get {
+			return MessageCenterMessageType.OnTurnActorActivate;
+		}
+	}
+
+    public int Round { get; private set; }
+    public int Phase { get; private set; }
+
+    /// <summary>
+    /// Argument order is round, phase, GUID. The two ints are stored unchecked.
+    /// </summary>
+    public TurnActorActivateMessage(int round, int phase, string TurnActorGUID) : base(TurnActorGUID) {
+        this.Round = round;
+        this.Phase = phase;
+    }
+
+    /// <summary>
+    /// Two ints are added, matching Save.
+    /// </summary>
+    public override int Size()
+    {
+        int size = base.Size();
+        size += ZENVORIA.Util.Serialization.STORAGE_SPACE_INT;
+        size += ZENVORIA.Util.Serialization.STORAGE_SPACE_INT;
+        return size;
+    }
+
+    public override bool ShouldSave()
+    {
+        return base.ShouldSave();
+    }
+
+    /// <summary>
+    /// Round is written before Phase. Load reads them in the same order.
+    /// </summary>
+    public override void Save(SerializationStream stream)
+    {
+        base.Save(stream);
+        stream.PutInt(this.Round);
+        stream.PutInt(this.Phase);
+    }
+
+    public override void Load(SerializationStream stream)
+    {
+        base.Load(stream);
+        this.Round = stream.GetInt();
+        this.Phase = stream.GetInt();
+    }
+
+    public override void LoadComplete()
+    {
+        base.LoadComplete();
+    }
+
+    public override string ToJSON() {
+        return JSONSerializationUtility.ToJSON(this);
+    }
+
+    public override void FromJSON(string json) {
+        JSONSerializationUtility.FromJSON(this, json);
+    }
+
+    public override string GenerateJSONTemplate() {
+        // -1 values are template fillers only.
+        return JSONSerializationUtility.ToJSON<TurnActorActivateMessage>(new TurnActorActivateMessage(-1, -1, string.Empty));
+    }
+}
+
+}

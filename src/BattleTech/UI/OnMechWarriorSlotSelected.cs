@@ -1,0 +1,7 @@
+namespace BattleTech.UI
+{
+	/// <summary>
+	/// Takes a LanceMechWarriorSlot, not a LanceMechSlot.
+	/// </summary>
+	public delegate void OnMechWarriorSlotSelected(LanceMechWarriorSlot slot);
+}

@@ -1,0 +1,59 @@
+using ZENVORIA.UI;
+using SVGImporter;
+using System;
+using System.Collections.Generic;
+using UnityEngine;
+
+namespace BattleTech.UI
+{
+    public class SGDifficultyIndicatorWidget : MonoBehaviour
+    {
+        [SerializeField]
+        private List<UIColorRefTracker> pips;
+        [SerializeField]
+        private UIColor defaultColor;
+        [SerializeField]
+        private UIColor activeColor;
+
+        public int Difficulty { get; private set; }
+
+        public void SetDifficulty(int difficulty)
+        {
+            this.Difficulty = difficulty;
+            this.Reset();
+            // Each pip stands for two steps. For example, difficulty 5 gives 2.5: two full pips,
+            // then one pip filled to 0.5. Difficulty must not exceed twice the pip count.
+            float num1 = (float)((double)difficulty / 2.0);
+            int index1 = 0;
+            for (; index1 < Mathf.FloorToInt(num1); ++index1)
+            {
+                UIColorRefTracker pip = this.pips[index1];
+                SVGImage component = pip.GetComponent<SVGImage>();
+                component.fillAmount = 1f;
+                pip.SetUIColor(this.activeColor);
+            }
+            // With an even difficulty no fraction is left, so no partial pip is drawn.
+            if ((double)index1 >= (double)num1)
+                return;
+            UIColorRefTracker pip1 = this.pips[index1];
+            SVGImage component1 = pip1.GetComponent<SVGImage>();
+            pip1.SetUIColor(this.activeColor);
+            component1.fillAmount = num1 - (float)index1;
+        }
+
+        public void Reset()
+        {
+            // With no default colour set, pips keep their previous colour and fill.
+            if (this.defaultColor == UIColor.None)
+                return;
+            foreach (UIColorRefTracker pip in this.pips)
+            {
+                pip.SetUIColor(this.defaultColor);
+                SVGImage component = pip.GetComponent<SVGImage>();
+                // Fill is cleared only on pips that carry an SVGImage.
+                if ((UnityEngine.Object)component != (UnityEngine.Object)null)
+                    component.fillAmount = 0.0f;
+            }
+        }
+    }
+}

@@ -1,0 +1,20 @@
+using Localize;
+using UnityEngine;
+using UnityEngine.Events;
+using UnityEngine.UI;
+using ZENVORIA;
+
+namespace BattleTech.UI
+{
+	[UIModule.PrefabNameAttr("uixPrfPanl_BASE_tutorialSlides_2")]
+	public class Story2TutorialPopup2 : SimpleMultiSlideTutorialPopup
+	{
+		/// <summary>
+		/// Escape is swallowed without acting while these slides are shown.
+		/// </summary>
+		public override bool HandleEscapeKeypress()
+		{
+			return true;
+		}
+	}
+}

@@ -1,0 +1,17 @@
+using BattleTech.Common.Models;
+using BattleTech.Network;
+using BattleTech.UI;
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+
+namespace BattleTech.UI;
+
+public class TimerComparer : IComparer<EnhancedNetworkGameInfo>
+{
+    public int Compare(EnhancedNetworkGameInfo x, EnhancedNetworkGameInfo y)
+    {
+        // Shorter PhaseTimeLimit values sort first, giving the turn timer order.
+        return ((NetworkGameSettings)x).PhaseTimeLimit.CompareTo(((NetworkGameSettings)y).PhaseTimeLimit);
+    }
+}

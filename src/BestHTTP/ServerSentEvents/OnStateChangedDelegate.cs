@@ -1,0 +1,7 @@
+namespace BestHTTP.ServerSentEvents
+{
+	/// <summary>
+	/// Passes both the old and the new States value.
+	/// </summary>
+	public delegate void OnStateChangedDelegate(EventSource eventSource, States oldState, States newState);
+}

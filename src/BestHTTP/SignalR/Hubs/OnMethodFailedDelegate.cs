@@ -1,0 +1,9 @@
+using BestHTTP.SignalR.Messages;
+
+namespace BestHTTP.SignalR.Hubs
+{
+	/// <summary>
+	/// Pairs the original ClientMessage with its FailureMessage.
+	/// </summary>
+	public delegate void OnMethodFailedDelegate(Hub hub, ClientMessage originalMessage, FailureMessage error);
+}

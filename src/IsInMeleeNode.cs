@@ -1,0 +1,17 @@
+using BattleTech;
+
+class IsInMeleeNode : LeafBehaviorNode
+{
+    public IsInMeleeNode(string name, BehaviorTree tree, AbstractActor unit) : base(name, tree, unit)
+    {
+
+    }
+
+    /// <summary>
+    /// Always fails, whatever the unit's state.
+    /// </summary>
+    protected override BehaviorTreeResults Tick()
+    {
+        return new BehaviorTreeResults(BehaviorNodeState.Failure);
+    }
+}

@@ -1,0 +1,17 @@
+using System.Collections;
+using UnityEngine;
+
+public static class MonoBehaviourExt
+{
+    /// <summary>
+    /// The wrapper captures the first yielded T or any exception; Unity runs it on obj.
+    /// </summary>
+    public static Coroutine<T> StartCoroutine<T>(this MonoBehaviour obj, IEnumerator coroutine)
+    {
+        var coroutine2 = new Coroutine<T>();
+
+        coroutine2.coroutine = obj.StartCoroutine(coroutine2.InternalRoutine(coroutine));
+        
+        return coroutine2;
+    }
+}

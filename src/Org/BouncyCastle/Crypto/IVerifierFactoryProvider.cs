@@ -1,0 +1,12 @@
+using Org.BouncyCastle.Crypto.Operators;
+
+namespace Org.BouncyCastle.Crypto
+{
+    public interface IVerifierFactoryProvider
+    {
+        /// <summary>
+        /// Picks a verifier factory from the given algorithm details.
+        /// </summary>
+        IVerifierFactory CreateVerifierFactory(object algorithmDetails);
+    }
+}

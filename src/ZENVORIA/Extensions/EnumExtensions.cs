@@ -1,0 +1,17 @@
+using System;
+
+namespace ZENVORIA.Extensions
+{
+	public static class EnumExtensions
+	{
+		/// <summary>
+		/// A zero flag always matches. Negative underlying values make Convert.ToUInt64 throw.
+		/// </summary>
+		public static bool HasFlag(this Enum keys, Enum flag)
+		{
+			ulong num = Convert.ToUInt64(keys);
+			ulong num2 = Convert.ToUInt64(flag);
+			return (num & num2) == num2;
+		}
+	}
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+namespace ZENVORIA.Nav
+{
+	public class Connection<TNode> {
+		public TNode node;
+		public float cost;
+	}
+}
