@@ -1,5 +1,4 @@
 using UnityEngine;
-using Pathfinding;
 using System;
 
 // Register this gameObject to the facility parents list

@@ -1,7 +1,6 @@
 using BattleTech.Save.SaveGameStructure;
 using BattleTech.Serialization;
 using UnityEngine;
-using BTSenses;
 using ProtoBuf;
 using BattleTech;
 

@@ -1725,7 +1725,7 @@ namespace BattleTech
 			List<string> sortedCommands = new List<string>();
 			StringBuilder sb = new StringBuilder();
 
-			IBindings bindings = scriptEngine.GetBindings();
+			IBindings bindings = scriptEngine.GetBindings(ScriptContext.GLOBAL_SCOPE);
 
 
 			bool validMatch = false;
@@ -1803,7 +1803,7 @@ namespace BattleTech
 			// Check against binding names in LOWER CASE, so make this lower case also
 			attributeName = attributeName.ToLower();
 
-			IBindings bindings = scriptEngine.GetBindings();
+			IBindings bindings = scriptEngine.GetBindings(ScriptContext.GLOBAL_SCOPE);
 
 			Binding binding = null;
 			// The lookup uses the trimmed, lower-cased name, so "LoadSettings" finds the

@@ -1,6 +1,5 @@
 using BattleTech.Rendering;
 using BattleTech.UI;
-using BattleTech.Utils;
 using Harmony;
 using ZENVORIA;
 using ZENVORIA.Collections;

@@ -1,6 +1,5 @@
 using Localize;
 using BattleTech;
-using BattleTech.EncounterMessageCenter;
 using ZENVORIA.Util;
 using Newtonsoft.Json;
 

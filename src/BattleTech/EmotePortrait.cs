@@ -3,7 +3,7 @@ using ZENVORIA.Util;
 using System;
 using System.IO;
 using UnityEngine;
-using Utilities;
+using static Utilities;
 
 namespace BattleTech
 {

@@ -188,7 +188,7 @@ namespace BattleTech
             S3Manager = new S3Manager();
             // Read from the UnityGameInstance singleton, so that singleton must already exist when
             // a GameInstance is built.
-            ServicesServerPool serverPool = LazySingletonBehavior<UnityGameInstance>.Instance.ServicesManager.ServerPool;
+            ServicesServerPool serverPool = ZENVORIA.LazySingletonBehavior<UnityGameInstance>.Instance.ServicesManager.ServerPool;
 
             ProfileManager = new ProfileManager(MessageCenter, this);
             NetworkGameInstance = new NetworkGameInstance(this, serverPool, MessageCenter);

@@ -3,7 +3,6 @@ using System;
 using System.Collections.Generic;
 using UnityEngine;
 using BattleTech.Network.Client;
-using BattleTech.Logging;
 using fastJSON;
 
 namespace BattleTech

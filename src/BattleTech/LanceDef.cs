@@ -6,7 +6,7 @@ using ZENVORIA.Util;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using UnityEngine;
-using Utilities;
+using static Utilities;
 
 namespace BattleTech
 {

@@ -869,7 +869,7 @@ namespace BattleTech
 
             // Fog of war is refreshed after the teleport so the viewers use the units' new
             // positions.
-            LazySingletonBehavior<FogOfWarView>.Instance.FowSystem.UpdateAllViewers();
+            ZENVORIA.LazySingletonBehavior<FogOfWarView>.Instance.FowSystem.UpdateAllViewers();
         }
 
         /// <summary>

@@ -1,5 +1,4 @@
 using BattleTech;
-using BattleTech.EncounterMessageCenter;
 using ZENVORIA.Logging;
 using ZENVORIA.Util;
 using Newtonsoft.Json;

@@ -12,7 +12,6 @@ using BattleTech.Common;
 using fastJSON;
 using fastJSON.Reflection;
 using ZENVORIA;
-using ZENVORIA.Time;
 using ZENVORIA.Util;
 
 

@@ -17,7 +17,6 @@ using ZENVORIA.Scripting;
 using ZENVORIA.Scripting.Attributes;
 using ZENVORIA.Util;
 using isogame;
-using ShadowrunDTO.Settings;
 using StarSystemGen;
 using UnityEngine;
 

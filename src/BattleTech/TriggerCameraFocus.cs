@@ -1,6 +1,5 @@
 using ZENVORIA.Util;
 using BattleTech;
-using BattleTech.EncounterMessageCenter;
 using Newtonsoft.Json;
 
 namespace BattleTech

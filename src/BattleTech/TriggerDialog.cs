@@ -1,9 +1,7 @@
 using BattleTech.Designed;
-using CommandTerminal;
 using ZENVORIA;
 using ZENVORIA.Collections;
 using ZENVORIA.Logging;
-using ZENVORIA.Navigation;
 using ZENVORIA.Util;
 using UnityEngine;
 

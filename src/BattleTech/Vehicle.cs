@@ -5,6 +5,7 @@ using UnityEngine;
 using BattleTech.Rendering;
 using Localize;
 using BattleTech.Framework;
+using BattleTech.Serialization;
 using ZENVORIA.Logging;
 
 namespace BattleTech

@@ -6,7 +6,7 @@ using System.Runtime.CompilerServices;
 using UnityEngine;
 using UnityEngine.UI;
 using Event = BattleTech.BinkMedia.MediaPlayerEvent.EventType;
-using BattleTech.Localize;
+using Localize;
 using BattleTech.Save;
 using BinkPlugin;
 

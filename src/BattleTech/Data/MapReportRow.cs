@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using UnityEngine;
 using BattleTech.Content;
-using Utilities;
+using static Utilities;
 
 namespace BattleTech.Data
 {

@@ -1,5 +1,4 @@
 using System;
-using ShadowrunSerializer;
 using Random = UnityEngine.Random;
 
 namespace BattleTech.Data

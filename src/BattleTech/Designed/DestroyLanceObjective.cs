@@ -10,7 +10,6 @@ using System;
 using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
-using FernUtils.Localization.Serialization;
 using TMPro;
 using UnityEngine;
 using UnityEngine.Serialization;

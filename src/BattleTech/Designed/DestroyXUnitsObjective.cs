@@ -9,7 +9,6 @@ using ZENVORIA.Util;
 using System;
 using System.Collections.Generic;
 using System.Globalization;
-using FernUtils.Localization.Serialization;
 using TMPro;
 using UnityEngine;
 using UnityEngine.Serialization;

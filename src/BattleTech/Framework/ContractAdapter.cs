@@ -3,7 +3,7 @@ using BattleTech.Data;
 using ZENVORIA;
 using Newtonsoft.Json;
 using UnityEngine;
-using Utilities;
+using static Utilities;
 using Formatting = Newtonsoft.Json.Formatting;
 
 namespace BattleTech.Framework

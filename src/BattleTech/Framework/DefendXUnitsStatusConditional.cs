@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using BattleTech.Designed;
 using BattleTech.Serialization;
-using BattleTech.Utilities;
 using ZENVORIA.Util;
 using UnityEngine;
 

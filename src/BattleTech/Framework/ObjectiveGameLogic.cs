@@ -1197,8 +1197,8 @@ namespace BattleTech.Framework
             description = objectiveOverride.description;
             // Replaces the result lists and dialogue guids wholesale. The override's empty values
             // clear the layer's own settings.
-            OnSuccessResults = BattleTech.Framework.Utilities.CopyUtils.CopyList(objectiveOverride.OnSuccessResults);
-            OnFailureResults = BattleTech.Framework.Utilities.CopyUtils.CopyList(objectiveOverride.OnFailureResults);
+            OnSuccessResults = Utilities.CopyUtils.CopyList(objectiveOverride.OnSuccessResults);
+            OnFailureResults = Utilities.CopyUtils.CopyList(objectiveOverride.OnFailureResults);
             onSuccessDialogue.EncounterObjectGuid = objectiveOverride.OnSuccessDialogueGUID;
             onFailureDialogue.EncounterObjectGuid = objectiveOverride.OnFailureDialogueGUID;
         }

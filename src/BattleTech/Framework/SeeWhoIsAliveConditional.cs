@@ -5,7 +5,7 @@ using ZENVORIA.Collections;
 using ZENVORIA.Logging;
 using ZENVORIA.Util;
 using UnityEngine;
-using Utilities;
+using static Utilities;
 
 namespace BattleTech.Framework {
     /// <summary>

@@ -43,6 +43,23 @@ namespace BattleTech.Serialization
         {
             Targets = target;
         }
+
+        /// <summary>
+        /// With no target the member goes to every target.
+        /// </summary>
+        public SerializableMemberAttribute() : this(SerializationTarget.All)
+        {
+        }
+
+        /// <summary>
+        /// The number given after the target (0 wherever src gives one); kept, not read.
+        /// </summary>
+        public int Version { get; set; }
+
+        public SerializableMemberAttribute(SerializationTarget target, int version) : this(target)
+        {
+            Version = version;
+        }
     }
 
     /// <summary>

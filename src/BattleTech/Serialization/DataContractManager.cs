@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
-using BattleTech.Serialization.Exceptions;
 using BattleTech.Serialization.Models;
 using BattleTech.Serialization.Utility;
 using ZENVORIA.Util;

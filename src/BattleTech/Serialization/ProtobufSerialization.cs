@@ -156,7 +156,7 @@ Unable to deserialize {contract.FunctionalityObjectType.Name}:
 
             // These run before CompleteReferences, so shared references are not yet linked when
             // they execute.
-            for (int i = 0; i < contract.PostDeserializationMethods.Count; i++)
+            for (int i = 0; i < contract.PostDeserializationMethods.Length; i++)
             {
                 contract.PostDeserializationMethods[i].Invoke(existingInstance);
             }
@@ -281,7 +281,7 @@ Unable to deserialize {contract.FunctionalityObjectType.Name}:
             var serialiedObject = contract.DataObjectFactory(null);
             var contractFields = contract.GetFields(TargetMask, MaskOperation);
 
-            for (int i = 0; i < contract.PreSerializationMethods.Count; i++)
+            for (int i = 0; i < contract.PreSerializationMethods.Length; i++)
             {
                 contract.PreSerializationMethods[i].Invoke(serializableInstance);
             }
@@ -329,7 +329,7 @@ Unable to serialize {contract.FunctionalityObjectType.Name}:
                 ((IMessage)serialiedObject).WriteTo(ms);
                 // These run after the message is written, so changes they make do not reach the
                 // output.
-                for (int i = 0; i < contract.PostSerializationMethods.Count; i++)
+                for (int i = 0; i < contract.PostSerializationMethods.Length; i++)
                 {
                     contract.PostSerializationMethods[i].Invoke(serializableInstance);
                 }

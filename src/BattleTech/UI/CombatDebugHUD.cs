@@ -6,6 +6,7 @@ using UnityEngine.UI;
 using System.IO;
 using BattleTech.Achievements;
 using ZENVORIA;
+using Logging = ZENVORIA.Logging;
 
 namespace BattleTech.UI
 {

@@ -8,6 +8,7 @@ using SVGImporter;
 using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;
+using Text = Localize.Text;
 
 namespace BattleTech.UI
 {

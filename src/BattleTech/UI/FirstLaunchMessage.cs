@@ -1,5 +1,4 @@
 using ZENVORIA;
-using Localization;
 
 namespace BattleTech.UI
 {

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using BattleTech.UI.Localize;
 using BattleTech.UI.TMProWrapper;
 using ZENVORIA;
 using ZENVORIA.Util;

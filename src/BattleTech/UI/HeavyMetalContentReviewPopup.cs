@@ -1,9 +1,7 @@
 using BattleTech.Data;
 using InControl;
-using ZENVORIA.Localization;
 using ZENVORIA.Scripting;
 using ZENVORIA.Collections;
-using Localization;
 using UnityEngine;
 using BattleTech;
 using ZENVORIA.Extensions;

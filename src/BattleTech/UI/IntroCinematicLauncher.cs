@@ -52,7 +52,7 @@ namespace BattleTech.UI {
             }
             if (state == IntroPlayState.ShouldPlay) {
                 state = IntroPlayState.Playing;
-                this.VideoPlayer = LazySingletonBehavior<UIManager>.Instance.GetOrCreatePopupModule<SGVideoPlayer>("", true);
+                this.VideoPlayer = ZENVORIA.LazySingletonBehavior<UIManager>.Instance.GetOrCreatePopupModule<SGVideoPlayer>("", true);
                 this.VideoPlayer.PlayVideo("0-opening.mp4", Localize.Strings.CurrentCulture, new Action<string>(this.OnVideoComplete));
                 return;
             }

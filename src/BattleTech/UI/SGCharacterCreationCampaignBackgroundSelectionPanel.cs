@@ -6,6 +6,7 @@ using ZENVORIA;
 using Localize;
 using UnityEngine;
 using UnityEngine.UI;
+using Text = Localize.Text;
 
 namespace BattleTech.UI
 {

@@ -51,7 +51,7 @@ public class SGFlashpointEndScreen : UIModule
 	/// </summary>
 	public static SGFlashpointEndScreen Show(SimGameState sim, Flashpoint flashpoint, ItemCollectionDef rewardCollection, SimGameEventResult[] eventResults, Action closeAction)
 	{
-		SGFlashpointEndScreen orCreatePopupModule = LazySingletonBehavior<UIManager>.Instance.GetOrCreatePopupModule<SGFlashpointEndScreen>();
+		SGFlashpointEndScreen orCreatePopupModule = ZENVORIA.LazySingletonBehavior<UIManager>.Instance.GetOrCreatePopupModule<SGFlashpointEndScreen>();
 		orCreatePopupModule.InitializeData(sim, flashpoint, rewardCollection, eventResults, closeAction);
 		return orCreatePopupModule;
 	}

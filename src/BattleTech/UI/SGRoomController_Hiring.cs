@@ -1,4 +1,3 @@
-using SimpleJSON;
 using UnityEngine;
 using BattleTech;
 using BattleTech.Data;

@@ -5,7 +5,6 @@ using BattleTech.UI.TMProWrapper;
 using BattleTech.Data;
 using Localize;
 using SVGImporter;
-using Unity.Collections;
 using UnityEngine;
 using UnityEngine.Events;
 using UnityEngine.EventSystems;

@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using BattleTech.Save;
+using SaveGameStructure = BattleTech.Save.SaveGameStructure;
 using DG.Tweening;
 using ZENVORIA;
 using ZENVORIA.Util;

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using BattleTech.Save;
+using SaveGameStructure = BattleTech.Save.SaveGameStructure;
 using BattleTech.UI.Modals;
 using ZENVORIA.Logging;
 using UnityEngine;

@@ -188,7 +188,7 @@ namespace BattleTech.UI
                 tweenHighlighted.targetType = HBSDOTweenTargetType.CanvasGroup;
 
                 // Set the image state var for the hover frame
-                highlightImage.color = LazySingletonBehavior<UIManager>.Instance.UIColorRefs.goldHalf;
+                highlightImage.color = ZENVORIA.LazySingletonBehavior<UIManager>.Instance.UIColorRefs.goldHalf;
 
                 // Set the canvas group for the hover frame
                 highlightCanvasGroup.alpha = 0;

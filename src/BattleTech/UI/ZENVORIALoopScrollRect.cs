@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using BattleTech.UI.ObjectModel;
+using DG.Tweening;
 using FluffyUnderware.DevTools.Extensions;
 using UnityEngine;
 using UnityEngine.EventSystems;

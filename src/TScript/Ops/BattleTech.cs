@@ -3,7 +3,7 @@ using System.Collections.Generic;
 
 using UnityEngine;
 using BattleTech;
-using BattleTech.UnityGameInstance;
+using static BattleTech.UnityGameInstance;
 
 using ZENVORIA.Logging;
 using ZENVORIA.Collections;

@@ -3,10 +3,9 @@ using System.Collections.Generic;
 using System.Globalization;
 using Audio;
 using BattleTech.Data;
-using BattleTech.Rendering.UrbanWarfare.Utilities;
 using ZENVORIA;
 using UnityEngine;
-using Utilities;
+using static Utilities;
 
 namespace BattleTech.Rendering.UrbanWarfare
 {

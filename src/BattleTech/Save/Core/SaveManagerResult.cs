@@ -7,6 +7,8 @@ namespace BattleTech.Save.Core
 	{
 		OK,
 		ERROR,
-		BUSY
+		BUSY,
+		/// <summary>The same value as OK, under the name some callers use.</summary>
+		SUCCESS = OK
 	}
 }

@@ -45,7 +45,7 @@ namespace BattleTech.Save.Core
       return new SteamAsyncFile( finalPath );
     }
 
-    public string[] GetAllFiles( string directory, bool recursive, string extension )
+    public string[] GetAllFiles( string directory, bool recursive, string extension = null )
     {
       string finalPath = GetFinalPath( directory );
 

@@ -7,6 +7,7 @@ namespace BattleTech.Save.SaveGameStructure
     using BattleTech;
     using BattleTech.Save;
     using BattleTech.Save.Core;
+    using BlockLoadedResult = BattleTech.Save.Core.SaveManagerResult;
     using BattleTech.Save.SaveGameStructure.Messages;
     using BattleTech.Serialization;
     using BattleTech.UI;

@@ -108,7 +108,7 @@ namespace BattleTech.UI.Tooltips
                 numShown++;
             }
 
-            bodyText.color = LazySingletonBehavior<UIManager>.Instance.UIColorRefs.gold;
+            bodyText.color = ZENVORIA.LazySingletonBehavior<UIManager>.Instance.UIColorRefs.gold;
             bodyText.SetText(displayText);
 
             if (PNGImage != null)

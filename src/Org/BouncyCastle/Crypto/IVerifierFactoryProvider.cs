@@ -1,4 +1,3 @@
-using Org.BouncyCastle.Crypto.Operators;
 
 namespace Org.BouncyCastle.Crypto
 {

@@ -1,0 +1,4 @@
+namespace BattleTech
+{
+    public class BackerUnlockDef { }
+}

@@ -1,0 +1,4 @@
+namespace BattleTech.Data
+{
+    public class LoadRequest { }
+}

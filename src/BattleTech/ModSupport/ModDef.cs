@@ -1,0 +1,4 @@
+namespace BattleTech.ModSupport
+{
+    public class ModDef { }
+}

@@ -1,0 +1,4 @@
+namespace BattleTech.ModSupport
+{
+    public static class ModLoader { }
+}

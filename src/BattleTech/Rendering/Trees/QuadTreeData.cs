@@ -1,0 +1,4 @@
+namespace BattleTech.Rendering.Trees
+{
+    public class QuadTreeData { }
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+namespace BattleTech
+{
+    public class Starmap : MonoBehaviour
+    {
+    }
+}

@@ -1,0 +1,8 @@
+using System.Collections.Generic;
+
+namespace ZENVORIA.Scripting
+{
+	public class BindingsDictionary : Dictionary<string, Binding>, IBindings
+	{
+	}
+}

@@ -1,0 +1,175 @@
+// Stand-in for the store platform's client API (namespace Steamworks): only the members that src calls.
+// It answers as a client that is not running and owns nothing: RestartAppIfNecessary asks for a relaunch
+// through the platform, Init fails, no DLC is installed, remote storage holds nothing, stats and lobby calls fail.
+// SteamAPI.SimulateRunningClient(params uint[] ownedAppIds) is a test hook: ONLY tests call it, never src or host.
+using System;
+using System.Collections.Generic;
+using System.Text;
+
+namespace Steamworks
+{
+    public static class SteamAPI
+    {
+        internal static bool Running;
+        internal static bool Initialized;
+        internal static uint GameAppId;
+        internal static readonly HashSet<uint> Owned = new HashSet<uint>();
+
+        /// <summary>TEST HOOK, for tests only (never src or host): from now on acts as a running client that owns the given
+        /// app ids. Init succeeds only if the id passed to RestartAppIfNecessary (the game) is among them; DLC ids make
+        /// BIsDlcInstalled true. Cloud files start empty.</summary>
+        public static void SimulateRunningClient(params uint[] ownedAppIds)
+        {
+            Running = true;
+            Initialized = false;
+            Owned.Clear();
+            foreach (var id in ownedAppIds ?? new uint[0]) Owned.Add(id);
+            SteamRemoteStorage.Files.Clear();
+            CallResults.Clear();
+        }
+
+        /// <summary>True (relaunch through the platform) unless a running client owns the app.</summary>
+        public static bool RestartAppIfNecessary(AppId_t appId)
+        {
+            GameAppId = appId.m_AppId;
+            return !(Running && Owned.Contains(appId.m_AppId));
+        }
+
+        public static bool Init()
+        {
+            Initialized = Running && Owned.Contains(GameAppId);
+            return Initialized;
+        }
+
+        public static void Shutdown() { Initialized = false; }
+
+        public static void RunCallbacks() { CallResults.Dispatch(); }
+
+        internal static bool Ready => Running && Initialized;
+    }
+
+    public delegate void SteamAPIWarningMessageHook_t(int nSeverity, StringBuilder pchDebugText);
+
+    public static class SteamClient
+    {
+        public static void SetWarningMessageHook(SteamAPIWarningMessageHook_t pFunction) { }
+    }
+
+    public static class Packsize
+    {
+        public static bool Test() { return true; }
+    }
+
+    public static class DllCheck
+    {
+        public static bool Test() { return true; }
+    }
+
+    public static class SteamUser
+    {
+        /// <summary>Nil unless a running client is initialized; then a made-up individual account id.</summary>
+        public static CSteamID GetSteamID() { return SteamAPI.Ready ? new CSteamID(0x0110000100000001UL) : CSteamID.Nil; }
+    }
+
+    public static class SteamApps
+    {
+        public static bool BIsDlcInstalled(AppId_t appID) { return SteamAPI.Ready && SteamAPI.Owned.Contains(appID.m_AppId); }
+    }
+
+    public static class SteamUserStats
+    {
+        public static bool ResetAllStats(bool bAchievementsToo) { return false; }
+        public static bool RequestCurrentStats() { return false; }
+    }
+
+    public static class SteamMatchmaking
+    {
+        static readonly Dictionary<ulong, Dictionary<string, string>> lobbies = new Dictionary<ulong, Dictionary<string, string>>();
+        static ulong nextLobby = 0x0186000000000001UL;
+
+        public static SteamAPICall_t CreateLobby(ELobbyType eLobbyType, int cMaxMembers)
+        {
+            if (!SteamAPI.Ready) return SteamAPICall_t.Invalid;
+            var id = nextLobby++;
+            lobbies[id] = new Dictionary<string, string>();
+            return CallResults.Queue(new LobbyCreated_t { m_eResult = EResult.k_EResultOK, m_ulSteamIDLobby = id });
+        }
+
+        static bool Has(CSteamID lobby) { return SteamAPI.Ready && lobbies.ContainsKey(lobby.m_SteamID); }
+
+        public static bool SetLobbyJoinable(CSteamID steamIDLobby, bool bLobbyJoinable) { return Has(steamIDLobby); }
+        public static bool SetLobbyType(CSteamID steamIDLobby, ELobbyType eLobbyType) { return Has(steamIDLobby); }
+        public static bool SetLobbyMemberLimit(CSteamID steamIDLobby, int cMaxMembers) { return Has(steamIDLobby); }
+        public static CSteamID GetLobbyOwner(CSteamID steamIDLobby) { return Has(steamIDLobby) ? SteamUser.GetSteamID() : CSteamID.Nil; }
+
+        public static bool SetLobbyData(CSteamID steamIDLobby, string pchKey, string pchValue)
+        {
+            if (!Has(steamIDLobby)) return false;
+            lobbies[steamIDLobby.m_SteamID][pchKey] = pchValue;
+            return true;
+        }
+
+        public static void LeaveLobby(CSteamID steamIDLobby) { lobbies.Remove(steamIDLobby.m_SteamID); }
+
+        public static SteamAPICall_t JoinLobby(CSteamID steamIDLobby) { return SteamAPICall_t.Invalid; }
+    }
+
+    /// <summary>Cloud files: empty when no client runs; an in-memory store for a simulated client.</summary>
+    public static class SteamRemoteStorage
+    {
+        internal static readonly SortedDictionary<string, byte[]> Files = new SortedDictionary<string, byte[]>(StringComparer.Ordinal);
+        static readonly Dictionary<ulong, byte[]> pendingReads = new Dictionary<ulong, byte[]>();
+
+        public static bool FileExists(string pchFile) { return SteamAPI.Ready && Files.ContainsKey(pchFile); }
+
+        public static int GetFileSize(string pchFile) { return FileExists(pchFile) ? Files[pchFile].Length : 0; }
+
+        public static int GetFileCount() { return SteamAPI.Ready ? Files.Count : 0; }
+
+        public static string GetFileNameAndSize(int iFile, out int pnFileSizeInBytes)
+        {
+            pnFileSizeInBytes = 0;
+            if (!SteamAPI.Ready || iFile < 0 || iFile >= Files.Count) return string.Empty;
+            int i = 0;
+            foreach (var kv in Files)
+            {
+                if (i++ == iFile) { pnFileSizeInBytes = kv.Value.Length; return kv.Key; }
+            }
+            return string.Empty;
+        }
+
+        public static bool FileDelete(string pchFile) { return SteamAPI.Ready && Files.Remove(pchFile); }
+
+        public static SteamAPICall_t FileWriteAsync(string pchFile, byte[] pvData, uint cubData)
+        {
+            if (!SteamAPI.Ready || pvData == null || cubData > pvData.Length) return SteamAPICall_t.Invalid;
+            var copy = new byte[cubData];
+            Array.Copy(pvData, copy, cubData);
+            Files[pchFile] = copy;
+            return CallResults.Queue(new RemoteStorageFileWriteAsyncComplete_t { m_eResult = EResult.k_EResultOK });
+        }
+
+        public static SteamAPICall_t FileReadAsync(string pchFile, uint nOffset, uint cubToRead)
+        {
+            if (!FileExists(pchFile)) return SteamAPICall_t.Invalid;
+            var data = Files[pchFile];
+            if (nOffset > data.Length) return SteamAPICall_t.Invalid;
+            var count = Math.Min(cubToRead, (uint)data.Length - nOffset);
+            var part = new byte[count];
+            Array.Copy(data, nOffset, part, 0, count);
+            var handle = CallResults.NextHandle();
+            pendingReads[handle.m_SteamAPICall] = part;
+            CallResults.Queue(handle, new RemoteStorageFileReadAsyncComplete_t { m_hFileReadAsync = handle, m_eResult = EResult.k_EResultOK, m_nOffset = nOffset, m_cubRead = count });
+            return handle;
+        }
+
+        public static bool FileReadAsyncComplete(SteamAPICall_t hReadCall, byte[] pvBuffer, uint cubToRead)
+        {
+            byte[] part;
+            if (!pendingReads.TryGetValue(hReadCall.m_SteamAPICall, out part) || pvBuffer == null) return false;
+            pendingReads.Remove(hReadCall.m_SteamAPICall);
+            Array.Copy(part, pvBuffer, Math.Min(Math.Min(cubToRead, (uint)part.Length), (uint)pvBuffer.Length));
+            return true;
+        }
+    }
+}
