@@ -116,7 +116,7 @@ namespace BattleTech
                         // The camera range grows with the number of positions. For example,
                         // focalDistance 400 with 2 positions gives a range of 600 to 700.
                         float num = this.focalDistance + this.TargetPositions.Count * 100f;
-                        ICameraSequence cameraSequence =
+                        CameraSequence cameraSequence =
                             CameraControl.Instance.ShowRandomizedFocalCam(zero, num, num + 100f,
                                 this.timeCameraFocus);
                         this.SetCamera(cameraSequence, this.SequenceGUID);

@@ -36,7 +36,7 @@ namespace BattleTech
 						// Targets are captured once, when Incoming starts. Units that later move
 						// into the radius are not hit.
 						this.CalcTargets();
-						ICameraSequence cameraSequence;
+						CameraSequence cameraSequence;
 						cameraSequence = CameraControl.Instance.ShowRandomizedFocalCam(this.TargetPos,
 							CameraControl.Instance.MinTerrainHeight, CameraControl.Instance.MaxTerrainHeight * 0.5f,
 							3f);

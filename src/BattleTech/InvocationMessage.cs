@@ -76,7 +76,7 @@ namespace BattleTech
         }
 
         // Call this with the stackItems you use. This allows the UI to know about it.
-        protected void PublishStackSequence(MessageCenter messageCenter, IStackSequence stackSequence, InvocationMessage triggeringInvocationMessage)
+        protected static void PublishStackSequence(MessageCenter messageCenter, IStackSequence stackSequence, InvocationMessage triggeringInvocationMessage)
         {
             // Published before the stack sequence is added, so UI listeners learn which invocation
             // triggered the sequence before it appears on the stack.

@@ -1,16 +1,23 @@
 using System;
 using System.Collections.Generic;
+using BattleTech.Data;
+using BattleTech.UI;
+using UnityEngine;
 using ZENVORIA.Logging;
 
 namespace BattleTech
 {
     /// <summary>
     /// The running campaign: company, roster, mechs, inventory, star system, contracts and the
-    /// passing of days. Split by area over the SimGameState.*.cs files beside this one.
+    /// passing of days. This file holds the life cycle and the links to the game and its UI; the
+    /// other areas are in the SimGameState.*.cs files beside it.
     /// </summary>
     public partial class SimGameState
     {
         public static readonly ILog logger = Logger.GetLogger("SimGameState", LogLevel.Log);
+
+        /// <summary>Debug report of the campaign's decisions (events, contracts).</summary>
+        public static readonly SimGameReport Report = new SimGameReport();
 
         public enum SimGameType
         {
@@ -20,6 +27,10 @@ namespace BattleTech
             KAMEA_CAMPAIGN
         }
 
+        /// <summary>
+        /// Characters and diegetic objects of the ship. SimGameCharacter indexes arrays by this
+        /// value, so new members go at the end.
+        /// </summary>
         public enum SimGameCharacterType
         {
             UNSET,
@@ -68,6 +79,203 @@ namespace BattleTech
             ALL,
             UNDAMAGED_ONLY,
             DAMAGED_ONLY
+        }
+
+        public GameInstance BattleTechGame { get; private set; }
+        public SimGameConstants Constants { get; private set; }
+        public SimGameContext Context { get; private set; }
+        public NetworkRandom NetworkRandom { get; private set; }
+        public SimGameType SimGameMode { get; private set; }
+        public SimGameDifficulty DifficultySettings { get; private set; }
+        public SimGameConstantOverride ConstantOverrides { get; private set; }
+        public string InstanceGUID { get; private set; }
+        public bool IsIronmanCampaign { get; private set; }
+        public bool DebugMode { get; private set; }
+        public bool UXAttached { get; private set; }
+        public bool HasSimShipBeenSet { get; set; }
+        public bool Saving { get; private set; }
+        public bool VideoPlayerActive { get; set; }
+        public bool CampaignFailed { get; private set; }
+        private uint uidCount;
+
+        public DataManager DataManager { get { return BattleTechGame.DataManager; } }
+        public MessageCenter MessageCenter { get { return BattleTechGame.MessageCenter; } }
+        public CombatGameConstants CombatConstants { get { return CombatGameConstants.GetInstance(BattleTechGame); } }
+        public bool IsCampaign { get { return SimGameMode == SimGameType.CAMPAIGN || SimGameMode == SimGameType.KAMEA_CAMPAIGN; } }
+
+        // Scene objects of the sim game, registered by the UI as it is built.
+        public SGRoomManager RoomManager { get; private set; }
+        public SimGameInterruptManager InterruptQueue { get; private set; }
+        public SimGameConversationManager ConversationManager { get; private set; }
+        public ItemCollectionResultGenerator ItemCollectionResultGen { get; private set; }
+        public SimGameCameraController CameraController { get; private set; }
+        public SimGameSpaceController SpaceController { get; private set; }
+        public Starmap Starmap { get; private set; }
+        public SGDialogWidget DialogPanel { get; private set; }
+        public UITitleScreenOverlay TitleOverlay { get; private set; }
+        public UISummaryScreenOverlay SummaryOverlay { get; private set; }
+        public SGCharacterCreationWidget CharacterCreation { get; private set; }
+        public SGSimBattleWidget BattleSimPanel { get; private set; }
+        public SGDebugEventWidget DebugWidget { get; private set; }
+        public GameObject Credits { get; set; }
+
+        public bool InterruptQueueOpen { get { return InterruptQueue != null && InterruptQueue.IsOpen; } }
+
+        public SimGameState()
+        {
+            NetworkRandom = new NetworkRandom();
+            Context = new SimGameContext();
+            InitCollections();
+        }
+
+        /// <summary>
+        /// Starts a new campaign or career: constants, company stats, starting system, roster and
+        /// lance. Publishes SimGameHeadless when the state is ready.
+        /// </summary>
+        public void Init(GameInstance game, SimGameType gameType, bool debug, SimGameDifficulty presetDifficulty)
+        {
+            BattleTechGame = game;
+            SimGameMode = gameType;
+            DebugMode = debug;
+            InstanceGUID = Guid.NewGuid().ToString();
+            Constants = SimGameConstants.GetInstance(game);
+            ConstantOverrides = new SimGameConstantOverride();
+            ConstantOverrides.Initialize(this);
+            DifficultySettings = presetDifficulty ?? new SimGameDifficulty();
+            DifficultySettings.SetSimState(this);
+            IsIronmanCampaign = Constants.Story.IronmanMode;
+            CreateManagers();
+            InitCompany();
+            InitStarSystems();
+            string startSystem = IsCareerMode() && Constants.CareerMode.StartingSystems != null && Constants.CareerMode.StartingSystems.Length > 0
+                ? Constants.CareerMode.StartingSystems[NetworkRandom.Int(0, Constants.CareerMode.StartingSystems.Length)]
+                : Constants.Story.DefaultStartingSystem;
+            StarSystem system;
+            if (startSystem != null && StarSystemDictionary.TryGetValue(startSystem, out system))
+            {
+                SetCurrentSystem(system, true, false);
+            }
+            else if (StarSystems.Count > 0)
+            {
+                SetCurrentSystem(StarSystems[0], true, false);
+            }
+            InitRoster();
+            GeneratePotentialContracts(true, null, null, false);
+            MessageCenter.PublishMessage(new SimGameHeadless(true));
+        }
+
+        private void CreateManagers()
+        {
+            RoomManager = new SGRoomManager(this);
+            InterruptQueue = new SimGameInterruptManager(this);
+            ConversationManager = new SimGameConversationManager(this);
+            ItemCollectionResultGen = new ItemCollectionResultGenerator(this);
+            TravelManager = new SimGameTravelManager(this);
+            InitEventTrackers();
+        }
+
+        public string GenerateSimGameUID()
+        {
+            uidCount++;
+            return string.Format("{0}_{1}", InstanceGUID, uidCount);
+        }
+
+        /// <summary>
+        /// Per-frame work: time passes while the clock runs, one day every DayElapseTimeNormal
+        /// seconds.
+        /// </summary>
+        public void Update()
+        {
+            if (!TimeMoving || Constants == null)
+            {
+                return;
+            }
+            dayTimer += Time.deltaTime;
+            float dayLength = Mathf.Max(0.01f, Constants.Time.DayElapseTimeNormal);
+            while (dayTimer >= dayLength && TimeMoving)
+            {
+                dayTimer -= dayLength;
+                OnDayPassed(0);
+            }
+        }
+
+        public void AttachUX()
+        {
+            UXAttached = true;
+        }
+
+        public void DetatchUX()
+        {
+            UXAttached = false;
+            HasSimShipBeenSet = false;
+        }
+
+        public void SimGameUXCreatorLoaded()
+        {
+            if (Starmap != null && CurSystem != null)
+            {
+                Starmap.SetCurrentSystem(CurSystem);
+            }
+        }
+
+        public void Destroy()
+        {
+            SetTimeMoving(false, false);
+            if (MessageCenter != null)
+            {
+                MessageCenter.PublishMessage(new SimGameDestroyedMessage());
+            }
+        }
+
+        public void SetCameraControllers(SimGameCameraController controller) { CameraController = controller; }
+        public void SetSpaceController(SimGameSpaceController controller) { SpaceController = controller; }
+        public void SetStarmap(Starmap starmap) { Starmap = starmap; }
+        public void SetDialogPanel(SGDialogWidget panel) { DialogPanel = panel; }
+        public void SetTitleOverlay(UITitleScreenOverlay overlay) { TitleOverlay = overlay; }
+        public void SetSummaryOverlay(UISummaryScreenOverlay overlay) { SummaryOverlay = overlay; }
+        public void SetCharacterCreationWidget(SGCharacterCreationWidget widget) { CharacterCreation = widget; }
+        public void SetBattleSimPanel(SGSimBattleWidget panel) { BattleSimPanel = panel; }
+        public void SetDebugWidget(SGDebugEventWidget widget) { DebugWidget = widget; }
+
+        public SimGameInterruptManager GetInterruptQueue()
+        {
+            return InterruptQueue;
+        }
+
+        public void DEBUG_AllowDebug(bool allow)
+        {
+            DebugMode = allow;
+        }
+
+        public string DebugSeedFolder
+        {
+            get { return System.IO.Path.Combine(Application.persistentDataPath, "SimGameReports"); }
+        }
+
+        /// <summary>
+        /// Loads a resource through the data manager and hands it to the callback once present.
+        /// </summary>
+        public void RequestItem<T>(string id, Action<T> onComplete, BattleTechResourceType resourceType) where T : class
+        {
+            object item = DataManager.Get(resourceType, id);
+            if (item != null)
+            {
+                if (onComplete != null)
+                {
+                    onComplete(item as T);
+                }
+                return;
+            }
+            LoadRequest request = DataManager.CreateLoadRequest(delegate
+            {
+                T loaded = DataManager.Get(resourceType, id) as T;
+                if (loaded != null && onComplete != null)
+                {
+                    onComplete(loaded);
+                }
+            }, false);
+            request.AddBlindLoadRequest(resourceType, id, false);
+            request.ProcessRequests(10u);
         }
     }
 }

@@ -7,7 +7,7 @@ namespace BattleTech
     /// Action set for mouse, keyboard and debug input. Each name passed to CreatePlayerAction must
     /// be unique within this set.
     /// </summary>
-    public class StaticActions : PlayerActionSet
+    public partial class StaticActions : PlayerActionSet
     {
         public PlayerAction None;
         public PlayerAction Escape;

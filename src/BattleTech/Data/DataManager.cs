@@ -6,6 +6,7 @@ using BattleTech.Assetbundles;
 using BattleTech.Framework;
 using BattleTech.Portraits;
 using BattleTech.Save;
+using BattleTech.Rendering.MechCustomization;
 using SVGImporter;
 using UnityEngine;
 using ZENVORIA.Data;
@@ -380,19 +381,6 @@ namespace BattleTech.Data
 
         public bool Exists(BattleTechResourceType type, string id)
         {
-            if (string.IsNullOrEmpty(id))
-            {
-                return false;
-            }
-            switch (type)
-            {
-                case BattleTechResourceType.Texture2D:
-                    return this.TextureManager != null && this.TextureManager.Contains(id);
-                case BattleTechResourceType.AssetBundle:
-                    return this.AssetBundleManager != null && this.AssetBundleManager.IsBundleLoaded(id);
-                case BattleTechResourceType.ColorSwatch:
-                    return this.ColorSwatches.Exists(id);
-            }
             return this.Get(type, id) != null;
         }
 
@@ -425,7 +413,11 @@ namespace BattleTech.Data
                 case BattleTechResourceType.ColorSwatch:
                     return this.ColorSwatches.Exists(id) ? this.ColorSwatches.Get(id) : null;
                 case BattleTechResourceType.Texture2D:
-                    return this.TextureManager != null && this.TextureManager.Contains(id) ? this.TextureManager.GetLoadedTexture(id) : null;
+                    if (this.TextureManager != null && this.TextureManager.Contains(id))
+                    {
+                        return this.TextureManager.GetLoadedTexture(id);
+                    }
+                    break;
                 case BattleTechResourceType.AssetBundle:
                     return this.AssetBundleManager != null ? this.AssetBundleManager.GetLoadedAssetBundle(id) : null;
                 case BattleTechResourceType.Sprite:

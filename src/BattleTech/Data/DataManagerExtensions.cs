@@ -5,7 +5,7 @@ using System.Collections.Generic;
 using BattleTech.Assetbundles;
 using Microsoft.Win32.SafeHandles;
 using BattleTech.Data;
-using static MetadataDatabase;
+using static BattleTech.Data.MetadataDatabase;
 using BattleTech.Rendering.MissionLighting;
 using Harmony;
 using Code.Scripts.ContentManagement.ProceduralContractParams;

@@ -581,7 +581,7 @@ namespace ZENVORIA.Collections
 
 			// Keeps the tags from other that this set contains, in other's order. Repeats in other
 			// collapse to one when the contents are replaced.
-			var l = new List<string>(Math.Max(10, items == null ? 0 : items.Length));
+			var l = new List<string>(System.Math.Max(10, items == null ? 0 : items.Length));
 			foreach (var tag in other)
 			{
 				if (this.Contains(tag))

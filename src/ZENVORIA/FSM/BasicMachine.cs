@@ -185,11 +185,11 @@ namespace ZENVORIA.FSM {
 
         public void Load( SerializationStream stream ) {
             int oldState = stream.GetInt();
-            previousState = this[oldState];
             
             int activeState = stream.GetInt();
             // Forced and silent, so CanEnter and all callbacks are skipped while restoring.
             SetStateSilently(activeState);
+            previousState = this[oldState];
         }
 
         public void LoadComplete( ) {

@@ -318,9 +318,9 @@ namespace ZENVORIA.Text {
 
             // mag is the floor of the base-1024 logarithm. 1536 gives mag 1 and 1.5, shown as "1.5
             // kB". Rounding can reach 1024 within one unit: 1048575 shows as "1024 kB".
-            var mag = Convert.ToInt32(Math.Floor(Math.Log(value, 1024)));
+            var mag = Convert.ToInt32(System.Math.Floor(System.Math.Log(value, 1024)));
 
-            double adjustedSize = Math.Round(value / Math.Pow(1024, mag),1);
+            double adjustedSize = System.Math.Round(value / System.Math.Pow(1024, mag),1);
 
             // "0.#" keeps at most one decimal and drops ".0", so 2048 shows as "2 kB".
             return string.Format("{0}{1:0.#} {2}", s, adjustedSize, ByteSizeSuffixes[mag]);

@@ -36,8 +36,8 @@ namespace ZENVORIA.Util
 	    {
 		    // Each range is clipped at its string's end, and differing clipped lengths give false
 		    // without comparing characters. "hello".Compare(1, "ell", 0, 3) is true.
-		    int s1length = Math.Min(start + length, s1.Length) - start;
-		    int s2length = Math.Min(start2 + length, s2.Length) - start2;
+		    int s1length = System.Math.Min(start + length, s1.Length) - start;
+		    int s2length = System.Math.Min(start2 + length, s2.Length) - start2;
 		    if (s1length != s2length)
 		    {
 			    return false;
