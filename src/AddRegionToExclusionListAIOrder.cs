@@ -2,10 +2,7 @@ using System;
 using System.Collections.Generic;
 using BattleTech;
 using BattleTech.Serialization;
-using BattleTech.Encounter;
 using BattleTech.Framework;
-using BattleTech.Encounter.SpawnChecking;
-using BattleTech.Encounter.SpawnConditions;
 using ZENVORIA.Util;
 using UnityEngine;
 

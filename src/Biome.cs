@@ -4,14 +4,10 @@ using System.Linq;
 using UnityEngine.UI;
 using BattleTech;
 using BattleTech.Data;
-using BattleTech.Logging;
 using ZENVORIA.Collections;
 using BattleTech.Serialization;
-using ZENVORIA.Serialization;
 using ZENVORIA.Util;
-using StringIncrementDetails = ZENVORIA.Util.StringIncrementDetails;
 using System;
-using BattleTech.Datastore.CombinedCache;
 
 /// <summary>
 /// Biome settings asset. OnValidate runs the Validate methods over every generator, texture set and

@@ -1,4 +1,5 @@
 using BattleTech;
+using MechEngineer.Features.BehaviorTreeFixes;
 
 
 /// <summary>

@@ -43,7 +43,7 @@ public class DateFormatSelect : MonoBehaviour
 			}
 		}
 
-		_dropdown.AddOptions(list);
+		_dropdown.AddOptions(list.ConvertAll(t => t.ToString()));
 		_dropdown.value = value;
 
 		OriginalFormatName = SelectedFormatName;

@@ -67,6 +67,7 @@ public class DestructibleObject : MonoBehaviour
         flimsyShell = 3,
         targetStruct = 4,
         flimsyGroup = 5,
+        _standalone_ = 6,
     }
 
     public enum DestructibleQuality

@@ -696,7 +696,7 @@ public class DestructibleObjectGroup : MonoBehaviour, IArrayIdentifiable
 					// disabled buildings do not hold the loop open. The loop polls once per frame
 					// until every remaining building has reached Collapsed.
 					if (destructibleUrbanBuildings[j] != null && !destructibleUrbanBuildings[j].Equals(null)
-						&& destructibleUrbanBuildings[j].enabled && destructibleUrbanBuildings[j].destructionStatus < DestructibleUrbanBuilding.DestructionStatus.Collapsed)
+						&& destructibleUrbanBuildings[j].enabled && destructibleUrbanBuildings[j].destructionStatus < DestructionStatus.Complete)
 					{
 						ubCollapseCompleted = false;
 						break;

@@ -11,7 +11,7 @@ internal class HasLOSToAnyHostileNode : LeafBehaviorNode {
             // Combatants that are not actors, such as buildings, are skipped, so they can never
             // make this node succeed.
             if (target != null) { 
-                VisibilityCacheRecord lineOfSight = unit.VisibilityCache.VisibilityToTarget(target);
+                VisibilityLevelAndAttribution lineOfSight = unit.VisibilityCache.VisibilityToTarget(target);
                 // Only full line of sight counts; partial visibility or sensor-only detection does
                 // not. Returns on the first match.
                 if (lineOfSight.VisibilityLevel == VisibilityLevel.LOSFull) {

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using BattleTech;
 using BattleTech.Serialization;
-using BattleTech.Encounter;
 using BattleTech.Framework;
 using ZENVORIA.Util;
 using UnityEngine;

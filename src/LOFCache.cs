@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using UnityEngine;
+using BattleTech;
 
 /// <summary>
 /// Memoizes line-of-fire checks for a single round and phase. Any call in a different round or

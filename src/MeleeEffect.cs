@@ -4,9 +4,7 @@ using UnityEngine;
 using BattleTech.Rendering;
 using BattleTech.Framework;
 using BattleTech.UI;
-using BattleTech.Constants;
 using BattleTech;
-using BattleTech.Rendering.Rigging;
 
 [Serializable]
 public class MeleeEffect : WeaponEffect

@@ -2,6 +2,7 @@ using System;
 using BattleTech.Common.Models;
 using BattleTech.Network.Models;
 using BattleTech.Save;
+using BattleTech;
 
 public class MultiplayerLobbyState
 {

@@ -1,4 +1,5 @@
 using BattleTech;
+using MechEngineer.Features.BehaviorTreeFixes;
 
 public static class PatrolOppAI_BT {
 

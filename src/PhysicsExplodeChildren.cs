@@ -508,7 +508,7 @@ public class PhysicsExplodeChildren : MonoBehaviour
 		StartCoroutine(FadeRoutine(remainingChildren.ToArray(), startImmediately: true, altFadeTime: 1f));
 	}
 
-	public void FullCollapse(Vector3 forceDirection, float forceMagnitude, bool explode)
+	public void FullCollapse(Vector3 forceDirection, float forceMagnitude, bool explode = false)
 	{
 		// Set first, so CollapseBodies ignores impacts arriving during the collapse.
 		fullCollapseStarted = true;

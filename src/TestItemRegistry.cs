@@ -1,4 +1,4 @@
-using BattleTech.UnityGameInstance;
+using static BattleTech.UnityGameInstance;
 using InControl;
 using UnityEngine;
 

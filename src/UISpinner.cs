@@ -1,4 +1,3 @@
-using Leaf;
 using UnityEngine;
 using UnityEngine.UI;
 

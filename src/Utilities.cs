@@ -176,8 +176,23 @@ public static class Utilities
 	/// </summary>
 	public static Type[] GetTypesByAssemblyUnqualifiedName(string name)
 	{
+		// Results are kept per name; the cache is dropped when another assembly has been loaded.
+		Assembly[] assemblies = AppDomain.CurrentDomain.GetAssemblies();
+		lock (typesByNameCache)
+		{
+			if (typesByNameAssemblyCount != assemblies.Length)
+			{
+				typesByNameCache.Clear();
+				typesByNameAssemblyCount = assemblies.Length;
+			}
+			Type[] cached;
+			if (name != null && typesByNameCache.TryGetValue(name, out cached))
+			{
+				return (Type[])cached.Clone();
+			}
+		}
 		List<Type> found = new List<Type>();
-		foreach (Assembly assembly in AppDomain.CurrentDomain.GetAssemblies())
+		foreach (Assembly assembly in assemblies)
 		{
 			foreach (Type type in SafeGetTypes(assembly))
 			{
@@ -187,8 +202,19 @@ public static class Utilities
 				}
 			}
 		}
-		return found.ToArray();
+		Type[] result = found.ToArray();
+		if (name != null)
+		{
+			lock (typesByNameCache)
+			{
+				typesByNameCache[name] = result;
+			}
+		}
+		return (Type[])result.Clone();
 	}
+
+	private static readonly Dictionary<string, Type[]> typesByNameCache = new Dictionary<string, Type[]>();
+	private static int typesByNameAssemblyCount;
 
 	public static Type GetFirstTypeByAssemblyUnqualifiedName(string name)
 	{

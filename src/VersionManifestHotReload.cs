@@ -86,7 +86,7 @@ public  class VersionManifestHotReload
         Dictionary<string, string> pathToID = new Dictionary<string, string>();
         Dictionary<string, string> pathToType = new Dictionary<string, string>();
         // If two manifest entries share a path below "data", the later one wins in both maps.
-        foreach (var e in vm) {
+        foreach (VersionManifestEntry e in vm) {
             var path = PathBelowData(e.FilePath);
             manifestPaths.Add(path);
             pathToID[path] = e.Id;

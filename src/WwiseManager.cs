@@ -316,11 +316,11 @@ public class WwiseManager : SceneSingletonBehavior<WwiseManager>
    //--------------------------------------------------------
    #region Audio Events
 
-   public static uint PostEvent<T>(T eventEnumValue, AkGameObj sourceObject, AkCallbackManager.EventCallback callback = null, System.Object in_pCookie = null) where T : struct, IConvertible
+   public static uint PostEvent<T>(T eventEnumValue, AkGameObj sourceObject = null, AkCallbackManager.EventCallback callback = null, System.Object in_pCookie = null) where T : struct, IConvertible
    {
       return HasInstance ? Instance.PostEventByEnum(eventEnumValue, sourceObject, callback, in_pCookie) : 0;
    }
-   public static uint PostEvent(string eventName, AkGameObj sourceObject, AkCallbackManager.EventCallback callback = null, System.Object in_pCookie = null)
+   public static uint PostEvent(string eventName, AkGameObj sourceObject = null, AkCallbackManager.EventCallback callback = null, System.Object in_pCookie = null)
    {
       if(!HasInstance) return 0;
       return HasInstance ? Instance.PostEventByName(eventName, sourceObject, callback, in_pCookie) : 0;
@@ -699,13 +699,13 @@ public class WwiseManager : SceneSingletonBehavior<WwiseManager>
    //--------------------------------------------------------
    #region Audio RTPCs
 
-   public static void SetRTPC<T>(T RTPCEnumValue, float val, AkGameObj sourceObject) where T : struct, IConvertible
+   public static void SetRTPC<T>(T RTPCEnumValue, float val, AkGameObj sourceObject = null) where T : struct, IConvertible
    {
       if(!HasInstance) return;
       if(HasInstance)
          Instance.SetRTPCByEnum(RTPCEnumValue, val, sourceObject);
    }
-   public static void SetRTPC(string RTPCName, float val, AkGameObj sourceObject)
+   public static void SetRTPC(string RTPCName, float val, AkGameObj sourceObject = null)
    {
       if(!HasInstance) return;
       if(HasInstance)

@@ -28,9 +28,9 @@ namespace BattleTech
         {
             int num = base.Size();
             return num
-                + Serialization.StorageSpaceString(this.teamGUID)
-                + Serialization.STORAGE_SPACE_INT
-                + Serialization.StorageSpaceString(this.message);
+                + ZENVORIA.Util.Serialization.StorageSpaceString(this.teamGUID)
+                + ZENVORIA.Util.Serialization.STORAGE_SPACE_INT
+                + ZENVORIA.Util.Serialization.StorageSpaceString(this.message);
         }
 
         public override bool ShouldSave()

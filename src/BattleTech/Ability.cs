@@ -436,7 +436,7 @@ namespace BattleTech
             if (IsAvailable)
             {
                 LogActivateAbility(team, target);
-                if (Def.specialRules != AbilityDef.SpecialRules.None)
+                if (Def.specialRules != AbilityDef.SpecialRules.NotSet)
                 {
                     ActivateSpecialAbility(team, target);
                 }
@@ -462,7 +462,7 @@ namespace BattleTech
             if (IsAvailable)
             {
                 LogActivateAbility(team, position);
-                if (Def.specialRules != AbilityDef.SpecialRules.None)
+                if (Def.specialRules != AbilityDef.SpecialRules.NotSet)
                 {
                     ActivateSpecialAbility(team, position);
                     Combat.MessageCenter.PublishMessage(new AbilityActivatedMessage(team.GUID, team.GUID, Def.Id, position, Vector3.zero));
@@ -486,7 +486,7 @@ namespace BattleTech
             if (IsAvailable)
             {
                 LogActivateAbility(team, positionA, positionB);
-                if (Def.specialRules != AbilityDef.SpecialRules.None)
+                if (Def.specialRules != AbilityDef.SpecialRules.NotSet)
                 {
                     ActivateSpecialAbility(team, positionA, positionB);
                     Combat.MessageCenter.PublishMessage(new AbilityActivatedMessage(team.GUID, team.GUID, Def.Id, positionA, positionB));
@@ -510,7 +510,7 @@ namespace BattleTech
             if (IsAvailable)
             {
                 LogActivateAbility(creator, position);
-                if (Def.specialRules != AbilityDef.SpecialRules.None)
+                if (Def.specialRules != AbilityDef.SpecialRules.NotSet)
                 {
                     ActivateSpecialAbility(creator, position);
                     Combat.MessageCenter.PublishMessage(new AbilityActivatedMessage(creator.GUID, creator.GUID, Def.Id, position, Vector3.zero));
@@ -532,7 +532,7 @@ namespace BattleTech
             if (IsAvailable)
             {
                 LogActivateAbility(creator, positionA, positionB);
-                if (Def.specialRules != AbilityDef.SpecialRules.None)
+                if (Def.specialRules != AbilityDef.SpecialRules.NotSet)
                 {
                     ActivateSpecialAbility(creator, positionA, positionB);
                     Combat.MessageCenter.PublishMessage(new AbilityActivatedMessage(creator.GUID, creator.GUID, Def.Id, positionA, positionB));
@@ -560,7 +560,7 @@ namespace BattleTech
                 {
                     ActivateAura(creator);
                 }
-                else if (Def.specialRules != AbilityDef.SpecialRules.None)
+                else if (Def.specialRules != AbilityDef.SpecialRules.NotSet)
                 {
                     ActivateSpecialAbility(creator, target);
                 }
@@ -916,7 +916,7 @@ namespace BattleTech
                         // def are skipped.
                         if (Def.EffectData[j].effectType == EffectType.StatisticEffect)
                         {
-                            EffectData effectCopy = EffectData.CreateCopy(Def.EffectData[j]);
+                            EffectData effectCopy = Def.EffectData[j].CreateCopy();
                             // The copy is scaled rather than the def, so the AbilityDef's own
                             // EffectData keeps its base value for later activations. The stored
                             // value is parsed with the invariant culture, so "1.5" scaled by 2
@@ -957,7 +957,7 @@ namespace BattleTech
                 {
                     if (Def.EffectData[j].effectType == EffectType.StatisticEffect)
                     {
-                        EffectData effectCopy = EffectData.CreateCopy(Def.EffectData[j]);
+                        EffectData effectCopy = Def.EffectData[j].CreateCopy();
                         effectCopy.statisticData.modValue = modifier.ToString();
                         // The description shows the total reduction, count × FloatParam1 (0.5 in
                         // the two-ally example), not the resulting modifier written into modValue.

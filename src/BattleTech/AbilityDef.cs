@@ -293,7 +293,8 @@ namespace BattleTech
             ConsumesMovement,
             ConsumesFiring,
             ConsumesActivation,
-            CommandAbility
+            CommandAbility,
+            None = NotSet
         }
 
         [SerializableEnum("SpecialRules")]
@@ -311,7 +312,8 @@ namespace BattleTech
             OnInjured,
             OnReserve,
             OnDoneWithMech,
-            HalfArmorOrLess
+            HalfArmorOrLess,
+            None = NotSet
         }
 
         public enum TargetingType

@@ -23,7 +23,7 @@ namespace BattleTech
 		/// </summary>
 		public int Size()
 		{
-			return 0 + Serialization.StorageSpaceString(abilityName);
+			return 0 + ZENVORIA.Util.Serialization.StorageSpaceString(abilityName);
 		}
 
 		public bool ShouldSave()

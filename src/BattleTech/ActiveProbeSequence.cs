@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using ZENVORIA.Logging;
-using Serializable.Wwise.Types;
 using UnityEngine;
 
 namespace BattleTech

@@ -31,7 +31,7 @@ namespace BattleTech
         public override int Size()
         {
             int result = base.Size();
-            result += Serialization.STORAGE_SPACE_INT;
+            result += ZENVORIA.Util.Serialization.STORAGE_SPACE_INT;
             for (int i = 0; i < this.sequences.Length; i++)
             {
                 result += this.sequences[i].Size();

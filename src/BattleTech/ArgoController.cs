@@ -204,9 +204,9 @@ namespace BattleTech
                 if (Application.isPlaying)
                 {
                     if (currentEngineState == EngineState.on)
-                        engine.StartEngine();
+                        engine.StartEngine(false);
                     else
-                        engine.StopEngine();
+                        engine.StopEngine(false);
                     lastEngineState = currentEngineState;
                 }
 

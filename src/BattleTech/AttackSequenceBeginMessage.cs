@@ -27,7 +27,7 @@ namespace BattleTech
         {
             // Must match what Save writes: the base size plus two ints, one for stackItemUID and
             // one for sequenceId.
-            return base.Size() + Serialization.STORAGE_SPACE_INT + Serialization.STORAGE_SPACE_INT;
+            return base.Size() + ZENVORIA.Util.Serialization.STORAGE_SPACE_INT + ZENVORIA.Util.Serialization.STORAGE_SPACE_INT;
         }
 
         public override Boolean ShouldSave()

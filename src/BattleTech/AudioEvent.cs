@@ -155,16 +155,16 @@ namespace BattleTech
 
             int size = 0;
 
-            size += Serialization.StorageSpaceString(name);
-            size += Serialization.StorageSpaceString(comment);
-            size += Serialization.STORAGE_SPACE_BOOL;
-            size += Serialization.STORAGE_SPACE_INT; // list count of audio event data
+            size += ZENVORIA.Util.Serialization.StorageSpaceString(name);
+            size += ZENVORIA.Util.Serialization.StorageSpaceString(comment);
+            size += ZENVORIA.Util.Serialization.STORAGE_SPACE_BOOL;
+            size += ZENVORIA.Util.Serialization.STORAGE_SPACE_INT; // list count of audio event data
 
             for (int i = 0; i < eventData.Count; ++i)
             {
-                size += Serialization.STORAGE_SPACE_INT; // audio event data enum to int
-                size += Serialization.StorageSpaceString(eventData[i].key);
-                size += Serialization.StorageSpaceString(eventData[i].value);
+                size += ZENVORIA.Util.Serialization.STORAGE_SPACE_INT; // audio event data enum to int
+                size += ZENVORIA.Util.Serialization.StorageSpaceString(eventData[i].key);
+                size += ZENVORIA.Util.Serialization.StorageSpaceString(eventData[i].value);
             }
             return size;
         }

@@ -36,15 +36,15 @@ namespace BattleTech
         {
             int size = 0;
 
-            size += Serialization.StorageSpaceString(id);
-            size += Serialization.STORAGE_SPACE_INT;
+            size += ZENVORIA.Util.Serialization.StorageSpaceString(id);
+            size += ZENVORIA.Util.Serialization.STORAGE_SPACE_INT;
             for (int i = 0; i < soundbankList.Length; ++i)
             {
-                size += Serialization.StorageSpaceString(soundbankList[i]);
+                size += ZENVORIA.Util.Serialization.StorageSpaceString(soundbankList[i]);
             }
 
             // The stream holds no separate key per event. Each event's own Size covers its name.
-            size += Serialization.STORAGE_SPACE_INT;
+            size += ZENVORIA.Util.Serialization.STORAGE_SPACE_INT;
             List<string> keys = new List<string>(audioEvents.Keys);
             for (int i = 0; i < keys.Count; ++i)
             {

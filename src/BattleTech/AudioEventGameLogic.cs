@@ -101,9 +101,9 @@ namespace BattleTech
             if (!HasAudioEvent())
             {
                 EncounterObjectValidationEntry validationResult = EncounterObjectValidationEntry.MissingRequiredField(
-                            encounterObjectGameLogic: this,
-                            fieldName: "PlayAudioEventResult",
-                            missingFieldDisplayName: "Audio Event"
+                            encounterObject: this,
+                            name: "PlayAudioEventResult",
+                            fieldName: "Audio Event"
                         );
                 results.Add(validationResult);
             }

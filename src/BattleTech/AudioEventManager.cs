@@ -104,8 +104,8 @@ namespace BattleTech
             return CreateVOQueue(queueId, -1.0f, null, null);
         }
 
-        public static VOQueue CreateVOQueue(string id, float queueCompleteDelay, MessageCenterMessage queueCompleteMessage, 
-            AkCallbackManager.EventCallback queueCompleteCallback)        
+        public static VOQueue CreateVOQueue(string id, float queueCompleteDelay = -1.0f, MessageCenterMessage queueCompleteMessage = null, 
+            AkCallbackManager.EventCallback queueCompleteCallback = null)        
         {
             VOQueue queue = null;
 
@@ -187,7 +187,7 @@ namespace BattleTech
             voQueue.AddQueueData(data);
         }
 
-        public static void StartVOQueue(float initialDelay)
+        public static void StartVOQueue(float initialDelay = 0f)
         {
             if (QueueActive)
             {
@@ -353,7 +353,7 @@ namespace BattleTech
             return true;
         }
 
-        public static void InterruptPilotVOForTeam(Team team, AbstractActor actorToIgnore)
+        public static void InterruptPilotVOForTeam(Team team, AbstractActor actorToIgnore = null)
         {
             if (team.LocalPlayerControlsTeam)
             {
@@ -845,7 +845,7 @@ namespace BattleTech
             return true;
         }
 
-        public static void SpawnAudioEmitter<T>(T audioEventEnum, Vector3 worldPos, bool persistentSound) where T : struct, System.IConvertible
+        public static void SpawnAudioEmitter<T>(T audioEventEnum, Vector3 worldPos, bool persistentSound = false) where T : struct, System.IConvertible
         {
             CombatGameState combat = UnityGameInstance.BattleTechGame.Combat;
 

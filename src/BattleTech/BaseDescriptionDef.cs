@@ -102,10 +102,10 @@ namespace BattleTech
         /// </summary>
         public virtual int Size()
         {
-            return Serialization.StorageSpaceString(Id) +
-                Serialization.StorageSpaceString(Name) +
-                Serialization.StorageSpaceString(Details) +
-                Serialization.StorageSpaceString(Icon);
+            return ZENVORIA.Util.Serialization.StorageSpaceString(Id) +
+                ZENVORIA.Util.Serialization.StorageSpaceString(Name) +
+                ZENVORIA.Util.Serialization.StorageSpaceString(Details) +
+                ZENVORIA.Util.Serialization.StorageSpaceString(Icon);
         }
 
         public virtual bool ShouldSave()

@@ -2990,7 +2990,7 @@ namespace BattleTech
         /// visibility update that reads them. Auras are refreshed last, after the mask, region and
         /// building checks.
         /// </summary>
-        public virtual void OnPositionUpdate(Vector3 position, Quaternion heading, int stackItemUID, bool updateDesignMask, List<DesignMaskDef> approvedMasks, bool skipAbilityLogging = false)
+        public virtual void OnPositionUpdate(Vector3 position, Quaternion heading, int stackItemUID, bool updateDesignMask, List<DesignMaskDef> approvedMasks = null, bool skipAbilityLogging = false)
         {
             // Cache off new position info. FIRST.
             this.currentPosition = position;
@@ -3316,7 +3316,7 @@ namespace BattleTech
         /// indirect-capable weapon it is true whenever direct fire is blocked. Actor targets also
         /// need current LOS.
         /// </summary>
-        public virtual bool HasIndirectLOFToTargetUnit(Vector3 attackPosition, Quaternion attackRotation, ICombatant targetUnit, bool enabledWeaponsOnly)
+        public virtual bool HasIndirectLOFToTargetUnit(Vector3 attackPosition, Quaternion attackRotation, ICombatant targetUnit, bool enabledWeaponsOnly = true)
         {
             AbstractActor targetAsActorCheck = targetUnit as AbstractActor;
             if (targetAsActorCheck != null && !this.HasLOSToTargetUnit(targetAsActorCheck))
@@ -3418,7 +3418,7 @@ namespace BattleTech
         /// ties go to the earlier weapon. A weapon with zero or negative range is never returned,
         /// and the result is null if none qualifies.
         /// </summary>
-        public Weapon GetLongestRangeWeapon(bool enabledWeaponsOnly, bool indirectFireOnly = false)
+        public Weapon GetLongestRangeWeapon(bool enabledWeaponsOnly = false, bool indirectFireOnly = false)
         {
             Weapon result = null;
             float num = 0f;
@@ -3976,7 +3976,7 @@ namespace BattleTech
         /// Example: 40 reduced damage in a mask with all-damage 1.2 and energy 0.5 gives 40 × 0.6 =
         /// 24.
         /// </summary>
-        public float GetAdjustedDamage(float incomingDamage, WeaponCategoryValue weaponCategoryValue, DesignMaskDef designMask, LineOfFireLevel lofLevel, bool doLogging)
+        public float GetAdjustedDamage(float incomingDamage, WeaponCategoryValue weaponCategoryValue, DesignMaskDef designMask, LineOfFireLevel lofLevel, bool doLogging = false)
         {
             float reducedDamage = this.GetReducedDamage(incomingDamage, weaponCategoryValue, lofLevel, doLogging);
             if (designMask == null)

@@ -299,7 +299,8 @@ namespace BattleTech
         Upgrade,
         Mech,
         Reference,
-        None
+        None,
+        Unset
     }
 
     /// <summary>
@@ -330,7 +331,8 @@ namespace BattleTech
     {
         InstantlyAtSpawnPoint,
         ViaLeopardDropship,
-        DropPod
+        DropPod,
+        Instantaneous = InstantlyAtSpawnPoint
     }
 
     /// <summary>
@@ -554,7 +556,8 @@ namespace BattleTech
     {
         Original,
         RemainInterleaved,
-        AlwaysInterleaved
+        AlwaysInterleaved,
+        Dynamic = Original
     }
 
     [SerializableEnum("UnitRole")]
@@ -725,7 +728,11 @@ namespace BattleTech
         Blip0Minimum,
         Blip1Type,
         BlipGhost,
+        Blip3Position,
         Blip4Maximum = 8,
-        LOSFull = 9
+        LOSFull = 9,
+        Blip3ActiveProbe = Blip3Position,
+        Blip4Type = Blip4Maximum,
+        DetailedInfo = Blip4Maximum
     }
 }

@@ -139,7 +139,7 @@ namespace BattleTech
         {
             UnIndexMemoryStore(memoryStore);
 
-            foreach (var entry in memoryStore)
+            foreach (VersionManifestEntry entry in memoryStore)
             {
                 var resourceType = entry.Type.FromString();
 
@@ -168,7 +168,7 @@ namespace BattleTech
 
         bool UnIndexMemoryStore(VersionManifestMemoryStore memoryStore)
         {
-            foreach (var entry in memoryStore)
+            foreach (VersionManifestEntry entry in memoryStore)
             {
                 var resourceType = entry.Type.FromString();
 
@@ -251,7 +251,7 @@ namespace BattleTech
             var overwrittenEntriesToRemove = new List<VersionManifestEntry>();
 
             // Put all of our manifest entries into type-lookup dictionaries
-            foreach (var manifestEntry in manifest)
+            foreach (VersionManifestEntry manifestEntry in manifest)
             {
                 // Some DEFs don't have an ID associated...they were never used in mods in the first place, though. BEN-201
                 if (String.IsNullOrEmpty(manifestEntry.Id))

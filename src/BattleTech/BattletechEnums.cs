@@ -107,7 +107,8 @@ namespace BattleTech
         Landing = 2,
         Landed = 0,
         TakingOff = 3,
-        Dropoff = 4
+        Dropoff = 4,
+        OnMap = Landed
     }
 
     /// <summary>

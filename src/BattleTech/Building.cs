@@ -1,8 +1,8 @@
-using AssetBundles;
 using BattleTech.Rendering.UrbanWarfare;
 using BattleTech.Save.Test;
 using BattleTech.Serialization;
 using fastJSON;
+using BattleTech.Data;
 using BattleTech.Framework;
 using ZENVORIA;
 using ZENVORIA.Collections;

@@ -71,7 +71,7 @@ namespace BattleTech
         {
             // Binary layout is the description followed by one bool, two ints and a float,
             // matching the four values Save writes.
-            return this.Description.Size() + Serialization.STORAGE_SPACE_BOOL + Serialization.STORAGE_SPACE_INT + Serialization.STORAGE_SPACE_FLOAT + Serialization.STORAGE_SPACE_INT;
+            return this.Description.Size() + ZENVORIA.Util.Serialization.STORAGE_SPACE_BOOL + ZENVORIA.Util.Serialization.STORAGE_SPACE_INT + ZENVORIA.Util.Serialization.STORAGE_SPACE_FLOAT + ZENVORIA.Util.Serialization.STORAGE_SPACE_INT;
         }
 
         public virtual bool ShouldSave()

@@ -51,10 +51,10 @@ namespace BattleTech
 		public int Size()
 		{
 			int num = 0;
-			num += Serialization.STORAGE_SPACE_FLOAT;
-			num += Serialization.STORAGE_SPACE_FLOAT;
-			num += Serialization.STORAGE_SPACE_FLOAT;
-			return num + Serialization.StorageSpaceString(this.buildingGuid);
+			num += ZENVORIA.Util.Serialization.STORAGE_SPACE_FLOAT;
+			num += ZENVORIA.Util.Serialization.STORAGE_SPACE_FLOAT;
+			num += ZENVORIA.Util.Serialization.STORAGE_SPACE_FLOAT;
+			return num + ZENVORIA.Util.Serialization.StorageSpaceString(this.buildingGuid);
 		}
 
 		public bool ShouldSave()

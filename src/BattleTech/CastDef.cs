@@ -290,16 +290,16 @@ namespace BattleTech
 
             int size =
                 0
-                + Serialization.StorageSpaceString(this.id)
-                + Serialization.StorageSpaceString(this.internalName)
-                + Serialization.StorageSpaceString(this.firstName)
-                + Serialization.StorageSpaceString(this.lastName)
-                + Serialization.StorageSpaceString(this.callsign)
-                + Serialization.StorageSpaceString(this.rank)
-                + Serialization.StorageSpaceEnum<Gender>(this.gender)
-                + Serialization.StorageSpaceString(this.factionID)
+                + ZENVORIA.Util.Serialization.StorageSpaceString(this.id)
+                + ZENVORIA.Util.Serialization.StorageSpaceString(this.internalName)
+                + ZENVORIA.Util.Serialization.StorageSpaceString(this.firstName)
+                + ZENVORIA.Util.Serialization.StorageSpaceString(this.lastName)
+                + ZENVORIA.Util.Serialization.StorageSpaceString(this.callsign)
+                + ZENVORIA.Util.Serialization.StorageSpaceString(this.rank)
+                + ZENVORIA.Util.Serialization.StorageSpaceEnum<Gender>(this.gender)
+                + ZENVORIA.Util.Serialization.StorageSpaceString(this.factionID)
                 + defaultEmotePortrait.Size()
-                + Serialization.StorageSpaceArray(emotePotraitList.ToArray(), false);
+                + ZENVORIA.Util.Serialization.StorageSpaceArray(emotePotraitList.ToArray(), false);
 
             return size;
         }

@@ -3,8 +3,8 @@ using System.Collections.Generic;
 using System.Linq;
 using BattleTech.Data;
 using BattleTech.Rendering;
-using BattleTech.Rendering.BTDecal;
-using BattleTech.Rendering.BTWindZone;
+using static BattleTech.Rendering.BTDecal;
+using static BattleTech.Rendering.BTWindZone;
 using BattleTech.Rendering.Trees;
 using BattleTech.Rendering.UI;
 using BattleTech.Rendering.UrbanWarfare;
@@ -846,6 +846,10 @@ namespace BattleTech {
         }
 
         public void BeginSave() {
+
+        }
+
+        public void SaveSerializationComplete() {
 
         }
 

@@ -90,9 +90,9 @@ namespace BattleTech
             this.title = title;
             this.guid = guid;
 
-            // An objective never resolved counts as failed: Nothing becomes Failed, so this
-            // constructor never stores Nothing.
-            if (status == ObjectiveStatus.Nothing)
+            // An objective never resolved counts as failed: Active becomes Failed, so this
+            // constructor never stores Active.
+            if (status == ObjectiveStatus.Active)
             {
                 status = ObjectiveStatus.Failed;
             }

@@ -27,6 +27,8 @@ namespace BattleTech
 		SideTorso,
 		DropShip,
 		OverrideString,
-		DropPod
+		DropPod,
+		MechOverheat = Overheat,
+		MechOverheatSelf = OverheatSelf
 	}
 }

@@ -165,46 +165,46 @@ namespace BattleTech
 		/// </summary>
 		public Int32 Size() {
 			return Description.Size() 
-            	+ Serialization.STORAGE_SPACE_BOOL
-				+ Serialization.STORAGE_SPACE_FLOAT // moveCostMech light
-				+ Serialization.STORAGE_SPACE_FLOAT // moveCostMech medium
-				+ Serialization.STORAGE_SPACE_FLOAT // moveCostMech heavy
-				+ Serialization.STORAGE_SPACE_FLOAT // moveCostMech assault
-				+ Serialization.STORAGE_SPACE_FLOAT // moveCostTracked light
-				+ Serialization.STORAGE_SPACE_FLOAT // moveCostTracked medium
-				+ Serialization.STORAGE_SPACE_FLOAT // moveCostTracked heavy
-				+ Serialization.STORAGE_SPACE_FLOAT // moveCostTracked assault
-				+ Serialization.STORAGE_SPACE_FLOAT // moveCostWheeled light
-				+ Serialization.STORAGE_SPACE_FLOAT // moveCostWheeled medium
-				+ Serialization.STORAGE_SPACE_FLOAT // moveCostWheeled heavy
-				+ Serialization.STORAGE_SPACE_FLOAT // moveCostWheeled assault
-				+ Serialization.STORAGE_SPACE_FLOAT // moveCostSprintMult
-				+ Serialization.STORAGE_SPACE_FLOAT // stabilityDamage
-				+ Serialization.STORAGE_SPACE_FLOAT // visibilityMultiplier
-				+ Serialization.STORAGE_SPACE_FLOAT // visibilityHeight
-				+ Serialization.STORAGE_SPACE_FLOAT // signatureMultiplier
-				+ Serialization.STORAGE_SPACE_FLOAT // sensorRangeMultiplier
-            	+ Serialization.STORAGE_SPACE_FLOAT // targetabilityModifier
-            	+ Serialization.STORAGE_SPACE_FLOAT // meleeTargetabilityModifier
-            	+ Serialization.STORAGE_SPACE_FLOAT // grants guarded
-            	+ Serialization.STORAGE_SPACE_FLOAT // grants evasive
-            	+ Serialization.STORAGE_SPACE_FLOAT // to hit from modifier
-            	+ Serialization.STORAGE_SPACE_FLOAT // heatSink multiplier
-            	+ Serialization.STORAGE_SPACE_INT // heat per turn
-            	+ Serialization.STORAGE_SPACE_INT // leg damage min
-            	+ Serialization.STORAGE_SPACE_INT // leg damage max
-            	+ Serialization.STORAGE_SPACE_BOOL // can burn
-            	+ Serialization.STORAGE_SPACE_BOOL // can explode
-            	+ Serialization.STORAGE_SPACE_FLOAT // all damage dealt multiplier
-            	+ Serialization.STORAGE_SPACE_FLOAT // all damage taken multiplier
-            	+ Serialization.STORAGE_SPACE_FLOAT // antipersonnel damage dealt multiplier
-            	+ Serialization.STORAGE_SPACE_FLOAT // antipersonnel damage taken multiplier
-            	+ Serialization.STORAGE_SPACE_FLOAT // energy damage dealt multiplier
-            	+ Serialization.STORAGE_SPACE_FLOAT // energy damage taken multiplier
-            	+ Serialization.STORAGE_SPACE_FLOAT // ballistic damage dealt multiplier
-            	+ Serialization.STORAGE_SPACE_FLOAT // ballistic damage taken multiplier
-            	+ Serialization.STORAGE_SPACE_FLOAT // missile damage dealt multiplier
-            	+ Serialization.STORAGE_SPACE_FLOAT; // missile damage taken multiplier
+            	+ ZENVORIA.Util.Serialization.STORAGE_SPACE_BOOL
+				+ ZENVORIA.Util.Serialization.STORAGE_SPACE_FLOAT // moveCostMech light
+				+ ZENVORIA.Util.Serialization.STORAGE_SPACE_FLOAT // moveCostMech medium
+				+ ZENVORIA.Util.Serialization.STORAGE_SPACE_FLOAT // moveCostMech heavy
+				+ ZENVORIA.Util.Serialization.STORAGE_SPACE_FLOAT // moveCostMech assault
+				+ ZENVORIA.Util.Serialization.STORAGE_SPACE_FLOAT // moveCostTracked light
+				+ ZENVORIA.Util.Serialization.STORAGE_SPACE_FLOAT // moveCostTracked medium
+				+ ZENVORIA.Util.Serialization.STORAGE_SPACE_FLOAT // moveCostTracked heavy
+				+ ZENVORIA.Util.Serialization.STORAGE_SPACE_FLOAT // moveCostTracked assault
+				+ ZENVORIA.Util.Serialization.STORAGE_SPACE_FLOAT // moveCostWheeled light
+				+ ZENVORIA.Util.Serialization.STORAGE_SPACE_FLOAT // moveCostWheeled medium
+				+ ZENVORIA.Util.Serialization.STORAGE_SPACE_FLOAT // moveCostWheeled heavy
+				+ ZENVORIA.Util.Serialization.STORAGE_SPACE_FLOAT // moveCostWheeled assault
+				+ ZENVORIA.Util.Serialization.STORAGE_SPACE_FLOAT // moveCostSprintMult
+				+ ZENVORIA.Util.Serialization.STORAGE_SPACE_FLOAT // stabilityDamage
+				+ ZENVORIA.Util.Serialization.STORAGE_SPACE_FLOAT // visibilityMultiplier
+				+ ZENVORIA.Util.Serialization.STORAGE_SPACE_FLOAT // visibilityHeight
+				+ ZENVORIA.Util.Serialization.STORAGE_SPACE_FLOAT // signatureMultiplier
+				+ ZENVORIA.Util.Serialization.STORAGE_SPACE_FLOAT // sensorRangeMultiplier
+            	+ ZENVORIA.Util.Serialization.STORAGE_SPACE_FLOAT // targetabilityModifier
+            	+ ZENVORIA.Util.Serialization.STORAGE_SPACE_FLOAT // meleeTargetabilityModifier
+            	+ ZENVORIA.Util.Serialization.STORAGE_SPACE_FLOAT // grants guarded
+            	+ ZENVORIA.Util.Serialization.STORAGE_SPACE_FLOAT // grants evasive
+            	+ ZENVORIA.Util.Serialization.STORAGE_SPACE_FLOAT // to hit from modifier
+            	+ ZENVORIA.Util.Serialization.STORAGE_SPACE_FLOAT // heatSink multiplier
+            	+ ZENVORIA.Util.Serialization.STORAGE_SPACE_INT // heat per turn
+            	+ ZENVORIA.Util.Serialization.STORAGE_SPACE_INT // leg damage min
+            	+ ZENVORIA.Util.Serialization.STORAGE_SPACE_INT // leg damage max
+            	+ ZENVORIA.Util.Serialization.STORAGE_SPACE_BOOL // can burn
+            	+ ZENVORIA.Util.Serialization.STORAGE_SPACE_BOOL // can explode
+            	+ ZENVORIA.Util.Serialization.STORAGE_SPACE_FLOAT // all damage dealt multiplier
+            	+ ZENVORIA.Util.Serialization.STORAGE_SPACE_FLOAT // all damage taken multiplier
+            	+ ZENVORIA.Util.Serialization.STORAGE_SPACE_FLOAT // antipersonnel damage dealt multiplier
+            	+ ZENVORIA.Util.Serialization.STORAGE_SPACE_FLOAT // antipersonnel damage taken multiplier
+            	+ ZENVORIA.Util.Serialization.STORAGE_SPACE_FLOAT // energy damage dealt multiplier
+            	+ ZENVORIA.Util.Serialization.STORAGE_SPACE_FLOAT // energy damage taken multiplier
+            	+ ZENVORIA.Util.Serialization.STORAGE_SPACE_FLOAT // ballistic damage dealt multiplier
+            	+ ZENVORIA.Util.Serialization.STORAGE_SPACE_FLOAT // ballistic damage taken multiplier
+            	+ ZENVORIA.Util.Serialization.STORAGE_SPACE_FLOAT // missile damage dealt multiplier
+            	+ ZENVORIA.Util.Serialization.STORAGE_SPACE_FLOAT; // missile damage taken multiplier
         }
 
         public bool ShouldSave()

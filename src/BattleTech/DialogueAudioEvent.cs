@@ -67,7 +67,7 @@ public static class DialogueAudioEvent
     /// is exactly "NONE". When playback is skipped, audioEventCallback is never passed on, so
     /// nothing waiting on it is notified.
     /// </summary>
-    public static void Play(CombatGameState combat, DialogueContent msg, AkCallbackManager.EventCallback audioEventCallback)
+    public static void Play(CombatGameState combat, DialogueContent msg, AkCallbackManager.EventCallback audioEventCallback = null)
     {
         EncounterLayerData objectOfType = combat.ItemRegistry.GetObjectOfType<EncounterLayerData>(TaggedObjectType.Layer);
         if (objectOfType.audioEventDefId != "NONE" && msg.audioEventEntryText != "NONE")

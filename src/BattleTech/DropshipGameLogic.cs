@@ -311,12 +311,12 @@ namespace BattleTech
         {
             hasDropshipLeft = true;
             forcedDropoffComplete = true;
-            this.EncounterLayerParent.EnqueueLoadAwareMessage(new DropshipDropoffUnitsMessage(this.encounterObjectGuid));
+            EncounterLayerParent.EnqueueLoadAwareMessage(new DropshipDropoffUnitsMessage(this.encounterObjectGuid));
             if (dropoffDropshipAnimationSequence != null)
             {
                 dropoffDropshipAnimationSequence.DropshipAnimationComplete = true;
             }
-            this.EncounterLayerParent.EnqueueLoadAwareMessage(new DropshipAnimationCompleteMessage(this.encounterObjectGuid));
+            EncounterLayerParent.EnqueueLoadAwareMessage(new DropshipAnimationCompleteMessage(this.encounterObjectGuid));
         }
 
         public void ApplyHeraldry(HeraldryDef heraldryDef)

@@ -108,7 +108,7 @@ namespace BattleTech
         [SerializableMember(SerializationTarget.SaveGame)]
         public int attackIndex;
         [SerializableMember(SerializationTarget.SaveGame)]
-        protected int triggerCount;
+        public int triggerCount;
         [SerializableMember(SerializationTarget.SaveGame)]
         protected ETimer eTimer;
         [SerializableMember(SerializationTarget.SaveGame)]
@@ -236,7 +236,9 @@ namespace BattleTech
     }
 
     /// <summary>
-    /// Marks an actor as burning for the effect's duration; it only tracks its target.
+    /// Sets an actor on fire: every tick of its duration (each phase, or each activation when the duration counts
+    /// activations) a mech gains the effect's heat per tick and every location exposed from above takes its damage
+    /// per tick.
     /// </summary>
     [SerializableContract("ActorBurningEffect")]
     public class ActorBurningEffect : Effect
@@ -253,6 +255,38 @@ namespace BattleTech
 
         private ActorBurningEffect()
         {
+        }
+
+        public override void OnEffectPhaseBegin()
+        {
+            base.OnEffectPhaseBegin();
+            if (!effectData.durationData.ticksOnActivations)
+                Burn();
+        }
+
+        public override void OnEffectActivationEnd()
+        {
+            base.OnEffectActivationEnd();
+            if (effectData.durationData.ticksOnActivations)
+                Burn();
+        }
+
+        private void Burn()
+        {
+            ICombatant combatant = target as ICombatant;
+            ActorBurningEffectData burning = effectData.actorBurningData;
+            if (combatant == null || combatant.IsDead || burning == null)
+                return;
+            Mech mech = combatant as Mech;
+            if (mech != null && burning.heatPerTick != 0)
+                mech.AddExternalHeat("Burning", burning.heatPerTick);
+            if (burning.damagePerTick > 0)
+                DamageOrderUtility.ApplyDamageToAllLocations(creatorID, stackItemUID, attackIndex, combatant, burning.damagePerTick, 0, AttackDirection.FromTop, DamageType.Unknown);
+        }
+
+        public override bool CheckEffectTarget(object target)
+        {
+            return this.target == target;
         }
     }
 }

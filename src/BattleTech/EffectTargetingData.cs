@@ -47,6 +47,11 @@ namespace BattleTech
         [SerializableMember(SerializationTarget.SaveGame)]
         public bool hideApplicationFloatie;
 
+        public bool effectTargetsCreator
+        {
+            get { return effectTargetType == EffectTargetType.Creator; }
+        }
+
         public EffectTargetingData()
         {
         }

@@ -16,6 +16,7 @@ namespace BattleTech
 		InstantModEffect = 7,
 		PoorlyMaintainedEffect,
 		FloatieEffect,
-		ActiveAbility
+		ActiveAbility,
+		INVALID_UNSET = NotSet
 	}
 }

@@ -108,8 +108,8 @@ namespace BattleTech
         public Int32 Size()
         {
             return 0
-                + Serialization.StorageSpaceEnum<CastMemberEmote>(this.emote)
-                + Serialization.StorageSpaceString(this.portraitAssetPath);
+                + ZENVORIA.Util.Serialization.StorageSpaceEnum<CastMemberEmote>(this.emote)
+                + ZENVORIA.Util.Serialization.StorageSpaceString(this.portraitAssetPath);
         }
 
         /// <summary>

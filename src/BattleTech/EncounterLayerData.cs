@@ -884,7 +884,7 @@ namespace BattleTech
                     break;
 
                 case EncounterPlayStyle.MultiPlayerVersus:
-                case EncounterPlayStyle.MultiPlayerCoop:
+                case EncounterPlayStyle.MultiPlayerCoOp:
                     if (player1LanceCount != 1)
                     {
                         validationErrors.Add(new EncounterObjectValidationEntry { encounterObject = this, validationError = string.Format(lanceCountError, 1, encounterPlayStyle, player1LanceCount) });

@@ -468,7 +468,7 @@ namespace BattleTech
             if (ShouldLogUnitData())
             {
                 // For example, type "BattleTech.SquadGameLogic" is written as "BattleTech.Squad".
-                stringBuilder.AppendLabeledLine(
+                ContractOverride.AppendLabeledLine(stringBuilder,
                     this.GetType().ToString().Replace("GameLogic", ""),
                     DisplayName,
                     indentLevel);

@@ -12,6 +12,7 @@ namespace BattleTech
 		Inactive,
 		Finished,
 		Nothing,
-		ControlledByContract
+		ControlledByContract,
+		ForceSilence
 	}
 }

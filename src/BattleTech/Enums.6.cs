@@ -37,14 +37,16 @@ namespace BattleTech
         INVALID_UNSET = 0,
         ToUnit = 1,
         ToLance = 2,
-        ToTeam = 4
+        ToTeam = 4,
+        None = INVALID_UNSET
     }
 
     [SerializableEnum("LanceVersion")]
     public enum LanceVersion
     {
         VersionZero = 0,
-        VersionOne = 1
+        VersionOne = 1,
+        V1 = VersionOne
     }
 
     [SerializableEnum("LineOfFireLevel")]
@@ -53,7 +55,8 @@ namespace BattleTech
         NotSet = 0,
         LOFBlocked = 1,
         LOFObstructed = 2,
-        LOFClear = 3
+        LOFClear = 3,
+        Blocked = LOFBlocked
     }
 
     /// <summary>
@@ -167,7 +170,8 @@ namespace BattleTech
         Tackle = 4,
         Charge = 5,
         DFA = 6,
-        MeleeWeapon = 7
+        MeleeWeapon = 7,
+        Melee = MeleeWeapon
     }
 
     [SerializableEnum("MessageTimerType")]
@@ -217,7 +221,8 @@ namespace BattleTech
         NotFinished = 0,
         Victory = 1,
         Defeat = 2,
-        Retreat = 3
+        Retreat = 3,
+        Undecided = NotFinished
     }
 
     [SerializableEnum("MoveType")]
@@ -410,7 +415,8 @@ namespace BattleTech
     {
         INVALID_UNSET = -1,
         OffScreen = 1,
-        Landed = 0
+        Landed = 0,
+        LandedOnMap = Landed
     }
 
     public enum StatType

@@ -26,7 +26,9 @@ namespace BattleTech
             AIDebug,
             Removal,
             Suppression,
-            Inspiration
+            Inspiration,
+            RangedMissShort = Miss,
+            RangedMissLong = Miss
         }
 
         public Text text;

@@ -53,6 +53,7 @@ namespace BattleTech
 		KilledByWeapon,
 		TargetFlashpoint,
 		FlashpointEmployer,
-		ResultFaction
+		ResultFaction,
+		None = -1
 	}
 }

@@ -7,17 +7,14 @@ using BattleTech.Data;
 using BattleTech.Save.SaveGameStructure;
 using UnityEngine;
 using BattleTech.Save.Test;
-using BattleTech.Rendering.Portraits;
 using ZENVORIA.Scripting;
-using BattleTech.Net;
-using BattleTech.Network.PhotonWrapper;
+using ZENVORIA.Scripting.Attributes;
 using BattleTech.Network.Client;
 using BattleTech.Network.Server;
 using Newtonsoft.Json;
 using BattleTech.Network.Services;
 using BattleTech.Portraits;
 using BattleTech.Save;
-using BattleTech.CharacterCreator2.UI;
 using ZENVORIA.Logging;
 using ZENVORIA.Util;
 

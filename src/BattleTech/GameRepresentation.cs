@@ -599,7 +599,7 @@ namespace BattleTech
 		{
 		}
 
-		virtual public void ReturnToNeutralFacing(bool isParellelSequence, float twistTime, int stackItemUID, int sequenceId, RotationCompleteDelegate completeDelegate)
+		virtual public void ReturnToNeutralFacing(bool isParellelSequence, float twistTime, int stackItemUID, int sequenceId, RotationCompleteDelegate completeDelegate = null)
 		{
 		}
 

@@ -2,12 +2,10 @@ using ZENVORIA.Collections;
 
 namespace BattleTech
 {
-    /// <summary>An encounter object that can be found by type, guid and tags.</summary>
-    public interface ITaggedItem
+    /// <summary>An encounter object that can be found by type, guid (from IGuid) and tags.</summary>
+    public interface ITaggedItem : IGuid
     {
         TaggedObjectType Type { get; }
-
-        string GUID { get; }
 
         string DisplayName { get; }
 

@@ -29,7 +29,7 @@ namespace BattleTech
 
         public int Size()
         {
-            return 0 + Serialization.STORAGE_SPACE_INT + Serialization.STORAGE_SPACE_FLOAT + Serialization.StorageSpaceString(targetStat.ToString());
+            return 0 + ZENVORIA.Util.Serialization.STORAGE_SPACE_INT + ZENVORIA.Util.Serialization.STORAGE_SPACE_FLOAT + ZENVORIA.Util.Serialization.StorageSpaceString(targetStat.ToString());
         }
 
         public bool ShouldSave()

@@ -72,9 +72,9 @@ namespace BattleTech {
 		public override int Size() {
 			// Must total exactly what Save writes: one string and two bools.
 			return 0
-				+ Serialization.StorageSpaceString(teamGuid)
-				+ Serialization.STORAGE_SPACE_BOOL // for teamInitialized
-				+ Serialization.STORAGE_SPACE_BOOL; // for isComplete
+				+ ZENVORIA.Util.Serialization.StorageSpaceString(teamGuid)
+				+ ZENVORIA.Util.Serialization.STORAGE_SPACE_BOOL // for teamInitialized
+				+ ZENVORIA.Util.Serialization.STORAGE_SPACE_BOOL; // for isComplete
 		}
 
 		// returns true if this message should be saved

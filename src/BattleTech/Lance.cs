@@ -1,5 +1,4 @@
 using BattleTech.Save.Test;
-using BattleTech.CustomSerialization;
 using System;
 using System.Collections.Generic;
 using BattleTech.Framework;

@@ -75,9 +75,9 @@ namespace BattleTech
 		{
 			if (string.IsNullOrEmpty(teamDefinition))
 			{
-				// Slots of UnitType.Empty are dropped from the flattened list;
+				// Slots of UnitType.UNDEFINED are dropped from the flattened list;
 				// GetLanceUnitsIncludeEmptySlots keeps them.
-				return this.lanceConfigurations.SelectMany(lc => lc.Value).Where(u => u.unitType != UnitType.Empty).ToArray();
+				return this.lanceConfigurations.SelectMany(lc => lc.Value).Where(u => u.unitType != UnitType.UNDEFINED).ToArray();
 			}
 			else
 			{
@@ -117,13 +117,13 @@ namespace BattleTech
 		{
 			if (string.IsNullOrEmpty(teamDefinition))
 			{
-				return this.lanceConfigurations.Select(lc => lc.Value.Where(u => u.unitType != UnitType.Empty).Count()).Sum();
+				return this.lanceConfigurations.Select(lc => lc.Value.Where(u => u.unitType != UnitType.UNDEFINED).Count()).Sum();
 			}
 			else
 			{
 				if (!this.lanceConfigurations.ContainsKey(teamDefinition))
 					return 0;
-				return this.lanceConfigurations[teamDefinition].Where(u => u.unitType != UnitType.Empty).Count();
+				return this.lanceConfigurations[teamDefinition].Where(u => u.unitType != UnitType.UNDEFINED).Count();
 			}
 		}
 

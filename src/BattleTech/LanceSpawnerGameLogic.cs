@@ -895,7 +895,7 @@ namespace BattleTech
         {
             var lanceOverrideSelection = LanceOverride.SelectTaggedLanceDef(MetadataDatabase.Instance, lanceTagSet,
                 excludedLanceTagSet,
-                name, encounterObjectGuid);
+                name, encounterObjectGuid, lanceDifficulty);
             lanceDefId = lanceOverrideSelection.selectedLanceDef_MDD.LanceDefID;
         }
 

@@ -55,7 +55,7 @@ namespace BattleTech
         public override int Size()
         {
             // Must add up the same values Save writes, through the same getters.
-            return (base.Size() + Serialization.StorageSpaceString(this.Level) + Serialization.StorageSpaceString(this.Interstitial));
+            return (base.Size() + ZENVORIA.Util.Serialization.StorageSpaceString(this.Level) + ZENVORIA.Util.Serialization.StorageSpaceString(this.Interstitial));
         }
 
         public override void Save(ZENVORIA.Util.SerializationStream stream)

@@ -108,8 +108,8 @@ namespace BattleTech
             dataManager.MessageCenter.RemoveSubscriber(MessageCenterMessageType.LevelLoadComplete, LevelLoadedFromAssetbundles);
             if (bundleRequest != null)
             {
-                dataManager.AssetBundleManager.UnloadByName(bundleRequest.MapName);
-                dataManager.AssetBundleManager.UnloadByName(bundleRequest.Interstitial);
+                dataManager.AssetBundleManager.UnloadByName(bundleRequest.MapName, false);
+                dataManager.AssetBundleManager.UnloadByName(bundleRequest.Interstitial, false);
                 bundleRequest = null;
             }
             request = null;

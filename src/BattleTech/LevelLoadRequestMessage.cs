@@ -83,7 +83,7 @@ namespace BattleTech
         {
             // Must add up exactly the values Save writes, read through the same getters, so the
             // reserved space matches what is written.
-            return (base.Size() + Serialization.StorageSpaceString(this.MapName) + Serialization.StorageSpaceString(this.MapPath) + Serialization.StorageSpaceString(this.encounterLayerGuid) + Serialization.StorageSpaceString(this.Interstitial));
+            return (base.Size() + ZENVORIA.Util.Serialization.StorageSpaceString(this.MapName) + ZENVORIA.Util.Serialization.StorageSpaceString(this.MapPath) + ZENVORIA.Util.Serialization.StorageSpaceString(this.encounterLayerGuid) + ZENVORIA.Util.Serialization.StorageSpaceString(this.Interstitial));
         }
 
         public override void Save(SerializationStream stream)

@@ -53,5 +53,21 @@ namespace BattleTech
 		{
 			return JSONSerializationUtility.ToJSON<LifepathNodeDef>(this);
 		}
+
+		public string GenerateJSONTemplate()
+		{
+			return JSONSerializationUtility.ToJSON<LifepathNodeDef>(new LifepathNodeDef());
+		}
+
+		// Saved as its own JSON text and read back with FromJSON.
+		public int Size() { return ZENVORIA.Util.Serialization.StorageSpaceString(ToJSON()); }
+
+		public bool ShouldSave() { return true; }
+
+		public void Save(ZENVORIA.Util.SerializationStream stream) { stream.PutString(ToJSON()); }
+
+		public void Load(ZENVORIA.Util.SerializationStream stream) { FromJSON(stream.GetString()); }
+
+		public void LoadComplete() { }
 	}
 }

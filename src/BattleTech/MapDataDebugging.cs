@@ -1,9 +1,5 @@
 using UnityEngine;
 using ZENVORIA.Collections;
-using BattleTech.FX;
-using BattleTech.CustomAssets;
-using BattleTech.CustomAssets.Utility;
-using BattleTech.ProfileBuilder;
 using Random = System.Random;
 
 

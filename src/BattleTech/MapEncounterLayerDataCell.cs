@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using UnityEngine;
-using BattleTech.Rendering.MissionMap;
 using ZENVORIA.Util;
 
 namespace BattleTech
@@ -298,22 +297,22 @@ namespace BattleTech
         public int Size()
         {
             int num = 0;
-            num += Serialization.STORAGE_SPACE_INT; // FogOfWar
-            num += Serialization.STORAGE_SPACE_INT; // RegionGuidList
+            num += ZENVORIA.Util.Serialization.STORAGE_SPACE_INT; // FogOfWar
+            num += ZENVORIA.Util.Serialization.STORAGE_SPACE_INT; // RegionGuidList
             if (this.regionGuidList != null)
             {
                 for (int i = 0; i < this.regionGuidList.Count; i++)
                 {
-                    num += Serialization.StorageSpaceString(this.regionGuidList[i]);
+                    num += ZENVORIA.Util.Serialization.StorageSpaceString(this.regionGuidList[i]);
                 }
             }
             if (this.buildingList == null)
             {
-                num += Serialization.StorageSpaceArray<BuildingRaycastHit>(null, false);
+                num += ZENVORIA.Util.Serialization.StorageSpaceArray<BuildingRaycastHit>(null, false);
             }
             else
             {
-                num += Serialization.StorageSpaceArray<BuildingRaycastHit>(this.buildingList.ToArray(), false);
+                num += ZENVORIA.Util.Serialization.StorageSpaceArray<BuildingRaycastHit>(this.buildingList.ToArray(), false);
             }
             return num;
         }

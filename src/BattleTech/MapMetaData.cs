@@ -271,7 +271,7 @@ namespace BattleTech
 				}
 				if (cell.MapEncounterLayerDataCell.HasBuilding)
 				{
-					ObstructionGameLogic topmostBuilding = cell.MapEncounterLayerDataCell.GetTopmostBuilding();
+					BuildingRaycastHit topmostBuilding = cell.MapEncounterLayerDataCell.GetTopmostBuilding();
 					TerrainMaskFlags buildingTerrainMask = topmostBuilding.BuildingTerrainMask;
 					// UseTerrain means the building defers to the terrain flags checked below.
 					if (buildingTerrainMask != TerrainMaskFlags.UseTerrain)
@@ -389,19 +389,19 @@ namespace BattleTech
 		public int Size()
 		{
 			int size = 0;
-			size += Serialization.StorageSpaceString(this.mapName);
+			size += ZENVORIA.Util.Serialization.StorageSpaceString(this.mapName);
 			this.UpdateDesignMaskNames();
-			size += Serialization.StorageSpaceString(this.biomeDesignMaskName);
-			size += Serialization.StorageSpaceString(this.waterDesignMaskName);
-			size += Serialization.StorageSpaceString(this.deepWaterDesignMaskName);
-			size += Serialization.StorageSpaceString(this.forestDesignMaskName);
-			size += Serialization.StorageSpaceString(this.roughDesignMaskName);
-			size += Serialization.StorageSpaceString(this.customDesignMaskName);
-			size += Serialization.StorageSpaceString(this.roadDesignMaskName);
+			size += ZENVORIA.Util.Serialization.StorageSpaceString(this.biomeDesignMaskName);
+			size += ZENVORIA.Util.Serialization.StorageSpaceString(this.waterDesignMaskName);
+			size += ZENVORIA.Util.Serialization.StorageSpaceString(this.deepWaterDesignMaskName);
+			size += ZENVORIA.Util.Serialization.StorageSpaceString(this.forestDesignMaskName);
+			size += ZENVORIA.Util.Serialization.StorageSpaceString(this.roughDesignMaskName);
+			size += ZENVORIA.Util.Serialization.StorageSpaceString(this.customDesignMaskName);
+			size += ZENVORIA.Util.Serialization.StorageSpaceString(this.roadDesignMaskName);
 			// The three ints are cell size, grid length 0 and grid length 1.
-			size += Serialization.STORAGE_SPACE_INT;
-			size += Serialization.STORAGE_SPACE_INT;
-			size += Serialization.STORAGE_SPACE_INT;
+			size += ZENVORIA.Util.Serialization.STORAGE_SPACE_INT;
+			size += ZENVORIA.Util.Serialization.STORAGE_SPACE_INT;
+			size += ZENVORIA.Util.Serialization.STORAGE_SPACE_INT;
 			for (int i = 0; i < this.mapTerrainDataCells.GetLength(1); i++)
 			{
 				for (int j = 0; j < this.mapTerrainDataCells.GetLength(0); j++)
@@ -409,13 +409,13 @@ namespace BattleTech
 					size += this.mapTerrainDataCells[i, j].Size();
 				}
 			}
-			size += Serialization.STORAGE_SPACE_INT;
+			size += ZENVORIA.Util.Serialization.STORAGE_SPACE_INT;
 			for (int k = 0; k < this.encounterLayerIdentifierList.Count; k++)
 			{
 				size += this.encounterLayerIdentifierList[k].Size();
 			}
 			size += this.mapTags.Size();
-			return size + Serialization.StorageSpaceEnum<Biome.BIOMESKIN>(this.biomeSkin);
+			return size + ZENVORIA.Util.Serialization.StorageSpaceEnum<Biome.BIOMESKIN>(this.biomeSkin);
 		}
 
 		public bool ShouldSave()

@@ -98,7 +98,7 @@ namespace BattleTech
 		public int Size()
 		{
 			// Two floats and one int, matching Save. MapMetaData.Size adds this up once per cell.
-			return 0 + Serialization.STORAGE_SPACE_FLOAT + Serialization.STORAGE_SPACE_FLOAT + Serialization.STORAGE_SPACE_INT;
+			return 0 + ZENVORIA.Util.Serialization.STORAGE_SPACE_FLOAT + ZENVORIA.Util.Serialization.STORAGE_SPACE_FLOAT + ZENVORIA.Util.Serialization.STORAGE_SPACE_INT;
 		}
 
 		public bool ShouldSave()

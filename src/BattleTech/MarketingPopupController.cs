@@ -10,6 +10,7 @@ using ZENVORIA.Util;
 using Newtonsoft.Json;
 using UnityEngine;
 using UnityEngine.Assertions;
+using BattleTech.UI;
 
 namespace BattleTech
 {

@@ -18,7 +18,6 @@ using Harmony;
 using BattleTech.UI;
 using FogOfWar;
 using BattleTech.Framework;
-using BattleTech.Framework.Aura;
 using fastJSON;
 
 namespace BattleTech
@@ -3169,7 +3168,7 @@ namespace BattleTech
 			this.OnMoveOrSprintComplete(waypoints, finalPosition, finalHeading, stackItemUID, remainingMasks);
 		}
 
-		public override void OnPositionUpdate(Vector3 position, Quaternion heading, int stackItemUID, bool updateDesignMask, List<DesignMaskDef> remainingMasks, bool skipLogging = false)
+		public override void OnPositionUpdate(Vector3 position, Quaternion heading, int stackItemUID, bool updateDesignMask, List<DesignMaskDef> remainingMasks = null, bool skipLogging = false)
 		{
 			base.OnPositionUpdate(position, heading, stackItemUID, updateDesignMask, remainingMasks, skipLogging);
 			this.GameRep.SetBlipPositionRotation(position, heading);

@@ -290,8 +290,8 @@ namespace BattleTech
                     if (componentRepresentation != null && componentRepresentation.parentTransform == attachTransform)
                     {
                         // This covers every part on that arm, including weapons, mounts and
-                        // blanks. An intact arm is set to InDetail, not the LOSFull used at spawn.
-                        componentRepresentation.OnPlayerVisibilityChanged(isDestroyed ? VisibilityLevel.None : VisibilityLevel.InDetail);
+                        // blanks. An intact arm is set to LOSFull, as at spawn.
+                        componentRepresentation.OnPlayerVisibilityChanged(isDestroyed ? VisibilityLevel.None : VisibilityLevel.LOSFull);
                     }
                 }
             }

@@ -1,6 +1,5 @@
 namespace BattleTech
 {
-    using Serializable.Wwise.Types;
     using UnityEngine;
 
     /// <summary>

@@ -42,7 +42,7 @@ namespace BattleTech
 
             MechStandSequence mechStandSequence = new MechStandSequence(mech);
             // Returning false after the error means no stand sequence is published.
-            this.PublishStackSequence(combatGameState.MessageCenter, mechStandSequence, this);
+            PublishStackSequence(combatGameState.MessageCenter, mechStandSequence, this);
             return true;
         }
     }

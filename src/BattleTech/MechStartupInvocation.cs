@@ -44,7 +44,7 @@ namespace BattleTech
             MechStartupSequence mechStartupSequence = new MechStartupSequence(mech);
             // The startup sequence is published on the stack only after the Mech was found;
             // otherwise Invoke reports false.
-            this.PublishStackSequence(combatGameState.MessageCenter, mechStartupSequence, this);
+            PublishStackSequence(combatGameState.MessageCenter, mechStartupSequence, this);
             return true;
         }
     }

@@ -1,6 +1,5 @@
 using BattleTech.UI;
 using Localize;
-using Serializable.Wwise.Types;
 using System.Collections.Generic;
 using UnityEngine;
 

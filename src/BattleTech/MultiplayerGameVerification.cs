@@ -229,10 +229,10 @@ namespace BattleTech
 
             StatsCompare localStatsCompare = new StatsCompare();
             localStatsCompare.SetData("Mech Info", localData);
-            StatsCompareResult result = new StatsCompareResult();
+            StatsCompareResult result = new StatsCompareResult(0f);
 
             result.AddClientData("LOCAL PLAYER", localStatsCompare);
-            string htmlString = result.ToHTMLString();
+            string htmlString = result.ToHTMLString(false);
             if (!DebugBridge.WriteDesyncHTMLFiles)
             {
                 return;

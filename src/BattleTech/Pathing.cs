@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 using BattleTech.Rendering;
-using BattleTech.Rendering.UXElements;
 using ZENVORIA.Collections;
 using ZENVORIA.Logging;
 
@@ -254,11 +253,11 @@ namespace BattleTech
 
         public bool CanMeleeMoveTo(AbstractActor target)
         {
-            // Blip ghosts are allowed even though they rank below OnlyLOF.
+            // Blip ghosts are allowed even though they rank below LOSFull.
             VisibilityLevel type = OwningActor.VisibilityToTargetUnit(target);
 
             // only allow melee on things we can actually see
-            if (type < VisibilityLevel.OnlyLOF && type != VisibilityLevel.BlipGhost)
+            if (type < VisibilityLevel.LOSFull && type != VisibilityLevel.BlipGhost)
             {
                 return false;
             }
@@ -276,7 +275,7 @@ namespace BattleTech
             VisibilityLevel type = OwningActor.VisibilityToTargetUnit(target);
 
             // only allow melee on things we can actually see
-            if (type < VisibilityLevel.OnlyLOF && type != VisibilityLevel.BlipGhost)
+            if (type < VisibilityLevel.LOSFull && type != VisibilityLevel.BlipGhost)
             {
                 return new List<PathNode>();
             }
@@ -476,7 +475,7 @@ namespace BattleTech
         {
             Vector3 end;
             float ang;
-            CurrentPath = CurrentGrid.GetPathTo(destination, lookTarget, MaxCost, CurrentMeleeTarget, out ang, out end, out ResultAngle, true, lockedAngle, costLeft, lookTargetInfluence, calledFromUI);
+            CurrentPath = CurrentGrid.GetPathTo(destination, lookTarget, MaxCost, CurrentMeleeTarget, out ang, out end, out ResultAngle, true, lockedAngle, costLeft, lookTargetInfluence, calledFromUI, false);
         }
 
         public void UpdateFreePath(Vector3 destination, Vector3 lookTarget, bool calledFromUI, bool overrideAngle)

@@ -66,16 +66,16 @@ namespace BattleTech
 		public int Size()
 		{
 			return	this.Description.Size() +
-				Serialization.STORAGE_SPACE_FLOAT +
-				Serialization.STORAGE_SPACE_FLOAT +
-				Serialization.STORAGE_SPACE_FLOAT +
-				Serialization.STORAGE_SPACE_FLOAT +
-				Serialization.STORAGE_SPACE_FLOAT +
-				Serialization.STORAGE_SPACE_FLOAT +
-				Serialization.STORAGE_SPACE_FLOAT +
-				Serialization.STORAGE_SPACE_FLOAT +
-				Serialization.STORAGE_SPACE_FLOAT +
-				Serialization.STORAGE_SPACE_FLOAT;
+				ZENVORIA.Util.Serialization.STORAGE_SPACE_FLOAT +
+				ZENVORIA.Util.Serialization.STORAGE_SPACE_FLOAT +
+				ZENVORIA.Util.Serialization.STORAGE_SPACE_FLOAT +
+				ZENVORIA.Util.Serialization.STORAGE_SPACE_FLOAT +
+				ZENVORIA.Util.Serialization.STORAGE_SPACE_FLOAT +
+				ZENVORIA.Util.Serialization.STORAGE_SPACE_FLOAT +
+				ZENVORIA.Util.Serialization.STORAGE_SPACE_FLOAT +
+				ZENVORIA.Util.Serialization.STORAGE_SPACE_FLOAT +
+				ZENVORIA.Util.Serialization.STORAGE_SPACE_FLOAT +
+				ZENVORIA.Util.Serialization.STORAGE_SPACE_FLOAT;
 		}
 
 		public bool ShouldSave()

@@ -657,7 +657,7 @@ namespace BattleTech
         private void SortAbilityIntoLists(Ability ability)
         {
             AbilityDef abilityDef = ability.Def;
-            if (abilityDef.ActivationTime != AbilityDef.ActivationTiming.Passive && abilityDef.ActivationTime != AbilityDef.ActivationTiming.None)
+            if (abilityDef.ActivationTime != AbilityDef.ActivationTiming.Passive && abilityDef.ActivationTime != AbilityDef.ActivationTiming.NotSet)
             {
                 this.ActiveAbilities.Add(ability);
             }
@@ -667,7 +667,7 @@ namespace BattleTech
                 this.AuraAbilities.Add(ability);
             }
 
-            if (abilityDef.ActivationTime == AbilityDef.ActivationTiming.Passive && abilityDef.specialRules == AbilityDef.SpecialRules.None)
+            if (abilityDef.ActivationTime == AbilityDef.ActivationTiming.Passive && abilityDef.specialRules == AbilityDef.SpecialRules.NotSet)
             {
                 this.PassiveAbilities.Add(ability);
             }

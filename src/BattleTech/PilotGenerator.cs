@@ -323,7 +323,7 @@ namespace BattleTech
                 }
             }
             string voice = GenerateVoiceForGender(modGender);
-            HumanDescriptionDef description = new HumanDescriptionDef(id, callsign, firstName, lastName, callsign, gender, FactionEnumeration.GetNoFactionValue(), age, sb.ToString());
+            HumanDescriptionDef description = new HumanDescriptionDef(id, callsign, firstName, lastName, callsign, gender, FactionEnumeration.GetNoFactionValue(), age, sb.ToString(), "");
 
             pilotStats = newPilot.GetStats();
             // Spent XP is derived from the final skill levels, so the pilot's skills count as
@@ -403,7 +403,7 @@ namespace BattleTech
 		private PortraitSettings GetPortraitForGenderAndAge(Gender gender, int age, List<string> blackListedIDs)
         {
             List<PortraitSettings> allPortraits = new List<PortraitSettings>();
-			List<VersionManifestEntry> pilotPortraitEntries = Sim.DataManager.ResourceLocator.AllEntriesOfResource(BattleTechResourceType.PortraitSettings);
+			List<VersionManifestEntry> pilotPortraitEntries = new List<VersionManifestEntry>(Sim.DataManager.ResourceLocator.AllEntriesOfResource(BattleTechResourceType.PortraitSettings));
             for (int i = 0; i < pilotPortraitEntries.Count; i++)
             {
                 if (!blackListedIDs.Contains(pilotPortraitEntries[i].Id))

@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using System;
 using System.Linq;
 
-using BattleTech.Animation;
 using BattleTech.Designed;
 using BattleTech.Data;
 using BattleTech.Framework;
@@ -13,7 +12,6 @@ using BattleTech.UI;
 
 using UnityEngine.Rendering;
 using BattleTech.Rendering;
-using BattleTech.Rendering.CombatHUD;
 using BattleTech.Rendering.UI;
 using BattleTech.Rendering.UrbanWarfare;
 namespace BattleTech {
@@ -685,7 +683,7 @@ namespace BattleTech {
     public void PlayEjectFX() {
       // Ejection effects play only while the real model is shown, not a blip.
       if (!this.BlipDisplayed) {
-        this.PlayVFX(1, this.parentActor.Combat.Constants.VFXNames.pilotEject, false, Vector3.zero);
+        this.PlayVFX(1, this.parentActor.Combat.Constants.VFXNames.pilotEject, false, Vector3.zero, true, -1f);
         AudioEventManager.PlayPilotVO(VOEvents.Pilot_Ejecting, this.parentActor);
         WwiseManager.PostEvent<AudioEventList_eject>(AudioEventList_eject.eject_launch, this.audioObject);
         WwiseManager.PostEvent<AudioEventList_eject>(AudioEventList_eject.eject_projectile, this.audioObject);
@@ -792,7 +790,7 @@ namespace BattleTech {
                 // Play ripple
                 string waterRipplePrefabName = "vfxPrfSys_mechWaterRipple";
                 // Only mechs get the ripple, and it is stopped by name on leaving water.
-                PlayVFX(8, waterRipplePrefabName, true, Vector3.zero, false);
+                PlayVFX(8, waterRipplePrefabName, true, Vector3.zero, false, -1f);
               }
               PlayVFXAt(null, thisTransform.position, waterPrefabName, false, Vector3.zero, true, -1.0f);
               WwiseManager.PostEvent<AudioEventList_mech>(AudioEventList_mech.mech_water_enter, audioObject);
@@ -960,7 +958,7 @@ namespace BattleTech {
       }
     }
 
-    public override void ReturnToNeutralFacing(bool isParellelSequence, float twistTime, int stackItemUID, int sequenceId, GameRepresentation.RotationCompleteDelegate completeDelegate) {
+    public override void ReturnToNeutralFacing(bool isParellelSequence, float twistTime, int stackItemUID, int sequenceId, GameRepresentation.RotationCompleteDelegate completeDelegate = null) {
       base.ReturnToNeutralFacing(isParellelSequence, twistTime, stackItemUID, sequenceId, completeDelegate);
       // forward is passed as a look vector, not a point, so the unit turns to its own facing.
       this.FacePoint(isParellelSequence, this.thisTransform.forward, true, twistTime, stackItemUID, sequenceId, false, completeDelegate);

@@ -28,7 +28,7 @@ namespace BattleTech
 
         public int Size()
         {
-            return 0 + Serialization.STORAGE_SPACE_FLOAT + Serialization.STORAGE_SPACE_FLOAT;
+            return 0 + ZENVORIA.Util.Serialization.STORAGE_SPACE_FLOAT + ZENVORIA.Util.Serialization.STORAGE_SPACE_FLOAT;
         }
 
         public bool ShouldSave()

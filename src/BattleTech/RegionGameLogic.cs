@@ -457,7 +457,7 @@ namespace BattleTech
             // The upgrades run one after another in a single call, so unversioned data reaches
             // VersionTwo at once. The second check must come after the first, because it reads the
             // version the first one set.
-            if( this.regionVersion == RegionVersion.Unversioned )
+            if( this.regionVersion == RegionVersion.VersionZero )
             {
                 this.UpgradeRegionToVersionOne();
             }
@@ -746,7 +746,7 @@ namespace BattleTech
         /// </summary>
         public override int Size()
         {
-            int result = base.Size() + Serialization.STORAGE_SPACE_INT;
+            int result = base.Size() + ZENVORIA.Util.Serialization.STORAGE_SPACE_INT;
 
             RegionPointGameLogic[] points = regionPointList;
             for( int i = 0; i < points.Length; i++ )

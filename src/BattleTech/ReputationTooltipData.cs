@@ -1,3 +1,5 @@
+using BattleTech.Data;
+
 namespace BattleTech
 {
     /// <summary>

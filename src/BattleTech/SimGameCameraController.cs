@@ -754,7 +754,7 @@ namespace BattleTech
             }
         }
 
-        public void TransitionCamera(SimGameState.SimGameCharacterType character, bool cut)
+        public void TransitionCamera(SimGameState.SimGameCharacterType character, bool cut = false)
         {
             if (character == SimGameState.SimGameCharacterType.UNSET)
             {

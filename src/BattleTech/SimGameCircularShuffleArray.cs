@@ -46,7 +46,7 @@ namespace BattleTech
         public void Reset()
         {
             SetIndexArray();
-            indexArray.Shuffle(networkRandom);
+            Utilities.Shuffle(indexArray, networkRandom);
             nextIndex = 0;
         }
 

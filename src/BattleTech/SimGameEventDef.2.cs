@@ -416,7 +416,7 @@ namespace BattleTech
             Description.ToEditorSummaryString(editorSummary, indentLevel);
             editorSummary.Append("\\line ");
 
-            Requirements.ToEditorSummaryString(editorSummary, indentLevel, skipIfEmpty: false);
+            Requirements.ToEditorSummaryString(editorSummary, indentLevel, false);
             editorSummary.Append("\\line ");
 
             foreach (RequirementDef def in AdditionalRequirements)
@@ -444,5 +444,16 @@ namespace BattleTech
                 option.InlineInterpolate(simGameContext);
             }
         }
+
+        // Saved as its own JSON text and read back with FromJSON.
+        public int Size() { return ZENVORIA.Util.Serialization.StorageSpaceString(ToJSON()); }
+
+        public bool ShouldSave() { return true; }
+
+        public void Save(ZENVORIA.Util.SerializationStream stream) { stream.PutString(ToJSON()); }
+
+        public void Load(ZENVORIA.Util.SerializationStream stream) { FromJSON(stream.GetString()); }
+
+        public void LoadComplete() { }
     }
 }

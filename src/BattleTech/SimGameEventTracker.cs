@@ -672,7 +672,7 @@ namespace BattleTech
       List<object> objectList = new List<object>();
       if (result.Scope == EventScope.AllMechs)
       {
-        using (Dictionary<string, MechDef>.ValueCollection.Enumerator enumerator = this.sim.ActiveMechs.Values.GetEnumerator())
+        using (Dictionary<int, MechDef>.ValueCollection.Enumerator enumerator = this.sim.ActiveMechs.Values.GetEnumerator())
         {
           while (enumerator.MoveNext())
           {

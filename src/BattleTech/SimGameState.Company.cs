@@ -31,8 +31,8 @@ namespace BattleTech
         public HeraldryDef Player1sMercUnitHeraldryDef { get; set; }
         public HeraldryDef Player2sMercUnitHeraldryDef { get; set; }
         public List<string> displayedFactions = new List<string>();
-        public List<FactionValue> IgnoredContractEmployers { get; private set; }
-        public List<FactionValue> IgnoredContractTargets { get; private set; }
+        public List<string> IgnoredContractEmployers { get; private set; }
+        public List<string> IgnoredContractTargets { get; private set; }
         public List<string> AlliedFactions { get; private set; }
         public float GlobalDifficulty { get; private set; }
         public int ProRatedRefund { get; private set; }
@@ -102,13 +102,14 @@ namespace BattleTech
         public void AddFunds(int val, string sourceID = null, bool showToast = true)
         {
             CompanyStats.ModifyStat<int>(sourceID ?? "SimGameState", -1, STAT_FUNDS, StatCollection.StatOperation.Int_Add, val);
-            MessageCenter.PublishMessage(new SimGameFundsChangeMessage(Funds - val, Funds));
+            MessageCenter.PublishMessage(new SimGameFundsChangeMessage(Funds));
         }
 
-        public void SetCompanyStat<T>(string statName, T value)
+        public void SetCompanyStat<T>(string statName, T value, bool addIfMissing = true)
         {
             if (!CompanyStats.ContainsStatistic(statName))
             {
+                if (!addIfMissing) return;
                 CompanyStats.AddStatistic<T>(statName, value);
             }
             else
@@ -350,8 +351,13 @@ namespace BattleTech
 
         public float GetReputationShopAdjustment(FactionValue faction)
         {
+            return GetReputationShopAdjustment(GetReputation(faction));
+        }
+
+        public float GetReputationShopAdjustment(SimGameReputation reputation)
+        {
             StoryConstantsDef story = Constants.Story;
-            switch (GetReputation(faction))
+            switch (reputation)
             {
                 case SimGameReputation.LOATHED:
                 case SimGameReputation.HATED: return story.HatedRepShopAdjustment;
@@ -507,7 +513,7 @@ namespace BattleTech
             CompanyTags.Add(ALLY_TAG_PREFIX + faction.Name);
             if (notify)
             {
-                MessageCenter.PublishMessage(new SimGameAllyFactionAddedMessage(faction));
+                MessageCenter.PublishMessage(new SimGameAllyFactionAddedMessage(faction.Name));
             }
             return true;
         }

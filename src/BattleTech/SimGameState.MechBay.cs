@@ -65,7 +65,7 @@ namespace BattleTech
         /// Puts a mech in a bay (idx -1: the first free one). Without a free bay, or when
         /// storeIfFull... the mech goes to storage as a chassis.
         /// </summary>
-        public void AddMech(int idx, MechDef mech, bool active, bool forcePlacement = false, bool displayMechPopup = false, string mechAddedHeader = null)
+        public void AddMech(int idx, MechDef mech, bool active = true, bool forcePlacement = false, bool displayMechPopup = false, string mechAddedHeader = null)
         {
             if (string.IsNullOrEmpty(mech.GUID))
             {
@@ -83,7 +83,7 @@ namespace BattleTech
             {
                 ActiveMechs[idx] = mech;
             }
-            MessageCenter.PublishMessage(new SimGameMechAddedMessage(mech, mech.Chassis.Description.Id, displayMechPopup, mechAddedHeader));
+            MessageCenter.PublishMessage(new SimGameMechAddedMessage(mech, 0, false));
         }
 
         /// <summary>
@@ -511,7 +511,11 @@ namespace BattleTech
                 }
                 CurrentUpgradeEntry = null;
             }
-            MessageCenter.PublishMessage(new SimGameMLOrderCompleteMessage(order));
+            WorkOrderEntry_MechLab labOrder = order as WorkOrderEntry_MechLab;
+            if (labOrder != null)
+            {
+                MessageCenter.PublishMessage(new SimGameMLOrderCompleteMessage(labOrder, GetMechByID(labOrder.MechID)));
+            }
         }
 
         /// <summary>

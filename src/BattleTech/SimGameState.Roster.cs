@@ -22,6 +22,8 @@ namespace BattleTech
         public const string TEMP_TAG_STAT_PREFIX = "TempTag.";
 
         public Pilot Commander { get; private set; }
+        /// <summary>Generator of pilots for the hiring halls; set once its name lists are loaded.</summary>
+        public PilotGenerator PilotGenerator { get; set; }
         public List<Pilot> PilotRoster { get; private set; }
         public List<Pilot> Graveyard { get; private set; }
         public List<string> UsedRoninIDs { get; private set; }
@@ -130,7 +132,7 @@ namespace BattleTech
             {
                 UsedRoninIDs.Add(def.Description.Id);
             }
-            MessageCenter.PublishMessage(new SimGameMechWarriorPersonnelChangeMessage(pilot, true));
+            MessageCenter.PublishMessage(new SimGameMechWarriorPersonnelChangeMessage(pilot, SimGameMechWarriorPersonnelChangeMessage.PersonnelChangeType.HIRED));
             return true;
         }
 
@@ -155,7 +157,7 @@ namespace BattleTech
         {
             if (PilotRoster.Remove(pilot))
             {
-                MessageCenter.PublishMessage(new SimGameMechWarriorPersonnelChangeMessage(pilot, false));
+                MessageCenter.PublishMessage(new SimGameMechWarriorPersonnelChangeMessage(pilot, SimGameMechWarriorPersonnelChangeMessage.PersonnelChangeType.FIRED));
             }
         }
 
@@ -241,7 +243,7 @@ namespace BattleTech
             {
                 return 1f;
             }
-            return stat.CurrentValue.GetValueType() == typeof(float) ? stat.Value<float>() : stat.Value<int>();
+            return stat.CurrentValue.type == typeof(float) ? stat.Value<float>() : stat.Value<int>();
         }
 
         /// <summary>

@@ -17,7 +17,6 @@ using ZENVORIA.Scripting;
 using ZENVORIA.Scripting.Attributes;
 using ZENVORIA.Util;
 using isogame;
-using StarSystemGen;
 using UnityEngine;
 
 namespace BattleTech
@@ -247,7 +246,7 @@ namespace BattleTech
 
             // A shuffle followed by taking the first entry picks one eligible pilot at random. The
             // commander is eligible only while uninjured, like the rest of the roster.
-            validPilots.Shuffle<Pilot>();
+            Utilities.Shuffle(validPilots);
             var toInjure = validPilots[0];
 
             var dmgDone = sim.NetworkRandom.Int(1, toInjure.TotalHealth);
@@ -1029,9 +1028,9 @@ namespace BattleTech
 
             foreach (var flashpoint in sim.FlashpointPool)
             {
-                if (flashpoint.Description.Id == flashpointID)
+                if (flashpoint.Def.Description.Id == flashpointID)
                 {
-                    chosenFlashpoint = flashpoint;
+                    chosenFlashpoint = flashpoint.Def;
                     break;
                 }
             }
@@ -1316,7 +1315,7 @@ namespace BattleTech
                 throw new ArgumentException("Invalid scope");
             }
             List<SimGameEventDef> retList = new List<SimGameEventDef>();
-            EventDef_MDD[] qualifyingEventDefs = MetadataDatabase.Instance.GetQualifyingEventDefs(curScope);
+            EventDef_MDD[] qualifyingEventDefs = MetadataDatabase.Instance.GetQualifyingEventDefs(curScope).ToArray();
             EventDef_MDD[] array = qualifyingEventDefs;
             for (int i = 0; i < array.Length; i++)
             {

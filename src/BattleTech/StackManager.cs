@@ -98,7 +98,7 @@ namespace BattleTech
             return GetProgressiveDeltaTime(t, isSpedUp ? Combat.Constants.CombatUIConstants.MoveSpeedUpFactor : TimeMultiplier);
         }
 
-        public float GetProgressiveAttackDeltaTime(float t)
+        public float GetProgressiveAttackDeltaTime(float t = 0f)
         {
             // A single attack's own speed-up applies only while the global attack multiplier is 1,
             // so the two are never stacked.

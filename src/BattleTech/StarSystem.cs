@@ -8,7 +8,7 @@ namespace BattleTech
     /// A star system as the campaign sees it: its def plus the live state (tags, stats, shops,
     /// pilots for hire, contracts on offer).
     /// </summary>
-    public class StarSystem
+    public class StarSystem : IGuid
     {
         /// <summary>
         /// Price modifiers of the system; Shop is added to the base cost (0.1 is 10% dearer).
@@ -31,6 +31,13 @@ namespace BattleTech
         public Shop BlackMarketShop { get; private set; }
         public int LastRefreshDay { get; set; }
         public int MissionsCompleted { get; set; }
+        public bool InitialContractsFetched { get; private set; }
+        public string GUID { get; private set; }
+
+        public void SetGuid(string newGuid)
+        {
+            GUID = newGuid;
+        }
 
         public string ID { get { return Def.Description.Id; } }
         public string Name { get { return Def.Description.Name; } }
@@ -55,13 +62,14 @@ namespace BattleTech
         {
             Def = def;
             Sim = sim;
+            GUID = System.Guid.NewGuid().ToString();
             Tags = new TagSet(def.Tags);
             Stats = new StatCollection();
             AvailablePilots = new List<PilotDef>();
             SystemContracts = new List<Contract>();
             SystemBreadcrumbs = new List<Contract>();
             Discount = new SystemDiscount();
-            SystemShop = new Shop(sim, this, def.SystemShopItems, Shop.RefreshType.None, Shop.ShopType.System);
+            SystemShop = new Shop(sim, this, def.SystemShopItems, Shop.RefreshType.RefreshIfEmpty, Shop.ShopType.System);
             FactionShop = new Shop(sim, this, def.FactionShopItems, Shop.RefreshType.None, Shop.ShopType.Faction);
             BlackMarketShop = new Shop(sim, this, def.BlackMarketShopItems, Shop.RefreshType.None, Shop.ShopType.BlackMarket);
         }
@@ -108,6 +116,42 @@ namespace BattleTech
             }
             float adjustment = Sim.GetReputationShopAdjustment(OwnerValue);
             return Mathf.CeilToInt(baseCost + baseCost * adjustment);
+        }
+
+        public void AddAvailablePilot(PilotDef pilot, bool isRonin)
+        {
+            if (!AvailablePilots.Contains(pilot))
+            {
+                AvailablePilots.Add(pilot);
+            }
+        }
+
+        /// <summary>
+        /// Fills the hiring hall with newly generated pilots (and, by chance, ronin).
+        /// </summary>
+        public void GeneratePilots(int count)
+        {
+            if (Sim == null || Sim.PilotGenerator == null)
+            {
+                return;
+            }
+            List<PilotDef> ronin;
+            AvailablePilots.AddRange(Sim.PilotGenerator.GeneratePilots(count, Def.Difficulty, Sim.Constants.Story.DefaultRoninHiringChance, out ronin));
+            if (ronin != null)
+            {
+                AvailablePilots.AddRange(ronin);
+            }
+        }
+
+        public void GenerateInitialContracts(System.Action onComplete)
+        {
+            InitialContractsFetched = true;
+            Sim.GeneratePotentialContracts(true, onComplete, this, false);
+        }
+
+        public void DeleteContracts()
+        {
+            ResetContracts();
         }
 
         public void ResetContracts()

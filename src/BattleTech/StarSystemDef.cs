@@ -27,6 +27,7 @@ namespace BattleTech
         public string OwnerID { get; set; }
         public List<string> ContractEmployerIDs { get; set; }
         public List<string> ContractTargetIDs { get; set; }
+        public List<string> ContractEmployerIDList { get { return ContractEmployerIDs; } }
         public int ShopRefreshRate { get; set; }
         public int ShopMaxInventory { get; set; }
         public int ShopMaxSpecials { get; set; }

@@ -42,7 +42,7 @@ namespace BattleTech
             return retVal;
         }
 
-        public AttackImpactQuality GetBlowQuality(AbstractActor attacker, Vector3 attackPosition, Weapon weapon, ICombatant target, MeleeAttackType meleeAttackType, bool isPrecisionStrike)
+        public AttackImpactQuality GetBlowQuality(AbstractActor attacker, Vector3 attackPosition, Weapon weapon, ICombatant target, MeleeAttackType meleeAttackType, bool isPrecisionStrike = false)
         {
             // Fury and precision strikes always land solidly, regardless of guard.
             if (attacker.IsFuryInspired || isPrecisionStrike)
@@ -820,7 +820,7 @@ namespace BattleTech
             return this.GetEvasivePipsModifier(targetActor.EvasivePipsCurrent, weapon);
         }
 
-        public float GetEvasivePipsModifier(int evasivePips, Weapon weapon)
+        public float GetEvasivePipsModifier(int evasivePips, Weapon weapon = null)
         {
             var totalModifier = 0.0f;
 

@@ -126,7 +126,7 @@ namespace BattleTech
                     {
                         // Once inactive, the IsStatusActive check stops further ticks, so this
                         // fires a single time.
-                        machine.SetState(FrameworkElementState.INACTIVE);
+                        machine.SetState(EncounterObjectStatus.Inactive);
                     }
                     else
                     {
@@ -191,10 +191,10 @@ namespace BattleTech
         {
             return
                 base.Size() +
-            Serialization.StorageSpaceEnum<MessageTimerType>(this.messageTimerType) +
-            Serialization.STORAGE_SPACE_INT +
-            Serialization.STORAGE_SPACE_INT +
-            Serialization.STORAGE_SPACE_BOOL +
+            ZENVORIA.Util.Serialization.StorageSpaceEnum<MessageTimerType>(this.messageTimerType) +
+            ZENVORIA.Util.Serialization.STORAGE_SPACE_INT +
+            ZENVORIA.Util.Serialization.STORAGE_SPACE_INT +
+            ZENVORIA.Util.Serialization.STORAGE_SPACE_BOOL +
             this.lanceSpawnerOne.Size() +
             this.lanceSpawnerTwo.Size() +
             this.lanceSpawnerThree.Size() +

@@ -47,9 +47,10 @@ namespace BattleTech
 			return null;
 		}
 
-		public static TurnActor GetNewTurnActor(string className, int GUID)
+		public static TurnActor GetNewTurnActor(string className, int GUID = 0)
 		{
-			return null;
+			// className is the saved GetType().ToString(); the parameterless constructor may be private.
+			return (TurnActor)System.Activator.CreateInstance(System.Type.GetType(className), true);
 		}
 
 		protected TurnActor(string GUID, CombatGameState combat)
@@ -126,7 +127,7 @@ namespace BattleTech
 		/// </summary>
 		public virtual int Size()
 		{
-			return 0 + Serialization.StorageSpaceString(this.GUID) + Serialization.STORAGE_SPACE_BOOL + Serialization.STORAGE_SPACE_INT + Serialization.STORAGE_SPACE_INT;
+			return 0 + ZENVORIA.Util.Serialization.StorageSpaceString(this.GUID) + ZENVORIA.Util.Serialization.STORAGE_SPACE_BOOL + ZENVORIA.Util.Serialization.STORAGE_SPACE_INT + ZENVORIA.Util.Serialization.STORAGE_SPACE_INT;
 		}
 
 		public virtual bool ShouldSave()

@@ -102,21 +102,21 @@ namespace BattleTech
         public virtual Int32 Size()
         {
             Int32 totalSize = 0;
-            totalSize += Serialization.StorageSpaceString(this.GUID);
-            totalSize += Serialization.STORAGE_SPACE_INT;
-            totalSize += Serialization.STORAGE_SPACE_BOOL;
+            totalSize += ZENVORIA.Util.Serialization.StorageSpaceString(this.GUID);
+            totalSize += ZENVORIA.Util.Serialization.STORAGE_SPACE_INT;
+            totalSize += ZENVORIA.Util.Serialization.STORAGE_SPACE_BOOL;
             if (OnAddSequence != null)
             {
                 totalSize += OnAddSequence.Size();
             }
-            totalSize += Serialization.STORAGE_SPACE_BOOL;
+            totalSize += ZENVORIA.Util.Serialization.STORAGE_SPACE_BOOL;
             if (EventSequence != null)
             {
                 totalSize += EventSequence.Size();
             }
             totalSize += CreatedFromAbility.Size();
 
-            totalSize += Serialization.STORAGE_SPACE_BOOL;
+            totalSize += ZENVORIA.Util.Serialization.STORAGE_SPACE_BOOL;
 
             return totalSize;
         }

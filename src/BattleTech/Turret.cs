@@ -359,7 +359,7 @@ namespace BattleTech
 		public Turret(TurretDef TurretDef, PilotDef pilotDef, TagSet additionalTags, string UID, CombatGameState combat, string spawnerId, HeraldryDef customHearaldryDef)
 		{
 			this.TurretDef = TurretDef;
-			pilot = new Pilot(pilotDef, "", isPlayerCharacter: false);
+			pilot = new Pilot(pilotDef, "", false);
 			CustomHeraldryDef = customHearaldryDef;
 			InitAbstractActor(UID, spawnerId, combat);
 			if (additionalTags != null)
@@ -816,7 +816,7 @@ namespace BattleTech
 			}
 			if (!IsDead && !flag)
 			{
-				list.Add(new ShowActorInfoSequence(this, "OUT OF AMMO", FloatieMessage.MessageNature.Debuff, isCreditPoolFloatie: false));
+				list.Add(new ShowActorInfoSequence(this, "OUT OF AMMO", FloatieMessage.MessageNature.Debuff, false));
 				FlagForDeath("Out of Ammo", DeathMethod.Unknown, DamageType.Unknown, 1, -1, "", isSilent: false);
 				HandleDeath(GUID);
 			}
@@ -936,7 +936,7 @@ namespace BattleTech
 
 		public override void SecondaryInit()
 		{
-			GameRep.RefreshSurfaceType(force: true);
+			GameRep.RefreshSurfaceType(true);
 			AddToTeam(team);
 		}
 

@@ -32,7 +32,7 @@ namespace BattleTech
         /// </summary>
         public override int Size()
         {
-            return base.Size() + Serialization.StorageSpaceString(prompt.ToString());
+            return base.Size() + ZENVORIA.Util.Serialization.StorageSpaceString(prompt.ToString());
         }
 
         public override bool ShouldSave()

@@ -34,7 +34,7 @@ namespace BattleTech
         /// </summary>
         public override int Size()
         {
-            return base.Size() + Serialization.StorageSpaceString(id.ToString()) + Serialization.StorageSpaceString(action.ToString());
+            return base.Size() + ZENVORIA.Util.Serialization.StorageSpaceString(id.ToString()) + ZENVORIA.Util.Serialization.StorageSpaceString(action.ToString());
         }
 
         public override bool ShouldSave()

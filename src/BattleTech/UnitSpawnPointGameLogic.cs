@@ -709,13 +709,13 @@ namespace BattleTech
 				spawnedActor.CreateSpawnEffectByTag(this.spawnEffectTags[j], null);
 			}
 			UnitSpawnedMessage unitSpawnedMessage = new UnitSpawnedMessage(this.encounterObjectGuid, spawnedActor.GUID);
-			this.EncounterLayerParent.EnqueueLoadAwareMessage(unitSpawnedMessage);
+			EncounterLayerParent.EnqueueLoadAwareMessage(unitSpawnedMessage);
 			if (this.triggerInterruptPhaseOnSpawn)
 			{
 				spawnedActor.IsInterruptActor = true;
 				// The interrupt phase is tied to the index of the spawn message that was just
 				// queued.
-				this.Combat.StackManager.InsertInterruptPhase(team.GUID, new int?(unitSpawnedMessage.messageIndex));
+				this.Combat.StackManager.InsertInterruptPhase(team.GUID, unitSpawnedMessage.messageIndex);
 			}
 		}
 
@@ -958,7 +958,7 @@ namespace BattleTech
 			// up. After 10 seconds, a last unit still outside the map forces a teleport. The force
 			// flag is cleared only by the actor overload of TeleportUnitToSpawnPoint, so the
 			// teleport is retried every frame until the unit is found in the registry.
-			if (this.EncounterLayerParent.encounterBegan && this.spawningOffScreen)
+			if (EncounterLayerParent.encounterBegan && this.spawningOffScreen)
 			{
 				if (this.timePlacedOffScreen < this.timeLimitOffScreen)
 				{
@@ -1098,7 +1098,7 @@ namespace BattleTech
 		{
 			if (this.HasUnitToSpawn)
 			{
-				while (!this.EncounterLayerParent.encounterBegan)
+				while (!EncounterLayerParent.encounterBegan)
 				{
 					yield return null;
 				}

@@ -33,7 +33,7 @@ namespace BattleTech
 
 		public int Size()
 		{
-			return 0 + Serialization.StorageSpaceString(vfxName) + Serialization.STORAGE_SPACE_BOOL + Serialization.STORAGE_SPACE_INT + Serialization.STORAGE_SPACE_BOOL + Serialization.STORAGE_SPACE_BOOL + Serialization.STORAGE_SPACE_BOOL + Serialization.STORAGE_SPACE_FLOAT;
+			return 0 + ZENVORIA.Util.Serialization.StorageSpaceString(vfxName) + ZENVORIA.Util.Serialization.STORAGE_SPACE_BOOL + ZENVORIA.Util.Serialization.STORAGE_SPACE_INT + ZENVORIA.Util.Serialization.STORAGE_SPACE_BOOL + ZENVORIA.Util.Serialization.STORAGE_SPACE_BOOL + ZENVORIA.Util.Serialization.STORAGE_SPACE_BOOL + ZENVORIA.Util.Serialization.STORAGE_SPACE_FLOAT;
 		}
 
 		public bool ShouldSave()

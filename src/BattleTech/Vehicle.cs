@@ -416,7 +416,7 @@ namespace BattleTech
 			string UID, CombatGameState combat, string spawnerId, HeraldryDef customHeraldryDef)
 		{
 			this.VehicleDef = vehicleDef;
-			this.pilot = new Pilot(pilotDef);
+			this.pilot = new Pilot(pilotDef, "", false);
 			this.CustomHeraldryDef = customHeraldryDef;
 
 			// VehicleDef, the pilot and the heraldry are assigned before InitAbstractActor runs.
@@ -803,7 +803,7 @@ namespace BattleTech
 
 		public override int GetAdjacentHitLocation(Vector3 attackPosition, float randomRoll, int previousHitLocation, float originalMultiplier = 1.0f, float adjacentMultiplier = 1.0f)
 		{
-			return (int)this.Combat.HitLocation.GetAdjacentHitLocation(attackPosition, this, randomRoll, (VehicleChassisLocations)previousHitLocation, originalMultiplier, adjacentMultiplier);
+			return (int)this.Combat.HitLocation.GetAdjacentHitLocation(attackPosition, this, randomRoll, (VehicleChassisLocations)previousHitLocation, originalMultiplier, adjacentMultiplier, VehicleChassisLocations.None, 0f);
 		}
 
 		public override Vector3 GetImpactPosition(AbstractActor attacker, Vector3 attackPosition, Weapon weapon, ref int hitLocation, ref AttackDirection attackDirection, ref string secondaryTargetId, ref int secondaryHitLocation)
@@ -930,7 +930,7 @@ namespace BattleTech
 			OnMoveOrSprintComplete(waypoints, finalPosition, finalHeading, stackItemUID, remainingMasks);
 		}
 
-		public override void OnPositionUpdate(Vector3 position, Quaternion heading, int stackItemUID, bool updateDesignMask, List<DesignMaskDef> remainingMasks, bool skipLogging = false)
+		public override void OnPositionUpdate(Vector3 position, Quaternion heading, int stackItemUID, bool updateDesignMask, List<DesignMaskDef> remainingMasks = null, bool skipLogging = false)
 		{
 			base.OnPositionUpdate(position, heading, stackItemUID, updateDesignMask, remainingMasks, skipLogging);
 

@@ -34,7 +34,7 @@ namespace BattleTech
         /// </summary>
         public override int Size()
         {
-            return base.Size() + Serialization.STORAGE_SPACE_INT + Serialization.StorageSpaceString(PreviousVisibilityLevelAndAttribution.SpottingTeamGUID) + Serialization.StorageSpaceString(PreviousVisibilityLevelAndAttribution.SpottingLanceGUID) + Serialization.StorageSpaceString(PreviousVisibilityLevelAndAttribution.SpottingUnitGUID);
+            return base.Size() + ZENVORIA.Util.Serialization.STORAGE_SPACE_INT + ZENVORIA.Util.Serialization.StorageSpaceString(PreviousVisibilityLevelAndAttribution.SpottingTeamGUID) + ZENVORIA.Util.Serialization.StorageSpaceString(PreviousVisibilityLevelAndAttribution.SpottingLanceGUID) + ZENVORIA.Util.Serialization.StorageSpaceString(PreviousVisibilityLevelAndAttribution.SpottingUnitGUID);
         }
 
         public override void Save(SerializationStream stream)

@@ -15,6 +15,7 @@ namespace BattleTech
         FromBack = 4,
         FromTop = 5,
         ToProne = 6,
+        FromBottom = ToProne,
         FromArtillery = 7,
     }
 

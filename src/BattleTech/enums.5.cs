@@ -19,5 +19,6 @@ namespace BattleTech
         Default,
         SnapToStart,
         SlowStart,
+        SmoothDamp,
     }
 }

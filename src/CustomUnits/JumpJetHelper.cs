@@ -1,5 +1,6 @@
 using BattleTech.Rendering.MechAnimation;
 using BattleTech;
+using BattleTech.Data;
 using UnityEngine;
 using Harmony;
 

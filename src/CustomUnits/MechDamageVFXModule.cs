@@ -7,7 +7,6 @@ using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using UnityEngine;
 using BattleTech.Rendering;
-using BattleTech.Core.Map.MapPlacementProcessing;
 using BattleTech.Rendering.MechCustomization;
 using BattleTech.Rendering.UI;
 using FluffyUnderware.Curvy;

@@ -11,6 +11,9 @@ namespace ZENVORIA
     {
         protected static T _instance;
 
+        /// <summary>Set once the application starts quitting; work queued after that is dropped.</summary>
+        protected static bool appShuttingDown;
+
         public static bool HasInstance
         {
             get { return _instance != null; }
@@ -58,6 +61,11 @@ namespace ZENVORIA
                 Object.DontDestroyOnLoad(gameObject);
             }
             return true;
+        }
+
+        protected virtual void OnApplicationQuit()
+        {
+            appShuttingDown = true;
         }
 
         protected virtual void OnDestroy()

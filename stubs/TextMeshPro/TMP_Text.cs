@@ -54,7 +54,7 @@ namespace TMPro
         public virtual float preferredHeight { get { return 0f; } }
         public Bounds textBounds { get { return new Bounds(); } }
 
-        public virtual void ForceMeshUpdate() { m_havePropertiesChanged = false; }
+        public virtual void ForceMeshUpdate(bool ignoreActiveState = false) { m_havePropertiesChanged = false; }
         protected virtual void LoadFontAsset() { }
     }
 

@@ -50,7 +50,7 @@ namespace BattleTech.Achievements
             SimGamePurchaseMessage simGamePurchaseMessage = message as SimGamePurchaseMessage;
             if (simGamePurchaseMessage != null)
             {
-                if (simGamePurchaseMessage.transactionType == SimGamePurchaseMessage.SimGameTransactionType.Purchase)
+                if (simGamePurchaseMessage.transactionType == SimGamePurchaseMessage.TransactionType.Purchase)
                 {
                     if (simGamePurchaseMessage.item.Type == ShopItemType.Mech)
                     {
@@ -222,7 +222,7 @@ namespace BattleTech.Achievements
             SimGameMechWarriorPersonnelChangeMessage simGameMechWarriorPersonnelChangeMessage = message as SimGameMechWarriorPersonnelChangeMessage;
             if (simGameMechWarriorPersonnelChangeMessage != null)
             {
-                if (simGameMechWarriorPersonnelChangeMessage.changeType == SimGameMechWarriorPersonnelChangeMessage.PersonnelChangeType.Hired)
+                if (simGameMechWarriorPersonnelChangeMessage.changeType == SimGameMechWarriorPersonnelChangeMessage.PersonnelChangeType.HIRED)
                 {
                     // This is an ordinary case-sensitive substring test. Any pilot whose Id
                     // contains "sim_starter" is not counted as a hire.

@@ -128,7 +128,7 @@ namespace BattleTech.AutoCompleteClasses
 
             errors.AddRange(this.objective.Validate(encounterObjectDict, containingObject, containingObjectName, "TriggeringObjectiveStatus.objective"));
             // Unset would always fail in Evaluate, so it is reported here.
-            if (this.objectiveStatus == ObjectiveStatusEvaluationType.Unset)
+            if (this.objectiveStatus == ObjectiveStatusEvaluationType.INVALID_UNSET)
             {
                 var error = EncounterObjectValidationEntry.CanNotBeInvalidUnset(containingObject, containingObjectName, "TriggeringObjectiveStatus.objectiveStatus");
                 errors.Add(error);

@@ -420,7 +420,7 @@ namespace BattleTech.Data
                         if (!isConsumed)
                         {
                             def.Consume(profileManager.ActiveSession.Email);
-                            s3Manager.PostBytes(Encoding.UTF8.GetBytes(def.ToJSON()), code);
+                            s3Manager.PostBytes(Encoding.UTF8.GetBytes(def.ToJSON()), code, null);
                             if (ActiveUnlock != null)
                             {
                                 def.ConcatenateDefs(ActiveUnlock);

@@ -13,12 +13,12 @@ namespace BattleTech.Data
     public partial class DataManager
     {
         /// <summary>
-        /// Loads one resource unless it is already loaded. Exactly one of the callbacks is called,
-        /// at once or when the load is done.
+        /// Loads one resource unless it is already loaded (or, with allowRequestOverrides, loads it
+        /// again). Exactly one of the callbacks is called, at once or when the load is done.
         /// </summary>
-        internal void RequestResource(BattleTechResourceType type, string id, bool filterByOwnership, Action<object> loaded, Action<string> failed)
+        internal void RequestResource(BattleTechResourceType type, string id, bool allowRequestOverrides, Action<object> loaded, Action<string> failed)
         {
-            object existing = this.Get(type, id);
+            object existing = allowRequestOverrides ? null : this.Get(type, id);
             if (existing != null)
             {
                 loaded(existing);
@@ -42,7 +42,7 @@ namespace BattleTech.Data
                 });
                 return;
             }
-            VersionManifestEntry entry = this.ResourceLocator.EntryByID(id, type, filterByOwnership);
+            VersionManifestEntry entry = this.ResourceLocator.EntryByID(id, type, false);
             if (entry == null)
             {
                 failed(string.Format("No manifest entry for {0} of type {1}", id, type));
@@ -63,7 +63,7 @@ namespace BattleTech.Data
                 object stored;
                 try
                 {
-                    stored = resource is string ? this.Parse(type, id, (string)resource) : resource;
+                    stored = resource is string || resource is byte[] ? this.Parse(type, id, resource) : resource;
                 }
                 catch (Exception ex)
                 {
@@ -98,16 +98,26 @@ namespace BattleTech.Data
                     failed(string.Format("No AssetBundleManager to load {0} of type {1}", id, type));
                     return;
                 }
-                this.AssetBundleManager.RequestAsset<UnityEngine.Object>(type, id, asset => keep(isAsset ? (object)asset : (asset as TextAsset)?.text));
+                this.AssetBundleManager.RequestAsset<UnityEngine.Object>(type, id, asset => keep(isAsset ? (object)asset : TextOf(type, asset as TextAsset)));
                 return;
             }
             if (entry.IsResourcesAsset)
             {
                 UnityEngine.Object asset = Resources.Load(entry.ResourcesLoadPath, assetType);
-                keep(isAsset ? (object)asset : (asset as TextAsset)?.text);
+                keep(isAsset ? (object)asset : TextOf(type, asset as TextAsset));
                 return;
             }
             keep(this.ReadFile(type, id, entry.FilePath));
+        }
+
+        /// <summary>A text asset's contents: bytes for the binary types, else text.</summary>
+        private static object TextOf(BattleTechResourceType type, TextAsset asset)
+        {
+            if (asset == null)
+            {
+                return null;
+            }
+            return binaryTypes.Contains(type) ? (object)asset.bytes : asset.text;
         }
 
         /// <summary>A file's contents as the resource: text for defs, an image or asset otherwise.</summary>
@@ -149,18 +159,18 @@ namespace BattleTech.Data
                 logger.LogError(string.Format("{0} of type {1} can't be read from a plain file", id, type));
                 return null;
             }
-            return File.ReadAllText(path);
+            return binaryTypes.Contains(type) ? (object)File.ReadAllBytes(path) : File.ReadAllText(path);
         }
 
-        /// <summary>Turns a loaded text into the stored resource: a def for def types, else the text.</summary>
-        private object Parse(BattleTechResourceType type, string id, string text)
+        /// <summary>Turns loaded text or bytes into the stored resource: a def for def types, else the text.</summary>
+        private object Parse(BattleTechResourceType type, string id, object raw)
         {
             StoreEntry entry;
             if (this.stores.TryGetValue(type, out entry))
             {
-                return entry.parse(id, text);
+                return entry.parse(id, raw);
             }
-            return text;
+            return raw;
         }
 
         /// <summary>

@@ -12,6 +12,7 @@ using UnityEngine;
 using ZENVORIA.Data;
 using ZENVORIA.Logging;
 using ZENVORIA.Util;
+using isogame;
 
 namespace BattleTech.Data
 {
@@ -32,7 +33,7 @@ namespace BattleTech.Data
         private class StoreEntry
         {
             public IDataItemStore<string> store;
-            public Func<string, string, object> parse;
+            public Func<string, object, object> parse;
             public Action<string, object> add;
             public Func<string, bool> remove;
         }
@@ -50,8 +51,13 @@ namespace BattleTech.Data
             BattleTechResourceType.ApplicationConstants, BattleTechResourceType.AudioConstants, BattleTechResourceType.CombatGameConstants,
             BattleTechResourceType.MapLogicConstants, BattleTechResourceType.MechStatisticsConstants, BattleTechResourceType.SimGameConstants,
             BattleTechResourceType.CSV, BattleTechResourceType.SimpleText, BattleTechResourceType.LayerData, BattleTechResourceType.ContractTemplate,
-            BattleTechResourceType.BehaviorVariableScope, BattleTechResourceType.SimGameConversations, BattleTechResourceType.SimGameSpeakers,
-            BattleTechResourceType.ModDef
+            BattleTechResourceType.BehaviorVariableScope, BattleTechResourceType.ModDef
+        };
+
+        /// <summary>Resources read as bytes (protobuf-encoded conversations and speakers).</summary>
+        private static readonly HashSet<BattleTechResourceType> binaryTypes = new HashSet<BattleTechResourceType>
+        {
+            BattleTechResourceType.SimGameConversations, BattleTechResourceType.SimGameSpeakers
         };
 
         private static readonly Dictionary<BattleTechResourceType, Type> assetTypes = new Dictionary<BattleTechResourceType, Type>
@@ -93,7 +99,7 @@ namespace BattleTech.Data
             this.AddStore<DesignMaskDef>(BattleTechResourceType.DesignMaskDef);
             this.DialogBucketDefs = this.AddStore<DialogBucketDef>(BattleTechResourceType.DialogBucketDef);
             this.Factions = this.AddStore<FactionDef>(BattleTechResourceType.FactionDef);
-            this.AddStore<FlashpointDef>(BattleTechResourceType.FlashpointDef);
+            this.FlashpointDefs = this.AddStore<FlashpointDef>(BattleTechResourceType.FlashpointDef);
             this.GenderedOptionsListDefs = this.AddStore<GenderedOptionsListDef>(BattleTechResourceType.GenderedOptionsListDef);
             this.HardpointDataDefs = this.AddStore<HardpointDataDef>(BattleTechResourceType.HardpointDataDef);
             this.HeatSinkDefs = this.AddStore<HeatSinkDef>(BattleTechResourceType.HeatSinkDef);
@@ -101,7 +107,7 @@ namespace BattleTech.Data
             this.ItemCollectionDefs = this.AddStore<ItemCollectionDef>(BattleTechResourceType.ItemCollectionDef, (id, text) =>
             {
                 ItemCollectionDef def = new ItemCollectionDef();
-                using (CSVReader reader = new CSVReader(new MemoryStream(Encoding.UTF8.GetBytes(text)), ','))
+                using (CSVReader reader = new CSVReader(new MemoryStream(Encoding.UTF8.GetBytes((string)text)), ','))
                 {
                     def.FromCSV(reader);
                 }
@@ -118,6 +124,7 @@ namespace BattleTech.Data
             this.AddStore<RegionDef>(BattleTechResourceType.RegionDef);
             this.ShipUpgradeDefs = this.AddStore<ShipModuleUpgrade>(BattleTechResourceType.ShipModuleUpgrade);
             this.AddStore<ShopDef>(BattleTechResourceType.ShopDef);
+            this.SimGameConversations = this.AddStore<Conversation>(BattleTechResourceType.SimGameConversations, (id, bytes) => SimGameConversationManager.LoadConversationFromBytes((byte[])bytes));
             this.SimGameDifficultySettingLists = this.AddStore<SimGameDifficultySettingList>(BattleTechResourceType.SimGameDifficultySettingList);
             this.SimGameEventDefs = this.AddStore<SimGameEventDef>(BattleTechResourceType.SimGameEventDef);
             this.SimGameMilestones = this.AddStore<SimGameMilestoneDef>(BattleTechResourceType.SimGameMilestoneDef);
@@ -127,10 +134,12 @@ namespace BattleTech.Data
             {
                 SimGameStringList list = new SimGameStringList();
                 list.ID = id;
-                list.Load(text);
+                list.Load((string)text);
                 return list;
             });
+            this.SimGameSpeakers = this.AddStore<ConversationSpeakerList, KeyArrayStore<ConversationSpeakerList>>(BattleTechResourceType.SimGameSpeakers, (id, bytes) => SimGameConversationManager.LoadSpeakerListFromStream(new SerializationStream((byte[])bytes)), new KeyArrayStore<ConversationSpeakerList>(BattleTechResourceType.SimGameSpeakers.ToString()));
             this.AddStore<SimGameSubstitutionListDef>(BattleTechResourceType.SimGameSubstitutionListDef);
+            this.SystemDefs = this.AddStore<StarSystemDef>(BattleTechResourceType.StarSystemDef);
             this.TurretChassisDefs = this.AddStore<TurretChassisDef>(BattleTechResourceType.TurretChassisDef);
             this.TurretDefs = this.AddStore<TurretDef>(BattleTechResourceType.TurretDef);
             this.UpgradeDefs = this.AddStore<UpgradeDef>(BattleTechResourceType.UpgradeDef);
@@ -177,6 +186,7 @@ namespace BattleTech.Data
         public DictionaryStore<ConversationContent> ConversationDefs { get; private set; }
         public DictionaryStore<DialogBucketDef> DialogBucketDefs { get; private set; }
         public DictionaryStore<FactionDef> Factions { get; private set; }
+        public DictionaryStore<FlashpointDef> FlashpointDefs { get; private set; }
         public DictionaryStore<GenderedOptionsListDef> GenderedOptionsListDefs { get; private set; }
         public DictionaryStore<HardpointDataDef> HardpointDataDefs { get; private set; }
         public DictionaryStore<HeatSinkDef> HeatSinkDefs { get; private set; }
@@ -190,11 +200,14 @@ namespace BattleTech.Data
         public DictionaryStore<PilotDef> PilotDefs { get; private set; }
         public DictionaryStore<PortraitSettings> PortraitSettings { get; private set; }
         public DictionaryStore<ShipModuleUpgrade> ShipUpgradeDefs { get; private set; }
+        public DictionaryStore<Conversation> SimGameConversations { get; private set; }
         public DictionaryStore<SimGameDifficultySettingList> SimGameDifficultySettingLists { get; private set; }
         public DictionaryStore<SimGameEventDef> SimGameEventDefs { get; private set; }
         public DictionaryStore<SimGameMilestoneDef> SimGameMilestones { get; private set; }
         public DictionaryStore<SimGameStatDescDef> SimGameStatDescDefs { get; private set; }
+        public KeyArrayStore<ConversationSpeakerList> SimGameSpeakers { get; private set; }
         public DictionaryStore<SimGameStringList> SimGameStringLists { get; private set; }
+        public DictionaryStore<StarSystemDef> SystemDefs { get; private set; }
         public DictionaryStore<TurretChassisDef> TurretChassisDefs { get; private set; }
         public DictionaryStore<TurretDef> TurretDefs { get; private set; }
         public DictionaryStore<UpgradeDef> UpgradeDefs { get; private set; }
@@ -216,9 +229,21 @@ namespace BattleTech.Data
             return MPDataHash.mpDataHash;
         }
 
-        private DictionaryStore<T> AddStore<T>(BattleTechResourceType type, Func<string, string, object> parse = null) where T : new()
+        /// <summary>A store whose Keys come as an array.</summary>
+        public class KeyArrayStore<T> : DictionaryStore<T> where T : new()
         {
-            DictionaryStore<T> store = new DictionaryStore<T>(type.ToString());
+            public KeyArrayStore(string name) : base(name)
+            {
+            }
+
+            public new string[] Keys
+            {
+                get { return new List<string>(base.Keys).ToArray(); }
+            }
+        }
+
+        private S AddStore<T, S>(BattleTechResourceType type, Func<string, object, object> parse, S store) where T : new() where S : DictionaryStore<T>
+        {
             this.stores[type] = new StoreEntry
             {
                 store = store,
@@ -230,13 +255,18 @@ namespace BattleTech.Data
                     {
                         throw new InvalidOperationException(typeof(T).Name + " can't be read from text");
                     }
-                    templated.FromJSON(text);
+                    templated.FromJSON((string)text);
                     return def;
                 }),
                 add = (id, obj) => store.Add(id, (T)obj),
                 remove = id => store.Remove(id)
             };
             return store;
+        }
+
+        private DictionaryStore<T> AddStore<T>(BattleTechResourceType type, Func<string, object, object> parse = null) where T : new()
+        {
+            return this.AddStore<T, DictionaryStore<T>>(type, parse, new DictionaryStore<T>(type.ToString()));
         }
 
         /// <summary>
@@ -324,9 +354,10 @@ namespace BattleTech.Data
             }
         }
 
-        public LoadRequest CreateLoadRequest(Action<LoadRequest> loadCompleteCallback = null, bool filterByOwnership = false)
+        /// <summary>A synchronous request loads what it can at once, in ProcessRequests.</summary>
+        public LoadRequest CreateLoadRequest(Action<LoadRequest> loadCompleteCallback = null, bool synchronous = false)
         {
-            return new LoadRequest(this, loadCompleteCallback, filterByOwnership);
+            return new LoadRequest(this, loadCompleteCallback, synchronous);
         }
 
         internal void StartRequest(LoadRequest request)

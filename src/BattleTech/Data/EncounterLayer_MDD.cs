@@ -6,7 +6,6 @@ using Newtonsoft.Json.Linq;
 using BattleTech.Data;
 using System.ComponentModel;
 using BattleTech.Serialization;
-using BattleTech.Rendering.SkinnedMeshRendering;
 using ZENVORIA.Text;
 using UnityEngine.UI;
 using BattleTech.Save.Test;

@@ -1,4 +1,3 @@
-using BattleTech.Content;
 using System.Collections.Generic;
 using System.Linq;
 using System.Text;

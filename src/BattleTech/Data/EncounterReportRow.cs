@@ -1,4 +1,3 @@
-using BattleTech.Content;
 using System;
 using UnityEngine;
 

@@ -8,7 +8,8 @@ namespace BattleTech.Data
     /// A batch of resources to load together. Entries are added, then ProcessRequests hands the
     /// batch to the DataManager, whose Update loads the entries, then whatever the loaded defs
     /// name as dependencies, and finally calls the entry callbacks (in the order added) and the
-    /// completion callback.
+    /// completion callback. A synchronous request does as much as it can at once in
+    /// ProcessRequests; only what has to wait (e.g. asset bundles) is left to Update.
     /// </summary>
     public class LoadRequest
     {
@@ -16,33 +17,43 @@ namespace BattleTech.Data
         {
             public BattleTechResourceType type;
             public string id;
-            public bool filterByOwnership;
+            public bool allowRequestOverrides;
             public Action<string, object> callback;
             public bool started;
             public bool done;
             public object resource;
         }
 
-        /// <summary>Rounds of dependency gathering after which a request finishes anyway.</summary>
+            /// <summary>Rounds of dependency gathering after which a request finishes anyway.</summary>
         private const int MAX_DEPENDENCY_ROUNDS = 64;
 
         private readonly DataManager dataManager;
         private readonly Action<LoadRequest> loadCompleteCallback;
-        private readonly bool filterByOwnership;
+        private readonly bool synchronous;
         private readonly List<Entry> entries = new List<Entry>();
         private readonly DataManager.DependencyLoadRequest dependencies;
         private readonly List<DataManager.DependencyLoadRequest> injected = new List<DataManager.DependencyLoadRequest>();
+        private readonly List<VersionManifestEntry> failedRequests = new List<VersionManifestEntry>();
         private uint loadWeight;
         private int pending;
         private int dependencyRounds;
         private bool processing;
         private bool complete;
 
-        internal LoadRequest(DataManager dataManager, Action<LoadRequest> loadCompleteCallback, bool filterByOwnership)
+        /// <summary>
+        /// The resources that failed so far (their manifest entry, or a bare one for ids the
+        /// manifest lacks); complete once the completion callback runs.
+        /// </summary>
+        public List<VersionManifestEntry> FailedRequests
+        {
+            get { return this.failedRequests; }
+        }
+
+        internal LoadRequest(DataManager dataManager, Action<LoadRequest> loadCompleteCallback, bool synchronous)
         {
             this.dataManager = dataManager;
             this.loadCompleteCallback = loadCompleteCallback;
-            this.filterByOwnership = filterByOwnership;
+            this.synchronous = synchronous;
             this.dependencies = new DataManager.DependencyLoadRequest(dataManager);
         }
 
@@ -51,7 +62,7 @@ namespace BattleTech.Data
             return this.entries.Exists(e => e.type == type && e.id == id);
         }
 
-        private void Add(BattleTechResourceType type, string id, Action<string, object> callback, bool? filterByOwnership, bool allowStacking)
+        private void Add(BattleTechResourceType type, string id, Action<string, object> callback, bool? allowRequestOverrides, bool allowStacking)
         {
             if (string.IsNullOrEmpty(id))
             {
@@ -67,7 +78,7 @@ namespace BattleTech.Data
                 type = type,
                 id = id,
                 callback = callback,
-                filterByOwnership = filterByOwnership ?? this.filterByOwnership
+                allowRequestOverrides = allowRequestOverrides ?? false
             });
         }
 
@@ -90,29 +101,29 @@ namespace BattleTech.Data
             };
         }
 
-        public void AddLoadRequest<T>(BattleTechResourceType type, string id, Action<string, T> callback, bool? filterByOwnership = null)
+        /// <summary>With allowRequestOverrides the resource is read again even when it is loaded.</summary>
+        public void AddLoadRequest<T>(BattleTechResourceType type, string id, Action<string, T> callback, bool? allowRequestOverrides = null)
         {
-            this.Add(type, id, Typed(callback), filterByOwnership, false);
+            this.Add(type, id, Typed(callback), allowRequestOverrides, false);
         }
 
-        public void AddBlindLoadRequest(BattleTechResourceType type, string id, bool? filterByOwnership = null)
+        public void AddBlindLoadRequest(BattleTechResourceType type, string id, bool? allowRequestOverrides = null)
         {
-            this.Add(type, id, null, filterByOwnership, false);
+            this.Add(type, id, null, allowRequestOverrides, false);
         }
 
         /// <summary>Adds the entry even when the same resource is already in this request.</summary>
-        public void AddBlindLoadRequestAllowStacking(BattleTechResourceType type, string id, bool? filterByOwnership = null)
+        public void AddBlindLoadRequestAllowStacking(BattleTechResourceType type, string id, bool? allowRequestOverrides = null)
         {
-            this.Add(type, id, null, filterByOwnership, true);
+            this.Add(type, id, null, allowRequestOverrides, true);
         }
 
         /// <summary>One entry for every manifest entry of the type (only the owned ones when filtering).</summary>
         public void AddAllOfTypeLoadRequest<T>(BattleTechResourceType type, Action<string, T> callback, bool? filterByOwnership = null)
         {
-            bool filter = filterByOwnership ?? this.filterByOwnership;
-            foreach (VersionManifestEntry entry in this.dataManager.ResourceLocator.AllEntriesOfResource(type, filter))
+            foreach (VersionManifestEntry entry in this.dataManager.ResourceLocator.AllEntriesOfResource(type, filterByOwnership ?? false))
             {
-                this.Add(type, entry.Id, Typed(callback), filter, false);
+                this.Add(type, entry.Id, Typed(callback), false, false);
             }
         }
 
@@ -154,7 +165,10 @@ namespace BattleTech.Data
                 return;
             }
             this.processing = true;
-            this.dataManager.StartRequest(this);
+            if (!this.synchronous || !this.Update())
+            {
+                this.dataManager.StartRequest(this);
+            }
         }
 
         /// <summary>One step of loading; true once the request is complete.</summary>
@@ -195,13 +209,15 @@ namespace BattleTech.Data
                 }
                 entry.started = true;
                 this.pending++;
-                this.dataManager.RequestResource(entry.type, entry.id, entry.filterByOwnership, resource =>
+                this.dataManager.RequestResource(entry.type, entry.id, entry.allowRequestOverrides, resource =>
                 {
                     entry.resource = resource;
                     this.Done(entry);
                 }, error =>
                 {
                     Debug.LogError("LoadRequest: " + error);
+                    this.failedRequests.Add(this.dataManager.ResourceLocator.EntryByID(entry.id, entry.type, false)
+                        ?? new VersionManifestEntry(entry.id, string.Empty, entry.type.ToString(), DateTime.Now, "0"));
                     this.Done(entry);
                 });
             }

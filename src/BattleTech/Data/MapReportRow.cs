@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using UnityEngine;
-using BattleTech.Content;
 using static Utilities;
 
 namespace BattleTech.Data

@@ -7,7 +7,6 @@ using System.IO;
 using System;
 using BattleTech.Data;
 using BattleTech.Serialization;
-using BattleTech.Rendering.SkinnedMeshRendering;
 using ZENVORIA.Text;
 using UnityEngine.UI;
 using BattleTech.Save.Test;

@@ -325,7 +325,7 @@ namespace BattleTech.Data
 				return new List<Map_MDD>();
 			}
 
-			return mdd.Query<Map_MDD>("SELECT * FROM Map WHERE IncludeInBuild=@IncludeInBuild", new {IncludeInBuild = (playableState == PlayableState.Release ? 1 : 0)}).ToList();
+			return mdd.Query<Map_MDD>("SELECT * FROM Map WHERE IncludeInBuild=@IncludeInBuild", new {IncludeInBuild = (playableState == PlayableState.IncludeInBuild ? 1 : 0)}).ToList();
 		}
 
 		/// <summary>
@@ -501,7 +501,7 @@ namespace BattleTech.Data
 		/// Returns null for null settings. A new mood uses its name as both MoodID and tag set ID.
 		/// The returned object is built locally rather than read back from the table.
 		/// </summary>
-		public static Mood_MDD GetOrCreateMood(this MetadataDatabase mdd, Mood.MoodSettings moodSettings)
+		public static Mood_MDD GetOrCreateMood(this MetadataDatabase mdd, Rendering.Mood.MoodSettings moodSettings)
 		{
 			if (moodSettings == null)
 			{
@@ -555,7 +555,7 @@ namespace BattleTech.Data
 				Biome biome = null;
 				// The none skin loads no biome asset, so it gets an empty tag set and IsWaterIce
 				// is false.
-				if (biomeSkin == Biome.BIOMESKIN.none)
+				if (biomeSkin == Biome.BIOMESKIN.UNDEFINED)
 				{
 					// Empty TagSet for no skin selected
 					mdd.GetOrCreateTagSet(tagSetSuffix, new TagSet(), TagSetType.BiomeRequiredMood);

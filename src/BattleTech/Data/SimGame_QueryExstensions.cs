@@ -170,7 +170,7 @@ namespace BattleTech.Data
             }
 
             long typ = (int)type;
-            long sta = (int)PublishState.Published;
+            long sta = (int)SimGameEventDef.EventPublishState.PUBLISHED;
 
 
             string query = "SELECT ed.* from EventDef ed ";

@@ -175,7 +175,7 @@ namespace BattleTech.Data
             return tagRows;
         }
 
-        public static TagSet_MDD GetOrCreateTagSet(this MetadataDatabase mdd, string tagSetID, BattleTech.TagSetType tagSetType)
+        public static TagSet_MDD GetOrCreateTagSet(this MetadataDatabase mdd, string tagSetID, BattleTech.Data.TagSetType tagSetType)
         {
             var tagSet = mdd.Query<TagSet_MDD>("SELECT * FROM TagSet WHERE TagSetID = @TagSetID", new
             {
@@ -210,7 +210,7 @@ namespace BattleTech.Data
             return tagSet;
         }
 
-        public static TagSet_MDD GetOrCreateTagSet(this MetadataDatabase mdd, string tagSetID, ZENVORIA.Collections.TagSet tags, BattleTech.TagSetType tagSetType)
+        public static TagSet_MDD GetOrCreateTagSet(this MetadataDatabase mdd, string tagSetID, ZENVORIA.Collections.TagSet tags, BattleTech.Data.TagSetType tagSetType)
         {
             // Tag rows and the set type are ensured before the TagSet row is inserted.
             var tagRows = mdd.GetOrCreateTagsInTagSet(tags);

@@ -100,7 +100,7 @@ namespace BattleTech.Designed
         public override int Size()
         {
             // Must equal what Save writes: base, bool, region ref, spawner ref, tag set.
-            return base.Size() + Serialization.STORAGE_SPACE_BOOL + ambushTriggerRegion.Size() + ambushingSpawnGroup.Size() + requiredTagsOnTriggeringUnit.Size();
+            return base.Size() + ZENVORIA.Util.Serialization.STORAGE_SPACE_BOOL + ambushTriggerRegion.Size() + ambushingSpawnGroup.Size() + requiredTagsOnTriggeringUnit.Size();
         }
 
         public override bool ShouldSave()

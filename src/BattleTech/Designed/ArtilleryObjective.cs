@@ -314,9 +314,9 @@ namespace BattleTech.Designed
             var val = base.Validate(encounterObjectDict);
             EncounterObjectValidationEntry validationEntry;
 
-            if (artilleryVFXType == ArtilleryVFXType.Unset)
+            if (artilleryVFXType == ArtilleryVFXType.INVALID_UNSET)
             {
-                // Version 0 objectives get this type set by UpgradeToVersionOne, so Unset only
+                // Version 0 objectives get this type set by UpgradeToVersionOne, so INVALID_UNSET only
                 // remains when the upgrade did not run.
                 validationEntry = EncounterObjectValidationEntry.CanNotBeInvalidUnset(this, DisplayName, "artilleryVFXType");
                 val.Add(validationEntry);

@@ -5,6 +5,7 @@ using BattleTech.Serialization;
 using ZENVORIA.Collections;
 using ZENVORIA.Util;
 using UnityEngine;
+using Localize;
 
 namespace BattleTech.Designed
 {
@@ -176,7 +177,7 @@ namespace BattleTech.Designed
         {
             return base.Size() +
                    requiredTagsOnUnit.Size() +
-                   Serialization.STORAGE_SPACE_INT;
+                   ZENVORIA.Util.Serialization.STORAGE_SPACE_INT;
         }
 
         public override bool ShouldSave()

@@ -305,9 +305,9 @@ namespace BattleTech.Designed
         {
             return base.Size() + 
                 this.requiredTagsOnUnit.Size() +
-                Serialization.STORAGE_SPACE_INT +
-                Serialization.STORAGE_SPACE_INT +
-                Serialization.STORAGE_SPACE_INT;
+                ZENVORIA.Util.Serialization.STORAGE_SPACE_INT +
+                ZENVORIA.Util.Serialization.STORAGE_SPACE_INT +
+                ZENVORIA.Util.Serialization.STORAGE_SPACE_INT;
         }
 
         public override bool ShouldSave()

@@ -169,7 +169,7 @@ namespace BattleTech.Designed
         {
             return base.Size() + 
                 this.requiredTagsOnUnit.Size() +
-                Serialization.STORAGE_SPACE_INT;
+                ZENVORIA.Util.Serialization.STORAGE_SPACE_INT;
         }
 
         public override bool ShouldSave()

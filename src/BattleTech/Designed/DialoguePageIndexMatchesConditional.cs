@@ -60,7 +60,7 @@ namespace BattleTech.Designed
         public override int Size()
         {
             return base.Size() + dialogue.Size() +
-                   Serialization.STORAGE_SPACE_INT;
+                   ZENVORIA.Util.Serialization.STORAGE_SPACE_INT;
         }
 
         public override void Save(SerializationStream stream)

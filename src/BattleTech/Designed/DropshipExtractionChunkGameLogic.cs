@@ -204,7 +204,7 @@ namespace BattleTech.Designed
             List<ITaggedItem> lanceSpawnerItems = this.Combat.ItemRegistry.GetObjectsOfTypeWithTagSet(TaggedObjectType.LanceSpawner, this.requiredTagsOnLance);
             for (int i = 0; i < lanceSpawnerItems.Count; i++)
             {
-                this.EncounterLayerParent.EnqueueLoadAwareMessage(new TriggerSpawn(lanceSpawnerItems[i].GUID));
+                EncounterLayerParent.EnqueueLoadAwareMessage(new TriggerSpawn(lanceSpawnerItems[i].GUID));
             }
         }
         /// <summary>
@@ -227,7 +227,7 @@ namespace BattleTech.Designed
             List<ICombatant> targetUnits = objectiveGameLogic.GetTargetUnits();
             for (int i = 0; i < targetUnits.Count; i++)
             {
-                this.EncounterLayerParent.EnqueueLoadAwareMessage(new DespawnActorMessage(this.encounterObjectGuid, targetUnits[i].GUID, (DeathMethod)despawnMessage));
+                EncounterLayerParent.EnqueueLoadAwareMessage(new DespawnActorMessage(this.encounterObjectGuid, targetUnits[i].GUID, (DeathMethod)despawnMessage));
             }
 
             this.dropshipLandingSpotRef.GetEncounterObject(this.Combat.ItemRegistry).TakeoffDropship();

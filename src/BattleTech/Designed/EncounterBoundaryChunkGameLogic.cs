@@ -129,7 +129,7 @@ namespace BattleTech.Designed
                 Vector3 currentPosition = allAbstractActors[i].CurrentPosition;
                 if (this.IsInSafeBounds(currentPosition)==false)
                 {
-                    this.EncounterLayerParent.EnqueueLoadAwareMessage(new EjectActorMessage("OUT OF BOUNDS", allAbstractActors[i].GUID, DeathMethod.PilotEjection, true));
+                    EncounterLayerParent.EnqueueLoadAwareMessage(new EjectActorMessage("OUT OF BOUNDS", allAbstractActors[i].GUID, DeathMethod.PilotEjection, true));
                 }
 
             }

@@ -5,7 +5,6 @@ using UnityEngine;
 using ZENVORIA.Collections;
 using ZENVORIA.Util;
 using BattleTech.Data;
-using BattleTech.ContentManagement;
 using BattleTech.UI;
 using BattleTech.Framework;
 using InControl;
@@ -103,7 +102,7 @@ namespace BattleTech.Designed
         public bool triggerDropshipFlybyPickupOnSuccess = false;
 
         [SerializableMember(SerializationTarget.All)]
-        public DropshipAnimationStyle dropshipAnimationStyle = DropshipAnimationStyle.Land_Flyby_TakeOff;
+        public DropshipAnimationStyle dropshipAnimationStyle = DropshipAnimationStyle.Angled;
 
         /// <summary>
         /// Not serialized. After a load it stays null until the FlybyDropship getter finds the
@@ -283,7 +282,7 @@ namespace BattleTech.Designed
             List<AbstractActor> occupyingUnits = this.GetOccupyingUnits();
             foreach (AbstractActor actor in occupyingUnits)
             {
-                this.EncounterLayerParent.EnqueueLoadAwareMessage(new DespawnActorMessage(this.encounterObjectGuid, actor.GUID, DeathMethod.DespawnedEscaped));
+                EncounterLayerParent.EnqueueLoadAwareMessage(new DespawnActorMessage(this.encounterObjectGuid, actor.GUID, DeathMethod.DespawnedEscaped));
             }
         }
 
@@ -524,8 +523,8 @@ namespace BattleTech.Designed
                 this.LogObjective("Objective Succeeded. - met occupy counts and duration requirements.");
                 AudioEventManager.PlayAudioEvent("audioeventdef_musictriggers_combat", "base_captured", null, null);
 
-                // Tags for OnSuccess are applied here, at the moment success is detected.
-                if (this.applyTagsWhen == ApplyTagsWhen.OnSuccess)
+                // Tags for OnCompleteObjective are applied here, at the moment success is detected.
+                if (this.applyTagsWhen == ApplyTagsWhen.OnCompleteObjective)
                 {
                     this.ApplyTagsToOccupiers();
                 }
@@ -580,7 +579,7 @@ namespace BattleTech.Designed
         {
             // Checks are queued only while the objective has not yet succeeded, so later events
             // cannot re-evaluate a finished objective.
-            if (this.CurrentObjectiveStatus == ObjectiveStatus.NotSucceeded)
+            if (this.CurrentObjectiveStatus == ObjectiveStatus.Active)
             {
                 this.QueueCheckObjective();
             }
@@ -589,7 +588,7 @@ namespace BattleTech.Designed
 
         private void OnRegionEntered(MessageCenterMessage message)
         {
-            if (this.CurrentObjectiveStatus == ObjectiveStatus.NotSucceeded)
+            if (this.CurrentObjectiveStatus == ObjectiveStatus.Active)
             {
                 // With OnEnterRegion, each target unit is tagged as it enters this region. Entries
                 // into other regions and by non-target units only queue a check.
@@ -613,7 +612,7 @@ namespace BattleTech.Designed
 
         private void OnRegionExited(MessageCenterMessage message)
         {
-            if (this.CurrentObjectiveStatus == ObjectiveStatus.NotSucceeded)
+            if (this.CurrentObjectiveStatus == ObjectiveStatus.Active)
             {
                 this.QueueCheckObjective();
             }

@@ -282,8 +282,8 @@ namespace BattleTech.Designed
 
                     switch (durationCompleteAction)
                     {
-                        case DurationCompleteType.Nothing:
-                            // Nothing means the objective is ignored, so it neither succeeds nor
+                        case DurationCompleteType.IgnoreObjective:
+                            // IgnoreObjective means the objective is ignored, so it neither succeeds nor
                             // fails.
                             IgnoreObjective();
                             break;

@@ -3,7 +3,6 @@ namespace BattleTech.Formulas
     using System.Collections.Generic;
 
     using ZENVORIA.Formulas;
-    using ZENVORIA.UI;
     using ZENVORIA.Util;
 
     using UnityEngine;

@@ -1,4 +1,3 @@
-using BattleTech.Design;
 using BattleTech.ModSupport;
 using BattleTech.Serialization;
 using ZENVORIA.Util;

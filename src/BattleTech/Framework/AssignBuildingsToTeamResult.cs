@@ -1,5 +1,4 @@
 using BattleTech.Data;
-using BattleTech.Design;
 using BattleTech.ModSupport;
 using BattleTech.Serialization;
 using fastJSON;
@@ -50,7 +49,7 @@ namespace BattleTech.Framework
         {
             List<EncounterObjectValidationEntry> validationErrorMessages = base.Validate(encounterObjectDict, containingObject, containingObjectName);
             // Unset is rejected because Trigger turns the enum into a team definition GUID.
-            if (this.team == TeamEnum.Unset)
+            if (this.team == TeamEnum.INVALID_UNSET)
             {
                 EncounterObjectValidationEntry invalidTeamMessage = EncounterObjectValidationEntry.CanNotBeInvalidUnset(containingObject, containingObjectName, "AssignBuildingsToTeamResult.Team");
                 validationErrorMessages.Add(invalidTeamMessage);

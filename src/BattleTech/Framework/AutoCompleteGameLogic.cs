@@ -315,7 +315,7 @@ namespace BattleTech.Framework
       }
 
       // Enqueued last, after objectives and dialogue are already set.
-      this.EncounterLayerParent.EnqueueLoadAwareMessage(new AutoComplete(encounterObjectGuid));
+      EncounterLayerParent.EnqueueLoadAwareMessage(new AutoComplete(encounterObjectGuid));
     }
 
     public override List<EncounterObjectValidationEntry> Validate(Dictionary<string, EncounterObjectGameLogic> encounterObjectDict)

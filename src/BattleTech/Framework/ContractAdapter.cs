@@ -27,7 +27,7 @@ namespace BattleTech.Framework
 
     public void GenerateUnits_FROM_EDITOR_ONLY(DataManager dataManager)
     {
-      this.contractOverride.GenerateUnits(dataManager);
+      this.contractOverride.GenerateUnits(dataManager, null, null);
     }
 
     public void ApplyContractToLayer(EncounterLayerData encounterLayerData, bool fromEditorApplyButton)
@@ -67,16 +67,16 @@ namespace BattleTech.Framework
       string selectedFile = null;
       if (prompt == false)
       {
-        selectedFile = folder.EnsureAppendingForwardSlash() + filename;
+        selectedFile = Utilities.PathUtils.EnsureAppendingForwardSlash(folder) + filename;
       }
 
       if (string.IsNullOrEmpty(selectedFile) == false)
       {
         // The stored folder and filename are split back out of the full path. The ID is the
         // filename without its extension, e.g. "Foo.json" gives "Foo".
-        folder = contractOverride.folder = selectedFile.GetFolderOnly();
+        folder = contractOverride.folder = Utilities.PathUtils.GetFolderOnly(selectedFile);
         Directory.CreateDirectory(folder);
-        contractOverride.filename = selectedFile.GetFilenameOnly();
+        contractOverride.filename = Path.GetFileName(selectedFile);
         contractOverride.AssignID(Path.GetFileNameWithoutExtension(contractOverride.filename));
         ExtraContractData extraContractData = GetComponent<ExtraContractData>();
         // Extra data is put into the override before ToJSON, so it ends up in the written file.
@@ -100,7 +100,7 @@ namespace BattleTech.Framework
     public static string GetDefaultFolder(ContractTypeValue contractTypeValue)
     {
       // e.g. a type named "Rescue" gives "Assets/StreamingAssetsSource/data/contracts/Rescue/".
-      return string.Format("{0}{1}/", contractsFolder, contractTypeValue.Name).EnsureAppendingForwardSlash();
+      return Utilities.PathUtils.EnsureAppendingForwardSlash(string.Format("{0}{1}/", contractsFolder, contractTypeValue.Name));
     }
   }
 }

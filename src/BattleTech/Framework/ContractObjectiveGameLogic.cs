@@ -458,9 +458,9 @@ namespace BattleTech.Framework
 				list.Add(newEntry);
 			}
 
-			// Unset is rejected because IsForPlayer and IsIncompletePrimaryObjectiveForLocalPlayer
+			// Computer is rejected because IsForPlayer and IsIncompletePrimaryObjectiveForLocalPlayer
 			// match teams by value.
-			if (forPlayer == TeamController.Unset)
+			if (forPlayer == TeamController.Computer)
 			{
 				newEntry = EncounterObjectValidationEntry.CanNotBeSpecificValue(this, DisplayName, nameof(forPlayer), forPlayer.ToString());
 				list.Add(newEntry);

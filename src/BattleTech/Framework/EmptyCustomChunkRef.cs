@@ -7,7 +7,7 @@ namespace BattleTech.Framework
 
     [Serializable]
     [SerializableContract("EmptyCustomChunkRef")]
-    public class EmptyCustomChunkRef : EncounterObjectRef<EmptyCustomChunkGameLogic>
+    public class EmptyCustomChunkRef : BattleTech.EncounterObjectRef<EmptyCustomChunkGameLogic>
     {
         /// <summary>
         /// Parameterless constructor lets the serializer create an empty reference.

@@ -12,7 +12,7 @@ namespace BattleTech.Framework
     /// </summary>
     [Serializable]
     [SerializableContract("EscortChunkRef")]
-    public class EscortChunkRef : EncounterObjectRef<EscortChunkGameLogic>
+    public class EscortChunkRef : BattleTech.EncounterObjectRef<EscortChunkGameLogic>
     {
         public EscortChunkRef()
         {

@@ -1,4 +1,3 @@
-using BattleTech.Design;
 using BattleTech.ModSupport;
 using BattleTech.Serialization;
 using fastJSON;
@@ -131,7 +130,7 @@ namespace BattleTech.Framework
         {
             List<EncounterObjectValidationEntry> validationErrorMessages = base.Validate(encounterObjectDict, containingObject, containingObjectName);
             // applyThisTo must name at least one target kind.
-            if (this.applyThisTo == IssueAIOrderTo.Unset)
+            if (this.applyThisTo == IssueAIOrderTo.INVALID_UNSET)
             {
                 EncounterObjectValidationEntry invalidAIOrderTo = EncounterObjectValidationEntry.CanNotBeInvalidUnset(containingObject, containingObjectName, "IdentifyUnitsResult.applyThisTo");
                 validationErrorMessages.Add(invalidAIOrderTo);

@@ -422,7 +422,7 @@ namespace BattleTech.Framework
             var result = new SelectTaggedLanceResult();
 
             result.requestedDifficulty = requestedDifficulty;
-            List<LanceDef_MDD> lanceDefRowList = mdd.GetMatchingLanceDefs(lanceTagSet, lanceExcludedTagSet, ignoreCategory:true);
+            List<LanceDef_MDD> lanceDefRowList = mdd.GetMatchingLanceDefs(lanceTagSet, lanceExcludedTagSet, checkOwnership: true);
 
             int currentDivergence = 0;
 
@@ -434,7 +434,7 @@ namespace BattleTech.Framework
 
                 // Empty include and exclude sets widen the query so difficulty is the only
                 // criterion.
-                lanceDefRowList = mdd.GetMatchingLanceDefs(new TagSet(), new TagSet(), ignoreCategory: true);
+                lanceDefRowList = mdd.GetMatchingLanceDefs(new TagSet(), new TagSet(), checkOwnership: true);
             }
 
             if (lanceDefRowList.Count > 0)

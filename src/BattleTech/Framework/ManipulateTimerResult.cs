@@ -95,7 +95,7 @@ namespace BattleTech.Framework
                 entries.Add(entry);
             }
 
-            if (this.manipulateTimerAction == ManipulateTimerAction.Invalid)
+            if (this.manipulateTimerAction == ManipulateTimerAction.INVALID_UNSET)
             {
                 EncounterObjectValidationEntry entry = EncounterObjectValidationEntry.CanNotBeInvalidUnset(
                     containingObject, containingObjectName, $"ManipulateTimerResult.manipulateTimerAction");

@@ -824,7 +824,7 @@ namespace BattleTech.Framework
             // objective that fails here still plays the success dialogue.
             if (onSuccessDialogue.HasGuid)
             {
-                TriggerDialog dialogMessage = new TriggerDialog(onSuccessDialogue.EncounterObjectGuid);
+                TriggerDialog dialogMessage = new TriggerDialog(onSuccessDialogue.EncounterObjectGuid, false);
                 Combat.MessageCenter.PublishMessage(dialogMessage);
             }
         }
@@ -846,7 +846,7 @@ namespace BattleTech.Framework
 
             if (onFailureDialogue.HasGuid)
             {
-                TriggerDialog dialogMessage = new TriggerDialog(onFailureDialogue.EncounterObjectGuid);
+                TriggerDialog dialogMessage = new TriggerDialog(onFailureDialogue.EncounterObjectGuid, false);
                 Combat.MessageCenter.PublishMessage(dialogMessage);
             }
         }

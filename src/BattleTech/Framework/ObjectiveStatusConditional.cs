@@ -15,7 +15,7 @@ namespace BattleTech.Framework {
         public ObjectiveRef objective = new ObjectiveRef();
 
         [SerializableMember(SerializationTarget.All)]
-        public ObjectiveStatusEvaluationType objectiveStatus = ObjectiveStatusEvaluationType.Unset;
+        public ObjectiveStatusEvaluationType objectiveStatus = ObjectiveStatusEvaluationType.INVALID_UNSET;
 
         public override bool Evaluate(MessageCenterMessage message, string responseName) {
             base.Evaluate(message, responseName);
@@ -105,7 +105,7 @@ namespace BattleTech.Framework {
 
             // Unset would only ever reach the default case and fail, so it is rejected during
             // validation.
-            if (objectiveStatus == ObjectiveStatusEvaluationType.Unset) {
+            if (objectiveStatus == ObjectiveStatusEvaluationType.INVALID_UNSET) {
                 var statusError = EncounterObjectValidationEntry.CanNotBeInvalidUnset(containingObject,
                     containingObjectName, "objectiveStatus");
                 results.Add(statusError);

@@ -15,7 +15,7 @@ namespace BattleTech.Framework {
         public ObjectiveRef objective = new ObjectiveRef();
 
         [SerializableMember(SerializationTarget.All)]
-        public ObjectiveStatusEvaluationType objectiveStatus = ObjectiveStatusEvaluationType.Unset;
+        public ObjectiveStatusEvaluationType objectiveStatus = ObjectiveStatusEvaluationType.INVALID_UNSET;
 
         public bool EvaluateObjectiveStatus(CombatGameState combat) {
             ObjectiveGameLogic actualObjective =
@@ -99,7 +99,7 @@ namespace BattleTech.Framework {
                 "ObjectiveStatusCompoundConditional.Objective"));
 
             // Unset would always evaluate false, so it is reported as a setup error.
-            if (objectiveStatus == ObjectiveStatusEvaluationType.Unset) {
+            if (objectiveStatus == ObjectiveStatusEvaluationType.INVALID_UNSET) {
                 var statusError = EncounterObjectValidationEntry.CanNotBeInvalidUnset(containingObject,
                     containingObjectName, "ObjectiveStatusCompoundConditional.objectiveStatus");
                 retval.Add(statusError);

@@ -23,7 +23,7 @@ namespace BattleTech.Framework
         public TagSet actingUnitTagSet = new TagSet();
 
         [SerializableMember(SerializationTarget.All)]
-        public RegionMovementType regionMovementType = RegionMovementType.Unset;
+        public RegionMovementType regionMovementType = RegionMovementType.Both;
 
         public override bool Evaluate(MessageCenterMessage message, string responseName)
         {
@@ -40,7 +40,7 @@ namespace BattleTech.Framework
             }
             else
             {
-                // With Unset, both entered and exited messages pass this filter.
+                // With Both, both entered and exited messages pass this filter.
                 if (regionMovementType == RegionMovementType.Entered &&
                     regionMessage.MessageType != MessageCenterMessageType.OnRegionEntered)
                 {

@@ -22,7 +22,7 @@ namespace BattleTech.Framework {
 
         [SerializableMember(SerializationTarget.All)]
         public RegionOccupationEvaluationType regionOccupation =
-            RegionOccupationEvaluationType.Unset;
+            RegionOccupationEvaluationType.INVALID_UNSET;
 
         public override bool Evaluate(MessageCenterMessage message, string responseName) {
             base.Evaluate(message, responseName);
@@ -101,7 +101,7 @@ namespace BattleTech.Framework {
             }
 
             // Unset only ever reaches the default case and fails.
-            if (regionOccupation == RegionOccupationEvaluationType.Unset) {
+            if (regionOccupation == RegionOccupationEvaluationType.INVALID_UNSET) {
                 var statusError = EncounterObjectValidationEntry.CanNotBeInvalidUnset(containingObject,
                     containingObjectName, "RegionOccupyStatusConditional.regionOccupation");
                 results.Add(statusError);

@@ -19,7 +19,7 @@ namespace BattleTech.Framework {
         [Tooltip(
             "This will evaluate as if numberOfAlive is the second operand. So if you used GreaterThan - it would evaluate to true when actual CountOfActors > configured numberOfAlive")]
         [SerializableMember(SerializationTarget.All)]
-        public Operator comparisson = Operator.Unset;
+        public Operator comparisson = Operator.Equal;
 
         [SerializableMember(SerializationTarget.All)]
         public int numberOfAlive = 0;

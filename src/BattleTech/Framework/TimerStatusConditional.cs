@@ -16,7 +16,7 @@ namespace BattleTech.Framework {
         public TimerObjectiveRef timerObjective = new TimerObjectiveRef();
 
         [SerializableMember(SerializationTarget.All)]
-        public TimerStatusType timerStatus = TimerStatusType.Unset;
+        public TimerStatusType timerStatus = TimerStatusType.INVALID_UNSET;
 
         public override bool Evaluate(MessageCenterMessage message, string responseName) {
             // Unlike the other conditionals, this Evaluate writes no pass or fail log.
@@ -42,7 +42,7 @@ namespace BattleTech.Framework {
                 "TimerStatusConditional.TimerObjective"));
 
             // Unset is rejected during validation, but Evaluate does not check for it.
-            if (timerStatus == TimerStatusType.Unset) {
+            if (timerStatus == TimerStatusType.INVALID_UNSET) {
                 var statusError = EncounterObjectValidationEntry.CanNotBeInvalidUnset(containingObject,
                     containingObjectName, "TimerStatusConditional.timerStatus");
                 results.Add(statusError);

@@ -322,7 +322,7 @@ namespace BattleTech.Framework
                 // Shuffling is the only source of randomness: SelectUnitDefFromList always takes
                 // index 0, so without the shuffle every spawn with the same tags would get the
                 // same unit in database order.
-                matchingUnitDefs.Shuffle();
+                Utilities.Shuffle(matchingUnitDefs);
 
                 unitDef = SelectUnitDefFromList(matchingUnitDefs);
 
@@ -439,7 +439,7 @@ namespace BattleTech.Framework
 
             if (matchingPilotDefs.Count > 0)
             {
-                matchingPilotDefs.Shuffle();
+                Utilities.Shuffle(matchingPilotDefs);
                 unitDef = matchingPilotDefs[0];
             }
             else

@@ -655,6 +655,11 @@ namespace BattleTech.Network
       }
     }
 
+    public void Kick(SocketConnection connection)
+    {
+      Disconnect(connection);
+    }
+
     public void SubscribeHailCallback(IPEndPoint connection, Action<byte[]> callback)
     {
       // Several callbacks can wait on one endpoint; all run when its hail arrives.

@@ -14,7 +14,7 @@ using System.Text;
 using System.Threading;
 using System.Timers;
 using BattleTech.Common.Models;
-using BattleTech.Common.Events.PlayByPostReadResponse;
+using static BattleTech.Common.Events.PlayByPostReadResponse;
 using BattleTech.Network;
 using BattleTech;
 using BattleTech.Network.Client;

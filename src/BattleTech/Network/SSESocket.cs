@@ -1,6 +1,5 @@
 using BattleTech.Common.Events;
 using BattleTech.Common.Models;
-using BattleTech.Network.Core;
 using BattleTech.Network.Services.Pipeline;
 using System;
 using System.Linq;
@@ -67,6 +66,10 @@ namespace BattleTech.Network
         }
 
         public void ObliterateConnections() { }
+
+        public void Kick(SocketConnection connection) { }
+
+        public void AddMessage(string eventId, string data) { }
 
         public void SetAuthenticationHandler(IAuthenticationHandler authenticationHandler)
         {

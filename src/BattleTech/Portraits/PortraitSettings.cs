@@ -655,7 +655,7 @@ namespace BattleTech.Portraits
 
         private bool loading;
         private Action loadComplete;
-        public void RenderPortrait(BattleTech.Data.DataManager dataManager, Action callback, params PortraitManager.PortraitSizes[] sizes)
+        public void RenderPortrait(BattleTech.Data.DataManager dataManager, Action callback = null, params PortraitManager.PortraitSizes[] sizes)
         {
             // Passing null keeps the data manager from an earlier call. One must have been
             // supplied by now, or generation below throws.

@@ -701,14 +701,14 @@ namespace BattleTech.Rendering
 			//Fix screenshots
             if (BTScreenShot.screenshotInProgress)
             {
-				if(BTScreenShot.state == ScreenshotState.UI_DISABLED)
+				if(BTScreenShot.state == BTScreenShot.ScreenshotState.NoUI)
                 {
 					Shader.SetGlobalTexture(Uniforms._UIBlurTex, Texture2D.blackTexture);
 
 					RenderTexture.active = UICameraRenderer.MainUIRT;
 					GL.Clear(false, true, new Color(0f, 0f, 0f, 0f));
                 }
-				if(BTScreenShot.state == ScreenshotState.UI_DISABLED)
+				if(BTScreenShot.state == BTScreenShot.ScreenshotState.NoUI)
                 {
 					RenderTexture.active = ZENVORIA.LazySingletonBehavior<ElementManager>.Instance.gameUIRT;
 					GL.Clear(false, true, new Color(0f,0f,0f, 0f));

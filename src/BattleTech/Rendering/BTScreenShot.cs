@@ -18,7 +18,8 @@ namespace BattleTech.Rendering
         {
             NoUI=0,
             PartialUI,
-            FullUI
+            FullUI,
+            abort
         }
         public static BTScreenShot Instance
         {

@@ -70,6 +70,20 @@ namespace BattleTech.Rendering
             set { alpha = value; SetHighlightAlpha(alpha); }
         }
 
+        /// <summary>Team bands in teamIDValues order, from the local player's point of view.</summary>
+        public enum PlayerTeam
+        {
+            Player,
+            Ally,
+            Enemy,
+            Other
+        }
+
+        public void SetTeam(PlayerTeam team)
+        {
+            SetTeam((int)team);
+        }
+
         public void SetTeam(int val)
         {
             // -1 marks "no salt drawn yet". OnEnable always draws a fresh salt, so this only fires

@@ -197,7 +197,7 @@ namespace BattleTech.Rendering
             }
             
             bool isNotScreenShotter = true;
-            if (BTScreenShot.screenshotInProgress && BTScreenShot.state == BTScreenShot.ScreenShotState.abort)
+            if (BTScreenShot.screenshotInProgress && BTScreenShot.state == BTScreenShot.ScreenshotState.abort)
             {
                 isNotScreenShotter = false;
             }

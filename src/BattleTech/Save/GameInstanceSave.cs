@@ -6,7 +6,6 @@ using BattleTech.Portraits;
 using BattleTech.Save.SaveGameStructure;
 using BattleTech.Save.Test;
 using BattleTech.Serialization;
-using BattleTech.StringStore;
 using BattleTech.Save;
 using Newtonsoft.Json;
 using BattleTech.ModSupport;
@@ -423,7 +422,7 @@ namespace BattleTech.Save
 			// Actors are dehydrated before their components and defs.
 			references.OperateOnAllSourceObjects<TurnActor>(delegate(TurnActor turnActor)
 			{
-				turnActor.Dehydrate(references);
+				((Team)turnActor).Dehydrate(references);
 			});
 			references.OperateOnAllSourceObjects<AbstractActor>(delegate(AbstractActor abstractActor)
 			{

@@ -1,7 +1,6 @@
 using BattleTech.Common;
 using BattleTech.Common.Events;
 using BattleTech.Network.Services;
-using BattleTech.Network.Services.Games;
 using BattleTech.Network.Services.Types;
 using BattleTech.Save.Profiles;
 using ZENVORIA.Logging;

@@ -1,4 +1,4 @@
-using BattleTech.Network.Services.BattleTechAPI;
+using static BattleTech.Network.Services.BattleTechAPI;
 using BattleTech.Save.Profiles;
 
 namespace BattleTech.Save

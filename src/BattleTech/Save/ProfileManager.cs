@@ -272,7 +272,7 @@ namespace BattleTech.Save
             if (this.activeSession != null)
             {
                 this.activeSession.Callsign = callsign;
-                this.activeSession.SetHeraldry(heraldry);
+                this.activeSession.SetHeraldry(heraldry, true);
             }
         }
 

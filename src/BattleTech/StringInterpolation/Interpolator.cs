@@ -147,7 +147,7 @@ namespace BattleTech.StringInterpolation
         /// string each time. Text inserted by a replacement is therefore expanded too if it
         /// contains a placeholder of its own.
         /// </summary>
-        public static string Interpolate(string template, GameContext context, bool localize = true) {
+        public static string Interpolate(this string template, GameContext context, bool localize = true) {
             if (string.IsNullOrEmpty(template)) {
                 return string.Empty;
             }

@@ -334,7 +334,7 @@ namespace BattleTech.UI
                 for (int i = 0; i < salvageDef.Count; i++)
                 {
                     ListElementController_SalvageWeapon_NotListView com_weapon = new ListElementController_SalvageWeapon_NotListView();
-                    com_weapon.InitAndCreate(salvageDef, simState, dataManager, targetWidget);
+                    com_weapon.InitAndCreate(salvageDef, simState, dataManager, targetWidget, 1);
                     targetWidget.OnAddItem(com_weapon.ItemWidget, false);
                     AllSalvageControllers.Add(com_weapon);
                 }
@@ -344,7 +344,7 @@ namespace BattleTech.UI
                 for (int i = 0; i < salvageDef.Count; i++)
                 {
                     ListElementController_SalvageMechPart_NotListView com_MechPart = new ListElementController_SalvageMechPart_NotListView();
-                    com_MechPart.InitAndCreate(salvageDef, simState, dataManager, targetWidget);
+                    com_MechPart.InitAndCreate(salvageDef, simState, dataManager, targetWidget, 1);
                     targetWidget.OnAddItem(com_MechPart.ItemWidget, false);
                     AllSalvageControllers.Add(com_MechPart);
                 }
@@ -357,7 +357,7 @@ namespace BattleTech.UI
                 for (int i = 0; i < salvageDef.Count; i++)
                 {
                     ListElementController_SalvageGear_NotListView itemController = new ListElementController_SalvageGear_NotListView();
-                    itemController.InitAndCreate(salvageDef, simState, dataManager, targetWidget);
+                    itemController.InitAndCreate(salvageDef, simState, dataManager, targetWidget, 1);
                     targetWidget.OnAddItem(itemController.ItemWidget, false);
                     AllSalvageControllers.Add(itemController);
                 }
@@ -376,14 +376,14 @@ namespace BattleTech.UI
             if (salvageDef.ComponentType == ComponentType.Weapon)
             {
                 ListElementController_SalvageWeapon_NotListView com_weapon = new ListElementController_SalvageWeapon_NotListView();
-                com_weapon.InitAndCreate(salvageDef, simState, dataManager, null);
+                com_weapon.InitAndCreate(salvageDef, simState, dataManager, null, 1);
                 salvageChosen.AddLeftovers(com_weapon.ItemWidget);
                 AllSalvageControllers.Add(com_weapon);
             }
             else if (salvageDef.ComponentType == ComponentType.MechPart)
             {
                 ListElementController_SalvageMechPart_NotListView com_MechPart = new ListElementController_SalvageMechPart_NotListView();
-                com_MechPart.InitAndCreate(salvageDef, simState, dataManager, null);
+                com_MechPart.InitAndCreate(salvageDef, simState, dataManager, null, 1);
                 salvageChosen.AddLeftovers(com_MechPart.ItemWidget);
                 AllSalvageControllers.Add(com_MechPart);
             }
@@ -393,7 +393,7 @@ namespace BattleTech.UI
                 salvageDef.ComponentType == ComponentType.Upgrade)
             {
                 ListElementController_SalvageGear_NotListView itemController = new ListElementController_SalvageGear_NotListView();
-                itemController.InitAndCreate(salvageDef, simState, dataManager, null);
+                itemController.InitAndCreate(salvageDef, simState, dataManager, null, 1);
                 salvageChosen.AddLeftovers(itemController.ItemWidget);
                 AllSalvageControllers.Add(itemController);
             }
@@ -425,14 +425,14 @@ namespace BattleTech.UI
             if (salvageDef.ComponentType == ComponentType.Weapon)
             {
                 ListElementController_SalvageWeapon_NotListView com_weapon = new ListElementController_SalvageWeapon_NotListView();
-                com_weapon.InitAndCreate(salvageDef, simState, dataManager, null);
+                com_weapon.InitAndCreate(salvageDef, simState, dataManager, null, 1);
                 AllSalvageControllers.Add(com_weapon);
                 return com_weapon.ItemWidget;
             }
             else if (salvageDef.ComponentType == ComponentType.MechPart)
             {
                 ListElementController_SalvageMechPart_NotListView com_MechPart = new ListElementController_SalvageMechPart_NotListView();
-                com_MechPart.InitAndCreate(salvageDef, simState, dataManager, null);
+                com_MechPart.InitAndCreate(salvageDef, simState, dataManager, null, 1);
                 AllSalvageControllers.Add(com_MechPart);
                 return com_MechPart.ItemWidget;
             }
@@ -442,7 +442,7 @@ namespace BattleTech.UI
                 salvageDef.ComponentType == ComponentType.Upgrade)
             {
                 ListElementController_SalvageGear_NotListView itemController = new ListElementController_SalvageGear_NotListView();
-                itemController.InitAndCreate(salvageDef, simState, dataManager, null);
+                itemController.InitAndCreate(salvageDef, simState, dataManager, null, 1);
                 AllSalvageControllers.Add(itemController);
                 return itemController.ItemWidget;
             }

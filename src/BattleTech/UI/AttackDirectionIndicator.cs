@@ -1,4 +1,3 @@
-using BattleTech.Framework.SelectionStates;
 using DG.Tweening;
 using UnityEngine;
 

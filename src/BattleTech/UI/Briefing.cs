@@ -404,7 +404,7 @@ namespace BattleTech.UI
         {
             base.Update();
 
-            HoverState hoverState = startButton.State;
+            ButtonState hoverState = startButton.State;
 
             if (loadingState == LoadingState.LevelLoaded &&
                 !initializeContractMessageSent &&
@@ -630,7 +630,7 @@ namespace BattleTech.UI
                 }
                 else
                 {
-                    MoodController.Instance.ApplyMood(true);
+                    MoodController.Instance.ApplyMood(true, false);
                 }
 
                 if (Application.platform != RuntimePlatform.LinuxPlayer)

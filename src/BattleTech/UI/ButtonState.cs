@@ -10,6 +10,8 @@ namespace BattleTech.UI
 		Highlighted,
 		Pressed,
 		Unavailable,
-		Disabled
+		Disabled,
+		HasTarget,
+		HasPreview
 	}
 }

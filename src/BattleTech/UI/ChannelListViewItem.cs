@@ -1,11 +1,9 @@
 using BattleTech.Network.Client;
 using BattleTech.Network.Services.Types;
-using BattleTech.Network.Unity;
 using BattleTech.Common.Events;
 using BattleTech.Common.Models;
 using BattleTech.UI;
 using BattleTech.UI.TMProWrapper;
-using ZENVORIA.UI;
 using DG.Tweening;
 using ZENVORIA;
 using UnityEngine;

@@ -4,7 +4,7 @@ using UnityEngine;
 
 namespace BattleTech.UI
 {
-    [UIModule.PrefabName( "CombatGame_DebugHUD" )]
+    [UIModule.PrefabNameAttr( "CombatGame_DebugHUD" )]
     public class CombatGameDebugHUD : UIModule
     {
 

@@ -10,7 +10,6 @@ using Newtonsoft.Json;
 using UnityEngine;
 using UnityEngine.Serialization;
 using UnityEngine.UI;
-using BattleTech.UI.Animations;
 using System.Linq;
 using BattleTech.Rendering.UrbanWarfare;
 using BattleTech.Save;

@@ -1,5 +1,4 @@
 using System;
-using ZENVORIA.UI;
 using InControl;
 using UnityEngine;
 using UnityEngine.UI;

@@ -1,10 +1,8 @@
 using System.Runtime.CompilerServices;
-using BattleTech.Rendering.Portraits;
 using BattleTech.UI.Tooltips;
 using BattleTech.Rendering.UrbanWarfare;
 using DG.Tweening;
 using ZENVORIA;
-using ZENVORIA.UI;
 using InControl;
 using Localize;
 using SVGImporter;

@@ -119,7 +119,7 @@ namespace BattleTech.UI
             switch (currentFireMode)
             {
                 case FireMode.None:
-                    this.SetState(HBSDOTweenButton.ButtonState.Disabled,false);
+                    this.SetState(ButtonState.Disabled,false);
                     break;
                 // A missing actor or target drops the mode to None, which keeps the button
                 // disabled until a mode is assigned again.
@@ -127,7 +127,7 @@ namespace BattleTech.UI
                     if (this.HUD.SelectedActor == null || this.HUD.SelectedTarget == null)
                     {
                         Debug.LogError("error: showing fire button with invalid selection");
-                        this.SetState(HBSDOTweenButton.ButtonState.Disabled,false);
+                        this.SetState(ButtonState.Disabled,false);
                         this.CurrentFireMode = FireMode.None;
                     }
                     else
@@ -182,13 +182,13 @@ namespace BattleTech.UI
                         // are each frame.
                         if (!flag)
                         {
-                            this.SetState(HBSDOTweenButton.ButtonState.Unavailable, false);
+                            this.SetState(ButtonState.Unavailable, false);
                         }
                         else
                         {
-                            if (this.BaseState == HBSDOTweenButton.ButtonState.Unavailable || this.BaseState == HBSDOTweenButton.ButtonState.Disabled)
+                            if (this.BaseState == ButtonState.Unavailable || this.BaseState == ButtonState.Disabled)
                             {
-                                this.SetState(HBSDOTweenButton.ButtonState.Enabled, false);
+                                this.SetState(ButtonState.Enabled, false);
                             }
                         }
                     }
@@ -205,13 +205,13 @@ namespace BattleTech.UI
                         }
                         if (!flag2)
                         {
-                            this.SetState(HBSDOTweenButton.ButtonState.Unavailable, false);
+                            this.SetState(ButtonState.Unavailable, false);
                         }
                         else
                         {
-                            if (this.BaseState == HBSDOTweenButton.ButtonState.Unavailable || this.BaseState == HBSDOTweenButton.ButtonState.Disabled)
+                            if (this.BaseState == ButtonState.Unavailable || this.BaseState == ButtonState.Disabled)
                             {
-                                this.SetState(HBSDOTweenButton.ButtonState.Enabled, false);
+                                this.SetState(ButtonState.Enabled, false);
                             }
                         }
                         break;

@@ -79,11 +79,11 @@ namespace BattleTech.UI
 
 		private void Awake()
 		{
-			this.statusState.AssignOnEnter(CombatHUDMWStatus.StatusState.UnHovered, new Action(this.UnHovered_OnEnter));
-			this.statusState.AssignOnEnter(CombatHUDMWStatus.StatusState.Hovering, new Action(this.Hovering_OnEnter));
-			this.statusState.AssignOnEnter(CombatHUDMWStatus.StatusState.Hovered, new Action(this.Hovered_OnEnter));
-			this.statusState.AssignOnEnter(CombatHUDMWStatus.StatusState.Expanded, new Action(this.Expanded_OnEnter));
-			this.statusState.AssignOnExit(CombatHUDMWStatus.StatusState.Expanded, new Action(this.Expanded_OnExit));
+			this.statusState.AssignOnEnter((int)CombatHUDMWStatus.StatusState.UnHovered, new Action(this.UnHovered_OnEnter));
+			this.statusState.AssignOnEnter((int)CombatHUDMWStatus.StatusState.Hovering, new Action(this.Hovering_OnEnter));
+			this.statusState.AssignOnEnter((int)CombatHUDMWStatus.StatusState.Hovered, new Action(this.Hovered_OnEnter));
+			this.statusState.AssignOnEnter((int)CombatHUDMWStatus.StatusState.Expanded, new Action(this.Expanded_OnEnter));
+			this.statusState.AssignOnExit((int)CombatHUDMWStatus.StatusState.Expanded, new Action(this.Expanded_OnExit));
 		}
 
 		private void Update()

@@ -87,7 +87,7 @@ public class CombatHUDMechCallout : HBSDOTweenButton
 			return;
 		}
 		// The bars update even while hidden, so they are current when the details reappear.
-		ArmorBar.ShowNewSummary(displayedActor.SummaryArmorCurrent, displayedActor.SummaryArmorMax);
+		ArmorBar.ShowNewSummary(displayedActor.SummaryArmorCurrent, displayedActor.SummaryArmorMax, false);
 		StructureBar.ShowNewSummary(displayedActor.SummaryStructureCurrent, displayedActor.SummaryStructureMax, displayedActor.IsAnyStructureExposed);
 		if (ShouldShowDetails)
 		{

@@ -137,7 +137,7 @@ public class CombatHUDMechTray : MonoBehaviour
 		base.transform.localPosition = TrayPosDown;
 		targetTrayPos = TrayPosDown;
 		lastTrayPos = TrayPosDown;
-		MechArmorDisplay.Init(HUD, usedForCalledShots: false, isSimulatedPaperDoll: false, showAlwaysHostile: false);
+		MechArmorDisplay.Init(HUD, false, false, false);
 		ArmorBar.Init(HUD);
 		StructureBar.Init(HUD);
 		stabilityWarningTextParent.SetActive(value: false);

@@ -176,7 +176,7 @@ namespace BattleTech.UI
             RestartButton = RestartButtonHolder.GetComponentInChildren<CombatHUDActionButton>(true);
             RestartButton.Init(Combat, HUD, BTInput.Instance.Key_Return());
             RestartButton.InitButton(SelectionType.None, null, UIManager.Instance.UILookAndColorConstants.RestartButtonIcon,
-                "BTN_Restart", UIManager.Instance.UILookAndColorConstants.Tooltip_Restart);
+                "BTN_Restart", UIManager.Instance.UILookAndColorConstants.Tooltip_Restart, null);
             RestartButton.Text.SetText("RESTART");
             // The restart button stays hidden until a shutdown or prone unit is selected.
             RestartButtonHolder.gameObject.SetActive(false);
@@ -628,11 +628,11 @@ namespace BattleTech.UI
                 CommandButton.InitButton(GetSelectionTypeFromTargeting(commandAbility.Def.Targeting, false), commandAbility,
                     commandAbility.Def.AbilityIcon,
                     commandAbility.Def.Description.Id,
-                    commandAbility.Def.Description.Name);
+                    commandAbility.Def.Description.Name, actor);
             }
             else
             {
-                CommandButton.InitButton(SelectionType.None, null, null, "", "");
+                CommandButton.InitButton(SelectionType.None, null, null, "", "", null);
             }
 
         }
@@ -878,7 +878,7 @@ namespace BattleTech.UI
                 // 10 get placeholder ids "COMMAND_BUTTON_2" to "COMMAND_BUTTON_10".
                 if (i >= Combat.LocalPlayerTeam.CommandAbilities.Count)
                 {
-                    ActionButtons[i].InitButton(SelectionType.None, null, null, "COMMAND_BUTTON_" + i, "COMMAND BUTTON " + i);
+                    ActionButtons[i].InitButton(SelectionType.None, null, null, "COMMAND_BUTTON_" + i, "COMMAND BUTTON " + i, null);
                     ActionButtons[i].DisableButton();
                 }
                 else
@@ -889,7 +889,7 @@ namespace BattleTech.UI
                     // ResetMechwarriorButtons calls InitButton on those buttons again on the next
                     // selection.
                     ActionButtons[i].InitButton(GetSelectionTypeFromTargeting(commandAbility.Def.Targeting),
-                        commandAbility, commandAbility.Def.AbilityIcon, commandAbility.Def.Description.Id, commandAbility.Def.Description.Name);
+                        commandAbility, commandAbility.Def.AbilityIcon, commandAbility.Def.Description.Id, commandAbility.Def.Description.Name, null);
                     if (commandAbility.IsAvailable)
                     {
                         ActionButtons[i].ResetButtonIfNotActive(null);

@@ -90,14 +90,14 @@ namespace BattleTech.UI
                     this.restartMissionButton.SetState(ButtonState.Disabled);
                     this.loadSaveButton.SetState(ButtonState.Disabled);
 
-                    BaseDescriptionDef def = new BaseDescriptionDef("imcr", "Cannot Restart", "Cannot Restart while in Ironman mode");
+                    BaseDescriptionDef def = new BaseDescriptionDef("imcr", "Cannot Restart", "Cannot Restart while in Ironman mode", "");
                     // Only the restart tooltip is null-checked. ironManTooltip is dereferenced
                     // directly here and below, so the prefab must assign it.
                     if (this.restartMissionTooltip != null)
                     {
                         this.restartMissionTooltip.SetStateDataForButtonState(ButtonState.Disabled, TooltipUtilities.GetTooltipStateData(def));
                     }
-                    BaseDescriptionDef def2 = new BaseDescriptionDef("imcls", "Cannot Load Save", "Cannot load a save game while in Ironman mode");
+                    BaseDescriptionDef def2 = new BaseDescriptionDef("imcls", "Cannot Load Save", "Cannot load a save game while in Ironman mode", "");
                     this.ironManTooltip.SetStateDataForButtonState(ButtonState.Disabled, TooltipUtilities.GetTooltipStateData(def2));
                 }
                 else if (simGame != null && saveCount < 1)
@@ -105,7 +105,7 @@ namespace BattleTech.UI
                     // This branch is reached only outside Ironman. ironManTooltip carries the
                     // load-save tooltip in both branches.
                     this.loadSaveButton.SetState(ButtonState.Disabled);
-                    BaseDescriptionDef def2 = new BaseDescriptionDef("No Saves To Load At Mission End", "Cannot Load Save", "There are no available saves to load");
+                    BaseDescriptionDef def2 = new BaseDescriptionDef("No Saves To Load At Mission End", "Cannot Load Save", "There are no available saves to load", "");
                     this.ironManTooltip.SetStateDataForButtonState(ButtonState.Disabled, TooltipUtilities.GetTooltipStateData(def2));
                 }
             }

@@ -229,8 +229,8 @@ namespace BattleTech.UI
                             moraleTweens.SetState(ButtonState.Enabled, true);
                         }
                     }
-                    // A zero or negative delta uses the DebuffNegative style.
-                    FloatieToaster.AddFloatie(new Localize.Text(MoraleGainDescription, deltaMorale), deltaMorale > 0 ? FloatieMessage.MessageNature.PositiveMorale : FloatieMessage.MessageNature.DebuffNegative);
+                    // A zero or negative delta uses the Debuff style.
+                    FloatieToaster.AddFloatie(new Localize.Text(MoraleGainDescription, deltaMorale), deltaMorale > 0 ? FloatieMessage.MessageNature.Buff : FloatieMessage.MessageNature.Debuff);
                     this.HoverText.SetText(GetMoraleDescription(this.Combat.LocalPlayerTeam.Morale, this.maxMorale));
                 }
                 else

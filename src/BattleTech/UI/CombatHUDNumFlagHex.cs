@@ -191,7 +191,7 @@ namespace BattleTech.UI
                 }
                 else
                 {
-                    VisibilityLevel visibilityToTargetWithPositionsAndRotations = this.Combat.LOS.GetVisibilityToTargetWithPositionsAndRotations((ICombatant)this.DisplayedActor, this.DisplayedActor.CurrentPosition, (ICombatant)this.HUD.SelectedActor, this.HUD.SelectionHandler.ActiveState.PreviewPos, this.HUD.SelectionHandler.ActiveState.PreviewRot);
+                    VisibilityLevel visibilityToTargetWithPositionsAndRotations = this.Combat.LOS.GetVisibilityToTargetWithPositionsAndRotations(this.DisplayedActor, this.DisplayedActor.CurrentPosition, (ICombatant)this.HUD.SelectedActor, this.HUD.SelectionHandler.ActiveState.PreviewPos, this.HUD.SelectionHandler.ActiveState.PreviewRot);
                     int actorMovement = this.HUD.SelectedActor.StealthPipsPreviewFromActorMovement(this.HUD.SelectedActor, this.HUD.SelectionHandler.ActiveState.PreviewPos);
                     // Lit when the selected actor is sensor locked, when this actor would have
                     // full LOS to the preview position, or when it would see a ghost blip and the

@@ -517,7 +517,7 @@ namespace BattleTech.UI
                 this.inWorldBeacon = gameObject.GetComponent<ObjectiveBeacon>();
                 this.inWorldBeacon.SetObjectiveBeacon(this.Objective, this.HUD);
             }
-            if (this.Objective.markUnitsWith != ObjectiveGameLogic.MarkingFlags.None)
+            if (this.Objective.markUnitsWith != ObjectiveMark.None)
             {
                 this.objectiveTargets = this.Objective.GetTargetUnits();
                 for (int i = 0; i < this.objectiveTargets.Count; i++)
@@ -639,14 +639,14 @@ namespace BattleTech.UI
             ObjectiveUpdated objectiveUpdated = message as ObjectiveUpdated;
             if (objectiveUpdated.actingObjectGuid == this.ObjectiveGUID)
             {
-                // A Pending status forces the entry visible. Any other status leaves its active
+                // An Active status forces the entry visible. Any other status leaves its active
                 // state alone.
                 if (!this.Objective.DisplayInObjectiveList)
                 {
                     base.gameObject.SetActive(false);
                     return;
                 }
-                if (this.Objective.CurrentObjectiveStatus == ObjectiveStatus.Pending)
+                if (this.Objective.CurrentObjectiveStatus == ObjectiveStatus.Active)
                 {
                     base.gameObject.SetActive(true);
                 }
@@ -680,7 +680,7 @@ namespace BattleTech.UI
         {
             // Marked units take priority. If they give no average position, the camera does not
             // move, and the beacon position is never tried.
-            if (this.Objective.markUnitsWith != ObjectiveGameLogic.MarkingFlags.None)
+            if (this.Objective.markUnitsWith != ObjectiveMark.None)
             {
                 Vector3? averageUnitPosition = this.Objective.GetAverageUnitPosition(true, false);
                 if (averageUnitPosition.HasValue)

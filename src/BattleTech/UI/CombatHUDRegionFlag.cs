@@ -61,9 +61,9 @@ public class CombatHUDRegionFlag : UIModule
         if (ObjectiveDisplay != null)
         {
             ObjectiveDisplay.Init();
-            ObjectiveDisplay.ObjectiveTweens.SetState(ButtonState.Unavailable, immediate: false);
+            ObjectiveDisplay.ObjectiveTweens.SetState(ButtonState.Unavailable, false);
         }
-        MainTween.SetState(ButtonState.Enabled, immediate: false);
+        MainTween.SetState(ButtonState.Enabled, false);
         SubscribeMessages(subscribe: true);
         RefreshInfo(VisibilityLevel.LOSFull);
         IsObjectiveHighlighted = false;

@@ -79,11 +79,11 @@ namespace BattleTech.UI
             // be deferred. If any fails, the button is disabled.
             if (HUD != null && Combat != null && Combat.LocalPlayerTeam != null && Combat.LocalPlayerTeam.IsActive && Combat.TurnDirector != null && Combat.TurnDirector.CurrentPhase != Combat.TurnDirector.LastPhase && (HUD.SelectedActor == null || HUD.SelectionHandler.ActiveState.Orders == null) && Combat.LocalPlayerTeam.CanDeferAllAvailableActors)
             {
-                setState(ButtonState.Inactive);
+                setState(ButtonState.Inactive, HUD.SelectedActor);
             }
             else
             {
-                setState(ButtonState.Disabled);
+                setState(ButtonState.Disabled, null);
             }
         }
 

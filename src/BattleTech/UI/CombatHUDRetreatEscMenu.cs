@@ -55,8 +55,8 @@ namespace BattleTech.UI
                     case Framework.ActionButtonAction.Supress:
                         this.RetreatButton.gameObject.SetActive(false);
                         break;
-                    case Framework.ActionButtonAction.Normal:
-                    case Framework.ActionButtonAction.HighlightCritical:
+                    case Framework.ActionButtonAction.Reset:
+                    case Framework.ActionButtonAction.Highlight:
                         // Re-checks the contract so that lifting a suppression never shows retreat
                         // in a skirmish or priority contract.
                         this.isArena = Combat.ActiveContract.ContractTypeValue.IsSkirmish;

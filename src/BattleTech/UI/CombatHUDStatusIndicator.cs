@@ -41,7 +41,7 @@ namespace BattleTech.UI
 				// destruction completes, which leaves the toolTip branches inert.
 				GameObject.Destroy(toolTip);
 			}
-			else if(toolTipOrientation != CombatHUDTooltipHoverElement.ToolTipOrientation.Disabled)
+			else if(toolTipOrientation != CombatHUDTooltipHoverElement.ToolTipOrientation.None)
 			{
 				toolTip = this.GetComponentInChildren<CombatHUDTooltipHoverElement>(true);
 

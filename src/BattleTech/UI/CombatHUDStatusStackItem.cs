@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using BattleTech.UI.TMProWrapper;
 using DG.Tweening;
-using ZENVORIA.UI;
 using SVGImporter;
 using TMPro;
 using UnityEngine;
@@ -62,11 +61,11 @@ namespace BattleTech.UI
 			Icon.color = color;
 		}
 
-		public void ShowExistingIcon(Localize.Text description, Color color)
+		public void ShowExistingIcon(Localize.Text description, Color? color)
 		{
 			// This keeps the current graphic. After ShowNumber the graphic is null, so the icon
 			// stays hidden.
-			this.ShowIcon(this.Icon.vectorGraphics, description, color);
+			this.ShowIcon(this.Icon.vectorGraphics, description, color ?? this.Icon.color);
 		}
 
 		private void SetDescription(Localize.Text description)

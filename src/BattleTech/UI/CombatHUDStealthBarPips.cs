@@ -1,6 +1,5 @@
 using DG.Tweening;
 using ZENVORIA;
-using ZENVORIA.UI;
 using UnityEngine;
 using UnityEngine.UI;
 

@@ -486,8 +486,8 @@ namespace BattleTech.UI
 
         private void RefreshBuildingStructure()
         {
-            // The structure image is shown only for buildings with the Normal icon.
-            if (DisplayedBuilding.BuildingDef.BuildingIcon == Building.Icon.Normal)
+            // The structure image is shown only for buildings with the default Building icon.
+            if (DisplayedBuilding.BuildingDef.BuildingIcon == BuildingIconType.Building)
             {
                 BuildingStructure.gameObject.SetActive(true);
             }

@@ -13,7 +13,6 @@ using ZENVORIA.Collections;
 using ZENVORIA.DebugConsole;
 using ZENVORIA.Util;
 using InControl;
-using MadCat;
 using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;
@@ -543,7 +542,7 @@ namespace BattleTech.UI {
             if (Time.realtimeSinceStartup - timeInfoTargetSet > INFO_TARGET_TIME) {
                 InfoTarget = null;
                 ChangeList.Remove(SelectionChange.InfoTarget);
-                HUD.MechWarriorTray.ClearAllPortraitStatuses();
+                HUD.MechWarriorTray.ClearAllPortraitStatuses(null);
                 if (ActiveState != null) ActiveState.RefreshFacingEnemy(null);
             }
         }
@@ -655,7 +654,7 @@ namespace BattleTech.UI {
             }
 
             if (HUD.MechWarriorTray.AnyMWStatusShown) {
-                HUD.MechWarriorTray.ClearAllPortraitStatuses();
+                HUD.MechWarriorTray.ClearAllPortraitStatuses(null);
             } else if (HUD != null && HUD.CombatChatModule != null && HUD.CombatChatModule.IsActive) {
                 HUD.CombatChatModule.DismissActiveChat();
             }
@@ -1031,11 +1030,11 @@ namespace BattleTech.UI {
             // Reserve is offered only in interleaved mode before the last phase.
             if (Combat.TurnDirector.IsInterleaved && (Combat.TurnDirector.CurrentPhase != Combat.TurnDirector.LastPhase)) {
                 if (!HUD.MechWarriorTray.IsReserveButtonSuppressed) {
-                    HUD.ShowFireButton(CombatHUDFireButton.FireMode.Reserve, "Select a unit, or RESERVE your units to the next Phase.");
+                    HUD.ShowFireButton(CombatHUDFireButton.FireMode.Reserve, "Select a unit, or RESERVE your units to the next Phase.", false);
                 }
             } else {
                 if (Combat.Constants.CombatUIConstants.ShowDoneWithAllButton) {
-                    HUD.ShowFireButton(CombatHUDFireButton.FireMode.DoneWithAll, "Select a unit, or BRACE all remaining 'Mechs.");
+                    HUD.ShowFireButton(CombatHUDFireButton.FireMode.DoneWithAll, "Select a unit, or BRACE all remaining 'Mechs.", false);
                 }
             }
 

@@ -9,7 +9,7 @@ namespace BattleTech.UI
     /// binding on Show.
     /// </summary>
     [ScriptBinding( "Net" )]
-    [UIModule.PrefabName("uixPrfPanl_DBG_connectionStrategies")]
+    [UIModule.PrefabNameAttr("uixPrfPanl_DBG_connectionStrategies")]
     public class ConnectionStrategyModule : UIModule
     {
         [SerializeField] private ConnectionStrategyListView _connectionStrategies;

@@ -30,14 +30,14 @@ public class ConvDialogEntry : MonoBehaviour
             {
                 if (portrait.emotePotraitList[i].emote == emote)
                 {
-                    sprite = portrait.emotePotraitList[i].LoadPortrait();
+                    sprite = portrait.emotePotraitList[i].LoadPortrait(false);
                     break;
                 }
             }
 
             if (sprite == null && portrait.defaultEmotePortrait != null)
             {
-                sprite = portrait.defaultEmotePortrait.LoadPortrait();
+                sprite = portrait.defaultEmotePortrait.LoadPortrait(false);
             }
         }
 

@@ -17,7 +17,7 @@ namespace BattleTech.UI
     /// six factions, difficulty and mood. The contract can be handed back for injection, or its
     /// units can be generated and exported to a text file.
     /// </summary>
-    [UIModule.PrefabName( "DebugContractInjector")]
+    [UIModule.PrefabNameAttr( "DebugContractInjector")]
     public class DebugContractInjector : UIModule
     {
         public delegate string GetTextFunction(object theobject);
@@ -326,8 +326,8 @@ namespace BattleTech.UI
                     CompatDebug.Log("Exporting data to: " + outputFilename);
 
                     StringBuilder sb = new StringBuilder();
-                    Framework.ContractOverride.AppendLine(sb, "----------------------- Unit Data -----------------------");
-                    generatingContractOverride.GetSelectedUnitData(sb);
+                    Framework.ContractOverride.AppendLine(sb, "----------------------- Unit Data -----------------------", 0);
+                    generatingContractOverride.GetSelectedUnitData(sb, 0);
                     
 
                     string output = sb.ToString();

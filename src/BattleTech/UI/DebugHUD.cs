@@ -5,7 +5,7 @@ using BattleTech.Achievements;
 
 namespace BattleTech.UI
 {
-    [UIModule.PrefabName("DebugHUD")]
+    [UIModule.PrefabNameAttr("DebugHUD")]
     public class DebugHUD : UIModule
     {
         private CombatHUD combatHUD;

@@ -129,7 +129,7 @@ namespace BattleTech.UI
 		/// additions of the pooled instance restore it, which undoes a LockedTop set by
 		/// SetAlwaysOnTop during an earlier use.
 		/// </summary>
-		private SortingBehavior oldSortBehavior = SortingBehavior.Assigned;
+		private SortingBehavior oldSortBehavior = SortingBehavior.Normal;
 		private bool oldSortBehaviorAssigned = false;
 		public override void OnAddedToHierarchy()
 		{

@@ -197,7 +197,7 @@ namespace BattleTech.UI
         }
 
         /// <summary>
-        /// The current pattern texture is kept: the decal layer if patterns exist, otherwise the
+        /// The current pattern texture is kept: the current pattern if patterns exist, otherwise the
         /// scheme texture. The paint scheme is then rebuilt in the def's colours.
         /// </summary>
         private void InitPreviewMech()
@@ -209,7 +209,7 @@ namespace BattleTech.UI
                 Texture2D currTexture = null;
                 if (customization.paintPatterns != null && customization.paintPatterns.Length > 0)
                 {
-                    int idx = (int)PaintLayer.Decal;
+                    int idx = customization.patternIndex;
                     currTexture = customization.paintPatterns[idx];
                 }
                 else if (customization.paintScheme != null && customization.paintScheme.paintSchemeTex != null)

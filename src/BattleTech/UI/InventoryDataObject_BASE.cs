@@ -72,7 +72,7 @@ namespace BattleTech.UI
                 theWidget.qtyElement.SetActive(true);
                 theWidget.quantityValue.SetText(string.Format("{0}", quantity));
             }
-            theWidget.quantityValueColor.SetUIColor((quantity > 0 || quantity == Int32.MinValue) ? UIColor.White : UIColor.Gray);
+            theWidget.quantityValueColor.SetUIColor((quantity > 0 || quantity == Int32.MinValue) ? UIColor.White : UIColor.MedGray);
             theWidget.SetOutOfStockOverlay(false);
         }
 
@@ -83,6 +83,15 @@ namespace BattleTech.UI
         public void ClearEverything()
         {
             ItemWidget.ClearEverything();
+        }
+
+        /// <summary>Only reaches a widget this row owns; list view rows are set up by SetupLook.</summary>
+        public void SetItemDraggable(bool isDraggable)
+        {
+            if (ItemWidget != null)
+            {
+                ItemWidget.SetDraggable(isDraggable);
+            }
         }
 
         public MechLabDraggableItemType GetItemType()

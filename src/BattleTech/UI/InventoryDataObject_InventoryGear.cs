@@ -104,7 +104,7 @@ namespace BattleTech.UI
             }
             theWidget.qtyElement.SetActive(true);
             theWidget.quantityValue.SetText("{0}", quantity);
-            theWidget.quantityValueColor.SetUIColor(quantity > 0 ? UIColor.White : UIColor.Gray);
+            theWidget.quantityValueColor.SetUIColor(quantity > 0 ? UIColor.White : UIColor.MedGray);
         }
 
         public override void CleanUp()

@@ -58,7 +58,7 @@ namespace BattleTech.UI
         /// Takes the first free pooled button. More than buttonPool.Count calls between Clears
         /// throws, because the free list is empty.
         /// </summary>
-        public void CreateButton(string name, object cachedObject = null, bool isActive = false)
+        public LanceButton CreateButton(string name, object cachedObject = null, bool isActive = false)
         {
             LanceButton button = inactiveButtons[0];
             inactiveButtons.RemoveAt(0);
@@ -85,6 +85,7 @@ namespace BattleTech.UI
             {
                 button.Button.SetState(ButtonState.Enabled, true);
             }
+            return button;
         }
 
         /// <summary>

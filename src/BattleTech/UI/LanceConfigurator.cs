@@ -1,5 +1,4 @@
 using System.Linq;
-using Data;
 using ZENVORIA;
 using System.Collections.Generic;
 using BattleTech.Data;
@@ -87,7 +86,7 @@ namespace BattleTech.UI
             loadRequest.AddBlindLoadRequest(BattleTechResourceType.Sprite, (string) "random_pilot");
             loadRequest.ProcessRequests(10U);
 
-            SetState(UIModule.UIState.Enabled);
+            SetState(UIState.Enabled);
 
             // A null or empty GUID keeps the previous player GUID. The enemy GUID below is always
             // overwritten, even with null.
@@ -379,7 +378,7 @@ namespace BattleTech.UI
             activeMechSelectionList.Show(true);
             activeMechSelectionList.Init(this, mechs, slot.Mech, value, this.maxCBills, OnDetailsAccepted, OnDetailsCancelled);
             // The module stays disabled until the choice is accepted or cancelled.
-            this.SetState(UIModule.UIState.Disabled);
+            this.SetState(UIState.Disabled);
 
             PlayAudioEvent(AudioEventList_ui.ui_mp_go_to_mech_select);
         }
@@ -409,7 +408,7 @@ namespace BattleTech.UI
 
             activeMechWarriorSelectionList.Show(true);
             activeMechWarriorSelectionList.Init(this, targetList.GetAvailablePilots(), activeSlot.Pilot, OnDetailsAccepted, OnDetailsCancelled);
-            this.SetState(UIModule.UIState.Disabled);
+            this.SetState(UIState.Disabled);
 
             PlayAudioEvent(AudioEventList_ui.ui_mp_go_to_mech_select);
         }

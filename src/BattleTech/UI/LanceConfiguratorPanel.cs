@@ -144,7 +144,7 @@ namespace BattleTech.UI
 			foreach (LanceLoadoutMechItem lanceLoadoutMechItem in this.mechListWidget.inventory)
 			{
 				bool flag = showStock && !lanceLoadoutMechItem.MechDef.MechTags.Contains("unit_custom");
-				lanceLoadoutMechItem.mechElement.SetFrameColor(flag ? UIColor.HeaderYellow : UIColor.Disabled, true);
+				lanceLoadoutMechItem.mechElement.SetFrameColor(flag ? UIColor.Gold : UIColor.Disabled, true);
 				lanceLoadoutMechItem.mechElement.ShowStockIcon(flag);
 			}
 			this.mechwarriorLoadNotification.SetActive(true);

@@ -78,9 +78,9 @@ namespace BattleTech.UI
             if ((UnityEngine.Object)uiManager == (UnityEngine.Object)null)
                 this.Init();
             this.SelectedContract = contract;
-            // The biome section shows only for biome values above Souto and only when the field is
+            // The biome section shows only for biome values above generic and only when the field is
             // wired. Its visibility follows this flag even if no description def is found.
-            bool flag = contract.ContractBiome > BiomeSkinTag.Souto && (bool)(UnityEngine.Object)this.BiomeField;
+            bool flag = contract.ContractBiome > Biome.BIOMESKIN.generic && (bool)(UnityEngine.Object)this.BiomeField;
             if (flag)
             {
                 BaseDescriptionDef baseDef = this.uiManager.dataManager.GetBaseDescriptionDef(contract.ContractBiome);

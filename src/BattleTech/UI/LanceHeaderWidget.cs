@@ -337,7 +337,7 @@ namespace BattleTech.UI
                 this.simReadyLanceText.SetText("Unready:");
                 this.simUnreadyLanceText.SetText(errorText);
             }
-            this.simReadyLanceTextColor.SetUIColor(lanceValid ? UIColor.White : UIColor.ContractRed);
+            this.simReadyLanceTextColor.SetUIColor(lanceValid ? UIColor.White : UIColor.Red);
             int maxLanceValue = this.LC.maxLanceValue;
             Localize.Text text1 = new Localize.Text();
             Localize.Text text2 = new Localize.Text();
@@ -371,7 +371,7 @@ namespace BattleTech.UI
             }
             this.skirmishLanceValueText.SetText("{0} / {1}{2}", (object)this.LC.currentLanceValueText, (object)text1, (object)text2);
             // A value equal to the cap still shows green.
-            this.skirmishLanceValueColor.SetUIColor(this.LC.currentLanceValue > maxLanceValue ? UIColor.ContractRed : UIColor.ContractGreen);
+            this.skirmishLanceValueColor.SetUIColor(this.LC.currentLanceValue > maxLanceValue ? UIColor.Red : UIColor.Green);
             // Outside the career, confirm is always enabled. In the career it is enabled only for
             // a valid lance.
             this.confirmBtnObj.SetState(lanceValid || !this.LC.IsSimGame ? ButtonState.Enabled : ButtonState.Disabled, false);

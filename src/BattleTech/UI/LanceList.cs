@@ -66,7 +66,7 @@ public class LanceList : MonoBehaviour
 
 	public int curLanceIndex = -1;
 
-	public static readonly LanceDef RANDOM_LANCE = new LanceDef(new DescriptionDef(null, "Random", null, null), 0, new TagSet(), null);
+	public static readonly LanceDef RANDOM_LANCE = new LanceDef(new DescriptionDef(null, "Random", null, null, 0, 0f, false, null, null, null), 0, new TagSet(), null);
 
 	private List<int> randomlySelectedIndices = new List<int>();
 
@@ -137,7 +137,7 @@ public class LanceList : MonoBehaviour
 		}
 		if (list != null)
 		{
-			LanceDef item = new LanceDef(new DescriptionDef("Moo", "Last Used", "", ""), 0, new TagSet(), list.ToArray());
+			LanceDef item = new LanceDef(new DescriptionDef("Moo", "Last Used", "", "", 0, 0f, false, null, null, null), 0, new TagSet(), list.ToArray());
 			lanceDefs.Insert(1, item);
 		}
 	}
@@ -429,15 +429,15 @@ public class LanceList : MonoBehaviour
 		}
 		if (curMech != null)
 		{
-			curMech.SetMechSelected(val: false);
-			curMech.SetPilotSelected(val: false);
+			curMech.SetMechSelected(isSelected: false);
+			curMech.SetPilotSelected(isSelected: false);
 		}
 		curMech = val;
 		if (curMech == null)
 		{
 			return false;
 		}
-		curMech.SetMechSelected(val: true);
+		curMech.SetMechSelected(isSelected: true);
 		return true;
 	}
 

@@ -174,7 +174,7 @@ namespace BattleTech.UI
 
             mechElement.SetData(dropParent, dataManager, 0, mechDef, inMaintenance, isFieldable, hasLowHealth, false, false);
             mechElement.ShowLCNotch(false);
-            mechElement.toggleObj.SetState(ButtonState.Enabled, noHandlers: false);
+            mechElement.toggleObj.SetState(ButtonState.Enabled);
             // The inner element's toggle is locked, so clicks are handled by this item rather than
             // by it.
             mechElement.toggleObj.SetLocked(true);
@@ -189,10 +189,10 @@ namespace BattleTech.UI
 			{
 				MechNameText.SetText(mechDef.Description.Name);
 				MechDetailsText.SetText("{0} - {1} - {2}", mechDef.Chassis.Description.Name, mechDef.Chassis.VariantName, mechDef.Chassis.weightClass.ToString());
-				ArmorBar.Init(isArmor: false);
-				StructureBar.Init(isArmor: false);
-				ArmorBar.ShowNewComponent(mechDef.MechDefCurrentArmor, mechDef.MechDefAssignedArmor);
-				StructureBar.ShowNewComponent(mechDef.MechDefCurrentStructure, mechDef.MechDefMaxStructure);
+				ArmorBar.Init(usingHUD: false);
+				StructureBar.Init(usingHUD: false);
+				ArmorBar.ShowNewComponent(mechDef.MechDefCurrentArmor, mechDef.MechDefAssignedArmor, false);
+				StructureBar.ShowNewComponent(mechDef.MechDefCurrentStructure, mechDef.MechDefMaxStructure, false);
 				ArmorValue.SetText(mechDef.MechDefCurrentArmor.ToString());
 				StructureValue.SetText(mechDef.MechDefCurrentStructure.ToString());
 				if (MechTooltip != null)
@@ -286,8 +286,8 @@ namespace BattleTech.UI
             // Reset here; a drop target that accepts the item is expected to set it, otherwise
             // OnEndDrag hands the drop to the parent.
             HandledDrop = false;
-	        toggleObj.SetState(ButtonState.Selected, noHandlers: false);
-            toggleObj.Parent.OnRadioButtonSelected(toggleObj, playSFX: true);
+	        toggleObj.SetState(ButtonState.Selected);
+            toggleObj.Parent.OnRadioButtonSelected(toggleObj);
             DropParent.OnItemGrab(this, eventData);
 
         }
@@ -331,7 +331,7 @@ namespace BattleTech.UI
             }
             if (!HandledDrop)
             {
-                DropParent.OnMechLabDrop(eventData);
+                DropParent.OnMechLabDrop(eventData, MechLabDropTargetType.NOT_SET);
             }
             // If the drop deactivated this item, it is returned to the pool under its prefab name.
             if (!GameObject.activeInHierarchy)

@@ -1,4 +1,3 @@
-using BattleTech.UI.ColorExtentions;
 using BattleTech.UI.TMProWrapper;
 using System;
 using System.Collections.Generic;

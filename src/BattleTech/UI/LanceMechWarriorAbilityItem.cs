@@ -1,6 +1,5 @@
 using UnityEngine;
 using BattleTech.UI.TMProWrapper;
-using BattleTech.UI.ColorExtentions;
 using BattleTech.Data;
 using SVGImporter;
 

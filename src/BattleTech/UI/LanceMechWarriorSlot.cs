@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using UnityEngine;
 using BattleTech.UI.TMProWrapper;
-using BattleTech.UI.ColorExtentions;
 using UnityEngine.UI;
 using SVGImporter;
 

@@ -431,7 +431,7 @@ namespace BattleTech.UI
             }
             else
             {
-                lanceValue.SetText(UIHelpers.GetMoneyString((float)currentLanceValue));
+                lanceValue.SetText(UIHelpers.GetMoneyString(currentLanceValue));
             }
 
             if (this.maxLanceValue >= 0 && this.currentLanceValue > this.maxLanceValue)

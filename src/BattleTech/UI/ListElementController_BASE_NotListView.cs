@@ -81,7 +81,7 @@ namespace BattleTech.UI
             // Positive counts and the no-count value show white; zero or negative counts show
             // gray.
             theWidget.quantityValueColor.SetUIColor(
-                (quantity > 0 || quantity == Int32.MinValue) ? UIColor.White : UIColor.Gray);
+                (quantity > 0 || quantity == Int32.MinValue) ? UIColor.White : UIColor.MedGray);
             // The base always clears the out-of-stock overlay; the gear and weapon overrides do
             // not touch it.
             theWidget.SetOutOfStockOverlay(false);

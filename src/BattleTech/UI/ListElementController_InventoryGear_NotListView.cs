@@ -160,7 +160,7 @@ namespace BattleTech.UI
             {
                 theWidget.qtyElement.SetActive(true);
                 theWidget.quantityValue.SetText("{0}",quantity);
-                theWidget.quantityValueColor.SetUIColor((quantity > 0 || quantity == Int32.MinValue) ? UIColor.White : UIColor.Gray);
+                theWidget.quantityValueColor.SetUIColor((quantity > 0 || quantity == Int32.MinValue) ? UIColor.White : UIColor.MedGray);
             }
         }
 

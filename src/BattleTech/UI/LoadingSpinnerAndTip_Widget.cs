@@ -8,19 +8,13 @@ using TMPro;
 using Harmony;
 using BattleTech;
 using BattleTech.UI;
-using BattleTech.UI.Appearance;
 using BattleTech.UI.Tooltips;
 using BattleTech.UI.TMProWrapper;
-using BattleTech.Cinematics;
 using BattleTech.Data;
-using BattleTech.Visuals;
-using BattleTech.Visuals.Thumbnails;
 using BattleTech.Framework;
-using BattleTech.UI.Trees;
 using ZENVORIA;
 using ZENVORIA.Pooling;
 using ZENVORIA.Extensions;
-using BattleTech.UI.Utility;
 using BattleTech.Save;
 
 namespace BattleTech.UI

@@ -113,7 +113,7 @@ namespace BattleTech.UI
                         _networkGameInstance.BlockPlayer(networkPlayerInfo);
                         if (networkPlayerInfo.IsHost)
                         {
-                            MultiplayerSkirmishLobby firstModule = INSTANCE.GetFirstModule<MultiplayerSkirmishLobby>();
+                            MultiplayerSkirmishLobby firstModule = UIManager.Instance.GetFirstModule<MultiplayerSkirmishLobby>();
                             if (firstModule != null)
                             {
                                 firstModule.LeaveLobby();

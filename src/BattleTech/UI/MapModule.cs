@@ -143,7 +143,7 @@ namespace BattleTech.UI
             }
             List<Mood_MDD> list = new List<Mood_MDD>();
             Mood_MDD mood_MDD = MetadataDatabase.Instance.GetMood("Baseline");
-            if (currentBiomeSkin == Biome.BIOMESKIN.invalidUnset || currentBiomeSkin == Biome.BIOMESKIN.generic)
+            if (currentBiomeSkin == Biome.BIOMESKIN.UNDEFINED || currentBiomeSkin == Biome.BIOMESKIN.generic)
             {
                 Debug.LogWarning($"Invalid biome skin [{currentBiomeSkin}]. Populating mood list with [Baseline].", this);
                 list.Add(mood_MDD);
@@ -218,7 +218,7 @@ namespace BattleTech.UI
                 return;
             }
             mapDropdown.ClearOptions();
-            List<MapAndEncounters> releasedMapsAndEncounters = MetadataDatabase.Instance.GetReleasedMapsAndEncounters(isSkirmish: false, includeMapsWithoutMultiplayerTeams: true, includeArenaMaps: true);
+            List<MapAndEncounters> releasedMapsAndEncounters = MetadataDatabase.Instance.GetReleasedMapsAndEncounters(false, true, true);
             mapDropdown.AddOptions(releasedMapsAndEncounters.Select((MapAndEncounters map) => new ZENVORIA_Dropdown.OptionData(map.Map.FriendlyName, map)).ToList());
             if (mapDropdown.options.Count > 0)
             {

@@ -449,7 +449,7 @@ namespace BattleTech.UI
             }
 
 			// if we have no other place to hide it, then hide it
-		    if (this.parentDropTarget == null || (this.parentDropTarget.dropTargetType == MechLabDropTargetType.InventoryItem && !this.localInventory.Contains(inventoryUIElement)))
+		    if (this.parentDropTarget == null || (this.parentDropTarget.dropTargetType == MechLabDropTargetType.MechLab && !this.localInventory.Contains(inventoryUIElement)))
 		    {
                 inventoryUIElement.ElementVisible = false;
             }

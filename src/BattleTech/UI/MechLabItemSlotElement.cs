@@ -405,7 +405,7 @@ namespace BattleTech.UI
             // If no target claimed the drop, the parent handles it instead.
             if (!HandledDrop)
             {
-                DropParent.OnMechLabDrop(eventData);
+                DropParent.OnMechLabDrop(eventData, MechLabDropTargetType.NOT_SET);
                 
                 // If the inventory entry this element came from is no longer visible, it is
                 // returned to its pool.

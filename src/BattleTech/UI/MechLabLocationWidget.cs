@@ -854,7 +854,7 @@ namespace BattleTech.UI
 					flag2 = (this.totalSmallHardpoints > 0);
 				}
 			}
-			this.ShowHighlightFrame(flag && flag2, isOriginalLocation ? UIColor.WarmGrey : (canBeAdded ? UIColor.Green : UIColor.Red));
+			this.ShowHighlightFrame(flag && flag2, isOriginalLocation ? UIColor.WolfGray : (canBeAdded ? UIColor.Green : UIColor.Red));
 		}
 
 		public void ShowHighlightFrame(bool shouldShow, UIColor highlightColor = UIColor.Gold)

@@ -375,10 +375,10 @@ namespace BattleTech.UI
             }
 
             float tonnageLeft = maxTonnage - this.currentTonnage;
-            UIColor tonColor = tonnageLeft < 0.0f ? UIColor.OrangeRed : UIColor.White;
+            UIColor tonColor = tonnageLeft < 0.0f ? UIColor.Red : UIColor.White;
             // The leftover shows orange-red when negative, yellow-orange from 0 up to and
             // including 5 tons, and green above that.
-            UIColor leftoverColor = tonnageLeft < 0.0f ? UIColor.OrangeRed : tonnageLeft <= 5.0f ? UIColor.YellowOrange : UIColor.Green;
+            UIColor leftoverColor = tonnageLeft < 0.0f ? UIColor.Red : tonnageLeft <= 5.0f ? UIColor.Orange : UIColor.Green;
             this.totalTonnage.SetText("{0:0.##} / {1}", this.currentTonnage, maxTonnage);
             this.totalTonnageColor.SetUIColor(tonColor);
             // Overweight is shown as a positive amount, so a leftover of -2.5 reads "2.5 tons

@@ -34,7 +34,7 @@ namespace BattleTech.UI
 
 		public void Initialize(string title, string subtitle, string desc, Sprite upperImage, CastDef thePerson, UnityAction onClose = null)
 		{
-			LazySingletonBehavior<UIManager>.Instance.SetFaderColor(LazySingletonBehavior<UIManager>.Instance.UILookAndColorConstants.PopupOnPopupBackfill, UIManagerFader.FadePosition.FadeInBack, UIManagerRootType.PopupRoot, resetTweens: true);
+			LazySingletonBehavior<UIManager>.Instance.SetFaderColor(LazySingletonBehavior<UIManager>.Instance.UILookAndColorConstants.PopupOnPopupBackfill, UIManagerFader.FadePosition.FadeInBack, UIManagerRootType.PopupRoot, true);
 			// A null onClose leaves any earlier callback in place, because Close does not clear
 			// it.
 			if (onClose != null)
@@ -78,7 +78,7 @@ namespace BattleTech.UI
 		public void Close()
 		{
 			// The fader is cleared before the callback runs and before the popup is pooled.
-			LazySingletonBehavior<UIManager>.Instance.SetFaderColor(LazySingletonBehavior<UIManager>.Instance.UILookAndColorConstants.FadeToClear, UIManagerFader.FadePosition.FadeInBack, UIManagerRootType.PopupRoot, resetTweens: true);
+			LazySingletonBehavior<UIManager>.Instance.SetFaderColor(LazySingletonBehavior<UIManager>.Instance.UILookAndColorConstants.FadeToClear, UIManagerFader.FadePosition.FadeInBack, UIManagerRootType.PopupRoot, true);
 			if (CloseCB != null)
 			{
 				CloseCB();
@@ -99,13 +99,13 @@ namespace BattleTech.UI
 				{
 					if (portrait.emotePotraitList[i].emote == emote)
 					{
-						sprite = portrait.emotePotraitList[i].LoadPortrait();
+						sprite = portrait.emotePotraitList[i].LoadPortrait(false);
 						break;
 					}
 				}
 				if (sprite == null && portrait.defaultEmotePortrait != null)
 				{
-					sprite = portrait.defaultEmotePortrait.LoadPortrait();
+					sprite = portrait.defaultEmotePortrait.LoadPortrait(false);
 				}
 			}
 			CastImage.gameObject.SetActive(sprite != null);

@@ -1,6 +1,5 @@
 using BattleTech.Common.Models;
 using BattleTech.Data;
-using BattleTech.Networking.RoomServer;
 using BattleTech.Network;
 using System.Collections.Generic;
 using System.Linq;

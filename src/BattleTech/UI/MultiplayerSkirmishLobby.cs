@@ -15,7 +15,7 @@ using UnityEngine.Events;
 using BattleTech.Network.Client;
 using BattleTech.Network.Models;
 using BattleTech.Network.Services;
-using BattleTech.Network.Services.BattleTechSiftAPI;
+using static BattleTech.Network.Services.BattleTechSiftAPI;
 using BattleTech.Network.Services.Types;
 using BattleTech.Network.Server;
 using BattleTech.Rendering.Mood;
@@ -145,7 +145,7 @@ namespace BattleTech.UI
                 // Only mechs the player owns through the content pack index can be offered.
                 bool isMechOwned = _dataManager.ContentPackIndex.IsResourceOwned(id);
                 
-                if (MechValidationRules.MechIsValidForSkirmish(def) && isMechOwned)
+                if (MechValidationRules.MechIsValidForSkirmish(def, false) && isMechOwned)
                 {
                     stockMechs.Add(def);
                     stockMechDict.Add(def.Description.Id, def);
@@ -255,7 +255,7 @@ namespace BattleTech.UI
                     switch (_lobbyState) {
                         case SkirmishLobbyState.LobbyNotLive:
                             if (string.IsNullOrEmpty(_lobbyConfigurationPanel.LobbyName) ||
-                                _lobbyConfigurationPanel.LobbyName.IsStringAllWhitespace()) {
+                                Utilities.IsStringAllWhitespace(_lobbyConfigurationPanel.LobbyName)) {
                                 GenericPopupBuilder
                                     .Create(GenericPopupType.Error, "A lobby name is required.")
                                     .AddFader(ZENVORIA.LazySingletonBehavior<UIManager>.Instance.UILookAndColorConstants
@@ -268,8 +268,8 @@ namespace BattleTech.UI
                             if (_lobbyConfigurationPanel.IsPrivateLobby) {
                                 if (string.IsNullOrEmpty(
                                         _lobbyConfigurationPanel.Password) ||
-                                    _lobbyConfigurationPanel.Password
-                                        .IsStringAllWhitespace()) {
+                                    Utilities.IsStringAllWhitespace(
+                                        _lobbyConfigurationPanel.Password)) {
                                     GenericPopupBuilder
                                         .Create(GenericPopupType.Error,
                                             "A lobby password is required for private lobbies.")
@@ -920,7 +920,7 @@ namespace BattleTech.UI
                 stockMechs,
                 pilotList,
                 isValid ? lc : useLance,
-                LanceProgressionCategory.MainCampaign,
+                4,
                 lobbySettings.MaxLanceSize.MaxCBills,
                 !lobbySettings.RequireFullLance,
                 lobbySettings.StockMechsOnly,
@@ -967,7 +967,7 @@ namespace BattleTech.UI
                 LanceDef lance = lanceList[i];
                 var isNullCheck = lance == null;
                 bool isValidForSkirmish =
-                    MechValidationRules.LanceIsValidForSkirmish(lance, requireFullLance);
+                    MechValidationRules.LanceIsValidForSkirmish(lance, requireFullLance, false);
                 bool isValidForStockOnlyCheck =
                     !_lobbyConfigurationPanel.StockMechsOnly || MechValidationRules.LanceHasStockMechs(lance);
                 if (isNullCheck || !isValidForSkirmish || !isValidForStockOnlyCheck)

@@ -3,7 +3,7 @@ using UnityEngine;
 
 namespace BattleTech.UI
 {
-    [UIModule.PrefabName( "uixPrfPanl_MP_netSettings" )]
+    [UIModule.PrefabNameAttr( "uixPrfPanl_MP_netSettings" )]
     public class NetworkSettingsMenu : UIModule
     {
         [SerializeField] private DebugSlider packetDropSlider;

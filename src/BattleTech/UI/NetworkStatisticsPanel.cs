@@ -4,7 +4,7 @@ using TMPro;
 
 namespace BattleTech.UI
 {
-    [UIModule.PrefabName( "uixPrfPanl_MP_networkStatistics" )]
+    [UIModule.PrefabNameAttr( "uixPrfPanl_MP_networkStatistics" )]
     public class NetworkStatisticsPanel : UIModule
     {
         /// <summary>

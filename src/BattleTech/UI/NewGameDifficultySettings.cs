@@ -120,7 +120,7 @@ namespace BattleTech.UI
                 _activeModule.Visible = false;
                 _activeModule = null;
             }
-            TModule orCreateUIModule = INSTANCE.GetOrCreateUIModule<TModule>("", true);
+            TModule orCreateUIModule = LazySingletonBehavior<UIManager>.Instance.GetOrCreateUIModule<TModule>("", true);
             // Settings are uncached and the campaign mode is set before InitSettings, so init sees
             // both.
             orCreateUIModule.UncacheSettings();
@@ -159,8 +159,8 @@ namespace BattleTech.UI
 
         private void FadeTheFader(bool on)
         {
-            UIColorRef fadeColorRef = !on ? INSTANCE.UILookAndColorConstants.FadeToClear : INSTANCE.UILookAndColorConstants.FadeToHalfBlack;
-            INSTANCE.FaderController.SetFaderColor(fadeColorRef, UIManagerFader.FadePosition.FadeInBack, UIManagerRootType.UIRoot, on);
+            UIColorRef fadeColorRef = !on ? LazySingletonBehavior<UIManager>.Instance.UILookAndColorConstants.FadeToClear : LazySingletonBehavior<UIManager>.Instance.UILookAndColorConstants.FadeToHalfBlack;
+            LazySingletonBehavior<UIManager>.Instance.FaderController.SetFaderColor(fadeColorRef, UIManagerFader.FadePosition.FadeInBack, UIManagerRootType.UIRoot, on);
         }
     }
 }

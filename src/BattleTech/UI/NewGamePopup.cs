@@ -145,7 +145,7 @@ namespace BattleTech.UI
             difficulty.Initialize(null, list);
             // The preset is built from the list and stored before the settings popup opens.
             UnityGameInstance.BattleTechGame.PresetDifficulty = difficulty;
-            var module = INSTANCE.GetOrCreateUIModule<NewGameDifficultySettings>("", true);
+            var module = LazySingletonBehavior<UIManager>.Instance.GetOrCreateUIModule<NewGameDifficultySettings>("", true);
             // False marks this as a new campaign: the campaign warning shows and the module runs
             // in pregame campaign mode.
             module.SetData(false);

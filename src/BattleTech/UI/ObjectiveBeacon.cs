@@ -203,7 +203,7 @@ namespace BattleTech.UI
 			
 			// Anims is only assigned in Init. SetState is called only when the wanted state
 			// differs from the current one.
-			ButtonState state = this.isObjectiveHovered ? ButtonState.Hover : ButtonState.Default;
+			ButtonState state = this.isObjectiveHovered ? ButtonState.Highlighted : ButtonState.Enabled;
 			
 			if (this.Anims.State != state)
 			{

@@ -1,8 +1,6 @@
 using System.Collections;
 using System.Collections.Generic;
-using BattleTech.Logging;
 using BattleTech.Save;
-using BattleTech.UI.Animations;
 using BattleTech.UI.TMProWrapper;
 using BattleTech.UI.Tooltips;
 using Localize;
@@ -12,7 +10,7 @@ using UnityEngine.UI;
 
 namespace BattleTech.UI
 {
-    [UIModule.PrefabName("uixPrfPanl_STG_privacyModule")]
+    [UIModule.PrefabNameAttr("uixPrfPanl_STG_privacyModule")]
     public class PrivacySettingsModule : SettingsModule
     {
         [SerializeField] private HBSDOTweenToggle optOutToggle;

@@ -17,10 +17,9 @@ namespace BattleTech.UI
         public override void OnAddedToHierarchy()
         {
             base.OnAddedToHierarchy();
-            // Unscaled time lets the fade-in run even while game time is paused or slowed.
             LazySingletonBehavior<UIManager>.Instance.FaderController.SetFaderColor(
                 LazySingletonBehavior<UIManager>.Instance.UILookAndColorConstants.PopupBackfill,
-                UIManagerFader.FadePosition.FadeInBack, UIManagerRootType.PopupRoot, useUnscaledTime: true);
+                UIManagerFader.FadePosition.FadeInBack, UIManagerRootType.PopupRoot);
         }
 
         public void SetOnAcceptCallback(UnityEngine.Events.UnityAction confirmCallback)
@@ -85,7 +84,7 @@ namespace BattleTech.UI
             base.OnPooled();
             LazySingletonBehavior<UIManager>.Instance.FaderController.SetFaderColor(
                                         LazySingletonBehavior<UIManager>.Instance.UILookAndColorConstants.FadeToClear,
-                                        UIManagerFader.FadePosition.FadeInBack, UIManagerRootType.PopupRoot, useUnscaledTime: false);
+                                        UIManagerFader.FadePosition.FadeInBack, UIManagerRootType.PopupRoot);
         }
     }
 }

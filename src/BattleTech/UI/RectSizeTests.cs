@@ -4,7 +4,7 @@ using UnityEngine.UI;
 
 namespace BattleTech.UI
 {
-    [UIModule.PrefabName("uixPrfTest_rectSizePanel")]
+    [UIModule.PrefabNameAttr("uixPrfTest_rectSizePanel")]
     public class RectSizeTests : UIModule 
     {
         [SerializeField]

@@ -1,6 +1,5 @@
 using System;
 using BattleTech.Portraits;
-using BattleTech.UI.Animations;
 using DG.Tweening;
 using ZENVORIA;
 using UnityEngine;

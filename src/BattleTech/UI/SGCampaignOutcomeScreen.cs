@@ -1,7 +1,6 @@
 using System;
 using BattleTech.Data;
 using BattleTech.Save;
-using BattleTech.UI.StateData;
 using BattleTech.UI.Tooltips;
 using BattleTech.UI.TMProWrapper;
 using ZENVORIA;
@@ -148,7 +147,7 @@ namespace BattleTech.UI
                         this.btnPrimary.SetState(ButtonState.Disabled);
                         if ((bool)(UnityEngine.Object)this.loadGameTooltip)
                         {
-                            BaseDescriptionDef data = new BaseDescriptionDef("IRNOOFF", "Unable to load saves", "Cannot load save files while in Ironman Mode");
+                            BaseDescriptionDef data = new BaseDescriptionDef("IRNOOFF", "Unable to load saves", "Cannot load save files while in Ironman Mode", "");
                             this.loadGameTooltip.SetStateDataForButtonState(ButtonState.Disabled, Tooltips.TooltipUtilities.GetStateDataFromObject(data));
                         }
                     }
@@ -157,7 +156,7 @@ namespace BattleTech.UI
                         this.btnPrimary.SetState(ButtonState.Disabled);
                         if ((bool)(UnityEngine.Object)this.loadGameTooltip)
                         {
-                            BaseDescriptionDef baseDescriptionDef1 = new BaseDescriptionDef("NOCAMPAIGNSAVES", "Unable to load saves", "There are no campaign saves to load");
+                            BaseDescriptionDef baseDescriptionDef1 = new BaseDescriptionDef("NOCAMPAIGNSAVES", "Unable to load saves", "There are no campaign saves to load", "");
                             this.loadGameTooltip.SetStateDataForButtonState(ButtonState.Disabled, Tooltips.TooltipUtilities.GetStateDataFromObject(baseDescriptionDef1));
                         }
                     }
@@ -205,8 +204,8 @@ namespace BattleTech.UI
             this.btnSecondary.OnClicked.RemoveAllListeners();
             this.btnSecondary.OnClicked.AddListener(new UnityEngine.Events.UnityAction(this.OnMainMenu));
             // Dims the UI canvas group. The 1f call in OnContinue and OnPooled restores it.
-            this.uiManager.FadeUICanvasGroup(0.0f, 0.4f, false);
-            this.uiManager.SetFaderColor(this.uiManager.UILookAndColorConstants.FadeToHalfBlack, UIManagerFader.FadePosition.FadeInBack, UIManagerRootType.PopupRoot, true, "default");
+            this.uiManager.FadeUICanvasGroup(0.0f, 0.4f);
+            this.uiManager.SetFaderColor(this.uiManager.UILookAndColorConstants.FadeToHalfBlack, UIManagerFader.FadePosition.FadeInBack, UIManagerRootType.PopupRoot, true);
             this.Visible = true;
         }
 
@@ -220,7 +219,7 @@ namespace BattleTech.UI
         private void OnContinue()
         {
             this.SetMode(SGCampaignOutcomeScreen.ScreenMode.DISABLED);
-            this.uiManager.FadeUICanvasGroup(1f, 0.4f, false);
+            this.uiManager.FadeUICanvasGroup(1f, 0.4f);
         }
 
         /// <summary>
@@ -261,7 +260,7 @@ namespace BattleTech.UI
         /// </summary>
         public override void OnPooled()
         {
-            this.uiManager.FadeUICanvasGroup(1f, 0.4f, false);
+            this.uiManager.FadeUICanvasGroup(1f, 0.4f);
             base.OnPooled();
             this.Illustration.sprite = (Sprite)null;
         }

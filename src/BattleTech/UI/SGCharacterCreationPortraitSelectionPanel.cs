@@ -318,7 +318,7 @@ namespace BattleTech.UI
 
 		internal void ClearSelection()
 		{
-			radioSet.OnRadioButtonSelected(null, dispatch: true);
+			radioSet.OnRadioButtonSelected(null, true);
 		}
 
 		public PortraitSelectorElement selectedPortrait { get; private set; }

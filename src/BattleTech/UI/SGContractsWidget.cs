@@ -273,7 +273,7 @@ namespace BattleTech.UI
 
             if (initialSelection.HasValue)
             {
-                if (initialSelection.Value != ContractDisplayStyle.None)
+                if (initialSelection.Value != ContractDisplayStyle.INVALID_UNSET)
                 {
                     if (this.listedContracts.Count > 0)
                     {
@@ -461,9 +461,9 @@ namespace BattleTech.UI
             // UpdateCurrentValues below all read it back from there.
             Sim.SetSelectedContract(contract, contract.Override.travelOnly);
 
-            // The biome row is shown only for a biome above LowestBiomePriority and when the field
+            // The biome row is shown only for a biome other than UNDEFINED and when the field
             // exists. If no description def is found, it falls back to the enum name.
-            var isNeutralToAll = contract.ContractBiome > BiomeSkinDef.LowestBiomePriority && MetaContractBiomeField != null;
+            var isNeutralToAll = contract.ContractBiome > Biome.BIOMESKIN.UNDEFINED && MetaContractBiomeField != null;
             if (isNeutralToAll)
             {
                 BaseDescriptionDef biomeDef = uiManager.dataManager.GetBaseDescriptionDef(contract.ContractBiome);
@@ -772,7 +772,7 @@ namespace BattleTech.UI
             OutOfOrbitWarnings.ForEach((go) => 
             {
                 if(go != null)
-                    go.SetActive(Sim.TravelState != SimGameTravelStatus.IN_ORBIT);
+                    go.SetActive(Sim.TravelState != SimGameTravelStatus.IN_SYSTEM);
             });
 
             // Mode is set last because VIEW derives its buttons from the selected contract's
@@ -1170,7 +1170,7 @@ namespace BattleTech.UI
                 return false;
             }
 
-            if (Sim.TravelState != SimGameTravelStatus.IN_ORBIT)
+            if (Sim.TravelState != SimGameTravelStatus.IN_SYSTEM)
             {
                 return true;
             }

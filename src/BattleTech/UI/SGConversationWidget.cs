@@ -81,13 +81,13 @@ namespace BattleTech.UI
                     {
                         if (portrait.emotePotraitList[i].emote == emote)
                         {
-                            characterPortrait = portrait.emotePotraitList[i].LoadPortrait();
+                            characterPortrait = portrait.emotePotraitList[i].LoadPortrait(false);
                             break;
                         }
                     }
                     if (characterPortrait == null && portrait.defaultEmotePortrait != null)
                     {
-                        characterPortrait = portrait.defaultEmotePortrait.LoadPortrait();
+                        characterPortrait = portrait.defaultEmotePortrait.LoadPortrait(false);
                     }
                 }
 

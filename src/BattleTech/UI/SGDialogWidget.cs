@@ -21,7 +21,7 @@ namespace BattleTech.UI
 	/// Conversation window shared by the sim game and combat. A null Sim, or one without UX
 	/// attached, means combat layout and colours.
 	/// </summary>
-	[UIModule.PrefabNameAttr(new string[] { "uixPrfPanl_SIM_Dialog-Widget" })]
+	[UIModule.PrefabNameAttr("uixPrfPanl_SIM_Dialog-Widget")]
 	public class SGDialogWidget : UIModule
 	{
 		public delegate SimGameConversationManager.ConversationState OnContinueCallback();

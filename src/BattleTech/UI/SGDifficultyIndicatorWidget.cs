@@ -1,4 +1,3 @@
-using ZENVORIA.UI;
 using SVGImporter;
 using System;
 using System.Collections.Generic;
@@ -44,7 +43,7 @@ namespace BattleTech.UI
         public void Reset()
         {
             // With no default colour set, pips keep their previous colour and fill.
-            if (this.defaultColor == UIColor.None)
+            if (this.defaultColor == UIColor.Custom)
                 return;
             foreach (UIColorRefTracker pip in this.pips)
             {

@@ -145,7 +145,7 @@ namespace BattleTech.UI
             List<string> keysInOrder = new List<string>();
 
             // Now get our categorized lists of modules, but in order of modules
-            this.simState.DataManager.ResourceLocator.AllEntriesOfResource(BattleTechResourceType.ShipModuleUpgrade).ForEach(versionManifestEntry => {
+            this.simState.DataManager.ResourceLocator.AllEntriesOfResource(BattleTechResourceType.ShipModuleUpgrade).ToList().ForEach(versionManifestEntry => {
                 ShipModuleUpgrade module = this.simState.DataManager.ShipUpgradeDefs.Get(versionManifestEntry.Id);
 
                 //Purchased upgrade

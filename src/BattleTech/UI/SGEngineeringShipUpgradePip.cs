@@ -1,7 +1,6 @@
 using BattleTech;
 using BattleTech.UI;
 using BattleTech.UI.Tooltips;
-using ZENVORIA.UI;
 using SVGImporter;
 using UnityEngine;
 using UnityEngine.Events;

@@ -3,7 +3,6 @@ using ZENVORIA.Extensions;
 using BattleTech.StringInterpolation;
 using BattleTech.UI.Tooltips;
 using BattleTech.UI.TMProWrapper;
-using ZENVORIA.UI;
 using UnityEngine.Events;
 using UnityEngine;
 

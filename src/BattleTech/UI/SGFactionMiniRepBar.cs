@@ -69,7 +69,7 @@ namespace BattleTech.UI {
 			} else {
 				SetNoReputationOverlay(false);
 				float currRawRep = simState.GetRawReputation(CurrentFaction);
-				int repLevel = simState.GetReputation(currRawRep);
+				int repLevel = (int)simState.GetReputation(currRawRep);
 
 				if(NegativeFill != null && PositiveFill != null) {
 					// Both fills are zeroed first, so at most one side is ever filled.

@@ -86,7 +86,7 @@ public class SGFactionReputationBarAndIcons : MonoBehaviour
 	/// Relies on Init having set simState first. The rating icons are not re-initialised for the
 	/// new faction here.
 	/// </summary>
-	public void UpdateData(FactionValue faction, int repChange) {
+	public void UpdateData(FactionValue faction, int repChange = 0) {
 		this.CurrentFaction = faction;
 		this.CurrentFactionDef = this.simState.GetFactionDef(faction.Name);
 		this.HasFactionDef = (this.CurrentFactionDef != (FactionDef) null);

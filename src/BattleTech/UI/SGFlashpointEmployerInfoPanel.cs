@@ -106,7 +106,7 @@ public class SGFlashpointEmployerInfoPanel : MonoBehaviour
 		// The first tag that maps to a planet type wins. If none does, type stays INVALID_UNSET
 		// and the id becomes "planet_climate_INVALID_UNSET".
 		SimGameSpaceController.PlanetType type = SimGameSpaceController.PlanetType.INVALID_UNSET;
-		string[] tags = def.Tags;
+		string[] tags = def.Tags.ToArray();
 		foreach (string tag in tags)
 		{
 			if (SimGameSpaceController.GetPlanetTypeByTag(tag, out type))

@@ -102,7 +102,7 @@ public class SGFlashpointEndScreen : UIModule
 		{
 			FactionValue factionByName2 = FactionEnumeration.GetFactionByName(item.Key);
 			// The int cast truncates toward zero, so 2.7 shows as 2 and -2.7 as -2.
-			FactionResults.SetWidgetData(num2, factionByName2, (int)item.Value, fireReticleCallout: false);
+			FactionResults.SetWidgetData(num2, factionByName2, (int)item.Value);
 			num2++;
 		}
 		// Accept starts disabled. Enter only clicks it through ClickButtonIfVisible.
@@ -139,7 +139,7 @@ public class SGFlashpointEndScreen : UIModule
 		{
 			bool flag = false;
 			bool flag2 = false;
-			if (displayList[num2].Text.ToString(useParenthasis: true).IndexOf('¢') != -1)
+			if (displayList[num2].Text.ToString(true).IndexOf('¢') != -1)
 			{
 				flag = true;
 			}

@@ -111,10 +111,10 @@ public class SGFlashpointEngagementInfoPanel : MonoBehaviour
 		{
 			return;
 		}
-		// Both hints Any gives "No Restriction". Both non-zero and different gives Mixed, and
-		// equal gives that value. Otherwise the unit hint is shown, unless it is Any, in which
+		// Both hints None gives "No Restriction". Both non-zero and different gives Mixed, and
+		// equal gives that value. Otherwise the unit hint is shown, unless it is None, in which
 		// case the lance hint is shown.
-		if (def.UnitDropTonnageHint == DropTonnageTypes.Any && def.LanceDropTonnageHint == DropTonnageTypes.Any)
+		if (def.UnitDropTonnageHint == DropTonnageTypes.None && def.LanceDropTonnageHint == DropTonnageTypes.None)
 		{
 			weightText.SetText("No Restriction");
 		}
@@ -129,7 +129,7 @@ public class SGFlashpointEngagementInfoPanel : MonoBehaviour
 				weightText.SetText(def.UnitDropTonnageHint.ToString());
 			}
 		}
-		else if (def.UnitDropTonnageHint == DropTonnageTypes.Any)
+		else if (def.UnitDropTonnageHint == DropTonnageTypes.None)
 		{
 			weightText.SetText(def.LanceDropTonnageHint.ToString());
 		}
@@ -141,7 +141,7 @@ public class SGFlashpointEngagementInfoPanel : MonoBehaviour
 		{
 			dropWeightWidget.DisplayIconsForWeightValues_Flashpoint(simState, def.UnitDropTonnageHint, def.LanceDropTonnageHint);
 		}
-		engagementLengthText.SetText(simState.GetFlashpointLengthString(def.FlashpointLength));
+		engagementLengthText.SetText(simState.GetFlashpointLengthString((int)def.FlashpointLength));
 		if (!def.AllowRefitTime)
 		{
 			refitText.SetText(simState.Constants.Flashpoints.AbleToRefitString);

@@ -112,7 +112,7 @@ namespace BattleTech.UI
 			}
 			SimGameSpaceController.PlanetType planetType = SimGameSpaceController.PlanetType.INVALID_UNSET;
 			// The first tag that maps to a planet type wins.
-			using (List<string>.Enumerator enumerator = systemDef.Tags.GetEnumerator())
+			using (IEnumerator<string> enumerator = systemDef.Tags.GetEnumerator())
 			{
 				while (enumerator.MoveNext())
 				{

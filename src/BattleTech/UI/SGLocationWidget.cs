@@ -103,7 +103,7 @@ namespace BattleTech.UI
 		public void RefreshFlashpointButtonState(StarSystem currSystem)
 		{
 			Flashpoint fpInSystem = null;
-			if (this.simState.TravelState == SimGameTravelStatus.IDLE)
+			if (this.simState.TravelState == SimGameTravelStatus.IN_SYSTEM)
 			{
 				fpInSystem = this.simState.GetFlashpointInSystem(currSystem);
 			}

@@ -199,7 +199,7 @@ namespace BattleTech.UI
             base.OnAddedToHierarchy();
 
             SetupSelectors();
-            portraitSettings.Description = new BaseDescriptionDef("customPortrait", "customPortrait");
+            portraitSettings.Description = new BaseDescriptionDef("customPortrait", "customPortrait", "", "");
 
             // Each call replaces _portraitSettings with a new copy, so after the loop it holds the
             // last preset. The Description assigned above belongs to the replaced instance.

@@ -159,7 +159,7 @@ namespace BattleTech.UI {
             heraldryScreen.Visible = false;
             UIManager.Instance.ResetFader(UIManagerRootType.UIRoot);
             roomManager.SetAllUIButOptionsMenuWidgetVisibility(true);
-            simState.CameraController.TransitionCamera(DropshipLocation.CPT_QUARTER, false, false);
+            simState.CameraController.TransitionCamera(CameraController.CameraSimState.SHIP, false, false);
 
             // Runs after the screen is hidden, so assets referenced only by it can be released.
             Resources.UnloadUnusedAssets();

@@ -220,7 +220,7 @@ namespace BattleTech.UI
 			camera.fieldOfView = 2f * Mathf.Atan(bounds.size.y / (2f * d)) * 57.29578f * 1.1f;
 		}
 
-		public void RefreshSelectedMechData(bool refreshPrefab)
+		public void RefreshSelectedMechData(bool refreshPrefab = true)
 		{
 			if (!this.mechBay.Visible)
 			{

@@ -2,7 +2,6 @@ using BattleTech.Save.SaveGameStructure;
 using BattleTech.Save;
 using System;
 using System.Collections.Generic;
-using TextArt;
 
 namespace BattleTech.UI
 {

@@ -310,7 +310,7 @@ namespace BattleTech.UI
             // Four lines: file ID, product version, build number, then the content-pack block.
             string info = string.Format("{0}\n{1}\n{2}\n{3}", slot.FileID, productVersion, buildNumber, contentPacksString);
 
-            BaseDescriptionDef def = new BaseDescriptionDef(title: null, name: title, details: info, icon: null);
+            BaseDescriptionDef def = new BaseDescriptionDef(null, title, info, null);
             ZENVORIATooltipStateData stateData = new ZENVORIATooltipStateData();
             stateData.SetObject(def);
 

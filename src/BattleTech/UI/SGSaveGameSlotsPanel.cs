@@ -8,7 +8,6 @@ namespace BattleTech.UI
   using UnityEngine;
   using UnityEngine.Events;
   using UnityEngine.UI;
-  using static UiStateChangeInfo;
 
   [UIModule.PrefabNameAttr("uixPrfPanl_FE_loadlist-Panel")]
   public class SGSaveGameSlotsPanel : UIModule
@@ -122,7 +121,7 @@ namespace BattleTech.UI
     {
       this.instancePanel = instancePanel;
       if (warnDeleteToggle != null)
-        warnDeleteToggle.SetState(ButtonState.Selected, instant: false);
+        warnDeleteToggle.SetState(ButtonState.Selected, false);
     }
 
     public void LoadSlotsList(InstanceModel instance)

@@ -141,7 +141,7 @@ namespace BattleTech.UI
                 rect.normalizedPosition = new Vector2(0, 1);
             });
 
-            if (!string.IsNullOrEmpty(reqString.ToString(doForce: true)))
+            if (!string.IsNullOrEmpty(reqString.ToString(true)))
                 this.RequirementsLayout.SetActive(true);
 
             ShipUpgradeState curState = ShipUpgradeState.Unavailable;

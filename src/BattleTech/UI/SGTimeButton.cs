@@ -3,8 +3,6 @@ using System;
 using System.Collections.Generic;
 using ZENVORIA;
 using DG.Tweening;
-using Timers;
-using BattleTech.Rendering.MapTerrain;
 
 namespace BattleTech.UI {
 	public class SGTimeButton : MonoBehaviour {

@@ -51,7 +51,7 @@ namespace BattleTech.UI
 			{
 				// Until a button has been selected, currentType stays Unknown, which counts as not
 				// moving.
-				return CurrentTime != SGTimeButton.TimeType.Pause && CurrentTime != SGTimeButton.TimeType.Unknown;
+				return CurrentTime != SGTimeButton.TimeType.Paused && CurrentTime != SGTimeButton.TimeType.Unknown;
 			}
 		}
 

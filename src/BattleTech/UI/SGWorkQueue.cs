@@ -197,8 +197,8 @@ namespace BattleTech.UI
         {
             base.OnAddedToHierarchy();
 
-            // The load button is hidden and disabled when no save exists.
-            loadGame.SetState(UnityGameInstance.BattleTechGame.SaveManager.DoesGameInstanceSaveExist() ? ButtonState.Enabled : ButtonState.HiddenAndDisabled, true);
+            // The load button is disabled when no save exists.
+            loadGame.SetState(UnityGameInstance.BattleTechGame.SaveManager.DoesGameInstanceSaveExist() ? ButtonState.Enabled : ButtonState.Disabled, true);
 
             // Saving starts disabled. Update enables it on the first frame that CanSave reports
             // true.
@@ -215,7 +215,7 @@ namespace BattleTech.UI
                 if (UnityGameInstance.BattleTechGame.Simulation.CanSave(SaveGameStructure.SaveReason.MANUAL))
                 {
                     UnityGameInstance.BattleTechGame.Save(SaveGameStructure.SaveReason.MANUAL);
-                    Pool(allowDelayedPooling: false);
+                    Pool(false);
                 }
             }
             else if (button == "Quit")
@@ -228,17 +228,17 @@ namespace BattleTech.UI
                 {
                     sim.LoadNextScene();
                 }
-                Pool(allowDelayedPooling: false);
+                Pool(false);
             }
             else if (button == "Load_Campaign")
             {
                 // Opens the load screen without closing this menu.
                 UIManager i = LazySingletonBehavior<UIManager>.Instance;
-                i.GetOrCreatePopupModule<SGLoadSavedGameScreen>(string.Empty, instantiateIfPrefabExists: true);
+                i.GetOrCreatePopupModule<SGLoadSavedGameScreen>(string.Empty);
             }
             else if (button == "Cancel")
             {
-                Pool(allowDelayedPooling: false);
+                Pool(false);
             }
         }
 

@@ -216,7 +216,7 @@ namespace BattleTech.UI
 
 
 			// check if we're in the system or not
-			if ((theFlashpoint.CurSystem != simState.CurSystem) || simState.TravelState != SimGameTravelStatus.IDLE)
+			if ((theFlashpoint.CurSystem != simState.CurSystem) || simState.TravelState != SimGameTravelStatus.IN_SYSTEM)
 			{
 				// Already selected and en route, so only a Continue is offered, with no travel
 				// cost.

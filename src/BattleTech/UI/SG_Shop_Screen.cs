@@ -12,7 +12,6 @@ using Localize;
 using BattleTech.Data;
 using BattleTech.UI.Tooltips;
 using UnityEngine.EventSystems;
-using BattleTech.UI.Keyboard;
 
 
 namespace BattleTech.UI
@@ -1219,7 +1218,7 @@ namespace BattleTech.UI
         public bool CheckNotInSystem()
         {
             // Check if in transit
-            if ( this.simState.TravelState != StarSystemTravelState.AtSystem )
+            if ( this.simState.TravelState != SimGameTravelStatus.IN_SYSTEM )
             {
                 this.WarningText.SetText( string.Format( "Items cannot be purchased or sold while in transit." ) );
                 this.NotInTransitOverlay.SetActive( true );

@@ -114,7 +114,7 @@ namespace BattleTech.UI
                     if (mechRep != null)
                     {
                         mechRep.ToggleRandomIdles(false);
-                        this.SelectedActor.GameRep.FacePoint(true, this.targetPosition);
+                        this.SelectedActor.GameRep.FacePoint(true, this.targetPosition, false, 0.5f, -1, -1, false, null);
                     }
                 }                
 

@@ -1,6 +1,5 @@
 using BattleTech;
 using BattleTech.UI;
-using BattleTech.UI.TooltipSystem;
 using ZENVORIA;
 using Localize;
 using System;

@@ -1,7 +1,6 @@
 using System;
 using System.Linq;
 using BattleTech.Save;
-using BattleTech.UI.TooltipSystem;
 using Localize;
 using UnityEngine;
 

@@ -13,7 +13,7 @@ using BattleTech.Save.Test;
 
 namespace BattleTech.UI
 {
-    [UIModule.PrefabName("uixPrfPanl_settingsMenu")]
+    [UIModule.PrefabNameAttr("uixPrfPanl_settingsMenu")]
     public class SettingsMenu : UIModule
     {
         //Top bar

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using BattleTech.Save;
 using SaveGameStructure = BattleTech.Save.SaveGameStructure;
-using BattleTech.UI.Modals;
 using ZENVORIA.Logging;
 using UnityEngine;
 

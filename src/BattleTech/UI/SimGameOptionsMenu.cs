@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using TMPro;
 using Localize;
 using ZENVORIA;
-using ZENVORIA.UI;
 using UnityEngine.UI;
 using UnityEngine;
 using InControl;
@@ -444,7 +443,7 @@ namespace BattleTech.UI
             };
 
             // On a failed save, the follow-up waits until the player dismisses the failure popup.
-            if (message.Result != BlockSavedMessage.SaveResult.Success)
+            if (message.Result != BattleTech.Save.Core.SaveManagerResult.OK)
             {
                 gameInstance.SaveManager.GameInstanceSaves.ShowSaveFailedPopupQuit(onSaveComplete);
             }

@@ -1,11 +1,11 @@
 using System;
 using ZENVORIA;
-using ZENVORIA.UI;
 using TMPro;
 using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.Serialization;
 using UnityEngine.UI;
+using BattleTech.Save;
 
 namespace BattleTech.UI
 {

@@ -51,7 +51,7 @@ namespace BattleTech.UI {
                 this.customLanceIconObj.SetActive(isCustomLance);
 
                 // Frame color follows only the custom tag, not the stock check.
-                SetFrameColors(isCustomLance ? UIColor.SP_LightGreen : UIColor.Red);
+                SetFrameColors(isCustomLance ? UIColor.Green : UIColor.Red);
             } else {
                 lanceName.SetText("");
                 lanceValueText.SetText("{0} --M", '\u00a2');

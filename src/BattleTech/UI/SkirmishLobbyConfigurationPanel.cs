@@ -13,7 +13,6 @@ using UnityEngine;
 using UnityEngine.Events;
 using UnityEngine.UI;
 using static BattleTech.UI.TMProWrapper.ZENVORIA_Dropdown;
-using static ZENVORIAToggle;
 using ZENVORIAEventTrigger = UnityEngine.EventSystems.EventTrigger;
 
 namespace BattleTech.UI
@@ -436,7 +435,7 @@ namespace BattleTech.UI
             tags.Add("mood_mapTypeArena");
             var moodDefs = new List<Mood_MDD>();
             var baseLine = MetadataDatabase.Instance.GetMood("Baseline");
-            if (currentBiomeSkin == global::Biome.BIOMESKIN.none || currentBiomeSkin == global::Biome.BIOMESKIN.generic)
+            if (currentBiomeSkin == global::Biome.BIOMESKIN.UNDEFINED || currentBiomeSkin == global::Biome.BIOMESKIN.generic)
             {
                 Debug.LogWarning($"Invalid biome skin [{currentBiomeSkin}]. Populating mood list with [Baseline].", this);
                 moodDefs.Add(baseLine);

@@ -21,7 +21,7 @@ namespace BattleTech.UI
     /// parent, without a sim game.
     /// </summary>
     [UIModule.PrefabNameAttr("uixPrfPanl_SK_SkirmishMechBay")]
-    public class SkirmishMechBayPanel : UIModule, IMechLabDropTarget
+    public class SkirmishMechBayPanel : UIModule, IMechLabParent
     {
         private bool initialized;
         public const string MECH_ELEMENT_PREFAB = "uixPrfPanl_LC_mechUnit-Element";
@@ -305,7 +305,7 @@ namespace BattleTech.UI
             {
                 // Mechs without unit_custom get the stock outline and the stock icon.
                 bool highlighted = !current.MechDef.MechTags.Contains("unit_custom");
-                current.SetFrameColor(highlighted ? UIColor.MechSkirmishStockMechOutline : UIColor.WhiteHighlight, true);
+                current.SetFrameColor(highlighted ? UIColor.StockMech : UIColor.White, true);
                 current.ShowStockIcon(highlighted);
                 current.ShowLCNotch(false);
             }
@@ -333,7 +333,7 @@ namespace BattleTech.UI
             text.AppendLine("");
             text.AppendLine("You can choose to permanently Delete these 'Mechs or Archive them so that they will appear when the game returns to the modded state they were created in");
             // Archive only saves. Delete clears archived mechs first, then saves.
-            GenericPopupBuilder.Create("The Following 'Mechs are Invalid", text.ToString(true)).IsNestedPopupWithBuiltInFader().AddButton("Archive", new Action(this.OnArchive), true, (PopupWindow)null).AddButton("Delete", new Action(this.OnDelete), true, (PopupWindow)null).Render();
+            GenericPopupBuilder.Create("The Following 'Mechs are Invalid", text.ToString(true)).IsNestedPopupWithBuiltInFader().AddButton("Archive", new Action(this.OnArchive), true, (InControl.PlayerAction)null).AddButton("Delete", new Action(this.OnDelete), true, (InControl.PlayerAction)null).Render();
         }
 
         public void OnDelete()
@@ -493,7 +493,7 @@ namespace BattleTech.UI
         {
             this.lanceListRadioSet.OnRadioButtonSelected((HBSDOTweenToggle) null, true);
             for (int i = 0; i < this.loadoutSlots.Length; ++i)
-                this.loadoutSlots[i].SetData((MechDef) null, (PilotDef) null, ((IMechLabParent) this).dataManager, false, false, -1f, -1f);
+                this.loadoutSlots[i].SetData((LanceConfiguratorPanel) null, (SimGameState) null, ((IMechLabParent) this).dataManager, false, false, -1f, -1f);
         }
 
         public void SelectLance(LanceDef lance)
@@ -539,9 +539,9 @@ namespace BattleTech.UI
                                 // The pilot id is built from the lance id and the slot index, so
                                 // each slot gets a distinct id within the lance.
                                 Pilot character = new Pilot(pilotDef, string.Format("{0}_pilot_{1}", (object)this.selectedLance.Description.Id, (object)index), true);
-                                loadoutSlot.SetData((MechDef) null, (PilotDef) null, ((IMechLabParent) this).dataManager, false, false, -1f, -1f);
+                                loadoutSlot.SetData((LanceConfiguratorPanel) null, (SimGameState) null, ((IMechLabParent) this).dataManager, false, false, -1f, -1f);
                                 component1.SetData((IMechLabParent) null, ((IMechLabParent) this).dataManager, mechDef, false, false);
-                                component2.InitNoDrag(character, (List<TagSetQueryItem>) null, (ITagSetSourceItem) null, false, false, false);
+                                component2.InitNoDrag(character, (SimGameState) null, (UnityAction<SGBarracksRosterSlot>) null, false, false, false);
                                 loadoutSlot.SetLockedData(component1, component2, false);
                             }
                         }
@@ -616,7 +616,7 @@ namespace BattleTech.UI
             SkirmishLanceElement component = gameObject.GetComponent<SkirmishLanceElement>();
             if ((UnityEngine.Object) component != (UnityEngine.Object) null)
             {
-                component.SetData((IMechLabDropTarget) this, def);
+                component.SetData(this, def);
                 // worldPositionStays false keeps the prefab's local layout values under the list.
                 gameObject.transform.SetParent((Transform) this.allLancesList, false);
                 this.lanceElements.Add(component);
@@ -794,7 +794,7 @@ namespace BattleTech.UI
         {
             if ((UnityEngine.Object) this.mechLab != (UnityEngine.Object) null || (UnityEngine.Object) this.lanceConfig != (UnityEngine.Object) null || (!this.initialized || this.subMenuOpen))
                 return;
-            GenericPopupBuilder.Create("Delete Lance", "Are you sure you want to delete this Lance?").AddButton("Cancel", (System.Action)null, true, (PopupWindow)null).AddButton("Delete", new System.Action(this.ConfirmDeleteLance), true, (PopupWindow)null).AddFader(new UIColorRef?(LazySingletonBehavior<UIManager>.Instance.UILookAndColorConstants.PopupBackfill), 0.0f, true).CancelOnEscape().Render();
+            GenericPopupBuilder.Create("Delete Lance", "Are you sure you want to delete this Lance?").AddButton("Cancel", (System.Action)null, true, (InControl.PlayerAction)null).AddButton("Delete", new System.Action(this.ConfirmDeleteLance), true, (InControl.PlayerAction)null).AddFader(new UIColorRef?(LazySingletonBehavior<UIManager>.Instance.UILookAndColorConstants.PopupBackfill), 0.0f, true).CancelOnEscape().Render();
         }
 
         private void ConfirmDeleteLance()
@@ -823,7 +823,7 @@ namespace BattleTech.UI
             this.editLanceId = this.selectedLance.Description.Id;
             this.lanceConfig = this.uiManager.GetOrCreateUIModule<LanceConfiguratorPanel>("", true);
             this.lanceConfig.Visible = true;
-            this.lanceConfig.SetData((SimGameState)null, (LanceConfigTray)null, "bf40fd39-ccf9-47c4-94a6-061809681140", this.allMechs, this.allPilots, true, true, -1, 4, true, (List<string>)null, this.GenerateLanceConfigurationFromSelectedLance(), this.selectedLance.Description.Name, new UnityAction(this.OnLanceConfiguratorConfirm), new UnityAction(this.OnLanceConfiguratorCancel));
+            this.lanceConfig.SetData((SimGameState)null, (Contract)null, "bf40fd39-ccf9-47c4-94a6-061809681140", this.allMechs, this.allPilots, true, true, -1, 4, true, (LanceConfiguration)null, this.GenerateLanceConfigurationFromSelectedLance(), this.selectedLance.Description.Name, new UnityAction(this.OnLanceConfiguratorConfirm), new UnityAction(this.OnLanceConfiguratorCancel));
         }
 
         private LanceConfiguration GenerateLanceConfigurationFromSelectedLance()
@@ -919,7 +919,7 @@ namespace BattleTech.UI
         {
             if ((UnityEngine.Object) this.mechLab != (UnityEngine.Object) null || (UnityEngine.Object) this.lanceConfig != (UnityEngine.Object) null || (!this.initialized || this.subMenuOpen || (this.selectedMech == null || !this.selectedMech.MechTags.Contains("unit_custom"))))
                 return;
-            GenericPopupBuilder.Create("Delete 'Mech", "Are you sure you want to delete this 'Mech?").AddButton("Cancel", (System.Action)null, true, (PopupWindow)null).AddButton("Delete", new System.Action(this.ConfirmDeleteMech), true, (PopupWindow)null).CancelOnEscape().AddFader(new UIColorRef?(LazySingletonBehavior<UIManager>.Instance.UILookAndColorConstants.PopupBackfill), 0.0f, true).CancelOnEscape().Render();
+            GenericPopupBuilder.Create("Delete 'Mech", "Are you sure you want to delete this 'Mech?").AddButton("Cancel", (System.Action)null, true, (InControl.PlayerAction)null).AddButton("Delete", new System.Action(this.ConfirmDeleteMech), true, (InControl.PlayerAction)null).CancelOnEscape().AddFader(new UIColorRef?(LazySingletonBehavior<UIManager>.Instance.UILookAndColorConstants.PopupBackfill), 0.0f, true).CancelOnEscape().Render();
         }
 
         private void ConfirmDeleteMech()

@@ -8,10 +8,7 @@ using BattleTech.Common.Models;
 using BattleTech.Framework;
 using BattleTech.Network;
 using BattleTech.Network.Client;
-using BattleTech.Network.Lidgren;
-using BattleTech.Network.Messages;
 using BattleTech.Network.Models;
-using BattleTech.StaticWaiters;
 using BattleTech.UI.TMProWrapper;
 using DG.Tweening;
 using ZENVORIA;
@@ -146,7 +143,7 @@ namespace BattleTech.UI
 				listView.transform.SetAsLastSibling();
 				listView.SortBehavior = SortingBehavior.OnBottom;
 				stockMechsLabel.SetText("Stock Mechs Only");
-				stockMechsBtn.SetState(ButtonState.Selected, reset: true);
+				stockMechsBtn.SetState(ButtonState.Selected, true);
 				stockMechsBtn.SetLocked(locked: true);
 				optionsBtn.gameObject.SetActive(value: false);
 				SetSkirmishPlayable(isPlayable: false);
@@ -195,7 +192,7 @@ namespace BattleTech.UI
 			// OnPlayerLobbyReady) instead of lance validity.
 			if (!isMultiplayer)
 			{
-				startArenaBtn.SetState(isPlayable ? ButtonState.Enabled : ButtonState.Unavailable, reset: true);
+				startArenaBtn.SetState(isPlayable ? ButtonState.Enabled : ButtonState.Unavailable, true);
 			}
 		}
 
@@ -235,7 +232,7 @@ namespace BattleTech.UI
 					Port = 16052,
 					LobbyId = BTLobbyID.CreateLocal(Guid.NewGuid().ToString(), UnityGameInstance.BattleTechGame.ProfileManager.ActiveSession.ID)
 				};
-				networkGameInstance.StartServer(config, null, enableMods: true);
+				networkGameInstance.StartServer(config, null);
 				listView.UpdateMultiplayerStatus("Waiting for Player...");
 				hostGameBtn.gameObject.SetActive(value: false);
 				startArenaBtn.gameObject.SetActive(value: true);
@@ -276,7 +273,7 @@ namespace BattleTech.UI
 		/// </summary>
 		private Contract GenerateContract()
 		{
-			Contract contract = new Contract(mapView.SelectedEncounter.Map.MapName, mapView.SelectedEncounter.Map.MapPath, mapView.SelectedEncounter.ActiveEncounter.EncounterLayerGUID, mapView.SelectedEncounter.ActiveEncounter.ContractTypeValue, LazySingletonBehavior<UnityGameInstance>.Instance.Game);
+			Contract contract = new Contract(mapView.SelectedEncounter.Map.MapName, mapView.SelectedEncounter.Map.MapPath, mapView.SelectedEncounter.ActiveEncounter.EncounterLayerGUID, mapView.SelectedEncounter.ActiveEncounter.ContractTypeValue, LazySingletonBehavior<UnityGameInstance>.Instance.Game, null, null, false, -1, 0, null);
 			contract.mapMoodIndex = mapView.selectedMoodIndex;
 			NetworkGameSession activeSession = UnityGameInstance.BattleTechGame.NetworkGameInstance.ActiveSession;
 			foreach (SkirmishMechEntry item in listView.PlayerLance)
@@ -291,7 +288,7 @@ namespace BattleTech.UI
 				string inTeamGUID = ((activeSession == null) ? "bf40fd39-ccf9-47c4-94a6-061809681140" : activeSession.TeamGUID);
 				contract.Lances.AddUnit(inTeamGUID, item.curMechDef, item.curPilotDef);
 			}
-			contract.Accept(isGenerationDeferred: false);
+			contract.Accept(false);
 			contract.mapMood = mapView.SelectedMood;
 			return contract;
 		}
@@ -313,7 +310,7 @@ namespace BattleTech.UI
 			// The module is removed before the contract is accepted. The launch itself waits until
 			// the curtain is visible, and the curtain stays up until the interstitial has loaded.
 			LazySingletonBehavior<UIManager>.Instance.RemoveModule(this);
-			contract.Accept(isGenerationDeferred: false);
+			contract.Accept(false);
 			contract.mapMood = mapView.SelectedMood;
 			LazySingletonBehavior<UIManager>.Instance.SetReferenceResolution(BTCanvasScale.MIN);
 			AudioEventManager.PlayLoadingMusic();
@@ -333,7 +330,7 @@ namespace BattleTech.UI
 				MapStartSim();
 				return;
 			}
-			Contract contract = new Contract(mapView.SelectedEncounter.Map.MapName, mapView.SelectedEncounter.Map.MapPath, mapView.SelectedEncounter.ActiveEncounter.EncounterLayerGUID, mapView.SelectedEncounter.ActiveEncounter.ContractTypeValue, LazySingletonBehavior<UnityGameInstance>.Instance.Game);
+			Contract contract = new Contract(mapView.SelectedEncounter.Map.MapName, mapView.SelectedEncounter.Map.MapPath, mapView.SelectedEncounter.ActiveEncounter.EncounterLayerGUID, mapView.SelectedEncounter.ActiveEncounter.ContractTypeValue, LazySingletonBehavior<UnityGameInstance>.Instance.Game, null, null, false, -1, 0, null);
 			foreach (SkirmishMechEntry item in listView.PlayerLance)
 			{
 				if (item.IsValid())
@@ -353,7 +350,7 @@ namespace BattleTech.UI
 				}
 			}
 			LazySingletonBehavior<UIManager>.Instance.RemoveModule(this);
-			contract.Accept(isGenerationDeferred: false);
+			contract.Accept(false);
 			contract.mapMood = mapView.SelectedMood;
 			LazySingletonBehavior<UIManager>.Instance.SetReferenceResolution(BTCanvasScale.MIN);
 			AudioEventManager.PlayLoadingMusic();
@@ -420,7 +417,7 @@ namespace BattleTech.UI
 
 		private void OnPlayerLobbyReady(MessageCenterMessage message)
 		{
-			listView.UpdateMultiplayerStatus("Opponent Ready!", showLoadingSpinner: false);
+			listView.UpdateMultiplayerStatus("Opponent Ready!", false);
 			startArenaBtn.SetState(ButtonState.Enabled);
 		}
 
@@ -475,7 +472,7 @@ namespace BattleTech.UI
 
 		private void MultiplayerSetup()
 		{
-			listView.HideOppositionLance();
+			listView.HideOppositionLance(true);
 			listView.UpdateMultiplayerStatus("");
 			// The host gets the host button and a default lobby name built from the callsign. A
 			// client gets the ready button, and its options are locked.

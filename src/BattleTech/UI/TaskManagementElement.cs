@@ -181,11 +181,10 @@ public class TaskManagementElement : MonoBehaviour
                 if (!SetIcon(ICON_SHIPUPGRADE)) SetIcon(DEFAULT_ICON_NAME);
                 break;
             }
-            case WorkOrderType.NotificationTravel:
-            case WorkOrderType.NotificationTravelPlanetToPlanet:
-            case WorkOrderType.NotificationTravelResetPlanetToStar:
-            case WorkOrderType.NotificationTravelResetStarToPlanet:
-            case WorkOrderType.NotificationTravelStarToStar:
+            case WorkOrderType.TravelGeneric:
+            case WorkOrderType.TravelToJumpPoint:
+            case WorkOrderType.TravelJumping:
+            case WorkOrderType.TravelToSystem:
             {
                 titleText.SetText(entry.Description);
                 costMilestone = () => 1;
@@ -196,8 +195,10 @@ public class TaskManagementElement : MonoBehaviour
                 break;
             }
             case WorkOrderType.MechLabGeneric:
-            case WorkOrderType.MechLabEngineer:
-            case WorkOrderType.MechLabMaintenance:
+            case WorkOrderType.MechLabComponentRepair:
+            case WorkOrderType.MechLabMechRepair:
+            case WorkOrderType.MechLabComponentInstall:
+            case WorkOrderType.MechLabModifyArmor:
             case WorkOrderType.MechLabReadyMech:
             {
                 var mechLabOrder = entry as WorkOrderEntry_MechLab;

@@ -11,7 +11,7 @@ namespace BattleTech.UI
     /// Popup for reordering and cancelling mech lab work orders. SetData pauses the sim timer, and
     /// OnClosed never resumes it, so the close callback passed to SetData has to.
     /// </summary>
-    [UIModule.PrefabName("uixPrfPanl_SIM_TaskManagement-Popup")]
+    [UIModule.PrefabNameAttr("uixPrfPanl_SIM_TaskManagement-Popup")]
     public class TaskManagementWidget : UIModule
     {
         public static string WORK_ITEM_PREFAB = "uixPrfPanl_SIM_task-Element";

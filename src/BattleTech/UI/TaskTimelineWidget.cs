@@ -13,7 +13,7 @@ namespace BattleTech.UI
     /// Timeline of every running task, with one row per WorkOrderEntry. Rows are ordered by
     /// cumulativeDaysRemaining, smallest first.
     /// </summary>
-    [UIModule.PrefabName("uixPrfPanl_SIM_WorkQueue")]
+    [UIModule.PrefabNameAttr("uixPrfPanl_SIM_WorkQueue")]
     public class TaskTimelineWidget : UIModule
     {
         public static string TASK_MANAGEMENT_PREFAB = "uixPrfPanl_SIM_TaskManagement-Popup";
@@ -219,10 +219,6 @@ namespace BattleTech.UI
                 case WorkOrderType.MedLabHeal:
                 case WorkOrderType.MedLabGeneric:
                 case WorkOrderType.ArgoUpgradeGeneric:
-                case WorkOrderType.ArgoUpgradeAI:
-                case WorkOrderType.ArgoUpgradeCaptQuarters:
-                case WorkOrderType.ArgoUpgradeCommandCenter:
-                case WorkOrderType.ArgoUpgradeKitchen:
                 case WorkOrderType.NotificationArgo:
                 case WorkOrderType.NotificationBarracks:
                 case WorkOrderType.NotificationCmdCenter:
@@ -234,17 +230,12 @@ namespace BattleTech.UI
                 case WorkOrderType.NotificationNavigation:
                 case WorkOrderType.NotificationResoration:
                     break;
-                case WorkOrderType.ReplaceDamagedComponent:
-                case WorkOrderType.ReplaceComponent:
-                case WorkOrderType.InstallComponent:
-                case WorkOrderType.RepairComponent:
-                case WorkOrderType.AddOrRemoveMultipleComponents:
-                case WorkOrderType.AddOrRemoveComponent:
-                case WorkOrderType.RemoveComponentEquip:
-                case WorkOrderType.RemoveComponentMech:
-                case WorkOrderType.RepairComponentMultiple:
-                case WorkOrderType.RepairComponentSingle:
-                case WorkOrderType.MechTransfer:
+                case WorkOrderType.MechLabGeneric:
+                case WorkOrderType.MechLabComponentRepair:
+                case WorkOrderType.MechLabMechRepair:
+                case WorkOrderType.MechLabComponentInstall:
+                case WorkOrderType.MechLabModifyArmor:
+                case WorkOrderType.MechLabReadyMech:
                     var entry = element.Entry as WorkOrderEntry_MechLab;
                     var mechDef = Sim.GetMechByID(entry.MechID);
                     mechDetailsPanel = LazySingletonBehavior<UIManager>.Instance

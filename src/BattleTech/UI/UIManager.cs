@@ -4,13 +4,11 @@ using BattleTech.Data;
 using BattleTech.ModSupport;
 using System.Linq;
 using BattleTech.UI.Tooltips;
-using ModSupport;
 using UnityEngine;
 using UnityEngine.UI;
 using ZENVORIA.Logging;
 using ZENVORIA;
 using BattleTech.Rendering.UrbanWarfare;
-using ZENVORIA.SceneManagement;
 using fastJSON;
 using UnityEngine.EventSystems;
 using BattleTech.UI.TMProWrapper;
@@ -1049,6 +1047,8 @@ namespace BattleTech.UI
                 }
 
                 GameObject prefab = dataManager.PooledInstantiate(prefabName, BattleTechResourceType.UIModulePrefabs);
+                // Without a prefab, the module is built on a new object of its own.
+                prefab = prefab ?? new GameObject(prefabName, moduleType);
                 module = prefab.GetComponent(moduleType) as UIModule;
                 module.SetPrefabName(prefabName);
                 AddModule(module, node, -1, resort: resort);
@@ -1073,6 +1073,7 @@ namespace BattleTech.UI
                 }
 
                 GameObject prefab = dataManager.PooledInstantiate(prefabName, BattleTechResourceType.UIModulePrefabs);
+                prefab = prefab ?? new GameObject(prefabName, typeof(T));
                 module = prefab.GetComponent<T>();
                 module.SetPrefabName(prefabName);
                 AddModule(module, node, -1, resort: resort);

@@ -9,7 +9,6 @@ using System.Collections.Generic;
 using ZENVORIA;
 using System.Reflection;
 using ZENVORIA.Logging;
-using TextLocalizer = ZENVORIA.Localization.TextLocalizer;
 
 namespace BattleTech.UI
 {

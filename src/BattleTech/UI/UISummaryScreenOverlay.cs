@@ -12,7 +12,7 @@ namespace BattleTech.UI
     /// Overlay with a title and body. The "Complete" button or Enter hides it and then runs the
     /// stored callback.
     /// </summary>
-    [UIModule.PrefabName("uixPrfScrn_BASE_SummaryScreenOverlay")]
+    [UIModule.PrefabNameAttr("uixPrfScrn_BASE_SummaryScreenOverlay")]
     public class UISummaryScreenOverlay : UIModule
     {
         [SerializeField]

@@ -10,7 +10,7 @@ namespace BattleTech.UI {
     /// over fadeOutTime, then the callback. With the defaults that is 2 + 5 + 3 = 10 seconds plus
     /// typing time.
     /// </summary>
-    [UIModule.PrefabName("uixPrfScrn_BASE_TitleScreenOverlay")]
+    [UIModule.PrefabNameAttr("uixPrfScrn_BASE_TitleScreenOverlay")]
     public class UITitleScreenOverlay : UIModule {
         [SerializeField] private LocalizableText Header;
         [SerializeField] private LocalizableText SubHeader;

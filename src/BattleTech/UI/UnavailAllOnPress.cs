@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using BattleTech.UI.DataModel;
 using UnityEngine;
 using UnityEngine.EventSystems;
 

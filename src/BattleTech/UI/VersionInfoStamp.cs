@@ -6,7 +6,7 @@ namespace BattleTech.UI {
     /// Build version label, hidden by default. It shows during debug console dumps and toggles with
     /// Ctrl+Shift+V when debug commands are unlocked.
     /// </summary>
-    [UIModule.PrefabName("uixPrfPanl_buildVersion")]
+    [UIModule.PrefabNameAttr("uixPrfPanl_buildVersion")]
     public class VersionInfoStamp : UIModule {
         [SerializeField]
         private TMProWrapper.LocalizableText versionInfo;

@@ -830,7 +830,7 @@ namespace BattleTech.UI
             qualityDropdown.Hide();
             monitorDropdown.Hide();
 
-            advancedSettingsContentRoot.GetComponentsInChildren<ZENVORIA_Dropdown>().ForEach(i =>
+            advancedSettingsContentRoot.GetComponentsInChildren<ZENVORIA_Dropdown>().ToList().ForEach(i =>
                     {
                         wereDropdownsHid |= i.DropdownVisible;
                         i.Hide();

@@ -510,7 +510,7 @@ public abstract class ZENVORIAListViewCustom<TView, TData> : ZENVORIADraggableHa
 			where ((ZENVORIAButtonBase)i).State == ButtonState.Selected
 			select i)
 		{
-			((ZENVORIAButtonBase)item).SetState(ButtonState.Enabled, force: true);
+			((ZENVORIAButtonBase)item).SetState(ButtonState.Enabled, true);
 			ShortcutExtensions.DOComplete((Component)item, true);
 		}
 		int selectedIndex = _selectedIndex;
@@ -627,7 +627,7 @@ public abstract class ZENVORIAListViewCustom<TView, TData> : ZENVORIADraggableHa
 		if (EnableDragDrop)
 		{
 			base.OnDropFailed();
-			((ZENVORIAButtonBase)_currentlyDraggingView).SetState(ButtonState.Enabled, force: true);
+			((ZENVORIAButtonBase)_currentlyDraggingView).SetState(ButtonState.Enabled, true);
 		}
 	}
 

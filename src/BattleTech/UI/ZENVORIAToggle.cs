@@ -37,12 +37,12 @@ namespace BattleTech.UI
 
         public bool IsToggled()
         {
-            return buttonState.IsState(State.Selected);
+            return buttonState.IsState(ButtonState.Selected);
         }
 
         public void SetToggled(bool toggled)
         {
-            SetState(toggled ? ButtonState.Selected : ButtonState.Normal, false);
+            SetState(toggled ? ButtonState.Selected : ButtonState.Enabled, false);
         }
 
         public bool IsRadio()
@@ -56,21 +56,21 @@ namespace BattleTech.UI
 
             // && binds tighter than ||, so this reads: pressed, or already selected inside a radio
             // set, or AlwaysAllowToggle.
-            if (buttonState.IsState(State.Pressed) || (buttonState.IsState(State.Selected) && parent != null || AlwaysAllowToggle)) {
+            if (buttonState.IsState(ButtonState.Pressed) || (buttonState.IsState(ButtonState.Selected) && parent != null || AlwaysAllowToggle)) {
                 if (IsHighlighted) {
                     if(parent) {
                         // A selected radio button stays selected when clicked again; the set
                         // decides the final selection.
                         if (parent.SelectedButton == this) {
-                            buttonState.SetState(State.Selected, false, false);
+                            buttonState.SetState(ButtonState.Selected, false, false);
                         }
                         parent.OnRadioButtonSelected(this, false);
                     } else {
-                        // A free toggle flips between Selected and Normal based on BaseState.
-                        if (BaseState == ButtonState.Normal) {
-                            buttonState.SetState(State.Selected, false, false);
+                        // A free toggle flips between Selected and Enabled based on BaseState.
+                        if (BaseState == ButtonState.Enabled) {
+                            buttonState.SetState(ButtonState.Selected, false, false);
                         } else {
-                            buttonState.SetState(State.Normal, false, false);
+                            buttonState.SetState(ButtonState.Enabled, false, false);
                         }
                     }
 
@@ -97,7 +97,7 @@ namespace BattleTech.UI
         /// </summary>
         public void ForceRadioSetSelection() {
             
-            buttonState.SetState(State.Pressed, false, false);
+            buttonState.SetState(ButtonState.Pressed, false, false);
             IsHighlighted = true;
             OnPointerUp(null);
         }
@@ -106,11 +106,11 @@ namespace BattleTech.UI
         {
 
             // A selected member of a radio set cannot be pressed again.
-            return base.Pressed_CanEnter() && (this.parent == null || !this.buttonState.IsState(State.Selected));
+            return base.Pressed_CanEnter() && (this.parent == null || !this.buttonState.IsState(ButtonState.Selected));
         }
         
         /// <summary>
-        /// Inside a radio set, hover is refused while the button is locked, selected or deselected.
+        /// Inside a radio set, hover is refused while the button is locked or selected.
         /// </summary>
         protected override bool Highlighted_CanEnter()
         {
@@ -121,7 +121,7 @@ namespace BattleTech.UI
                 return false;
             }
 
-            if (this.buttonState.IsState(HBSDOTweenButton.State.Locked) || this.buttonState.IsState(HBSDOTweenButton.State.Deselected) || this.buttonState.IsState(HBSDOTweenButton.State.DeselectedHover) || this.buttonState.IsState(HBSDOTweenButton.State.Selected))
+            if (this.buttonState.IsState(ButtonState.Selected))
             {
                 return false;
             }

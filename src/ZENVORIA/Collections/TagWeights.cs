@@ -448,7 +448,7 @@ namespace ZENVORIA.Collections
 				if ( i > 0 )
 					sb.Append(", ");
 
-				sb.Append(StringUtil.CSVSafeString(tags[i]));
+				sb.Append(Text.StringUtil.CSVSafeString(tags[i]));
 				
 				int weight = weights[i];
 				if ( weight != 1 )

@@ -4,7 +4,6 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Reflection;
 using UnityEngine;
-using static BattleTech.PlayerListEntryUI;
 
 namespace BattleTech.Analytics.Combat
 {

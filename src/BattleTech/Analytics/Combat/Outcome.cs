@@ -1,5 +1,4 @@
 using fastJSON;
-using static BattleTech.PlayerListEntryUI;
 
 namespace BattleTech.Analytics.Combat
 {

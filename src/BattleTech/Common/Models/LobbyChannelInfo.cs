@@ -1,3 +1,5 @@
+using System.Collections.Generic;
+
 namespace BattleTech.Common.Models
 {
     /// <summary>
@@ -7,6 +9,11 @@ namespace BattleTech.Common.Models
     {
         public uint Id { get; set; }
         public string Name { get; set; }
+
+        /// <summary>
+        /// The games listed in this channel, as last fetched.
+        /// </summary>
+        public List<NetworkGameInfo> Lobbies { get; set; } = new List<NetworkGameInfo>();
 
         public LobbyChannelInfo()
         {

@@ -21,5 +21,14 @@ namespace BattleTech.Common.Models
         public bool IsOnline { get; set; }
         public DateTime CreationTime { get; set; }
         public List<uint> Channels { get; set; } = new List<uint>();
+        public GameLobbyType LobbyType { get; set; }
+
+        /// <summary>
+        /// Only a lobby still in its lounge takes new players.
+        /// </summary>
+        public bool IsJoinable
+        {
+            get { return LobbyType == GameLobbyType.Lounge; }
+        }
     }
 }

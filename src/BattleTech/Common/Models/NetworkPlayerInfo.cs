@@ -9,6 +9,7 @@ namespace BattleTech.Common.Models
         public string Handle { get; set; }
         public bool IsHost { get; set; }
         public int PlayerSlot { get; set; }
+        public bool IsReady { get; set; }
         public string HeraldryDefJson { get; set; }
         public string MPUnlockJson { get; set; }
     }

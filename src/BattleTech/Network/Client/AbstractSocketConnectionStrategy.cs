@@ -1,5 +1,5 @@
 using BattleTech.Common.Models;
-using BattleTech.Network.Messaging;
+using BattleTech.Data;
 using BattleTech.Network.Models;
 using BattleTech.Network.Models.Messages;
 using BattleTech.Save;
@@ -124,7 +124,7 @@ namespace BattleTech.Network.Client
             {
                 switch (messageType)
                 {
-                    case SocketMessageType.NONE:
+                    case SocketMessageType.All:
                         var tempArray = new SocketMessage[_messagesQueue.Count];
 
                         for (var i = 0; i < tempArray.Length; i++)

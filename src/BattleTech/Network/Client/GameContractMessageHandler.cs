@@ -60,7 +60,7 @@ namespace BattleTech.Network.Client
         {
             GameContractNetworkMessage contractMessage = (GameContractNetworkMessage) message;
             // create the contract and launch
-            if (contractMessage.ContractType == ContractMessageType.StartContract)
+            if (contractMessage.ContractType == ContractMessageType.StartGame)
             {
                 UIManager.Instance.SetReferenceResolution(BTCanvasScale.MIN);
                 // Settings are stored on the session before the curtain and launch, so the

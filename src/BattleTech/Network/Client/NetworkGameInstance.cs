@@ -1,9 +1,6 @@
 using System;
 using BattleTech.Common.Models;
 using BattleTech.Data;
-using BattleTech.Network.Client.PlayByPost;
-using BattleTech.Network.Client.PlayByPost.ConnectionStrategies;
-using BattleTech.Network.Client.PlayByPost.Events;
 using BattleTech.Network.Messaging;
 using BattleTech.Network.Models;
 using BattleTech.Network.Models.Messages;

@@ -1,5 +1,4 @@
 using BattleTech.Common.Models;
-using BattleTech.Network.Messaging;
 using BattleTech.Network.Models.Messages;
 using BattleTech.Network.Models;
 using ZENVORIA.Logging;
@@ -145,8 +144,8 @@ namespace BattleTech.Network.Client
             GameCommandNetworkMessage message = CreateMessage<GameCommandNetworkMessage>();
             _networkGameInstance.ActiveSession.Player.IsReady = isReady;
             message.CommandRequest = isReady
-                ? NetworkCommand.Ready
-                : NetworkCommand.NotReady;
+                ? NetworkCommand.LobbyReady
+                : NetworkCommand.LobbyNotReady;
 
             SendMessage(message);
         }

@@ -6,7 +6,6 @@ using BattleTech.Common.Models;
 using BattleTech.Data;
 using BattleTech.Framework;
 using BattleTech.Network.Models;
-using BattleTech.Network.Models.Externals;
 using BattleTech.Network.Models.Messages;
 using BattleTech.Network.Server.Sessions;
 using BattleTech.Network.Services;
@@ -112,7 +111,7 @@ namespace BattleTech.Network.Server
         private void OnNetworkSessionChanged(MessageCenterMessage message)
         {
             var changedMessage = (NetworkSessionChanged) message;
-            if (changedMessage.ChangeType == CRUDOperationType.Created || changedMessage.ChangeType == CRUDOperationType.Removed)
+            if (changedMessage.ChangeType == CRUDOperationType.Added || changedMessage.ChangeType == CRUDOperationType.Removed)
             {
                 BattleTechAPI.Matchmaking.UpdateLobby(GetGameInfo());
             }

@@ -3,7 +3,6 @@ using BattleTech.Network.Models;
 using BattleTech.Network.Models.Messages;
 using BattleTech.Network.Server.Sessions;
 using BattleTech.Network.Services;
-using BattleTech.Network.Services.Info;
 
 namespace BattleTech.Network.Server
 {

@@ -4,7 +4,6 @@ using BattleTech.Network.Models;
 using BattleTech.Network.Models.Messages;
 using BattleTech.Network.Server.Sessions;
 using BattleTech.Network.Services;
-using BattleTech.Network.Services.Info;
 using ZENVORIA.Logging;
 
 namespace BattleTech.Network.Server

@@ -61,7 +61,7 @@ namespace BattleTech.Network.Server
 
                 case NetworkCommand.LobbyReady:
                 case NetworkCommand.LobbyNotReady:
-                    var status = m.CommandRequest == NetworkCommand.LobbyReady ? NetworkSessionStatus.Ready : NetworkSessionStatus.NotReady;
+                    var status = m.CommandRequest == NetworkCommand.LobbyReady ? NetworkSessionStatus.LobbyReady : NetworkSessionStatus.LobbyNotReady;
                     session.ClientGameStatus = status;
                     var response = session.CreateMessage<GameCommandNetworkMessage>();
                     response.CommandRequest = m.CommandRequest;

@@ -3,7 +3,7 @@ using System.Linq;
 using BattleTech.Network.Models.Messages;
 using BattleTech.Network.Models.Messages.Responses;
 using BattleTech.Network.Server.Sessions;
-using BattleTech.Network.Services.BattleTechAPI;
+using static BattleTech.Network.Services.BattleTechAPI;
 using ZENVORIA.Logging;
 
 namespace BattleTech.Network.Server

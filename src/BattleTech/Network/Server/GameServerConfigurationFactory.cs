@@ -1,7 +1,6 @@
 using BattleTech.Common.Events;
 using BattleTech.Common.Events.Types;
 using BattleTech.Common.Models;
-using BattleTech.Cryptography;
 using BattleTech.Data;
 using BattleTech.Save;
 using System.Collections.Generic;

@@ -1,6 +1,5 @@
 using System;
 using System.Linq;
-using BattleTech.Common.Tools;
 using BattleTech.Network.Models;
 using BattleTech.Network.Models.Messages;
 using BattleTech.Network.Server.Sessions;
@@ -59,7 +58,7 @@ namespace BattleTech.Network.Server
                     
                     playerSession.SendMessage(joinResponse); // notify the player who is joining what is already in the game
 
-                    var from = session.ClientGameStatus == NetworkSessionStatus.Ready ? NetworkCommand.LobbyReady : NetworkCommand.LobbyNotReady;
+                    var from = session.ClientGameStatus == NetworkSessionStatus.LobbyReady ? NetworkCommand.LobbyReady : NetworkCommand.LobbyNotReady;
                     var updateMessage = session.CreateMessage<GameCommandNetworkMessage>();
                     updateMessage.CommandRequest = from;
                     playerSession.SendMessage(updateMessage);

@@ -1,7 +1,6 @@
 using System.Linq;
 using System;
 using BattleTech.Network.Models;
-using BattleTech.Network.Server.Messaging;
 using BattleTech.Network.Server.Sessions;
 using JetBrains.Annotations;
 

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using BattleTech.Network.Models.Messages;
 using BattleTech.Network.Server.Sessions;
-using BattleTech.StatsCollection;
 using ZENVORIA.Logging;
 using UnityEngine;
 

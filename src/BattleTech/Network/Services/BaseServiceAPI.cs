@@ -60,17 +60,17 @@ namespace BattleTech.Network.Services
         protected abstract void ConfigurePipeline(IPipeline pipeline);
 
         protected virtual HTTPOperationHandle Request<TRequest, TResponse>(
-            TRequest request, bool isOrdered = true,
-            string pathOverride = null, ChannelEnum channel = ChannelEnum.Channel0,
+            TRequest request, bool reliable = true,
+            string pathOverride = null, ChannelEnum? pipelineChannel = null,
             Dictionary<String, String> metadata = null)
             where TRequest : class, new()
             where TResponse : class, new()
         {
             return _pipeline.Send<TRequest, TResponse>(request, new HTTPRequestOptions
             {
-                IsOrdered = isOrdered,
+                IsOrdered = reliable,
                 PathOverride = string.IsNullOrEmpty(pathOverride) ? GetRoute(request) : pathOverride,
-                Channel = channel,
+                Channel = pipelineChannel ?? ChannelEnum.Channel0,
                 Metadata = metadata
             });
         }

@@ -1,4 +1,3 @@
-using BattleTech.Network.APIv4.DTO;
 
 using Newtonsoft.Json;
 

@@ -6,9 +6,7 @@ using BattleTech.Analytics.Combat;
 using BattleTech.Analytics.Sim;
 using BattleTech.Common.Events;
 using BattleTech.Common.Models;
-using BattleTech.Common.Services;
 using BattleTech.Save;
-using Factories;
 using ZENVORIA;
 using ZENVORIA.Logging;
 using ZENVORIA.Scripting.Attributes;
@@ -399,8 +397,10 @@ namespace BattleTech.Network.Services
         /// Stamps an event with client, device, user and session details and appends it to the
         /// queue. With post false, the event waits until something else calls RequestNext.
         /// </summary>
-        public void ReportEvent(AnalyticsEventInfo info, bool post=true)
+        public void ReportEvent(AnalyticsEventInfo info, bool post=true, bool skipConsent=false)
         {
+            if (!skipConsent && ActiveOrDefaultSettings.CloudSettings.optOut)
+                return;
             // An event is dropped only when it has no name, no values and no start or end type.
             // Session start and end events carry no name, so the type checks keep them.
             if(string.IsNullOrEmpty(info.EventName) &&

@@ -54,8 +54,8 @@ namespace BattleTech.Network.Services
             {
                 Servers = new List<ServicesServerInfo>()
             };
-            // The mode is fixed to Release. QA is used only if no entry matches.
-            string netMode = "Release";
+            // The debug setting netMode picks the entry (Release when unset). QA is used only if no entry matches.
+            string netMode = DebugBridge.NetMode ?? "Release";
             ServicesServerInfo servicesServerInfo = _servicesInfo.Where(kvp => kvp.Key.Equals(netMode, StringComparison.CurrentCultureIgnoreCase)).Select((kvp) => kvp.Value).FirstOrDefault();
             result.Servers.Add(servicesServerInfo ?? _servicesInfo["QA"]);
             // Publishes a one-entry list directly; no request goes to the service.

@@ -122,7 +122,7 @@ namespace BattleTech.Network.Services
 					.ToList();
 
 				// local (non-tos compliant) profiles don't connect to the matchmaking server
-				if (profileManager.ActiveSession.ProfileType == Profiles.ProfileType.Local)
+				if (profileManager.ActiveSession.ProfileType == Save.Profiles.ProfileType.Local)
 				{
 					// Local profiles return before the fake-game branch, so no games response of
 					// any kind is published for them.
@@ -218,7 +218,7 @@ namespace BattleTech.Network.Services
 		{
 			// LAN sessions are answered locally with one fixed channel, and no request reaches the
 			// server.
-			if (ProfileManager.Instance.IsLoggedIn() && ProfileManager.Instance.ActiveSession.ProfileType == Profiles.ProfileType.Local)
+			if (ProfileManager.Instance.IsLoggedIn() && ProfileManager.Instance.ActiveSession.ProfileType == Save.Profiles.ProfileType.Local)
 			{
 				// hardcode reporting the local region for LAN play
 				CallbackDispatcher.Publish(new GetLobbyChannelsResponse()

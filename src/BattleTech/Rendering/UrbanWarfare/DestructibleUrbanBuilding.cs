@@ -1,7 +1,6 @@
 using System.Collections;
 using System.Collections.Generic;
 using System.Globalization;
-using Audio;
 using BattleTech.Data;
 using ZENVORIA;
 using UnityEngine;
@@ -1488,7 +1487,7 @@ namespace BattleTech.Rendering.UrbanWarfare
 
             for (int i = 0; i < obstruction.occupiedCells.Count; i++)
             {
-                HexCell cell = obstruction.occupiedCells[i];
+                MapEncounterLayerDataCell cell = obstruction.occupiedCells[i];
 
                 Vector3 point = new Vector3(parentBuilding.CurrentPosition.x + UnityEngine.Random.Range(-destructibleGroup.footprint.x, destructibleGroup.footprint.x), parentBuilding.CurrentPosition.y, parentBuilding.CurrentPosition.z + UnityEngine.Random.Range(-destructibleGroup.footprint.z, destructibleGroup.footprint.z));
                 Vector3 closestGridPoint = Combat.HexGrid.GetClosestPointOnGrid(point);

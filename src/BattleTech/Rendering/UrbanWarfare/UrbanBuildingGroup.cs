@@ -456,7 +456,7 @@ namespace BattleTech.Rendering.UrbanWarfare {
 			for (int i = 0; i < props.Count; i++) {
 				// Skips missing, disabled and already destroyed props. Any status ordered at or
 				// after Destroyed counts as destroyed.
-				if (props[i] == null || props[i].Equals(null) || props[i].destructionStatus >= DestructibleUrbanFlimsy.DestructionStatus.Destroyed || !(props[i].enabled)) {
+				if (props[i] == null || props[i].Equals(null) || props[i].destructionStatus >= DestructionStatus.Playing || !(props[i].enabled)) {
 					continue;
 				} else {
 					if (Vector3.SqrMagnitude(props[i].thisTransform.position - impactPosition) < sqrRadius) {
@@ -476,7 +476,7 @@ namespace BattleTech.Rendering.UrbanWarfare {
 			}
 
 			for (int i = 0; i < props.Count; i++) {
-				if (props[i] == null || props[i].Equals(null) || props[i].destructionStatus >= DestructibleUrbanFlimsy.DestructionStatus.Destroyed || !(props[i].enabled)) {
+				if (props[i] == null || props[i].Equals(null) || props[i].destructionStatus >= DestructionStatus.Playing || !(props[i].enabled)) {
 					continue;
 				} else {
 					Vector3 impactDirection = (props[i].thisTransform.position - basePosition).normalized;
@@ -661,7 +661,7 @@ namespace BattleTech.Rendering.UrbanWarfare {
 				return ReturnSingleFailure(MISSING_CULLING_GROUP, out missingAssets);
 			}
 
-			if (group.Building.BuildingSize == UrbanBuildingSize.Unset) {
+			if (group.Building.BuildingSize == BuildingSize.INVALID_UNSET) {
 				return ReturnSingleFailure(UNSET_BUILDING_SIZE, out missingAssets);
 			}
 

@@ -81,9 +81,9 @@ namespace BattleTech.Rendering.UrbanWarfare
                 int cachedCarsLen = cachedCars.Length;
                 for (int carIndex = 0; carIndex < cachedCarsLen; ++carIndex)
                 {
-                    // Only cars whose destructionStatus is still NOT_SET are toggled. Others keep
+                    // Only cars whose destructionStatus is still NotStarted are toggled. Others keep
                     // their current active state.
-                    if (cachedCars[carIndex].destructionStatus == DestructibleUrbanFlimsy.DestructionState.NOT_SET)
+                    if (cachedCars[carIndex].destructionStatus == DestructionStatus.NotStarted)
                     {
                         cachedCars[carIndex].gameObject.SetActive(enabled);
                     }

@@ -1,4 +1,3 @@
-using BattleTech.CloudSaves;
 using ZENVORIA;
 using ZENVORIA.Logging;
 using ZENVORIA.Threading;

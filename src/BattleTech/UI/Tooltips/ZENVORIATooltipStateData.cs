@@ -113,7 +113,7 @@ namespace BattleTech.UI.Tooltips
             else if (mode == Mode.StringValue)
             {
                 var context = TooltipUtilities.GetGameContext();
-                toReturn = Interpolator.Interpolate(stringValue, context, useDefaultColor: true);
+                toReturn = Interpolator.Interpolate(stringValue, context);
             }
             else if (mode == Mode.Object)
             {

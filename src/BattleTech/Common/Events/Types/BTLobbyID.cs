@@ -12,6 +12,14 @@ namespace BattleTech.Common.Events.Types
         public string ServerToken { get; set; }
         public string OwnerId { get; set; }
 
+        /// <summary>
+        /// True for a placeholder made by CreateLocal that the services have not yet given an id.
+        /// </summary>
+        public bool IsLocal
+        {
+            get { return string.IsNullOrEmpty(Id); }
+        }
+
         public static BTLobbyID CreateLocal(string serverToken, string ownerId)
         {
             return new BTLobbyID { ServerToken = serverToken, OwnerId = ownerId };

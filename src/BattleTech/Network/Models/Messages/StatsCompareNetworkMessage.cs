@@ -15,7 +15,7 @@ namespace BattleTech.Network.Models.Messages
         /// reused.
         /// </summary>
         [SerializableEnum("StatsCompareNetworkMessage.PayloadType")]
-        public enum PayloadType { STATS_COMPARE = 0, TRIGGER_COMPARE = 1, DATA_OK = 2 }
+        public enum PayloadType { STATS_COMPARE = 0, TRIGGER_COMPARE = 1, DATA_OK = 2, DATA_BAD = 3, STATS_REQUEST = 4 }
 
         /// <summary>
         /// Payload selects the meaning of the message; with DATA_OK the compare fields may be

@@ -15,5 +15,6 @@ namespace BattleTech.Network.Services.Pipeline {
         Channel9 = 10,
         PlayByPostRead = 11,
         PlayByPostSend = 12,
+        BattleTechChannel = 13,
     }
 }

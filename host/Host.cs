@@ -1,0 +1,133 @@
+// The program's start. It does the engine's part and no more: it lays out what the first scene ("Main") holds, as
+// the game's code requires, and runs the engine stand-in's frame loop until the game quits by its own code.
+using System;
+using System.Diagnostics;
+using System.Net;
+using System.Reflection;
+using System.Threading;
+using BattleTech.Data;
+using UnityEngine;
+using UnityEngine.EventSystems;
+
+namespace Host
+{
+    public static class Program
+    {
+        /// <summary>
+        /// mono Host.exe [-maxFrames N]. The frame limit (default 3600, a minute at the engine's pace) is only a safety
+        /// net. Exit code 0 when the game quit by its own code, 2 when the limit stopped it.
+        /// </summary>
+        public static int Main(string[] args)
+        {
+            int maxFrames = 3600, at = Array.IndexOf(args, "-maxFrames");
+            if (at >= 0 && at + 1 < args.Length) maxFrames = int.Parse(args[at + 1]);
+
+            MainScene.Load();
+            int frames = MainScene.Run(maxFrames, realTime: true);
+            MainScene.Log(EngineLoop.QuitRequested
+                ? string.Format("the game quit after {0} frames", frames)
+                : string.Format("stopped at the frame limit ({0} frames): the game did not quit", maxFrames));
+            if (EngineLoop.ExceptionCount > 0) MainScene.Log(EngineLoop.ExceptionCount + " script exception(s), the last: " + EngineLoop.LastException.Message);
+            return EngineLoop.QuitRequested ? 0 : 2;
+        }
+    }
+
+    /// <summary>
+    /// The first scene. Its objects are laid out inactive and wired first, as the engine deserializes a scene, and then
+    /// activated in order, which runs their Awake:
+    /// the data caches (the GameInstance constructor finds them), DebugBridge, WwiseManager, Main, and UnityGameInstance
+    /// with SteamManager, OnGameShutdown and the ActivateAfterInit that Main enables once start-up is done. That gate
+    /// brings up the UIManager object (UIManager reads the game that UnityGameInstance made in its Awake).
+    /// Scenes that the game loads later go through the stand-in's SceneManager.
+    /// </summary>
+    public static class MainScene
+    {
+        public static void Log(string message) => Console.WriteLine("[Host] " + message);
+
+        public static void Load()
+        {
+            // Requests made through .NET's web client go to a proxy on this machine, where nothing listens, so they fail
+            // at once: UnityGameInstance's connectivity check names a fixed host and reads no setting.
+            WebRequest.DefaultWebProxy = new WebProxy("http://127.0.0.1:9", true);
+
+            var caches = Root("DataCaches");
+            Add(caches, "BattleTech.Assetbundles.AssetBundleManager");
+            Add(caches, "BattleTech.Data.TextureManager");
+            caches.AddComponent<SpriteCache>();
+            caches.AddComponent<SVGCache>();
+            Add(caches, "BattleTech.Data.ComputeShaderCache");
+            caches.AddComponent<PrefabCache>();
+            Add(caches, "BattleTech.Portraits.PortraitManager");
+
+            var debugBridge = Root("DebugBridge");
+            Add(debugBridge, "BattleTech.DebugBridge");
+            var wwise = Root("WwiseManager");
+            Add(wwise, "WwiseManager");
+
+            var ui = Root("UIManager");
+            Add(ui, "BattleTech.UI.UIManager");
+            Add(ui, "BattleTech.UI.UIColorRefs");
+            Add(ui, "BattleTech.UI.UILookAndColorConstants");
+            Add(ui, "BattleTech.UI.UIManagerFader_Controller");
+            var eventSystem = new GameObject("EventSystem");
+            eventSystem.transform.SetParent(ui.transform, false);
+            eventSystem.AddComponent<EventSystem>();
+
+            var game = Root("UnityGameInstance");
+            var steam = Add(game, "BattleTech.SteamManager");
+            Add(game, "BattleTech.OnGameShutdown");
+            Set(Add(game, "BattleTech.UnityGameInstance"), "steamManager", steam);
+            var gate = game.AddComponent<ActivateAfterInit>();
+            gate.enabled = false;
+            Set(gate, "activateAfter", ActivateAfterInit.ActivateAfter.Start);
+            Set(gate, "activationSet", new[] { ui });
+
+            var main = Root("Main");
+            Set(Add(main, "BattleTech.Main"), "activate", gate);
+
+            foreach (var root in new[] { caches, debugBridge, wwise, main, game }) root.SetActive(true);
+        }
+
+        /// <summary>Runs frames until the game quits or maxFrames have run; realTime paces them at the engine's frame time.</summary>
+        public static int Run(int maxFrames, bool realTime)
+        {
+            var clock = Stopwatch.StartNew();
+            int frames = 0;
+            while (!EngineLoop.QuitRequested && frames < maxFrames)
+            {
+                EngineLoop.RunFrame();
+                frames++;
+                int ahead = (int)(frames * EngineLoop.FrameTime * 1000 - clock.ElapsedMilliseconds);
+                if (realTime && ahead > 0) Thread.Sleep(ahead);
+            }
+            return frames;
+        }
+
+        static GameObject Root(string name)
+        {
+            var go = new GameObject(name);
+            go.SetActive(false);
+            return go;
+        }
+
+        // The game's start-up classes that are not in the build yet are added by type name, and left out with a note
+        // while absent, so that the host builds with whatever src holds; each comes in by itself once it compiles.
+        static Component Add(GameObject go, string typeName)
+        {
+            var type = Type.GetType(typeName + ", Assembly-CSharp");
+            if (type != null) return go.AddComponent(type);
+            Log(typeName + " is not in the build yet: left out of the scene");
+            return null;
+        }
+
+        // A serialized field, set as the scene would.
+        static void Set(object target, string field, object value)
+        {
+            for (var t = target?.GetType(); t != null; t = t.BaseType)
+            {
+                var f = t.GetField(field, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly);
+                if (f != null) { f.SetValue(target, value); return; }
+            }
+        }
+    }
+}

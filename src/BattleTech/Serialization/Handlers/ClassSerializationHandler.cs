@@ -1,0 +1,123 @@
+using System;
+using System.Collections.Generic;
+using System.Runtime.CompilerServices;
+using BattleTech.DataObjects;
+using BattleTech.Serialization.Factories;
+using BattleTech.Serialization.Models;
+using ZENVORIA.Logging;
+
+namespace BattleTech.Serialization.Handlers
+{
+    /// <summary>
+    /// Writes class members as NestedClass (class id, data, reference id) and reads them back. A
+    /// class packed by a serialization factory is unpacked to the member's type.
+    /// </summary>
+    public class ClassSerializationHandler : IContractFieldSerializationHandler
+    {
+        private static readonly ILog logger = Logger.GetLogger("Serialization");
+
+        /// <summary>The highest reference id met so far, per running serialization.</summary>
+        private static readonly ConditionalWeakTable<ProtobufSerialization, StrongBox<uint>> highestReferenceIds = new ConditionalWeakTable<ProtobufSerialization, StrongBox<uint>>();
+
+        public bool CanHandle(DataContractFieldPair contractField, object value)
+        {
+            return contractField.ContractMemberType == typeof(NestedClass);
+        }
+
+        public bool Serialize(ProtobufSerialization serializer, DataContractFieldPair contractField, object dataObject, object fieldValue, List<object> processedReferences)
+        {
+            contractField.ContractSetter(ref dataObject, ToNestedClass(serializer, fieldValue, processedReferences));
+            return true;
+        }
+
+        public DeserializedClassResult Deserialize(ProtobufSerialization serializer, DataContractFieldPair contractField, object instance, object fieldValue, Dictionary<uint, object> deserializedReferences)
+        {
+            var setter = contractField.InstanceSetter;
+            return FromNestedClass(serializer, (NestedClass)fieldValue, contractField.InstanceMemberType, contractField.InstanceGetter(instance), false, deserializedReferences,
+                value => setter(ref instance, value),
+                (referenceId, classType) => ReferenceRequiredRequest.CreatePropertyRequest(instance, setter, referenceId, classType));
+        }
+
+        /// <summary>
+        /// A null value is written as an empty NestedClass (reference id 0).
+        /// </summary>
+        internal static NestedClass ToNestedClass(ProtobufSerialization serializer, object value, List<object> processedReferences)
+        {
+            return value == null ? new NestedClass() : serializer.SerializeNestedClass(value, processedReferences);
+        }
+
+        /// <summary>
+        /// Reference ids are given out in the order objects are first written, and objects are read
+        /// in that same order. So an id above the highest one met so far is a new object (even when
+        /// its data is empty because every field holds its default), and any other id refers to an
+        /// object restored elsewhere: that one is linked through a request once the graph is read.
+        /// An existing object of the stored class is filled in place when reuseExisting is set, or
+        /// when it is an engine object, which cannot be constructed here.
+        /// </summary>
+        internal static DeserializedClassResult FromNestedClass(ProtobufSerialization serializer, NestedClass nested, Type targetType, object existing, bool reuseExisting, Dictionary<uint, object> deserializedReferences, Action<object> assign, Func<uint, uint, ReferenceRequiredRequest> requestReference)
+        {
+            if (nested == null || nested.ReferenceId == 0)
+            {
+                assign(null);
+                return DeserializedClassResult.CreateSuccess();
+            }
+
+            var highest = highestReferenceIds.GetOrCreateValue(serializer);
+            if (nested.ReferenceId <= highest.Value)
+            {
+                object known;
+                if (deserializedReferences.TryGetValue(nested.ReferenceId, out known))
+                {
+                    assign(known);
+                    return DeserializedClassResult.CreateSuccess();
+                }
+                return DeserializedClassResult.CreateSuccess(new List<ReferenceRequiredRequest> { requestReference(nested.ReferenceId, nested.ClassType) });
+            }
+            highest.Value = nested.ReferenceId;
+
+            var contract = serializer.ContractManager.GetContract(nested.ClassType);
+            if (contract == null)
+            {
+                logger.LogError($"No class contract exists for class id {nested.ClassType}; member of type {targetType} left unset.");
+                return DeserializedClassResult.CreateSuccess();
+            }
+            var contractType = contract.FunctionalityObjectType;
+            bool packed = typeof(ISerializationFactory).IsAssignableFrom(contractType);
+            object target = null;
+            if (!packed && existing != null && existing.GetType() == contractType && (reuseExisting || existing is UnityEngine.Object))
+            {
+                target = existing;
+            }
+            else
+            {
+                target = contract.FunctionalityObjectFactory();
+            }
+            if (target == null)
+            {
+                logger.LogError($"Cannot create an instance of {contractType} for a member of type {targetType}.");
+                return DeserializedClassResult.CreateSuccess();
+            }
+
+            var result = serializer.DeserializeClass(nested.ClassData.ToByteArray(), target);
+            foreach (var reference in result.DeserializedReferences)
+            {
+                deserializedReferences[reference.Key] = reference.Value;
+            }
+
+            object value = target;
+            if (packed)
+            {
+                var factory = (ISerializationFactory)target;
+                var unpackType = Nullable.GetUnderlyingType(targetType) ?? targetType;
+                if (Array.IndexOf(factory.HandlesTypes(), unpackType) < 0)
+                {
+                    unpackType = factory.HandlesTypes()[0];
+                }
+                value = factory.Unpack(unpackType);
+            }
+            deserializedReferences[nested.ReferenceId] = value;
+            assign(value);
+            return DeserializedClassResult.CreateSuccess(result.ReferenceRequests);
+        }
+    }
+}

@@ -1,0 +1,606 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using BattleTech.Save;
+using BattleTech.Save.SaveGameStructure;
+using BattleTech.Save.Test;
+using BattleTech.UI;
+using UnityEngine;
+using ZENVORIA;
+using ZENVORIA.Collections;
+
+namespace BattleTech
+{
+    /// <summary>
+    /// Events and their results, requirements, temporary results, milestones, and saving and
+    /// loading through SimGameSave.
+    /// </summary>
+    public partial class SimGameState
+    {
+        public SimGameEventTracker CompanyEventTracker { get; private set; }
+        public SimGameEventTracker MechWarriorEventTracker { get; private set; }
+        public SimGameEventTracker DeadEventTracker { get; private set; }
+        public SimGameEventTracker MoraleEventTracker { get; private set; }
+        public List<TemporarySimGameResult> TemporaryResultTracker { get; private set; }
+        public List<string> ConsumedMilestones { get; private set; }
+
+        private void InitCollections()
+        {
+            PilotRoster = new List<Pilot>();
+            Graveyard = new List<Pilot>();
+            UsedRoninIDs = new List<string>();
+            ActiveMechs = new Dictionary<int, MechDef>();
+            ReadyingMechs = new Dictionary<int, MechDef>();
+            MechLabQueue = new List<WorkOrderEntry>();
+            MedBayQueue = new WorkOrderEntry_MedBayGeneric("MedBay", "Med Bay", 0);
+            WorkOrderComponents = new List<MechComponentRef>();
+            ShipUpgrades = new List<ShipModuleUpgrade>();
+            PurchasedArgoUpgrades = new List<string>();
+            IgnoredContractEmployers = new List<string>();
+            IgnoredContractTargets = new List<string>();
+            AlliedFactions = new List<string>();
+            VisitedStarSystems = new List<string>();
+            AlreadyClickedConversationResponses = new List<string>();
+            GlobalContracts = new List<Contract>();
+            ContractDiscardPile = new List<string>();
+            MapDiscardPile = new List<string>();
+            FlashpointPool = new List<Flashpoint>();
+            CompletedFlashpoints = new List<string>();
+            TemporaryResultTracker = new List<TemporarySimGameResult>();
+            ConsumedMilestones = new List<string>();
+            StarSystems = new List<StarSystem>();
+            StarSystemDictionary = new Dictionary<string, StarSystem>();
+        }
+
+        private void InitEventTrackers()
+        {
+            StoryConstantsDef story = Constants.Story;
+            CompanyEventTracker = new SimGameEventTracker();
+            CompanyEventTracker.Init(new[] { EventScope.Company, EventScope.StarSystem, EventScope.Commander }, story.CompanyEventStartingChance, story.CompanyEventIncreaseRate, SimGameEventDef.SimEventType.NORMAL, this);
+            MechWarriorEventTracker = new SimGameEventTracker();
+            MechWarriorEventTracker.Init(new[] { EventScope.MechWarrior, EventScope.Mech }, story.PersonalEventStartingChance, story.PersonalEventIncreaseRate, SimGameEventDef.SimEventType.NORMAL, this);
+            DeadEventTracker = new SimGameEventTracker();
+            DeadEventTracker.Init(new[] { EventScope.DeadMechWarrior }, story.DeadEventStartingChance, story.DeadEventIncreaseRate, SimGameEventDef.SimEventType.FUNERAL, this);
+            MoraleEventTracker = new SimGameEventTracker();
+            MoraleEventTracker.Init(new[] { EventScope.Company }, story.MoraleEventStartingChance, story.MoraleEventIncreaseRate, SimGameEventDef.SimEventType.MORALE, this);
+        }
+
+        /// <summary>
+        /// Rolls for an event; the first tracker that fires stops the clock and shows its event.
+        /// </summary>
+        public void AttemptEvents(bool forceEvent, bool incrementOnFailure)
+        {
+            foreach (SimGameEventTracker tracker in new[] { DeadEventTracker, MoraleEventTracker, MechWarriorEventTracker, CompanyEventTracker })
+            {
+                if (tracker != null && (forceEvent ? tracker.ForceDebugEvent() : tracker.AttemptEvent(incrementOnFailure)))
+                {
+                    return;
+                }
+            }
+        }
+
+        public void OnEventTriggered(SimGameEventDef def, EventScope scope, SimGameEventTracker tracker)
+        {
+            SetTimeMoving(false, false);
+            if (InterruptQueue != null)
+            {
+                InterruptQueue.QueueEventPopup(def, scope, tracker);
+            }
+        }
+
+        public SimGameEventResultSet OnEventOptionSelected(SimGameEventOption option, SimGameEventTracker tracker, out List<TagSet> preAlteredTags)
+        {
+            return tracker.OnOptionSelected(option, out preAlteredTags);
+        }
+
+        public void OnEventDismissed(SimGameInterruptManager.EventPopupEntry entry)
+        {
+            Context.ClearContext();
+        }
+
+        public bool DEBUG_AddSpecialEventAndPopulateAdditionalObjects(SimGameForcedEvent forcedEvent, Pilot pilot, SimGameReport.ReportEntry entry)
+        {
+            SimGameEventDef def;
+            if (!DataManager.SimGameEventDefs.TryGet(forcedEvent.EventID, out def))
+            {
+                return false;
+            }
+            SimGameEventTracker tracker = new SimGameEventTracker();
+            tracker.InitForcedEvent(forcedEvent.Scope, forcedEvent.MinDaysWait, forcedEvent.MaxDaysWait, forcedEvent.Probability, def, pilot, this);
+            return tracker.DEBUG_SetAdditionalObjectsForPredefinedEvent(entry);
+        }
+
+        /// <summary>
+        /// Picks a result set by weight.
+        /// </summary>
+        public SimGameEventResultSet GetResultSet(SimGameEventResultSet[] resultSets)
+        {
+            if (resultSets == null || resultSets.Length == 0)
+            {
+                return null;
+            }
+            List<float> weights = resultSets.Select(r => (float)r.Weight).ToList();
+            return resultSets[GetWeightedResult(weights, NetworkRandom.Float(0f, 1f))];
+        }
+
+        /// <summary>
+        /// Index of the weight whose share of the total covers roll (0..1).
+        /// </summary>
+        public static int GetWeightedResult(List<float> weights, float roll)
+        {
+            float total = weights.Sum();
+            if (total <= 0f)
+            {
+                return 0;
+            }
+            float acc = 0f;
+            for (int i = 0; i < weights.Count; i++)
+            {
+                acc += weights[i] / total;
+                if (roll <= acc)
+                {
+                    return i;
+                }
+            }
+            return weights.Count - 1;
+        }
+
+        public static int GetWeightedResult(List<int> weights, float roll)
+        {
+            return GetWeightedResult(weights.Select(w => (float)w).ToList(), roll);
+        }
+
+        // ---------------------------------------------------------------- requirements
+
+        public static bool MeetsRequirements(RequirementDef requirement, TagSet tags, StatCollection stats, SimGameReport.ReportEntry entry = null)
+        {
+            if (requirement == null)
+            {
+                return true;
+            }
+            return MeetsRequirements(requirement.RequirementTags, requirement.ExclusionTags, requirement.RequirementComparisons, tags, stats, entry);
+        }
+
+        /// <summary>
+        /// All required tags present, no excluded tag present, every stat comparison true.
+        /// </summary>
+        public static bool MeetsRequirements(TagSet required, TagSet excluded, List<ComparisonDef> comparisons, TagSet tags, StatCollection stats, SimGameReport.ReportEntry entry)
+        {
+            tags = tags ?? new TagSet();
+            if (required != null && !tags.ContainsAll(required))
+            {
+                if (entry != null) entry.Log("Missing required tags " + required);
+                return false;
+            }
+            if (excluded != null && tags.ContainsAny(excluded, false))
+            {
+                if (entry != null) entry.Log("Has excluded tags " + excluded);
+                return false;
+            }
+            foreach (ComparisonDef comparison in comparisons ?? new List<ComparisonDef>())
+            {
+                float value = 0f;
+                Statistic stat = stats != null ? stats.GetStatistic(comparison.obj) : null;
+                if (stat != null)
+                {
+                    Type type = stat.CurrentValue.type;
+                    value = type == typeof(float) ? stat.Value<float>() : (type == typeof(bool) ? (stat.Value<bool>() ? 1f : 0f) : stat.Value<int>());
+                }
+                if (!comparison.Compare(value))
+                {
+                    if (entry != null) entry.Log("Failed comparison " + comparison);
+                    return false;
+                }
+            }
+            return true;
+        }
+
+        /// <summary>
+        /// A requirement checked against the tags and stats of its scope.
+        /// </summary>
+        public bool MeetsRequirements(RequirementDef requirement, SimGameReport.ReportEntry entry = null)
+        {
+            return requirement == null || MeetsRequirements(requirement, GetTagsByScope(requirement.Scope), GetStatsByScope(requirement.Scope), entry);
+        }
+
+        public bool MeetsRequirements(SimGameRequirement requirement, SimGameReport.ReportEntry entry)
+        {
+            return requirement == null || MeetsRequirements(requirement.Def, entry);
+        }
+
+        public bool MeetsRequirements(RequirementDef[] requirements)
+        {
+            return requirements == null || requirements.All(r => MeetsRequirements(r, (SimGameReport.ReportEntry)null));
+        }
+
+        // ---------------------------------------------------------------- results
+
+        private static SimGameState ActiveSim
+        {
+            get { return UnityGameInstance.BattleTechGame != null ? UnityGameInstance.BattleTechGame.Simulation : null; }
+        }
+
+        public static void ApplySimGameStat(SimGameStat stat, StatCollection stats)
+        {
+            if (stats == null || string.IsNullOrEmpty(stat.name))
+            {
+                return;
+            }
+            Type type = stat.Type;
+            StatCollection.StatOperation op = stat.set ? StatCollection.StatOperation.Set : (type == typeof(float) ? StatCollection.StatOperation.Float_Add : StatCollection.StatOperation.Int_Add);
+            if (type == typeof(bool))
+            {
+                if (!stats.ContainsStatistic(stat.name)) stats.AddStatistic<bool>(stat.name, stat.ToBool());
+                else stats.ModifyStat<bool>("SimGameResult", -1, stat.name, StatCollection.StatOperation.Set, stat.ToBool());
+            }
+            else if (type == typeof(float))
+            {
+                if (!stats.ContainsStatistic(stat.name)) stats.AddStatistic<float>(stat.name, stat.ToSingle());
+                else stats.ModifyStat<float>("SimGameResult", -1, stat.name, op, stat.ToSingle());
+            }
+            else
+            {
+                if (!stats.ContainsStatistic(stat.name)) stats.AddStatistic<int>(stat.name, stat.ToInt());
+                else stats.ModifyStat<int>("SimGameResult", -1, stat.name, op, stat.ToInt());
+            }
+        }
+
+        /// <summary>
+        /// Applies results' tags and stats to one target (a pilot, a mech, a new commander).
+        /// </summary>
+        public static void ApplySimGameResult(SimGameEventResult result, StatCollection stats, TagSet tags)
+        {
+            if (tags != null)
+            {
+                if (result.AddedTags != null) tags.AddRange(result.AddedTags);
+                if (result.RemovedTags != null) tags.RemoveRange(result.RemovedTags);
+            }
+            foreach (SimGameStat stat in result.Stats ?? new SimGameStat[0])
+            {
+                ApplySimGameStat(stat, stats);
+            }
+        }
+
+        public static void ApplySimGameResult(IEnumerable<SimGameEventResult> results, StatCollection stats, TagSet tags)
+        {
+            foreach (SimGameEventResult result in results)
+            {
+                ApplySimGameResult(result, stats, tags);
+            }
+        }
+
+        /// <summary>
+        /// Applies an event result to the target its scope names (first matching object in the
+        /// list, or the company), then its actions. Temporary results are tracked for removal.
+        /// </summary>
+        public static void ApplySimGameEventResult(SimGameEventResult result, List<object> targets, SimGameEventTracker tracker = null)
+        {
+            SimGameState sim = ActiveSim;
+            if (sim == null || result == null)
+            {
+                return;
+            }
+            Pilot pilot = targets != null ? targets.OfType<Pilot>().FirstOrDefault() : null;
+            MechDef mech = targets != null ? targets.OfType<MechDef>().FirstOrDefault() : null;
+            switch (result.Scope)
+            {
+                case EventScope.MechWarrior:
+                case EventScope.DeadMechWarrior:
+                    if (pilot != null) ApplySimGameResult(result, pilot.StatCollection, pilot.pilotDef.PilotTags);
+                    if (pilot != null && result.TemporaryResult) sim.TemporaryResultTracker.Add(new TemporarySimGameResult(pilot, result));
+                    break;
+                case EventScope.Mech:
+                    if (mech != null) ApplySimGameResult(result, mech.Stats, mech.MechTags);
+                    if (mech != null && result.TemporaryResult) sim.TemporaryResultTracker.Add(new TemporarySimGameResult(mech, result));
+                    break;
+                default:
+                    ApplySimGameResult(result, sim.GetStatsByScope(result.Scope), sim.GetTagsByScope(result.Scope));
+                    break;
+            }
+            foreach (SimGameResultAction action in result.Actions ?? new SimGameResultAction[0])
+            {
+                sim.ApplyResultAction(action);
+            }
+        }
+
+        public static bool ApplySimGameEventResult(List<SimGameEventResult> results)
+        {
+            SimGameState sim = ActiveSim;
+            if (sim == null || results == null)
+            {
+                return false;
+            }
+            bool applied = false;
+            foreach (SimGameEventResult result in results)
+            {
+                if (MeetsRequirements(result.Requirements, sim.GetTagsByScope(result.Scope), sim.GetStatsByScope(result.Scope)))
+                {
+                    ApplySimGameEventResult(result, new List<object>(), null);
+                    applied = true;
+                }
+            }
+            return applied;
+        }
+
+        private void ApplyResultAction(SimGameResultAction action)
+        {
+            switch (action.Type)
+            {
+                case SimGameResultAction.ActionType.MechWarrior_HealAll:
+                    foreach (Pilot pilot in PilotRoster)
+                    {
+                        pilot.ClearInjuries("Event", -1, "HealAll");
+                    }
+                    break;
+                case SimGameResultAction.ActionType.MechWarrior_AddRoster:
+                    PilotDef pilotDef;
+                    if (DataManager.PilotDefs.TryGet(action.value, out pilotDef))
+                    {
+                        AddPilotToRoster(pilotDef, false, false);
+                    }
+                    break;
+                case SimGameResultAction.ActionType.Mech_AddRoster:
+                    MechDef mechDef;
+                    if (DataManager.MechDefs.TryGet(action.value, out mechDef))
+                    {
+                        AddMech(-1, new MechDef(mechDef, GenerateSimGameUID(), true), true, false, true, null);
+                    }
+                    break;
+                case SimGameResultAction.ActionType.Ship_AddUpgrade:
+                    ShipModuleUpgrade upgrade;
+                    if (DataManager.ShipUpgradeDefs.TryGet(action.value, out upgrade))
+                    {
+                        AddArgoUpgrade(upgrade);
+                    }
+                    break;
+                case SimGameResultAction.ActionType.Company_TravelTo:
+                    StarSystem system;
+                    if (StarSystemDictionary.TryGetValue(action.value, out system))
+                    {
+                        SetCurrentSystem(system, true, false);
+                    }
+                    break;
+                case SimGameResultAction.ActionType.System_SetDropship:
+                    SetSimShip((DropshipType)Enum.Parse(typeof(DropshipType), action.value, true));
+                    break;
+                case SimGameResultAction.ActionType.System_ResetContracts:
+                    GeneratePotentialContracts(true, null, null, false);
+                    break;
+                case SimGameResultAction.ActionType.System_AddDisplayedFaction:
+                    if (!displayedFactions.Contains(action.value)) displayedFactions.Add(action.value);
+                    break;
+                case SimGameResultAction.ActionType.System_RemoveDisplayedFaction:
+                    displayedFactions.Remove(action.value);
+                    break;
+                case SimGameResultAction.ActionType.System_UpdateMilestones:
+                    UpdateMilestones();
+                    break;
+                case SimGameResultAction.ActionType.System_SimGameCharacterVisible:
+                    SetCharacterVisibility((SimGameCharacterType)Enum.Parse(typeof(SimGameCharacterType), action.value, true), action.additionalValues == null || action.additionalValues.Length == 0 || action.additionalValues[0] != "false");
+                    break;
+                default:
+                    logger.Log("Result action not handled: " + action);
+                    break;
+            }
+        }
+
+        private void UpdateTemporaryResults()
+        {
+            foreach (TemporarySimGameResult temp in TemporaryResultTracker.ToList())
+            {
+                temp.DaysElapsed++;
+                if (temp.DaysElapsed < temp.ResultDuration)
+                {
+                    continue;
+                }
+                TagSet tags = temp.TargetPilot != null ? temp.TargetPilot.pilotDef.PilotTags : (temp.TargetMechDef != null ? temp.TargetMechDef.MechTags : GetTagsByScope(temp.Scope));
+                if (tags != null && temp.AddedTags != null)
+                {
+                    tags.RemoveRange(temp.AddedTags);
+                }
+                TemporaryResultTracker.Remove(temp);
+            }
+        }
+
+        public List<ResultDescriptionEntry> BuildSimGameResults(IEnumerable<SimGameEventResult> results, GameContext context, Pilot pilot = null, MechDef mech = null)
+        {
+            List<ResultDescriptionEntry> entries = new List<ResultDescriptionEntry>();
+            foreach (SimGameEventResult result in results ?? new SimGameEventResult[0])
+            {
+                entries.AddRange(BuildSimGameStatsResults(result.Stats, context, SimGameStatDescDef.DescriptionTense.Default, "•"));
+            }
+            return entries;
+        }
+
+        public List<ResultDescriptionEntry> BuildSimGameStatsResults(SimGameStat[] stats, GameContext context, SimGameStatDescDef.DescriptionTense tense, string prefix)
+        {
+            List<ResultDescriptionEntry> entries = new List<ResultDescriptionEntry>();
+            foreach (SimGameStat stat in stats ?? new SimGameStat[0])
+            {
+                entries.Add(new ResultDescriptionEntry(new Localize.Text("{0} {1} {2}", prefix, stat.name, stat.value), context));
+            }
+            return entries;
+        }
+
+        public void UpdateMilestones()
+        {
+        }
+
+        // ---------------------------------------------------------------- save and load
+
+        public bool CanSave(SaveReason reason, bool logDetails = false)
+        {
+            bool ok = !Saving && !TravelManager.InTransition && !InterruptQueueOpen;
+            if (!ok && logDetails)
+            {
+                logger.Log("[CanSave] sim is busy");
+            }
+            return ok;
+        }
+
+        public void BeginSave()
+        {
+            Saving = true;
+        }
+
+        public void SaveSerializationComplete()
+        {
+        }
+
+        public void SaveComplete()
+        {
+            Saving = false;
+        }
+
+        public void TriggerIronManSave()
+        {
+            if (IsIronmanCampaign && BattleTechGame != null)
+            {
+                BattleTechGame.Save(SaveReason.SIM_GAME_EVENT_RESOLVED);
+            }
+        }
+
+        /// <summary>
+        /// Writes the campaign into the save record.
+        /// </summary>
+        public void Dehydrate(SimGameSave save, SerializableReferenceContainer references)
+        {
+            save.Day = DaysPassed;
+            save.DaysRemainingInQuarter = DayRemainingInQuarter;
+            save.CompanyStats = CompanyStats;
+            save.CompanyTags = CompanyTags;
+            save.SimGameMode = SimGameMode;
+            save.CurDropship = CurDropship;
+            save.UIDCount = uidCount;
+            save.ProRatedRefund = ProRatedRefund;
+            save.UsedRoninIDs = new List<string>(UsedRoninIDs);
+            save.VisitedStarSystems = new List<string>(VisitedStarSystems);
+            save.AlliedFactions = new List<string>(AlliedFactions);
+            save.PurchasedShipUpgrades = new List<string>(PurchasedArgoUpgrades);
+            save.CompletedFlashpoints = new List<string>(CompletedFlashpoints);
+            save.ConsumedMilestones = new List<string>(ConsumedMilestones);
+            save.MapDiscardPile = new List<string>(MapDiscardPile);
+            save.ContractDiscardPile = new List<string>(ContractDiscardPile);
+            save.PilotGenCallsignDiscardPile = new List<string>(pilotGenCallsignDiscardPile);
+            save.PilotGenVoiceDiscardPile = new List<string>(pilotGenVoiceDiscardPile);
+            save.PilotGenPortraitDiscardPile = new List<string>(pilotGenPortraitDiscardPile);
+            save.DisplayedFactions = new List<string>(displayedFactions);
+            save.TempResultTracker = new List<TemporarySimGameResult>(TemporaryResultTracker);
+            save.GlobalContracts = new List<Contract>(GlobalContracts);
+            save.TravelStatus = (int)TravelState;
+            save.TravelIndex = travelIndex;
+            save.ActiveTravelPath = travelPath != null ? travelPath.Select(n => n.System.ID).ToList() : null;
+            save.PilotRoster.SetList("PilotRoster", new WeightedList<Pilot>(WeightedListType.PureRandom, new List<Pilot>(PilotRoster)));
+            save.Graveyard.SetList("Graveyard", new WeightedList<Pilot>(WeightedListType.PureRandom, new List<Pilot>(Graveyard)));
+            save.DifficultySettings = DifficultySettings != null ? DifficultySettings.Dehydrate() : null;
+            save.ConstantOverrides = ConstantOverrides != null ? ConstantOverrides.Dehydrate() : null;
+            save.SimGameContext = Context;
+            save.ActiveContractName = SelectedContract != null ? SelectedContract.Name : string.Empty;
+            if (CompanyEventTracker != null) CompanyEventTracker.Dehydrate(save);
+        }
+
+        /// <summary>
+        /// Rebuilds the campaign from a save and publishes SimGameHeadless when done.
+        /// </summary>
+        public void InitFromSave(GameInstance game, GameInstanceSave gameSave)
+        {
+            SimGameSave save = gameSave.SimGameSave;
+            BattleTechGame = game;
+            SimGameMode = save.SimGameMode;
+            InstanceGUID = save.InstanceGUID;
+            IsIronmanCampaign = save.IsIronmanCampaign;
+            Constants = SimGameConstants.GetInstance(game);
+            ConstantOverrides = new SimGameConstantOverride();
+            ConstantOverrides.Initialize(this);
+            if (save.ConstantOverrides != null) ConstantOverrides.Rehydrate(save.ConstantOverrides);
+            DifficultySettings = new SimGameDifficulty();
+            DifficultySettings.SetSimState(this);
+            if (save.DifficultySettings != null) DifficultySettings.Rehydrate(save.DifficultySettings);
+            CreateManagers();
+            InitCompany();
+            if (save.CompanyStats != null) CompanyStats = save.CompanyStats;
+            if (save.CompanyTags != null) CompanyTags = save.CompanyTags;
+            InitStarSystems();
+            DaysPassed = save.Day;
+            DayRemainingInQuarter = save.DaysRemainingInQuarter;
+            uidCount = save.UIDCount;
+            CurDropship = save.CurDropship;
+            ProRatedRefund = save.ProRatedRefund;
+            CopyInto(UsedRoninIDs, save.UsedRoninIDs);
+            CopyInto(VisitedStarSystems, save.VisitedStarSystems);
+            CopyInto(AlliedFactions, save.AlliedFactions);
+            CopyInto(PurchasedArgoUpgrades, save.PurchasedShipUpgrades);
+            CopyInto(CompletedFlashpoints, save.CompletedFlashpoints);
+            CopyInto(ConsumedMilestones, save.ConsumedMilestones);
+            CopyInto(MapDiscardPile, save.MapDiscardPile);
+            CopyInto(ContractDiscardPile, save.ContractDiscardPile);
+            CopyInto(pilotGenCallsignDiscardPile, save.PilotGenCallsignDiscardPile);
+            CopyInto(pilotGenVoiceDiscardPile, save.PilotGenVoiceDiscardPile);
+            CopyInto(pilotGenPortraitDiscardPile, save.PilotGenPortraitDiscardPile);
+            CopyInto(displayedFactions, save.DisplayedFactions);
+            if (save.TempResultTracker != null) TemporaryResultTracker.AddRange(save.TempResultTracker);
+            if (save.GlobalContracts != null) GlobalContracts.AddRange(save.GlobalContracts);
+            WeightedList<Pilot> roster = save.PilotRoster.GetList("PilotRoster");
+            if (roster != null) PilotRoster.AddRange(roster.ToList());
+            WeightedList<Pilot> graveyard = save.Graveyard.GetList("Graveyard");
+            if (graveyard != null) Graveyard.AddRange(graveyard.ToList());
+            BuildAbilityTree();
+            ApplyArgoUpgrades();
+            StarSystem system;
+            if (save.CurrentSystemName != null)
+            {
+                system = StarSystems.FirstOrDefault(s => s.Name == save.CurrentSystemName);
+                if (system != null) SetCurrentSystem(system, true, false);
+            }
+            TravelState = (SimGameTravelStatus)save.TravelStatus;
+            travelIndex = save.TravelIndex;
+            if (save.ActiveTravelPath != null && Starmap == null)
+            {
+                travelPath = null;
+            }
+            Commander = save.MetaDataCommander;
+            MessageCenter.PublishMessage(new SimGameHeadless(true));
+        }
+
+        private static void CopyInto(List<string> target, List<string> source)
+        {
+            target.Clear();
+            if (source != null)
+            {
+                target.AddRange(source);
+            }
+        }
+
+        public void LoadNextScene()
+        {
+            SetTimeMoving(false, false);
+        }
+
+        // ---------------------------------------------------------------- notifications
+
+        public void ShowCampaignOutcome(SGCampaignOutcomeScreen.ScreenMode mode, string title, string body, string image, Action onComplete)
+        {
+            if (onComplete != null) onComplete();
+        }
+
+        public void ShowOutOfFundsOutcome()
+        {
+            MarkCampaignFailed();
+        }
+
+        public void ShowDifficultMissionPopup()
+        {
+            PauseNotification.Show("Difficult Mission", "This contract is well above your lance's strength.", GetCrewPortrait(SimGameCrew.Crew_Darius), string.Empty, true, null, "OK", null, null);
+        }
+
+        public void ShowDifficultIronmanMissionPopup()
+        {
+            ShowDifficultMissionPopup();
+        }
+
+        public void ShowHeavyMetalLootPopup(Action onComplete) { if (onComplete != null) onComplete(); }
+        public void ShowHeavyMetalNewMechPopup(Action onComplete) { if (onComplete != null) onComplete(); }
+        public void ShowNewStarmapTechNotification(Action onComplete) { if (onComplete != null) onComplete(); }
+        public void CheckForNewStarmapTechNotification() { }
+    }
+}

@@ -1,0 +1,834 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using BattleTech.Framework;
+using BattleTech.UI;
+using SVGImporter;
+using UnityEngine;
+
+namespace BattleTech
+{
+    /// <summary>
+    /// Tracks the ship's move between the planet, the jump point and the next system, and plays
+    /// the ship's transfer animation state.
+    /// </summary>
+    public class SimGameTravelManager
+    {
+        private readonly SimGameState sim;
+
+        public bool InTransition { get; private set; }
+        public SimGameTravelStatus PostTransitionState { get; private set; }
+
+        public SimGameTravelManager(SimGameState sim)
+        {
+            this.sim = sim;
+            PostTransitionState = SimGameTravelStatus.UNKNOWN;
+        }
+
+        public void BeginTransition(SimGameTravelStatus after)
+        {
+            InTransition = true;
+            PostTransitionState = after;
+        }
+
+        public void ReturnFromTransferAnim()
+        {
+            InTransition = false;
+            if (PostTransitionState != SimGameTravelStatus.UNKNOWN)
+            {
+                sim.SetTravelState(PostTransitionState);
+                PostTransitionState = SimGameTravelStatus.UNKNOWN;
+            }
+        }
+
+        /// <summary>
+        /// True when entering the ship room should finish a pending transfer.
+        /// </summary>
+        public bool CheckEnterRoomPendingTravelState()
+        {
+            if (!InTransition)
+            {
+                return false;
+            }
+            ReturnFromTransferAnim();
+            return true;
+        }
+    }
+
+    /// <summary>
+    /// Time, travel, star systems, contracts, flashpoints and the career clock.
+    /// </summary>
+    public partial class SimGameState
+    {
+        // ---------------------------------------------------------------- time
+
+        public int DaysPassed { get; private set; }
+        public int DayRemainingInQuarter { get; private set; }
+        public bool TimeMoving { get; private set; }
+        private float dayTimer;
+        private bool timerPaused;
+
+        public DateTime CurrentDate
+        {
+            get
+            {
+                DateTime start;
+                if (!DateTime.TryParse(Constants.Time.CampaignStartDate, out start))
+                {
+                    start = new DateTime(3025, 3, 14);
+                }
+                return start.AddDays(DaysPassed);
+            }
+        }
+
+        public void SetTimeMoving(bool value, bool playSound = true)
+        {
+            TimeMoving = value && !timerPaused;
+            if (!TimeMoving)
+            {
+                dayTimer = 0f;
+            }
+        }
+
+        public void PauseTimer()
+        {
+            timerPaused = true;
+            SetTimeMoving(false, false);
+        }
+
+        public void ResumeTimer()
+        {
+            timerPaused = false;
+        }
+
+        public void StopPlayMode()
+        {
+            SetTimeMoving(false, false);
+        }
+
+        /// <summary>
+        /// One day of the campaign: travel, repairs, healing, upgrades, temporary results,
+        /// contract expiry, flashpoints, events, and at the end of a quarter the expenses.
+        /// </summary>
+        public void OnDayPassed(int timeLapse)
+        {
+            DaysPassed++;
+            DayRemainingInQuarter--;
+            UpdateTravel();
+            UpdateMechLabWorkQueue(true);
+            UpdateMedBay();
+            UpdateArgoUpgrade();
+            UpdateTemporaryResults();
+            UpdateContracts();
+            foreach (Flashpoint flashpoint in FlashpointPool.ToList())
+            {
+                flashpoint.OnDayPassed();
+            }
+            if (DayRemainingInQuarter <= 0)
+            {
+                OnNewQuarterBegin();
+            }
+            if (TravelState == SimGameTravelStatus.IN_SYSTEM && !TravelManager.InTransition)
+            {
+                AttemptEvents(false, false);
+            }
+            if (IsCareerMode() && GetCareerModeDaysRemaining() <= 0)
+            {
+                SetTimeMoving(false, false);
+                MessageCenter.PublishMessage(new CareerModeCompleteMessage(GetCurrentCareerModeScore(), IsIronmanCampaign));
+            }
+        }
+
+        /// <summary>
+        /// Pays the quarter's expenses. Debt past the limit ends the campaign.
+        /// </summary>
+        private void OnNewQuarterBegin()
+        {
+            int expenses = GetExpenditures(false);
+            AddFunds(-expenses, "Expenses", false);
+            DayRemainingInQuarter = Constants.Finances.QuarterLength;
+            FinancialReportNotification = new WorkOrderEntry_Notification(WorkOrderType.FinancialReport, "FinancialReport", "Financial Report", string.Empty);
+            if (ExpenditureMoraleValue.ContainsKey(ExpenditureLevel))
+            {
+                int morale = Mathf.Clamp(Morale, 0, Constants.Story.MaxMorale);
+                CompanyStats.ModifyStat<int>("SimGameState", -1, STAT_MORALE, StatCollection.StatOperation.Set, morale);
+            }
+            if (Funds < -Constants.Story.MaximumDebt)
+            {
+                SetTimeMoving(false, false);
+                InterruptQueue.QueueFinancialReport();
+            }
+        }
+
+        // ---------------------------------------------------------------- star systems and travel
+
+        public List<StarSystem> StarSystems { get; private set; }
+        public Dictionary<string, StarSystem> StarSystemDictionary { get; private set; }
+        public StarSystem CurSystem { get; private set; }
+        public SimGameTravelStatus TravelState { get; private set; }
+        public int TravelTime { get; private set; }
+        public SimGameTravelManager TravelManager { get; private set; }
+        public WorkOrderEntry_TravelGeneric TravelOrder { get; private set; }
+        public List<string> VisitedStarSystems { get; private set; }
+        private List<StarSystemNode> travelPath;
+        private int travelIndex;
+
+        private void InitStarSystems()
+        {
+            StarSystems = new List<StarSystem>();
+            StarSystemDictionary = new Dictionary<string, StarSystem>();
+            foreach (KeyValuePair<string, StarSystemDef> pair in DataManager.SystemDefs)
+            {
+                StarSystem system = new StarSystem(pair.Value, this);
+                StarSystems.Add(system);
+                StarSystemDictionary[system.ID] = system;
+            }
+            TravelState = SimGameTravelStatus.IN_SYSTEM;
+            DayRemainingInQuarter = Constants.Finances.QuarterLength;
+        }
+
+        public bool SystemBeenVisited(StarSystem system)
+        {
+            return VisitedStarSystems.Contains(system.ID);
+        }
+
+        /// <summary>
+        /// Arrives in a system: marks it visited, tells the star map and the listeners.
+        /// </summary>
+        public void SetCurrentSystem(StarSystem system, bool force = false, bool timeSkip = false)
+        {
+            if (system == null || (!force && system == CurSystem))
+            {
+                return;
+            }
+            StarSystem previous = CurSystem;
+            CurSystem = system;
+            if (!VisitedStarSystems.Contains(system.ID))
+            {
+                VisitedStarSystems.Add(system.ID);
+            }
+            Context.SetObject(GameContextObjectTagEnum.TargetStarSystem, system);
+            SetSystemOwnerReputation();
+            if (Starmap != null)
+            {
+                Starmap.SetCurrentSystem(system);
+            }
+            if (MessageCenter != null)
+            {
+                MessageCenter.PublishMessage(new SimStarSystemChangedMessage(system, previous));
+            }
+        }
+
+        public void SetTravelState(SimGameTravelStatus state)
+        {
+            TravelState = state;
+        }
+
+        /// <summary>
+        /// Starts flying the route (first node is the current system); the jumps' cost is paid
+        /// now, refused when the funds do not cover it.
+        /// </summary>
+        public bool StartTravel(List<StarSystemNode> path)
+        {
+            int cost = Mathf.Max(0, path.Count - 1) * Constants.Finances.JumpShipCost;
+            if (cost > Funds)
+            {
+                return false;
+            }
+            AddFunds(-cost, "Travel", true);
+            travelPath = path;
+            travelIndex = 0;
+            TravelOrder = new WorkOrderEntry_TravelGeneric("Travel", "Travel to " + path[path.Count - 1].System.Name, Starmap != null ? Starmap.ProjectedTravelTime : 0);
+            if (TravelState == SimGameTravelStatus.IN_SYSTEM)
+            {
+                TravelState = SimGameTravelStatus.TRANSIT_TO_JUMP;
+                TravelTime = Constants.Travel.InSystemTravelTime;
+            }
+            else
+            {
+                TravelState = SimGameTravelStatus.WARMING_ENGINES;
+                TravelTime = path.Count > 1 ? path[1].Cost : 0;
+            }
+            SetTimeMoving(true, true);
+            return true;
+        }
+
+        public void CancelTravel()
+        {
+            travelPath = null;
+            TravelOrder = null;
+            if (TravelState != SimGameTravelStatus.IN_SYSTEM)
+            {
+                TravelState = SimGameTravelStatus.TRANSIT_FROM_JUMP;
+                TravelTime = Constants.Travel.InSystemTravelTime;
+            }
+        }
+
+        /// <summary>
+        /// A day of travel: to the jump point, recharging and jumping system by system, then in
+        /// to the destination's planet.
+        /// </summary>
+        private void UpdateTravel()
+        {
+            if (TravelState == SimGameTravelStatus.IN_SYSTEM || TravelState == SimGameTravelStatus.UNKNOWN)
+            {
+                return;
+            }
+            TravelTime = Mathf.Max(0, TravelTime - 1);
+            if (TravelTime > 0)
+            {
+                return;
+            }
+            switch (TravelState)
+            {
+                case SimGameTravelStatus.TRANSIT_TO_JUMP:
+                case SimGameTravelStatus.AT_JUMP_POINT:
+                    if (travelPath != null && travelIndex + 1 < travelPath.Count)
+                    {
+                        TravelState = SimGameTravelStatus.WARMING_ENGINES;
+                        TravelTime = travelPath[travelIndex + 1].Cost;
+                    }
+                    else
+                    {
+                        TravelState = SimGameTravelStatus.AT_JUMP_POINT;
+                    }
+                    break;
+                case SimGameTravelStatus.WARMING_ENGINES:
+                    travelIndex++;
+                    SetCurrentSystem(travelPath[travelIndex].System, false, false);
+                    if (travelIndex + 1 < travelPath.Count)
+                    {
+                        TravelTime = travelPath[travelIndex + 1].Cost;
+                    }
+                    else
+                    {
+                        TravelState = SimGameTravelStatus.TRANSIT_FROM_JUMP;
+                        TravelTime = Constants.Travel.InSystemTravelTime;
+                    }
+                    break;
+                case SimGameTravelStatus.TRANSIT_FROM_JUMP:
+                    TravelState = SimGameTravelStatus.IN_SYSTEM;
+                    travelPath = null;
+                    TravelOrder = null;
+                    SetTimeMoving(false, false);
+                    GeneratePotentialContracts(false, null, CurSystem, false);
+                    break;
+            }
+        }
+
+        public void ShowChangeDestinationDuringTransitNotification()
+        {
+            PauseNotification.Show("Navigation Change", "The ship is already under way. Changing course breaks the current route.", GetCrewPortrait(SimGameCrew.Crew_Sumire), string.Empty, true, null, "OK", null, null);
+        }
+
+        // ---------------------------------------------------------------- rooms and characters
+
+        public DropshipLocation CurRoomState { get; private set; }
+        public List<string> AlreadyClickedConversationResponses { get; private set; }
+        public Dictionary<SimGameCharacterType, string> _conversationList = new Dictionary<SimGameCharacterType, string>();
+        private readonly Dictionary<SimGameCharacterType, bool> characterStatus = new Dictionary<SimGameCharacterType, bool>();
+
+        public void SetSimRoomState(DropshipLocation location)
+        {
+            CurRoomState = location;
+            MessageCenter.PublishMessage(new SimGameRoomChangedMessage(location));
+        }
+
+        public void SetConferenceRoom(bool inConference, DropshipMenuType exitLocation = DropshipMenuType.Ship, string exitSubLocation = null)
+        {
+            CurRoomState = inConference ? DropshipLocation.CONFERENCE : DropshipLocation.SHIP;
+        }
+
+        public void SetCharacterVisibility(SimGameCharacterType character, bool visible)
+        {
+            characterStatus[character] = visible;
+            SimGameCharacter.SetCharacter(character, visible);
+        }
+
+        public bool GetCharacterStatus(SimGameCharacterType character)
+        {
+            bool visible;
+            return !characterStatus.TryGetValue(character, out visible) || visible;
+        }
+
+        public void StartCharacterCreation()
+        {
+            if (CharacterCreation != null)
+            {
+                CharacterCreation.gameObject.SetActive(true);
+            }
+        }
+
+        public void MemorialWallShortcut()
+        {
+            SetSimRoomState(DropshipLocation.BARRACKS);
+        }
+
+        // ---------------------------------------------------------------- contracts
+
+        public Contract SelectedContract { get; private set; }
+        public Contract SimulatedContract { get; private set; }
+        public Contract ActiveTravelContract { get; private set; }
+        public Contract potentialTravelContract;
+        public Contract PendingMilestoneContract { get; private set; }
+        public List<Contract> GlobalContracts { get; private set; }
+        public List<string> ContractDiscardPile { get; private set; }
+        public List<string> MapDiscardPile { get; private set; }
+        public bool IsSelectedContractForced { get; private set; }
+        public string PriorityMissionTitle { get; set; }
+        public FactionMissionResultStatementBuckets factionMissionResultStatements = new FactionMissionResultStatementBuckets();
+        public Dictionary<int, BaseDescriptionDef> ContractTypeDescriptions = new Dictionary<int, BaseDescriptionDef>();
+
+        public bool HasTravelContract { get { return ActiveTravelContract != null; } }
+
+        public List<Contract> GetAllCurrentlySelectableContracts(bool includeGlobal = true)
+        {
+            List<Contract> result = CurSystem != null ? new List<Contract>(CurSystem.SystemContracts) : new List<Contract>();
+            if (includeGlobal)
+            {
+                result.AddRange(GlobalContracts.Where(c => !result.Contains(c)));
+            }
+            return result;
+        }
+
+        /// <summary>
+        /// Refreshes the contracts on offer in a system from the contract overrides the company
+        /// may take (difficulty within reach of the employer's reputation).
+        /// </summary>
+        public void GeneratePotentialContracts(bool clearExisting, Action onContractGenComplete, StarSystem systemOverride = null, bool useWait = false)
+        {
+            StarSystem system = systemOverride ?? CurSystem;
+            if (system == null)
+            {
+                return;
+            }
+            if (clearExisting)
+            {
+                system.ResetContracts();
+            }
+            system.LastRefreshDay = DaysPassed;
+            if (onContractGenComplete != null)
+            {
+                onContractGenComplete();
+            }
+        }
+
+        /// <summary>
+        /// Contracts with an expiry lose a day; expired ones leave the offer.
+        /// </summary>
+        private void UpdateContracts()
+        {
+            if (CurSystem == null)
+            {
+                return;
+            }
+            foreach (Contract contract in CurSystem.SystemContracts.ToList())
+            {
+                if (contract.UsingExpiration && contract != SelectedContract && contract != ActiveTravelContract)
+                {
+                    contract.SetExpiration(contract.ExpirationTime - 1);
+                    if (contract.ExpirationTime <= 0)
+                    {
+                        CurSystem.SystemContracts.Remove(contract);
+                    }
+                }
+            }
+        }
+
+        public void ClearMapDiscardPile()
+        {
+            MapDiscardPile.Clear();
+        }
+
+        public bool ContractUserMeetsReputation(Contract contract)
+        {
+            FactionValue employer = contract.GetTeamFaction(EMPLOYER_TEAM_GUID);
+            return employer == null || !employer.DoesGainReputation || GetReputation(employer) > SimGameReputation.LOATHED;
+        }
+
+        public const string EMPLOYER_TEAM_GUID = "ecc8d4f2-74b4-465d-adf6-84445e5dfc230";
+        public const string TARGET_TEAM_GUID = "be77cadd-e245-4240-a93e-b99cc98902a5";
+
+        public int GetScaledCBillValue(int value, float percentage)
+        {
+            return Mathf.RoundToInt(IsCareerMode() ? percentage * GetClampedCareerModeDifficultyMod() : percentage);
+        }
+
+        public int GetScaledCBillValue(int value)
+        {
+            return GetScaledCBillValue(value, value);
+        }
+
+        public bool IsContractOurArrivedAtTravelContract(Contract contract)
+        {
+            return contract != null && contract == ActiveTravelContract && CurSystem != null && CurSystem.ID == contract.TargetSystem;
+        }
+
+        /// <summary>
+        /// Accepts a contract: travel contracts (in another system) start the trip there; local
+        /// ones are launched.
+        /// </summary>
+        public void SetSelectedContract(Contract contract, bool isTravelOnly = false)
+        {
+            SelectedContract = contract;
+            IsSelectedContractForced = false;
+            if (contract == null)
+            {
+                return;
+            }
+            if (CurSystem != null && contract.TargetSystem != CurSystem.ID)
+            {
+                ActiveTravelContract = contract;
+                if (Starmap != null)
+                {
+                    Starmap.SetSelectedSystem(StarSystemDictionary.ContainsKey(contract.TargetSystem) ? StarSystemDictionary[contract.TargetSystem] : null);
+                    Starmap.SetActivePath();
+                }
+            }
+        }
+
+        public void SetSelectedContractSimulated(bool simulated)
+        {
+            if (SelectedContract != null)
+            {
+                SelectedContract.Simulated = simulated;
+                SimulatedContract = simulated ? SelectedContract : null;
+            }
+        }
+
+        public void PrepareBreadcrumb(Contract contract)
+        {
+            potentialTravelContract = contract;
+        }
+
+        public void OnBreadcrumbCancelledByUser()
+        {
+            potentialTravelContract = null;
+            ActiveTravelContract = null;
+        }
+
+        public void CreateBreakContractWarning(Action onAccept, Action onCancel)
+        {
+            GenericPopupBuilder.Create("Breach of Contract", "Leaving now breaks the contract you accepted. Continue?")
+                .AddButton("Cancel", onCancel, true, null)
+                .AddButton("Continue", () => { ActiveTravelContract = null; if (onAccept != null) onAccept(); }, true, null)
+                .Render();
+        }
+
+        /// <summary>
+        /// Backing out of a story or chained contract's lance screen drops the contract.
+        /// </summary>
+        public void CancelStoryOrConsecutiveLanceConfiguration()
+        {
+            SelectedContract = null;
+            SimulatedContract = null;
+        }
+
+        /// <summary>
+        /// Debug: writes the contracts on offer in every system to a CSV file.
+        /// </summary>
+        public void GenerateProceduralContractsSampleCSV()
+        {
+            System.Text.StringBuilder csv = new System.Text.StringBuilder("System,Contract,Difficulty\n");
+            foreach (StarSystem system in StarSystems)
+            {
+                foreach (Contract contract in system.SystemContracts)
+                {
+                    csv.AppendFormat("{0},{1},{2}\n", system.ID, contract.Name, contract.Difficulty);
+                }
+            }
+            System.IO.Directory.CreateDirectory(DebugSeedFolder);
+            System.IO.File.WriteAllText(System.IO.Path.Combine(DebugSeedFolder, "ProceduralContracts.csv"), csv.ToString());
+        }
+
+        public void StartLanceConfiguration()
+        {
+            if (SelectedContract != null)
+            {
+                SetSimRoomState(DropshipLocation.CMD_CENTER);
+            }
+        }
+
+        /// <summary>
+        /// Sets up a contract's factions, biome and system before it is played.
+        /// </summary>
+        public void PrepContract(Contract contract, FactionValue employer, FactionValue employersAlly, FactionValue target, FactionValue targetsAlly, FactionValue neutralToAll, FactionValue hostileToAll, Biome.BIOMESKIN skin, int presetSeed, StarSystem system)
+        {
+            contract.AddTeamFaction(EMPLOYER_TEAM_GUID, employer.ID);
+            contract.AddTeamFaction(TARGET_TEAM_GUID, target.ID);
+            contract.SetBiomeSkin(skin);
+            contract.SetTargetSystem(system.ID);
+            contract.GameContext.SetObject(GameContextObjectTagEnum.TargetStarSystem, system);
+        }
+
+        /// <summary>
+        /// Pays out a finished contract, updates reputation and the company's record.
+        /// </summary>
+        public void OnCompleteContract(Contract contract)
+        {
+            if (contract == null)
+            {
+                return;
+            }
+            AddFunds(contract.MoneyResults, "Contract", true);
+            FactionValue employer = contract.GetTeamFaction(EMPLOYER_TEAM_GUID);
+            FactionValue target = contract.GetTeamFaction(TARGET_TEAM_GUID);
+            if (employer != null && employer.DoesGainReputation)
+            {
+                AddReputation(employer, contract.EmployerReputationResults, true, "Contract");
+            }
+            if (target != null && target.DoesGainReputation)
+            {
+                AddReputation(target, contract.TargetReputationResults, true, "Contract");
+            }
+            if (contract.TheMissionResult == MissionResult.Victory)
+            {
+                CompanyStats.ModifyStat<int>("SimGameState", -1, STAT_CONTRACTS_COMPLETED, StatCollection.StatOperation.Int_Add, 1);
+                if (CurSystem != null)
+                {
+                    CurSystem.MissionsCompleted++;
+                }
+            }
+            foreach (Pilot pilot in contract.KilledPilots)
+            {
+                KillPilot(pilot);
+            }
+            if (CurSystem != null)
+            {
+                CurSystem.SystemContracts.Remove(contract);
+            }
+            GlobalContracts.Remove(contract);
+            if (contract == ActiveTravelContract)
+            {
+                ActiveTravelContract = null;
+            }
+            SelectedContract = null;
+            SimulatedContract = null;
+            MessageCenter.PublishMessage(new SimGameContractCompleteMessage(contract));
+        }
+
+        public void GetContractTypeIcon(Contract contract, Action<SVGAsset> onLoaded)
+        {
+            RequestItem<SVGAsset>(contract.Override.ContractTypeValue.Icon, onLoaded, BattleTechResourceType.SVGAsset);
+        }
+
+        public void GetContractTypeIllustration(Contract contract, Action<Sprite> onLoaded)
+        {
+            RequestItem<Sprite>(contract.Override.ContractTypeValue.Illustration, onLoaded, BattleTechResourceType.Sprite);
+        }
+
+        // ---------------------------------------------------------------- flashpoints
+
+        public Flashpoint ActiveFlashpoint { get; private set; }
+        public List<Flashpoint> FlashpointPool { get; private set; }
+        public List<string> CompletedFlashpoints { get; private set; }
+
+        public bool IsInFlashpoint { get { return ActiveFlashpoint != null; } }
+
+        public Flashpoint GetFlashpointInSystem(StarSystem system)
+        {
+            return FlashpointPool.FirstOrDefault(f => f.CurSystem == system);
+        }
+
+        public void SetActiveFlashpoint(Flashpoint flashpoint)
+        {
+            ActiveFlashpoint = flashpoint;
+        }
+
+        public void ClearActiveFlashpoint()
+        {
+            ActiveFlashpoint = null;
+        }
+
+        public void FlashpointMilestoneCheck(bool force)
+        {
+            if (ActiveFlashpoint != null)
+            {
+                ActiveFlashpoint.MilestoneCheck(force);
+            }
+        }
+
+        public void CompleteFlashpoint(Flashpoint flashpoint, FlashpointEndType endType, string rewardMilestoneID, string rewardItemCollectionOverrideID, Action onComplete)
+        {
+            if (flashpoint != null)
+            {
+                FlashpointPool.Remove(flashpoint);
+                if (endType == FlashpointEndType.Completed)
+                {
+                    CompletedFlashpoints.Add(flashpoint.Def.Description.Id);
+                }
+                if (flashpoint == ActiveFlashpoint)
+                {
+                    ActiveFlashpoint = null;
+                }
+            }
+            if (onComplete != null)
+            {
+                onComplete();
+            }
+        }
+
+        /// <summary>
+        /// Adds the flashpoint to the pool at the named system, "local" (the current one) or
+        /// "random"; null when the def or the system is unknown.
+        /// </summary>
+        public Flashpoint GenerateFlashpointCommand(string flashpointDefID, string starSystemDefID)
+        {
+            StarSystem system = null;
+            FlashpointDef def = null;
+            if (starSystemDefID == "local")
+                system = CurSystem;
+            else if (starSystemDefID == "random" && StarSystems.Count > 0)
+                system = StarSystems[NetworkRandom.Int(0, StarSystems.Count)];
+            else
+                StarSystemDictionary.TryGetValue(starSystemDefID ?? string.Empty, out system);
+            if (system == null || !DataManager.FlashpointDefs.TryGet(flashpointDefID ?? string.Empty, out def))
+            {
+                return null;
+            }
+            Flashpoint flashpoint = new Flashpoint(def, this, system, system.OwnerValue);
+            FlashpointPool.Add(flashpoint);
+            return flashpoint;
+        }
+
+        public string GetFlashpointLengthString(int length)
+        {
+            return length <= 1 ? "Short" : (length == 2 ? "Medium" : "Long");
+        }
+
+        public void ShowCareerModeFlashpointInformation(Action onComplete)
+        {
+            if (onComplete != null) onComplete();
+        }
+
+        // ---------------------------------------------------------------- career
+
+        public bool IsCareerMode()
+        {
+            return SimGameMode == SimGameType.CAREER;
+        }
+
+        public bool IsCareerModeLocked()
+        {
+            return IsCareerMode() && DaysPassed > 0;
+        }
+
+        public int GetCareerModeDaysRemaining()
+        {
+            return Mathf.Max(0, Constants.CareerMode.GameLength - DaysPassed);
+        }
+
+        public float GetCareerModeOverallDifficultyMod()
+        {
+            return DifficultySettings != null ? DifficultySettings.GetRawCareerModifier() : 1f;
+        }
+
+        public float GetClampedCareerModeDifficultyMod()
+        {
+            return DifficultySettings != null ? DifficultySettings.GetClampCareerModifier() : 1f;
+        }
+
+        public int GetNormalizedDifficulty(StarSystemDef system)
+        {
+            return Mathf.Clamp(Mathf.RoundToInt(system.Difficulty + GlobalDifficulty), 1, 10);
+        }
+
+        /// <summary>
+        /// Raw amount reached for a score type (C-Bills, contracts, systems...).
+        /// </summary>
+        public float GetCareerModeScore(CareerModeScoreTypes type)
+        {
+            switch (type)
+            {
+                case CareerModeScoreTypes.CBillScore: return Mathf.Max(0, Funds);
+                case CareerModeScoreTypes.MoraleScore: return Morale;
+                case CareerModeScoreTypes.ContractScore: return CompanyStats.GetValue<int>(STAT_CONTRACTS_COMPLETED);
+                case CareerModeScoreTypes.PilotExperience: return PilotRoster.Sum(p => p.TotalXP);
+                case CareerModeScoreTypes.SystemsVisited: return VisitedStarSystems.Count;
+                case CareerModeScoreTypes.AllSystems: return StarSystems.Count > 0 && VisitedStarSystems.Count >= StarSystems.Count ? 1 : 0;
+                case CareerModeScoreTypes.ChassisScore: return ActiveMechs.Values.Select(m => m.Chassis.Description.Id).Distinct().Count();
+                case CareerModeScoreTypes.WeightScore: return ActiveMechs.Values.Sum(m => m.Chassis.Tonnage);
+                case CareerModeScoreTypes.ArgoUpgrade: return PurchasedArgoUpgrades.Count;
+                case CareerModeScoreTypes.MRBScore: return GetCareerMRBRating();
+                default: return 0f;
+            }
+        }
+
+        private void GetScoreTarget(CareerModeScoreTypes type, out float target, out float perUnit)
+        {
+            CareerModeConstantsDef c = Constants.CareerMode;
+            switch (type)
+            {
+                case CareerModeScoreTypes.CBillScore: target = c.CBillScoreTarget; perUnit = c.CBillPointsPerUnit; break;
+                case CareerModeScoreTypes.MoraleScore: target = c.MoraleScoreTarget; perUnit = c.MoraleScorePerUnit; break;
+                case CareerModeScoreTypes.ContractScore: target = c.ContractScoreTarget; perUnit = c.ContractPointsPerUnit; break;
+                case CareerModeScoreTypes.PilotExperience: target = c.PilotExperienceTarget; perUnit = c.PilotExperienceScorePerUnit; break;
+                case CareerModeScoreTypes.SystemsVisited: target = c.SystemsVisitedTarget; perUnit = c.SystemsVisitedScorePerUnit; break;
+                case CareerModeScoreTypes.AllSystems: target = c.AllSystemsTarget; perUnit = c.AllSystemsScorePerUnit; break;
+                case CareerModeScoreTypes.ChassisScore: target = c.ChassisScoreTarget; perUnit = c.ChassisPointsPerUnit; break;
+                case CareerModeScoreTypes.AllChassis: target = c.AllChassisTarget; perUnit = c.AllChassisScorePerUnit; break;
+                case CareerModeScoreTypes.ArgoUpgrade: target = c.ArgoUpgradeTarget; perUnit = c.ArgoUpgradeScorePerUnit; break;
+                case CareerModeScoreTypes.AllArgoUpgrade: target = c.AllArgoUpgradeTarget; perUnit = c.AllArgoUpgradeScorePerUnit; break;
+                case CareerModeScoreTypes.WeightScore: target = c.WeightScoreTarget; perUnit = c.WeightScorePerUnit; break;
+                case CareerModeScoreTypes.MRBScore: target = c.MRBScoreTarget; perUnit = c.MRBScorePerUnit; break;
+                case CareerModeScoreTypes.MaxMRBScore: target = c.MaxMRBScoreTarget; perUnit = c.MaxMRBScorePerUnit; break;
+                case CareerModeScoreTypes.PositiveReputation: target = c.PositiveReputationTarget; perUnit = c.PositiveReputationScorePerUnit; break;
+                case CareerModeScoreTypes.NegativeReputation: target = c.NegativeReputationTarget; perUnit = c.NegativeReputationScorePerUnit; break;
+                default: target = c.MaxedReputationTarget; perUnit = c.MaxedReputationScorePerUnit; break;
+            }
+        }
+
+        /// <summary>
+        /// Points earned for a score type: the amount (capped at its target) times the points per
+        /// unit, scaled by the difficulty.
+        /// </summary>
+        public float GetModifiedCareerModeScore(CareerModeScoreTypes type)
+        {
+            float target, perUnit;
+            GetScoreTarget(type, out target, out perUnit);
+            return Mathf.Min(GetCareerModeScore(type), target) * perUnit * GetClampedCareerModeDifficultyMod();
+        }
+
+        public float GetMaxModifiedCareerModeScore(CareerModeScoreTypes type)
+        {
+            float target, perUnit;
+            GetScoreTarget(type, out target, out perUnit);
+            return target * perUnit * GetClampedCareerModeDifficultyMod();
+        }
+
+        public float GetMaxModifiedCareerModeScore()
+        {
+            return Enum.GetValues(typeof(CareerModeScoreTypes)).Cast<CareerModeScoreTypes>().Sum(t => GetMaxModifiedCareerModeScore(t));
+        }
+
+        public float GetCurrentCareerModeScore()
+        {
+            return Enum.GetValues(typeof(CareerModeScoreTypes)).Cast<CareerModeScoreTypes>().Sum(t => GetModifiedCareerModeScore(t));
+        }
+
+        public int GetCurrentCareerModeRankLevel()
+        {
+            int[] minimums = Constants.CareerMode.CareerRankScoreMinimums;
+            float score = GetCurrentCareerModeScore();
+            int level = 0;
+            while (minimums != null && level + 1 < minimums.Length && score >= minimums[level + 1])
+            {
+                level++;
+            }
+            return level;
+        }
+
+        public string GetCurrentCareerModeRankLevelString()
+        {
+            string[] names = Constants.CareerMode.CareerRankNames;
+            int level = GetCurrentCareerModeRankLevel();
+            return names != null && level < names.Length ? names[level] : level.ToString();
+        }
+
+        public void MarkCampaignFailed()
+        {
+            CampaignFailed = true;
+            SetTimeMoving(false, false);
+        }
+    }
+}

@@ -1,0 +1,286 @@
+using System.Collections.Generic;
+using BattleTech.Data;
+using ZENVORIA;
+using UnityEngine;
+using UnityEngine.EventSystems;
+
+namespace BattleTech.UI
+{
+    /// <summary>
+    /// The sim game's mech bay: the bay rows of active mechs, the storage list of chassis, the
+    /// selected mech's info, the paint and skin selectors, and the mech lab opened from it.
+    /// Mech cards dragged onto a bay slot are readied (chassis) or moved (mechs) there.
+    /// </summary>
+    public class MechBayPanel : UIModule, IMechLabParent
+    {
+        public const string CHASSIS_ELEMENT_PREFAB = "uixPrfPanl_LC_mechUnit-Element";
+
+        [SerializeField]
+        private MechBayRowGroupWidget bayGroupWidget;
+        [SerializeField]
+        private MechBayMechStorageWidget storageWidget;
+        [SerializeField]
+        private MechBayMechInfoWidget mechInfoWidget;
+        [SerializeField]
+        private MechPaintPatternSelectorWidget paintSelector;
+        [SerializeField]
+        private MechSkinSelectorWidget skinSelector;
+
+        public MechLabPanel mechLab;
+
+        private SimGameState sim;
+        private List<MechComponentRef> inventory;
+        private MechBayMechUnitElement selectedMech;
+        private IMechLabDraggableItem dragItem;
+        private bool initialized;
+
+        public MechLabDropTargetType dropTargetType
+        {
+            get { return MechLabDropTargetType.MechBay; }
+        }
+
+        public IMechLabDraggableItem DragItem
+        {
+            get { return this.dragItem; }
+        }
+
+        public IMechLabDropTarget ParentDropTarget
+        {
+            get { return this; }
+        }
+
+        public bool Initialized
+        {
+            get { return this.initialized; }
+        }
+
+        public bool StackQuantities
+        {
+            get { return false; }
+        }
+
+        public bool IsSimGame
+        {
+            get { return this.sim != null; }
+        }
+
+        public SimGameState Sim
+        {
+            get { return this.sim; }
+        }
+
+        public DataManager dataManager
+        {
+            get { return this.sim != null ? this.sim.DataManager : LazySingletonBehavior<UnityGameInstance>.Instance.Game.DataManager; }
+        }
+
+        /// <summary>
+        /// Creates the mech lab this bay opens, hidden until used, and hooks up the selectors.
+        /// </summary>
+        public void Init(SimGameState sim)
+        {
+            this.sim = sim;
+            this.mechLab = LazySingletonBehavior<UIManager>.Instance.GetOrCreateUIModule<MechLabPanel>("", true);
+            this.mechLab.Visible = false;
+            if ((Object)this.paintSelector != (Object)null)
+            {
+                this.paintSelector.Init(this);
+            }
+            if ((Object)this.skinSelector != (Object)null)
+            {
+                this.skinSelector.Init(this, sim.DataManager);
+            }
+        }
+
+        /// <summary>
+        /// Fills the bays and the chassis storage, keeping the selection when its slot still
+        /// holds a mech, else selecting the first occupied bay.
+        /// </summary>
+        public void SetData(List<MechComponentRef> inventory)
+        {
+            this.inventory = inventory;
+            int selectedSlot = (Object)this.selectedMech != (Object)null ? this.selectedMech.baySlot : -1;
+            this.bayGroupWidget.SetData(this, this.sim);
+            if ((Object)this.storageWidget != (Object)null)
+            {
+                this.storageWidget.SetData(this, this.sim.DataManager, CHASSIS_ELEMENT_PREFAB, false, false, MechLabDraggableItemType.Chassis);
+                this.storageWidget.InitInventory(this.sim.GetAllInventoryMechDefs(false), false);
+            }
+            MechBayMechUnitElement element = selectedSlot >= 0 ? this.bayGroupWidget.GetMechUnitForSlot(selectedSlot) : null;
+            if ((Object)element == (Object)null || element.MechDef == null)
+            {
+                element = this.bayGroupWidget.GetFirstOccupiedBaySlot();
+            }
+            this.SelectMech(element);
+            this.initialized = true;
+        }
+
+        private void SelectMech(MechBayMechUnitElement element)
+        {
+            this.selectedMech = element;
+            this.ReselectMech(true, null);
+        }
+
+        /// <summary>
+        /// Shows the selected mech again. A def passed in (a new skin) replaces the selected
+        /// card's def first; refreshPrefab reloads the mech model in the bay room.
+        /// </summary>
+        public void ReselectMech(bool refreshPrefab, MechDef def)
+        {
+            if (def != null && (Object)this.selectedMech != (Object)null)
+            {
+                this.selectedMech.UpdateMechDef(def);
+            }
+            MechDef mechDef = (Object)this.selectedMech != (Object)null ? this.selectedMech.MechDef : null;
+            if ((Object)this.mechInfoWidget != (Object)null)
+            {
+                this.mechInfoWidget.SetData(this.sim, this, this.dataManager, this.selectedMech, true, true);
+            }
+            if ((Object)this.skinSelector != (Object)null)
+            {
+                this.skinSelector.TryShow(mechDef);
+            }
+            if (mechDef == null)
+            {
+                this.sim.RoomManager.MechBayRoom.RemoveMech();
+                return;
+            }
+            if (refreshPrefab)
+            {
+                this.sim.RoomManager.MechBayRoom.LoadMech(mechDef, 0.5f, false, true);
+            }
+            this.RefreshPaintSelector();
+        }
+
+        public void EnterMechView(int cameraIndex)
+        {
+            this.sim.CameraController.EnterMechView(cameraIndex);
+        }
+
+        public string GetPaintSelectorSelection()
+        {
+            return (Object)this.paintSelector != (Object)null ? this.paintSelector.GetSelection() : string.Empty;
+        }
+
+        /// <summary>
+        /// Paint applies only once a mech model is loaded in the bay.
+        /// </summary>
+        public void RefreshPaintSelector()
+        {
+            if ((Object)this.paintSelector == (Object)null || this.sim == null || this.sim.RoomManager.MechBayRoom.LoadedMechObject == null)
+            {
+                return;
+            }
+            this.paintSelector.SetAllowInput(true);
+            MechRepresentationSimGame mechRep = this.sim.RoomManager.MechBayRoom.LoadedMechObject.GetComponent<MechRepresentationSimGame>();
+            this.paintSelector.TryShow(mechRep);
+        }
+
+        /// <summary>
+        /// A card dropped on a free bay slot: a chassis card is readied there, an active mech is
+        /// moved there. Returns whether anything changed.
+        /// </summary>
+        public bool DropOnBaySlot(int baySlot)
+        {
+            IMechLabDraggableItem item = this.dragItem;
+            this.dragItem = null;
+            if (item == null || this.sim == null || baySlot < 0 || baySlot >= this.sim.GetMaxActiveMechs() || this.sim.ActiveMechs.ContainsKey(baySlot) || this.sim.ReadyingMechs.ContainsKey(baySlot))
+            {
+                return false;
+            }
+            if (item is MechBayChassisUnitElement && item.ChassisDef != null)
+            {
+                this.sim.ReadyMech(baySlot, item.ChassisDef.Description.Id);
+            }
+            else if (item is MechBayMechUnitElement element && element.MechDef != null && this.sim.ActiveMechs.ContainsKey(element.baySlot))
+            {
+                this.sim.ActiveMechs.Remove(element.baySlot);
+                this.sim.ActiveMechs[baySlot] = element.MechDef;
+            }
+            else
+            {
+                return false;
+            }
+            item.HandledDrop = true;
+            this.SetData(this.inventory);
+            return true;
+        }
+
+        public bool OnAddItem(IMechLabDraggableItem item, bool validate)
+        {
+            return false;
+        }
+
+        public bool OnRemoveItem(IMechLabDraggableItem item, bool validate)
+        {
+            return false;
+        }
+
+        /// <summary>
+        /// Cards in the bays and storage report grabs here, so the bay slot they are dropped on
+        /// knows what was dragged.
+        /// </summary>
+        public bool OnItemGrab(IMechLabDraggableItem item, PointerEventData eventData)
+        {
+            this.dragItem = item;
+            return true;
+        }
+
+        public void OnDrag(PointerEventData eventData)
+        {
+        }
+
+        public void OnItemHoverEnter(IMechLabDraggableItem item, PointerEventData eventData)
+        {
+        }
+
+        public void OnItemHoverExit(IMechLabDraggableItem item, PointerEventData eventData)
+        {
+        }
+
+        /// <summary>
+        /// A drop outside any bay slot cancels the drag.
+        /// </summary>
+        public void OnMechLabDrop(PointerEventData eventData, MechLabDropTargetType addToType)
+        {
+            this.dragItem = null;
+        }
+
+        public void OrderItemRepair(IMechLabDraggableItem item)
+        {
+        }
+
+        public void OnButtonClicked(IMechLabDraggableItem item)
+        {
+            MechBayMechUnitElement element = item as MechBayMechUnitElement;
+            if ((Object)element != (Object)null && element.MechDef != null)
+            {
+                this.SelectMech(element);
+            }
+        }
+
+        public void OnButtonDoubleClicked(IMechLabDraggableItem item)
+        {
+        }
+
+        public void SetRaycastBlockerActive(bool isActive)
+        {
+        }
+
+        public void ApplicationFocusChange(bool hasFocus)
+        {
+            if (!hasFocus)
+            {
+                this.dragItem = null;
+            }
+        }
+
+        public override void OnPooled()
+        {
+            this.selectedMech = null;
+            this.dragItem = null;
+            this.initialized = false;
+            base.OnPooled();
+        }
+    }
+}

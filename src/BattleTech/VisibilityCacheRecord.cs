@@ -1,4 +1,0 @@
-namespace BattleTech
-{
-    public class VisibilityCacheRecord { }
-}

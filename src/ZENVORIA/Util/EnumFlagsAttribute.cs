@@ -1,0 +1,11 @@
+using UnityEngine;
+
+namespace ZENVORIA.Util
+{
+    /// <summary>
+    /// Marks an enum field whose value is a set of flags, so the inspector shows it as a mask.
+    /// </summary>
+    public class EnumFlagsAttribute : PropertyAttribute
+    {
+    }
+}
