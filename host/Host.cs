@@ -65,10 +65,18 @@ namespace Host
             Add(wwise, "WwiseManager");
 
             var ui = Root("UIManager");
-            Add(ui, "BattleTech.UI.UIManager");
+            var manager = Add(ui, "BattleTech.UI.UIManager");
             Add(ui, "BattleTech.UI.UIColorRefs");
             Add(ui, "BattleTech.UI.UILookAndColorConstants");
             Add(ui, "BattleTech.UI.UIManagerFader_Controller");
+            // The manager's layers: a canvas each, with the CanvasGroup and GraphicRaycaster that UIManager reads.
+            foreach (var layer in new[] { "uiRoot", "uiInWorldRoot", "debugRoot", "popupRoot" })
+            {
+                var canvas = new GameObject(layer, typeof(Canvas), typeof(CanvasGroup), typeof(UnityEngine.UI.GraphicRaycaster));
+                canvas.transform.SetParent(ui.transform, false);
+                Set(manager, layer, canvas.GetComponent<Canvas>());
+                Set(manager, layer + "CanvasGroup", canvas.GetComponent<CanvasGroup>());
+            }
             var eventSystem = new GameObject("EventSystem");
             eventSystem.transform.SetParent(ui.transform, false);
             eventSystem.AddComponent<EventSystem>();

@@ -3136,6 +3136,7 @@ public class DestructibleObject : MonoBehaviour
         {
             // Loose pieces use at least simpleFlimsyCollapseMinForce, so they always move visibly.
             forceMagnitude = Mathf.Max(simpleFlimsyCollapseMinForce, forceMagnitude);
+            this.isCollapsed = false; // SimpleFlimsyCollapse marks the piece itself and skips one already marked
             this.SimpleFlimsyCollapse(this.gameObject.transform.position, forceMagnitude);
             return;
         }

@@ -176,7 +176,7 @@ public static class Utilities
 	/// </summary>
 	public static Type[] GetTypesByAssemblyUnqualifiedName(string name)
 	{
-		// Results are kept per name; the cache is dropped when another assembly has been loaded.
+		// Every loaded type is indexed by its name and full name, again whenever another assembly has been loaded.
 		Assembly[] assemblies = AppDomain.CurrentDomain.GetAssemblies();
 		lock (typesByNameCache)
 		{
@@ -184,36 +184,38 @@ public static class Utilities
 			{
 				typesByNameCache.Clear();
 				typesByNameAssemblyCount = assemblies.Length;
-			}
-			Type[] cached;
-			if (name != null && typesByNameCache.TryGetValue(name, out cached))
-			{
-				return (Type[])cached.Clone();
-			}
-		}
-		List<Type> found = new List<Type>();
-		foreach (Assembly assembly in assemblies)
-		{
-			foreach (Type type in SafeGetTypes(assembly))
-			{
-				if (type.Name == name || type.FullName == name)
+				foreach (Assembly assembly in assemblies)
 				{
-					found.Add(type);
+					foreach (Type type in SafeGetTypes(assembly))
+					{
+						AddToIndex(type.Name, type);
+						if (type.FullName != type.Name)
+						{
+							AddToIndex(type.FullName, type);
+						}
+					}
 				}
 			}
+			List<Type> found;
+			return name != null && typesByNameCache.TryGetValue(name, out found) ? found.ToArray() : new Type[0];
 		}
-		Type[] result = found.ToArray();
-		if (name != null)
-		{
-			lock (typesByNameCache)
-			{
-				typesByNameCache[name] = result;
-			}
-		}
-		return (Type[])result.Clone();
 	}
 
-	private static readonly Dictionary<string, Type[]> typesByNameCache = new Dictionary<string, Type[]>();
+	private static void AddToIndex(string name, Type type)
+	{
+		List<Type> types;
+		if (name == null)
+		{
+			return;
+		}
+		if (!typesByNameCache.TryGetValue(name, out types))
+		{
+			typesByNameCache[name] = types = new List<Type>();
+		}
+		types.Add(type);
+	}
+
+	private static readonly Dictionary<string, List<Type>> typesByNameCache = new Dictionary<string, List<Type>>();
 	private static int typesByNameAssemblyCount;
 
 	public static Type GetFirstTypeByAssemblyUnqualifiedName(string name)

@@ -1,3 +1,8 @@
+using System.Collections.Generic;
+using BattleTech.Rendering;
+using BattleTech.Save;
+using BattleTech.Save.Core;
+using BattleTech.Serialization;
 using ZENVORIA.FSM;
 using ZENVORIA.Util;
 using Xunit;
@@ -22,6 +27,36 @@ namespace Tests
 
             Assert.Equal((int)Phase.Firing, loaded.GetActiveState());
             Assert.Equal((int)Phase.Moving, loaded.GetPreviousState());
+        }
+
+        [Fact]
+        public void UserSettingsWrittenAsSaveBlockReadBackEqualThroughTheirDataContracts()
+        {
+            var settings = new LocalUserSettings { resolution = "1280x720", gamma = 0.25f, windowed = true, monitorNumber = "TWO",
+                advancedSettings = new AdvancedGraphicsSettings { ShadowQuality = 3, TextureQuality = 0 },
+                loadedMods = new Dictionary<string, bool> { { "modA", true }, { "modB", false } } };
+            Serializer.PrepareSerializer(); // as UnityGameInstance.Awake does before any save
+            var block = new SaveBlock<LocalUserSettings>(SerializationTarget.SaveGame);
+
+            var loaded = block.GetSaveData(block.ToBlockBytes(settings));
+
+            Assert.Equal(("1280x720", 0.25f, true, "TWO"), (loaded.resolution, loaded.gamma, loaded.windowed, loaded.monitorNumber));
+            Assert.Equal((3, 0), (loaded.advancedSettings.ShadowQuality, loaded.advancedSettings.TextureQuality));
+            Assert.Equal(settings.loadedMods, loaded.loadedMods);
+        }
+
+        [Fact]
+        public void SaveBlockRefusesABlockOfAnotherTypeAndTamperedData()
+        {
+            Serializer.PrepareSerializer();
+            var bytes = new SaveBlock<LocalUserSettings>(SerializationTarget.SaveGame).ToBlockBytes(new LocalUserSettings());
+
+            var wrongType = Assert.Throws<SaveBlockException>(() => new SaveBlock<CloudUserSettings>(SerializationTarget.SaveGame).GetSaveData(bytes));
+            bytes[bytes.Length - 1] ^= 0xFF;
+            var tampered = Assert.Throws<SaveBlockException>(() => new SaveBlock<LocalUserSettings>(SerializationTarget.SaveGame).GetSaveData(bytes));
+
+            Assert.Equal(SaveBlockError.INVALID_TYPE, wrongType.BlockError);
+            Assert.Equal(SaveBlockError.CORRUPT_FILE, tampered.BlockError);
         }
     }
 }

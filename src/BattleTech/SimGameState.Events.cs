@@ -517,6 +517,11 @@ namespace BattleTech
             DifficultySettings.SetSimState(this);
             if (save.DifficultySettings != null) DifficultySettings.Rehydrate(save.DifficultySettings);
             CreateManagers();
+            LoadCampaignData(() => RehydrateFrom(save));
+        }
+
+        private void RehydrateFrom(SimGameSave save)
+        {
             InitCompany();
             if (save.CompanyStats != null) CompanyStats = save.CompanyStats;
             if (save.CompanyTags != null) CompanyTags = save.CompanyTags;

@@ -145,6 +145,28 @@ namespace BattleTech
             DifficultySettings.SetSimState(this);
             IsIronmanCampaign = Constants.Story.IronmanMode;
             CreateManagers();
+            LoadCampaignData(FinishInit);
+        }
+
+        /// <summary>
+        /// Loads the defs a campaign reads (star systems, factions, pilots, the starting lance),
+        /// then goes on; the DataManager's Update finishes the load.
+        /// </summary>
+        private void LoadCampaignData(Action onLoaded)
+        {
+            LoadRequest request = DataManager.CreateLoadRequest(r => onLoaded(), false);
+            request.AddAllOfTypeBlindLoadRequest(BattleTechResourceType.StarSystemDef, false);
+            request.AddAllOfTypeBlindLoadRequest(BattleTechResourceType.FactionDef, false);
+            request.AddAllOfTypeBlindLoadRequest(BattleTechResourceType.PilotDef, false);
+            foreach (string id in (IsCareerMode() ? Constants.CareerMode.StartingLance : null) ?? Constants.Story.StartingLance ?? new string[0])
+            {
+                request.AddBlindLoadRequest(BattleTechResourceType.MechDef, id, false);
+            }
+            request.ProcessRequests(10u);
+        }
+
+        private void FinishInit()
+        {
             InitCompany();
             InitStarSystems();
             string startSystem = IsCareerMode() && Constants.CareerMode.StartingSystems != null && Constants.CareerMode.StartingSystems.Length > 0

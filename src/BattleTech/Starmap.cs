@@ -171,7 +171,10 @@ namespace BattleTech
             }
             ActivePath = plannedPath;
             Destination = ActivePath[ActivePath.Count - 1];
-            sim.StartTravel(ActivePath);
+            if (!sim.StartTravel(ActivePath))
+            {
+                ClearActivePath();
+            }
         }
 
         /// <summary>

@@ -1,12 +1,15 @@
 using System;
+using System.Collections;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Reflection;
 using BattleTech.Data;
 using BattleTech.Save;
+using BattleTech.UI;
 using Newtonsoft.Json;
 using UnityEngine;
+using ZENVORIA;
 
 namespace BattleTech.ModSupport
 {
@@ -81,8 +84,21 @@ namespace BattleTech.ModSupport
             }
             if (onComplete != null)
             {
-                onComplete();
+                // The callback sets the game up through the UI manager, which the first scene brings up only once
+                // start-up has passed its checks (Main's ActivateAfterInit): it runs on the frame the UI manager is up.
+                CoroutineRunner runner = CoroutineRunner.GetNewCoroutineRunner("ModLoader", true);
+                runner.StartCoroutine(CompleteOnceUIManagerIsUp(runner, onComplete));
             }
+        }
+
+        private static IEnumerator CompleteOnceUIManagerIsUp(CoroutineRunner runner, Action onComplete)
+        {
+            while (!LazySingletonBehavior<UIManager>.HasInstance)
+            {
+                yield return null;
+            }
+            UnityEngine.Object.Destroy(runner.gameObject);
+            onComplete();
         }
 
         private static void ReadModDefs()

@@ -35,12 +35,14 @@ namespace BattleTech.Serialization
             {
                 hierarchy.Insert(0, t);
             }
-            var methods = hierarchy.SelectMany(t => t.GetMethods(DeclaredInstanceMembers)).Where(m => m.GetParameters().Length == 0).ToArray();
-            contract.PreSerializationMethods = methods.Where(m => m.IsDefined(typeof(PreSerializationAttribute), true))
+            // An override and the method it overrides count once; invoking either runs the override.
+            var methods = hierarchy.SelectMany(t => t.GetMethods(DeclaredInstanceMembers)).Where(m => m.GetParameters().Length == 0)
+                .GroupBy(m => m.GetBaseDefinition().MethodHandle).ToArray();
+            contract.PreSerializationMethods = HookMethods(methods, typeof(PreSerializationAttribute))
                 .Select(m => (DataContract.PreSerializationMethod)(o => m.Invoke(o, null))).ToArray();
-            contract.PostSerializationMethods = methods.Where(m => m.IsDefined(typeof(PostSerializationAttribute), true))
+            contract.PostSerializationMethods = HookMethods(methods, typeof(PostSerializationAttribute))
                 .Select(m => (DataContract.PostSerializationMethod)(o => m.Invoke(o, null))).ToArray();
-            contract.PostDeserializationMethods = methods.Where(m => m.IsDefined(typeof(PostDeserializationAttribute), true))
+            contract.PostDeserializationMethods = HookMethods(methods, typeof(PostDeserializationAttribute))
                 .Select(m => (DataContract.PostDeserializationMethod)(o => m.Invoke(o, null))).ToArray();
 
             contract.DataContractFields = new List<DataContractFieldPair>();
@@ -102,6 +104,11 @@ namespace BattleTech.Serialization
         {
             var name = memberName.StartsWith("_") ? "Underscore" + memberName.Substring(1) : memberName;
             return name.Replace("_", "");
+        }
+
+        private static IEnumerable<MethodInfo> HookMethods(IGrouping<RuntimeMethodHandle, MethodInfo>[] methods, Type attribute)
+        {
+            return methods.Where(g => g.Any(m => m.IsDefined(attribute, true))).Select(g => g.First());
         }
 
         private static object CreateFunctionalityObject(Type type, object[] parameters)

@@ -8,6 +8,7 @@ namespace BattleTech.UI
     /// Gameplay settings panel: one toggle per on/off gameplay option of the user settings.
     /// The toggles show the edit; the settings change only on save.
     /// </summary>
+    [UIModule.PrefabNameAttr("uixPrfPanl_STG_gameModule")]
     public class GameSettingsModule : SettingsModule
     {
         public Toggle TutorialsToggle;

@@ -1052,7 +1052,7 @@ namespace BattleTech.UI
 		public SimGameInterruptManager(SimGameState state)
 		{
 			this.simState = state;
-			this.defaultFadeColor = ZENVORIA.LazySingletonBehavior<UIManager>.Instance.UILookAndColorConstants.PopupBackfill;
+			this.defaultFadeColor = ZENVORIA.LazySingletonBehavior<UIManager>.Instance.UILookAndColorConstants?.PopupBackfill ?? default(UIColorRef);
 			popups = new List<Entry>();
 		}
 

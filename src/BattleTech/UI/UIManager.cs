@@ -1048,7 +1048,7 @@ namespace BattleTech.UI
 
                 GameObject prefab = dataManager.PooledInstantiate(prefabName, BattleTechResourceType.UIModulePrefabs);
                 // Without a prefab, the module is built on a new object of its own.
-                prefab = prefab ?? new GameObject(prefabName, moduleType);
+                prefab = prefab ?? BuildWithoutPrefab(prefabName, moduleType);
                 module = prefab.GetComponent(moduleType) as UIModule;
                 module.SetPrefabName(prefabName);
                 AddModule(module, node, -1, resort: resort);
@@ -1073,13 +1073,47 @@ namespace BattleTech.UI
                 }
 
                 GameObject prefab = dataManager.PooledInstantiate(prefabName, BattleTechResourceType.UIModulePrefabs);
-                prefab = prefab ?? new GameObject(prefabName, typeof(T));
+                prefab = prefab ?? BuildWithoutPrefab(prefabName, typeof(T));
                 module = prefab.GetComponent<T>();
                 module.SetPrefabName(prefabName);
                 AddModule(module, node, -1, resort: resort);
             }
 
             return module;
+        }
+
+        /// <summary>
+        /// The plainest form of a module whose prefab can't load: the module on a new object, each object and
+        /// component that its serialized fields look up on a child of its own (two levels deep), awake once all are in.
+        /// </summary>
+        static GameObject BuildWithoutPrefab(string prefabName, Type moduleType)
+        {
+            var go = new GameObject(prefabName);
+            go.SetActive(false);
+            FillLookups(go.AddComponent(moduleType), 2);
+            go.SetActive(true);
+            return go;
+        }
+
+        static void FillLookups(Component owner, int depth)
+        {
+            for (Type t = owner.GetType(); t != typeof(MonoBehaviour) && t != null; t = t.BaseType)
+            {
+                foreach (var field in t.GetFields(System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.DeclaredOnly))
+                {
+                    Type ft = field.FieldType;
+                    bool serialized = (field.IsPublic || field.IsDefined(typeof(SerializeField), false)) && !field.IsNotSerialized;
+                    if (!serialized || (ft != typeof(GameObject) && (!typeof(Component).IsAssignableFrom(ft) || ft.IsAbstract)) || (UnityEngine.Object)field.GetValue(owner) != null)
+                        continue;
+                    var child = new GameObject(field.Name);
+                    child.transform.SetParent(owner.transform, false);
+                    Component part = ft == typeof(GameObject) ? null : child.AddComponent(ft);
+                    field.SetValue(owner, part == null ? (object)child : part);
+                    // A graphic of the game's UI carries the tracker that sets its colour.
+                    if (part is Graphic) child.AddComponent<UIColorRefTracker>();
+                    if (part is MonoBehaviour && depth > 1) FillLookups(part, depth - 1);
+                }
+            }
         }
 
         private void AddModule(UIModule module, UINode node, int depth, bool resort = true)

@@ -126,6 +126,7 @@ namespace UnityEngine
                     Finish();
                     return;
                 }
+                if (m_Done) return; // stopped from inside its own step (e.g. its object was deactivated)
                 if (!moved)
                 {
                     m_Stack.Pop();

@@ -80,6 +80,7 @@ namespace UnityEngine
             if (typeof(Transform).IsAssignableFrom(type)) return ReplaceTransform(type);
             var c = (Component)Activator.CreateInstance(type, true);
             AttachComponent(c);
+            if (c is MonoBehaviour) SerializedDefaults.Fill(c);
             foreach (RequireComponent rc in type.GetCustomAttributes(typeof(RequireComponent), true))
                 foreach (var t in new[] { rc.m_Type0, rc.m_Type1, rc.m_Type2 })
                     if (t != null && GetComponent(t) == null) AddComponent(t);

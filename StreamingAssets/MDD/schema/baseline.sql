@@ -1,0 +1,11 @@
+CREATE TABLE EnumValue (EnumType TEXT NOT NULL, EnumValueID INTEGER NOT NULL, Name TEXT NOT NULL, FriendlyName TEXT, PRIMARY KEY (EnumType, EnumValueID));
+CREATE TABLE AmmoCategory (AmmoCategoryID INTEGER PRIMARY KEY, IsBallistic BOOLEAN NOT NULL DEFAULT 0, IsMissile BOOLEAN NOT NULL DEFAULT 0, IsEnergy BOOLEAN NOT NULL DEFAULT 0, IsSupport BOOLEAN NOT NULL DEFAULT 0, UsesInternalAmmo BOOLEAN NOT NULL DEFAULT 0, UIColorRef TEXT, FallbackUIColor TEXT, Icon TEXT, OutOfAmmoAudioVOEvent TEXT);
+INSERT INTO EnumValue (EnumType, EnumValueID, Name, FriendlyName) VALUES ('AmmoCategory', 0, 'NotSet', 'Not Set');
+INSERT INTO AmmoCategory (AmmoCategoryID) VALUES (0);
+CREATE TABLE FactionEnumeration (FactionEnumerationID INTEGER PRIMARY KEY, TravelContractFactionID TEXT, BlackMarketFactionID TEXT);
+CREATE TABLE Faction (FactionID INTEGER PRIMARY KEY, FactionDefID TEXT, IsRealFaction BOOLEAN NOT NULL DEFAULT 0, IsGreatHouse BOOLEAN NOT NULL DEFAULT 0, IsClan BOOLEAN NOT NULL DEFAULT 0, IsMercenary BOOLEAN NOT NULL DEFAULT 0, IsPirate BOOLEAN NOT NULL DEFAULT 0, DoesGainReputation BOOLEAN NOT NULL DEFAULT 0, CanAlly BOOLEAN NOT NULL DEFAULT 0, IsProceduralContractFaction BOOLEAN NOT NULL DEFAULT 0, IsPossibleNeutralToAllFaction BOOLEAN NOT NULL DEFAULT 0, IsPossibleHostileToAllFaction BOOLEAN NOT NULL DEFAULT 0, IsPossibleAllyFallbackFaction BOOLEAN NOT NULL DEFAULT 0, IsCareerScoringFaction BOOLEAN NOT NULL DEFAULT 0, IsCareerIgnoredContractTarget BOOLEAN NOT NULL DEFAULT 0, IsCareerStartingDisplayFaction BOOLEAN NOT NULL DEFAULT 0, IsStoryStartingDisplayFaction BOOLEAN NOT NULL DEFAULT 0, HasAIBehaviorVariableScope BOOLEAN NOT NULL DEFAULT 0);
+INSERT INTO FactionEnumeration (FactionEnumerationID, TravelContractFactionID, BlackMarketFactionID) VALUES (1, 'Locals', 'Locals');
+INSERT INTO EnumValue (EnumType, EnumValueID, Name, FriendlyName) VALUES ('Faction', 0, 'INVALID_UNSET', 'Unset');
+INSERT INTO EnumValue (EnumType, EnumValueID, Name, FriendlyName) VALUES ('Faction', 1, 'Locals', 'Locals');
+INSERT INTO Faction (FactionID) VALUES (0);
+INSERT INTO Faction (FactionID, IsRealFaction, DoesGainReputation, IsProceduralContractFaction) VALUES (1, 1, 1, 1);

@@ -1,0 +1,96 @@
+using System.Collections.Generic;
+using System.Reflection;
+using BattleTech;
+using BattleTech.UI;
+using Host;
+using Steamworks;
+using UnityEngine;
+using Xunit;
+using ZENVORIA;
+
+namespace Tests
+{
+    public class UITests
+    {
+        public UITests()
+        {
+            EngineLoop.Reset();
+            Main.ShuttingDown = false;
+        }
+
+        // A pointer passing over the button, pressing and releasing on it, as the event system sends it.
+        static void Click(ZENVORIAButton button)
+        {
+            button.OnPointerEnter(null);
+            button.OnPointerDown(null);
+            button.OnPointerUp(null);
+            button.OnPointerExit(null);
+        }
+
+        [Fact]
+        public void ToggleFlipsOnEachClickAndRadioSetKeepsOnlyTheClickedToggleSelected()
+        {
+            var single = new GameObject("Toggle").AddComponent<ZENVORIAToggle>();
+            int clicks = 0;
+            single.OnClicked.AddListener(() => clicks++);
+            Click(single);
+            Assert.True(single.IsToggled());
+            Click(single);
+            Assert.False(single.IsToggled());
+            Assert.Equal(2, clicks);
+
+            var setObject = new GameObject("RadioSet");
+            setObject.SetActive(false);
+            var set = setObject.AddComponent<ZENVORIARadioSet>();
+            var first = new GameObject("First").AddComponent<ZENVORIAToggle>();
+            var second = new GameObject("Second").AddComponent<ZENVORIAToggle>();
+            first.SetParent(set);
+            second.SetParent(set);
+            var updates = new List<ZENVORIAButton>();
+            set.radioSetUpdateCB = b => updates.Add(b);
+            setObject.SetActive(true);
+            EngineLoop.RunFrame();
+            Assert.True(first.IsToggled());
+
+            Click(second);
+            Assert.Same(second, set.SelectedButton);
+            Assert.True(second.IsToggled());
+            Assert.False(first.IsToggled());
+
+            // Clicking the selected toggle again keeps it selected and tells no one.
+            Click(second);
+            Assert.True(second.IsToggled());
+            Assert.Equal(new ZENVORIAButton[] { first, second }, updates);
+        }
+
+        [Fact]
+        public void MainMenuOpenedThroughUIManagerShowsItsSubmenusAndOpensSettingsAsAPopup()
+        {
+            SteamAPI.SimulateRunningClient(637090);
+            try
+            {
+                MainScene.Load();
+                MainScene.Run(120, realTime: false);
+                var manager = LazySingletonBehavior<UIManager>.Instance;
+
+                var menu = manager.GetOrCreateUIModule<MainMenu>();
+                GameObject Submenu(string name) => (GameObject)typeof(MainMenu).GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(menu);
+                menu.ReceiveButtonPress("Skirmish");
+                Assert.True(Submenu("_skirmishMenu").activeSelf);
+                Assert.False(Submenu("_campaignMenu").activeSelf);
+                menu.ReceiveButtonPress("Back");
+                Assert.False(Submenu("_skirmishMenu").activeSelf);
+
+                menu.ReceiveButtonPress("Settings");
+                Assert.Same(manager.PopupRoot.transform, manager.GetFirstModule<SettingsMenu>().transform.parent);
+                Assert.NotNull(manager.GetFirstModule<GameSettingsModule>());
+                Assert.Same(menu, manager.GetFirstModule<MainMenu>());
+            }
+            finally
+            {
+                SteamAPI.SimulateRunningClient();
+                typeof(SteamManager).GetField("s_EverInialized", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, false);
+            }
+        }
+    }
+}
