@@ -49,5 +49,29 @@ namespace Tests
             Assert.True(rules.IsInRange(null, laser, 90f));
             Assert.False(rules.IsInRange(null, laser, 90.5f));
         }
+
+        [Fact]
+        public void LaunchedContractBuildsACombatWhoseRulesReadTheShippedConstants()
+        {
+            EngineLoop.Reset();
+            var go = new GameObject("UnityGameInstance");
+            go.AddComponent<OnGameShutdown>();
+            go.AddComponent<UnityGameInstance>();
+            EngineLoop.RunFrames(5);
+            GameInstance game = UnityGameInstance.BattleTechGame;
+            CombatGameConstants constants = CombatGameConstants.GetInstance(game);
+            for (int i = 0; i < 30 && constants.State == CombatGameConstants.SingletonState.LoadingData; i++) { EngineLoop.RunFrame(); game.DataManager.Update(0.1f); }
+
+            game.LaunchContract(new Contract("mapGeneral_combatTest", "mapGeneral_combatTest/mapGeneral_combatTest", "", new ContractTypeValue(), game, null, game.GlobalGameContext));
+            CombatGameState combat = game.Combat;
+            var cluster = combat.Constants.GetMechClusterTable(ArmorLocation.LeftArm, AttackDirection.FromFront);
+
+            Assert.Equal(0.55f, combat.ToHit.GetUMChance(0.8f, 4f), 3);
+            Assert.Equal(0.95f, combat.ToHit.GetUMChance(1.2f, 0f), 3);
+            Assert.Equal(40, cluster[ArmorLocation.LeftArm]);
+            Assert.Equal(28, cluster[ArmorLocation.LeftTorso]);
+            Assert.Equal(10, cluster[ArmorLocation.RightArm]);
+            Assert.Equal(1, cluster[ArmorLocation.Head]);
+        }
     }
 }

@@ -7,6 +7,7 @@ using Steamworks;
 using UnityEngine;
 using Xunit;
 using ZENVORIA;
+using ZENVORIA.Threading;
 
 namespace Tests
 {
@@ -85,11 +86,21 @@ namespace Tests
                 Assert.Same(manager.PopupRoot.transform, manager.GetFirstModule<SettingsMenu>().transform.parent);
                 Assert.NotNull(manager.GetFirstModule<GameSettingsModule>());
                 Assert.Same(menu, manager.GetFirstModule<MainMenu>());
+
+                menu.ReceiveButtonPress("Quit");
+                var popup = manager.GetFirstModule<GenericPopup>();
+                var buttons = (List<ZENVORIAButton>)typeof(GenericPopup).GetField("buttons", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(popup);
+                Assert.Equal(2, buttons.Count);
+                Assert.False(EngineLoop.QuitRequested);
+                Click(buttons[1]);
+                Assert.True(EngineLoop.QuitRequested);
             }
             finally
             {
                 SteamAPI.SimulateRunningClient();
                 typeof(SteamManager).GetField("s_EverInialized", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, false);
+                // Quit told the thread pool that the application is ending; a new process starts without that flag.
+                typeof(LazySingletonBehavior<ThreadPoolManager>).GetField("appShuttingDown", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, false);
             }
         }
     }

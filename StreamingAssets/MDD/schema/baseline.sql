@@ -9,3 +9,5 @@ INSERT INTO EnumValue (EnumType, EnumValueID, Name, FriendlyName) VALUES ('Facti
 INSERT INTO EnumValue (EnumType, EnumValueID, Name, FriendlyName) VALUES ('Faction', 1, 'Locals', 'Locals');
 INSERT INTO Faction (FactionID) VALUES (0);
 INSERT INTO Faction (FactionID, IsRealFaction, DoesGainReputation, IsProceduralContractFaction) VALUES (1, 1, 1, 1);
+CREATE TABLE BiomeSkin (BiomeSkinID INTEGER PRIMARY KEY, Name TEXT NOT NULL, RequiredMoodTagSetID TEXT, IsWaterIce BOOLEAN NOT NULL DEFAULT 0);
+INSERT INTO BiomeSkin (BiomeSkinID, Name) VALUES (0, 'UNDEFINED');

@@ -1107,8 +1107,10 @@ namespace BattleTech.UI
                         continue;
                     var child = new GameObject(field.Name);
                     child.transform.SetParent(owner.transform, false);
-                    Component part = ft == typeof(GameObject) ? null : child.AddComponent(ft);
-                    field.SetValue(owner, part == null ? (object)child : part);
+                    Component part = ft != typeof(GameObject) ? child.AddComponent(ft)
+                        // GenericPopup copies this object for each new button and gets the button from the copy.
+                        : owner is GenericPopup && field.Name == "_buttonDefaultItem" ? child.AddComponent<ZENVORIAButton>() : null;
+                    field.SetValue(owner, ft == typeof(GameObject) ? (object)child : part);
                     // A graphic of the game's UI carries the tracker that sets its colour.
                     if (part is Graphic) child.AddComponent<UIColorRefTracker>();
                     if (part is MonoBehaviour && depth > 1) FillLookups(part, depth - 1);
