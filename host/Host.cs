@@ -94,6 +94,58 @@ namespace Host
             Set(Add(main, "BattleTech.Main"), "activate", gate);
 
             foreach (var root in new[] { caches, debugBridge, wwise, main, game }) root.SetActive(true);
+            AddPrefabs();
+        }
+
+        /// <summary>
+        /// The UI prefabs that the game instantiates by name, in their plainest form: each filled as UIManager fills a
+        /// module that has no prefab, with the children that the code finds by name. They lie under an inactive root, as
+        /// assets stay out of the running scene: only their copies wake.
+        /// </summary>
+        static void AddPrefabs()
+        {
+            var assets = Root("Prefabs");
+            GameObject Prefab(string name, Type type, params string[] named)
+            {
+                var go = new GameObject(name, typeof(RectTransform));
+                go.transform.SetParent(assets.transform, false);
+                // Three levels: the code reaches parts of parts (a list view's template row, a spinner's fill, a bar's text).
+                BattleTech.UI.UIManager.FillLookups(go.AddComponent(type), 3);
+                foreach (var path in named)
+                {
+                    int slash = path.LastIndexOf('/');
+                    var child = new GameObject(path.Substring(slash + 1), typeof(RectTransform));
+                    child.transform.SetParent(slash < 0 ? go.transform : go.transform.Find(path.Substring(0, slash)), false);
+                }
+                Resources.Add(name, go);
+                return go;
+            }
+            // The parts of a prefab's lists that the code reads by index.
+            void Parts(GameObject prefab, Type owner, string field, Type type, int count, params Type[] with)
+            {
+                foreach (var component in prefab.GetComponentsInChildren(owner, true))
+                {
+                    var parts = Array.CreateInstance(type, count);
+                    for (int i = 0; i < count; i++)
+                    {
+                        var child = new GameObject(field + i, typeof(RectTransform));
+                        child.transform.SetParent(component.transform, false);
+                        foreach (var beside in with) child.AddComponent(beside);
+                        BattleTech.UI.UIManager.FillLookups(child.AddComponent(type), 1);
+                        parts.SetValue(child.GetComponent(type), i);
+                    }
+                    Set(component, field, parts);
+                }
+            }
+            Prefab("uixPrfPanl_loadingScreen", typeof(BattleTech.UI.LoadingCurtain));
+            var lab = Prefab("uixPrfPanl_ML_main-Widget", typeof(BattleTech.UI.MechLabPanel),
+                "representation/BACKGROUND", "representation/OBJ_mech", "representation/OBJ_mechViewerControls", "DisabledOverlay");
+            Parts(lab, typeof(BattleTech.UI.MechLabStatBlockWidget), "mechStats", typeof(BattleTech.UI.LanceStatGraphic), 6);
+            Parts(lab, typeof(BattleTech.UI.MechLabLocationWidget), "hardpoints", typeof(BattleTech.UI.MechLabHardpointElement), 4, typeof(CanvasGroup));
+            Parts(lab, typeof(BattleTech.UI.MechLabMechInfoWidget), "hardpoints", typeof(BattleTech.UI.MechLabHardpointElement), 5, typeof(CanvasGroup));
+            Prefab("uixPrfPanl_ML_component-Element", typeof(BattleTech.UI.MechLabItemSlotElement));
+            Prefab(BattleTech.UI.ListElementController_BASE_NotListView.INVENTORY_ELEMENT_PREFAB_NotListView, typeof(BattleTech.UI.InventoryItemElement_NotListView));
+            Prefab("uixPrfPanl_SIM_Store-Screen_v2", typeof(BattleTech.UI.SG_Shop_Screen));
         }
 
         /// <summary>Runs frames until the game quits or maxFrames have run; realTime paces them at the engine's frame time.</summary>

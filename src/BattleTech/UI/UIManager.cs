@@ -1088,14 +1088,14 @@ namespace BattleTech.UI
         /// </summary>
         static GameObject BuildWithoutPrefab(string prefabName, Type moduleType)
         {
-            var go = new GameObject(prefabName);
+            var go = new GameObject(prefabName, typeof(RectTransform));
             go.SetActive(false);
             FillLookups(go.AddComponent(moduleType), 2);
             go.SetActive(true);
             return go;
         }
 
-        static void FillLookups(Component owner, int depth)
+        public static void FillLookups(Component owner, int depth)
         {
             for (Type t = owner.GetType(); t != typeof(MonoBehaviour) && t != null; t = t.BaseType)
             {
@@ -1103,9 +1103,12 @@ namespace BattleTech.UI
                 {
                     Type ft = field.FieldType;
                     bool serialized = (field.IsPublic || field.IsDefined(typeof(SerializeField), false)) && !field.IsNotSerialized;
-                    if (!serialized || (ft != typeof(GameObject) && (!typeof(Component).IsAssignableFrom(ft) || ft.IsAbstract)) || (UnityEngine.Object)field.GetValue(owner) != null)
+                    // A serialized array or list that the prefab leaves empty is loaded empty, not null.
+                    if (serialized && (ft.IsArray || ft.IsGenericType && ft.GetGenericTypeDefinition() == typeof(List<>)) && field.GetValue(owner) == null)
+                        field.SetValue(owner, ft.IsArray ? Array.CreateInstance(ft.GetElementType(), 0) : Activator.CreateInstance(ft));
+                    if (!serialized || (ft != typeof(GameObject) && (!typeof(Component).IsAssignableFrom(ft) || ft.IsAbstract || ft == typeof(Component))) || (UnityEngine.Object)field.GetValue(owner) != null)
                         continue;
-                    var child = new GameObject(field.Name);
+                    var child = new GameObject(field.Name, typeof(RectTransform));
                     child.transform.SetParent(owner.transform, false);
                     Component part = ft != typeof(GameObject) ? child.AddComponent(ft)
                         // GenericPopup copies this object for each new button and gets the button from the copy.
