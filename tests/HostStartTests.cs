@@ -28,6 +28,8 @@ namespace Tests
             Assert.True(EngineLoop.QuitRequested);
             Assert.False(SteamManager.Initialized);
             Assert.False(LazySingletonBehavior<UIManager>.HasInstance);
+            // Quitting told the thread pool that the application is ending; a new process starts without that flag.
+            typeof(LazySingletonBehavior<ZENVORIA.Threading.ThreadPoolManager>).GetField("appShuttingDown", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, false);
         }
 
         [Fact]
