@@ -297,7 +297,7 @@ internal class ClearMoveCandidatesNode : LeafBehaviorNode
 
     protected override BehaviorTreeResults Tick()
     {
-        tree.movementCandidateLocations.Clear();
+        tree.movementCandidateLocations = new List<MoveDestination>();
         tree.influenceMapEvaluator.InitializeEvaluationForUnit(unit);
         return new BehaviorTreeResults(BehaviorNodeState.Success);
     }

@@ -34,7 +34,8 @@ public class InverterNode : DecoratorBehaviorNode
 }
 
 /// <summary>
-/// Turns Running into Success, so the parent does not wait on the child; Failure stays Failure.
+/// Reports Success whatever the child returns, so an optional step (e.g. resetting an active probe the unit may
+/// not have) never stops the sequence around it; Running too becomes Success, so the parent does not wait on it.
 /// </summary>
 public class SuccessDecoratorNode : DecoratorBehaviorNode
 {
@@ -47,10 +48,7 @@ public class SuccessDecoratorNode : DecoratorBehaviorNode
 
         BehaviorTreeResults ticked = this.ChildNode.Update();
 
-        if (ticked.nodeState == (BehaviorNodeState.Running))
-        {
-            ticked.nodeState = (BehaviorNodeState.Success);
-        }
+        ticked.nodeState = (BehaviorNodeState.Success);
 
         return ticked;
     }

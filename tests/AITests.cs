@@ -1,0 +1,120 @@
+using System.Collections.Generic;
+using BattleTech;
+using BattleTech.Data;
+using BattleTech.Rendering;
+using UnityEngine;
+using Xunit;
+
+namespace Tests
+{
+    public class AITests
+    {
+        // A launched contract whose encounter layer builds the teams; a player mech and an AI mech (Player 2's team, an
+        // AITeam) stand on the test map as a spawner places them, and the encounter has begun (sight is known).
+        static (CombatGameState combat, AITeam team, Mech ai, Mech target) Combat(Vector3 aiAt, Vector3 targetAt)
+        {
+            EngineLoop.Reset();
+            new GameObject("DataCaches").AddComponent<PrefabCache>();
+            var go = new GameObject("UnityGameInstance");
+            go.AddComponent<OnGameShutdown>();
+            go.AddComponent<UnityGameInstance>();
+            EngineLoop.RunFrames(5);
+            GameInstance game = UnityGameInstance.BattleTechGame;
+            CombatGameConstants constants = CombatGameConstants.GetInstance(game);
+            MechDef mechDef = null;
+            PilotDef pilotDef = null;
+            LoadRequest request = game.DataManager.CreateLoadRequest(null);
+            request.AddLoadRequest<MechDef>(BattleTechResourceType.MechDef, "mechdef_trainer_TRN-1", (id, def) => mechDef = def);
+            request.AddLoadRequest<PilotDef>(BattleTechResourceType.PilotDef, "pilot_campaign_rookie", (id, def) => pilotDef = def);
+            request.ProcessRequests(10u);
+            for (int i = 0; i < 30 && (constants.State == CombatGameConstants.SingletonState.LoadingData || mechDef == null || pilotDef == null); i++) { EngineLoop.RunFrame(); game.DataManager.Update(0.1f); }
+            game.LaunchContract(new Contract("mapGeneral_combatTest", "mapGeneral_combatTest/mapGeneral_combatTest", "", new ContractTypeValue(), game, null, game.GlobalGameContext));
+            CombatGameState combat = game.Combat;
+            for (int i = 0; i < 30 && !combat.MapMetaData.Loaded; i++) { EngineLoop.RunFrame(); game.DataManager.Update(0.1f); }
+
+            // The map scene's encounter layer: its cells as the map export gives them (no regions, no buildings).
+            var layerParent = new GameObject("EncounterLayerParent");
+            layerParent.AddComponent<EncounterLayerParent>();
+            var layerObject = new GameObject("EncounterLayer");
+            layerObject.transform.SetParent(layerParent.transform);
+            var layer = layerObject.AddComponent<EncounterLayerData>();
+            layer.encounterObjectGuid = "layer_ai";
+            layer.BuildItemRegistry(combat);
+            MapTerrainDataCell[,] terrain = combat.MapMetaData.mapTerrainDataCells;
+            layer.mapEncounterLayerDataCells = new MapEncounterLayerDataCell[terrain.GetLength(0), terrain.GetLength(1)];
+            for (int z = 0; z < terrain.GetLength(0); z++)
+                for (int x = 0; x < terrain.GetLength(1); x++)
+                {
+                    var cell = layer.mapEncounterLayerDataCells[z, x] = new MapEncounterLayerDataCell();
+                    cell.ConnectReferences(terrain[z, x], combat.ItemRegistry);
+                    cell.UpdateRelatedTerrainCell();
+                }
+
+            // The mech's prefab as an asset (kept out of the running scene) with the parts its representation uses.
+            var assets = new GameObject("assets");
+            assets.SetActive(false);
+            var prefab = new GameObject("mech_trainer");
+            prefab.transform.SetParent(assets.transform);
+            GameObject Part(string name) { var part = new GameObject(name); part.transform.SetParent(prefab.transform); return part; }
+            prefab.AddComponent<Animator>();
+            prefab.AddComponent<CapsuleCollider>();
+            prefab.AddComponent<PropertyBlockManager>();
+            prefab.AddComponent<MechEdgeSelection>();
+            var rep = prefab.AddComponent<MechRepresentation>();
+            rep.BlipObjectUnknown = Part("blipUnknown");
+            rep.BlipObjectIdentified = Part("blipIdentified");
+            rep.BlipObjectUnknown.AddComponent<MeshRenderer>();
+            rep.BlipObjectIdentified.AddComponent<MeshRenderer>();
+            rep.BlipObjectGhostWeak = Part("blipGhostWeak");
+            rep.BlipObjectGhostStrong = Part("blipGhostStrong");
+            rep.VisibleObject = Part("visible");
+            rep.TorsoAttach = rep.LeftArmAttach = rep.RightArmAttach = rep.LeftLegAttach = rep.RightLegAttach = Part("body").transform;
+            rep.VFXCollider = Part("vfxCollider").AddComponent<CapsuleCollider>();
+            Resources.Add("mech_trainer", prefab);
+            new GameObject("BlipManager").AddComponent<BlipManager>();
+
+            // As a spawner places a unit (UnitSpawnPointGameLogic.initializeActor) and gives an AI team's unit its tree.
+            Mech Spawn(string teamGuid, string guid, Vector3 at)
+            {
+                Mech mech = ActorFactory.CreateMech(mechDef, pilotDef, null, combat, guid, guid, null);
+                mech.Init(at, 0f, true);
+                mech.InitGameRep(null);
+                combat.ItemRegistry.GetItemByGUID<Team>(teamGuid).AddUnit(mech);
+                return mech;
+            }
+            Mech target = Spawn(TeamDefinition.Player1TeamDefinitionGuid, "unit_player", targetAt);
+            Mech ai = Spawn(TeamDefinition.Player2TeamDefinitionGuid, "unit_ai", aiAt);
+            ai.BehaviorTree = BehaviorTreeFactory.MakeBehaviorTree(game, ai, BehaviorTreeIDEnum.CoreAITree);
+            ai.UpdateVisibilityCache(combat.GetAllLivingCombatants());
+            return (combat, (AITeam)ai.team, ai, target);
+        }
+
+        // The turn director's activation of a team: the sequences the team gives are pushed on the combat's stack,
+        // frames run until the game's invocation handler gets an order; returns the invocations it got.
+        static List<InvocationMessage> TakeTurn(CombatGameState combat, AITeam team)
+        {
+            var received = new List<InvocationMessage>();
+            foreach (var type in new[] { MessageCenterMessageType.AbstractActorMovementInvocation, MessageCenterMessageType.AttackInvocation,
+                                         MessageCenterMessageType.ReserveActorInvocation, MessageCenterMessageType.MechStartupInvocation })
+                combat.MessageCenter.AddSubscriber(type, m => received.Add((InvocationMessage)m));
+            int failures = EngineLoop.ExceptionCount;
+            foreach (IStackSequence sequence in team.TurnActorProcessActivation())
+                combat.MessageCenter.PublishMessage(new AddSequenceToStackMessage(sequence));
+            for (int i = 0; i < 300 && received.Count == 0; i++) EngineLoop.RunFrame();
+            Assert.True(EngineLoop.ExceptionCount == failures, EngineLoop.LastException?.ToString());
+            return received;
+        }
+
+        [Fact]
+        public void AITeamTakesItsTurnThroughItsBehaviourTreeAndIssuesAnOrder()
+        {
+            var (combat, team, ai, target) = Combat(Vector3.zero, new Vector3(0f, 0f, 60f));
+
+            var order = Assert.IsType<MechMovementInvocation>(Assert.Single(TakeTurn(combat, team)));
+
+            Assert.Equal(ai.GUID, order.ActorGUID);
+            Assert.NotEmpty(order.Waypoints);
+            Assert.StartsWith("core_AI_root > free_engage", ai.BehaviorTree.lastOrderDebugString);
+        }
+    }
+}
