@@ -94,8 +94,7 @@ namespace Tests
         static List<InvocationMessage> TakeTurn(CombatGameState combat, AITeam team)
         {
             var received = new List<InvocationMessage>();
-            foreach (var type in new[] { MessageCenterMessageType.AbstractActorMovementInvocation, MessageCenterMessageType.AttackInvocation,
-                                         MessageCenterMessageType.ReserveActorInvocation, MessageCenterMessageType.MechStartupInvocation })
+            foreach (var type in new[] { MessageCenterMessageType.AbstractActorMovementInvocation, MessageCenterMessageType.AttackInvocation, MessageCenterMessageType.ReserveActorInvocation })
                 combat.MessageCenter.AddSubscriber(type, m => received.Add((InvocationMessage)m));
             int failures = EngineLoop.ExceptionCount;
             foreach (IStackSequence sequence in team.TurnActorProcessActivation())
@@ -115,6 +114,19 @@ namespace Tests
             Assert.Equal(ai.GUID, order.ActorGUID);
             Assert.NotEmpty(order.Waypoints);
             Assert.StartsWith("core_AI_root > free_engage", ai.BehaviorTree.lastOrderDebugString);
+        }
+
+        [Fact]
+        public void AUnitThatSensesNoEnemyDoesNotEngageButBraces()
+        {
+            // The enemy stands beyond the AI mech's sensors; with no route to patrol the tree ends in its brace.
+            var (combat, team, ai, target) = Combat(Vector3.zero, new Vector3(0f, 0f, 500f));
+
+            var brace = Assert.IsType<ReserveActorInvocation>(Assert.Single(TakeTurn(combat, team)));
+
+            Assert.Equal(ai.GUID, brace.targetGUID);
+            Assert.Equal(ReserveActorAction.DONE, brace.ReserveAction);
+            Assert.Contains("completed brace0004 with Success", team.behaviorTreeLogString);
         }
     }
 }
