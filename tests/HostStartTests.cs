@@ -6,6 +6,7 @@ using Steamworks;
 using UnityEngine;
 using Xunit;
 using ZENVORIA;
+using ZENVORIA.Threading;
 
 namespace Tests
 {
@@ -20,14 +21,22 @@ namespace Tests
         [Fact]
         public void WithTheStoreOwningNothingStartUpStopsAtTheLaunchCheckAndTheGameQuitsByItsOwnCode()
         {
-            MainScene.Load();
-            MainScene.Run(600, realTime: false);
+            try
+            {
+                MainScene.Load();
+                MainScene.Run(600, realTime: false);
 
-            Assert.True(DebugBridge.Initialized);
-            Assert.True(Main.ShuttingDown);
-            Assert.True(EngineLoop.QuitRequested);
-            Assert.False(SteamManager.Initialized);
-            Assert.False(LazySingletonBehavior<UIManager>.HasInstance);
+                Assert.True(DebugBridge.Initialized);
+                Assert.True(Main.ShuttingDown);
+                Assert.True(EngineLoop.QuitRequested);
+                Assert.False(SteamManager.Initialized);
+                Assert.False(LazySingletonBehavior<UIManager>.HasInstance);
+            }
+            finally
+            {
+                // The quit told the thread pool that the application is ending; a new process starts without that flag.
+                typeof(LazySingletonBehavior<ThreadPoolManager>).GetField("appShuttingDown", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, false);
+            }
         }
 
         [Fact]
