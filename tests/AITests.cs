@@ -11,7 +11,7 @@ namespace Tests
     {
         // A launched contract whose encounter layer builds the teams; a player mech and an AI mech (Player 2's team, an
         // AITeam) stand on the test map as a spawner places them, and the encounter has begun (sight is known).
-        static (CombatGameState combat, AITeam team, Mech ai, Mech target) Combat(Vector3 aiAt, Vector3 targetAt)
+        static (CombatGameState combat, AITeam team, Mech ai) Combat(Vector3 aiAt, Vector3 targetAt)
         {
             EngineLoop.Reset();
             new GameObject("DataCaches").AddComponent<PrefabCache>();
@@ -73,24 +73,30 @@ namespace Tests
             Resources.Add("mech_trainer", prefab);
             new GameObject("BlipManager").AddComponent<BlipManager>();
 
-            // As a spawner places a unit (UnitSpawnPointGameLogic.initializeActor) and gives an AI team's unit its tree.
+            // As a lance spawner makes its lance and a unit spawner places a unit in it (UnitSpawnPointGameLogic.initializeActor).
             Mech Spawn(string teamGuid, string guid, Vector3 at)
             {
+                var team = combat.ItemRegistry.GetItemByGUID<Team>(teamGuid);
+                var lance = new Lance(team) { lanceGuid = "lance_" + guid };
+                combat.ItemRegistry.AddItem(lance);
+                team.lances.Add(lance);
                 Mech mech = ActorFactory.CreateMech(mechDef, pilotDef, null, combat, guid, guid, null);
                 mech.Init(at, 0f, true);
                 mech.InitGameRep(null);
-                combat.ItemRegistry.GetItemByGUID<Team>(teamGuid).AddUnit(mech);
+                team.AddUnit(mech);
+                lance.AddUnitGUID(mech.GUID);
+                mech.AddToLance(lance);
                 return mech;
             }
-            Mech target = Spawn(TeamDefinition.Player1TeamDefinitionGuid, "unit_player", targetAt);
+            Spawn(TeamDefinition.Player1TeamDefinitionGuid, "unit_player", targetAt);
             Mech ai = Spawn(TeamDefinition.Player2TeamDefinitionGuid, "unit_ai", aiAt);
             ai.BehaviorTree = BehaviorTreeFactory.MakeBehaviorTree(game, ai, BehaviorTreeIDEnum.CoreAITree);
             ai.UpdateVisibilityCache(combat.GetAllLivingCombatants());
-            return (combat, (AITeam)ai.team, ai, target);
+            return (combat, (AITeam)ai.team, ai);
         }
 
         // The turn director's activation of a team: the sequences the team gives are pushed on the combat's stack,
-        // frames run until the game's invocation handler gets an order; returns the invocations it got.
+        // frames run until an order goes out on the combat's message center (the invocation handler takes it from there).
         static List<InvocationMessage> TakeTurn(CombatGameState combat, AITeam team)
         {
             var received = new List<InvocationMessage>();
@@ -107,7 +113,7 @@ namespace Tests
         [Fact]
         public void AITeamTakesItsTurnThroughItsBehaviourTreeAndIssuesAnOrder()
         {
-            var (combat, team, ai, target) = Combat(Vector3.zero, new Vector3(0f, 0f, 60f));
+            var (combat, team, ai) = Combat(Vector3.zero, new Vector3(0f, 0f, 60f));
 
             var order = Assert.IsType<MechMovementInvocation>(Assert.Single(TakeTurn(combat, team)));
 
@@ -120,7 +126,7 @@ namespace Tests
         public void AUnitThatSensesNoEnemyDoesNotEngageButBraces()
         {
             // The enemy stands beyond the AI mech's sensors; with no route to patrol the tree ends in its brace.
-            var (combat, team, ai, target) = Combat(Vector3.zero, new Vector3(0f, 0f, 500f));
+            var (combat, team, ai) = Combat(Vector3.zero, new Vector3(0f, 0f, 500f));
 
             var brace = Assert.IsType<ReserveActorInvocation>(Assert.Single(TakeTurn(combat, team)));
 
