@@ -93,6 +93,13 @@ namespace Host
             var main = Root("Main");
             Set(Add(main, "BattleTech.Main"), "activate", gate);
 
+            // The UI's elements that screens instantiate by prefab name. No prefab can exist here: each is built as UIManager
+            // builds a module without its prefab, under a root that stays inactive as assets stay out of the scene.
+            var prefabs = Root("Prefabs");
+            UnityEngine.Object.DontDestroyOnLoad(prefabs);
+            Resources.Add("uixPrfPanl_LC_MechSlot", BattleTech.UI.UIManager.BuildWithoutPrefab("uixPrfPanl_LC_MechSlot", typeof(BattleTech.UI.LanceLoadoutMechItem), prefabs.transform));
+            Resources.Add("uixPrfPanl_SIM_mechWarriorSlot-Element", BattleTech.UI.UIManager.BuildWithoutPrefab("uixPrfPanl_SIM_mechWarriorSlot-Element", typeof(BattleTech.UI.SGBarracksRosterSlot), prefabs.transform));
+
             foreach (var root in new[] { caches, debugBridge, wwise, main, game }) root.SetActive(true);
         }
 

@@ -1083,13 +1083,15 @@ namespace BattleTech.UI
         }
 
         /// <summary>
-        /// The plainest form of a module whose prefab can't load: the module on a new object, each object and
-        /// component that its serialized fields look up on a child of its own (two levels deep), awake once all are in.
+        /// The plainest form of a module whose prefab can't load: the module on a new UI object, each object and
+        /// component that its serialized fields look up on a child of its own (two levels deep), awake once all are in
+        /// (under the parent given, if any). The host builds the UI's element prefabs the same way.
         /// </summary>
-        static GameObject BuildWithoutPrefab(string prefabName, Type moduleType)
+        public static GameObject BuildWithoutPrefab(string prefabName, Type moduleType, Transform parent = null)
         {
-            var go = new GameObject(prefabName);
+            var go = new GameObject(prefabName, typeof(RectTransform));
             go.SetActive(false);
+            go.transform.SetParent(parent, false);
             FillLookups(go.AddComponent(moduleType), 2);
             go.SetActive(true);
             return go;
@@ -1101,21 +1103,38 @@ namespace BattleTech.UI
             {
                 foreach (var field in t.GetFields(System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.DeclaredOnly))
                 {
-                    Type ft = field.FieldType;
+                    Type ft = field.FieldType, et = ft.IsArray ? ft.GetElementType() : ft;
                     bool serialized = (field.IsPublic || field.IsDefined(typeof(SerializeField), false)) && !field.IsNotSerialized;
-                    if (!serialized || (ft != typeof(GameObject) && (!typeof(Component).IsAssignableFrom(ft) || ft.IsAbstract)) || (UnityEngine.Object)field.GetValue(owner) != null)
+                    object current = field.GetValue(owner);
+                    if (!serialized || (et != typeof(GameObject) && (!typeof(Component).IsAssignableFrom(et) || et.IsAbstract)) || (ft.IsArray ? ((Array)current).Length > 0 : (UnityEngine.Object)current != null))
                         continue;
-                    var child = new GameObject(field.Name);
-                    child.transform.SetParent(owner.transform, false);
-                    Component part = ft != typeof(GameObject) ? child.AddComponent(ft)
-                        // GenericPopup copies this object for each new button and gets the button from the copy.
-                        : owner is GenericPopup && field.Name == "_buttonDefaultItem" ? child.AddComponent<ZENVORIAButton>() : null;
-                    field.SetValue(owner, ft == typeof(GameObject) ? (object)child : part);
-                    // A graphic of the game's UI carries the tracker that sets its colour.
-                    if (part is Graphic) child.AddComponent<UIColorRefTracker>();
-                    if (part is MonoBehaviour && depth > 1) FillLookups(part, depth - 1);
+                    if (!ft.IsArray)
+                    {
+                        field.SetValue(owner, Part(owner, field.Name, ft, depth));
+                        continue;
+                    }
+                    // An array of parts gets four, a lance's worth: the screens index their slot arrays by lance position.
+                    var parts = Array.CreateInstance(et, 4);
+                    for (int i = 0; i < parts.Length; i++) parts.SetValue(Part(owner, field.Name + i, et, depth), i);
+                    field.SetValue(owner, parts);
                 }
             }
+        }
+
+        static object Part(Component owner, string name, Type type, int depth)
+        {
+            // A part's lookup of the screen that holds it points back at that screen.
+            for (Transform t = owner.transform; typeof(UIModule).IsAssignableFrom(type) && t != null; t = t.parent)
+                if (t.GetComponent(type) != null) return t.GetComponent(type);
+            var child = new GameObject(name, typeof(RectTransform));
+            child.transform.SetParent(owner.transform, false);
+            Component part = type != typeof(GameObject) ? child.AddComponent(type)
+                // GenericPopup copies this object for each new button and gets the button from the copy.
+                : owner is GenericPopup && name == "_buttonDefaultItem" ? child.AddComponent<ZENVORIAButton>() : null;
+            // A graphic of the game's UI carries the tracker that sets its colour.
+            if (part is Graphic) child.AddComponent<UIColorRefTracker>();
+            if (part is MonoBehaviour && depth > 1) FillLookups(part, depth - 1);
+            return type == typeof(GameObject) ? (object)child : part;
         }
 
         private void AddModule(UIModule module, UINode node, int depth, bool resort = true)
