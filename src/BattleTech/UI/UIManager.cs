@@ -1126,6 +1126,10 @@ namespace BattleTech.UI
             // A part's lookup of the screen that holds it points back at that screen.
             for (Transform t = owner.transform; typeof(UIModule).IsAssignableFrom(type) && t != null; t = t.parent)
                 if (t.GetComponent(type) != null) return t.GetComponent(type);
+            // An element the game keeps as a prefab (one the host registered) is looked up as that prefab.
+            if (type.Assembly == typeof(UIManager).Assembly)
+                foreach (var prefab in Resources.LoadAll<GameObject>(""))
+                    if (prefab.GetComponent(type) != null) return prefab.GetComponent(type);
             var child = new GameObject(name, typeof(RectTransform));
             child.transform.SetParent(owner.transform, false);
             Component part = type != typeof(GameObject) ? child.AddComponent(type)
