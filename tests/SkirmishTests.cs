@@ -1,7 +1,7 @@
-using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
 using BattleTech;
+using BattleTech.Save;
 using BattleTech.UI;
 using Host;
 using Steamworks;
@@ -25,13 +25,15 @@ namespace Tests
         static string[] Units(LanceConfiguration lances, string team) => lances.GetLanceUnits(team).Select(u => u.UnitId + "/" + u.PilotId).ToArray();
 
         [Fact]
-        public void LanceChosenInSkirmishSetupIsTheLanceThatLaunches()
+        public void LanceConfiguredInSkirmishSetupIsTheLanceThatLaunches()
         {
             SteamAPI.SimulateRunningClient(637090);
             try
             {
                 MainScene.Load();
                 MainScene.Run(120, realTime: false);
+                // Custom and last used lances that an earlier run saved would change the lances the screen starts with.
+                ActiveOrDefaultSettings.ResetSavedSettings();
                 var manager = LazySingletonBehavior<UIManager>.Instance;
                 var menu = manager.GetOrCreateUIModule<MainMenu>();
                 menu.ReceiveButtonPress("Skirmish");
@@ -41,17 +43,23 @@ namespace Tests
                 var player = Field<LancePreviewPanel>(setup, "playerLancePreview");
                 var opponent = Field<LancePreviewPanel>(setup, "opponentLancePreview");
 
-                // The player picks the pair from the lance list; the opponent keeps the first stock lance.
-                var lances = Field<List<LanceDef>>(player, "allLanceDefs");
-                Field<ZENVORIADropdown>(player, "lanceDropdown").SetSelectedItem(lances.FindIndex(l => l.Description.Id == "lancedef_skirmish_trainerPair"));
-                Assert.Equal(new[] { "pilot_skirmish_wing", "pilot_skirmish_lead", null, null },
+                // Both sides start with the first stock lance, a trainer and its lead. The player edits that lance in the
+                // configurator: the wing pilot and another trainer go to the first free slot, and the lance is saved.
+                player.OnEditLance();
+                EngineLoop.RunFrames(30);
+                var configurator = manager.GetFirstModule<LanceConfiguratorPanel>();
+                configurator.OnButtonDoubleClicked(configurator.pilotListWidget.GetPilot("pilot_skirmish_wing"));
+                configurator.OnButtonDoubleClicked(configurator.mechListWidget.GetInventoryItem("mechdef_trainer_TRN-1"));
+                configurator.OnConfirmClicked();
+                Assert.Null(manager.GetFirstModule<LanceConfiguratorPanel>());
+                Assert.Equal(new[] { "pilot_skirmish_lead", "pilot_skirmish_wing", null, null },
                     player.loadoutSlots.Select(s => s.SelectedPilot?.Pilot.pilotDef.Description.Id).ToArray());
 
                 setup.ReceiveButtonPress("Play");
                 EngineLoop.RunFrames(60);
                 var launched = UnityGameInstance.BattleTechGame.Combat.ActiveContract;
                 Assert.Equal("mapGeneral_combatTest", launched.mapName);
-                Assert.Equal(new[] { "mechdef_trainer_TRN-1/pilot_skirmish_wing", "mechdef_trainer_TRN-1/pilot_skirmish_lead" }, Units(launched.Lances, player.playerGUID));
+                Assert.Equal(new[] { "mechdef_trainer_TRN-1/pilot_skirmish_lead", "mechdef_trainer_TRN-1/pilot_skirmish_wing" }, Units(launched.Lances, player.playerGUID));
                 Assert.Equal(new[] { "mechdef_trainer_TRN-1/pilot_skirmish_lead" }, Units(launched.Lances, opponent.playerGUID));
             }
             finally

@@ -12,7 +12,7 @@ namespace fastJSON.Reflection
 {
 	/// <summary>
 	/// Writes public instance fields and properties with a public getter (readonly fields and
-	/// properties without a public setter only when ShowReadOnlyProperties is set), plus non-public
+	/// properties without any setter only when ShowReadOnlyProperties is set), plus non-public
 	/// ones marked [JsonSerialized]; members marked [JsonIgnore] are left out.
 	/// </summary>
 	internal sealed class MemberResolver : DefaultContractResolver
@@ -54,7 +54,8 @@ namespace fastJSON.Reflection
 						continue;
 					}
 					// A read-only property of its own type (a normalised copy, say) would recurse forever.
-					bool readOnly = property.GetSetMethod() == null;
+					// A property with a setter of any access can be read back, so it is written (defs keep theirs private).
+					bool readOnly = property.GetSetMethod(true) == null;
 					bool shown = getter.IsPublic && (!readOnly || (showReadOnly && property.PropertyType != type));
 					if (Include(property, shown) && names.Add(property.Name))
 					{
@@ -72,6 +73,14 @@ namespace fastJSON.Reflection
 				return false;
 			}
 			return shown || member.IsDefined(typeof(JsonSerialized), true);
+		}
+
+		// A type that marks its own members for JSON (a tag set, say) is written as those members, not as a list.
+		protected override JsonContract CreateContract(Type objectType)
+		{
+			return typeof(IEnumerable).IsAssignableFrom(objectType) && GetSerializableMembers(objectType).Exists(m => m.IsDefined(typeof(JsonSerialized), true))
+				? CreateObjectContract(objectType)
+				: base.CreateContract(objectType);
 		}
 
 		protected override JsonProperty CreateProperty(MemberInfo member, MemberSerialization memberSerialization)

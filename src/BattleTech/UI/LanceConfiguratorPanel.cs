@@ -1084,7 +1084,7 @@ namespace BattleTech.UI
 				// goes into the description.
 				if (lanceLoadoutSlot.SelectedMech != null && lanceLoadoutSlot.SelectedPilot != null)
 				{
-					LanceDef.Unit item = default(LanceDef.Unit);
+					LanceDef.Unit item = new LanceDef.Unit();
 					item.unitType = UnitType.Mech;
 					item.unitId = lanceLoadoutSlot.SelectedMech.MechDef.Description.Id;
 					item.pilotId = lanceLoadoutSlot.SelectedPilot.Pilot.pilotDef.Description.Id;
