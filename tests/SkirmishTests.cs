@@ -8,7 +8,6 @@ using Steamworks;
 using UnityEngine;
 using Xunit;
 using ZENVORIA;
-using ZENVORIA.Threading;
 
 namespace Tests
 {
@@ -66,7 +65,9 @@ namespace Tests
             {
                 SteamAPI.SimulateRunningClient();
                 typeof(SteamManager).GetField("s_EverInialized", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, false);
-                typeof(LazySingletonBehavior<ThreadPoolManager>).GetField("appShuttingDown", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, false);
+                // The launch left the level loader loading the map; a new process starts with it idle.
+                foreach (var f in typeof(LevelLoader).GetFields(BindingFlags.NonPublic | BindingFlags.Static).Where(f => !f.IsInitOnly))
+                    f.SetValue(null, f.FieldType == typeof(string) ? "" : f.FieldType.IsEnum ? System.Enum.Parse(f.FieldType, "Loaded") : null);
             }
         }
     }
