@@ -105,6 +105,10 @@ namespace Host
         static void AddPrefabs()
         {
             var assets = Root("Prefabs");
+            UnityEngine.Object.DontDestroyOnLoad(assets);
+            // Elements that screens instantiate by prefab name, built as UIManager builds a module without its prefab.
+            foreach (var element in new[] { ("uixPrfPanl_LC_MechSlot", typeof(BattleTech.UI.LanceLoadoutMechItem)), ("uixPrfPanl_SIM_mechWarriorSlot-Element", typeof(BattleTech.UI.SGBarracksRosterSlot)) })
+                Resources.Add(element.Item1, BattleTech.UI.UIManager.BuildWithoutPrefab(element.Item1, element.Item2, assets.transform));
             GameObject Prefab(string name, Type type, params string[] named)
             {
                 var go = new GameObject(name, typeof(RectTransform));

@@ -1,0 +1,74 @@
+using System.Linq;
+using System.Reflection;
+using BattleTech;
+using BattleTech.Save;
+using BattleTech.UI;
+using Host;
+using Steamworks;
+using UnityEngine;
+using Xunit;
+using ZENVORIA;
+
+namespace Tests
+{
+    public class SkirmishTests
+    {
+        public SkirmishTests()
+        {
+            EngineLoop.Reset();
+            Main.ShuttingDown = false;
+        }
+
+        static T Field<T>(object owner, string name) => (T)owner.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance).GetValue(owner);
+
+        static string[] Units(LanceConfiguration lances, string team) => lances.GetLanceUnits(team).Select(u => u.UnitId + "/" + u.PilotId).ToArray();
+
+        [Fact]
+        public void LanceConfiguredInSkirmishSetupIsTheLanceThatLaunches()
+        {
+            SteamAPI.SimulateRunningClient(637090);
+            try
+            {
+                MainScene.Load();
+                MainScene.Run(120, realTime: false);
+                // Custom and last used lances that an earlier run saved would change the lances the screen starts with.
+                ActiveOrDefaultSettings.ResetSavedSettings();
+                var manager = LazySingletonBehavior<UIManager>.Instance;
+                var menu = manager.GetOrCreateUIModule<MainMenu>();
+                menu.ReceiveButtonPress("Skirmish");
+                menu.ReceiveButtonPress("Skirmish_Singleplayer");
+                EngineLoop.RunFrames(60);
+                var setup = manager.GetFirstModule<SkirmishSettings_Beta>();
+                var player = Field<LancePreviewPanel>(setup, "playerLancePreview");
+                var opponent = Field<LancePreviewPanel>(setup, "opponentLancePreview");
+
+                // Both sides start with the first stock lance, a trainer and its lead. The player edits that lance in the
+                // configurator: the wing pilot and another trainer go to the first free slot, and the lance is saved.
+                player.OnEditLance();
+                EngineLoop.RunFrames(30);
+                var configurator = manager.GetFirstModule<LanceConfiguratorPanel>();
+                configurator.OnButtonDoubleClicked(configurator.pilotListWidget.GetPilot("pilot_skirmish_wing"));
+                configurator.OnButtonDoubleClicked(configurator.mechListWidget.GetInventoryItem("mechdef_trainer_TRN-1"));
+                configurator.OnConfirmClicked();
+                Assert.Null(manager.GetFirstModule<LanceConfiguratorPanel>());
+                Assert.Equal(new[] { "pilot_skirmish_lead", "pilot_skirmish_wing", null, null },
+                    player.loadoutSlots.Select(s => s.SelectedPilot?.Pilot.pilotDef.Description.Id).ToArray());
+
+                setup.ReceiveButtonPress("Play");
+                EngineLoop.RunFrames(60);
+                var launched = UnityGameInstance.BattleTechGame.Combat.ActiveContract;
+                Assert.Equal("mapGeneral_combatTest", launched.mapName);
+                Assert.Equal(new[] { "mechdef_trainer_TRN-1/pilot_skirmish_lead", "mechdef_trainer_TRN-1/pilot_skirmish_wing" }, Units(launched.Lances, player.playerGUID));
+                Assert.Equal(new[] { "mechdef_trainer_TRN-1/pilot_skirmish_lead" }, Units(launched.Lances, opponent.playerGUID));
+            }
+            finally
+            {
+                SteamAPI.SimulateRunningClient();
+                typeof(SteamManager).GetField("s_EverInialized", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, false);
+                // The launch left the level loader loading the map; a new process starts with it idle.
+                foreach (var f in typeof(LevelLoader).GetFields(BindingFlags.NonPublic | BindingFlags.Static).Where(f => !f.IsInitOnly))
+                    f.SetValue(null, f.FieldType == typeof(string) ? "" : f.FieldType.IsEnum ? System.Enum.Parse(f.FieldType, "Loaded") : null);
+            }
+        }
+    }
+}
