@@ -58,11 +58,14 @@ namespace Host
             Add(caches, "BattleTech.Data.ComputeShaderCache");
             caches.AddComponent<PrefabCache>();
             Add(caches, "BattleTech.Portraits.PortraitManager");
+            Add(caches, "ZENVORIA.Pooling.DontDestroyOnLoad");
 
             var debugBridge = Root("DebugBridge");
             Add(debugBridge, "BattleTech.DebugBridge");
             var wwise = Root("WwiseManager");
             Add(wwise, "WwiseManager");
+            wwise.AddComponent(Type.GetType("AkInitializer, Wwise"));
+            Add(wwise, "ZENVORIA.Pooling.DontDestroyOnLoad");
 
             var ui = Root("UIManager");
             var manager = Add(ui, "BattleTech.UI.UIManager");
@@ -84,6 +87,7 @@ namespace Host
             var game = Root("UnityGameInstance");
             var steam = Add(game, "BattleTech.SteamManager");
             Add(game, "BattleTech.OnGameShutdown");
+            Add(game, "BattleTech.LevelLoadRequestListener");
             Set(Add(game, "BattleTech.UnityGameInstance"), "steamManager", steam);
             var gate = game.AddComponent<ActivateAfterInit>();
             gate.enabled = false;

@@ -28,6 +28,24 @@ namespace BattleTech
             }
         }
 
+        /// <summary>
+        /// The contract's units for this spawner's team fill its spawn points in order.
+        /// </summary>
+        public override void ContractInitialize()
+        {
+            base.ContractInitialize();
+            if (Combat.IsLoadingFromSave)
+            {
+                return;
+            }
+            SpawnableUnit[] units = Combat.ActiveContract.Lances.GetLanceUnits(teamDefinitionGuid);
+            UnitSpawnPointGameLogic[] spawnPoints = unitSpawnPointGameLogicList;
+            for (int i = 0; i < spawnPoints.Length && i < units.Length; i++)
+            {
+                spawnPoints[i].OverrideSpawn(units[i]);
+            }
+        }
+
         protected virtual void OnDestroy()
         {
             if (encounterObjectGuid != null)

@@ -212,8 +212,8 @@ namespace BattleTech {
             bool baseLoaded = base.DependenciesLoaded(loadWeight);
             string ammoCategoryToAmmoId = this.AmmoCategoryToAmmoId;
             string ammoCategoryToAmmoBoxId = this.AmmoCategoryToAmmoBoxId;
-            bool effectLoaded = loadWeight < 1000U ||
-                         this.dataManager.Exists(BattleTechResourceType.Prefab, this.WeaponEffectID);
+            bool effectLoaded = baseLoaded && (loadWeight < 1000U ||
+                         this.dataManager.Exists(BattleTechResourceType.Prefab, this.WeaponEffectID));
             if (baseLoaded && effectLoaded &&
                 (string.IsNullOrEmpty(ammoCategoryToAmmoId) ||
                  ((IDataItemStore<string>)this.dataManager.AmmoDefs).Exists(ammoCategoryToAmmoId)) &&
