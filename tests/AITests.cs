@@ -53,7 +53,7 @@ namespace Tests
             // The mech's prefab as an asset (kept out of the running scene) with the parts its representation uses.
             var assets = new GameObject("assets");
             assets.SetActive(false);
-            var prefab = new GameObject("mech_trainer");
+            var prefab = new GameObject("chrPrfMech_trainer");
             prefab.transform.SetParent(assets.transform);
             GameObject Part(string name) { var part = new GameObject(name); part.transform.SetParent(prefab.transform); return part; }
             prefab.AddComponent<Animator>();
@@ -70,7 +70,7 @@ namespace Tests
             rep.VisibleObject = Part("visible");
             rep.TorsoAttach = rep.LeftArmAttach = rep.RightArmAttach = rep.LeftLegAttach = rep.RightLegAttach = Part("body").transform;
             rep.VFXCollider = Part("vfxCollider").AddComponent<CapsuleCollider>();
-            Resources.Add("mech_trainer", prefab);
+            Resources.Add("chrPrfMech_trainer", prefab);
             new GameObject("BlipManager").AddComponent<BlipManager>();
 
             // As a lance spawner makes its lance and a unit spawner places a unit in it (UnitSpawnPointGameLogic.initializeActor).
