@@ -11,7 +11,7 @@ namespace Tests
     {
         // A launched contract whose encounter layer builds the teams; a player mech and an AI mech (Player 2's team, an
         // AITeam) stand on the test map as a spawner places them, and the encounter has begun (sight is known).
-        static (CombatGameState combat, AITeam team, Mech ai) Combat(Vector3 aiAt, Vector3 targetAt)
+        internal static (CombatGameState combat, AITeam team, Mech ai) Combat(Vector3 aiAt, Vector3 targetAt)
         {
             EngineLoop.Reset();
             new GameObject("DataCaches").AddComponent<PrefabCache>();
