@@ -45,6 +45,8 @@ namespace Tests
             // The combat's invocation handler carried it out: the unit's done sequence is the state's orders.
             var orders = Assert.IsType<DoneWithActorSequence>(state.Orders);
             Assert.Same(player, orders.owningActor);
+            // The voice queue made on this scene's audio object is dropped, as a new process starts without it.
+            AudioEventManager.ClearAllQueues();
         }
     }
 }
