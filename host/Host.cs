@@ -38,7 +38,8 @@ namespace Host
     /// the data caches (the GameInstance constructor finds them), DebugBridge, WwiseManager, Main, and UnityGameInstance
     /// with SteamManager, OnGameShutdown and the ActivateAfterInit that Main enables once start-up is done. That gate
     /// brings up the UIManager object (UIManager reads the game that UnityGameInstance made in its Awake).
-    /// Scenes that the game loads later go through the stand-in's SceneManager.
+    /// Scenes that the game loads later go through the stand-in's SceneManager; the one whose objects the game needs is laid out
+    /// as it loads.
     /// </summary>
     public static class MainScene
     {
@@ -93,7 +94,18 @@ namespace Host
             var main = Root("Main");
             Set(Add(main, "BattleTech.Main"), "activate", gate);
 
+            // The start scene's managers stay for the whole run (later scenes' copies of a scene singleton give way to them).
+            foreach (var root in new[] { caches, debugBridge, wwise, main }) root.AddComponent<ZENVORIA.Pooling.DontDestroyOnLoad>();
             foreach (var root in new[] { caches, debugBridge, wwise, main, game }) root.SetActive(true);
+
+            UnityEngine.SceneManagement.SceneManager.sceneLoaded -= LayOutLoadedScene;
+            UnityEngine.SceneManagement.SceneManager.sceneLoaded += LayOutLoadedScene;
+        }
+
+        /// <summary>What a scene that the game loads later holds: the "Loading" scene holds the LevelLoader that runs the load.</summary>
+        static void LayOutLoadedScene(UnityEngine.SceneManagement.Scene scene, UnityEngine.SceneManagement.LoadSceneMode mode)
+        {
+            if (scene.name == "Loading") Add(new GameObject("LevelLoader"), "BattleTech.LevelLoader");
         }
 
         /// <summary>Runs frames until the game quits or maxFrames have run; realTime paces them at the engine's frame time.</summary>

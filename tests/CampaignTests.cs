@@ -5,26 +5,35 @@ using Host;
 using Steamworks;
 using UnityEngine;
 using Xunit;
+using ZENVORIA;
 
 namespace Tests
 {
-    public class CampaignTests
+    public class CampaignTests : System.IDisposable
     {
-        // The program started with the store owning the game, then a career as the main menu starts one.
-        static SimGameState NewCareer()
+        public void Dispose()
+        {
+            SteamAPI.SimulateRunningClient();
+            typeof(SteamManager).GetField("s_EverInialized", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, false);
+            // A new process has loaded no scene through the level loader.
+            typeof(LevelLoader).GetField("loadTarget", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, "");
+            typeof(LevelLoader).GetField("activeScene", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, "");
+        }
+
+        // The program started with the store owning the game (its client runs until the test ends), then a career as the
+        // main menu starts one.
+        static SimGameState NewCareer(bool fromMainMenuScene = false)
         {
             EngineLoop.Reset();
             Main.ShuttingDown = false;
             SteamAPI.SimulateRunningClient(637090);
-            try
+            MainScene.Load();
+            MainScene.Run(120, realTime: false);
+            if (fromMainMenuScene)
             {
-                MainScene.Load();
-                MainScene.Run(120, realTime: false);
-            }
-            finally
-            {
-                SteamAPI.SimulateRunningClient();
-                typeof(SteamManager).GetField("s_EverInialized", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, false);
+                // As the start scene's loader takes the game to the main menu scene.
+                new GameObject("MainMenuLoader").AddComponent<MainMenuLoader>();
+                for (int i = 0; i < 100 && !(LevelLoader.CanLoadScene() && LevelLoader.LoaderTarget == "MainMenu"); i++) EngineLoop.RunFrame();
             }
             int failures = EngineLoop.ExceptionCount;
             UnityGameInstance.BattleTechGame.CreateSim(SimGameState.SimGameType.CAREER);
@@ -112,32 +121,6 @@ namespace Tests
         }
 
         [Fact]
-        public void SavedCareerLoadsBackWithItsDayFundsSystemAndRoster()
-        {
-            var sim = NewCareer();
-            var game = UnityGameInstance.BattleTechGame;
-            sim.SetTimeMoving(true);
-            RunDays(sim, 3);
-            sim.SetTimeMoving(false);
-            sim.HirePilot(sim.DataManager.PilotDefs.Get("pilot_campaign_veteran"));
-            int funds = sim.Funds;
-
-            var save = new BattleTech.Save.GameInstanceSave(game, BattleTech.Save.SaveGameStructure.SaveReason.MANUAL);
-            save.SimGameSave.Dehydrate(save.GlobalReferences);
-            game.Load(save);
-            EngineLoop.RunFrames(5);
-
-            var loaded = game.Simulation;
-            Assert.NotSame(sim, loaded);
-            Assert.True(loaded.UXAttached);
-            Assert.Equal(3, loaded.DaysPassed);
-            Assert.Equal(funds, loaded.Funds);
-            Assert.Equal("starsystemdef_Alpha", loaded.CurSystem.ID);
-            Assert.Equal(new[] { "pilot_campaign_rookie", "pilot_campaign_veteran" }, loaded.PilotRoster.Select(p => p.pilotDef.Description.Id));
-            Assert.Equal("pilot_campaign_commander", loaded.Commander.pilotDef.Description.Id);
-        }
-
-        [Fact]
         public void BuyingAPartInTheSystemShopPaysItsPriceAndIsRefusedWhenTheFundsFallShort()
         {
             var sim = NewCareer();
@@ -152,6 +135,33 @@ namespace Tests
             Assert.False(shop.Purchase("Weapon_Laser_SmallLaser", Shop.PurchaseType.Normal, ShopItemType.Weapon));
             Assert.Equal(9999, sim.Funds);
             Assert.Equal(1, sim.GetItemCount("Weapon_Laser_SmallLaser", typeof(WeaponDef), SimGameState.ItemCountType.ALL));
+        }
+
+        [Fact]
+        public void CareerSavedToASlotIsResumedFromTheMainMenuWithItsDayFundsSystemAndRoster()
+        {
+            var sim = NewCareer(fromMainMenuScene: true);
+            var game = UnityGameInstance.BattleTechGame;
+            sim.SetTimeMoving(true);
+            RunDays(sim, 3);
+            sim.SetTimeMoving(false);
+            sim.HirePilot(sim.DataManager.PilotDefs.Get("pilot_campaign_veteran"));
+            int funds = sim.Funds, failures = EngineLoop.ExceptionCount;
+
+            game.Save(BattleTech.Save.SaveGameStructure.SaveReason.MANUAL);
+            // The save is written on a worker thread; frames run while it works.
+            for (int i = 0; i < 500 && game.SaveManager.GameInstanceSaves.Saving; i++) { EngineLoop.RunFrame(); System.Threading.Thread.Sleep(10); }
+            LazySingletonBehavior<BattleTech.UI.UIManager>.Instance.GetOrCreateUIModule<BattleTech.UI.MainMenu>().ReceiveButtonPress("Career_Continue");
+            for (int i = 0; i < 500 && (game.Simulation == sim || game.Simulation == null || !game.Simulation.UXAttached); i++) { EngineLoop.RunFrame(); System.Threading.Thread.Sleep(10); }
+
+            Assert.True(EngineLoop.ExceptionCount == failures, EngineLoop.LastException?.ToString());
+            var loaded = game.Simulation;
+            Assert.NotSame(sim, loaded);
+            Assert.Equal(3, loaded.DaysPassed);
+            Assert.Equal(funds, loaded.Funds);
+            Assert.Equal("starsystemdef_Alpha", loaded.CurSystem.ID);
+            Assert.Equal(new[] { "pilot_campaign_rookie", "pilot_campaign_veteran" }, loaded.PilotRoster.Select(p => p.pilotDef.Description.Id));
+            Assert.Equal("pilot_campaign_commander", loaded.Commander.pilotDef.Description.Id);
         }
     }
 }

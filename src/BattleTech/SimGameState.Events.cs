@@ -564,6 +564,7 @@ namespace BattleTech
                 travelPath = null;
             }
             Commander = save.MetaDataCommander;
+            MessageCenter.PublishMessage(new ReportSimGameInitMessage(true));
             MessageCenter.PublishMessage(new SimGameHeadless(true));
         }
 

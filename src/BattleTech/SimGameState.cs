@@ -183,6 +183,7 @@ namespace BattleTech
             }
             InitRoster();
             GeneratePotentialContracts(true, null, null, false);
+            MessageCenter.PublishMessage(new ReportSimGameInitMessage(false));
             MessageCenter.PublishMessage(new SimGameHeadless(true));
         }
 

@@ -1083,14 +1083,24 @@ namespace BattleTech.UI
         }
 
         /// <summary>
-        /// The plainest form of a module whose prefab can't load: the module on a new object, each object and
-        /// component that its serialized fields look up on a child of its own (two levels deep), awake once all are in.
+        /// The plainest form of a module whose prefab can't load: the module on a new UI object, each object and
+        /// component that its serialized fields look up on a child of its own (three levels deep), awake once all are in.
         /// </summary>
         static GameObject BuildWithoutPrefab(string prefabName, Type moduleType)
         {
-            var go = new GameObject(prefabName);
+            var go = new GameObject(prefabName, typeof(RectTransform));
             go.SetActive(false);
-            FillLookups(go.AddComponent(moduleType), 2);
+            var module = (UIModule)go.AddComponent(moduleType);
+            FillLookups(module, 3);
+            // The faders' prefab keeps them through 'pool all' calls.
+            module.Persistent = module is UIManagerFader;
+            // A tween the prefab points at nothing in code fades the module's own graphic (a fader's image).
+            foreach (var tween in go.GetComponentsInChildren<DG.Tweening.DOTweenAnimation>(true).Where(t => t.target == null))
+            {
+                tween.target = go.GetComponentInChildren<Graphic>(true);
+                tween.animationType = DG.Tweening.Core.DOTweenAnimationType.Color;
+                tween.autoPlay = false;
+            }
             go.SetActive(true);
             return go;
         }
@@ -1103,9 +1113,9 @@ namespace BattleTech.UI
                 {
                     Type ft = field.FieldType;
                     bool serialized = (field.IsPublic || field.IsDefined(typeof(SerializeField), false)) && !field.IsNotSerialized;
-                    if (!serialized || (ft != typeof(GameObject) && (!typeof(Component).IsAssignableFrom(ft) || ft.IsAbstract)) || (UnityEngine.Object)field.GetValue(owner) != null)
+                    if (!serialized || (ft != typeof(GameObject) && (!typeof(Component).IsAssignableFrom(ft) || ft.IsAbstract || ft == typeof(Component))) || (UnityEngine.Object)field.GetValue(owner) != null)
                         continue;
-                    var child = new GameObject(field.Name);
+                    var child = new GameObject(field.Name, typeof(RectTransform));
                     child.transform.SetParent(owner.transform, false);
                     Component part = ft != typeof(GameObject) ? child.AddComponent(ft)
                         // GenericPopup copies this object for each new button and gets the button from the copy.
