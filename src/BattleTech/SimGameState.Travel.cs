@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using BattleTech.Data;
 using BattleTech.Framework;
 using BattleTech.UI;
 using SVGImporter;
@@ -392,8 +393,10 @@ namespace BattleTech
         }
 
         /// <summary>
-        /// Refreshes the contracts on offer in a system from the contract overrides the company
-        /// may take (difficulty within reach of the employer's reputation).
+        /// Refreshes the contracts on offer in a system, up to MaxContractsPerSystem: each pairs an
+        /// encounter of a released procedural map the system allows with a contract override of
+        /// that contract type whose difficulty lies within the variance of the system's, for an
+        /// employer and a target the system offers.
         /// </summary>
         public void GeneratePotentialContracts(bool clearExisting, Action onContractGenComplete, StarSystem systemOverride = null, bool useWait = false)
         {
@@ -407,6 +410,24 @@ namespace BattleTech
                 system.ResetContracts();
             }
             system.LastRefreshDay = DaysPassed;
+            int difficulty = GetNormalizedDifficulty(system.Def);
+            var offers = (from mapAndEncounters in MetadataDatabase.Instance.GetReleasedMapsAndEncountersBySinglePlayerProceduralContractTypeAndTags(system.Def.MapRequiredTags, system.Def.MapExcludedTags, system.Def.SupportedBiomes, true)
+                          from encounter in mapAndEncounters.Encounters
+                          from entry in DataManager.ContractOverrides
+                          where entry.Value.ContractTypeValue.ID == encounter.ContractTypeID && !entry.Value.excludedFromProceduralGeneration
+                              && Mathf.Abs(entry.Value.difficulty - difficulty) <= Constants.Story.ContractDifficultyVariance
+                          select new { mapAndEncounters.Map, encounter, contractOverride = entry.Value }).ToList();
+            List<string> employers = system.Def.ContractEmployerIDs, targets = system.Def.ContractTargetIDs;
+            while (system.SystemContracts.Count < Constants.Story.MaxContractsPerSystem && offers.Count > 0 && employers.Count > 0 && targets.Count > 0)
+            {
+                var offer = offers[NetworkRandom.Int(0, offers.Count)];
+                offers.Remove(offer);
+                Contract contract = new Contract(offer.Map.MapName, offer.Map.MapPath, offer.encounter.EncounterLayerGUID, offer.contractOverride.ContractTypeValue, BattleTechGame, offer.contractOverride, Context, true, difficulty);
+                PrepContract(contract, FactionEnumeration.GetFactionByName(employers[NetworkRandom.Int(0, employers.Count)]), null,
+                    FactionEnumeration.GetFactionByName(targets[NetworkRandom.Int(0, targets.Count)]), null, null, null, offer.Map.BiomeSkinEntry.BiomeSkin, 0, system);
+                contract.SetFinalDifficulty(difficulty);
+                system.SystemContracts.Add(contract);
+            }
             if (onContractGenComplete != null)
             {
                 onContractGenComplete();

@@ -149,7 +149,7 @@ namespace BattleTech
         }
 
         /// <summary>
-        /// Loads the defs a campaign reads (star systems, factions, pilots, the starting lance),
+        /// Loads the defs a campaign reads (star systems, factions, pilots, contracts, the starting lance),
         /// then goes on; the DataManager's Update finishes the load.
         /// </summary>
         private void LoadCampaignData(Action onLoaded)
@@ -158,6 +158,7 @@ namespace BattleTech
             request.AddAllOfTypeBlindLoadRequest(BattleTechResourceType.StarSystemDef, false);
             request.AddAllOfTypeBlindLoadRequest(BattleTechResourceType.FactionDef, false);
             request.AddAllOfTypeBlindLoadRequest(BattleTechResourceType.PilotDef, false);
+            request.AddAllOfTypeBlindLoadRequest(BattleTechResourceType.ContractOverride, false);
             foreach (string id in (IsCareerMode() ? Constants.CareerMode.StartingLance : null) ?? Constants.Story.StartingLance ?? new string[0])
             {
                 request.AddBlindLoadRequest(BattleTechResourceType.MechDef, id, false);

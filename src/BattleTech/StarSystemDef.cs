@@ -35,6 +35,8 @@ namespace BattleTech
         public int Difficulty { get; set; }
         public List<RequirementDef> TravelRequirements { get; set; }
         public List<Biome.BIOMESKIN> SupportedBiomes { get; set; }
+        public TagSet MapRequiredTags { get; set; }
+        public TagSet MapExcludedTags { get; set; }
         public string FactionShopOwnerID { get; set; }
         public List<string> SystemShopItems { get; set; }
         public List<string> FactionShopItems { get; set; }
@@ -66,6 +68,8 @@ namespace BattleTech
             SystemInfluence = new List<SystemInfluenceDef>();
             TravelRequirements = new List<RequirementDef>();
             SupportedBiomes = new List<Biome.BIOMESKIN>();
+            MapRequiredTags = new TagSet();
+            MapExcludedTags = new TagSet();
             SystemShopItems = new List<string>();
             FactionShopItems = new List<string>();
             BlackMarketShopItems = new List<string>();

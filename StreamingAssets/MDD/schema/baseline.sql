@@ -32,3 +32,5 @@ INSERT INTO EnumValue (EnumType, EnumValueID, Name, FriendlyName) VALUES ('Contr
 INSERT INTO ContractType (ContractTypeID, Version, IsSinglePlayerProcedural, IsMultiplayer, IsPublished) VALUES (0, 1, 0, 0, 0), (1, 1, 1, 1, 1);
 INSERT INTO Map (MapID, FriendlyName, Version, BiomeSkinID, TagSetID, MapPath, IncludeInBuild, Weight) VALUES ('mapGeneral_combatTest', 'Combat Test', 1, 1, 'map_combatTest', 'mapGeneral_combatTest/mapGeneral_combatTest', 1, 1);
 INSERT INTO EncounterLayer (EncounterLayerID, MapID, Name, FriendlyName, Description, BattleValue, ContractTypeID, EncounterLayerGUID, TagSetID, IncludeInBuild) VALUES ('mapGeneral_combatTest_SimpleBattle', 'mapGeneral_combatTest', 'SimpleBattle', 'Simple Battle', 'Two lances meet.', 0, 1, 'b5a6e3c2-4f1d-4c8e-9a7b-1e2f3a4b5c6d', 'encounter_combatTest', 1);
+INSERT INTO EnumValue (EnumType, EnumValueID, Name, FriendlyName) VALUES ('Faction', 2, 'Pirates', 'Pirates');
+INSERT INTO Faction (FactionID, IsRealFaction, IsPirate, IsProceduralContractFaction) VALUES (2, 1, 1, 1);
