@@ -1092,14 +1092,14 @@ namespace BattleTech.UI
             go.SetActive(false);
             var module = (UIModule)go.AddComponent(moduleType);
             FillLookups(module, 3);
-            // The faders' prefab keeps them through 'pool all' calls.
-            module.Persistent = module is UIManagerFader;
-            // A tween the prefab points at nothing in code fades the module's own graphic (a fader's image).
-            foreach (var tween in go.GetComponentsInChildren<DG.Tweening.DOTweenAnimation>(true).Where(t => t.target == null))
+            // The faders' prefab: kept through 'pool all' calls, its tween fading the colour of its image.
+            if (module is UIManagerFader)
             {
-                tween.target = go.GetComponentInChildren<Graphic>(true);
-                tween.animationType = DG.Tweening.Core.DOTweenAnimationType.Color;
-                tween.autoPlay = false;
+                module.Persistent = true;
+                var fade = go.GetComponentInChildren<DG.Tweening.DOTweenAnimation>(true);
+                fade.target = go.GetComponentInChildren<Graphic>(true);
+                fade.animationType = DG.Tweening.Core.DOTweenAnimationType.Color;
+                fade.autoPlay = false;
             }
             go.SetActive(true);
             return go;
