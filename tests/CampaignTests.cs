@@ -26,6 +26,8 @@ namespace Tests
         {
             EngineLoop.Reset();
             Main.ShuttingDown = false;
+            // A new process hasn't seen a quit: the thread pool that writes saves takes work.
+            typeof(LazySingletonBehavior<ZENVORIA.Threading.ThreadPoolManager>).GetField("appShuttingDown", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, false);
             SteamAPI.SimulateRunningClient(637090);
             MainScene.Load();
             MainScene.Run(120, realTime: false);
