@@ -82,7 +82,7 @@ namespace Tests
         }
 
         [Fact]
-        public void TwoLancesFromTheLaunchedContractSpawnAndALaserShotIsResolvedByTheRules()
+        public void TwoLancesFromTheLaunchedContractSpawnAUnitMovesAndItsLaserShotIsResolvedByTheRules()
         {
             RunInTwoLanceCombat((game, combat, attacker, target) =>
             {
@@ -91,6 +91,23 @@ namespace Tests
                 Assert.Equal("pilot_campaign_rookie", attacker.GetPilot().pilotDef.Description.Id);
                 Assert.Equal("pilot_campaign_veteran", target.GetPilot().pilotDef.Description.Id);
                 Assert.True(combat.HostilityMatrix.IsEnemy(attacker.team, target.team));
+
+                // The move the selection state orders (SelectionStateMoveBase.CreateMoveOrders): the path its pathing
+                // gives to the clicked ground, sent as a movement invocation whose sequence plays over frames.
+                Vector3 start = attacker.CurrentPosition, ground = start + new Vector3(24f, 0f, 0f);
+                for (int i = 0; i < 300 && !attacker.Pathing.ArePathGridsComplete; i++) EngineLoop.RunFrame();
+                attacker.Pathing.Update(ground, true);
+                Vector3 destination = attacker.Pathing.ResultDestination;
+                bool moved = false;
+                combat.MessageCenter.AddSubscriber(MessageCenterMessageType.MovementPhaseComplete, m => moved = true);
+                int failures = EngineLoop.ExceptionCount;
+                combat.MessageCenter.PublishMessage(new MechMovementInvocation(attacker, false));
+                for (int i = 0; i < 600 && !moved; i++) EngineLoop.RunFrame();
+                Assert.True(EngineLoop.ExceptionCount == failures, EngineLoop.LastException?.ToString());
+                Assert.True(moved && attacker.HasMovedThisRound);
+                Assert.True(Vector3.Distance(destination, ground) < 0.5f, destination + " vs " + ground);
+                Assert.True(Vector3.Distance(attacker.CurrentPosition, destination) < 0.5f, attacker.CurrentPosition + " vs " + destination);
+                Assert.Equal(Vector3.Distance(start, destination), attacker.DistMovedThisRound, 1);
 
                 Weapon laser = attacker.Weapons[0];
                 float startArmor = target.SummaryArmorCurrent, startStructure = target.SummaryStructureCurrent;
