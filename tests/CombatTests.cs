@@ -134,6 +134,31 @@ namespace Tests
         }
 
         [Fact]
+        public void AnAttackOrderWithAWeaponThatHasFiredThisRoundFiresNothing()
+        {
+            RunInTwoLanceCombat((game, combat, attacker, target) =>
+            {
+                var resolved = new List<WeaponHitInfo>();
+                combat.MessageCenter.AddSubscriber(MessageCenterMessageType.OnAttackSequenceResolveDamage, m => resolved.Add(((AttackSequenceResolveDamageMessage)m).hitInfo));
+                Weapon laser = attacker.Weapons[0];
+                combat.MessageCenter.PublishMessage(new AttackInvocation(attacker, target, new List<Weapon> { laser }));
+                EngineLoop.RunFrames(120);
+                float armor = target.SummaryArmorCurrent, structure = target.SummaryStructureCurrent;
+                int heat = attacker.CurrentHeat + attacker.TempHeat, failures = EngineLoop.ExceptionCount;
+
+                combat.MessageCenter.PublishMessage(new AttackInvocation(attacker, target, new List<Weapon> { laser }));
+                EngineLoop.RunFrames(120);
+
+                Assert.True(EngineLoop.ExceptionCount == failures, EngineLoop.LastException?.ToString());
+                Assert.True(laser.HasFired);
+                Assert.Single(resolved);
+                Assert.Equal(armor, target.SummaryArmorCurrent);
+                Assert.Equal(structure, target.SummaryStructureCurrent);
+                Assert.Equal(heat, attacker.CurrentHeat + attacker.TempHeat);
+            });
+        }
+
+        [Fact]
         public void TheSpawnedLaserRefusesATargetBeyondItsRangeOrOutsideItsFiringArc()
         {
             RunInTwoLanceCombat((game, combat, attacker, target) =>
