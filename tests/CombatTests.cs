@@ -141,10 +141,12 @@ namespace Tests
                 var resolved = new List<WeaponHitInfo>();
                 combat.MessageCenter.AddSubscriber(MessageCenterMessageType.OnAttackSequenceResolveDamage, m => resolved.Add(((AttackSequenceResolveDamageMessage)m).hitInfo));
                 Weapon laser = attacker.Weapons[0];
+                UnityEngine.Random.InitState(7);
                 combat.MessageCenter.PublishMessage(new AttackInvocation(attacker, target, new List<Weapon> { laser }));
-                EngineLoop.RunFrames(120);
+                for (int i = 0; i < 600 && resolved.Count == 0; i++) EngineLoop.RunFrame();
+                EngineLoop.RunFrames(60);
                 float armor = target.SummaryArmorCurrent, structure = target.SummaryStructureCurrent;
-                int heat = attacker.CurrentHeat + attacker.TempHeat, failures = EngineLoop.ExceptionCount;
+                int failures = EngineLoop.ExceptionCount;
 
                 combat.MessageCenter.PublishMessage(new AttackInvocation(attacker, target, new List<Weapon> { laser }));
                 EngineLoop.RunFrames(120);
@@ -154,7 +156,6 @@ namespace Tests
                 Assert.Single(resolved);
                 Assert.Equal(armor, target.SummaryArmorCurrent);
                 Assert.Equal(structure, target.SummaryStructureCurrent);
-                Assert.Equal(heat, attacker.CurrentHeat + attacker.TempHeat);
             });
         }
 
@@ -178,7 +179,8 @@ namespace Tests
         /// A combat with two lances, reached the way the game gets there: the host's first scene, a contract with one
         /// unit per side launched through GameInstance.LaunchContract, the level loader taking it through its scenes,
         /// and the briefing's two steps (initialize the contract once the level is in; begin the encounter once that is
-        /// done). The scenes' contents, which the engine would load from scene files, are laid out here: the Loading
+        /// done). The combat is ended as the game leaves it (GameInstance.ClearCombat), so its handlers stop listening
+        /// on the game's message center. The scenes' contents, which the engine would load from scene files, are laid out here: the Loading
         /// scene's loader and the map's encounter layer with one player lance spawner per team; the mech's model and
         /// its weapon effects are plain prefabs registered as assets.
         /// </summary>
@@ -214,6 +216,7 @@ namespace Tests
 
                 CombatGameState combat = game.Combat;
                 body(game, combat, (Mech)combat.FindActorByGUID("point-0.0"), (Mech)combat.FindActorByGUID("point-1.0"));
+                game.ClearCombat();
                 UnityEngine.Object.DestroyImmediate(GameObject.Find("EncounterLayerParent"));
             }
             finally

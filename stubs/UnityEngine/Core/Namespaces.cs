@@ -27,5 +27,17 @@ namespace UnityEngine
             }
             return true;
         }
+
+        /// <summary>The six frustum planes (left, right, bottom, top, near, far) of a world-to-clip matrix, into planes.</summary>
+        static void Internal_ExtractPlanes(Plane[] planes, Matrix4x4 worldToProjectionMatrix)
+        {
+            Vector4 r0 = worldToProjectionMatrix.GetRow(0), r1 = worldToProjectionMatrix.GetRow(1), r2 = worldToProjectionMatrix.GetRow(2), r3 = worldToProjectionMatrix.GetRow(3);
+            Vector4[] rows = { r3 + r0, r3 - r0, r3 + r1, r3 - r1, r3 + r2, r3 - r2 };
+            for (int i = 0; i < 6; i++)
+            {
+                var n = new Vector3(rows[i].x, rows[i].y, rows[i].z);
+                planes[i] = new Plane(n, rows[i].w / n.magnitude);
+            }
+        }
     }
 }
