@@ -82,7 +82,7 @@ namespace Tests
         }
 
         [Fact]
-        public void TwoLancesFromTheLaunchedContractSpawnAndALaserShotIsResolvedByTheRules()
+        public void TwoLancesFromTheLaunchedContractSpawnAUnitMovesAndItsLaserShotIsResolvedByTheRules()
         {
             RunInTwoLanceCombat((game, combat, attacker, target) =>
             {
@@ -91,6 +91,23 @@ namespace Tests
                 Assert.Equal("pilot_campaign_rookie", attacker.GetPilot().pilotDef.Description.Id);
                 Assert.Equal("pilot_campaign_veteran", target.GetPilot().pilotDef.Description.Id);
                 Assert.True(combat.HostilityMatrix.IsEnemy(attacker.team, target.team));
+
+                // The move the selection state orders (SelectionStateMoveBase.CreateMoveOrders): the path its pathing
+                // gives to the clicked ground, sent as a movement invocation whose sequence plays over frames.
+                Vector3 start = attacker.CurrentPosition, ground = start + new Vector3(24f, 0f, 0f);
+                for (int i = 0; i < 300 && !attacker.Pathing.ArePathGridsComplete; i++) EngineLoop.RunFrame();
+                attacker.Pathing.Update(ground, true);
+                Vector3 destination = attacker.Pathing.ResultDestination;
+                bool moved = false;
+                combat.MessageCenter.AddSubscriber(MessageCenterMessageType.MovementPhaseComplete, m => moved = true);
+                int failures = EngineLoop.ExceptionCount;
+                combat.MessageCenter.PublishMessage(new MechMovementInvocation(attacker, false));
+                for (int i = 0; i < 600 && !moved; i++) EngineLoop.RunFrame();
+                Assert.True(EngineLoop.ExceptionCount == failures, EngineLoop.LastException?.ToString());
+                Assert.True(moved && attacker.HasMovedThisRound);
+                Assert.True(Vector3.Distance(destination, ground) < 0.5f, destination + " vs " + ground);
+                Assert.True(Vector3.Distance(attacker.CurrentPosition, destination) < 0.5f, attacker.CurrentPosition + " vs " + destination);
+                Assert.Equal(Vector3.Distance(start, destination), attacker.DistMovedThisRound, 1);
 
                 Weapon laser = attacker.Weapons[0];
                 float startArmor = target.SummaryArmorCurrent, startStructure = target.SummaryStructureCurrent;
@@ -117,6 +134,32 @@ namespace Tests
         }
 
         [Fact]
+        public void AnAttackOrderWithAWeaponThatHasFiredThisRoundFiresNothing()
+        {
+            RunInTwoLanceCombat((game, combat, attacker, target) =>
+            {
+                var resolved = new List<WeaponHitInfo>();
+                combat.MessageCenter.AddSubscriber(MessageCenterMessageType.OnAttackSequenceResolveDamage, m => resolved.Add(((AttackSequenceResolveDamageMessage)m).hitInfo));
+                Weapon laser = attacker.Weapons[0];
+                UnityEngine.Random.InitState(7);
+                combat.MessageCenter.PublishMessage(new AttackInvocation(attacker, target, new List<Weapon> { laser }));
+                for (int i = 0; i < 600 && resolved.Count == 0; i++) EngineLoop.RunFrame();
+                EngineLoop.RunFrames(60);
+                float armor = target.SummaryArmorCurrent, structure = target.SummaryStructureCurrent;
+                int failures = EngineLoop.ExceptionCount;
+
+                combat.MessageCenter.PublishMessage(new AttackInvocation(attacker, target, new List<Weapon> { laser }));
+                EngineLoop.RunFrames(120);
+
+                Assert.True(EngineLoop.ExceptionCount == failures, EngineLoop.LastException?.ToString());
+                Assert.True(laser.HasFired);
+                Assert.Single(resolved);
+                Assert.Equal(armor, target.SummaryArmorCurrent);
+                Assert.Equal(structure, target.SummaryStructureCurrent);
+            });
+        }
+
+        [Fact]
         public void TheSpawnedLaserRefusesATargetBeyondItsRangeOrOutsideItsFiringArc()
         {
             RunInTwoLanceCombat((game, combat, attacker, target) =>
@@ -136,7 +179,8 @@ namespace Tests
         /// A combat with two lances, reached the way the game gets there: the host's first scene, a contract with one
         /// unit per side launched through GameInstance.LaunchContract, the level loader taking it through its scenes,
         /// and the briefing's two steps (initialize the contract once the level is in; begin the encounter once that is
-        /// done). The scenes' contents, which the engine would load from scene files, are laid out here: the Loading
+        /// done). The combat is ended as the game leaves it (GameInstance.ClearCombat), so its handlers stop listening
+        /// on the game's message center. The scenes' contents, which the engine would load from scene files, are laid out here: the Loading
         /// scene's loader and the map's encounter layer with one player lance spawner per team; the mech's model and
         /// its weapon effects are plain prefabs registered as assets.
         /// </summary>
@@ -172,6 +216,7 @@ namespace Tests
 
                 CombatGameState combat = game.Combat;
                 body(game, combat, (Mech)combat.FindActorByGUID("point-0.0"), (Mech)combat.FindActorByGUID("point-1.0"));
+                game.ClearCombat();
                 UnityEngine.Object.DestroyImmediate(GameObject.Find("EncounterLayerParent"));
             }
             finally
