@@ -190,7 +190,6 @@ namespace Tests
             Main.ShuttingDown = false;
             Action<Scene, LoadSceneMode> sceneContents = (scene, mode) =>
             {
-                if (scene.name == "Loading") new GameObject("LevelLoader").AddComponent<LevelLoader>();
                 if (scene.name == "mapGeneral_combatTest") LayOutCombatTestMap();
             };
             SceneManager.sceneLoaded += sceneContents;

@@ -1084,7 +1084,7 @@ namespace BattleTech.UI
 
         /// <summary>
         /// The plainest form of a module whose prefab can't load: the module on a new UI object, each object and
-        /// component that its serialized fields look up on a child of its own (three levels deep), awake once all are in
+        /// component that its serialized fields look up on a child of its own (two levels deep), awake once all are in
         /// (under the parent given, if any). The host builds the UI's element prefabs the same way.
         /// </summary>
         public static GameObject BuildWithoutPrefab(string prefabName, Type moduleType, Transform parent = null)
@@ -1092,12 +1092,12 @@ namespace BattleTech.UI
             var go = new GameObject(prefabName, typeof(RectTransform));
             go.SetActive(false);
             go.transform.SetParent(parent, false);
-            var module = (UIModule)go.AddComponent(moduleType);
-            FillLookups(module, 3);
+            var module = go.AddComponent(moduleType);
+            FillLookups(module, 2);
             // The faders' prefab: kept through 'pool all' calls, its tween fading the colour of its image.
-            if (module is UIManagerFader)
+            if (module is UIManagerFader fader)
             {
-                module.Persistent = true;
+                fader.Persistent = true;
                 var fade = go.GetComponentInChildren<DG.Tweening.DOTweenAnimation>(true);
                 fade.target = go.GetComponentInChildren<Graphic>(true);
                 fade.animationType = DG.Tweening.Core.DOTweenAnimationType.Color;
