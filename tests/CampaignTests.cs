@@ -13,8 +13,7 @@ namespace Tests
     {
         public void Dispose()
         {
-            SteamAPI.SimulateRunningClient();
-            typeof(SteamManager).GetField("s_EverInialized", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, false);
+            FreshProcess.ClearStore();
             // A new process has loaded no scene through the level loader.
             typeof(LevelLoader).GetField("loadTarget", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, "");
             typeof(LevelLoader).GetField("activeScene", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, "");
@@ -27,7 +26,7 @@ namespace Tests
             EngineLoop.Reset();
             Main.ShuttingDown = false;
             // A new process hasn't seen a quit: the thread pool that writes saves takes work.
-            typeof(LazySingletonBehavior<ZENVORIA.Threading.ThreadPoolManager>).GetField("appShuttingDown", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, false);
+            FreshProcess.ClearQuit();
             SteamAPI.SimulateRunningClient(637090);
             MainScene.Load();
             MainScene.Run(120, realTime: false);

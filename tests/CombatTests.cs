@@ -221,8 +221,7 @@ namespace Tests
             finally
             {
                 SceneManager.sceneLoaded -= sceneContents;
-                SteamAPI.SimulateRunningClient();
-                typeof(SteamManager).GetField("s_EverInialized", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, false);
+                FreshProcess.ClearStore();
             }
         }
 

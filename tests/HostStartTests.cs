@@ -34,8 +34,7 @@ namespace Tests
             }
             finally
             {
-                // The quit told the thread pool that the application is ending; a new process starts without that flag.
-                typeof(LazySingletonBehavior<ThreadPoolManager>).GetField("appShuttingDown", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, false);
+                FreshProcess.ClearQuit();
             }
         }
 
@@ -61,10 +60,7 @@ namespace Tests
             }
             finally
             {
-                // The store stand-in has no reset: owning nothing is the nearest. SteamManager's once-per-process flag is
-                // cleared for the next test, as a new process would start.
-                SteamAPI.SimulateRunningClient();
-                typeof(SteamManager).GetField("s_EverInialized", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, false);
+                FreshProcess.ClearStore();
             }
         }
     }

@@ -28,8 +28,7 @@ namespace Tests
             }
             finally
             {
-                SteamAPI.SimulateRunningClient();
-                typeof(SteamManager).GetField("s_EverInialized", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, false);
+                FreshProcess.ClearStore();
             }
             int failures = EngineLoop.ExceptionCount;
             var dataManager = UnityGameInstance.BattleTechGame.DataManager;

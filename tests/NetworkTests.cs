@@ -82,8 +82,7 @@ namespace Tests
             }
             finally
             {
-                SteamAPI.SimulateRunningClient();
-                typeof(SteamManager).GetField("s_EverInialized", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, false);
+                FreshProcess.ClearStore();
             }
             var game = UnityGameInstance.BattleTechGame;
             Assert.True(DebugBridge.LoadSettings("lan.json"));

@@ -97,10 +97,8 @@ namespace Tests
             }
             finally
             {
-                SteamAPI.SimulateRunningClient();
-                typeof(SteamManager).GetField("s_EverInialized", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, false);
-                // Quit told the thread pool that the application is ending; a new process starts without that flag.
-                typeof(LazySingletonBehavior<ThreadPoolManager>).GetField("appShuttingDown", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, false);
+                FreshProcess.ClearStore();
+                FreshProcess.ClearQuit();
             }
         }
     }

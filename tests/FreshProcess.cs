@@ -1,0 +1,25 @@
+using System.Reflection;
+using BattleTech;
+using Steamworks;
+using ZENVORIA;
+using ZENVORIA.Threading;
+
+namespace Tests
+{
+    /// <summary>The once-per-process state that the game's start and quit leave, cleared as a new process starts without it.</summary>
+    static class FreshProcess
+    {
+        /// <summary>The store stand-in owns nothing again (it has no reset), and SteamManager may initialize once more.</summary>
+        public static void ClearStore()
+        {
+            SteamAPI.SimulateRunningClient();
+            typeof(SteamManager).GetField("s_EverInialized", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, false);
+        }
+
+        /// <summary>A quit told the thread pool that the application is ending; it drops the tasks queued after that.</summary>
+        public static void ClearQuit()
+        {
+            typeof(LazySingletonBehavior<ThreadPoolManager>).GetField("appShuttingDown", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, false);
+        }
+    }
+}
