@@ -50,27 +50,7 @@ namespace Tests
                     cell.UpdateRelatedTerrainCell();
                 }
 
-            // The mech's prefab as an asset (kept out of the running scene) with the parts its representation uses.
-            var assets = new GameObject("assets");
-            assets.SetActive(false);
-            var prefab = new GameObject("chrPrfMech_trainer");
-            prefab.transform.SetParent(assets.transform);
-            GameObject Part(string name) { var part = new GameObject(name); part.transform.SetParent(prefab.transform); return part; }
-            prefab.AddComponent<Animator>();
-            prefab.AddComponent<CapsuleCollider>();
-            prefab.AddComponent<PropertyBlockManager>();
-            prefab.AddComponent<MechEdgeSelection>();
-            var rep = prefab.AddComponent<MechRepresentation>();
-            rep.BlipObjectUnknown = Part("blipUnknown");
-            rep.BlipObjectIdentified = Part("blipIdentified");
-            rep.BlipObjectUnknown.AddComponent<MeshRenderer>();
-            rep.BlipObjectIdentified.AddComponent<MeshRenderer>();
-            rep.BlipObjectGhostWeak = Part("blipGhostWeak");
-            rep.BlipObjectGhostStrong = Part("blipGhostStrong");
-            rep.VisibleObject = Part("visible");
-            rep.TorsoAttach = rep.LeftArmAttach = rep.RightArmAttach = rep.LeftLegAttach = rep.RightLegAttach = Part("body").transform;
-            rep.VFXCollider = Part("vfxCollider").AddComponent<CapsuleCollider>();
-            Resources.Add("chrPrfMech_trainer", prefab);
+            CombatTests.RegisterTrainerPrefabs();
             new GameObject("BlipManager").AddComponent<BlipManager>();
 
             // As a lance spawner makes its lance and a unit spawner places a unit in it (UnitSpawnPointGameLogic.initializeActor).

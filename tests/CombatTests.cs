@@ -260,7 +260,7 @@ namespace Tests
         }
 
         /// <summary>The trainer's model (a representation with every part it names) and its weapons' prefabs.</summary>
-        static void RegisterTrainerPrefabs()
+        internal static void RegisterTrainerPrefabs()
         {
             var mech = new GameObject("chrPrfMech_trainer");
             mech.AddComponent<Animator>();
