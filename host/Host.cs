@@ -118,10 +118,8 @@ namespace Host
                 Resources.Add(element.Item1, BattleTech.UI.UIManager.BuildWithoutPrefab(element.Item1, element.Item2, assets.transform));
             GameObject Prefab(string name, Type type, params string[] named)
             {
-                var go = new GameObject(name, typeof(RectTransform));
-                go.transform.SetParent(assets.transform, false);
                 // Three levels: the code reaches parts of parts (a list view's template row, a spinner's fill, a bar's text).
-                BattleTech.UI.UIManager.FillLookups(go.AddComponent(type), 3);
+                var go = BattleTech.UI.UIManager.BuildWithoutPrefab(name, type, assets.transform, 3);
                 foreach (var path in named)
                 {
                     int slash = path.LastIndexOf('/');

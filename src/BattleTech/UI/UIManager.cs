@@ -1084,16 +1084,16 @@ namespace BattleTech.UI
 
         /// <summary>
         /// The plainest form of a module whose prefab can't load: the module on a new UI object, each object and
-        /// component that its serialized fields look up on a child of its own (two levels deep), awake once all are in
-        /// (under the parent given, if any). The host builds the UI's element prefabs the same way.
+        /// component that its serialized fields look up on a child of its own (two levels deep unless told), awake once
+        /// all are in (under the parent given, if any). The host builds the UI's element prefabs the same way.
         /// </summary>
-        public static GameObject BuildWithoutPrefab(string prefabName, Type moduleType, Transform parent = null)
+        public static GameObject BuildWithoutPrefab(string prefabName, Type moduleType, Transform parent = null, int depth = 2)
         {
             var go = new GameObject(prefabName, typeof(RectTransform));
             go.SetActive(false);
             go.transform.SetParent(parent, false);
             var module = go.AddComponent(moduleType);
-            FillLookups(module, 2);
+            FillLookups(module, depth);
             // The faders' prefab: kept through 'pool all' calls, its tween fading the colour of its image.
             if (module is UIManagerFader fader)
             {
