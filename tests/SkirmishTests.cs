@@ -19,22 +19,19 @@ namespace Tests
             Main.ShuttingDown = false;
         }
 
-        static T Field<T>(object owner, string name) => (T)owner.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance).GetValue(owner);
+        static T Field<T>(object owner, string name) => FrontEnd.Field<T>(owner, name);
 
         static string[] Units(LanceConfiguration lances, string team) => lances.GetLanceUnits(team).Select(u => u.UnitId + "/" + u.PilotId).ToArray();
 
         [Fact]
         public void LanceConfiguredInSkirmishSetupIsTheLanceThatLaunches()
         {
-            SteamAPI.SimulateRunningClient(637090);
             try
             {
-                MainScene.Load();
-                MainScene.Run(120, realTime: false);
+                var menu = FrontEnd.StartToMainMenu();
                 // Custom and last used lances that an earlier run saved would change the lances the screen starts with.
                 ActiveOrDefaultSettings.ResetSavedSettings();
-                var manager = LazySingletonBehavior<UIManager>.Instance;
-                var menu = manager.GetOrCreateUIModule<MainMenu>();
+                var manager = FrontEnd.UI;
                 menu.ReceiveButtonPress("Skirmish");
                 menu.ReceiveButtonPress("Skirmish_Singleplayer");
                 EngineLoop.RunFrames(60);

@@ -19,14 +19,7 @@ namespace Tests
             Main.ShuttingDown = false;
         }
 
-        // A pointer passing over the button, pressing and releasing on it, as the event system sends it.
-        static void Click(ZENVORIAButton button)
-        {
-            button.OnPointerEnter(null);
-            button.OnPointerDown(null);
-            button.OnPointerUp(null);
-            button.OnPointerExit(null);
-        }
+        static void Click(ZENVORIAButton button) => FrontEnd.Click(button);
 
         [Fact]
         public void ToggleFlipsOnEachClickAndRadioSetKeepsOnlyTheClickedToggleSelected()
@@ -67,14 +60,10 @@ namespace Tests
         [Fact]
         public void MainMenuOpenedThroughUIManagerShowsItsSubmenusAndOpensSettingsAsAPopup()
         {
-            SteamAPI.SimulateRunningClient(637090);
             try
             {
-                MainScene.Load();
-                MainScene.Run(120, realTime: false);
-                var manager = LazySingletonBehavior<UIManager>.Instance;
-
-                var menu = manager.GetOrCreateUIModule<MainMenu>();
+                var menu = FrontEnd.StartToMainMenu();
+                var manager = FrontEnd.UI;
                 GameObject Submenu(string name) => (GameObject)typeof(MainMenu).GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(menu);
                 menu.ReceiveButtonPress("Skirmish");
                 Assert.True(Submenu("_skirmishMenu").activeSelf);
