@@ -41,7 +41,7 @@ namespace Host
     /// Scenes that the game loads later go through the stand-in's SceneManager; the one whose objects the game needs is laid out
     /// as it loads.
     /// </summary>
-    public static class MainScene
+    public static partial class MainScene
     {
         public static void Log(string message) => Console.WriteLine("[Host] " + message);
 
