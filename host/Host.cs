@@ -91,7 +91,7 @@ namespace Host
             var gate = game.AddComponent<ActivateAfterInit>();
             gate.enabled = false;
             Set(gate, "activateAfter", ActivateAfterInit.ActivateAfter.Start);
-            Set(gate, "activationSet", new[] { ui });
+            Set(gate, "activationSet", new[] { ui, MainMenuLoader() });
 
             var main = Root("Main");
             Set(Add(main, "BattleTech.Main"), "activate", gate);
@@ -161,6 +161,7 @@ namespace Host
         static void LayOutLoadedScene(UnityEngine.SceneManagement.Scene scene, UnityEngine.SceneManagement.LoadSceneMode mode)
         {
             if (scene.name == "Loading") Add(new GameObject("LevelLoader"), "BattleTech.LevelLoader");
+            if (scene.name == "MainMenu") LayOutMainMenu();
         }
 
         /// <summary>Runs frames until the game quits or maxFrames have run; realTime paces them at the engine's frame time.</summary>

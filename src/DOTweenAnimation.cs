@@ -98,7 +98,8 @@ namespace DG.Tweening
                 optionalInt0 = optionalInt0, optionalRotationMode = optionalRotationMode,
                 optionalScrambleMode = optionalScrambleMode, optionalString = optionalString
             };
-            Tweener made = p.CreateTween();
+            // With no target (a part of a prefab built without one) the tween moves nothing, but takes its time and completes.
+            Tweener made = target != null ? p.CreateTween() : DOTween.To(() => 0f, v => { }, 1f, duration).SetDelay(delay).SetTarget(gameObject);
             targetType = (HBSDOTweenTargetType)(int)p.targetType;
             isRelative = p.isRelative;
             tween = made;

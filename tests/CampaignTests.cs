@@ -19,22 +19,20 @@ namespace Tests
             typeof(LevelLoader).GetField("activeScene", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, "");
         }
 
-        // The program started with the store owning the game (its client runs until the test ends), then a career as the
-        // main menu starts one.
-        static SimGameState NewCareer(bool fromMainMenuScene = false)
+        // The program started with the store owning the game (its client runs until the test ends), up to its main menu
+        // when asked, then a career as the main menu starts one.
+        static SimGameState NewCareer(bool toMainMenu = false)
         {
-            EngineLoop.Reset();
-            Main.ShuttingDown = false;
-            // A new process hasn't seen a quit: the thread pool that writes saves takes work.
-            FreshProcess.ClearQuit();
-            SteamAPI.SimulateRunningClient(637090);
-            MainScene.Load();
-            MainScene.Run(120, realTime: false);
-            if (fromMainMenuScene)
+            if (toMainMenu) FrontEnd.StartToMainMenu();
+            else
             {
-                // As the start scene's loader takes the game to the main menu scene.
-                new GameObject("MainMenuLoader").AddComponent<MainMenuLoader>();
-                for (int i = 0; i < 100 && !(LevelLoader.CanLoadScene() && LevelLoader.LoaderTarget == "MainMenu"); i++) EngineLoop.RunFrame();
+                EngineLoop.Reset();
+                Main.ShuttingDown = false;
+                // A new process hasn't seen a quit: the thread pool that writes saves takes work.
+                FreshProcess.ClearQuit();
+                SteamAPI.SimulateRunningClient(637090);
+                MainScene.Load();
+                MainScene.Run(120, realTime: false);
             }
             int failures = EngineLoop.ExceptionCount;
             UnityGameInstance.BattleTechGame.CreateSim(SimGameState.SimGameType.CAREER);
@@ -176,7 +174,7 @@ namespace Tests
         [Fact]
         public void CareerSavedToASlotIsResumedFromTheMainMenuWithItsDayFundsSystemAndRoster()
         {
-            var sim = NewCareer(fromMainMenuScene: true);
+            var sim = NewCareer(toMainMenu: true);
             var game = UnityGameInstance.BattleTechGame;
             sim.SetTimeMoving(true);
             RunDays(sim, 3);
@@ -187,7 +185,7 @@ namespace Tests
             game.Save(BattleTech.Save.SaveGameStructure.SaveReason.MANUAL);
             // The save is written on a worker thread; frames run while it works.
             for (int i = 0; i < 500 && game.SaveManager.GameInstanceSaves.Saving; i++) { EngineLoop.RunFrame(); System.Threading.Thread.Sleep(10); }
-            LazySingletonBehavior<BattleTech.UI.UIManager>.Instance.GetOrCreateUIModule<BattleTech.UI.MainMenu>().ReceiveButtonPress("Career_Continue");
+            FrontEnd.UI.GetFirstModule<BattleTech.UI.MainMenu>().ReceiveButtonPress("Career_Continue");
             for (int i = 0; i < 500 && (game.Simulation == sim || game.Simulation == null || !game.Simulation.UXAttached); i++) { EngineLoop.RunFrame(); System.Threading.Thread.Sleep(10); }
 
             Assert.True(EngineLoop.ExceptionCount == failures, EngineLoop.LastException?.ToString());

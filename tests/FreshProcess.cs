@@ -1,5 +1,6 @@
 using System.Reflection;
 using BattleTech;
+using BattleTech.UI;
 using Steamworks;
 using ZENVORIA;
 using ZENVORIA.Threading;
@@ -20,6 +21,19 @@ namespace Tests
         public static void ClearQuit()
         {
             typeof(LazySingletonBehavior<ThreadPoolManager>).GetField("appShuttingDown", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, false);
+        }
+
+        /// <summary>The online services start once a process.</summary>
+        public static void ClearServices()
+        {
+            typeof(BattleTech.Network.Services.ZENVORIAServiceManager).GetField("s_EverInitalized", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, false);
+        }
+
+        /// <summary>The intro plays once a process: a new one starts with it not yet played.</summary>
+        public static void ClearIntro()
+        {
+            var state = typeof(IntroCinematicLauncher).GetField("state", BindingFlags.NonPublic | BindingFlags.Static);
+            state.SetValue(null, System.Enum.ToObject(state.FieldType, 0));
         }
     }
 }

@@ -1,9 +1,12 @@
+using System;
+using System.Collections.Generic;
 using System.Reflection;
 using BattleTech;
 using BattleTech.UI;
 using Host;
 using Steamworks;
 using UnityEngine;
+using Xunit;
 using ZENVORIA;
 
 namespace Tests
@@ -13,17 +16,33 @@ namespace Tests
     {
         /// <summary>
         /// Starts the program as the host does, with the store owning the game (the test's own call; the test clears it with
-        /// FreshProcess.ClearStore when it ends), and runs frames until the main menu is up.
+        /// FreshProcess.ClearStore when it ends), and runs frames until the main menu that the start opens is up, the intro
+        /// over and the messages that follow it (GDPR, first launch, minimum spec) closed with their own buttons.
         /// </summary>
         public static MainMenu StartToMainMenu()
         {
             EngineLoop.Reset();
             Main.ShuttingDown = false;
             FreshProcess.ClearQuit();
+            FreshProcess.ClearIntro();
+            FreshProcess.ClearServices();
             SteamAPI.SimulateRunningClient(637090);
             MainScene.Load();
-            MainScene.Run(120, realTime: false);
-            return LazySingletonBehavior<UIManager>.Instance.GetOrCreateUIModule<MainMenu>();
+            RunUntil(() => LazySingletonBehavior<UIManager>.HasInstance && UI.GetFirstModule<MainMenu>() != null && !IntroCinematicLauncher.HoldForIntroVideo);
+            EngineLoop.RunFrames(5);
+            UI.GetFirstModule<GDPRFirstLaunchMessage>()?.ReceiveButtonPress("Close");
+            UI.GetFirstModule<FirstLaunchMessage>()?.ReceiveButtonPress("Close");
+            var warning = UI.GetFirstModule<GenericPopup>();
+            if (warning != null) Click(Field<List<ZENVORIAButton>>(warning, "buttons")[0]);
+            EngineLoop.RunFrames(5);
+            return UI.GetFirstModule<MainMenu>();
+        }
+
+        /// <summary>Runs frames until the condition holds (at most a thousand).</summary>
+        public static void RunUntil(Func<bool> done)
+        {
+            for (int i = 0; i < 1000 && !done(); i++) EngineLoop.RunFrame();
+            Assert.True(done(), "not reached in 1000 frames; last exception: " + EngineLoop.LastException);
         }
 
         public static UIManager UI => LazySingletonBehavior<UIManager>.Instance;

@@ -58,6 +58,30 @@ namespace Tests
         }
 
         [Fact]
+        public void StartPlaysTheIntroThenOpensTheMainMenuAndShowsTheGDPRAndFirstLaunchMessages()
+        {
+            try
+            {
+                // A first launch: neither message has been closed yet.
+                FirstRun.ClearFirstRunVars();
+                var menu = FrontEnd.StartToMainMenu();
+
+                Assert.Equal("MainMenu", UnityEngine.SceneManagement.SceneManager.GetActiveScene().name);
+                Assert.True(menu.Visible);
+                // The intro played to its end, which published CinematicEnd.
+                Assert.Equal("Complete", typeof(IntroCinematicLauncher).GetField("state", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null).ToString());
+                // Both messages came up after it and were closed with their own buttons.
+                Assert.False(FirstRun.FirstGDPRRun);
+                Assert.False(FirstRun.FirstLaunchMessageRun);
+                Assert.True(EngineLoop.ExceptionCount == 0, EngineLoop.LastException?.ToString());
+            }
+            finally
+            {
+                FreshProcess.ClearStore();
+            }
+        }
+
+        [Fact]
         public void MainMenuOpenedThroughUIManagerShowsItsSubmenusAndOpensSettingsAsAPopup()
         {
             try
