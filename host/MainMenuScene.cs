@@ -15,6 +15,27 @@ namespace Host
         }
 
         /// <summary>
+        /// The prefabs of the main menu's screens whose lists reach three levels down (a screen's panel's list view's
+        /// template row), and the video settings' option row, which the tab pools by its AdvQualityOptionEntry.
+        /// </summary>
+        static void AddMainMenuPrefabs(Transform assets)
+        {
+            foreach (var screenName in new[] { "SGLoadSavedGameScreen", "SGLoadSavedSkirmishScreen", "SGLoadSavedCareerScreen", "ModManagerScreen" })
+            {
+                var screen = typeof(BattleTech.UI.UIModule).Assembly.GetType("BattleTech.UI." + screenName);
+                string name = BattleTech.UI.UIModule.GetPrefabName(screen);
+                Resources.Add(name, BattleTech.UI.UIManager.BuildWithoutPrefab(name, screen, assets, 3));
+            }
+            var video = BattleTech.UI.UIManager.BuildWithoutPrefab("uixPrfPanl_STG_videoModule", typeof(BattleTech.UI.VideoSettingsModule), assets);
+            var row = BattleTech.UI.UIManager.BuildWithoutPrefab("advancedListEntryPrefab", typeof(BattleTech.UI.AdvQualityOptionEntry), video.transform);
+            Set(video.GetComponent<BattleTech.UI.VideoSettingsModule>(), "advancedListEntryPrefab", row);
+            // The resolutions' list holds the prefab's placeholder entry until the tab fills it.
+            var resolutions = typeof(BattleTech.UI.VideoSettingsModule).GetField("resolutionsDropdown", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic);
+            ((BattleTech.UI.TMProWrapper.ZENVORIA_Dropdown)resolutions.GetValue(video.GetComponent<BattleTech.UI.VideoSettingsModule>())).AddOptions(new System.Collections.Generic.List<string> { "" });
+            Resources.Add(video.name, video);
+        }
+
+        /// <summary>
         /// The "MainMenu" scene: the launchers of the intro (first, so that the menu sees it held) and of the main menu,
         /// each bringing its module up once UIManager is there, and the marketing popup's controller with its popup.
         /// </summary>

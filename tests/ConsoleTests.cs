@@ -39,5 +39,21 @@ namespace Tests
             }
             finally { PlayerPrefs.DeleteKey(key); }
         }
+
+        [Fact]
+        public void CommandsListsAGlobalCommandByItsMethodNameAndAScopedOneAfterItsScope()
+        {
+            var logged = new System.Collections.Generic.List<string>();
+            Application.LogCallback onLog = (message, stack, type) => logged.Add(message);
+            Application.logMessageReceived += onLog;
+            try
+            {
+                StartDebugBridgeWithConsoleScript("commands echo");
+                Assert.Contains(logged, m => m.Contains("Echo [text]"));
+                Assert.DoesNotContain(logged, m => m.Contains("echoEcho"));
+                Assert.Contains("dbg.SetDefaultSettingsFile", DebugBridge.Commands("dbg.setdefault"));
+            }
+            finally { Application.logMessageReceived -= onLog; }
+        }
     }
 }

@@ -21,13 +21,7 @@ namespace Tests
         /// </summary>
         public static MainMenu StartToMainMenu()
         {
-            EngineLoop.Reset();
-            Main.ShuttingDown = false;
-            FreshProcess.ClearQuit();
-            FreshProcess.ClearIntro();
-            FreshProcess.ClearServices();
-            SteamAPI.SimulateRunningClient(637090);
-            MainScene.Load();
+            Start();
             RunUntil(() => LazySingletonBehavior<UIManager>.HasInstance && UI.GetFirstModule<MainMenu>() != null && !IntroCinematicLauncher.HoldForIntroVideo);
             EngineLoop.RunFrames(5);
             UI.GetFirstModule<GDPRFirstLaunchMessage>()?.ReceiveButtonPress("Close");
@@ -36,6 +30,18 @@ namespace Tests
             if (warning != null) Click(Field<List<ZENVORIAButton>>(warning, "buttons")[0]);
             EngineLoop.RunFrames(5);
             return UI.GetFirstModule<MainMenu>();
+        }
+
+        /// <summary>Lays out the first scene as the host does, which wakes its objects (the game instance among them).</summary>
+        public static void Start()
+        {
+            EngineLoop.Reset();
+            Main.ShuttingDown = false;
+            FreshProcess.ClearQuit();
+            FreshProcess.ClearIntro();
+            FreshProcess.ClearServices();
+            SteamAPI.SimulateRunningClient(637090);
+            MainScene.Load();
         }
 
         /// <summary>Runs frames until the condition holds (at most a thousand).</summary>

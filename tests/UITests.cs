@@ -81,37 +81,162 @@ namespace Tests
             }
         }
 
+        static GameObject Part(object owner, string name) => FrontEnd.Field<GameObject>(owner, name);
+
+        /// <summary>
+        /// Each button pressed on the menu of a new start: its screen is up or its action done, with no exception then
+        /// or in the frames after.
+        /// </summary>
         [Fact]
-        public void MainMenuOpenedThroughUIManagerShowsItsSubmenusAndOpensSettingsAsAPopup()
+        public void EachMainMenuButtonOpensItsScreenOrDoesItsActionWithoutAnException()
+        {
+            var manager = FrontEnd.UI;
+            bool Up<T>() where T : UIModule => FrontEnd.UI.GetFirstModule<T>() is T module && module.Visible;
+            var buttons = new (string, System.Func<MainMenu, bool>)[]
+            {
+                ("Campaign", m => Part(m, "_campaignMenu").activeSelf),
+                ("Career", m => Part(m, "_careerMenu").activeSelf),
+                ("Skirmish", m => Part(m, "_skirmishMenu").activeSelf && !Part(m, "_campaignMenu").activeSelf),
+                ("New_Campaign", m => Up<NewGamePopup>() && FrontEnd.UI.GetFirstModule<NewGamePopup>().MainMenuInstance == m),
+                ("Load_Campaign", m => Up<SGLoadSavedGameScreen>()),
+                ("Career_Load", m => Up<SGLoadSavedCareerScreen>()),
+                ("Career_New", m => LoadingCurtain.IsVisible || Up<NewGameDifficultySettings>()),
+                ("Skirmish_Singleplayer", m => Up<SkirmishSettings_Beta>()),
+                ("Skirmish_Load", m => FrontEnd.UI.GetFirstModule<SGLoadSavedGameScreen>()?.GetType().Name == "SGLoadSavedSkirmishScreen"),
+                ("Dev_MechLab", m => Up<DebugMechSelectorElement>()),
+                ("Settings", m => Up<SettingsMenu>() && Up<GameSettingsModule>()),
+                ("Mods", m => Up<ModManagerScreen>()),
+                ("Credits", m => Up<CreditsModule>()),
+                ("Quit", m => Up<GenericPopup>()),
+            };
+            foreach (var (button, done) in buttons)
+            {
+                try
+                {
+                    var menu = FrontEnd.StartToMainMenu();
+                    menu.ReceiveButtonPress(button);
+                    EngineLoop.RunFrames(30);
+                    Assert.True(done(menu), button);
+                    Assert.True(EngineLoop.ExceptionCount == 0, button + ": " + EngineLoop.LastException);
+                }
+                finally
+                {
+                    FreshProcess.ClearStore();
+                }
+            }
+        }
+
+        [Fact]
+        public void SettingsOpenEveryTabButDifficultyOutsideACampaign()
         {
             try
             {
-                var menu = FrontEnd.StartToMainMenu();
-                var manager = FrontEnd.UI;
-                GameObject Submenu(string name) => (GameObject)typeof(MainMenu).GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(menu);
-                menu.ReceiveButtonPress("Skirmish");
-                Assert.True(Submenu("_skirmishMenu").activeSelf);
-                Assert.False(Submenu("_campaignMenu").activeSelf);
-                menu.ReceiveButtonPress("Back");
-                Assert.False(Submenu("_skirmishMenu").activeSelf);
-
-                menu.ReceiveButtonPress("Settings");
-                Assert.Same(manager.PopupRoot.transform, manager.GetFirstModule<SettingsMenu>().transform.parent);
-                Assert.NotNull(manager.GetFirstModule<GameSettingsModule>());
-                Assert.Same(menu, manager.GetFirstModule<MainMenu>());
-
-                menu.ReceiveButtonPress("Quit");
-                var popup = manager.GetFirstModule<GenericPopup>();
-                var buttons = (List<ZENVORIAButton>)typeof(GenericPopup).GetField("buttons", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(popup);
-                Assert.Equal(2, buttons.Count);
-                Assert.False(EngineLoop.QuitRequested);
-                Click(buttons[1]);
-                Assert.True(EngineLoop.QuitRequested);
+                FrontEnd.StartToMainMenu().ReceiveButtonPress("Settings");
+                var settings = FrontEnd.UI.GetFirstModule<SettingsMenu>();
+                var tabs = new[] { ("Audio", typeof(AudioSettingsModule)), ("Controls", typeof(ControlSettingsModule)), ("Keybindings", typeof(KeybindingMenu)),
+                    ("Multiplayer", typeof(MultiplayerSettingsModule)), ("Privacy", typeof(PrivacySettingsModule)), ("Video", typeof(VideoSettingsModule)), ("Game", typeof(GameSettingsModule)) };
+                foreach (var (tab, module) in tabs)
+                {
+                    settings.ReceiveButtonPress(tab);
+                    EngineLoop.RunFrames(5);
+                    Assert.True(FrontEnd.UI.GetFirstModule(module)?.Visible == true, tab);
+                }
+                Assert.Equal(ButtonState.Disabled, FrontEnd.Field<ZENVORIAButton>(settings, "difficultyButton").State);
+                Assert.True(EngineLoop.ExceptionCount == 0, EngineLoop.LastException?.ToString());
             }
             finally
             {
                 FreshProcess.ClearStore();
+            }
+        }
+
+        [Fact]
+        public void EachLinkOpensItsOwnAddressAndQuitAsksBeforeTheGameShutsDown()
+        {
+            var opened = new List<string>();
+            Application.LogCallback onLog = (message, stack, type) => { if (message.StartsWith("Application.OpenURL: ")) opened.Add(message.Substring(21)); };
+            Application.logMessageReceived += onLog;
+            try
+            {
+                var menu = FrontEnd.StartToMainMenu();
+                foreach (var link in new[] { "Help", "Support", "ZENVORIA", "Paradox", "Facebook", "Twitter", "Forum", "BattleTech Website", "SeasonPass" })
+                    menu.ReceiveButtonPress(link);
+                Assert.Equal(new[] { "https://support.publisher.example/help", "https://support.publisher.example", "https://www.studio.example",
+                    "https://www.publisher.example", "https://social.example/studio", "https://microblog.example/studio", "https://forum.publisher.example",
+                    "https://game.studio.example", "https://store.example/season-pass" }, opened);
+
+                menu.ReceiveButtonPress("Quit");
+                var buttons = FrontEnd.Field<List<ZENVORIAButton>>(FrontEnd.UI.GetFirstModule<GenericPopup>(), "buttons");
+                Click(buttons[0]);
+                Assert.False(EngineLoop.QuitRequested);
+                menu.ReceiveButtonPress("Quit");
+                Click(FrontEnd.Field<List<ZENVORIAButton>>(FrontEnd.UI.GetFirstModule<GenericPopup>(), "buttons")[1]);
+                Assert.True(EngineLoop.QuitRequested);
+            }
+            finally
+            {
+                Application.logMessageReceived -= onLog;
+                FreshProcess.ClearStore();
                 FreshProcess.ClearQuit();
+            }
+        }
+
+        [Fact]
+        public void ProfilePopupsOpenFromTheBreadcrumbAndTheLoginRefusesAnEmptyEmail()
+        {
+            try
+            {
+                FrontEnd.StartToMainMenu();
+                FrontEnd.UI.GetFirstModule<ProfileBreadcrumb>().ReceiveButtonPress("Profiles");
+                FrontEnd.UI.GetFirstModule<ProfileSwitchPopup>().ReceiveButtonPress("Register");
+                Assert.Null(FrontEnd.UI.GetFirstModule<ProfileSwitchPopup>());
+                FrontEnd.UI.GetFirstModule<ProfileRegistrationPopup>().ReceiveButtonPress("Login");
+                var login = FrontEnd.UI.GetFirstModule<ProfileLoginPopup>();
+                Assert.True(login.Visible);
+
+                login.passwordField.text = "secret";
+                login.ReceiveButtonPress("Login");
+                EngineLoop.RunFrames(5);
+                Assert.Equal("Please enter your email and password.", login.statusText.OriginalText);
+                Assert.Null(UnityGameInstance.BattleTechGame.ProfileManager.ActiveSession);
+                Assert.True(login.Visible);
+                Assert.True(EngineLoop.ExceptionCount == 0, EngineLoop.LastException?.ToString());
+            }
+            finally
+            {
+                FreshProcess.ClearStore();
+            }
+        }
+
+        [Fact]
+        public void ProfileMadeAtTheLoginIsSavedToProfilesDatAndReadBackOnTheNextStart()
+        {
+            try
+            {
+                FrontEnd.StartToMainMenu();
+                FrontEnd.UI.GetFirstModule<ProfileBreadcrumb>().ReceiveButtonPress("Profiles");
+                FrontEnd.UI.GetFirstModule<ProfileSwitchPopup>().ReceiveButtonPress("Login");
+                var login = FrontEnd.UI.GetFirstModule<ProfileLoginPopup>();
+                login.emailField.text = "pilot@example.com";
+                login.passwordField.text = "secret";
+                login.ReceiveButtonPress("Login");
+                var made = UnityGameInstance.BattleTechGame.ProfileManager.ActiveSession;
+                // Saved as a successful login saves it (no login service answers here).
+                UnityGameInstance.BattleTechGame.ProfileManager.Save();
+                FreshProcess.ClearStore();
+
+                FrontEnd.Start();
+                var read = UnityGameInstance.BattleTechGame.ProfileManager.ActiveSession;
+                Assert.Equal("pilot@example.com", read.Email);
+                // The saved password is keyed on the creation time: read back, the two still give it.
+                Assert.Equal(BattleTech.Save.Profiles.LoginCrypto.ParadoxSHA256("secret"), BattleTech.Save.Profiles.LoginCrypto.DeobfuscateString(read.CreationDate, read.Pepper));
+                Assert.True(System.Math.Abs((read.CreationDate - made.CreationDate).TotalMilliseconds) < 1);
+                Assert.Equal(BattleTech.Save.Profiles.ProfileType.Online, read.ProfileType);
+            }
+            finally
+            {
+                BattleTech.Save.ProfileManager.ClearProfiles();
+                FreshProcess.ClearStore();
             }
         }
     }

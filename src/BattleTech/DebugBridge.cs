@@ -1748,12 +1748,13 @@ namespace BattleTech
 					continue;
 				}
 
-				string dispName = item.Key;
+				// The scope prefix of the key ("dbg."); a global command has none.
+				string dispName = "";
 
 				int index = item.Key.LastIndexOf(LastBindingIndex);
-				if ((index >= 0) && (index <= dispName.Length))
+				if ((index >= 0) && (index <= item.Key.Length))
 				{
-					dispName = dispName.Substring(0, index + LastBindingIndex.Length);
+					dispName = item.Key.Substring(0, index + LastBindingIndex.Length);
 				}
 
 				// Methods show their parameter list. Fields and properties show only their name.

@@ -8,6 +8,7 @@ namespace BattleTech.UI
     /// Credits roll: the content scrolls up at a fixed speed; reaching the end, Escape or the
     /// close button runs exitAction once and returns the module to the pool.
     /// </summary>
+    [UIModule.PrefabNameAttr("uixPrfPanl_credits")]
     public class CreditsModule : UIModule
     {
         public Action exitAction;

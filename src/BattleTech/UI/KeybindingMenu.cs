@@ -4,6 +4,7 @@ namespace BattleTech.UI
     /// Key binding settings panel. The bindings live in BTInput and are stored in the user
     /// settings as their saved text, so save, revert and defaults go through BTInput.
     /// </summary>
+    [UIModule.PrefabNameAttr("uixPrfPanl_STG_keybindingModule")]
     public class KeybindingMenu : SettingsModule
     {
         public override string GetName()

@@ -7,6 +7,7 @@ namespace BattleTech.UI
     /// <summary>
     /// Multiplayer settings panel: whether the chat is shown.
     /// </summary>
+    [UIModule.PrefabNameAttr("uixPrfPanl_STG_multiplayerModule")]
     public class MultiplayerSettingsModule : SettingsModule
     {
         public Toggle DisplayChatToggle;

@@ -9,6 +9,7 @@ namespace BattleTech.UI
     /// Login popup: email and password are handed to the profile manager, which authenticates
     /// them. A successful login runs OnLogin and closes the popup; a failure shows its message.
     /// </summary>
+    [UIModule.PrefabNameAttr("uixPrfPanl_profileLogin_V2")]
     public class ProfileLoginPopup : UIModule
     {
         public ZENVORIA_InputField emailField;

@@ -6,6 +6,7 @@ namespace BattleTech.UI
     /// Registration notice: accounts are created outside the game, after which the player logs
     /// in. "Login" moves on to the login popup.
     /// </summary>
+    [UIModule.PrefabNameAttr("uixPrfPanl_profileRegistration_V2")]
     public class ProfileRegistrationPopup : UIModule
     {
         public override void ReceiveButtonPress(string button)

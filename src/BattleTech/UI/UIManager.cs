@@ -1116,7 +1116,9 @@ namespace BattleTech.UI
                     Type ft = field.FieldType, et = ft.IsArray ? ft.GetElementType() : ft;
                     bool serialized = (field.IsPublic || field.IsDefined(typeof(SerializeField), false)) && !field.IsNotSerialized;
                     object current = field.GetValue(owner);
-                    bool parts = et == typeof(GameObject) || typeof(Component).IsAssignableFrom(et) && !et.IsAbstract && et != typeof(Component);
+                    // A field hidden from the inspector is set by code (e.g. the screen that opened this one), not by the prefab.
+                    bool parts = (et == typeof(GameObject) || typeof(Component).IsAssignableFrom(et) && !et.IsAbstract && et != typeof(Component))
+                        && !field.IsDefined(typeof(HideInInspector), false);
                     // A serialized array or list that the prefab leaves empty is loaded empty, not null.
                     if (serialized && current == null && (ft.IsArray || ft.IsGenericType && ft.GetGenericTypeDefinition() == typeof(List<>)))
                         field.SetValue(owner, current = ft.IsArray ? Array.CreateInstance(et, 0) : Activator.CreateInstance(ft));

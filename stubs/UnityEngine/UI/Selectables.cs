@@ -123,8 +123,8 @@ namespace UnityEngine.UI
     {
         public enum ScrollbarVisibility { Permanent = 0, AutoHide = 1, AutoHideAndExpandViewport = 2 }
 
-        /// <summary>Scroll position, 0..1 per axis (1 = top for vertical); kept as set, nothing moves.</summary>
-        public Vector2 normalizedPosition { get; set; }
+        /// <summary>Scroll position, 0..1 per axis (1 = top for vertical); starts at the top, kept as set, nothing moves.</summary>
+        public Vector2 normalizedPosition { get; set; } = new Vector2(0f, 1f);
 
         public float verticalNormalizedPosition
         {

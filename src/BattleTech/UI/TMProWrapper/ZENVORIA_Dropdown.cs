@@ -54,6 +54,7 @@ namespace BattleTech.UI.TMProWrapper
         /// <summary>The rows of the open list, in option order; empty while closed.</summary>
         protected List<DropdownItem> m_Items = new List<DropdownItem>();
 
+        [SerializeField]
         private List<OptionData> m_Options = new List<OptionData>();
 
         private GameObject m_List;
