@@ -1,6 +1,7 @@
 // Stand-in for the store platform's client API (namespace Steamworks): only the members that src calls.
 // It answers as a client that is not running and owns nothing: RestartAppIfNecessary asks for a relaunch
 // through the platform, Init fails, no DLC is installed, remote storage holds nothing, stats and lobby calls fail.
+// A simulated client starts with empty cloud files and no achievements or stats.
 // SteamAPI.SimulateRunningClient(params uint[] ownedAppIds) is a test hook: ONLY tests call it, never src or host.
 using System;
 using System.Collections.Generic;
@@ -25,6 +26,7 @@ namespace Steamworks
             Owned.Clear();
             foreach (var id in ownedAppIds ?? new uint[0]) Owned.Add(id);
             SteamRemoteStorage.Files.Clear();
+            SteamUserStats.Clear();
             CallResults.Clear();
         }
 
@@ -76,10 +78,49 @@ namespace Steamworks
         public static bool BIsDlcInstalled(AppId_t appID) { return SteamAPI.Ready && SteamAPI.Owned.Contains(appID.m_AppId); }
     }
 
+    /// <summary>Achievements and stats: nothing is set while no client runs. A running client keeps what it is told, and
+    /// StoreStats sends what was set since the last store to the platform's record (Achieved, Stats).</summary>
     public static class SteamUserStats
     {
+        internal static readonly HashSet<string> Achieved = new HashSet<string>();
+        internal static readonly Dictionary<string, int> Stats = new Dictionary<string, int>();
+        static readonly HashSet<string> achievedUnstored = new HashSet<string>();
+        static readonly Dictionary<string, int> statsUnstored = new Dictionary<string, int>();
+
         public static bool ResetAllStats(bool bAchievementsToo) { return false; }
         public static bool RequestCurrentStats() { return false; }
+
+        public static bool SetAchievement(string pchName)
+        {
+            if (!SteamAPI.Ready || string.IsNullOrEmpty(pchName)) return false;
+            achievedUnstored.Add(pchName);
+            return true;
+        }
+
+        public static bool SetStat(string pchName, int nData)
+        {
+            if (!SteamAPI.Ready || string.IsNullOrEmpty(pchName)) return false;
+            statsUnstored[pchName] = nData;
+            return true;
+        }
+
+        public static bool StoreStats()
+        {
+            if (!SteamAPI.Ready) return false;
+            Achieved.UnionWith(achievedUnstored);
+            foreach (var stat in statsUnstored) Stats[stat.Key] = stat.Value;
+            achievedUnstored.Clear();
+            statsUnstored.Clear();
+            return true;
+        }
+
+        internal static void Clear()
+        {
+            achievedUnstored.Clear();
+            statsUnstored.Clear();
+            Achieved.Clear();
+            Stats.Clear();
+        }
     }
 
     public static class SteamMatchmaking

@@ -1,17 +1,15 @@
 using System.Collections.Generic;
+using Steamworks;
 
 namespace BattleTech.Achievements
 {
     /// <summary>
-    /// Achievement backend of the store client. It keeps the unlocked achievements of this run;
-    /// with no store client running nothing is sent anywhere.
+    /// Achievement backend of the store client: an updated achievement is reported to the store's user stats (its
+    /// counter, then the achievement once it is achieved) and stored. With no store client running nothing is sent.
     /// </summary>
     public class ISteamAchievments : IAchievmentBackEnd
     {
         private Dictionary<AchievementID, Achievement> achievements;
-        private readonly HashSet<AchievementID> unlocked = new HashSet<AchievementID>();
-
-        public IEnumerable<AchievementID> Unlocked { get { return unlocked; } }
 
         public void InitializeBackend(Dictionary<AchievementID, Achievement> achievements)
         {
@@ -20,10 +18,19 @@ namespace BattleTech.Achievements
 
         public void UpdateAchievement(Achievement achievement)
         {
-            if (achievement != null && achievement.Achieved)
+            if (achievement == null || !SteamManager.Initialized)
             {
-                unlocked.Add(achievement.ID);
+                return;
             }
+            if (achievement.Stat != StatID.none)
+            {
+                SteamUserStats.SetStat(achievement.Stat.ToString(), achievement.Progress);
+            }
+            if (achievement.Achieved)
+            {
+                SteamUserStats.SetAchievement(achievement.ID.ToString());
+            }
+            SteamUserStats.StoreStats();
         }
     }
 }
