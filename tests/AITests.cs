@@ -25,7 +25,7 @@ namespace Tests
             PilotDef pilotDef = null;
             LoadRequest request = game.DataManager.CreateLoadRequest(null);
             request.AddLoadRequest<MechDef>(BattleTechResourceType.MechDef, "mechdef_trainer_TRN-1", (id, def) => mechDef = def);
-            request.AddLoadRequest<PilotDef>(BattleTechResourceType.PilotDef, "pilot_campaign_rookie", (id, def) => pilotDef = def);
+            request.AddLoadRequest<PilotDef>(BattleTechResourceType.PilotDef, "pilot_sim_starter_rookie", (id, def) => pilotDef = def);
             request.ProcessRequests(10u);
             for (int i = 0; i < 30 && (constants.State == CombatGameConstants.SingletonState.LoadingData || mechDef == null || pilotDef == null); i++) { EngineLoop.RunFrame(); game.DataManager.Update(0.1f); }
             game.LaunchContract(new Contract("mapGeneral_combatTest", "mapGeneral_combatTest/mapGeneral_combatTest", "", new ContractTypeValue(), game, null, game.GlobalGameContext));

@@ -50,7 +50,7 @@ namespace Tests
             Assert.Equal(500000, sim.Funds);
             Assert.Equal("starsystemdef_Alpha", sim.CurSystem.ID);
             Assert.Equal(3, sim.StarSystems.Count);
-            Assert.Equal("pilot_campaign_rookie", Assert.Single(sim.PilotRoster).pilotDef.Description.Id);
+            Assert.Equal("pilot_sim_starter_rookie", Assert.Single(sim.PilotRoster).pilotDef.Description.Id);
             Assert.Equal("mechdef_trainer_TRN-1", Assert.Single(sim.ActiveMechs).Value.Description.Id);
         }
 
@@ -196,7 +196,7 @@ namespace Tests
             Assert.Equal(3, loaded.DaysPassed);
             Assert.Equal(funds, loaded.Funds);
             Assert.Equal("starsystemdef_Alpha", loaded.CurSystem.ID);
-            Assert.Equal(new[] { "pilot_campaign_rookie", "pilot_campaign_veteran" }, loaded.PilotRoster.Select(p => p.pilotDef.Description.Id));
+            Assert.Equal(new[] { "pilot_sim_starter_rookie", "pilot_campaign_veteran" }, loaded.PilotRoster.Select(p => p.pilotDef.Description.Id));
             Assert.Equal("pilot_campaign_commander", loaded.Commander.pilotDef.Description.Id);
         }
     }

@@ -88,7 +88,7 @@ namespace Tests
             {
                 Assert.Equal(2, combat.AllActors.Count);
                 Assert.Equal(TeamDefinition.Player1TeamDefinitionGuid, attacker.team.GUID);
-                Assert.Equal("pilot_campaign_rookie", attacker.GetPilot().pilotDef.Description.Id);
+                Assert.Equal("pilot_sim_starter_rookie", attacker.GetPilot().pilotDef.Description.Id);
                 Assert.Equal("pilot_campaign_veteran", target.GetPilot().pilotDef.Description.Id);
                 Assert.True(combat.HostilityMatrix.IsEnemy(attacker.team, target.team));
 
@@ -184,7 +184,7 @@ namespace Tests
         /// scene's loader and the map's encounter layer with one player lance spawner per team; the mech's model and
         /// its weapon effects are plain prefabs registered as assets.
         /// </summary>
-        static void RunInTwoLanceCombat(Action<GameInstance, CombatGameState, Mech, Mech> body)
+        internal static void RunInTwoLanceCombat(Action<GameInstance, CombatGameState, Mech, Mech> body)
         {
             EngineLoop.Reset();
             Main.ShuttingDown = false;
@@ -201,7 +201,7 @@ namespace Tests
                 RegisterTrainerPrefabs();
                 GameInstance game = UnityGameInstance.BattleTechGame;
                 var contract = new Contract("mapGeneral_combatTest", "mapGeneral_combatTest/mapGeneral_combatTest", CombatTestLayerGuid, new ContractTypeValue(), game, null, game.GlobalGameContext);
-                contract.Lances.AddUnit(TeamDefinition.Player1TeamDefinitionGuid, "mechdef_trainer_TRN-1", "pilot_campaign_rookie", UnitType.Mech);
+                contract.Lances.AddUnit(TeamDefinition.Player1TeamDefinitionGuid, "mechdef_trainer_TRN-1", "pilot_sim_starter_rookie", UnitType.Mech);
                 contract.Lances.AddUnit(TeamDefinition.Player2TeamDefinitionGuid, "mechdef_trainer_TRN-1", "pilot_campaign_veteran", UnitType.Mech);
                 game.MessageCenter.AddSubscriber(MessageCenterMessageType.LevelLoadComplete, m => game.MessageCenter.PublishMessage(new InitializeContractMessage(game.Combat)));
                 game.MessageCenter.AddSubscriber(MessageCenterMessageType.OnInitializeContractComplete, m =>
