@@ -422,8 +422,40 @@ namespace BattleTech
             return entries;
         }
 
+        /// <summary>
+        /// Checks the campaign's milestones in load order. One not yet consumed whose requirements the company meets
+        /// completes when its results are applied: each result that meets its own requirements, or all of them when
+        /// the milestone's random invocation succeeds (a roll under InvokeChance). A completed milestone is consumed
+        /// unless it is repeatable, and the achievements hear of it.
+        /// </summary>
         public void UpdateMilestones()
         {
+            foreach (KeyValuePair<string, SimGameMilestoneDef> entry in DataManager.SimGameMilestones.ToList())
+            {
+                SimGameMilestoneDef milestone = entry.Value;
+                if (ConsumedMilestones.Contains(milestone.Description.Id) || !MeetsRequirements(milestone.Requirements))
+                {
+                    continue;
+                }
+                List<SimGameEventResult> results = new List<SimGameEventResult>(milestone.Results ?? new SimGameEventResult[0]);
+                if (milestone.UseRandomInvocation)
+                {
+                    if (NetworkRandom.Float(0f, 1f) >= milestone.InvokeChance)
+                    {
+                        continue;
+                    }
+                    results.ForEach(result => ApplySimGameEventResult(result, new List<object>(), null));
+                }
+                else if (!ApplySimGameEventResult(results))
+                {
+                    continue;
+                }
+                if (!milestone.Repeatable)
+                {
+                    ConsumedMilestones.Add(milestone.Description.Id);
+                }
+                MessageCenter.PublishMessage(new AchievementMilestoneMessage(milestone.Description.Id));
+            }
         }
 
         // ---------------------------------------------------------------- save and load

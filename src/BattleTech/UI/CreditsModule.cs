@@ -8,6 +8,7 @@ namespace BattleTech.UI
     /// Credits roll: the content scrolls up at a fixed speed; reaching the end, Escape or the
     /// close button runs exitAction once and returns the module to the pool.
     /// </summary>
+    [UIModule.PrefabNameAttr("uixPrfScrn_Credits-Screen")]
     public class CreditsModule : UIModule
     {
         public Action exitAction;
@@ -17,6 +18,16 @@ namespace BattleTech.UI
 
         [SerializeField]
         private float scrollSpeed = 0.02f;
+
+        public override void OnAddedToHierarchy()
+        {
+            base.OnAddedToHierarchy();
+            // The roll starts at the top each time the credits open.
+            if ((UnityEngine.Object)this.scrollRect != (UnityEngine.Object)null)
+            {
+                this.scrollRect.verticalNormalizedPosition = 1f;
+            }
+        }
 
         public override void OnVisibilityChange(bool lastVisibility)
         {
@@ -38,6 +49,7 @@ namespace BattleTech.UI
             this.scrollRect.verticalNormalizedPosition = Mathf.Clamp01(position);
             if (position <= 0f)
             {
+                this.dem.PublishMessage(new CreditsCompleteMessage());
                 this.Exit();
             }
         }

@@ -1,0 +1,117 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using BattleTech;
+using BattleTech.UI;
+using Steamworks;
+using UnityEngine;
+using Xunit;
+
+namespace Tests
+{
+    /// <summary>Achievements raised by the game's own code, as the store's user stats record them.</summary>
+    public class AchievementTests : IDisposable
+    {
+        public void Dispose() => FreshProcess.ClearStore();
+
+        static T Store<T>(string name) => (T)typeof(SteamUserStats).GetField(name, BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
+        static HashSet<string> StoredAchievements => Store<HashSet<string>>("Achieved");
+        static Dictionary<string, int> StoredStats => Store<Dictionary<string, int>>("Stats");
+
+        static SimGameState NewCareer()
+        {
+            FrontEnd.StartToMainMenu();
+            UnityGameInstance.BattleTechGame.CreateSim(SimGameState.SimGameType.CAREER);
+            EngineLoop.RunFrames(5);
+            return UnityGameInstance.BattleTechGame.Simulation;
+        }
+
+        [Fact]
+        public void CareerFundsOverAThresholdSetItsAchievementsOnTheStoreAndTheStartingPilotIsNoHire()
+        {
+            var sim = NewCareer();
+            // The starting pilot joined the roster, but isn't counted as a hire; 5,000,000 is no more than the first threshold.
+            sim.AddFunds(5000000 - sim.Funds, null, false);
+            Assert.Empty(StoredAchievements);
+            Assert.Empty(StoredStats);
+
+            sim.AddFunds(6000000, null, false);
+            Assert.Equal(new[] { "SIM_10_MIL", "SIM_5_MIL" }, StoredAchievements.OrderBy(a => a));
+
+            PilotDef veteran = sim.DataManager.PilotDefs.Get("pilot_campaign_veteran");
+            sim.AddPilotToRoster(veteran, true, false);
+            Assert.Equal(1, StoredStats["mw_hire_count"]);
+
+            // The store's client stops: nothing more is sent.
+            SteamAPI.SimulateRunningClient();
+            sim.AddFunds(10000000, null, false);
+            Assert.Empty(StoredAchievements);
+        }
+
+        [Fact]
+        public void AWonSkirmishSetsItsAchievementsOnTheStore()
+        {
+            CombatTests.RunInTwoLanceCombat((game, combat, attacker, target) =>
+            {
+                // The mission runs as the briefing starts it, and ends won as its objectives end it.
+                combat.ActiveContract.StartProgress();
+                game.MessageCenter.PublishMessage(new MissionSucceededMessage());
+                EngineLoop.RunFrames(5);
+                Assert.Equal(MissionResult.Victory, combat.ActiveContract.TheMissionResult);
+                // What the skirmish after-action screen sends as it opens (AAR_SkirmishResult_Screen.InitializeSkirmishData).
+                game.MessageCenter.PublishMessage(new AchievementSkirmishCompleteMessage(combat.ActiveContract, false));
+                Assert.Equal(new[] { "SKIRMISH_CLASH_WIN" }, StoredAchievements);
+                Assert.Equal(1, StoredStats["skirmish_win_count"]);
+            });
+        }
+
+        [Fact]
+        public void ACompletedRefitSetsItsAchievementsOnTheStore()
+        {
+            var sim = NewCareer();
+            MechDef mech = sim.ActiveMechs.Values.Single();
+            var component = new MechComponentRef("Gear_HeatSink_Double", sim.GenerateSimGameUID(), ComponentType.HeatSink, ChassisLocations.None);
+            var order = new WorkOrderEntry_MechLab(WorkOrderType.MechLabGeneric, "MechLab-BaseWorkOrder", "Modify", mech.GUID, 0, "");
+            order.AddSubEntry(sim.CreateComponentInstallWorkOrder(mech.GUID, component, ChassisLocations.CenterTorso, ChassisLocations.None));
+            sim.MechLabQueue.Add(order);
+
+            sim.UpdateMechLabWorkQueue(true);
+            Assert.Empty(sim.MechLabQueue);
+            Assert.Equal(1, StoredStats["ml_refit_count"]);
+            Assert.Contains("MECHLAB_ENERGY_WEAPONS", StoredAchievements);
+        }
+
+        [Fact]
+        public void AMilestoneCompletedByTheCampaignSetsItsAchievementOnceAndOnlyWhenItsRequirementsAreMet()
+        {
+            var sim = NewCareer();
+            int morale = sim.Morale;
+            // The result action that an event's or a milestone's results carry to check the milestones.
+            var check = new List<SimGameEventResult> { new SimGameEventResult { Scope = EventScope.Company, Actions = new[] { new SimGameResultAction { Type = SimGameResultAction.ActionType.System_UpdateMilestones } } } };
+            SimGameState.ApplySimGameEventResult(check);
+            SimGameState.ApplySimGameEventResult(check);
+
+            Assert.Equal(new[] { "story_character_creation" }, sim.ConsumedMilestones);
+            Assert.True(sim.CompanyTags.Contains("story_company_founded"));
+            Assert.Equal(morale + 5, sim.Morale);
+            // Argo Rising needs a completed contract.
+            Assert.Equal(new[] { "STORY_CHARACTER_CREATION" }, StoredAchievements);
+        }
+
+        [Fact]
+        public void CreditsPlayedToTheirEndFromTheMainMenuSetTheirAchievementButSkippedCreditsDoNot()
+        {
+            var menu = FrontEnd.StartToMainMenu();
+            menu.ReceiveButtonPress("Credits");
+            var credits = FrontEnd.UI.GetFirstModule<CreditsModule>();
+            EngineLoop.RunFrames(10);
+            credits.HandleEscapeKeypress();
+            Assert.Empty(StoredAchievements);
+
+            menu.ReceiveButtonPress("Credits");
+            for (int i = 0; i < 4000 && FrontEnd.UI.GetFirstModule<CreditsModule>() != null; i++) EngineLoop.RunFrame();
+            Assert.Equal(new[] { "SECRET_CREDITS" }, StoredAchievements);
+        }
+    }
+}
