@@ -424,35 +424,33 @@ namespace BattleTech
 
         /// <summary>
         /// Checks the campaign's milestones in load order. One not yet consumed whose requirements the company meets
-        /// completes when its results are applied: each result that meets its own requirements, or all of them when
-        /// the milestone's random invocation succeeds (a roll under InvokeChance). A completed milestone is consumed
-        /// unless it is repeatable, and the achievements hear of it.
+        /// completes (with random invocation, only when a roll falls under its InvokeChance): it is consumed unless
+        /// repeatable, its results are applied (each that meets its own requirements, or all after a random
+        /// invocation) and the achievements hear of it.
         /// </summary>
         public void UpdateMilestones()
         {
-            foreach (KeyValuePair<string, SimGameMilestoneDef> entry in DataManager.SimGameMilestones.ToList())
+            foreach (KeyValuePair<string, SimGameMilestoneDef> entry in DataManager.SimGameMilestones)
             {
                 SimGameMilestoneDef milestone = entry.Value;
-                if (ConsumedMilestones.Contains(milestone.Description.Id) || !MeetsRequirements(milestone.Requirements))
+                if (ConsumedMilestones.Contains(milestone.Description.Id) || !MeetsRequirements(milestone.Requirements)
+                    || (milestone.UseRandomInvocation && NetworkRandom.Float(0f, 1f) >= milestone.InvokeChance))
                 {
                     continue;
+                }
+                // Consumed before its results apply, so that a result that checks the milestones again doesn't rerun it.
+                if (!milestone.Repeatable)
+                {
+                    ConsumedMilestones.Add(milestone.Description.Id);
                 }
                 List<SimGameEventResult> results = new List<SimGameEventResult>(milestone.Results ?? new SimGameEventResult[0]);
                 if (milestone.UseRandomInvocation)
                 {
-                    if (NetworkRandom.Float(0f, 1f) >= milestone.InvokeChance)
-                    {
-                        continue;
-                    }
                     results.ForEach(result => ApplySimGameEventResult(result, new List<object>(), null));
                 }
-                else if (!ApplySimGameEventResult(results))
+                else
                 {
-                    continue;
-                }
-                if (!milestone.Repeatable)
-                {
-                    ConsumedMilestones.Add(milestone.Description.Id);
+                    ApplySimGameEventResult(results);
                 }
                 MessageCenter.PublishMessage(new AchievementMilestoneMessage(milestone.Description.Id));
             }
