@@ -40,7 +40,7 @@ namespace Tests
             Assert.Equal(new[] { "SIM_10_MIL", "SIM_5_MIL" }, StoredAchievements.OrderBy(a => a));
 
             PilotDef veteran = sim.DataManager.PilotDefs.Get("pilot_campaign_veteran");
-            sim.AddPilotToRoster(veteran, true, false);
+            Assert.True(sim.HirePilot(veteran));
             Assert.Equal(1, StoredStats["mw_hire_count"]);
 
             // The store's client stops: nothing more is sent.
