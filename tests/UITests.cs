@@ -102,6 +102,8 @@ namespace Tests
                 ("Career_Load", m => Up<SGLoadSavedCareerScreen>()),
                 ("Career_New", m => LoadingCurtain.IsVisible || Up<NewGameDifficultySettings>()),
                 ("Skirmish_Singleplayer", m => Up<SkirmishSettings_Beta>()),
+                // Offline (nothing answers the online services here) it says so; online it asks for a profile or opens the browser.
+                ("Skirmish_Multiplayer", m => Up<GenericPopup>() || Up<ProfileSwitchPopup>() || Up<GameBrowser>()),
                 ("Skirmish_Load", m => FrontEnd.UI.GetFirstModule<SGLoadSavedGameScreen>()?.GetType().Name == "SGLoadSavedSkirmishScreen"),
                 ("Dev_MechLab", m => Up<DebugMechSelectorElement>()),
                 ("Settings", m => Up<SettingsMenu>() && Up<GameSettingsModule>()),
