@@ -79,6 +79,7 @@ namespace Host
                 Set(manager, layer, canvas.GetComponent<Canvas>());
                 Set(manager, layer + "CanvasGroup", canvas.GetComponent<CanvasGroup>());
             }
+            AddUICameras(ui, manager);
             var eventSystem = new GameObject("EventSystem");
             eventSystem.transform.SetParent(ui.transform, false);
             eventSystem.AddComponent<EventSystem>();
@@ -156,6 +157,7 @@ namespace Host
             Prefab(BattleTech.UI.ListElementController_BASE_NotListView.INVENTORY_ELEMENT_PREFAB_NotListView, typeof(BattleTech.UI.InventoryItemElement_NotListView));
             Prefab("uixPrfPanl_SIM_Store-Screen_v2", typeof(BattleTech.UI.SG_Shop_Screen));
             AddMainMenuPrefabs(assets.transform);
+            AddCombatPrefabs(assets.transform);
         }
 
         /// <summary>What a scene that the game loads later holds: the "Loading" scene holds the LevelLoader that runs the load.</summary>
@@ -163,6 +165,7 @@ namespace Host
         {
             if (scene.name == "Loading") Add(new GameObject("LevelLoader"), "BattleTech.LevelLoader");
             if (scene.name == "MainMenu") LayOutMainMenu();
+            LayOutCombatScene(scene);
         }
 
         /// <summary>Runs frames until the game quits or maxFrames have run; realTime paces them at the engine's frame time.</summary>

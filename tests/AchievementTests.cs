@@ -52,10 +52,10 @@ namespace Tests
         [Fact]
         public void AWonSkirmishSetsItsAchievementsOnTheStore()
         {
-            CombatTests.RunInTwoLanceCombat((game, combat, attacker, target) =>
+            CombatTests.RunInTwoLanceCombat((combat, attacker, target) =>
             {
-                // The mission runs as the briefing starts it, and ends won as its objectives end it.
-                combat.ActiveContract.StartProgress();
+                // The mission runs as the briefing started it, and ends won as its objectives end it.
+                GameInstance game = combat.BattleTechGame;
                 game.MessageCenter.PublishMessage(new MissionSucceededMessage());
                 EngineLoop.RunFrames(5);
                 Assert.Equal(MissionResult.Victory, combat.ActiveContract.TheMissionResult);

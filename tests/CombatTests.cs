@@ -1,13 +1,8 @@
 using System;
 using System.Collections.Generic;
-using System.Reflection;
 using BattleTech;
 using BattleTech.Data;
-using BattleTech.Rendering;
-using Host;
-using Steamworks;
 using UnityEngine;
-using UnityEngine.SceneManagement;
 using Xunit;
 
 namespace Tests
@@ -84,13 +79,16 @@ namespace Tests
         [Fact]
         public void TwoLancesFromTheLaunchedContractSpawnAUnitMovesAndItsLaserShotIsResolvedByTheRules()
         {
-            RunInTwoLanceCombat((game, combat, attacker, target) =>
+            RunInTwoLanceCombat((combat, attacker, target) =>
             {
                 Assert.Equal(2, combat.AllActors.Count);
                 Assert.Equal(TeamDefinition.Player1TeamDefinitionGuid, attacker.team.GUID);
-                Assert.Equal("pilot_sim_starter_rookie", attacker.GetPilot().pilotDef.Description.Id);
-                Assert.Equal("pilot_campaign_veteran", target.GetPilot().pilotDef.Description.Id);
+                Assert.Equal("pilot_skirmish_lead", attacker.GetPilot().pilotDef.Description.Id);
+                Assert.Equal("pilot_skirmish_lead", target.GetPilot().pilotDef.Description.Id);
                 Assert.True(combat.HostilityMatrix.IsEnemy(attacker.team, target.team));
+                Assert.True(combat.TurnDirector.GameHasBegun);
+                Assert.Equal(1, combat.TurnDirector.CurrentRound);
+                Assert.NotNull(ZENVORIA.LazySingletonBehavior<FogOfWar.FogOfWarView>.Instance.FowSystem);
 
                 // The move the selection state orders (SelectionStateMoveBase.CreateMoveOrders): the path its pathing
                 // gives to the clicked ground, sent as a movement invocation whose sequence plays over frames.
@@ -136,7 +134,7 @@ namespace Tests
         [Fact]
         public void AnAttackOrderWithAWeaponThatHasFiredThisRoundFiresNothing()
         {
-            RunInTwoLanceCombat((game, combat, attacker, target) =>
+            RunInTwoLanceCombat((combat, attacker, target) =>
             {
                 var resolved = new List<WeaponHitInfo>();
                 combat.MessageCenter.AddSubscriber(MessageCenterMessageType.OnAttackSequenceResolveDamage, m => resolved.Add(((AttackSequenceResolveDamageMessage)m).hitInfo));
@@ -162,7 +160,7 @@ namespace Tests
         [Fact]
         public void TheSpawnedLaserRefusesATargetBeyondItsRangeOrOutsideItsFiringArc()
         {
-            RunInTwoLanceCombat((game, combat, attacker, target) =>
+            RunInTwoLanceCombat((combat, attacker, target) =>
             {
                 Weapon laser = attacker.Weapons[0];
                 Vector3 toTarget = (target.CurrentPosition - attacker.CurrentPosition).normalized;
@@ -175,115 +173,18 @@ namespace Tests
             });
         }
 
-        /// <summary>
-        /// A combat with two lances, reached the way the game gets there: the host's first scene, a contract with one
-        /// unit per side launched through GameInstance.LaunchContract, the level loader taking it through its scenes,
-        /// and the briefing's two steps (initialize the contract once the level is in; begin the encounter once that is
-        /// done). The combat is ended as the game leaves it (GameInstance.ClearCombat), so its handlers stop listening
-        /// on the game's message center. The scenes' contents, which the engine would load from scene files, are laid out here: the Loading
-        /// scene's loader and the map's encounter layer with one player lance spawner per team; the mech's model and
-        /// its weapon effects are plain prefabs registered as assets.
-        /// </summary>
-        internal static void RunInTwoLanceCombat(Action<GameInstance, CombatGameState, Mech, Mech> body)
+        /// <summary>A skirmish at round one (SkirmishCombat.ToRoundOne), left as the game leaves it when the body is done.</summary>
+        internal static void RunInTwoLanceCombat(Action<CombatGameState, Mech, Mech> body)
         {
-            EngineLoop.Reset();
-            Main.ShuttingDown = false;
-            Action<Scene, LoadSceneMode> sceneContents = (scene, mode) =>
-            {
-                if (scene.name == "mapGeneral_combatTest") LayOutCombatTestMap();
-            };
-            SceneManager.sceneLoaded += sceneContents;
-            SteamAPI.SimulateRunningClient(637090);
             try
             {
-                MainScene.Load();
-                MainScene.Run(120, realTime: false);
-                RegisterTrainerPrefabs();
-                GameInstance game = UnityGameInstance.BattleTechGame;
-                var contract = new Contract("mapGeneral_combatTest", "mapGeneral_combatTest/mapGeneral_combatTest", CombatTestLayerGuid, new ContractTypeValue(), game, null, game.GlobalGameContext);
-                contract.Lances.AddUnit(TeamDefinition.Player1TeamDefinitionGuid, "mechdef_trainer_TRN-1", "pilot_sim_starter_rookie", UnitType.Mech);
-                contract.Lances.AddUnit(TeamDefinition.Player2TeamDefinitionGuid, "mechdef_trainer_TRN-1", "pilot_campaign_veteran", UnitType.Mech);
-                game.MessageCenter.AddSubscriber(MessageCenterMessageType.LevelLoadComplete, m => game.MessageCenter.PublishMessage(new InitializeContractMessage(game.Combat)));
-                game.MessageCenter.AddSubscriber(MessageCenterMessageType.OnInitializeContractComplete, m =>
-                {
-                    LevelLoader.SetInterstitialComplete();
-                    game.MessageCenter.PublishMessage(new EncounterBeginMessage());
-                });
-                contract.Accept(false);
-                game.LaunchContract(contract);
-                MainScene.Run(120, realTime: false);
-
-                CombatGameState combat = game.Combat;
-                body(game, combat, (Mech)combat.FindActorByGUID("point-0.0"), (Mech)combat.FindActorByGUID("point-1.0"));
-                game.ClearCombat();
-                UnityEngine.Object.DestroyImmediate(GameObject.Find("EncounterLayerParent"));
+                CombatGameState combat = SkirmishCombat.ToRoundOne();
+                var (player, opponent) = SkirmishCombat.Units(combat);
+                body(combat, player, opponent);
             }
             finally
             {
-                SceneManager.sceneLoaded -= sceneContents;
-                FreshProcess.ClearStore();
-            }
-        }
-
-        const string CombatTestLayerGuid = "b5a6e3c2-4f1d-4c8e-9a7b-1e2f3a4b5c6d";
-
-        static void LayOutCombatTestMap()
-        {
-            var parent = new GameObject("EncounterLayerParent");
-            parent.SetActive(false);
-            parent.AddComponent<EncounterLayerParent>();
-            parent.AddComponent<MapMetaDataExporter>();
-            var layer = Child(parent, "SimpleBattle").AddComponent<EncounterLayerData>();
-            layer.encounterObjectGuid = CombatTestLayerGuid;
-            GameObject chunk = Child(layer.gameObject, "Chunk_Battle");
-            chunk.AddComponent<EmptyCustomChunkGameLogic>().encounterObjectGuid = "chunk-battle";
-            string[] teams = { TeamDefinition.Player1TeamDefinitionGuid, TeamDefinition.Player2TeamDefinitionGuid };
-            for (int t = 0; t < teams.Length; t++)
-            {
-                var lance = Child(chunk, "Lance" + t).AddComponent<PlayerLanceSpawnerGameLogic>();
-                lance.transform.position = new Vector3(0f, 0f, t * 60f);
-                lance.encounterObjectGuid = "lance-" + t;
-                lance.teamDefinitionGuid = teams[t];
-                lance.spawnMethod = SpawnUnitMethodType.InstantlyAtSpawnPoint;
-                Child(lance.gameObject, "UnitSpawnPoint" + t).AddComponent<UnitSpawnPointGameLogic>().encounterObjectGuid = "point-" + t;
-            }
-            new GameObject("BlipManager").AddComponent<BlipManager>();
-            new GameObject("CameraControl").AddComponent<CameraControl>();
-            parent.SetActive(true);
-        }
-
-        static GameObject Child(GameObject parent, string name)
-        {
-            var child = new GameObject(name);
-            child.transform.SetParent(parent.transform, false);
-            return child;
-        }
-
-        /// <summary>The trainer's model (a representation with every part it names) and its weapons' prefabs.</summary>
-        internal static void RegisterTrainerPrefabs()
-        {
-            var mech = new GameObject("chrPrfMech_trainer");
-            mech.AddComponent<Animator>();
-            mech.AddComponent<CapsuleCollider>();
-            mech.AddComponent<PropertyBlockManager>();
-            mech.AddComponent<MechEdgeSelection>();
-            var rep = mech.AddComponent<MechRepresentation>();
-            for (Type t = typeof(MechRepresentation); t != typeof(MonoBehaviour); t = t.BaseType)
-                foreach (FieldInfo f in t.GetFields(BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly))
-                {
-                    bool part = f.FieldType == typeof(GameObject) || f.FieldType == typeof(Transform) || f.FieldType == typeof(CapsuleCollider);
-                    if (!part || f.Name.StartsWith("this") || f.Name == "parentTransform") continue;
-                    GameObject go = Child(mech, f.Name);
-                    go.AddComponent<MeshRenderer>().sharedMaterial = new Material(Shader.Find("BattleTech Mech Standard"));
-                    f.SetValue(rep, f.FieldType == typeof(GameObject) ? go : f.FieldType == typeof(Transform) ? (object)go.transform : go.AddComponent<CapsuleCollider>());
-                }
-            rep.enabled = false;
-            var melee = new GameObject("chrPrfWeap_generic_melee");
-            melee.AddComponent<WeaponRepresentation>().enabled = false;
-            foreach (GameObject prefab in new[] { mech, melee, new GameObject("WeaponEffect-Weapon_Laser_Small"), new GameObject("WeaponEffect-Weapon_Melee") })
-            {
-                UnityEngine.Object.DontDestroyOnLoad(prefab);
-                Resources.Add("prefabs/" + prefab.name, prefab);
+                SkirmishCombat.Leave();
             }
         }
     }

@@ -1,3 +1,4 @@
+using System.Linq;
 using System.Reflection;
 using BattleTech;
 using BattleTech.UI;
@@ -15,6 +16,13 @@ namespace Tests
         {
             SteamAPI.SimulateRunningClient();
             typeof(SteamManager).GetField("s_EverInialized", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, false);
+        }
+
+        /// <summary>A launch leaves the level loader loading the map; a new process starts with it idle.</summary>
+        public static void ClearLevelLoader()
+        {
+            foreach (var f in typeof(LevelLoader).GetFields(BindingFlags.NonPublic | BindingFlags.Static).Where(f => !f.IsInitOnly))
+                f.SetValue(null, f.FieldType == typeof(string) ? "" : f.FieldType.IsEnum ? System.Enum.Parse(f.FieldType, "Loaded") : null);
         }
 
         /// <summary>A quit told the thread pool that the application is ending; it drops the tasks queued after that.</summary>

@@ -1,5 +1,4 @@
 using System.Linq;
-using System.Reflection;
 using BattleTech;
 using BattleTech.Save;
 using BattleTech.UI;
@@ -61,9 +60,7 @@ namespace Tests
             finally
             {
                 FreshProcess.ClearStore();
-                // The launch left the level loader loading the map; a new process starts with it idle.
-                foreach (var f in typeof(LevelLoader).GetFields(BindingFlags.NonPublic | BindingFlags.Static).Where(f => !f.IsInitOnly))
-                    f.SetValue(null, f.FieldType == typeof(string) ? "" : f.FieldType.IsEnum ? System.Enum.Parse(f.FieldType, "Loaded") : null);
+                FreshProcess.ClearLevelLoader();
             }
         }
     }

@@ -226,7 +226,10 @@ namespace BattleTech
             moveLerp = Mathf.Clamp01(lerp);
         }
 
-        /// <summary>Frames the local player's units from the default height, at the start of a battle.</summary>
+        /// <summary>
+        /// Frames the local player's units from the default height, at the start of a battle; that ends the encounter's
+        /// intro.
+        /// </summary>
         public void InitialCameraZoom()
         {
             CombatGameState combat = Combat;
@@ -244,14 +247,14 @@ namespace BattleTech
                     count++;
                 }
             }
-            if (count == 0)
+            if (count > 0)
             {
-                return;
+                CurrentHeight = Mathf.Lerp(MinTerrainHeight, MaxTerrainHeight, 0.5f);
+                focalPoint = center / count;
+                movingToGroundPos = null;
+                ApplyPlayerPose();
             }
-            CurrentHeight = Mathf.Lerp(MinTerrainHeight, MaxTerrainHeight, 0.5f);
-            focalPoint = center / count;
-            movingToGroundPos = null;
-            ApplyPlayerPose();
+            combat.MessageCenter.PublishMessage(new EncounterIntroCompleteMessage());
         }
 
         public void ProcessMiddleClick(Vector3 worldPos)

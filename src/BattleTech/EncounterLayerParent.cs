@@ -433,6 +433,10 @@ namespace BattleTech
             // lookup above does not.
             this.SelectEncounterLayerByGuid(selectedLayer);
 
+            // The fog of war follows the combat's units from their spawn on, drawn by the map camera's fog renderer.
+            combat.FogOfWarRenderer = FindObjectOfType<VisualFogOfWar>();
+            ZENVORIA.LazySingletonBehavior<FogOfWar.FogOfWarView>.Instance.InitializeCombat(combat);
+
             // For a save, dropships are spawned and the layer is told it will load from save
             // before AlwaysInit runs.
             if (combat.IsLoadingFromSave)

@@ -1,0 +1,257 @@
+// The combat's scenes, laid out as the engine would load them: the briefing interstitial, a map (its encounter layers
+// with what they hold, the combat camera and the combat HUD) and the mission results launcher; and the UI prefabs that
+// these screens instantiate by name, in their plainest form.
+using System;
+using System.Linq;
+using BattleTech;
+using BattleTech.Designed;
+using BattleTech.Framework;
+using BattleTech.Rendering;
+using BattleTech.UI;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using UnityEngine.UI;
+
+namespace Host
+{
+    public static partial class MainScene
+    {
+        /// <summary>
+        /// Interstitial_Briefing and MissionResultLauncher each hold a launcher of their screen (the Briefing, the
+        /// MissionResults). A map's scene holds its encounter layers, the combat camera, and the combat HUD, which it
+        /// initialises for the combat once the contract has laid out its teams and units.
+        /// </summary>
+        static void LayOutCombatScene(Scene scene)
+        {
+            CombatGameState combat = UnityGameInstance.BattleTechGame?.Combat;
+            if (scene.name == "Interstitial_Briefing") LaunchModule(scene, typeof(Briefing));
+            else if (scene.name == "MissionResultLauncher") LaunchModule(scene, typeof(MissionResults));
+            else if (combat != null && combat.ActiveContract != null && scene.name == combat.ActiveContract.mapName) LayOutMap(combat);
+        }
+
+        // A scene's module launcher: it creates its screen once the UI manager is up.
+        static void LaunchModule(Scene scene, Type module)
+        {
+            var go = new GameObject(module.Name + "Launcher");
+            go.SetActive(false);
+            var launcher = go.AddComponent<ModuleAutoLauncher>();
+            Set(launcher, "spawnType", module.FullName);
+            Set(launcher, "spawnImmediately", true);
+            SceneManager.MoveGameObjectToScene(go, scene);
+            go.SetActive(true);
+        }
+
+        /// <summary>
+        /// The map's encounter layers, one for each that its terrain data names (the layer's own data loads into it
+        /// when the contract picks it). Each holds a chunk with a player lance spawner for each side of the contract's
+        /// lances and a unit spawn point for each unit place of a lance, and the primary objective of destroying the
+        /// other side's lance.
+        /// </summary>
+        static void LayOutMap(CombatGameState combat)
+        {
+            var parent = new GameObject("EncounterLayerParent");
+            parent.SetActive(false);
+            parent.AddComponent<EncounterLayerParent>();
+            parent.AddComponent<MapMetaDataExporter>();
+            string[] sides = { TeamDefinition.Player1TeamDefinitionGuid, TeamDefinition.Player2TeamDefinitionGuid };
+            foreach (EncounterLayerIdentifier identifier in combat.MapMetaData.encounterLayerIdentifierList)
+            {
+                var layerObject = Child(parent, identifier.name);
+                var layer = (EncounterLayerData)layerObject.AddComponent(typeof(EncounterLayerData).Assembly.GetType(identifier.typeName));
+                layer.encounterObjectGuid = identifier.encounterLayerGuid;
+                var chunk = Child(layerObject, "Chunk_PlayerLances").AddComponent<EmptyCustomChunkGameLogic>();
+                chunk.encounterObjectGuid = ObjectGuid(identifier, "chunk");
+                var spawners = new PlayerLanceSpawnerGameLogic[sides.Length];
+                for (int s = 0; s < sides.Length; s++)
+                {
+                    var lance = spawners[s] = Child(chunk.gameObject, "Spawner_Lance" + (s + 1)).AddComponent<PlayerLanceSpawnerGameLogic>();
+                    lance.transform.position = new Vector3(0f, 0f, s * 60f);
+                    lance.encounterObjectGuid = ObjectGuid(identifier, "lance" + s);
+                    lance.teamDefinitionGuid = sides[s];
+                    lance.spawnMethod = SpawnUnitMethodType.InstantlyAtSpawnPoint;
+                    for (int u = 0; u < 4; u++)
+                    {
+                        var point = Child(lance.gameObject, "UnitSpawnPoint" + (u + 1)).AddComponent<UnitSpawnPointGameLogic>();
+                        point.transform.localPosition = new Vector3(u * 24f, 0f, 0f);
+                        point.encounterObjectGuid = ObjectGuid(identifier, "lance" + s + "unit" + u);
+                    }
+                }
+                var objective = Child(chunk.gameObject, "Objective_DestroyLance").AddComponent<DestroyLanceObjective>();
+                objective.encounterObjectGuid = ObjectGuid(identifier, "objective");
+                objective.title = "Destroy Enemy Lance";
+                objective.lanceToDestroy = new LanceSpawnerRef(spawners[1]);
+                var contractObjective = layerObject.AddComponent<ContractObjectiveGameLogic>();
+                contractObjective.encounterObjectGuid = ObjectGuid(identifier, "contractObjective");
+                contractObjective.title = objective.title;
+                contractObjective.objectiveRefList.Add(new ObjectiveRef(objective));
+            }
+            new GameObject("BlipManager").AddComponent<BlipManager>();
+            var camera = new GameObject("CameraControl", typeof(Camera));
+            camera.AddComponent<VisualFogOfWar>();
+            camera.AddComponent<CameraControl>();
+            parent.SetActive(true);
+            combat.MessageCenter.AddFiniteSubscriber(MessageCenterMessageType.OnInitializeContractComplete, message =>
+            {
+                UIManager.Instance.GetOrCreateUIModule<CombatHUD>().Init(combat);
+                return true;
+            });
+        }
+
+        /// <summary>
+        /// The UI manager's cameras, on its object in the first scene: the main UI camera, orthographic and half a
+        /// screen high (the combat HUD places its in-world elements by its size), and the UI camera.
+        /// </summary>
+        static void AddUICameras(GameObject ui, Component manager)
+        {
+            foreach (var field in new[] { "mainUiCamera", "uiCamera" })
+            {
+                var camera = new GameObject(field, typeof(Camera)).GetComponent<Camera>();
+                camera.transform.SetParent(ui.transform, false);
+                camera.orthographic = true;
+                camera.orthographicSize = Screen.height / 2;
+                Set(manager, field, camera);
+            }
+        }
+
+        /// <summary>
+        /// The combat's screens, each built as UIManager builds a module without its prefab, three levels deep, with
+        /// the parts that their code finds among its children.
+        /// </summary>
+        static void AddCombatPrefabs(Transform assets)
+        {
+            GameObject Prefab(string name, Type type, params Type[] with)
+            {
+                var go = UIManager.BuildWithoutPrefab(name, type, assets, 3);
+                foreach (var beside in with) go.AddComponent(beside);
+                Resources.Add(name, go);
+                return go;
+            }
+            // The briefing's start button holds the button and its label.
+            var briefing = Prefab("uixPrfPanl_missionLoadScreen", typeof(Briefing));
+            var startButton = Hold(briefing.GetComponent<Briefing>(), "startButtonHolder", typeof(HBSDOTweenButton), 2)[0];
+            Part(startButton.transform.parent.gameObject, "label", typeof(BattleTech.UI.TMProWrapper.LocalizableText), 1);
+            Part(briefing, "objectivesList", typeof(CombatHUDObjectivesList), 3);
+
+            // The combat HUD: its trays and weapon panel, each holder with the part that it holds.
+            var hud = Prefab("uixPrfPanl_HUD", typeof(CombatHUD));
+            var mechTray = Part(hud, "MechTray", typeof(CombatHUDMechTray), 3, typeof(CanvasGroup));
+            Part(mechTray.gameObject, "StatusPanel", typeof(CombatHUDStatusPanel), 3);
+            Hold(mechTray, "HeatMeterHolder", typeof(CombatHUDHeatMeter), 3);
+            var mechWarriorTray = Part(hud, "MechWarriorTray", typeof(CombatHUDMechwarriorTray), 3);
+            foreach (var portrait in Hold(mechWarriorTray, "PortraitHolders", typeof(CombatHUDPortrait), 3))
+            {
+                Hold(portrait, "MWStatusHolder", typeof(CombatHUDMWStatus), 3);
+                Hold(portrait, "inspireButtonHolder", typeof(CombatHUDInspireButton), 3);
+                Part(portrait.gameObject, "health", typeof(CombatHUDLifeBarPips), 2);
+                Part(((CombatHUDPortrait)portrait).initiativeOverlay.gameObject, "text", typeof(BattleTech.UI.TMProWrapper.LocalizableText), 1);
+            }
+            Hold(mechWarriorTray, "ActionButtonHolders", typeof(CombatHUDActionButton), 3, 11);
+            foreach (var holder in new[] { "MeleeButtonHolder", "DFAButtonHolder", "CommandButtonHolder", "EquipmentButtonHolder", "RestartButtonHolder" })
+                Hold(mechWarriorTray, holder, typeof(CombatHUDActionButton), 3);
+            var moraleBar = Part(mechWarriorTray.gameObject, "MoraleBar", typeof(CombatHUDMoraleBar), 3);
+            FloatieStack(moraleBar.gameObject);
+            // The weapon panel's slots, each under a holder of its own: four for weapons, one for melee, one for DFA.
+            var weaponPanel = Part(hud, "WeaponPanel", typeof(CombatHUDWeaponPanel), 3, typeof(CanvasGroup));
+            foreach (var slotType in new[] { CombatHUDWeaponSlot.WeaponSlotType.Normal, CombatHUDWeaponSlot.WeaponSlotType.Normal, CombatHUDWeaponSlot.WeaponSlotType.Normal, CombatHUDWeaponSlot.WeaponSlotType.Normal, CombatHUDWeaponSlot.WeaponSlotType.Melee, CombatHUDWeaponSlot.WeaponSlotType.DFA })
+                ((CombatHUDWeaponSlot)Part(Part(weaponPanel.gameObject, "WeaponSlotHolder", typeof(RectTransform), 0).gameObject, "WeaponSlot", typeof(CombatHUDWeaponSlot), 3)).weaponSlotType = slotType;
+            // The phase track: a bar for each of the five phases with its icons, and the turn events' icons.
+            var phaseTrack = Prefab("uixPrfPanl_phaseTrack", typeof(CombatHUDPhaseTrack)).GetComponent<CombatHUDPhaseTrack>();
+            foreach (var bar in Hold(phaseTrack, "phaseBarHolders", typeof(CombatHUDPhaseBar), 2, 5))
+                Part(bar.gameObject, "icons", typeof(CombatHUDPhaseIcons), 2);
+            Hold(phaseTrack, "turnEventBarHolders", typeof(CombatHUDPhaseIcons), 2, 5);
+            phaseTrack.yourTurnGraphic = (Graphic)Part(phaseTrack.gameObject, "yourTurnGraphic", typeof(Image), 0);
+            var attackModes = Prefab("uixPrfPanl_attackModeSelector", typeof(CombatHUDAttackModeSelector), typeof(HBSDOTweenButton)).GetComponent<CombatHUDAttackModeSelector>();
+            Hold(attackModes, "overheatWarning", typeof(CanvasGroup), 0);
+            Hold(attackModes, "shutdownWarning", typeof(CanvasGroup), 0);
+            Part(Prefab("uixPrfPanl_TurnTransition", typeof(TurnEventNotification)), "logo", typeof(CombatHUDTeamLogoDisplay), 2);
+            Part(Prefab("CombatDebugHUD", typeof(CombatDebugHUD)), "DamageLocation", typeof(CombatDebugHUDDamageLocation), 2);
+            // The elements that the HUD instantiates by name: phase icons, in-world flags, floaties and indicators.
+            foreach (var element in new[] { typeof(CombatHUDIconTracker), typeof(CombatHUDWeaponTickMarks), typeof(CombatHUDFloatieAnchor) })
+                Prefab(UIModule.GetPrefabName(element), element, typeof(Canvas));
+            var numFlag = Prefab(UIModule.GetPrefabName(typeof(CombatHUDNumFlagHex)), typeof(CombatHUDNumFlagHex), typeof(Canvas));
+            Part(numFlag, "ActorInfo", typeof(CombatHUDActorInfo), 2);
+            Part(numFlag, "ObjectiveDisplay", typeof(CombatHUDObjectiveDisplay), 2);
+            FloatieStack(Prefab(UIModule.GetPrefabName(typeof(CombatHUDFloatieStackActor)), typeof(CombatHUDFloatieStackActor), typeof(Canvas)));
+            var aura = Prefab(CombatAuraReticle.PrefabName, typeof(CombatAuraReticle)).GetComponent<CombatAuraReticle>();
+            Hold(aura, "auraRangeHolder", typeof(BTUIDecal), 1);
+            Hold(aura, "activeProbeRangeHolder", typeof(BTUIDecal), 1);
+            // The attack direction indicator's arcs, each with the renderer whose material it colours.
+            var indicator = Prefab("AttackDirectionIndicator", typeof(AttackDirectionIndicator)).GetComponent<AttackDirectionIndicator>();
+            foreach (var arcs in new[] { "FrontArcHolders", "LeftArcHolders", "RightArcHolders", "RearArcHolders" })
+                foreach (MeshRenderer arc in Hold(indicator, arcs, typeof(MeshRenderer), 0))
+                    arc.sharedMaterial = new Material(Shader.Find("UI/Default"));
+            Prefab("FloatiePrefab", typeof(CombatHUDFloatie));
+            AddModelPrefabs(assets);
+        }
+
+        // A stack of floaties, with the one item that it copies for each.
+        static void FloatieStack(GameObject owner) =>
+            Part(Part(owner, "floaties", typeof(CombatHUDFloatieStack), 2).gameObject, "floatie", typeof(CombatHUDStatusStackItem), 2);
+
+        // Each holder object that the owner's field names (count of them, for an array, when given) gets a child with
+        // the part that the code finds in it.
+        static Component[] Hold(Component owner, string field, Type type, int depth, int count = 0)
+        {
+            var f = owner.GetType().GetField(field, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Public);
+            if (count > 0) f.SetValue(owner, Enumerable.Range(0, count).Select(i => Part(owner.gameObject, field + i, typeof(RectTransform), 0).gameObject).ToArray());
+            var holders = f.GetValue(owner) as GameObject[] ?? new[] { (GameObject)f.GetValue(owner) };
+            return holders.Select(holder => Part(holder, type.Name, type, depth)).ToArray();
+        }
+
+        /// <summary>
+        /// The models and effects that the manifest names as prefabs, as plain placeholders: a mech's model is a
+        /// representation with every part that it names (each a child with a renderer), a weapon's model a weapon
+        /// representation, anything else an empty object.
+        /// </summary>
+        static void AddModelPrefabs(Transform assets)
+        {
+            foreach (var entry in UnityGameInstance.BattleTechGame.DataManager.ResourceLocator.AllEntriesOfResource(BattleTechResourceType.Prefab))
+            {
+                var prefab = new GameObject(entry.Id);
+                prefab.transform.SetParent(assets, false);
+                if (entry.Id.StartsWith("chrPrfMech_"))
+                {
+                    prefab.AddComponent<Animator>();
+                    prefab.AddComponent<CapsuleCollider>();
+                    prefab.AddComponent<PropertyBlockManager>();
+                    prefab.AddComponent<MechEdgeSelection>();
+                    var rep = prefab.AddComponent<MechRepresentation>();
+                    for (Type t = typeof(MechRepresentation); t != typeof(MonoBehaviour); t = t.BaseType)
+                        foreach (var f in t.GetFields(System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.DeclaredOnly))
+                        {
+                            bool part = f.FieldType == typeof(GameObject) || f.FieldType == typeof(Transform) || f.FieldType == typeof(CapsuleCollider);
+                            if (!part || f.Name.StartsWith("this") || f.Name == "parentTransform") continue;
+                            GameObject go = Child(prefab, f.Name);
+                            go.AddComponent<MeshRenderer>().sharedMaterial = new Material(Shader.Find("BattleTech Mech Standard"));
+                            f.SetValue(rep, f.FieldType == typeof(GameObject) ? go : f.FieldType == typeof(Transform) ? (object)go.transform : go.AddComponent<CapsuleCollider>());
+                        }
+                }
+                else if (entry.Id.StartsWith("chrPrfWeap_")) prefab.AddComponent<WeaponRepresentation>();
+                // The manifest's path under Resources, without the extension, is the name it loads by.
+                string path = entry.FilePath.Replace('\\', '/');
+                int at = path.IndexOf("Resources/");
+                Resources.Add(System.IO.Path.ChangeExtension(at < 0 ? path : path.Substring(at + 10), null), prefab);
+            }
+        }
+
+        // A part that the code finds among an object's children: a child of its own, filled as UIManager fills a module.
+        static Component Part(GameObject owner, string name, Type type, int depth, params Type[] with)
+        {
+            var child = new GameObject(name, with.Prepend(typeof(RectTransform)).ToArray());
+            child.transform.SetParent(owner.transform, false);
+            var part = child.GetComponent(type) ?? child.AddComponent(type);
+            if (depth > 0) UIManager.FillLookups(part, depth);
+            return part;
+        }
+
+        // The layer's objects' ids: the layer's own id with the object's place in it.
+        static string ObjectGuid(EncounterLayerIdentifier layer, string place) => layer.encounterLayerGuid + "-" + place;
+
+        static GameObject Child(GameObject parent, string name)
+        {
+            var child = new GameObject(name);
+            child.transform.SetParent(parent.transform, false);
+            return child;
+        }
+    }
+}
