@@ -85,6 +85,7 @@ namespace Host
                 contractObjective.title = objective.title;
                 contractObjective.objectiveRefList.Add(new ObjectiveRef(objective));
             }
+            foreach (var encounterObject in parent.GetComponentsInChildren<EncounterObjectGameLogic>(true)) Deserialized(encounterObject);
             new GameObject("BlipManager").AddComponent<BlipManager>();
             var camera = new GameObject("CameraControl", typeof(Camera));
             camera.AddComponent<VisualFogOfWar>();
@@ -95,6 +96,17 @@ namespace Host
                 UIManager.Instance.GetOrCreateUIModule<CombatHUD>().Init(combat);
                 return true;
             });
+        }
+
+        /// <summary>
+        /// The debug console that the first scene holds beside DebugBridge, hidden as a player starts the game: the
+        /// combat's selection handler takes no input while it shows.
+        /// </summary>
+        static void AddDebugConsole(GameObject debugBridge)
+        {
+            var console = Add(debugBridge, "ZENVORIA.DebugConsole.DebugConsole");
+            var mode = console.GetType().GetField("mode");
+            mode.SetValue(console, Enum.Parse(mode.FieldType, "Hidden"));
         }
 
         /// <summary>
@@ -181,6 +193,11 @@ namespace Host
                 foreach (MeshRenderer arc in Hold(indicator, arcs, typeof(MeshRenderer), 0))
                     arc.sharedMaterial = new Material(Shader.Find("UI/Default"));
             Prefab("FloatiePrefab", typeof(CombatHUDFloatie));
+            // The skirmish's after-action screen: a status widget for each unit of a lance, each listing its unit's loadout.
+            Prefab("uixPrfPanl_LC_MechLoadoutItem", typeof(LanceMechEquipmentListItem));
+            var skirmishResults = Prefab("uixPrfScrn_AA_SkirmishAAR-Screen", typeof(AAR_SkirmishResult_Screen));
+            PartList(skirmishResults.GetComponent<AAR_SkirmishResult_Screen>(), "UnitWidgets", typeof(AAR_UnitStatusWidget), 4, 3);
+            foreach (var screen in new[] { hud, skirmishResults }) ArmorReadouts(screen);
             AddModelPrefabs(assets);
         }
 
@@ -196,6 +213,23 @@ namespace Host
             if (count > 0) f.SetValue(owner, Enumerable.Range(0, count).Select(i => Part(owner.gameObject, field + i, typeof(RectTransform), 0).gameObject).ToArray());
             var holders = f.GetValue(owner) as GameObject[] ?? new[] { (GameObject)f.GetValue(owner) };
             return holders.Select(holder => Part(holder, type.Name, type, depth)).ToArray();
+        }
+
+        // A mech's armor readouts (each readout of the screen): an image for each of a mech's eight locations, front and rear.
+        static void ArmorReadouts(GameObject screen)
+        {
+            foreach (var readout in screen.GetComponentsInChildren<HUDMechArmorReadout>(true))
+                foreach (var field in new[] { "Structure", "Armor", "ArmorOutline", "StructureRear", "ArmorRear", "ArmorOutlineRear" })
+                    typeof(HUDMechArmorReadout).GetField(field).SetValue(readout, Enumerable.Range(0, 8).Select(i => (SVGImporter.SVGImage)Part(readout.gameObject, field + i, typeof(SVGImporter.SVGImage), 1)).ToArray());
+        }
+
+        // A serialized list of parts, count of them, each on a child of the owner.
+        static void PartList(Component owner, string field, Type type, int count, int depth)
+        {
+            var f = owner.GetType().GetField(field, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Public);
+            var list = (System.Collections.IList)Activator.CreateInstance(f.FieldType);
+            for (int i = 0; i < count; i++) list.Add(Part(owner.gameObject, field + i, type, depth));
+            f.SetValue(owner, list);
         }
 
         /// <summary>
@@ -242,6 +276,18 @@ namespace Host
             var part = child.GetComponent(type) ?? child.AddComponent(type);
             if (depth > 0) UIManager.FillLookups(part, depth);
             return part;
+        }
+
+        // As the engine deserializes a scene's object: a serialized field of a serializable class holds an instance, never null.
+        static void Deserialized(Component component)
+        {
+            for (Type t = component.GetType(); t != typeof(MonoBehaviour); t = t.BaseType)
+                foreach (var f in t.GetFields(System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.DeclaredOnly))
+                {
+                    bool serialized = (f.IsPublic || f.IsDefined(typeof(SerializeField), false)) && !f.IsNotSerialized;
+                    if (serialized && f.FieldType.IsClass && f.FieldType.IsSerializable && f.FieldType.GetConstructor(Type.EmptyTypes) != null && f.GetValue(component) == null)
+                        f.SetValue(component, Activator.CreateInstance(f.FieldType));
+                }
         }
 
         // The layer's objects' ids: the layer's own id with the object's place in it.

@@ -61,6 +61,7 @@ namespace Host
             Add(caches, "BattleTech.Portraits.PortraitManager");
 
             var debugBridge = Root("DebugBridge");
+            AddDebugConsole(debugBridge);
             Add(debugBridge, "BattleTech.DebugBridge");
             var wwise = Root("WwiseManager");
             Add(wwise, "WwiseManager");

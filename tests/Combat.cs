@@ -40,6 +40,32 @@ namespace Tests
         public static (Mech player, Mech opponent) Units(CombatGameState combat) =>
             ((Mech)combat.LocalPlayerTeam.units.Single(), (Mech)combat.AllActors.Single(a => a.team != combat.LocalPlayerTeam));
 
+        /// <summary>Frames run until it is the player's turn; then the unit is clicked, as a player selects it.</summary>
+        public static CombatHUD Select(CombatGameState combat, AbstractActor unit)
+        {
+            var hud = FrontEnd.UI.GetFirstModule<CombatHUD>();
+            for (int i = 0; i < 600 && !combat.LocalPlayerTeam.IsActive; i++) EngineLoop.RunFrame();
+            unit.GameRep.OnPointerClick(LeftClick);
+            for (int i = 0; i < 60 && hud.SelectedActor != unit; i++) EngineLoop.RunFrame();
+            return hud;
+        }
+
+        /// <summary>A HUD button clicked with the left button, as the event system sends it.</summary>
+        public static void Click(CombatHUDButtonBase button) => button.OnPointerClick(LeftClick);
+
+        /// <summary>
+        /// The pointer over the ground at a world position and a left click there, as the selection handler passes them
+        /// to its active state (the camera's ground position under the pointer).
+        /// </summary>
+        public static bool ClickGround(CombatHUD hud, Vector3 worldPos)
+        {
+            hud.SelectionHandler.ActiveState.ProcessMousePos(worldPos);
+            return hud.SelectionHandler.ActiveState.ProcessLeftClick(worldPos);
+        }
+
+        static UnityEngine.EventSystems.PointerEventData LeftClick =>
+            new UnityEngine.EventSystems.PointerEventData(null) { button = UnityEngine.EventSystems.PointerEventData.InputButton.Left };
+
         /// <summary>
         /// Leaves the combat as the game leaves it (GameInstance.ClearCombat), so that its handlers stop listening on the
         /// game's message center, and clears what a new process starts without: the voice queues made on the first

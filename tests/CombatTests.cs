@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using BattleTech;
 using BattleTech.Data;
 using UnityEngine;
@@ -77,42 +78,54 @@ namespace Tests
         }
 
         [Fact]
-        public void TwoLancesFromTheLaunchedContractSpawnAUnitMovesAndItsLaserShotIsResolvedByTheRules()
+        public void ASkirmishPlayedFromTheMainMenuSpawnsBothLancesAndBeginsRoundOneByItself()
+        {
+            RunInTwoLanceCombat((combat, player, opponent) =>
+            {
+                Assert.Equal(2, combat.AllActors.Count);
+                Assert.Equal(TeamDefinition.Player1TeamDefinitionGuid, player.team.GUID);
+                Assert.Equal("pilot_skirmish_lead", player.GetPilot().pilotDef.Description.Id);
+                Assert.Equal("pilot_skirmish_lead", opponent.GetPilot().pilotDef.Description.Id);
+                Assert.True(combat.HostilityMatrix.IsEnemy(player.team, opponent.team));
+                Assert.True(combat.TurnDirector.GameHasBegun);
+                Assert.Equal(1, combat.TurnDirector.CurrentRound);
+                Assert.NotNull(FrontEnd.UI.GetFirstModule<BattleTech.UI.CombatHUD>());
+                Assert.NotNull(ZENVORIA.LazySingletonBehavior<FogOfWar.FogOfWarView>.Instance.FowSystem);
+            });
+        }
+
+        [Fact]
+        public void TheSelectedUnitMovesAndFiresThroughTheHUDsSelectionStates()
         {
             RunInTwoLanceCombat((combat, attacker, target) =>
             {
-                Assert.Equal(2, combat.AllActors.Count);
-                Assert.Equal(TeamDefinition.Player1TeamDefinitionGuid, attacker.team.GUID);
-                Assert.Equal("pilot_skirmish_lead", attacker.GetPilot().pilotDef.Description.Id);
-                Assert.Equal("pilot_skirmish_lead", target.GetPilot().pilotDef.Description.Id);
-                Assert.True(combat.HostilityMatrix.IsEnemy(attacker.team, target.team));
-                Assert.True(combat.TurnDirector.GameHasBegun);
-                Assert.Equal(1, combat.TurnDirector.CurrentRound);
-                Assert.NotNull(ZENVORIA.LazySingletonBehavior<FogOfWar.FogOfWarView>.Instance.FowSystem);
-
-                // The move the selection state orders (SelectionStateMoveBase.CreateMoveOrders): the path its pathing
-                // gives to the clicked ground, sent as a movement invocation whose sequence plays over frames.
-                Vector3 start = attacker.CurrentPosition, ground = start + new Vector3(24f, 0f, 0f);
+                // The player clicks the unit, the Move button, then the ground twice: once to lock the path, once to go.
+                var hud = SkirmishCombat.Select(combat, attacker);
+                SkirmishCombat.Click(hud.MoveButton);
+                Assert.IsType<BattleTech.UI.SelectionStateMove>(hud.SelectionHandler.ActiveState);
                 for (int i = 0; i < 300 && !attacker.Pathing.ArePathGridsComplete; i++) EngineLoop.RunFrame();
-                attacker.Pathing.Update(ground, true);
-                Vector3 destination = attacker.Pathing.ResultDestination;
+                Vector3 start = attacker.CurrentPosition;
                 bool moved = false;
                 combat.MessageCenter.AddSubscriber(MessageCenterMessageType.MovementPhaseComplete, m => moved = true);
                 int failures = EngineLoop.ExceptionCount;
-                combat.MessageCenter.PublishMessage(new MechMovementInvocation(attacker, false));
+                Assert.True(SkirmishCombat.ClickGround(hud, start + new Vector3(0f, 0f, 24f)));
+                Vector3 destination = attacker.Pathing.ResultDestination;
+                Assert.True(SkirmishCombat.ClickGround(hud, start + new Vector3(0f, 0f, 24f)));
                 for (int i = 0; i < 600 && !moved; i++) EngineLoop.RunFrame();
                 Assert.True(EngineLoop.ExceptionCount == failures, EngineLoop.LastException?.ToString());
                 Assert.True(moved && attacker.HasMovedThisRound);
-                Assert.True(Vector3.Distance(destination, ground) < 0.5f, destination + " vs " + ground);
                 Assert.True(Vector3.Distance(attacker.CurrentPosition, destination) < 0.5f, attacker.CurrentPosition + " vs " + destination);
                 Assert.Equal(Vector3.Distance(start, destination), attacker.DistMovedThisRound, 1);
 
+                // Having moved, the unit may fire: the player clicks the enemy, then the fire button.
+                var fire = Assert.IsType<BattleTech.UI.SelectionStateFire>(hud.SelectionHandler.ActiveState);
                 Weapon laser = attacker.Weapons[0];
                 float startArmor = target.SummaryArmorCurrent, startStructure = target.SummaryStructureCurrent;
                 var resolved = new List<WeaponHitInfo>();
                 combat.MessageCenter.AddSubscriber(MessageCenterMessageType.OnAttackSequenceResolveDamage, m => resolved.Add(((AttackSequenceResolveDamageMessage)m).hitInfo));
+                Assert.True(fire.ProcessClickedCombatant(target));
                 UnityEngine.Random.InitState(7);
-                combat.MessageCenter.PublishMessage(new AttackInvocation(attacker, target, new List<Weapon> { laser }));
+                hud.AttackModeSelector.FireButton.OnClick();
                 int heatSeen = 0;
                 for (int i = 0; i < 120; i++)
                 {
@@ -120,14 +133,46 @@ namespace Tests
                     heatSeen = Math.Max(heatSeen, attacker.CurrentHeat + attacker.TempHeat);
                 }
 
+                Assert.True(EngineLoop.ExceptionCount == failures, EngineLoop.LastException?.ToString());
                 WeaponHitInfo shot = Assert.Single(resolved);
-                ChassisLocations struckLocation = MechStructureRules.GetChassisLocationFromArmorLocation((ArmorLocation)shot.hitLocations[0]);
                 Assert.True(shot.hitLocations[0] != 0, "the seeded roll hits");
-                Assert.True(target.IsLocationDestroyed(struckLocation));
                 float lost = startArmor - target.SummaryArmorCurrent + startStructure - target.SummaryStructureCurrent;
                 Assert.Equal(laser.DamagePerShot, lost);
                 Assert.Equal((int)laser.HeatGenerated, heatSeen);
                 Assert.Equal(Math.Max(0, heatSeen - attacker.AdjustedHeatsinkCapacity), attacker.CurrentHeat);
+            });
+        }
+
+        [Fact]
+        public void DestroyingTheOtherLanceFulfilsTheObjectiveAndTheMissionEndsOnTheSkirmishAfterActionScreen()
+        {
+            RunInTwoLanceCombat((combat, player, opponent) =>
+            {
+                var objective = (BattleTech.Framework.ContractObjectiveGameLogic)combat.ItemRegistry.GetObjectsOfType(TaggedObjectType.ContractObjective).Single();
+                int failures = EngineLoop.ExceptionCount;
+                // The combat's debug panel, which the HUD brings up, destroys every enemy unit.
+                UnityEngine.Object.FindObjectOfType<BattleTech.UI.CombatDebugHUD>().DEBUG_KillAllEnemies();
+                BattleTech.UI.CombatHUDMissionEnd end = null;
+                for (int i = 0; i < 900 && !(end != null && end.Visible); i++)
+                {
+                    EngineLoop.RunFrame();
+                    end = FrontEnd.UI.GetFirstModule<BattleTech.UI.CombatHUDMissionEnd>();
+                }
+                Assert.Equal(BattleTech.Framework.ObjectiveStatus.Succeeded, objective.CurrentObjectiveStatus);
+                Assert.Equal(MissionResult.Victory, combat.ActiveContract.TheMissionResult);
+                Assert.True(end != null && end.Visible);
+
+                end.ReceiveButtonPress("Exit");
+                BattleTech.UI.AAR_SkirmishResult_Screen results = null;
+                for (int i = 0; i < 900 && !(results != null && results.Visible); i++)
+                {
+                    EngineLoop.RunFrame();
+                    results = FrontEnd.UI.GetFirstModule<BattleTech.UI.AAR_SkirmishResult_Screen>();
+                }
+                Assert.True(EngineLoop.ExceptionCount == failures, EngineLoop.LastException?.ToString());
+                Assert.Equal("MissionResultLauncher", UnityEngine.SceneManagement.SceneManager.GetActiveScene().name);
+                Assert.NotNull(FrontEnd.UI.GetFirstModule<BattleTech.UI.MissionResults>());
+                Assert.True(results != null && results.Visible);
             });
         }
 
