@@ -23,6 +23,14 @@ namespace Tests
             menu.ReceiveButtonPress("Skirmish_Singleplayer");
             EngineLoop.RunFrames(60);
             FrontEnd.UI.GetFirstModule<SkirmishSettings_Beta>().ReceiveButtonPress("Play");
+            return BeginMission();
+        }
+
+        /// <summary>
+        /// A launched contract's briefing, once it offers Begin Mission, clicked; frames run until round one begins.
+        /// </summary>
+        public static CombatGameState BeginMission()
+        {
             HBSDOTweenButton begin = null;
             for (int i = 0; i < 600 && (begin == null || begin.State != ButtonState.Enabled); i++)
             {
@@ -39,6 +47,23 @@ namespace Tests
         /// <summary>The player's unit and the opponent's, as the skirmish spawned them.</summary>
         public static (Mech player, Mech opponent) Units(CombatGameState combat) =>
             ((Mech)combat.LocalPlayerTeam.units.Single(), (Mech)combat.AllActors.Single(a => a.team != combat.LocalPlayerTeam));
+
+        /// <summary>Frames run until the condition holds, or the given number of frames have run.</summary>
+        public static void RunUntil(System.Func<bool> done, int frames = 900)
+        {
+            for (int i = 0; i < frames && !done(); i++) EngineLoop.RunFrame();
+        }
+
+        /// <summary>
+        /// The combat's debug panel, which the HUD brings up, destroys every enemy unit; frames run until the mission-end
+        /// screen shows.
+        /// </summary>
+        public static CombatHUDMissionEnd DestroyTheEnemy()
+        {
+            Object.FindObjectOfType<CombatDebugHUD>().DEBUG_KillAllEnemies();
+            RunUntil(() => FrontEnd.UI.GetFirstModule<CombatHUDMissionEnd>()?.Visible == true);
+            return FrontEnd.UI.GetFirstModule<CombatHUDMissionEnd>();
+        }
 
         /// <summary>Frames run until it is the player's turn; then the unit is clicked, as a player selects it.</summary>
         public static CombatHUD Select(CombatGameState combat, AbstractActor unit)

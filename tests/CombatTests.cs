@@ -150,30 +150,60 @@ namespace Tests
             {
                 var objective = (BattleTech.Framework.ContractObjectiveGameLogic)combat.ItemRegistry.GetObjectsOfType(TaggedObjectType.ContractObjective).Single();
                 int failures = EngineLoop.ExceptionCount;
-                // The combat's debug panel, which the HUD brings up, destroys every enemy unit.
-                UnityEngine.Object.FindObjectOfType<BattleTech.UI.CombatDebugHUD>().DEBUG_KillAllEnemies();
-                BattleTech.UI.CombatHUDMissionEnd end = null;
-                for (int i = 0; i < 900 && !(end != null && end.Visible); i++)
-                {
-                    EngineLoop.RunFrame();
-                    end = FrontEnd.UI.GetFirstModule<BattleTech.UI.CombatHUDMissionEnd>();
-                }
+
+                var end = SkirmishCombat.DestroyTheEnemy();
                 Assert.Equal(BattleTech.Framework.ObjectiveStatus.Succeeded, objective.CurrentObjectiveStatus);
                 Assert.Equal(MissionResult.Victory, combat.ActiveContract.TheMissionResult);
                 Assert.True(end != null && end.Visible);
 
                 end.ReceiveButtonPress("Exit");
-                BattleTech.UI.AAR_SkirmishResult_Screen results = null;
-                for (int i = 0; i < 900 && !(results != null && results.Visible); i++)
-                {
-                    EngineLoop.RunFrame();
-                    results = FrontEnd.UI.GetFirstModule<BattleTech.UI.AAR_SkirmishResult_Screen>();
-                }
+                SkirmishCombat.RunUntil(() => FrontEnd.UI.GetFirstModule<BattleTech.UI.AAR_SkirmishResult_Screen>()?.Visible == true);
                 Assert.True(EngineLoop.ExceptionCount == failures, EngineLoop.LastException?.ToString());
                 Assert.Equal("MissionResultLauncher", UnityEngine.SceneManagement.SceneManager.GetActiveScene().name);
                 Assert.NotNull(FrontEnd.UI.GetFirstModule<BattleTech.UI.MissionResults>());
-                Assert.True(results != null && results.Visible);
+                Assert.True(FrontEnd.UI.GetFirstModule<BattleTech.UI.AAR_SkirmishResult_Screen>().Visible);
             });
+        }
+
+        [Fact]
+        public void ACareerContractsMissionEndGoesThroughTheMissionResultsToTheSalvageScreen()
+        {
+            try
+            {
+                FrontEnd.StartToMainMenu();
+                GameInstance game = UnityGameInstance.BattleTechGame;
+                game.CreateSim(SimGameState.SimGameType.CAREER);
+                EngineLoop.RunFrames(5);
+                SimGameState sim = game.Simulation;
+                // The contract on offer, accepted at 3/4 pay and 1/4 salvage with the company's mech and pilot as its
+                // lance, launched as the sim game launches a contract (its lance screen's confirm is not joined up yet).
+                Contract contract = sim.CurSystem.SystemContracts.Single();
+                sim.SetSelectedContract(contract, contract.Override.travelOnly);
+                contract.SetNegotiatedValues(0.75f, 0.25f);
+                var lance = new LanceConfiguration();
+                lance.AddUnit(TeamDefinition.Player1TeamDefinitionGuid, sim.ActiveMechs.Values.Single(), sim.PilotRoster.Single().pilotDef);
+                contract.SetLanceConfiguration(lance);
+                contract.Accept(false);
+                game.LaunchContract(contract);
+                CombatGameState combat = SkirmishCombat.BeginMission();
+                Assert.Equal(new[] { TeamDefinition.Player1TeamDefinitionGuid, TeamDefinition.TargetsTeamDefinitionGuid }, combat.AllActors.Select(a => a.team.GUID));
+                int failures = EngineLoop.ExceptionCount;
+
+                SkirmishCombat.DestroyTheEnemy().ReceiveButtonPress("Exit");
+                SkirmishCombat.RunUntil(() => FrontEnd.UI.GetFirstModule<BattleTech.UI.AAR_ContractResults_Screen>()?.Visible == true);
+                Assert.Equal(MissionResult.Victory, contract.TheMissionResult);
+                Assert.NotNull(FrontEnd.UI.GetFirstModule<BattleTech.UI.MissionResults>());
+                FrontEnd.UI.GetFirstModule<BattleTech.UI.AAR_ContractResults_Screen>().ReceiveButtonPress("Continue");
+                FrontEnd.UI.GetFirstModule<BattleTech.UI.AAR_UnitsResult_Screen>().ReceiveButtonPress("Continue");
+                EngineLoop.RunFrames(10);
+
+                Assert.True(EngineLoop.ExceptionCount == failures, EngineLoop.LastException?.ToString());
+                Assert.True(FrontEnd.UI.GetFirstModule<BattleTech.UI.AAR_SalvageScreen>().Visible);
+            }
+            finally
+            {
+                SkirmishCombat.Leave();
+            }
         }
 
         [Fact]
