@@ -1,10 +1,10 @@
+using System.Collections.Generic;
+using System.IO;
 using System.Linq;
-using System.Reflection;
 using BattleTech;
+using BattleTech.Save;
 using BattleTech.UI;
 using BattleTech.UI.TMProWrapper;
-using Host;
-using Steamworks;
 using UnityEngine;
 using UnityEngine.EventSystems;
 using Xunit;
@@ -14,90 +14,177 @@ namespace Tests
 {
     public class MechLabTests
     {
-        // The program started with the store owning the game, then the mech lab opened for the trainer as the skirmish
-        // mech bay's edit button opens it, and left to load behind its curtain.
-        static MechLabPanel OpenMechLab()
+        // The mech bay opened from the main menu with no custom mechs or lances saved, left to load behind its curtain.
+        static SkirmishMechBayPanel OpenMechBay()
         {
-            EngineLoop.Reset();
-            Main.ShuttingDown = false;
-            SteamAPI.SimulateRunningClient(637090);
-            try
-            {
-                MainScene.Load();
-                MainScene.Run(120, realTime: false);
-            }
-            finally
-            {
-                FreshProcess.ClearStore();
-            }
-            int failures = EngineLoop.ExceptionCount;
-            var dataManager = UnityGameInstance.BattleTechGame.DataManager;
-            MechDef trainer = null;
-            var request = dataManager.CreateLoadRequest(null, false);
-            request.AddLoadRequest<MechDef>(BattleTechResourceType.MechDef, "mechdef_trainer_TRN-1", (id, def) => trainer = def);
-            request.ProcessRequests();
-            EngineLoop.RunFrames(5);
-
-            var lab = LazySingletonBehavior<UIManager>.Instance.GetOrCreateUIModule<MechLabPanel>("", true);
-            lab.SetData(trainer, dataManager, null, null, false);
-            EngineLoop.RunFrames(10);
-            Assert.True(EngineLoop.ExceptionCount == failures, EngineLoop.LastException?.ToString());
-            Assert.True(lab.Initialized);
+            var menu = FrontEnd.StartToMainMenu();
+            ActiveOrDefaultSettings.ResetSavedSettings();
+            menu.ReceiveButtonPress("MechBay");
+            EngineLoop.RunFrames(30);
+            var bay = FrontEnd.UI.GetFirstModule<SkirmishMechBayPanel>();
+            Assert.True(bay.Initialized);
             Assert.False(LoadingCurtain.IsVisible);
+            return bay;
+        }
+
+        static IEnumerable<string> Listed(MechBayMechStorageWidget storage) => storage.inventory.Select(i => i.MechDef.Description.Id);
+
+        // The trainer picked in the bay's mech list and copied into the lab, as its Copy button does.
+        static MechLabPanel CopyTrainerIntoLab(SkirmishMechBayPanel bay)
+        {
+            var storage = FrontEnd.Field<MechBayMechStorageWidget>(bay, "mechStorageWidget");
+            ((MechBayMechUnitElement)storage.GetInventoryItem("mechdef_trainer_TRN-1")).OnButtonClicked();
+            bay.OnCopyMechClicked();
+            EngineLoop.RunFrames(10);
+            var lab = FrontEnd.UI.GetFirstModule<MechLabPanel>();
+            Assert.True(lab.Initialized);
             return lab;
         }
 
-        static InventoryItemElement_NotListView InStorage(MechLabPanel lab, string id) =>
-            lab.GetComponentInChildren<MechLabInventoryWidget>().localInventory.Single(i => i.ComponentRef.ComponentDefID == id);
+        static MechLabInventoryWidget Storage(MechLabPanel lab) => lab.GetComponentInChildren<MechLabInventoryWidget>();
 
-        // A pointer picking the item up in storage, letting go over the location, and the drag ending, as the event system
-        // sends them.
-        static void Drag(InventoryItemElement_NotListView item, MechLabLocationWidget location)
+        // An item that storage shows under its tab (weapons are shown first; the equipment tab shows heat sinks).
+        static InventoryItemElement_NotListView InStorage(MechLabPanel lab, string id)
+        {
+            if (id.StartsWith("Gear_")) Storage(lab).SetFiltersEquipment();
+            else Storage(lab).SetFiltersWeapons();
+            return Storage(lab).localInventory.Single(i => i.ComponentRef.ComponentDefID == id && i.gameObject.activeInHierarchy);
+        }
+
+        static MechLabItemSlotElement Mounted(MechLabLocationWidget location, string id) =>
+            FrontEnd.Field<List<MechLabItemSlotElement>>(location, "localInventory").Single(i => i.ComponentRef.ComponentDefID == id);
+
+        // A pointer picking the item up, letting go over the target, and the drag ending, as the event system sends them.
+        static void Drag(IDragHandler item, IDropHandler target)
         {
             var pointer = new PointerEventData(EventSystem.current);
-            item.OnBeginDrag(pointer);
-            location.OnDrop(pointer);
-            item.OnEndDrag(pointer);
+            ((IBeginDragHandler)item).OnBeginDrag(pointer);
+            target.OnDrop(pointer);
+            ((IEndDragHandler)item).OnEndDrag(pointer);
         }
 
         static string[] Fitted(MechLabPanel lab) =>
             lab.CreateMechDef().Inventory.Select(r => r.ComponentDefID + "@" + r.MountedLocation).ToArray();
 
-        [Fact]
-        public void ALaserDraggedFromStorageOntoAnArmWithAFreeEnergyHardpointIsFittedThere()
+        static string Warning(MechLabPanel lab) => FrontEnd.Field<LocalizableText>(lab, "warningMessageText").OriginalText;
+
+        // The text of the popup that a press opened, closed by its only button.
+        static string PopupClosed()
         {
-            var lab = OpenMechLab();
-            Assert.Equal(new[] { "Weapon_Laser_SmallLaser@RightArm" }, Fitted(lab));
-            Assert.False(lab.Modified);
-
-            Drag(InStorage(lab, "Weapon_Laser_SmallLaser"), lab.leftArmWidget);
-
-            Assert.Equal(new[] { "Weapon_Laser_SmallLaser@RightArm", "Weapon_Laser_SmallLaser@LeftArm" }, Fitted(lab));
-            Assert.True(lab.Modified);
-            Assert.Null(lab.DragItem);
+            var popup = FrontEnd.UI.GetFirstModule<GenericPopup>();
+            string shown = popup.TextContent;
+            FrontEnd.Click(FrontEnd.Field<List<ZENVORIAButton>>(popup, "buttons").Single());
+            EngineLoop.RunFrames(5);
+            return shown;
         }
 
         [Fact]
-        public void ADropIsRefusedWithTheRuleItBreaksAndTheMechKeepsItsLoadout()
+        public void ACopiedMechTakesItemsWhereTheRulesAllowAndLosesThoseDraggedBackToStorage()
         {
-            var lab = OpenMechLab();
-            var warning = (LocalizableText)typeof(MechLabPanel).GetField("warningMessageText", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(lab);
+            try
+            {
+                var lab = CopyTrainerIntoLab(OpenMechBay());
+                Assert.Equal(new[] { "Weapon_Laser_SmallLaser@RightArm" }, Fitted(lab));
+                Assert.False(lab.Modified);
 
-            // Two slots of heat sink; the right arm's laser leaves one of its two free.
-            Drag(InStorage(lab, "Gear_HeatSink_Double"), lab.rightArmWidget);
-            Assert.Contains("Cannot add Double Heat Sink", warning.OriginalText);
-            Assert.Contains("Not enough free slots.", warning.OriginalText);
-            Assert.Equal(new[] { "Weapon_Laser_SmallLaser@RightArm" }, Fitted(lab));
+                // The left arm has a free energy hardpoint; the torso has room for two slots of heat sink.
+                Drag(InStorage(lab, "Weapon_Laser_SmallLaser"), lab.leftArmWidget);
+                Drag(InStorage(lab, "Gear_HeatSink_Double"), lab.leftTorsoWidget);
+                Assert.Equal(new[] { "Weapon_Laser_SmallLaser@RightArm", "Weapon_Laser_SmallLaser@LeftArm", "Gear_HeatSink_Double@LeftTorso" }, Fitted(lab));
+                Assert.True(lab.Modified);
 
-            // The leg has room but no hardpoint for a weapon.
-            Drag(InStorage(lab, "Weapon_Laser_SmallLaser"), lab.leftLegWidget);
-            Assert.Contains("There are no available Energy hardpoints.", warning.OriginalText);
-            Assert.Equal(new[] { "Weapon_Laser_SmallLaser@RightArm" }, Fitted(lab));
+                // The right arm's laser leaves one of its two slots free; the leg has room but no hardpoint.
+                Drag(InStorage(lab, "Gear_HeatSink_Double"), lab.rightArmWidget);
+                Assert.Equal("Cannot add Double Heat Sink to RIGHT ARM: Not enough free slots.", Warning(lab));
+                Drag(InStorage(lab, "Weapon_Laser_SmallLaser"), lab.leftLegWidget);
+                Assert.Equal("Cannot add Small Laser to LEFT LEG: There are no available Energy hardpoints.", Warning(lab));
+                Assert.Equal(3, Fitted(lab).Length);
+                Drag(Mounted(lab.leftTorsoWidget, "Gear_HeatSink_Double"), Storage(lab));
+                Assert.Equal(new[] { "Weapon_Laser_SmallLaser@RightArm", "Weapon_Laser_SmallLaser@LeftArm" }, Fitted(lab));
+                Assert.Null(lab.DragItem);
+            }
+            finally
+            {
+                FreshProcess.ClearStore();
+            }
+        }
 
-            Assert.False(lab.Modified);
-            Assert.Null(lab.DragItem);
-            // The refused items are still there to drag.
-            Assert.NotNull(InStorage(lab, "Gear_HeatSink_Double"));
+        [Fact]
+        public void MechBayListsStockMechsAndLancesAndSavesANamedMechThatTheLanceConfiguratorOffers()
+        {
+            try
+            {
+                var bay = OpenMechBay();
+                var storage = FrontEnd.Field<MechBayMechStorageWidget>(bay, "mechStorageWidget");
+                Assert.Equal(new[] { "mechdef_trainer_TRN-1" }, Listed(storage));
+                Assert.Equal(new[] { "lancedef_skirmish_trainer" }, FrontEnd.Field<List<SkirmishLanceElement>>(bay, "lanceElements").Select(e => e.lance.Description.Id));
+
+                // The trainer weighs 19.6 of its 20 tons: a second laser makes it overweight, and the save is refused.
+                var lab = CopyTrainerIntoLab(bay);
+                Drag(InStorage(lab, "Weapon_Laser_SmallLaser"), lab.leftArmWidget);
+                lab.OnConfirmClicked();
+                Assert.Contains("OVERWEIGHT: 'Mech weight exceeds maximum tonnage", PopupClosed());
+                Drag(Mounted(lab.rightArmWidget, "Weapon_Laser_SmallLaser"), Storage(lab));
+
+                var name = FrontEnd.Field<ZENVORIA_InputField>(lab.GetComponentInChildren<MechLabMechInfoWidget>(), "mechNickname");
+                name.SetText(" ");
+                lab.OnConfirmClicked();
+                Assert.Equal("Your 'Mech name cannot be blank.", PopupClosed());
+                Assert.Same(lab, FrontEnd.UI.GetFirstModule<MechLabPanel>());
+
+                name.SetText("Lefty");
+                lab.OnConfirmClicked();
+                EngineLoop.RunFrames(5);
+                Assert.Null(FrontEnd.UI.GetFirstModule<MechLabPanel>());
+
+                // Read back from the user's settings as they were stored.
+                var stored = CachedSettings.Settings.CloudSettings.customUnitsAndLances.GetValidatedMechs(bay.dataManager, out _).Single();
+                Assert.Equal("Lefty", stored.Description.Name);
+                Assert.Equal(new[] { "Weapon_Laser_SmallLaser@LeftArm" }, stored.Inventory.Select(r => r.ComponentDefID + "@" + r.MountedLocation));
+                Assert.Equal(10f, stored.Head.AssignedArmor);
+                Assert.Equal(new[] { "mechdef_trainer_TRN-1", stored.Description.Id }, Listed(storage));
+
+                bay.OnNewLanceClicked();
+                EngineLoop.RunFrames(10);
+                Assert.NotNull(FrontEnd.UI.GetFirstModule<LanceConfiguratorPanel>().mechListWidget.GetInventoryItem(stored.Description.Id));
+            }
+            finally
+            {
+                ActiveOrDefaultSettings.ResetSavedSettings();
+                FreshProcess.ClearStore();
+            }
+        }
+
+        [Fact]
+        public void DevMechLabWritesTheEditedMechUnderDevMechLabDefs()
+        {
+            try
+            {
+                var menu = FrontEnd.StartToMainMenu();
+                var written = Path.Combine(Application.persistentDataPath, "DevMechLabDefs", "mechdef_Trainer TRN-1.json");
+                File.Delete(written);
+                menu.ReceiveButtonPress("Dev_MechLab");
+                EngineLoop.RunFrames(30);
+                var selector = FrontEnd.UI.GetFirstModule<DebugMechSelectorElement>();
+                var list = FrontEnd.Field<MechBayMechStorageWidget>(selector, "mechSelectionWidget");
+                ((MechBayMechUnitElement)list.GetInventoryItem("mechdef_trainer_TRN-1")).OnButtonClicked();
+                selector.OnSelectMechClicked();
+                EngineLoop.RunFrames(10);
+                var lab = FrontEnd.UI.GetFirstModule<MechLabPanel>();
+                Drag(Mounted(lab.rightArmWidget, "Weapon_Laser_SmallLaser"), Storage(lab));
+                Drag(InStorage(lab, "Weapon_Laser_SmallLaser"), lab.leftArmWidget);
+                lab.OnConfirmClicked();
+                EngineLoop.RunFrames(5);
+
+                var mech = new MechDef();
+                mech.FromJSON(File.ReadAllText(written));
+                Assert.Equal(new[] { "Weapon_Laser_SmallLaser@LeftArm" }, mech.Inventory.Select(r => r.ComponentDefID + "@" + r.MountedLocation));
+                Assert.Equal(10f, mech.Head.AssignedArmor);
+            }
+            finally
+            {
+                FreshProcess.ClearStore();
+            }
         }
     }
 }

@@ -658,7 +658,7 @@ namespace BattleTech {
         protected override void RefreshChassis() {
             if (this.dataManager == null) {
                 UnityEngine.Debug.LogError(
-                    "Tried to refresh mech chassis with null datamanager: " + this.Description.Id +
+                    "Tried to refresh mech chassis with null datamanager: " + this.Description?.Id +
                     " Exception! but not really, I just wanted this to show up in log searches.");
                 return;
             }

@@ -3,7 +3,7 @@ namespace fastJSON
 {
 	public sealed class JSONParameters
 	{
-		/// <summary>Also write properties that have no public setter, and readonly fields.</summary>
+		/// <summary>Also write properties that have no public setter.</summary>
 		public bool ShowReadOnlyProperties;
 	}
 }

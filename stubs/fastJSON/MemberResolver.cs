@@ -11,9 +11,9 @@ using Newtonsoft.Json.Serialization;
 namespace fastJSON.Reflection
 {
 	/// <summary>
-	/// Writes public instance fields and properties with a public getter (readonly fields and
-	/// properties without any setter only when ShowReadOnlyProperties is set), plus non-public
-	/// ones marked [JsonSerialized]; members marked [JsonIgnore] are left out.
+	/// Writes public instance fields, readonly ones included, and properties with a public getter
+	/// (those without any setter only when ShowReadOnlyProperties is set), plus non-public ones
+	/// marked [JsonSerialized]; members marked [JsonIgnore] are left out.
 	/// </summary>
 	internal sealed class MemberResolver : DefaultContractResolver
 	{
@@ -41,7 +41,7 @@ namespace fastJSON.Reflection
 			{
 				foreach (FieldInfo field in type.GetFields(flags))
 				{
-					if (Include(field, field.IsPublic && (!field.IsInitOnly || showReadOnly)) && names.Add(field.Name))
+					if (Include(field, field.IsPublic) && names.Add(field.Name))
 					{
 						members.Add(field);
 					}
