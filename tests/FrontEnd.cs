@@ -42,6 +42,9 @@ namespace Tests
             FreshProcess.ClearServices();
             SteamAPI.SimulateRunningClient(637090);
             MainScene.Load();
+            // The services' Override entry takes its host from the debug settings when its class is first used: in a new
+            // process that is after the first scene's DebugBridge loaded them, not in a test that made a bare game instance.
+            BattleTech.Network.Services.BattleTechClientAPI._servicesInfo["Override"].Hostname = DebugBridge.ComStarOverride;
         }
 
         /// <summary>Runs frames until the condition holds (at most a thousand).</summary>
