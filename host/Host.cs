@@ -79,6 +79,7 @@ namespace Host
                 Set(manager, layer, canvas.GetComponent<Canvas>());
                 Set(manager, layer + "CanvasGroup", canvas.GetComponent<CanvasGroup>());
             }
+            AddUICameras(ui, manager);
             var eventSystem = new GameObject("EventSystem");
             eventSystem.transform.SetParent(ui.transform, false);
             eventSystem.AddComponent<EventSystem>();
@@ -157,6 +158,7 @@ namespace Host
             Prefab("uixPrfPanl_SIM_Store-Screen_v2", typeof(BattleTech.UI.SG_Shop_Screen));
             AddMechBayPrefabs(assets.transform);
             AddMainMenuPrefabs(assets.transform);
+            AddCombatPrefabs(assets.transform);
         }
 
         /// <summary>What a scene that the game loads later holds: the "Loading" scene holds the LevelLoader that runs the load.</summary>
@@ -164,6 +166,7 @@ namespace Host
         {
             if (scene.name == "Loading") Add(new GameObject("LevelLoader"), "BattleTech.LevelLoader");
             if (scene.name == "MainMenu") LayOutMainMenu();
+            LayOutCombatScene(scene);
         }
 
         /// <summary>Runs frames until the game quits or maxFrames have run; realTime paces them at the engine's frame time.</summary>
