@@ -79,7 +79,7 @@ namespace Host
                         point.encounterObjectGuid = ObjectGuid(identifier, "lance" + s + "unit" + u);
                     }
                     if (s == 0) continue;
-                    // A side that fields no lance in this contract has none to destroy.
+                    // Each opposing side's lance is to be destroyed; one that a contract leaves empty counts as destroyed.
                     var objective = SceneChild(chunk.gameObject, "Objective_DestroyLance" + (s + 1)).AddComponent<DestroyLanceObjective>();
                     objective.encounterObjectGuid = ObjectGuid(identifier, "objective" + s);
                     objective.title = contractObjective.title;
@@ -208,7 +208,10 @@ namespace Host
             Prefab("uixPrfPanl_SIM_objective-element", typeof(AAR_ObjectiveListItem));
             var unitsResults = Prefab("uixPrfScrn_AA_unitStatusReport-Screen", typeof(AAR_UnitsResult_Screen));
             PartList(unitsResults.GetComponent<AAR_UnitsResult_Screen>(), "UnitWidgets", typeof(AAR_UnitStatusWidget), 4, 3);
-            foreach (var screen in new[] { hud, skirmishResults, unitsResults }) ArmorReadouts(screen);
+            // The targeting computer and the called shot popup show a mech's armor too.
+            var targeting = Prefab(UIModule.GetPrefabName(typeof(CombatHUDTargetingComputer)), typeof(CombatHUDTargetingComputer));
+            var calledShot = Prefab(UIModule.GetPrefabName(typeof(CombatHUDCalledShotPopUp)), typeof(CombatHUDCalledShotPopUp));
+            foreach (var screen in new[] { hud, skirmishResults, unitsResults, targeting, calledShot }) ArmorReadouts(screen);
             // The salvage screen: its selection's inventory list reaches a level deeper, to its filters.
             DeepPrefab("uixPrfScrn_AA_Salvage-Screen", typeof(AAR_SalvageScreen), 4);
             AddModelPrefabs(assets);

@@ -70,10 +70,13 @@ namespace Tests
         {
             var hud = FrontEnd.UI.GetFirstModule<CombatHUD>();
             for (int i = 0; i < 600 && !combat.LocalPlayerTeam.IsActive; i++) EngineLoop.RunFrame();
-            unit.GameRep.OnPointerClick(LeftClick);
-            for (int i = 0; i < 60 && hud.SelectedActor != unit; i++) EngineLoop.RunFrame();
+            Click(unit);
+            RunUntil(() => hud.SelectedActor == unit, 60);
             return hud;
         }
+
+        /// <summary>A unit clicked with the left button, as the event system sends it to the unit's representation.</summary>
+        public static void Click(ICombatant unit) => unit.GameRep.OnPointerClick(LeftClick);
 
         /// <summary>A HUD button clicked with the left button, as the event system sends it.</summary>
         public static void Click(CombatHUDButtonBase button) => button.OnPointerClick(LeftClick);

@@ -118,12 +118,14 @@ namespace Tests
                 Assert.Equal(Vector3.Distance(start, destination), attacker.DistMovedThisRound, 1);
 
                 // Having moved, the unit may fire: the player clicks the enemy, then the fire button.
-                var fire = Assert.IsType<BattleTech.UI.SelectionStateFire>(hud.SelectionHandler.ActiveState);
+                Assert.IsType<BattleTech.UI.SelectionStateFire>(hud.SelectionHandler.ActiveState);
                 Weapon laser = attacker.Weapons[0];
                 float startArmor = target.SummaryArmorCurrent, startStructure = target.SummaryStructureCurrent;
                 var resolved = new List<WeaponHitInfo>();
                 combat.MessageCenter.AddSubscriber(MessageCenterMessageType.OnAttackSequenceResolveDamage, m => resolved.Add(((AttackSequenceResolveDamageMessage)m).hitInfo));
-                Assert.True(fire.ProcessClickedCombatant(target));
+                SkirmishCombat.Click(target);
+                SkirmishCombat.RunUntil(() => hud.SelectedTarget == target, 60);
+                Assert.Same(target, hud.SelectedTarget);
                 UnityEngine.Random.InitState(7);
                 hud.AttackModeSelector.FireButton.OnClick();
                 int heatSeen = 0;
