@@ -11,37 +11,9 @@ namespace Tests
 {
     public class CampaignTests : System.IDisposable
     {
-        public void Dispose()
-        {
-            FreshProcess.ClearStore();
-            // A new process has loaded no scene through the level loader.
-            typeof(LevelLoader).GetField("loadTarget", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, "");
-            typeof(LevelLoader).GetField("activeScene", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, "");
-        }
+        public void Dispose() => SimGameFront.Leave();
 
-        // The program started with the store owning the game (its client runs until the test ends), then a career as the
-        // main menu starts one.
-        static SimGameState NewCareer(bool fromMainMenuScene = false)
-        {
-            EngineLoop.Reset();
-            Main.ShuttingDown = false;
-            // A new process hasn't seen a quit: the thread pool that writes saves takes work.
-            FreshProcess.ClearQuit();
-            SteamAPI.SimulateRunningClient(637090);
-            MainScene.Load();
-            MainScene.Run(120, realTime: false);
-            if (fromMainMenuScene)
-            {
-                // As the start scene's loader takes the game to the main menu scene.
-                new GameObject("MainMenuLoader").AddComponent<MainMenuLoader>();
-                for (int i = 0; i < 100 && !(LevelLoader.CanLoadScene() && LevelLoader.LoaderTarget == "MainMenu"); i++) EngineLoop.RunFrame();
-            }
-            int failures = EngineLoop.ExceptionCount;
-            UnityGameInstance.BattleTechGame.CreateSim(SimGameState.SimGameType.CAREER);
-            EngineLoop.RunFrames(5);
-            Assert.True(EngineLoop.ExceptionCount == failures, EngineLoop.LastException?.ToString());
-            return UnityGameInstance.BattleTechGame.Simulation;
-        }
+        static SimGameState NewCareer() => SimGameFront.NewCareer();
 
         [Fact]
         public void NewCareerStartsWithTheCompanyFundsRosterAndSystem()
@@ -81,9 +53,7 @@ namespace Tests
         public void TravelIsRefusedWhenTheJumpsCostMoreThanTheFundsAndOtherwiseFliesTheRoute()
         {
             var sim = NewCareer();
-            var map = new GameObject("Starmap").AddComponent<Starmap>();
-            sim.SetStarmap(map);
-            map.PopulateMap(sim);
+            var map = sim.Starmap;
             var gamma = sim.StarSystemDictionary["starsystemdef_Gamma"];
             int funds = sim.Funds;
 
@@ -176,7 +146,7 @@ namespace Tests
         [Fact]
         public void CareerSavedToASlotIsResumedFromTheMainMenuWithItsDayFundsSystemAndRoster()
         {
-            var sim = NewCareer(fromMainMenuScene: true);
+            var sim = NewCareer();
             var game = UnityGameInstance.BattleTechGame;
             sim.SetTimeMoving(true);
             RunDays(sim, 3);

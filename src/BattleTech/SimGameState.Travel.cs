@@ -329,9 +329,18 @@ namespace BattleTech
         public Dictionary<SimGameCharacterType, string> _conversationList = new Dictionary<SimGameCharacterType, string>();
         private readonly Dictionary<SimGameCharacterType, bool> characterStatus = new Dictionary<SimGameCharacterType, bool>();
 
+        /// <summary>
+        /// With the screens attached, the room manager leaves the old room and the camera moves to the new one; the
+        /// room is entered when the camera reports that it has arrived.
+        /// </summary>
         public void SetSimRoomState(DropshipLocation location)
         {
             CurRoomState = location;
+            if (UXAttached)
+            {
+                RoomManager.ChangeRoom(location);
+                CameraController.SetScene(location);
+            }
             MessageCenter.PublishMessage(new SimGameRoomChangedMessage(location));
         }
 

@@ -223,9 +223,18 @@ namespace BattleTech
             }
         }
 
+        /// <summary>
+        /// Attaches the sim game's screens: once the state holds its data, the SimGame scene loads, and the
+        /// SimGameUXCreator that it holds builds the rooms and reports back through SimGameUXCreatorLoaded.
+        /// </summary>
         public void AttachUX()
         {
-            UXAttached = true;
+            if (CurSystem == null)
+            {
+                MessageCenter.AddFiniteSubscriber(MessageCenterMessageType.SimGameHeadless, message => { AttachUX(); return true; });
+                return;
+            }
+            LevelLoader.LoadScene(SceneNameConstants.SIM_GAME_SCENE);
         }
 
         public void DetatchUX()
@@ -240,6 +249,10 @@ namespace BattleTech
             {
                 Starmap.SetCurrentSystem(CurSystem);
             }
+            RoomManager.OnSimGameReady();
+            UXAttached = true;
+            MessageCenter.PublishMessage(new SimGameUXAttached(true));
+            SetSimRoomState(DropshipLocation.SHIP);
         }
 
         public void Destroy()

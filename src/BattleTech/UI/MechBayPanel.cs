@@ -11,6 +11,7 @@ namespace BattleTech.UI
     /// selected mech's info, the paint and skin selectors, and the mech lab opened from it.
     /// Mech cards dragged onto a bay slot are readied (chassis) or moved (mechs) there.
     /// </summary>
+    [UIModule.PrefabNameAttr("uixPrfPanl_SIM_mechBay-Screen")]
     public class MechBayPanel : UIModule, IMechLabParent
     {
         public const string CHASSIS_ELEMENT_PREFAB = "uixPrfPanl_LC_mechUnit-Element";

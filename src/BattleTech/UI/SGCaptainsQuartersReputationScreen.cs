@@ -7,6 +7,7 @@ namespace BattleTech.UI
     /// Captain's quarters reputation screen: one reputation widget per faction shown at the start
     /// of the current mode (story or career); unused widgets are hidden.
     /// </summary>
+    [UIModule.PrefabNameAttr("uixPrfPanl_SIM_captainsQuartersReputation-Screen")]
     public class SGCaptainsQuartersReputationScreen : UIModule
     {
         [SerializeField]

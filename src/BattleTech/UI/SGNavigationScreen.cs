@@ -9,6 +9,7 @@ namespace BattleTech.UI
     /// Navigation screen over the starmap: the current system's name and owner, and two filters
     /// that highlight systems on the map, one by biome and one by kind of store.
     /// </summary>
+    [UIModule.PrefabNameAttr("uixPrfPanl_SIM_Navigation-Screen")]
     public class SGNavigationScreen : UIModule
     {
         public const string STORE_SYSTEM = "System Store";

@@ -8,6 +8,7 @@ namespace BattleTech.UI
     /// Hiring hall: the MechWarriors for hire in the current system on one side, the selected
     /// one's details, hiring cost and hire button on the other.
     /// </summary>
+    [UIModule.PrefabNameAttr("uixPrfPanl_SIM_HiringHall-Screen")]
     public class SG_HiringHall_Screen : UIModule
     {
         [SerializeField] SGBarracksRosterList rosterList;

@@ -1140,10 +1140,11 @@ namespace BattleTech.UI
             // A part's lookup of the screen that holds it points back at that screen.
             for (Transform t = owner.transform; typeof(UIModule).IsAssignableFrom(type) && t != null; t = t.parent)
                 if (t.GetComponent(type) != null) return t.GetComponent(type);
-            // An element the game keeps as a prefab (one the host registered) is looked up as that prefab.
+            // An element the game keeps as a prefab (one the host registered) is looked up as that prefab; a screen's
+            // prefab lends no part of its own.
             if (type.Assembly == typeof(UIManager).Assembly)
                 foreach (var prefab in Resources.LoadAll<GameObject>(""))
-                    if (prefab.GetComponent(type) != null) return prefab.GetComponent(type);
+                    if (prefab.GetComponent(type) != null && (prefab.GetComponent<UIModule>() == null || typeof(UIModule).IsAssignableFrom(type))) return prefab.GetComponent(type);
             var child = new GameObject(name, typeof(RectTransform));
             child.transform.SetParent(owner.transform, false);
             Component part = type != typeof(GameObject) ? child.AddComponent(type)

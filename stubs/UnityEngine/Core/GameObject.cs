@@ -32,7 +32,11 @@ namespace UnityEngine
                     if (!typeof(Transform).IsAssignableFrom(t)) AddComponent(t);
         }
 
-        public static GameObject CreatePrimitive(PrimitiveType type) => new GameObject(type.ToString());
+        /// <summary>A primitive carries its mesh's filter and renderer, and the collider of its shape (a mesh collider for the flat ones).</summary>
+        public static GameObject CreatePrimitive(PrimitiveType type) =>
+            new GameObject(type.ToString(), typeof(MeshFilter), typeof(MeshRenderer),
+                type == PrimitiveType.Sphere ? typeof(SphereCollider) : type == PrimitiveType.Cube ? typeof(BoxCollider)
+                : type == PrimitiveType.Plane || type == PrimitiveType.Quad ? typeof(MeshCollider) : typeof(CapsuleCollider));
 
         public Transform transform => (Transform)m_Components[0];
         public GameObject gameObject => this;

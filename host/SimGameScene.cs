@@ -1,0 +1,147 @@
+// The host's layout of the sim game: what the "SimGame" scene holds, as the game's code finds it.
+using System;
+using BattleTech.UI;
+using UnityEngine;
+
+namespace Host
+{
+    public static partial class MainScene
+    {
+        /// <summary>The sim game's UI prefabs that need more than UIManager's plainest build.</summary>
+        static void AddSimGamePrefabs(Transform assets)
+        {
+            // The difficulty screen's fixed controls, each bound to the start-only setting of the id it names.
+            var difficulty = UIManager.BuildWithoutPrefab("uixPrfPanl_STG_difficultyModule", typeof(SimGameDifficultySettingsModule), assets);
+            foreach (var id in new[] { ("ironManModeId", "diff_ironman"), ("randomMechId", "diff_randomMechs"), ("autoEquipMechsId", "diff_autoEquip"), ("mechPartsReqId", "diff_mechParts"), ("skipPrologueId", "diff_skipPrologue") })
+                Set(difficulty.GetComponent<SimGameDifficultySettingsModule>(), id.Item1, id.Item2);
+            Resources.Add(difficulty.name, difficulty);
+            // Screens whose code reaches parts of parts of parts.
+            foreach (var module in new[] { typeof(SGLeftNavDrawer), typeof(SGLocationDrawer) }) SimScreen(module, assets, 4);
+            foreach (var module in new[] { typeof(HeraldryCreatorPanel) }) SimScreen(module, assets, 3);
+            foreach (var module in new[] { typeof(SG_HiringHall_Screen), typeof(SGBarracksWidget) }) SimScreen(module, assets, 2);
+            // The captain's quarters show the morale and cost of each expenditure level.
+            var status = SimScreen(typeof(SGCaptainsQuartersStatusScreen), assets, 2).GetComponent<SGCaptainsQuartersStatusScreen>();
+            foreach (var field in new[] { "ExpenditureLvlBtnMoraleFields", "ExpenditureLvlBtnCostFields" }) ListOf(status, field, typeof(BattleTech.UI.TMProWrapper.LocalizableText), 5);
+            // Elements that the screens instantiate by prefab name.
+            foreach (var element in new[] { ("uixPrfPanl_captainsQuarters_quarterlyReportLineItem-element", typeof(SGKeyValueView)) })
+                Resources.Add(element.Item1, UIManager.BuildWithoutPrefab(element.Item1, element.Item2, assets));
+            // The new campaign's popup is told its main menu when it opens: its prefab holds none.
+            var newGame = SimScreen(typeof(NewGamePopup), assets, 2).GetComponent<NewGamePopup>();
+            UnityEngine.Object.DestroyImmediate(newGame.MainMenuInstance.gameObject);
+            newGame.MainMenuInstance = null;
+            // The time control's seven day pips, each fading in by its tween.
+            var time = SimScreen(typeof(SGTimePlayPause), assets, 2).GetComponent<SGTimePlayPause>();
+            ListOf(time, "DayPips", typeof(DG.Tweening.DOTweenAnimation), 7, typeof(CanvasGroup));
+            foreach (var pip in time.GetComponentsInChildren<DG.Tweening.DOTweenAnimation>(true))
+                if (pip.name.StartsWith("DayPips"))
+                    (pip.id, pip.target, pip.animationType, pip.endValueFloat, pip.autoPlay) = ("fadeIn", pip.GetComponent<CanvasGroup>(), DG.Tweening.Core.DOTweenAnimationType.Fade, 1f, false);
+            // The save toast's states, each a tween that it finds by id.
+            var toast = SimScreen(typeof(SGSaveToast), assets, 2);
+            var group = toast.AddComponent<CanvasGroup>();
+            foreach (var state in new[] { ("Enabled", 1f), ("Disabled", 0.5f), ("Unavailable", 0f), ("Invisible", 0f) })
+            {
+                var tween = toast.AddComponent<DG.Tweening.DOTweenAnimation>();
+                (tween.id, tween.target, tween.animationType, tween.endValueFloat, tween.autoPlay) = (state.Item1, group, DG.Tweening.Core.DOTweenAnimationType.Fade, state.Item2, false);
+            }
+            // The default paint swatches that a paint scheme without its own layers loads by name: plain white.
+            for (int i = 0; i < 3; i++)
+            {
+                var swatch = ScriptableObject.CreateInstance<BattleTech.Rendering.MechCustomization.ColorSwatch>();
+                swatch.paintLayer = new BattleTech.Rendering.MechCustomization.PaintLayer();
+                Resources.Add("Swatches/Default" + i, swatch);
+            }
+        }
+
+        /// <summary>
+        /// A sim game screen's prefab, registered under its module's prefab name: built as UIManager builds a module without
+        /// its prefab, to the depth its code reaches, with the five pips that each difficulty indicator fills.
+        /// </summary>
+        static GameObject SimScreen(Type module, Transform assets, int depth)
+        {
+            string name = ((UIModule.PrefabNameAttr)Attribute.GetCustomAttribute(module, typeof(UIModule.PrefabNameAttr))).PrefabName;
+            var screen = UIManager.BuildWithoutPrefab(name, module, assets, depth);
+            foreach (var indicator in screen.GetComponentsInChildren<SGDifficultyIndicatorWidget>(true))
+                ListOf(indicator, "pips", typeof(UIColorRefTracker), 5, typeof(SVGImporter.SVGImage));
+            // A pilot's four skills, ten pips each.
+            foreach (var advancement in screen.GetComponentsInChildren<SGBarracksAdvancementPanel>(true))
+                foreach (var skill in new[] { "pilotPips", "gunPips", "tacPips", "gutPips" }) ListOf(advancement, skill, typeof(SGBarracksSkillPip), 10);
+            // A scroll selector finds its content by path under its root.
+            foreach (var selector in screen.GetComponentsInChildren<HorizontalScrollSelector>(true))
+            {
+                var parent = selector.contentRoot.gameObject;
+                foreach (var step in new[] { "Scroll View", "Viewport", "Content" }) parent = Child(parent, step);
+            }
+            Resources.Add(name, screen);
+            return screen;
+        }
+
+        /// <summary>A list of parts that the code reads by index, each on a child of its own.</summary>
+        static void ListOf(Component owner, string field, Type type, int count, params Type[] with)
+        {
+            var list = (System.Collections.IList)Activator.CreateInstance(typeof(System.Collections.Generic.List<>).MakeGenericType(type));
+            for (int i = 0; i < count; i++)
+            {
+                var child = Child(owner.gameObject, field + i, with);
+                var part = child.GetComponent(type) ?? child.AddComponent(type);
+                UIManager.FillLookups(part, 1);
+                list.Add(part);
+            }
+            Set(owner, field, list);
+        }
+
+        static GameObject Child(GameObject parent, string name, params Type[] components)
+        {
+            var child = new GameObject(name, typeof(RectTransform));
+            child.transform.SetParent(parent.transform, false);
+            foreach (var component in components) child.AddComponent(component);
+            return child;
+        }
+
+        /// <summary>
+        /// The "SimGame" scene: the ship's camera controller and its space controller, which the UX creator finds,
+        /// and the SimGameUXCreator, which builds the rooms, the star map and the popups when it wakes.
+        /// </summary>
+        static void LayOutSimGame()
+        {
+            // The ship's camera carries the post-processing that the camera controller sets; the two controllers
+            // point at each other, and the rest of what they read is filled as UIManager fills a module.
+            var camera = Root("SimGameCamera");
+            camera.AddComponent<Camera>();
+            camera.AddComponent<UnityEngine.PostProcessing.PostProcessingBehaviour>();
+            camera.AddComponent<BattleTech.Rendering.BTPostProcess>();
+            camera.AddComponent<BattleTech.Rendering.BTCustomRenderer>();
+            var cameraController = camera.AddComponent<BattleTech.SimGameCameraController>();
+            var space = Root("SimGameSpace");
+            var spaceController = space.AddComponent<BattleTech.SimGameSpaceController>();
+            cameraController.simCamera = camera.GetComponent<Camera>();
+            cameraController.spaceController = spaceController;
+            // A room for each place aboard, the camera's stand in each: the same rooms on either ship.
+            var rooms = Root("Rooms");
+            var places = new System.Collections.Generic.List<BattleTech.DropshipLocation>();
+            var props = new System.Collections.Generic.List<BattleTech.SimGameRoom>();
+            foreach (BattleTech.DropshipLocation place in Enum.GetValues(typeof(BattleTech.DropshipLocation)))
+            {
+                if (place == BattleTech.DropshipLocation.UNKNOWN || place == BattleTech.DropshipLocation.NONE || (place & (place - 1)) != 0) continue;
+                var room = Child(rooms, place.ToString(), typeof(BattleTech.SimGameRoom)).GetComponent<BattleTech.SimGameRoom>();
+                room.cameraPositions = new[] { Child(room.gameObject, "camera").transform };
+                places.Add(place);
+                props.Add(room);
+            }
+            cameraController.simGameRoomPrefabs = cameraController.leopardRoomPrefabs = props.ToArray();
+            Set(cameraController, "simGameRooms", places);
+            Set(cameraController, "simGameLeopardRooms", places);
+            UIManager.FillLookups(cameraController, 3);
+            // No mech stands in the bay's preview yet.
+            UnityEngine.Object.DestroyImmediate(cameraController.mechPreview.gameObject);
+            cameraController.mechPreview = null;
+            spaceController.spinUpMaterial = new Material((Shader)null);
+            UIManager.FillLookups(spaceController, 3);
+            // The rooms' light and mood.
+            var mood = Root("MoodController");
+            mood.AddComponent<BattleTech.Rendering.Mood.MoodController>();
+            var creator = Root("SimGameUXCreator");
+            creator.AddComponent<SimGameUXCreator>();
+            foreach (var root in new[] { rooms, camera, space, mood, creator }) root.SetActive(true);
+        }
+    }
+}

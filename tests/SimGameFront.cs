@@ -1,0 +1,95 @@
+using System;
+using System.Collections.Generic;
+using System.Reflection;
+using BattleTech;
+using BattleTech.UI;
+using UnityEngine;
+using Xunit;
+
+namespace Tests
+{
+    /// <summary>
+    /// A player in a running sim game, reached as a player reaches it: the main menu that the start opened, Career → New
+    /// (or Campaign → New), the difficulty saved as it stands, and frames run until the sim game's screens are up.
+    /// </summary>
+    static class SimGameFront
+    {
+        static readonly List<string> faults = new List<string>();
+        static int exceptionsAtMenu;
+
+        static void OnLog(string message, string stack, LogType type)
+        {
+            // Exceptions that a load request or the message center catches are logged as errors.
+            if (type == LogType.Exception || type == LogType.Error && message.Contains("xception") && !message.Contains("but not really"))
+                faults.Add(message + "\n" + stack);
+        }
+
+        public static MainMenu StartToMainMenu()
+        {
+            var menu = FrontEnd.StartToMainMenu();
+            faults.Clear();
+            exceptionsAtMenu = EngineLoop.ExceptionCount;
+            Application.logMessageReceived -= OnLog;
+            Application.logMessageReceived += OnLog;
+            return menu;
+        }
+
+        public static SimGameState NewCareer()
+        {
+            var menu = StartToMainMenu();
+            menu.ReceiveButtonPress("Career");
+            menu.ReceiveButtonPress("Career_New");
+            return SaveDifficulty();
+        }
+
+        public static SimGameState NewCampaign()
+        {
+            var menu = StartToMainMenu();
+            menu.ReceiveButtonPress("Campaign");
+            menu.ReceiveButtonPress("New_Campaign");
+            var popup = FrontEnd.UI.GetFirstModule<NewGamePopup>();
+            popup.ReceiveButtonPress("Custom");
+            popup.ReceiveButtonPress("Start");
+            return SaveDifficulty();
+        }
+
+        static SimGameState SaveDifficulty()
+        {
+            RunUntil(() => FrontEnd.UI.GetFirstModule<NewGameDifficultySettings>() != null);
+            FrontEnd.UI.GetFirstModule<NewGameDifficultySettings>().ReceiveButtonPress("Save");
+            RunUntil(() => Sim != null && Sim.UXAttached && !LoadingCurtain.IsVisible);
+            AssertNoFaults();
+            return Sim;
+        }
+
+        public static SimGameState Sim => UnityGameInstance.BattleTechGame.Simulation;
+
+        public static T Screen<T>() where T : UIModule => FrontEnd.UI.GetFirstModule<T>();
+
+        public static void RunUntil(Func<bool> done, int frames = 1000)
+        {
+            for (int i = 0; i < frames && !done(); i++) EngineLoop.RunFrame();
+            Assert.True(done(), "the game did not get there in " + frames + " frames");
+        }
+
+        public static void AssertNoFaults()
+        {
+            Assert.True(faults.Count == 0 && EngineLoop.ExceptionCount == exceptionsAtMenu, faults.Count > 0 ? faults[0] : EngineLoop.LastException?.ToString());
+        }
+
+        /// <summary>What a sim game leaves in statics, cleared as a new process starts without it.</summary>
+        public static void Leave()
+        {
+            Application.logMessageReceived -= OnLog;
+            FreshProcess.ClearStore();
+            foreach (var field in new[] { "loadTarget", "activeScene", "interstitialTarget" }) SetStatic(typeof(LevelLoader), field, "");
+            SetStatic(typeof(LevelLoader), "loaderState", LevelLoader.LoadState.Loaded);
+            SetStatic(typeof(BattleTech.Rendering.Mood.MoodController), "_instance", null);
+            SetStatic(typeof(BattleTech.Rendering.Mood.MoodController), "_hasInstance", false);
+            SetStatic(typeof(SimGameCameraController), "cameraCoroutine", null);
+        }
+
+        static void SetStatic(Type type, string field, object value) =>
+            type.GetField(field, BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, value);
+    }
+}
