@@ -22,7 +22,7 @@ namespace Tests
             Assert.Equal(500000, sim.Funds);
             Assert.Equal("starsystemdef_Alpha", sim.CurSystem.ID);
             Assert.Equal(3, sim.StarSystems.Count);
-            Assert.Equal("pilot_campaign_rookie", Assert.Single(sim.PilotRoster).pilotDef.Description.Id);
+            Assert.Equal("pilot_sim_starter_rookie", Assert.Single(sim.PilotRoster).pilotDef.Description.Id);
             Assert.Equal("mechdef_trainer_TRN-1", Assert.Single(sim.ActiveMechs).Value.Description.Id);
         }
 
@@ -157,7 +157,12 @@ namespace Tests
             game.Save(BattleTech.Save.SaveGameStructure.SaveReason.MANUAL);
             // The save is written on a worker thread; frames run while it works.
             for (int i = 0; i < 500 && game.SaveManager.GameInstanceSaves.Saving; i++) { EngineLoop.RunFrame(); System.Threading.Thread.Sleep(10); }
-            LazySingletonBehavior<BattleTech.UI.UIManager>.Instance.GetOrCreateUIModule<BattleTech.UI.MainMenu>().ReceiveButtonPress("Career_Continue");
+            // Back to the main menu through the options menu, then Continue.
+            SimGameFront.Screen<BattleTech.UI.SGOptionsMenuWidget>().ReceiveButtonPress("Settings");
+            SimGameFront.Screen<BattleTech.UI.SimGameOptionsMenu>().ReceiveButtonPress("Main_Menu");
+            FrontEnd.Click(FrontEnd.Field<System.Collections.Generic.List<BattleTech.UI.ZENVORIAButton>>(SimGameFront.Screen<BattleTech.UI.GenericPopup>(), "buttons")[1]);
+            SimGameFront.RunUntil(() => SimGameFront.Screen<BattleTech.UI.MainMenu>() != null && game.Simulation == null);
+            SimGameFront.Screen<BattleTech.UI.MainMenu>().ReceiveButtonPress("Career_Continue");
             for (int i = 0; i < 500 && (game.Simulation == sim || game.Simulation == null || !game.Simulation.UXAttached); i++) { EngineLoop.RunFrame(); System.Threading.Thread.Sleep(10); }
 
             Assert.True(EngineLoop.ExceptionCount == failures, EngineLoop.LastException?.ToString());
@@ -166,7 +171,7 @@ namespace Tests
             Assert.Equal(3, loaded.DaysPassed);
             Assert.Equal(funds, loaded.Funds);
             Assert.Equal("starsystemdef_Alpha", loaded.CurSystem.ID);
-            Assert.Equal(new[] { "pilot_campaign_rookie", "pilot_campaign_veteran" }, loaded.PilotRoster.Select(p => p.pilotDef.Description.Id));
+            Assert.Equal(new[] { "pilot_sim_starter_rookie", "pilot_campaign_veteran" }, loaded.PilotRoster.Select(p => p.pilotDef.Description.Id));
             Assert.Equal("pilot_campaign_commander", loaded.Commander.pilotDef.Description.Id);
         }
     }
