@@ -17,7 +17,7 @@ namespace Host
             Resources.Add(difficulty.name, difficulty);
             // Screens whose code reaches parts of parts of parts.
             foreach (var module in new[] { typeof(SGLeftNavDrawer), typeof(SGLocationDrawer) }) SimScreen(module, assets, 4);
-            foreach (var module in new[] { typeof(HeraldryCreatorPanel) }) SimScreen(module, assets, 3);
+            foreach (var module in new[] { typeof(HeraldryCreatorPanel), typeof(SGContractsWidget) }) SimScreen(module, assets, 3);
             foreach (var module in new[] { typeof(SG_HiringHall_Screen), typeof(SGBarracksWidget) }) SimScreen(module, assets, 2);
             // The captain's quarters show the morale and cost of each expenditure level.
             var status = SimScreen(typeof(SGCaptainsQuartersStatusScreen), assets, 2).GetComponent<SGCaptainsQuartersStatusScreen>();
@@ -43,6 +43,9 @@ namespace Host
                 var tween = toast.AddComponent<DG.Tweening.DOTweenAnimation>();
                 (tween.id, tween.target, tween.animationType, tween.endValueFloat, tween.autoPlay) = (state.Item1, group, DG.Tweening.Core.DOTweenAnimationType.Fade, state.Item2, false);
             }
+            // A list's template row, which the list copies for each item, holds the parts that each copy fills.
+            foreach (var prefab in Resources.LoadAll<GameObject>(""))
+                foreach (var row in prefab.GetComponentsInChildren<InventoryItemElement>(true)) UIManager.FillLookups(row, 1);
             // The default paint swatches that a paint scheme without its own layers loads by name: plain white.
             for (int i = 0; i < 3; i++)
             {

@@ -13,19 +13,13 @@ namespace Tests
     /// <summary>Achievements raised by the game's own code, as the store's user stats record them.</summary>
     public class AchievementTests : IDisposable
     {
-        public void Dispose() => FreshProcess.ClearStore();
+        public void Dispose() => SimGameFront.Leave();
 
         static T Store<T>(string name) => (T)typeof(SteamUserStats).GetField(name, BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
         static HashSet<string> StoredAchievements => Store<HashSet<string>>("Achieved");
         static Dictionary<string, int> StoredStats => Store<Dictionary<string, int>>("Stats");
 
-        static SimGameState NewCareer()
-        {
-            FrontEnd.StartToMainMenu();
-            UnityGameInstance.BattleTechGame.CreateSim(SimGameState.SimGameType.CAREER);
-            EngineLoop.RunFrames(5);
-            return UnityGameInstance.BattleTechGame.Simulation;
-        }
+        static SimGameState NewCareer() => SimGameFront.NewCareer();
 
         [Fact]
         public void CareerFundsOverAThresholdSetItsAchievementsOnTheStoreAndTheStartingPilotIsNoHire()
