@@ -1,5 +1,7 @@
 // The host's layout of the sim game: what the "SimGame" scene holds, as the game's code finds it.
 using System;
+using System.Linq;
+using BattleTech;
 using BattleTech.UI;
 using UnityEngine;
 
@@ -17,18 +19,44 @@ namespace Host
             Resources.Add(difficulty.name, difficulty);
             // Screens whose code reaches parts of parts of parts.
             foreach (var module in new[] { typeof(SGLeftNavDrawer), typeof(SGLocationDrawer) }) SimScreen(module, assets, 4);
-            foreach (var module in new[] { typeof(HeraldryCreatorPanel), typeof(SGContractsWidget) }) SimScreen(module, assets, 3);
-            foreach (var module in new[] { typeof(SG_HiringHall_Screen), typeof(SGBarracksWidget) }) SimScreen(module, assets, 2);
+            // The left nav's room buttons: the room each leads to, and the menus that its flyouts open there.
+            var rooms = Resources.Load<GameObject>(SimPrefabName(typeof(SGLeftNavDrawer))).GetComponentInChildren<SGNavigationList>(true);
+            foreach (var (field, room, menus) in new (string, DropshipLocation, (DropshipMenuType, string)[])[]
+            {
+                ("argoButton", DropshipLocation.SHIP, new (DropshipMenuType, string)[0]),
+                ("navigationButton", DropshipLocation.NAVIGATION, new[] { (DropshipMenuType.Navigation, "Star Map") }),
+                ("cmdCenterButton", DropshipLocation.CMD_CENTER, new[] { (DropshipMenuType.Contract, "Contracts") }),
+                ("mechBayButton", DropshipLocation.MECH_BAY, new[] { (DropshipMenuType.MechBay, "Mech Bay") }),
+                ("barracksButton", DropshipLocation.BARRACKS, new[] { (DropshipMenuType.Mechwarrior, "MechWarriors"), (DropshipMenuType.MemorialWall, "Memorial Wall") }),
+                ("captainQuartersButton", DropshipLocation.CPT_QUARTER, new[] { (DropshipMenuType.Breakdown, "Finances"), (DropshipMenuType.Reputation, "Reputation"), (DropshipMenuType.CharCustomization, "Heraldry") }),
+                ("engineeringButton", DropshipLocation.ENGINEERING, new[] { (DropshipMenuType.ShipUpgrade, "Ship Upgrades") }),
+            })
+            {
+                var button = Get<SGNavigationButton>(rooms, field);
+                Set(button, "id", room);
+                Set(button, "flyoutMenuTypes", menus.Select(m => m.Item1).ToList());
+                Set(button, "flyoutLabels", menus.Select(m => m.Item2).ToList());
+                ListOf(button, "FlyoutButtonList", typeof(SGNavFlyoutButton), 4);
+            }
+            foreach (var module in new[] { typeof(HeraldryCreatorPanel), typeof(SGContractsWidget), typeof(SG_HiringHall_Screen), typeof(SGBarracksWidget) }) SimScreen(module, assets, 3);
+
             // The captain's quarters show the morale and cost of each expenditure level.
             var status = SimScreen(typeof(SGCaptainsQuartersStatusScreen), assets, 2).GetComponent<SGCaptainsQuartersStatusScreen>();
             foreach (var field in new[] { "ExpenditureLvlBtnMoraleFields", "ExpenditureLvlBtnCostFields" }) ListOf(status, field, typeof(BattleTech.UI.TMProWrapper.LocalizableText), 5);
+            var budget = Get<ZENVORIARadioSet>(status, "BudgetingSelectionButtonSet");
+            for (int i = 0; i < 5; i++) Child(budget.gameObject, "level" + i, typeof(ZENVORIAToggle)).GetComponent<ZENVORIAToggle>().SetParent(budget);
             // Elements that the screens instantiate by prefab name.
             foreach (var element in new[] { ("uixPrfPanl_captainsQuarters_quarterlyReportLineItem-element", typeof(SGKeyValueView)) })
                 Resources.Add(element.Item1, UIManager.BuildWithoutPrefab(element.Item1, element.Item2, assets));
-            // The new campaign's popup is told its main menu when it opens: its prefab holds none.
+            // Character creation waits, inactive, until a new commander is made.
+            SimScreen(typeof(SGCharacterCreationWidget), assets, 2).SetActive(false);
+            // What a screen is told when it opens its prefab holds none of: the new campaign's popup its main menu, the
+            // mech bay the lab that it opens.
             var newGame = SimScreen(typeof(NewGamePopup), assets, 2).GetComponent<NewGamePopup>();
             UnityEngine.Object.DestroyImmediate(newGame.MainMenuInstance.gameObject);
             newGame.MainMenuInstance = null;
+            var mechBay = SimScreen(typeof(MechBayPanel), assets, 2).GetComponent<MechBayPanel>();
+            mechBay.mechLab = null;
             // The time control's seven day pips, each fading in by its tween.
             var time = SimScreen(typeof(SGTimePlayPause), assets, 2).GetComponent<SGTimePlayPause>();
             ListOf(time, "DayPips", typeof(DG.Tweening.DOTweenAnimation), 7, typeof(CanvasGroup));
@@ -61,22 +89,31 @@ namespace Host
         /// </summary>
         static GameObject SimScreen(Type module, Transform assets, int depth)
         {
-            string name = ((UIModule.PrefabNameAttr)Attribute.GetCustomAttribute(module, typeof(UIModule.PrefabNameAttr))).PrefabName;
+            string name = SimPrefabName(module);
             var screen = UIManager.BuildWithoutPrefab(name, module, assets, depth);
             foreach (var indicator in screen.GetComponentsInChildren<SGDifficultyIndicatorWidget>(true))
                 ListOf(indicator, "pips", typeof(UIColorRefTracker), 5, typeof(SVGImporter.SVGImage));
+            // A tag view lays its tags out on a grid.
+            foreach (var tags in screen.GetComponentsInChildren<ZENVORIATagView>(true))
+            {
+                UIManager.FillLookups(tags, 1);
+                Set(tags, "layoutGroup", Child(tags.gameObject, "grid", typeof(UnityEngine.UI.GridLayoutGroup)).GetComponent<UnityEngine.UI.GridLayoutGroup>());
+            }
             // A pilot's four skills, ten pips each.
             foreach (var advancement in screen.GetComponentsInChildren<SGBarracksAdvancementPanel>(true))
                 foreach (var skill in new[] { "pilotPips", "gunPips", "tacPips", "gutPips" }) ListOf(advancement, skill, typeof(SGBarracksSkillPip), 10);
             // A scroll selector finds its content by path under its root.
             foreach (var selector in screen.GetComponentsInChildren<HorizontalScrollSelector>(true))
             {
+                if (selector.contentRoot == null) UIManager.FillLookups(selector, 1);
                 var parent = selector.contentRoot.gameObject;
                 foreach (var step in new[] { "Scroll View", "Viewport", "Content" }) parent = Child(parent, step);
             }
             Resources.Add(name, screen);
             return screen;
         }
+
+        static string SimPrefabName(Type module) => ((UIModule.PrefabNameAttr)Attribute.GetCustomAttribute(module, typeof(UIModule.PrefabNameAttr))).PrefabName;
 
         /// <summary>A list of parts that the code reads by index, each on a child of its own.</summary>
         static void ListOf(Component owner, string field, Type type, int count, params Type[] with)
@@ -92,6 +129,10 @@ namespace Host
             Set(owner, field, list);
         }
 
+        // A serialized field, read as the scene holds it.
+        static T Get<T>(object target, string field) =>
+            (T)target.GetType().GetField(field, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic).GetValue(target);
+
         static GameObject Child(GameObject parent, string name, params Type[] components)
         {
             var child = new GameObject(name, typeof(RectTransform));
@@ -99,6 +140,14 @@ namespace Host
             foreach (var component in components) child.AddComponent(component);
             return child;
         }
+
+        static readonly (DropshipLocation, SimGameState.SimGameCharacterType)[] RoomScreens =
+        {
+            (DropshipLocation.NAVIGATION, SimGameState.SimGameCharacterType.NAVSCREEN), (DropshipLocation.CMD_CENTER, SimGameState.SimGameCharacterType.CONTRACTS),
+            (DropshipLocation.MECH_BAY, SimGameState.SimGameCharacterType.MECHLAB), (DropshipLocation.BARRACKS, SimGameState.SimGameCharacterType.MECHWARRIORS),
+            (DropshipLocation.BARRACKS, SimGameState.SimGameCharacterType.MEMORIAL), (DropshipLocation.CPT_QUARTER, SimGameState.SimGameCharacterType.BREAKDOWN),
+            (DropshipLocation.CPT_QUARTER, SimGameState.SimGameCharacterType.HERALDRY), (DropshipLocation.ENGINEERING, SimGameState.SimGameCharacterType.ARGOUPGRADE),
+        };
 
         /// <summary>
         /// The "SimGame" scene: the ship's camera controller and its space controller, which the UX creator finds,
@@ -113,6 +162,7 @@ namespace Host
             camera.AddComponent<UnityEngine.PostProcessing.PostProcessingBehaviour>();
             camera.AddComponent<BattleTech.Rendering.BTPostProcess>();
             camera.AddComponent<BattleTech.Rendering.BTCustomRenderer>();
+            camera.AddComponent<BattleTech.Rendering.GlobalAdjustments>();
             var cameraController = camera.AddComponent<BattleTech.SimGameCameraController>();
             var space = Root("SimGameSpace");
             var spaceController = space.AddComponent<BattleTech.SimGameSpaceController>();
@@ -120,13 +170,18 @@ namespace Host
             cameraController.spaceController = spaceController;
             // A room for each place aboard, the camera's stand in each: the same rooms on either ship.
             var rooms = Root("Rooms");
-            var places = new System.Collections.Generic.List<BattleTech.DropshipLocation>();
+            var places = new System.Collections.Generic.List<DropshipLocation>();
             var props = new System.Collections.Generic.List<BattleTech.SimGameRoom>();
-            foreach (BattleTech.DropshipLocation place in Enum.GetValues(typeof(BattleTech.DropshipLocation)))
+            foreach (DropshipLocation place in Enum.GetValues(typeof(DropshipLocation)))
             {
-                if (place == BattleTech.DropshipLocation.UNKNOWN || place == BattleTech.DropshipLocation.NONE || (place & (place - 1)) != 0) continue;
+                if (place == DropshipLocation.UNKNOWN || place == DropshipLocation.NONE || (place & (place - 1)) != 0) continue;
                 var room = Child(rooms, place.ToString(), typeof(BattleTech.SimGameRoom)).GetComponent<BattleTech.SimGameRoom>();
-                room.cameraPositions = new[] { Child(room.gameObject, "camera").transform };
+                // The camera's two stands in the room: over the room, and at its work (the bay's mech, the star map).
+                room.cameraPositions = room.cameraPositions1 = room.cameraPositions2 = new[] { Child(room.gameObject, "camera").transform, Child(room.gameObject, "work").transform };
+                (room.dofFocus, room.useDOF) = (new Transform[2], new bool[2]);
+                // The room's screens, which a click opens.
+                foreach (var screen in RoomScreens.Where(r => r.Item1 == place))
+                    Child(room.gameObject, screen.Item2.ToString(), typeof(SimGameCharacter)).GetComponent<SimGameCharacter>().character = screen.Item2;
                 places.Add(place);
                 props.Add(room);
             }
@@ -138,6 +193,8 @@ namespace Host
             UnityEngine.Object.DestroyImmediate(cameraController.mechPreview.gameObject);
             cameraController.mechPreview = null;
             spaceController.spinUpMaterial = new Material((Shader)null);
+            // Space is seen through a camera of its own, faded as the ship's camera is.
+            spaceController.spaceCamera = Child(space, "SpaceCamera", typeof(Camera), typeof(BattleTech.Rendering.BTPostProcess)).GetComponent<Camera>();
             UIManager.FillLookups(spaceController, 3);
             // The rooms' light and mood.
             var mood = Root("MoodController");

@@ -1,6 +1,6 @@
 namespace BattleTech
 {
-    // Ids for the event and switch lists that had no *Ids class (WwiseManager looks them up by
+    // Ids for the event, switch and trigger lists that had no *Ids class (WwiseManager looks them up by
     // member name). Each id is the audio engine's 32-bit FNV-1 hash of the lower-cased name, the
     // rule that every existing *Ids class follows.
     public static class AudioEventIds_MU
@@ -343,5 +343,11 @@ namespace BattleTech
         public static uint vo_5_darius_base_reached03 = 901770539u;
         public static uint vo_6_darius_1st_contact = 2471445736u;
         public static uint vo_7_darius_success = 2608256255u;
+    }
+
+    public static class AudioTriggerIds
+    {
+        public static uint Argo_TimeAdvancing = 4220654037u;
+        public static uint Argo_TimePaused = 535955824u;
     }
 }

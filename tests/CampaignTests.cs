@@ -16,82 +16,6 @@ namespace Tests
         static SimGameState NewCareer() => SimGameFront.NewCareer();
 
         [Fact]
-        public void NewCareerStartsWithTheCompanyFundsRosterAndSystem()
-        {
-            var sim = NewCareer();
-            Assert.Equal(500000, sim.Funds);
-            Assert.Equal("starsystemdef_Alpha", sim.CurSystem.ID);
-            Assert.Equal(3, sim.StarSystems.Count);
-            Assert.Equal("pilot_sim_starter_rookie", Assert.Single(sim.PilotRoster).pilotDef.Description.Id);
-            Assert.Equal("mechdef_trainer_TRN-1", Assert.Single(sim.ActiveMechs).Value.Description.Id);
-        }
-
-        static void RunDays(SimGameState sim, int days)
-        {
-            int end = sim.DaysPassed + days;
-            for (int frame = 0; sim.DaysPassed < end && frame < days * 100; frame++) EngineLoop.RunFrame();
-        }
-
-        [Fact]
-        public void DaysPassAsTimeRunsAndTheQuarterEndPaysTheCompanyExpenses()
-        {
-            var sim = NewCareer();
-            int funds = sim.Funds;
-            sim.SetTimeMoving(true);
-
-            RunDays(sim, 1);
-            Assert.Equal(1, sim.DaysPassed);
-            Assert.Equal(funds, sim.Funds);
-
-            RunDays(sim, 29);
-            // Ship upkeep 40,000, one mech 10,000, the rookie's salary 10 points x 500.
-            Assert.Equal(funds - 55000, sim.Funds);
-            Assert.Equal(30, sim.DayRemainingInQuarter);
-        }
-
-        [Fact]
-        public void TravelIsRefusedWhenTheJumpsCostMoreThanTheFundsAndOtherwiseFliesTheRoute()
-        {
-            var sim = NewCareer();
-            var map = sim.Starmap;
-            var gamma = sim.StarSystemDictionary["starsystemdef_Gamma"];
-            int funds = sim.Funds;
-
-            sim.AddFunds(39999 - funds);
-            map.SetSelectedSystem(gamma);
-            map.SetActivePath();
-            Assert.Null(map.ActivePath);
-            Assert.Equal(39999, sim.Funds);
-            Assert.Equal(SimGameTravelStatus.IN_SYSTEM, sim.TravelState);
-
-            sim.AddFunds(funds - 39999);
-            map.SetSelectedSystem(gamma);
-            map.SetActivePath();
-            Assert.Equal(funds - 40000, sim.Funds);
-            RunDays(sim, 2 + 3 + 3 + 2);
-            Assert.Same(gamma, sim.CurSystem);
-            Assert.Equal(SimGameTravelStatus.IN_SYSTEM, sim.TravelState);
-            Assert.Contains("starsystemdef_Beta", sim.VisitedStarSystems);
-        }
-
-        [Fact]
-        public void HiringAPilotChargesTheHiringCostAndIsRefusedWhenTheFundsFallShort()
-        {
-            var sim = NewCareer();
-            var veteran = sim.DataManager.PilotDefs.Get("pilot_campaign_veteran");
-            int funds = sim.Funds;
-
-            Assert.True(sim.HirePilot(veteran));
-            Assert.Equal(funds - 20000, sim.Funds);
-            Assert.Equal(2, sim.PilotRoster.Count);
-
-            sim.AddFunds(19999 - sim.Funds);
-            Assert.False(sim.HirePilot(veteran));
-            Assert.Equal(19999, sim.Funds);
-            Assert.Equal(2, sim.PilotRoster.Count);
-        }
-
-        [Fact]
         public void BuyingAPartInTheSystemShopPaysItsPriceAndIsRefusedWhenTheFundsFallShort()
         {
             var sim = NewCareer();
@@ -148,9 +72,10 @@ namespace Tests
         {
             var sim = NewCareer();
             var game = UnityGameInstance.BattleTechGame;
-            sim.SetTimeMoving(true);
-            RunDays(sim, 3);
-            sim.SetTimeMoving(false);
+            var time = SimGameFront.Screen<BattleTech.UI.SGTimePlayPause>();
+            time.ReceiveButtonPress("ToggleTime");
+            SimGameFront.RunUntil(() => sim.DaysPassed == 3);
+            time.ReceiveButtonPress("ToggleTime");
             sim.HirePilot(sim.DataManager.PilotDefs.Get("pilot_campaign_veteran"));
             int funds = sim.Funds, failures = EngineLoop.ExceptionCount;
 

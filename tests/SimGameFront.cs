@@ -66,6 +66,30 @@ namespace Tests
 
         public static T Screen<T>() where T : UIModule => FrontEnd.UI.GetFirstModule<T>();
 
+        /// <summary>Goes to a room through the left nav, its button's flyout opening the menu there, and waits there.</summary>
+        public static void GoTo(DropshipLocation room, DropshipMenuType menu)
+        {
+            var rooms = FrontEnd.UI.GetComponentsInChildren<SGNavigationList>(true)[0];
+            string field = room == DropshipLocation.SHIP || room == DropshipLocation.HIRING || room == DropshipLocation.SHOP ? "argoButton"
+                : room == DropshipLocation.NAVIGATION ? "navigationButton" : room == DropshipLocation.CMD_CENTER ? "cmdCenterButton"
+                : room == DropshipLocation.BARRACKS ? "barracksButton" : "captainQuartersButton";
+            var button = FrontEnd.Field<SGNavigationButton>(rooms, field);
+            if (menu == DropshipMenuType.INVALID_UNSET) button.OnClick();
+            else button.FlyoutClicked(menu);
+            RunUntil(() => Sim.CurRoomState == room && !SimGameCameraController.TransitionInProgress);
+            EngineLoop.RunFrames(5);
+        }
+
+        /// <summary>Days pass at a quarter of a second a frame, until time stops.</summary>
+        public static void PlayUntilTimeStops()
+        {
+            if (!Sim.TimeMoving) Screen<SGTimePlayPause>().ReceiveButtonPress("ToggleTime");
+            Assert.True(Sim.TimeMoving);
+            EngineLoop.FrameTime = 0.25f;
+            try { RunUntil(() => !Sim.TimeMoving, 2000); }
+            finally { EngineLoop.FrameTime = 1f / 60f; }
+        }
+
         public static void RunUntil(Func<bool> done, int frames = 1000)
         {
             for (int i = 0; i < frames && !done(); i++) EngineLoop.RunFrame();
@@ -87,6 +111,7 @@ namespace Tests
             SetStatic(typeof(BattleTech.Rendering.Mood.MoodController), "_instance", null);
             SetStatic(typeof(BattleTech.Rendering.Mood.MoodController), "_hasInstance", false);
             SetStatic(typeof(SimGameCameraController), "cameraCoroutine", null);
+            SimGameCharacter.ClearStaticData();
         }
 
         static void SetStatic(Type type, string field, object value) =>

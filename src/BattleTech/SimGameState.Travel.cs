@@ -65,7 +65,9 @@ namespace BattleTech
 
         public int DaysPassed { get; private set; }
         public int DayRemainingInQuarter { get; private set; }
-        public bool TimeMoving { get; private set; }
+        /// <summary>With the screens attached, time moves as the ship's time control shows, which its play button sets.</summary>
+        public bool TimeMoving { get { return (UXAttached ? RoomManager.TimeMoving() : timeMoving) && !timerPaused; } }
+        private bool timeMoving;
         private float dayTimer;
         private bool timerPaused;
 
@@ -84,8 +86,12 @@ namespace BattleTech
 
         public void SetTimeMoving(bool value, bool playSound = true)
         {
-            TimeMoving = value && !timerPaused;
-            if (!TimeMoving)
+            timeMoving = value && !timerPaused;
+            if (UXAttached)
+            {
+                RoomManager.ShipRoom.SetTimeMoving(timeMoving, playSound);
+            }
+            if (!timeMoving)
             {
                 dayTimer = 0f;
             }
@@ -141,7 +147,8 @@ namespace BattleTech
         }
 
         /// <summary>
-        /// Pays the quarter's expenses. Debt past the limit ends the campaign.
+        /// Pays the quarter's expenses, then stops time for the quarter's financial report, whose next page sets the
+        /// coming quarter's expenditure level.
         /// </summary>
         private void OnNewQuarterBegin()
         {
@@ -154,11 +161,8 @@ namespace BattleTech
                 int morale = Mathf.Clamp(Morale, 0, Constants.Story.MaxMorale);
                 CompanyStats.ModifyStat<int>("SimGameState", -1, STAT_MORALE, StatCollection.StatOperation.Set, morale);
             }
-            if (Funds < -Constants.Story.MaximumDebt)
-            {
-                SetTimeMoving(false, false);
-                InterruptQueue.QueueFinancialReport();
-            }
+            SetTimeMoving(false, false);
+            InterruptQueue.QueueFinancialReport();
         }
 
         // ---------------------------------------------------------------- star systems and travel

@@ -221,6 +221,14 @@ namespace BattleTech
             {
                 dayTimer -= dayLength;
                 OnDayPassed(0);
+                if (UXAttached)
+                {
+                    RoomManager.RefreshDay();
+                }
+            }
+            if (UXAttached)
+            {
+                RoomManager.UpdateTimePassed(dayTimer);
             }
         }
 

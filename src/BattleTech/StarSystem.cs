@@ -72,6 +72,13 @@ namespace BattleTech
             SystemShop = new Shop(sim, this, def.SystemShopItems, Shop.RefreshType.RefreshIfEmpty, Shop.ShopType.System);
             FactionShop = new Shop(sim, this, def.FactionShopItems, Shop.RefreshType.None, Shop.ShopType.Faction);
             BlackMarketShop = new Shop(sim, this, def.BlackMarketShopItems, Shop.RefreshType.None, Shop.ShopType.BlackMarket);
+            foreach (string pilotID in def.AvailablePilots)
+            {
+                if (sim != null && sim.DataManager.PilotDefs.Exists(pilotID))
+                {
+                    AddAvailablePilot(sim.DataManager.PilotDefs.Get(pilotID), false);
+                }
+            }
         }
 
         public bool HasFactionStore()

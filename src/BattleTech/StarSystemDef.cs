@@ -41,6 +41,8 @@ namespace BattleTech
         public List<string> SystemShopItems { get; set; }
         public List<string> FactionShopItems { get; set; }
         public List<string> BlackMarketShopItems { get; set; }
+        /// <summary>The pilot defs that the system's hiring hall offers.</summary>
+        public List<string> AvailablePilots { get; set; }
 
         public FactionValue OwnerValue
         {
@@ -73,6 +75,7 @@ namespace BattleTech
             SystemShopItems = new List<string>();
             FactionShopItems = new List<string>();
             BlackMarketShopItems = new List<string>();
+            AvailablePilots = new List<string>();
         }
 
         public StarSystemDef(DescriptionDef description, FakeVector3 position, TagSet tags, bool fuelingStation, int jumpDistance, string ownerID, List<string> contractEmployerIDs, List<string> contractTargetIDs, List<SystemInfluenceDef> systemInfluence, List<RequirementDef> travelRequirements) : this()

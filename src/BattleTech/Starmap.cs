@@ -112,10 +112,18 @@ namespace BattleTech
             }
         }
 
+        /// <summary>
+        /// Plans the route to the system; one picked on the map while the navigation screen shows it offers the course.
+        /// </summary>
         public void SetSelectedSystem(StarSystemNode node)
         {
             CurSelected = node;
             SetPlannedPath(AStar.FindPath(CurPlanet, node));
+            if (node != null && node != CurPlanet && Screen != null && Screen.StarmapVisible)
+            {
+                sim.RoomManager.NavRoom.navigationScreen.ShowTravelPopup(node.System, ProjectedTravelTime, ProjectedTravelCost,
+                    sim.HasTravelContract && sim.ActiveTravelContract.TargetSystem == node.System.ID);
+            }
         }
 
         public void SetSelectedSystem(StarSystem system)

@@ -76,13 +76,11 @@ namespace BattleTech.UI
         }
 
         /// <summary>
-        /// Creates the mech lab this bay opens, hidden until used, and hooks up the selectors.
+        /// Hooks up the selectors. The mech lab is held only while it is open: the sim game reads a held lab as open.
         /// </summary>
         public void Init(SimGameState sim)
         {
             this.sim = sim;
-            this.mechLab = LazySingletonBehavior<UIManager>.Instance.GetOrCreateUIModule<MechLabPanel>("", true);
-            this.mechLab.Visible = false;
             if ((Object)this.paintSelector != (Object)null)
             {
                 this.paintSelector.Init(this);

@@ -116,11 +116,31 @@ namespace BattleTech.UI
             }
         }
 
+        /// <summary>
+        /// Offers the course to a system picked on the map, with its days and cost; Set Course flies it.
+        /// </summary>
         public void ShowTravelPopup(StarSystem system, int travelTime, int travelCost, bool hasTravelContract)
         {
             this.travelPopup = LazySingletonBehavior<UIManager>.Instance.GetOrCreatePopupModule<SGNavigationTravelPopup>("", true);
             this.travelPopup.Init(this.simState);
+            // The popup disables Set Course when the funds fall short and is kept for the next course.
+            this.travelPopup.BtnSetCourse.SetState(ButtonState.Enabled);
             this.travelPopup.Display(system, travelTime, travelCost, hasTravelContract);
+            this.travelPopup.BtnSetCourse.OnClicked.AddListener(() => this.OnSetCourse(hasTravelContract));
+        }
+
+        /// <summary>
+        /// A course elsewhere gives up the contract the ship was travelling to; the route becomes the ship's and the
+        /// player goes back aboard, where time runs the journey.
+        /// </summary>
+        private void OnSetCourse(bool toTravelContract)
+        {
+            if (this.simState.ActiveTravelContract != null && !toTravelContract)
+            {
+                this.simState.OnBreadcrumbCancelledByUser();
+            }
+            this.simState.Starmap.SetActivePath();
+            this.simState.SetSimRoomState(DropshipLocation.SHIP);
         }
 
         private void OnBiomeSelected(int index)

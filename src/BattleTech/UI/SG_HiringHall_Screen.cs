@@ -26,6 +26,8 @@ namespace BattleTech.UI
             rosterList.SetSimState(sim);
             rosterList.SetHiringHall(this);
             mechWarriorDetails.Initialize(sim);
+            hireButton.OnClicked.RemoveAllListeners();
+            hireButton.OnClicked.AddListener(OnHireClicked);
         }
 
         /// <summary>
@@ -102,7 +104,6 @@ namespace BattleTech.UI
             {
                 return;
             }
-            simState.AddFunds(-cost, "MechWarrior hired", true);
             AddPeople();
         }
 
