@@ -16,23 +16,6 @@ namespace Tests
         static SimGameState NewCareer() => SimGameFront.NewCareer();
 
         [Fact]
-        public void BuyingAPartInTheSystemShopPaysItsPriceAndIsRefusedWhenTheFundsFallShort()
-        {
-            var sim = NewCareer();
-            var shop = sim.CurSystem.SystemShop;
-            int funds = sim.Funds;
-
-            Assert.True(shop.Purchase("Weapon_Laser_SmallLaser", Shop.PurchaseType.Normal, ShopItemType.Weapon));
-            Assert.Equal(funds - 10000, sim.Funds);
-            Assert.Equal(1, sim.GetItemCount("Weapon_Laser_SmallLaser", typeof(WeaponDef), SimGameState.ItemCountType.ALL));
-
-            sim.AddFunds(9999 - sim.Funds);
-            Assert.False(shop.Purchase("Weapon_Laser_SmallLaser", Shop.PurchaseType.Normal, ShopItemType.Weapon));
-            Assert.Equal(9999, sim.Funds);
-            Assert.Equal(1, sim.GetItemCount("Weapon_Laser_SmallLaser", typeof(WeaponDef), SimGameState.ItemCountType.ALL));
-        }
-
-        [Fact]
         public void TheCurrentSystemOffersAContractAndAcceptingItRecordsTheChoiceAndTheNegotiatedShares()
         {
             var sim = NewCareer();

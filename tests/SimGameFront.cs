@@ -90,6 +90,14 @@ namespace Tests
             finally { EngineLoop.FrameTime = 1f / 60f; }
         }
 
+        /// <summary>The popup's last button (Accept, Confirm), clicked.</summary>
+        public static void Accept()
+        {
+            var buttons = FrontEnd.Field<List<ZENVORIAButton>>(Screen<GenericPopup>(), "buttons");
+            FrontEnd.Click(buttons[buttons.Count - 1]);
+            EngineLoop.RunFrames(5);
+        }
+
         public static void RunUntil(Func<bool> done, int frames = 1000)
         {
             for (int i = 0; i < frames && !done(); i++) EngineLoop.RunFrame();

@@ -1,7 +1,9 @@
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using BattleTech;
 using BattleTech.UI;
+using UnityEngine;
 using UnityEngine.SceneManagement;
 using Xunit;
 
@@ -110,6 +112,58 @@ namespace Tests
             Assert.Equal(funds - 20000, sim.Funds);
             Assert.Equal(new[] { "pilot_sim_starter_rookie", "pilot_campaign_veteran" }, sim.PilotRoster.Select(p => p.pilotDef.Description.Id));
             Assert.Empty(sim.CurSystem.AvailablePilots);
+            SimGameFront.AssertNoFaults();
+        }
+
+        [Fact]
+        public void ABarracksPilotIsUpgradedWithHisExperienceAndDismissed()
+        {
+            var sim = SimGameFront.NewCareer();
+            SimGameFront.GoTo(DropshipLocation.BARRACKS, DropshipMenuType.Mechwarrior);
+            var barracks = SimGameFront.Screen<SGBarracksWidget>();
+            var details = FrontEnd.Field<SGBarracksMWDetailPanel>(barracks, "mechWarriorDetails");
+            SGBarracksRosterSlot Slot() => FrontEnd.UI.GetComponentsInChildren<SGBarracksRosterSlot>(true).FirstOrDefault(s => s.isActiveAndEnabled && s.Pilot.pilotDef.Description.Id == "pilot_sim_starter_rookie");
+            SimGameFront.RunUntil(() => Slot() != null);
+            barracks.PilotClicked(Slot());
+
+            // Gunnery 3 to 4 costs 4 x 4 x 100 of his 1,000 experience.
+            var gunnery = FrontEnd.Field<List<SGBarracksSkillPip>>(FrontEnd.Field<SGBarracksAdvancementPanel>(details, "advancement"), "gunPips")[3];
+            FrontEnd.Click(FrontEnd.Field<ZENVORIAButton>(gunnery, "curButton"));
+            FrontEnd.Click(FrontEnd.Field<ZENVORIAButton>(details, "advancementConfirm"));
+            var rookie = Assert.Single(sim.PilotRoster);
+            Assert.Equal((4, 100), (rookie.Gunnery, rookie.UnspentXP));
+
+            SimGameFront.RunUntil(() => Slot() != null);
+            FrontEnd.Click(FrontEnd.Field<ZENVORIAButton>(FrontEnd.Field<SGBarracksDossierPanel>(details, "dossier"), "dismissButton"));
+            SimGameFront.Accept();
+            Assert.Empty(sim.PilotRoster);
+            SimGameFront.AssertNoFaults();
+        }
+
+        [Fact]
+        public void TheShopBuysAndSellsAndRefusesAPurchaseThatTheFundsCannotCover()
+        {
+            var sim = SimGameFront.NewCareer();
+            int Lasers() => sim.GetItemCount("Weapon_Laser_SmallLaser", typeof(WeaponDef), SimGameState.ItemCountType.ALL);
+            SimGameFront.GoTo(DropshipLocation.SHOP, DropshipMenuType.Shop);
+            var shop = SimGameFront.Screen<SG_Shop_Screen>();
+
+            // The system store lists its laser first: bought for 10,000, sold back for half.
+            shop.ReceiveButtonPress("Capitalism");
+            SimGameFront.Accept();
+            Assert.Equal((490000, 1), (sim.Funds, Lasers()));
+            shop.ReceiveButtonPress("SELL");
+            EngineLoop.RunFrames(5);
+            shop.ReceiveButtonPress("Capitalism");
+            SimGameFront.Accept();
+            Assert.Equal((495000, 0), (sim.Funds, Lasers()));
+
+            shop.ReceiveButtonPress("BUY");
+            EngineLoop.RunFrames(5);
+            sim.AddFunds(9999 - sim.Funds);
+            shop.ReceiveButtonPress("Capitalism");
+            SimGameFront.Accept();
+            Assert.Equal((9999, 0), (sim.Funds, Lasers()));
             SimGameFront.AssertNoFaults();
         }
     }
