@@ -18,7 +18,11 @@ namespace Host
                 Set(difficulty.GetComponent<SimGameDifficultySettingsModule>(), id.Item1, id.Item2);
             Resources.Add(difficulty.name, difficulty);
             // Screens whose code reaches parts of parts of parts.
-            foreach (var module in new[] { typeof(SGLeftNavDrawer), typeof(SGLocationDrawer) }) SimScreen(module, assets, 4);
+            foreach (var module in new[] { typeof(SGLeftNavDrawer), typeof(SGLocationDrawer), typeof(SGContractsWidget) }) SimScreen(module, assets, 4);
+            // The negotiation's pay and salvage sliders share a budget of a hundred points.
+            var contracts = Resources.Load<GameObject>(SimPrefabName(typeof(SGContractsWidget))).GetComponent<SGContractsWidget>();
+            foreach (var slider in new[] { "NegPaymentSlider", "NegSalvageSlider" }) Set(Get<ZENVORIASliderInput>(contracts, slider), "valueMax", 100f);
+            SimScreen(typeof(LanceConfiguratorPanel), assets, 2);
             // The left nav's room buttons: the room each leads to, and the menus that its flyouts open there.
             var rooms = Resources.Load<GameObject>(SimPrefabName(typeof(SGLeftNavDrawer))).GetComponentInChildren<SGNavigationList>(true);
             foreach (var (field, room, menus) in new (string, DropshipLocation, (DropshipMenuType, string)[])[]
@@ -38,7 +42,7 @@ namespace Host
                 Set(button, "flyoutLabels", menus.Select(m => m.Item2).ToList());
                 ListOf(button, "FlyoutButtonList", typeof(SGNavFlyoutButton), 4);
             }
-            foreach (var module in new[] { typeof(HeraldryCreatorPanel), typeof(SGContractsWidget), typeof(SG_HiringHall_Screen), typeof(SGBarracksWidget) }) SimScreen(module, assets, 3);
+            foreach (var module in new[] { typeof(HeraldryCreatorPanel), typeof(SG_HiringHall_Screen), typeof(SGBarracksWidget) }) SimScreen(module, assets, 3);
 
             // The captain's quarters show the morale and cost of each expenditure level.
             var status = SimScreen(typeof(SGCaptainsQuartersStatusScreen), assets, 2).GetComponent<SGCaptainsQuartersStatusScreen>();
@@ -46,8 +50,17 @@ namespace Host
             var budget = Get<ZENVORIARadioSet>(status, "BudgetingSelectionButtonSet");
             for (int i = 0; i < 5; i++) Child(budget.gameObject, "level" + i, typeof(ZENVORIAToggle)).GetComponent<ZENVORIAToggle>().SetParent(budget);
             // Elements that the screens instantiate by prefab name.
-            foreach (var element in new[] { ("uixPrfPanl_captainsQuarters_quarterlyReportLineItem-element", typeof(SGKeyValueView)) })
-                Resources.Add(element.Item1, UIManager.BuildWithoutPrefab(element.Item1, element.Item2, assets));
+            foreach (var element in new[] { ("uixPrfPanl_captainsQuarters_quarterlyReportLineItem-element", typeof(SGKeyValueView)), ("uixPrfPanl_SIM_contract-Element", typeof(SGContractsListItem)) })
+                SimPrefab(element.Item1, element.Item2, assets, 2);
+            // The simulated battle offers each outcome on a button of its own.
+            var outcomes = new System.Collections.Generic.List<SimGameBattleSimulator.Results> { SimGameBattleSimulator.Results.Complete_Success,
+                SimGameBattleSimulator.Results.Partial_Success, SimGameBattleSimulator.Results.Good_Faith_Retreat, SimGameBattleSimulator.Results.Failure, SimGameBattleSimulator.Results.Catastrophe };
+            var battle = SimScreen(typeof(SGSimBattleWidget), assets, 2);
+            Set(battle.GetComponent<SGSimBattleWidget>(), "resultList", outcomes);
+            ListOf(battle.GetComponent<SGSimBattleWidget>(), "buttonList", typeof(SGSimBattleButton), outcomes.Count);
+            foreach (var button in battle.GetComponentsInChildren<SGSimBattleButton>(true))
+                (Get<System.Collections.Generic.List<SimGameBattleSimulator.Results>>(button, "resultList")).AddRange(outcomes);
+            foreach (var button in battle.GetComponentsInChildren<SGSimBattleButton>(true)) Set(button, "resultSprites", new System.Collections.Generic.List<Sprite>(new Sprite[outcomes.Count]));
             // Character creation waits, inactive, until a new commander is made.
             SimScreen(typeof(SGCharacterCreationWidget), assets, 2).SetActive(false);
             // What a screen is told when it opens its prefab holds none of: the new campaign's popup its main menu, the
@@ -87,10 +100,11 @@ namespace Host
         /// A sim game screen's prefab, registered under its module's prefab name: built as UIManager builds a module without
         /// its prefab, to the depth its code reaches, with the five pips that each difficulty indicator fills.
         /// </summary>
-        static GameObject SimScreen(Type module, Transform assets, int depth)
+        static GameObject SimScreen(Type module, Transform assets, int depth) => SimPrefab(SimPrefabName(module), module, assets, depth);
+
+        static GameObject SimPrefab(string name, Type type, Transform assets, int depth)
         {
-            string name = SimPrefabName(module);
-            var screen = UIManager.BuildWithoutPrefab(name, module, assets, depth);
+            var screen = UIManager.BuildWithoutPrefab(name, type, assets, depth);
             foreach (var indicator in screen.GetComponentsInChildren<SGDifficultyIndicatorWidget>(true))
                 ListOf(indicator, "pips", typeof(UIColorRefTracker), 5, typeof(SVGImporter.SVGImage));
             // A tag view lays its tags out on a grid.

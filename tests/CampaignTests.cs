@@ -16,28 +16,6 @@ namespace Tests
         static SimGameState NewCareer() => SimGameFront.NewCareer();
 
         [Fact]
-        public void TheCurrentSystemOffersAContractAndAcceptingItRecordsTheChoiceAndTheNegotiatedShares()
-        {
-            var sim = NewCareer();
-            var contract = Assert.Single(sim.CurSystem.SystemContracts);
-            Assert.Equal("Hold the Ridge", contract.Name);
-            Assert.Equal(("Locals", "Pirates"), (contract.GetTeamFaction(SimGameState.EMPLOYER_TEAM_GUID).Name, contract.GetTeamFaction(SimGameState.TARGET_TEAM_GUID).Name));
-            Assert.Equal(("starsystemdef_Alpha", "b5a6e3c2-4f1d-4c8e-9a7b-1e2f3a4b5c6d", 1), (contract.TargetSystem, contract.encounterObjectGuid, contract.Difficulty));
-
-            // What the contracts screen does when the contract is picked and then accepted with its sliders at 3/4 pay,
-            // 1/4 salvage, and what the command center does next.
-            sim.SetSelectedContract(contract, contract.Override.travelOnly);
-            contract.SetNegotiatedValues(0.75f, 0.25f);
-            sim.SetSelectedContractSimulated(false);
-            sim.StartLanceConfiguration();
-
-            Assert.Same(contract, sim.SelectedContract);
-            Assert.Null(sim.ActiveTravelContract);
-            Assert.Equal((0.75f, 0.25f, 0f), (contract.PercentageContractValue, contract.PercentageContractSalvage, contract.PercentageContractReputation));
-            Assert.Equal(DropshipLocation.CMD_CENTER, sim.CurRoomState);
-        }
-
-        [Fact]
         public void ASystemWhoseDifficultyNoContractIsWithinTheVarianceOfOffersNone()
         {
             var sim = NewCareer();

@@ -34,11 +34,12 @@ namespace Tests
             return menu;
         }
 
-        public static SimGameState NewCareer()
+        /// <summary>Career → New, or the development build's debug career (its contracts can be simulated).</summary>
+        public static SimGameState NewCareer(bool debug = false)
         {
             var menu = StartToMainMenu();
             menu.ReceiveButtonPress("Career");
-            menu.ReceiveButtonPress("Career_New");
+            menu.ReceiveButtonPress(debug ? "New_Debug_Career" : "Career_New");
             return SaveDifficulty();
         }
 
@@ -112,6 +113,9 @@ namespace Tests
         /// <summary>What a sim game leaves in statics, cleared as a new process starts without it.</summary>
         public static void Leave()
         {
+            // A save that the game started (a quarter's autosave) is written on a worker thread: it ends with this test.
+            var saves = UnityGameInstance.BattleTechGame?.SaveManager?.GameInstanceSaves;
+            for (int i = 0; i < 500 && saves != null && saves.Saving; i++) { EngineLoop.RunFrame(); System.Threading.Thread.Sleep(10); }
             Application.logMessageReceived -= OnLog;
             FreshProcess.ClearStore();
             foreach (var field in new[] { "loadTarget", "activeScene", "interstitialTarget" }) SetStatic(typeof(LevelLoader), field, "");

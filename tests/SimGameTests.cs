@@ -16,7 +16,7 @@ namespace Tests
         [Fact]
         public void CareerNewAndCampaignNewReachTheDifficultyChoiceAndStartASimGameWithItsSceneRoomsAndCharacterCreation()
         {
-            foreach (var (start, mode) in new (Func<SimGameState>, SimGameState.SimGameType)[] { (SimGameFront.NewCareer, SimGameState.SimGameType.CAREER), (SimGameFront.NewCampaign, SimGameState.SimGameType.KAMEA_CAMPAIGN) })
+            foreach (var (start, mode) in new (Func<SimGameState>, SimGameState.SimGameType)[] { (() => SimGameFront.NewCareer(), SimGameState.SimGameType.CAREER), (SimGameFront.NewCampaign, SimGameState.SimGameType.KAMEA_CAMPAIGN) })
             {
                 var sim = start();
                 Assert.Equal(mode, sim.SimGameMode);
@@ -164,6 +164,41 @@ namespace Tests
             shop.ReceiveButtonPress("Capitalism");
             SimGameFront.Accept();
             Assert.Equal((9999, 0), (sim.Funds, Lasers()));
+            SimGameFront.AssertNoFaults();
+        }
+
+        [Fact]
+        public void AContractIsListedNegotiatedAndAcceptedIntoTheLanceConfiguratorAndItsSimulatedBattleResolves()
+        {
+            // The development build's debug career offers its contracts' battles to be simulated.
+            var sim = SimGameFront.NewCareer(debug: true);
+            SimGameFront.GoTo(DropshipLocation.CMD_CENTER, DropshipMenuType.Contract);
+            var contracts = SimGameFront.Screen<SGContractsWidget>();
+            var listed = Assert.Single(FrontEnd.UI.GetComponentsInChildren<SGContractsListItem>(true), i => i.isActiveAndEnabled);
+            Assert.Equal("Hold the Ridge", listed.Contract.Name);
+
+            // Negotiated to three quarters of the pay; salvage takes the rest.
+            FrontEnd.Click(listed.Button);
+            FrontEnd.Click(FrontEnd.Field<ZENVORIAButton>(contracts, "NegotiateButton"));
+            FrontEnd.Field<ZENVORIASliderInput>(contracts, "NegPaymentSlider").Value = 75f;
+            FrontEnd.Click(FrontEnd.Field<ZENVORIAButton>(contracts, "AcceptAndSimulateButton"));
+            var contract = sim.SelectedContract;
+            Assert.Equal((0.75f, 0.25f), (contract.PercentageContractValue, contract.PercentageContractSalvage));
+
+            var lance = sim.RoomManager.CmdCenterRoom.lanceConfigBG.LC;
+            Assert.True(sim.RoomManager.CmdCenterRoom.lanceConfigOpen);
+            SimGameFront.RunUntil(() => lance.Initialized);
+            lance.OnButtonDoubleClicked(lance.pilotListWidget.GetPilot("pilot_sim_starter_rookie"));
+            lance.OnButtonDoubleClicked(lance.mechListWidget.GetInventoryItem("mechdef_trainer_TRN-1"));
+            lance.OnConfirmClicked();
+            SimGameFront.RunUntil(() => sim.BattleSimPanel.Visible);
+
+            // A complete success pays the negotiated share of its 100,000 and the career's scaled bonus.
+            FrontEnd.Field<List<SGSimBattleButton>>(sim.BattleSimPanel, "buttonList")[0].OnButtonPress("");
+            Assert.Equal((Contract.ContractState.Complete, MissionResult.Victory), (contract.State, contract.TheMissionResult));
+            Assert.Equal(500000 + contract.MoneyResults, sim.Funds);
+            Assert.Equal(80000, contract.MoneyResults);
+            Assert.Empty(sim.CurSystem.SystemContracts);
             SimGameFront.AssertNoFaults();
         }
     }

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 using System.Text;
 using UnityEngine;
 
@@ -68,6 +69,28 @@ namespace BattleTech
         public static float GetMaxDamage(float relativeDifficulty)
         {
             return Mathf.Clamp01(GetMinDamage(relativeDifficulty) + 0.3f);
+        }
+
+        /// <summary>
+        /// Ends a contract with the outcome chosen instead of a fight, as the contract resolves a simulated one: the
+        /// deployed lance and no enemies on the field, the success outcomes a victory, a good-faith retreat a retreat
+        /// and the rest a defeat; the sim then pays it out.
+        /// </summary>
+        public static void ResolveBattle(SimGameState sim, Contract contract, LanceConfiguration lance, Results result)
+        {
+            contract.SetLanceConfiguration(lance);
+            contract.Accept();
+            contract.StartProgress();
+            contract.SimulatedResult = result;
+            contract.SimulatedEnemies = new List<UnitResult>();
+            foreach (SpawnableUnit unit in lance.GetLanceUnits(TeamDefinition.Player1TeamDefinitionGuid))
+            {
+                Pilot pilot = sim.PilotRoster.FirstOrDefault(p => p.pilotDef.Description.Id == unit.PilotId) ?? sim.Commander;
+                contract.PlayerUnitResults.Add(new UnitResult(unit.Unit, pilot));
+            }
+            MissionResult mission = result >= Results.Partial_Success ? MissionResult.Victory : result == Results.Good_Faith_Retreat ? MissionResult.Retreat : MissionResult.Defeat;
+            contract.CompleteContract(mission, result == Results.Good_Faith_Retreat);
+            sim.OnCompleteContract(contract);
         }
     }
 }

@@ -62,6 +62,8 @@ namespace BattleTech
             CompanyStats.AddStatistic<int>(STAT_MECHBAY_PODS, story.StartingMechPods);
             CompanyStats.AddStatistic<int>(STAT_BARRACKS_PODS, story.StartingBarrackPods);
             CompanyStats.AddStatistic<int>(STAT_CONTRACTS_COMPLETED, 0);
+            // A new company flies the company heraldry until its commander makes one.
+            Player1sMercUnitHeraldryDef = DataManager.Heraldries.Exists(HeraldryDef.HeraldyrDef_Company) ? DataManager.Heraldries.Get(HeraldryDef.HeraldyrDef_Company) : null;
             if (IsCareerMode() && Constants.CareerMode.CareerStartingTags != null)
             {
                 CompanyTags.AddRange(Constants.CareerMode.CareerStartingTags);

@@ -435,7 +435,12 @@ namespace BattleTech
             {
                 var offer = offers[NetworkRandom.Int(0, offers.Count)];
                 offers.Remove(offer);
-                Contract contract = new Contract(offer.Map.MapName, offer.Map.MapPath, offer.encounter.EncounterLayerGUID, offer.contractOverride.ContractTypeValue, BattleTechGame, offer.contractOverride, Context, true, difficulty);
+                // Worth its difficulty's price, scaled by its type's modifier and within the price variance.
+                FinancesConstantsDef finances = Constants.Finances;
+                System.Reflection.FieldInfo typeMod = typeof(FinancesConstantsDef).GetField("ContractTypeMod_" + offer.contractOverride.ContractTypeValue.Name);
+                float price = finances.ContractPricePerDifficulty * difficulty * (typeMod != null ? (float)typeMod.GetValue(finances) : 1f)
+                    * (1f + NetworkRandom.Float(-finances.ContractPriceVariance, finances.ContractPriceVariance));
+                Contract contract = new Contract(offer.Map.MapName, offer.Map.MapPath, offer.encounter.EncounterLayerGUID, offer.contractOverride.ContractTypeValue, BattleTechGame, offer.contractOverride, Context, true, difficulty, Mathf.RoundToInt(price));
                 PrepContract(contract, FactionEnumeration.GetFactionByName(employers[NetworkRandom.Int(0, employers.Count)]), null,
                     FactionEnumeration.GetFactionByName(targets[NetworkRandom.Int(0, targets.Count)]), null, null, null, offer.Map.BiomeSkinEntry.BiomeSkin, 0, system);
                 contract.SetFinalDifficulty(difficulty);
@@ -575,12 +580,43 @@ namespace BattleTech
             System.IO.File.WriteAllText(System.IO.Path.Combine(DebugSeedFolder, "ProceduralContracts.csv"), csv.ToString());
         }
 
+        /// <summary>
+        /// Opens the command center's lance configurator for the selected contract, offering the company's mechs and
+        /// pilots. A lance deployed for a simulated contract goes to the simulated battle.
+        /// </summary>
         public void StartLanceConfiguration()
         {
-            if (SelectedContract != null)
+            if (SelectedContract == null)
             {
-                SetSimRoomState(DropshipLocation.CMD_CENTER);
+                return;
             }
+            SetSimRoomState(DropshipLocation.CMD_CENTER);
+            if (!UXAttached)
+            {
+                return;
+            }
+            SGCmdCenterLanceConfigBG lanceConfig = RoomManager.CmdCenterRoom.lanceConfigBG;
+            List<Pilot> pilots = new List<Pilot> { Commander };
+            pilots.AddRange(PilotRoster);
+            lanceConfig.LC.SetData(this, SelectedContract, TeamDefinition.Player1TeamDefinitionGuid, ActiveMechs.Values.ToList(), pilots, true, false, -1, 4, false, null, null, string.Empty,
+                () => OnLanceConfigurationConfirmed(lanceConfig.LC.CreateLanceConfiguration()), () => lanceConfig.ShowLanceConfiguratorScreen(false));
+            lanceConfig.ShowLanceConfiguratorScreen(true);
+        }
+
+        private void OnLanceConfigurationConfirmed(LanceConfiguration lance)
+        {
+            RoomManager.CmdCenterRoom.lanceConfigBG.ShowLanceConfiguratorScreen(false);
+            Contract contract = SimulatedContract;
+            if (contract == null)
+            {
+                return;
+            }
+            BattleSimPanel.Initialize(Constants.Debug, contract, lance.GetLanceUnits(TeamDefinition.Player1TeamDefinitionGuid).Select(u => u.Unit).ToList(), result =>
+            {
+                BattleSimPanel.Visible = false;
+                SimGameBattleSimulator.ResolveBattle(this, contract, lance, result);
+            }, () => BattleSimPanel.Visible = false);
+            BattleSimPanel.Visible = true;
         }
 
         /// <summary>

@@ -149,7 +149,7 @@ namespace BattleTech
         }
 
         /// <summary>
-        /// Loads the defs a campaign reads (star systems, factions, pilots, contracts, the starting lance),
+        /// Loads the defs a campaign reads (star systems, factions, pilots, contracts, the cast, the audio events, the company's heraldry, the starting lance),
         /// then goes on; the DataManager's Update finishes the load.
         /// </summary>
         private void LoadCampaignData(Action onLoaded)
@@ -159,6 +159,9 @@ namespace BattleTech
             request.AddAllOfTypeBlindLoadRequest(BattleTechResourceType.FactionDef, false);
             request.AddAllOfTypeBlindLoadRequest(BattleTechResourceType.PilotDef, false);
             request.AddAllOfTypeBlindLoadRequest(BattleTechResourceType.ContractOverride, false);
+            request.AddAllOfTypeBlindLoadRequest(BattleTechResourceType.CastDef, false);
+            request.AddAllOfTypeBlindLoadRequest(BattleTechResourceType.AudioEventDef, false);
+            request.AddBlindLoadRequest(BattleTechResourceType.HeraldryDef, HeraldryDef.HeraldyrDef_Company, false);
             request.AddAllOfTypeBlindLoadRequest(BattleTechResourceType.SimGameMilestoneDef, false);
             foreach (string id in (IsCareerMode() ? Constants.CareerMode.StartingLance : null) ?? Constants.Story.StartingLance ?? new string[0])
             {
@@ -280,7 +283,8 @@ namespace BattleTech
         public void SetTitleOverlay(UITitleScreenOverlay overlay) { TitleOverlay = overlay; }
         public void SetSummaryOverlay(UISummaryScreenOverlay overlay) { SummaryOverlay = overlay; }
         public void SetCharacterCreationWidget(SGCharacterCreationWidget widget) { CharacterCreation = widget; }
-        public void SetBattleSimPanel(SGSimBattleWidget panel) { BattleSimPanel = panel; }
+        /// <summary>The simulated battle's panel waits, hidden, until a battle is simulated.</summary>
+        public void SetBattleSimPanel(SGSimBattleWidget panel) { BattleSimPanel = panel; panel.Visible = false; }
         public void SetDebugWidget(SGDebugEventWidget widget) { DebugWidget = widget; }
 
         public SimGameInterruptManager GetInterruptQueue()
