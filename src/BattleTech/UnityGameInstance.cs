@@ -365,7 +365,7 @@ namespace BattleTech
 
         private void CheckInternetConnectivity()
         {
-            var html = GetHtmlFromUri("http://static.example/network_reachable.txt");
+            var html = GetHtmlFromUri(BattleTech.Network.Services.BattleTechClientAPI.Overridden("http://static.example/network_reachable.txt").AbsoluteUri);
             // Connectivity counts only if the body starts with exactly "OK".
             this.OnInternetConnectivityResult(html == "OK");
         }

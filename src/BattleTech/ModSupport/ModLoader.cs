@@ -14,8 +14,8 @@ using ZENVORIA;
 namespace BattleTech.ModSupport
 {
     /// <summary>
-    /// Reads the mods in the Mods folder (one folder each, with a mod.json) when mods are enabled
-    /// (PlayerPrefs "ModsEnabled"), activates the enabled ones in dependency order, and then calls
+    /// Reads the mods in the Mods folder (one folder each, with a mod.json), activates the enabled
+    /// ones in dependency order when mods are enabled (PlayerPrefs "ModsEnabled"), and then calls
     /// back, also when there are no mods.
     /// </summary>
     public static class ModLoader
@@ -49,13 +49,18 @@ namespace BattleTech.ModSupport
             get { return Path.Combine(Path.GetDirectoryName(Path.GetFullPath(Application.dataPath)), "Mods"); }
         }
 
-        /// <summary>The version of the patching library that mods use, or "none" when it isn't loaded.</summary>
+        /// <summary>The version of the patching library that mods use (loaded, or beside the game), or "none" when there is none.</summary>
         public static string HarmonyVersion
         {
             get
             {
                 Assembly harmony = AppDomain.CurrentDomain.GetAssemblies().FirstOrDefault(a => a.GetName().Name == "0Harmony");
-                return harmony != null ? harmony.GetName().Version.ToString() : "none";
+                if (harmony != null)
+                {
+                    return harmony.GetName().Version.ToString();
+                }
+                string beside = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "0Harmony.dll");
+                return File.Exists(beside) ? AssemblyName.GetAssemblyName(beside).Version.ToString() : "none";
             }
         }
 
@@ -69,18 +74,19 @@ namespace BattleTech.ModSupport
             CachedVersionManifest = null;
             ModMDDBPath = null;
             AreModsEnabled = PlayerPrefs.GetInt(MODS_ENABLED_PREF, 0) == 1;
-            if (AreModsEnabled)
+            // The mods are read also when mods are off, so that the Mods screen lists them.
+            try
             {
-                try
+                ReadModDefs();
+                InitializeModSettings(ActiveOrDefaultSettings.LocalSettings);
+                if (AreModsEnabled)
                 {
-                    ReadModDefs();
-                    InitializeModSettings(ActiveOrDefaultSettings.LocalSettings);
                     ActivateMods();
                 }
-                catch (Exception ex)
-                {
-                    Debug.LogError("ModLoader: loading mods failed: " + ex);
-                }
+            }
+            catch (Exception ex)
+            {
+                Debug.LogError("ModLoader: loading mods failed: " + ex);
             }
             if (onComplete != null)
             {
@@ -261,23 +267,24 @@ namespace BattleTech.ModSupport
             {
                 game.DataManager.ResourceLocator.ApplyAddendum(addendum);
             }
-            try
+            string basePath = Path.Combine(Path.Combine(Application.streamingAssetsPath, "MDD"), "MetadataDatabase.db");
+            string modPath = Path.Combine(ModsDirectory, "MetadataDatabase.db");
+            if (File.Exists(basePath))
             {
-                string basePath = Path.Combine(Path.Combine(Application.streamingAssetsPath, "MDD"), "MetadataDatabase.db");
-                string modPath = Path.Combine(ModsDirectory, "MetadataDatabase.db");
-                if (File.Exists(basePath))
-                {
-                    File.Copy(basePath, modPath, true);
-                    ModMDDBPath = modPath;
-                }
-                foreach (VersionManifestEntry entry in addendum)
+                File.Copy(basePath, modPath, true);
+                ModMDDBPath = modPath;
+            }
+            // Each entry is written by itself, so that one that fails drops no other.
+            foreach (VersionManifestEntry entry in addendum)
+            {
+                try
                 {
                     VersionManifestHotReload.InstantiateResourceAndUpdateMDDB(entry.Type.FromString(), entry.FilePath, MetadataDatabase.Instance);
                 }
-            }
-            catch (Exception ex)
-            {
-                Debug.LogError("ModLoader: could not write the mods' defs to the metadata database: " + ex.Message);
+                catch (Exception ex)
+                {
+                    Debug.LogError("ModLoader: could not write " + entry.Id + " to the metadata database: " + ex.Message);
+                }
             }
         }
     }

@@ -71,7 +71,7 @@ namespace BattleTech.Network
 			foreach(string url in externalIPAddressUrls)
 			{
 				string result;
-				if(TryQueryForAddress(url, out result))
+				if(TryQueryForAddress(BattleTech.Network.Services.BattleTechClientAPI.Overridden(url).AbsoluteUri, out result))
 				{
 					address = ParseIPAddressFromWebResponse(result);
 					if (address != null)
@@ -201,7 +201,7 @@ namespace BattleTech.Network
 			foreach(string url in externalIPAddressUrls)
 			{
 				// A timeout of 0 means the request is never aborted by this routine.
-				yield return UnityWebRequestRoutine(UnityWebRequest.Get(url), 0, requestCallback);
+				yield return UnityWebRequestRoutine(UnityWebRequest.Get(BattleTech.Network.Services.BattleTechClientAPI.Overridden(url).AbsoluteUri), 0, requestCallback);
 
 				if(ipAddress != null)
 				{

@@ -118,6 +118,8 @@ namespace BattleTech.UI
             SetAutoRefresh(true);
 
             BattleTechAPI.Client.GetCompatibleMultiplayerVersions();
+            // Games found on the local network arrive one at a time, from the first refresh on.
+            dem.AddSubscriber(MessageCenterMessageType.ServerDiscovered, LocalServerDiscovered);
 
             // On first use the channels are fetched behind a curtain. OnGetChannels halts the
             // timeout and loads the games. With no answer in 5 seconds, OnTimeout returns to the
@@ -134,8 +136,6 @@ namespace BattleTech.UI
                 // ChannelRefreshInfo does nothing without a selected channel.
                 _channelListView.SelectedIndex = 0;
                 RefreshServers();
-
-                dem.AddSubscriber(MessageCenterMessageType.ServerDiscovered, LocalServerDiscovered);
             }
         }
 
@@ -460,7 +460,7 @@ namespace BattleTech.UI
         {
             connecting = false;
             NetworkEventMessage networkEventMessage = (NetworkEventMessage)message;
-            if (networkEventMessage.EventType == NetworkEventType.Disconnected || networkEventMessage.EventType == NetworkEventType.GameConnectionFailure)
+            if (networkEventMessage.EventType == NetworkEventType.Disconnected || networkEventMessage.EventType == NetworkEventType.GameConnectionFailure || networkEventMessage.EventType == NetworkEventType.ConnectionFailed)
             {
                 LoadingCurtain.Hide();
                 GenericPopupBuilder.Create(GenericPopupType.Error, $"{Strings.T("ComStar connection has been rejected:")}{Environment.NewLine}{Strings.T(networkEventMessage.Message)}").AddFader(UIManager.Instance.UILookAndColorConstants.FadeToHalfBlack).Render();

@@ -608,7 +608,8 @@ namespace BattleTech.UI
                     factory.SetPasswordHash(_state.LobbySettings.LobbyPasswordHash);
                 }
 
-                _networkGameInstance.StartServer(factory.ToConfiguration(), _state.LobbySettings);
+                // The host joins its own server once it is up, so that it takes the first slot.
+                _networkGameInstance.StartServer(factory.ToConfiguration(), _state.LobbySettings, true);
                 // Reached only if StartServer did not throw; on an exception the lobby stays not
                 // live and the exception is only logged.
                 SetState(SkirmishLobbyState.WaitingForOpponent);

@@ -1,8 +1,11 @@
 using System.Collections.Generic;
 using System.Linq;
+using System.Text;
 using BattleTech.Common.Models;
+using BattleTech.Data;
 using BattleTech.Network.Models.Messages;
 using BattleTech.Save;
+using Newtonsoft.Json;
 using ZENVORIA.Logging;
 
 namespace BattleTech.Network.Client
@@ -10,7 +13,7 @@ namespace BattleTech.Network.Client
     /// <summary>
     /// The client side of a game connection. It holds the connection strategies in order of
     /// preference, connects through the first enabled one that can reach the game, and hands the
-    /// data it receives to the message processor.
+    /// data it receives to the message processor. While no game is joined, it reads the answers to a LAN discovery.
     /// </summary>
     public class ConnectionController
     {
@@ -119,13 +122,36 @@ namespace BattleTech.Network.Client
         public void Update(float deltaTime)
         {
             if (ActiveStrategy == null)
+            {
+                ReadDiscoveredServers(deltaTime);
                 return;
+            }
             ActiveStrategy.Update(deltaTime);
             if (!ActiveStrategy.HasMessages())
                 return;
             foreach (SocketMessage message in ActiveStrategy.GetMessages(SocketMessageType.Data))
             {
                 _messageProcessor.ProcessMessage(message.AssociatedConnection, message);
+            }
+        }
+
+        /// <summary>
+        /// Each server that answers a discovery sends its game info as JSON; it is published as a discovered server, reached
+        /// at the address it answered from, with its map and lance budget looked up by name as the matchmaking games are.
+        /// </summary>
+        private void ReadDiscoveredServers(float deltaTime)
+        {
+            foreach (IConnectionStrategy strategy in _strategies.Where(IsStrategyActive))
+            {
+                strategy.Update(deltaTime);
+                foreach (SocketMessage message in strategy.GetMessages(SocketMessageType.DiscoveryResponse))
+                {
+                    EnhancedNetworkGameInfo gameInfo = new EnhancedNetworkGameInfo(JsonConvert.DeserializeObject<NetworkGameInfo>(Encoding.UTF8.GetString(message.Payload)));
+                    gameInfo.RemoteAddress = message.SourceEndpoint.Address.ToString();
+                    gameInfo.Map = MetadataDatabase.Instance.GetReleasedMapsAndEncounters().FirstOrDefault(m => m.Map.FriendlyName == gameInfo.MapName);
+                    gameInfo.LanceBudgetDef = MultiplayerMenuOptions.LanceSizeDefDefaultDefinitions.FirstOrDefault(l => l.DisplayName == gameInfo.LanceBudget);
+                    _messageCenter.PublishMessage(new ServerDiscoveredMessage { GameInfo = gameInfo });
+                }
             }
         }
     }

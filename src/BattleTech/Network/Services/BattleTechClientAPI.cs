@@ -4,6 +4,7 @@ using System.Linq;
 using BattleTech.Common.Events;
 using BattleTech.Common.Models;
 using BattleTech.Network.Services.Pipeline;
+using BattleTech.Network.Services.Types;
 using BattleTech.Network.Server;
 
 namespace BattleTech.Network.Services
@@ -30,6 +31,19 @@ namespace BattleTech.Network.Services
 
         public BattleTechClientAPI(ServicesServerPool serverPool) : base(serverPool)
         {
+            Callback<GetCompatibleVersionsResponse>.Create(OnGetCompatibleVersions);
+        }
+
+        /// <summary>
+        /// An outside address that a client names, as the debug setting netMode "Override" points the services: at the
+        /// Override entry's host and port, with its path kept. Other net modes keep the address.
+        /// </summary>
+        public static Uri Overridden(string address)
+        {
+            if (!"Override".Equals(DebugBridge.NetMode, StringComparison.CurrentCultureIgnoreCase))
+                return new Uri(address);
+            ServicesServerInfo services = _servicesInfo["Override"];
+            return new UriBuilder(address) { Scheme = "http", Host = services.Hostname, Port = services.Port }.Uri;
         }
 
         public void Login(string userId, string email, string callsign, string sessionToken)

@@ -312,7 +312,7 @@ namespace BattleTech.Network.Services
 			string buildConfiguration = "Release";
 			if (buildConfiguration == "Release")
 			{
-				return new Uri("https://api.paradoxplaza.com/");
+				return BattleTechClientAPI.Overridden("https://api.paradoxplaza.com/");
 			}
 			return new Uri("https://api.paradoxplaza.com/sandbox");
 		}

@@ -89,7 +89,7 @@ namespace BattleTech.Network.Services
 
         protected override Uri GetBaseRouteUri()
             {
-                return new Uri("https://sift-tenant.example");
+                return BattleTechClientAPI.Overridden("https://sift-tenant.example");
         }
     }
 }

@@ -232,7 +232,7 @@ namespace BattleTech.Network.Services
         
         private Uri GetParadoxAPIURI()
         {
-            return new Uri("https://analytics-service.example/v2/battletech");
+            return BattleTechClientAPI.Overridden("https://analytics-service.example/v2/battletech");
         }
         
         private Dictionary<string, object> BuildKeyValue(string key, object value)
