@@ -27,6 +27,14 @@ namespace BattleTech.Network
 		};
 
 		/// <summary>
+		/// The debug settings' ipResolutionUrls when they name any, else the known lookup services.
+		/// </summary>
+		private static string[] IPAddressUrls
+		{
+			get { return DebugBridge.IPResolutionUrls != null && DebugBridge.IPResolutionUrls.Length > 0 ? DebugBridge.IPResolutionUrls : externalIPAddressUrls; }
+		}
+
+		/// <summary>
 		/// Takes the first dotted quad in the text. IPAddress.TryParse decides whether its numbers
 		/// form a valid address.
 		/// </summary>
@@ -68,10 +76,10 @@ namespace BattleTech.Network
 		{
 			IPAddress address;
 
-			foreach(string url in externalIPAddressUrls)
+			foreach(string url in IPAddressUrls)
 			{
 				string result;
-				if(TryQueryForAddress(BattleTech.Network.Services.BattleTechClientAPI.Overridden(url).AbsoluteUri, out result))
+				if(TryQueryForAddress(url, out result))
 				{
 					address = ParseIPAddressFromWebResponse(result);
 					if (address != null)
@@ -198,10 +206,10 @@ namespace BattleTech.Network
 				}
 			};
 
-			foreach(string url in externalIPAddressUrls)
+			foreach(string url in IPAddressUrls)
 			{
 				// A timeout of 0 means the request is never aborted by this routine.
-				yield return UnityWebRequestRoutine(UnityWebRequest.Get(BattleTech.Network.Services.BattleTechClientAPI.Overridden(url).AbsoluteUri), 0, requestCallback);
+				yield return UnityWebRequestRoutine(UnityWebRequest.Get(url), 0, requestCallback);
 
 				if(ipAddress != null)
 				{

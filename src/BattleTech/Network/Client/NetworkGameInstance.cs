@@ -138,9 +138,11 @@ namespace BattleTech.Network.Client
             if (autoConnect)
                 GameInstance.MessageCenter.AddFiniteSubscriber(MessageCenterMessageType.ServerInitialized, OnServerInitialized);
 
-            GameServer = UnityGameInstance.BattleTechGame.NetworkServerManager.CreateOrGetServer(configuration, initialSettings);
+            // A local server is initialized during creation, so the host's own session and state come first: its join
+            // then goes through the loopback and keeps the slot it is given.
             ActiveSession = CreateSession(true);
             State = NetworkGameInstanceState.Server;
+            GameServer = UnityGameInstance.BattleTechGame.NetworkServerManager.CreateOrGetServer(configuration, initialSettings);
         }
 
         /// <summary>
@@ -150,8 +152,11 @@ namespace BattleTech.Network.Client
         private bool OnServerInitialized(MessageCenterMessage message)
         {
             ServerInitializedMessage initializedMessage = (ServerInitializedMessage) message;
+            // Raised while a local server is still being created: its connection reads the server it joins.
+            GameServer = initializedMessage.GameServer;
             initializedMessage.GameServer.SetHostPlayer(UnityGameInstance.BattleTechGame.ProfileManager.ActiveSession.ID);
-            Connect(initializedMessage.GameServer.GetGameInfo(), null, true);
+            // The host gives its own server's password, as a guest of a private lobby must.
+            Connect(initializedMessage.GameServer.GetGameInfo(), initializedMessage.GameServer.Configuration.PasswordHash, true);
             return true;
         }
 
