@@ -100,6 +100,7 @@ namespace Host
             foreach (var root in new[] { caches, debugBridge, wwise, main }) root.AddComponent<ZENVORIA.Pooling.DontDestroyOnLoad>();
             foreach (var root in new[] { caches, debugBridge, wwise, main, game }) root.SetActive(true);
             AddPrefabs();
+            AddThreadUtility();
             UnityEngine.SceneManagement.SceneManager.sceneLoaded -= LayOutLoadedScene;
             UnityEngine.SceneManagement.SceneManager.sceneLoaded += LayOutLoadedScene;
         }

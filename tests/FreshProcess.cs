@@ -23,6 +23,12 @@ namespace Tests
             typeof(LazySingletonBehavior<ThreadPoolManager>).GetField("appShuttingDown", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, false);
         }
 
+        /// <summary>The first profile manager made stays the single one (ProfileManager.Instance): a new process has none yet.</summary>
+        public static void ClearProfileManager()
+        {
+            typeof(BattleTech.Save.ProfileManager).GetField("_instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
+        }
+
         /// <summary>The online services start once a process.</summary>
         public static void ClearServices()
         {

@@ -72,8 +72,7 @@ namespace Tests
         static NetworkGameInstance HostLocalGame()
         {
             Main.ShuttingDown = false;
-            // The first profile manager made stays the single one; this game's own must be it.
-            typeof(ProfileManager).GetField("_instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
+            FreshProcess.ClearProfileManager();
             SteamAPI.SimulateRunningClient(637090);
             try
             {

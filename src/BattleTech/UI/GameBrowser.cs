@@ -465,6 +465,8 @@ namespace BattleTech.UI
                 LoadingCurtain.Hide();
                 GenericPopupBuilder.Create(GenericPopupType.Error, $"{Strings.T("ComStar connection has been rejected:")}{Environment.NewLine}{Strings.T(networkEventMessage.Message)}").AddFader(UIManager.Instance.UILookAndColorConstants.FadeToHalfBlack).Render();
                 _joiningGameInfo = null;
+                // As after a connect that throws: the network instance is reset, so that another join can be tried.
+                _networkGameInstance.Reset();
                 return true;
             }
             if (networkEventMessage.EventType == NetworkEventType.Connected)

@@ -127,7 +127,8 @@ namespace BattleTech.Network.Client
                 return;
             }
             ActiveStrategy.Update(deltaTime);
-            if (!ActiveStrategy.HasMessages())
+            // A connection that failed while the strategy read its socket has reset the game instance and this controller.
+            if (ActiveStrategy == null || !ActiveStrategy.HasMessages())
                 return;
             foreach (SocketMessage message in ActiveStrategy.GetMessages(SocketMessageType.Data))
             {

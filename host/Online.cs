@@ -1,4 +1,5 @@
-// The host's part for the multiplayer screens: their prefabs, in their plainest form.
+// The host's part for the online jobs: the first scene's dispatcher of the network's callbacks, and the multiplayer
+// screens' prefabs in their plainest form.
 using System;
 using BattleTech.UI;
 using UnityEngine;
@@ -7,6 +8,18 @@ namespace Host
 {
     public static partial class MainScene
     {
+        /// <summary>
+        /// The first scene's ThreadUtility: the network's sockets hand their events (a client connected, an error) to it
+        /// from their own threads, and it runs them on the main thread, one a frame. It stays for the whole run.
+        /// </summary>
+        static void AddThreadUtility()
+        {
+            var threads = Root("ThreadUtility");
+            threads.AddComponent<BattleTech.ThreadUtility>();
+            threads.AddComponent<ZENVORIA.Pooling.DontDestroyOnLoad>();
+            threads.SetActive(true);
+        }
+
         /// <summary>
         /// The game browser and the skirmish lobby, each filled three levels deep as UIManager fills a module without a
         /// prefab (the browser's channel and game lists reach their template rows' texts). The lobby finds its panels
