@@ -36,14 +36,13 @@ namespace BattleTech.Network.Services
 
         /// <summary>
         /// An outside address that a client names, as the debug setting netMode "Override" points the services: at the
-        /// Override entry's host and port, with its path kept. Other net modes keep the address.
+        /// comStarOverride host and the Override entry's port, with its path kept. Other net modes keep the address.
         /// </summary>
         public static Uri Overridden(string address)
         {
             if (!"Override".Equals(DebugBridge.NetMode, StringComparison.CurrentCultureIgnoreCase))
                 return new Uri(address);
-            ServicesServerInfo services = _servicesInfo["Override"];
-            return new UriBuilder(address) { Scheme = "http", Host = services.Hostname, Port = services.Port }.Uri;
+            return new UriBuilder(address) { Scheme = "http", Host = DebugBridge.ComStarOverride, Port = _servicesInfo["Override"].Port }.Uri;
         }
 
         public void Login(string userId, string email, string callsign, string sessionToken)
