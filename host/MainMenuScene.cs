@@ -20,7 +20,7 @@ namespace Host
         /// </summary>
         static void AddMainMenuPrefabs(Transform assets)
         {
-            foreach (var screenName in new[] { "SGLoadSavedGameScreen", "SGLoadSavedSkirmishScreen", "SGLoadSavedCareerScreen", "ModManagerScreen" })
+            foreach (var screenName in new[] { "SGLoadSavedGameScreen", "SGLoadSavedSkirmishScreen", "SGLoadSavedCareerScreen" })
             {
                 var screen = typeof(BattleTech.UI.UIModule).Assembly.GetType("BattleTech.UI." + screenName);
                 string name = BattleTech.UI.UIModule.GetPrefabName(screen);

@@ -1,5 +1,5 @@
-// The host's part for the online jobs: the first scene's dispatcher of the network's callbacks, and the multiplayer
-// screens' prefabs in their plainest form.
+// The host's part for the online jobs: the first scene's dispatcher of the network's callbacks, and the prefabs of the
+// Mods screen and the multiplayer screens in their plainest form.
 using System;
 using BattleTech.UI;
 using UnityEngine;
@@ -21,12 +21,19 @@ namespace Host
         }
 
         /// <summary>
-        /// The game browser and the skirmish lobby, each filled three levels deep as UIManager fills a module without a
+        /// The Mods screen, the game browser and the skirmish lobby, each filled three levels deep as UIManager fills a module without a
         /// prefab (the browser's channel and game lists reach their template rows' texts). The lobby finds its panels
         /// among its children, so each panel is a child of the lobby's own, filled the same way.
         /// </summary>
         static void AddOnlinePrefabs(Transform assets)
         {
+            // The Mods screen's rows are four levels down (screen, panel, list, template row), and each row reads its texts,
+            // toggle and tooltips. The list lays out as many rows as its viewport holds: room for eight.
+            var mods = UIManager.BuildWithoutPrefab("uixPrfScrn_Mods-screen", typeof(ModManagerScreen), assets, 4);
+            var list = mods.GetComponentInChildren<ModManagerListView>(true);
+            ((RectTransform)list.transform.Find("_viewPort")).sizeDelta = new Vector2(800, 800);
+            ((RectTransform)list.GetComponentInChildren<ModManagerListViewItem>(true).transform).sizeDelta = new Vector2(100, 100);
+            Resources.Add("uixPrfScrn_Mods-screen", mods);
             Resources.Add("uixPrfScrn_MP_joinGame-Screen", UIManager.BuildWithoutPrefab("uixPrfScrn_MP_joinGame-Screen", typeof(GameBrowser), assets, 3));
             var lobby = UIManager.BuildWithoutPrefab("uixPrfScrn_skirmish_lobby-screen", typeof(MultiplayerSkirmishLobby), assets, 3);
             foreach (var panel in new[] { typeof(SkirmishLobbyConfigurationPanel), typeof(SkirmishLobbyHeader), typeof(SkirmishLobbyTitle), typeof(LancePreviewPanel), typeof(LobbyChatModule) })

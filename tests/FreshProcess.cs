@@ -37,6 +37,12 @@ namespace Tests
             typeof(BattleTech.Save.ProfileManager).GetField("_instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
         }
 
+        /// <summary>The metadata database is read from its file once a process, and kept in memory with what was written to it.</summary>
+        public static void ClearMetadataDatabase()
+        {
+            typeof(BattleTech.Data.MetadataDatabase).GetField("instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
+        }
+
         /// <summary>The online services start once a process.</summary>
         public static void ClearServices()
         {

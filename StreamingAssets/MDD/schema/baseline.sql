@@ -43,3 +43,7 @@ INSERT INTO ContractType (ContractTypeID, Version, IsMultiplayer, IsPublished) V
 INSERT INTO EncounterLayer (EncounterLayerID, MapID, Name, FriendlyName, Description, BattleValue, ContractTypeID, EncounterLayerGUID, TagSetID, IncludeInBuild) VALUES ('mapGeneral_combatTest_Skirmish', 'mapGeneral_combatTest', 'Skirmish', 'Skirmish', 'Two lances meet.', 0, 4, 'c7e1d2b3-5a6f-4d8e-8b9c-2f3a4b5c6d7e', 'encounter_combatTest', 1);
 INSERT INTO EnumValue (EnumType, EnumValueID, Name, FriendlyName) VALUES ('Faction', 2, 'Pirates', 'Pirates');
 INSERT INTO Faction (FactionID, IsRealFaction, IsPirate, IsProceduralContractFaction) VALUES (2, 1, 1, 1);
+CREATE TABLE UnitType (UnitTypeID INTEGER PRIMARY KEY, Name TEXT NOT NULL);
+CREATE TABLE WeaponType (WeaponTypeID INTEGER PRIMARY KEY, Name TEXT NOT NULL);
+CREATE TABLE WeaponSubType (WeaponSubTypeID INTEGER PRIMARY KEY, Name TEXT NOT NULL);
+CREATE TABLE WeaponDef (WeaponDefID TEXT PRIMARY KEY, FriendlyName TEXT, WeaponCategoryID INTEGER NOT NULL, WeaponTypeID INTEGER NOT NULL, WeaponSubTypeID INTEGER NOT NULL, AmmoCategoryID INTEGER NOT NULL, Cost INTEGER NOT NULL DEFAULT 0, Rarity REAL NOT NULL DEFAULT 0);
