@@ -43,10 +43,12 @@ namespace Tests
             typeof(BattleTech.Data.MetadataDatabase).GetField("instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
         }
 
-        /// <summary>The online services start once a process.</summary>
+        /// <summary>The online services start once a process, and their answers go to the listeners registered in that process.</summary>
         public static void ClearServices()
         {
             typeof(BattleTech.Network.Services.ZENVORIAServiceManager).GetField("s_EverInitalized", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, false);
+            foreach (var registry in typeof(BattleTech.Network.Services.CallbackDispatcher).GetFields(BindingFlags.NonPublic | BindingFlags.Static))
+                ((System.Collections.IEnumerable)registry.GetValue(null)).GetType().GetMethod("Clear").Invoke(registry.GetValue(null), null);
         }
 
         /// <summary>The intro plays once a process: a new one starts with it not yet played.</summary>

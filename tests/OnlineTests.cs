@@ -23,6 +23,29 @@ namespace Tests
             return FrontEnd.StartToMainMenu();
         }
 
+        /// <summary>
+        /// The second player's game in a process of its own (Peer.exe runs SecondPlayer, with a persistent-data folder of its
+        /// own); the lines it prints for the test are added to the list as they come.
+        /// </summary>
+        static Process StartSecondPlayer(string arguments, List<string> said)
+        {
+            var peer = Process.Start(new ProcessStartInfo("mono", "Peer.exe " + arguments)
+            {
+                WorkingDirectory = AppDomain.CurrentDomain.BaseDirectory,
+                UseShellExecute = false,
+                RedirectStandardInput = true,
+                RedirectStandardOutput = true,
+                Environment = { ["UNITY_PERSISTENT_DATA"] = Path.Combine(Path.GetTempPath(), "second-player-" + Guid.NewGuid()) }
+            });
+            peer.OutputDataReceived += (sender, line) =>
+            {
+                if (line.Data != null && line.Data.StartsWith("PEER "))
+                    lock (said) said.Add(line.Data.Substring(5));
+            };
+            peer.BeginOutputReadLine();
+            return peer;
+        }
+
         [Fact]
         public void ALobbyHostedThroughTheLobbyScreenIsFoundOnTheLanByASecondProcessThatJoinsWithItsPasswordOnly()
         {
@@ -61,24 +84,9 @@ namespace Tests
                 Assert.Equal(1, net.ActiveSession.PlayerSlot);
 
                 // The second player's process browses the local network and joins with a wrong password, then the right one.
-                var lines = new ConcurrentQueue<string>();
-                peer = Process.Start(new ProcessStartInfo("mono", "Peer.exe wrong secret")
-                {
-                    WorkingDirectory = AppDomain.CurrentDomain.BaseDirectory,
-                    UseShellExecute = false,
-                    RedirectStandardInput = true,
-                    RedirectStandardOutput = true,
-                    Environment = { ["UNITY_PERSISTENT_DATA"] = Path.Combine(Path.GetTempPath(), "lan-peer-" + Guid.NewGuid()) }
-                });
-                peer.OutputDataReceived += (sender, line) => { if (line.Data != null && line.Data.StartsWith("PEER ")) lines.Enqueue(line.Data.Substring(5)); };
-                peer.BeginOutputReadLine();
                 var said = new List<string>();
-                for (int i = 0; i < 3000 && (lobby.LobbyState != MultiplayerSkirmishLobby.SkirmishLobbyState.HaveOpponent || !said.Exists(l => l.StartsWith("joined"))) && !peer.HasExited; i++)
-                {
-                    EngineLoop.RunFrame();
-                    Thread.Sleep(16);
-                    while (lines.TryDequeue(out string line)) said.Add(line);
-                }
+                peer = StartSecondPlayer("lan wrong secret", said);
+                SecondPlayer.RunUntil(() => { lock (said) return lobby.LobbyState == MultiplayerSkirmishLobby.SkirmishLobbyState.HaveOpponent && said.Exists(l => l.StartsWith("joined")) || peer.HasExited; });
                 Assert.Equal(new[] { "listed Friday", "refused: ComStar connection has been rejected: Password authentication failed.", "joined 2" }, said);
                 Assert.Equal(MultiplayerSkirmishLobby.SkirmishLobbyState.HaveOpponent, lobby.LobbyState);
                 Assert.Equal(2, net.GameServer.GetGameInfo().PlayerCount);
@@ -91,6 +99,61 @@ namespace Tests
                 UnityGameInstance.BattleTechGame?.NetworkServerManager.StopAllServers();
                 FreshProcess.ClearStore();
                 FreshProcess.ClearQuit();
+            }
+        }
+
+        [Fact]
+        public void WithTheServicesStandInTheGameGoesOnlineLogsInHostsAndListsGamesReadsPlayByPostAndReportsAnalytics()
+        {
+            FreshProcess.ClearProfileManager();
+            Process peer = null;
+            using (var services = Services.Server.StartFromSettings())
+            {
+                try
+                {
+                    // The connectivity check finds the services; closing the privacy notice turns analytics on.
+                    FrontEnd.StartToMainMenu().ReceiveButtonPress("Skirmish_Multiplayer");
+                    Assert.True(UnityGameInstance.Instance.InternetAvailable);
+                    SecondPlayer.LogIn("pilot@example.com", "secret");
+                    SecondPlayer.RunUntil(() => FrontEnd.UI.GetFirstModule<GameBrowser>() != null);
+                    var profile = UnityGameInstance.BattleTechGame.ProfileManager.ActiveSession;
+                    Assert.True(profile.IsOnline());
+                    Assert.Equal("pilot", profile.Callsign);
+                    var channels = FrontEnd.Field<ChannelListView>(FrontEnd.UI.GetFirstModule<GameBrowser>(), "_channelListView");
+                    SecondPlayer.RunUntil(() => channels.Count > 0);
+
+                    // An online lobby is registered with the matchmaking, and its play-by-post mailbox is read.
+                    FrontEnd.UI.GetFirstModule<GameBrowser>().ReceiveButtonPress("Host");
+                    var lobby = FrontEnd.UI.GetFirstModule<MultiplayerSkirmishLobby>();
+                    var panel = FrontEnd.Field<SkirmishLobbyConfigurationPanel>(lobby, "_lobbyConfigurationPanel");
+                    panel.LobbyName = "Friday";
+                    FrontEnd.Click(FrontEnd.Field<ZENVORIAToggle>(panel, "_fullLanceToggle"));
+                    lobby.ReceiveButtonPress("Bottom Button");
+                    SecondPlayer.RunUntil(() => { lock (services.Answered) return services.Answered.Contains("POST /playbypost/read"); });
+
+                    // A second player logs in and finds the lobby among the games; the first player's session start was reported.
+                    var said = new List<string>();
+                    peer = StartSecondPlayer("second@example.com", said);
+                    SecondPlayer.RunUntil(() => { lock (said) return said.Count > 0 || peer.HasExited; });
+                    Assert.Equal(new[] { "listed Friday" }, said);
+
+                    // Back in the browser, the compatible versions are those of the games registered: this one's.
+                    lobby.ReceiveButtonPress("Back");
+                    SecondPlayer.RunUntil(() => BattleTech.Network.Server.GameServerConfigurationFactory.CompatibleVersionList.Exists(set => set.Versions.Contains(VersionInfo.ProductVersion)));
+                    lock (services.AnalyticsEvents)
+                        Assert.Contains(services.AnalyticsEvents, e => e.eventName == "start_game");
+                    lock (services.Answered)
+                        Assert.Subset(new HashSet<string>(services.Answered), new HashSet<string> { "GET /network_reachable.txt", "POST /accounts/sessions", "GET /profiles/battletech", "POST /login", "POST /lobby/channels", "POST /games", "POST /lobby/create", "POST /v2/battletech/events" });
+                }
+                finally
+                {
+                    if (peer != null && !peer.HasExited) peer.Kill();
+                    UnityGameInstance.BattleTechGame?.NetworkGameInstance.Reset();
+                    UnityGameInstance.BattleTechGame?.NetworkServerManager.StopAllServers();
+                    BattleTech.Save.ProfileManager.ClearProfiles();
+                    FreshProcess.ClearStore();
+                    FreshProcess.ClearQuit();
+                }
             }
         }
 

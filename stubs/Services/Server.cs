@@ -81,10 +81,10 @@ namespace Services
 
         public string Address { get; private set; }
 
-        /// <summary>Each request answered, as "VERB /path", in order.</summary>
+        /// <summary>Each request answered, as "VERB /path", in order (locked while it is added to).</summary>
         public List<string> Answered { get; } = new List<string>();
 
-        /// <summary>The analytics events received.</summary>
+        /// <summary>The analytics events received (locked while they are added to).</summary>
         public List<ParadoxAnalyticsDataEntry> AnalyticsEvents { get; } = new List<ParadoxAnalyticsDataEntry>();
 
         /// <summary>Starts at the host that the debug settings' comstarOverride names and the port of the services' Override entry.</summary>
@@ -227,7 +227,8 @@ namespace Services
             // The analytics service keeps each event that it is sent.
             On<ReportParadoxAnalyticsAsync>((request, call) =>
             {
-                AnalyticsEvents.AddRange(request.data ?? new ParadoxAnalyticsDataEntry[0]);
+                lock (AnalyticsEvents)
+                    AnalyticsEvents.AddRange(request.data ?? new ParadoxAnalyticsDataEntry[0]);
                 return new ReportParadoxAnalyticsResponse { Result = "Ok" };
             }, "/v2/battletech");
 
@@ -366,7 +367,8 @@ namespace Services
                 object answer;
                 lock (_lock)
                 {
-                    Answered.Add(context.Request.HttpMethod + " " + path);
+                    lock (Answered)
+                        Answered.Add(context.Request.HttpMethod + " " + path);
                     Match match = null;
                     Route route = _routes.FirstOrDefault(r => r.Verb == context.Request.HttpMethod && (match = r.Path.Match(path)).Success);
                     try
