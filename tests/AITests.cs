@@ -93,7 +93,7 @@ namespace Tests
         [Fact]
         public void AITeamTakesItsTurnThroughItsBehaviourTreeAndIssuesAnOrder()
         {
-            var (combat, team, ai) = Combat(Vector3.zero, new Vector3(0f, 0f, 60f));
+            var (combat, team, ai) = Combat(Vector3.zero, new Vector3(0f, 0f, 250f));
 
             var order = Assert.IsType<MechMovementInvocation>(Assert.Single(TakeTurn(combat, team)));
 

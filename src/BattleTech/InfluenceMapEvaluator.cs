@@ -15,13 +15,14 @@ namespace BattleTech
         public readonly Dictionary<MoveType, PathNode> PathNodes = new Dictionary<MoveType, PathNode>();
         public readonly Dictionary<MoveType, float> Values = new Dictionary<MoveType, float>();
 
+        /// <summary>The way of getting here that scores highest; standing still wins a tie, as a move that gains nothing is not made.</summary>
         public MoveType GetBestMoveType()
         {
             MoveType best = MoveType.None;
             float bestValue = float.MinValue;
             foreach (KeyValuePair<MoveType, float> pair in Values)
             {
-                if (pair.Value > bestValue)
+                if (pair.Value > bestValue || (pair.Value == bestValue && pair.Key == MoveType.None))
                 {
                     bestValue = pair.Value;
                     best = pair.Key;

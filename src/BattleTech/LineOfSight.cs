@@ -237,7 +237,7 @@ namespace BattleTech {
         for (int i = 0; i < lOSSourcePositions.Length; i++) {
           for (int j = 0; j < lOSTargetPositions.Length; j++) {
             if (HasLineOfSight(lOSSourcePositions[i], lOSTargetPositions[j], adjustedSpotterRange, target.GUID)) {
-              num3 = (int)VisibilityLevel.Blip4Maximum;
+              num3 = (int)VisibilityLevel.LOSFull;
               break;
             }
           }
@@ -251,7 +251,7 @@ namespace BattleTech {
         bool hasActiveProbe = source.HasActiveProbe;
         num3 = (int)GetVisibilityLevelForTactics(tactics, hasActiveProbe);   //  MOD
       }
-      if (targetActor != null) {
+      if (targetActor != null && num3 != (int)VisibilityLevel.LOSFull) {
         // A sensor lock overrides both shadowing and ghosting.
         if(targetActor.IsSensorLocked) {
           num3 = (int)VisibilityLevel.Blip4Maximum;
