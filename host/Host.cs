@@ -79,6 +79,7 @@ namespace Host
                 Set(manager, layer, canvas.GetComponent<Canvas>());
                 Set(manager, layer + "CanvasGroup", canvas.GetComponent<CanvasGroup>());
             }
+            AddUICameras(ui, manager);
             var eventSystem = new GameObject("EventSystem");
             eventSystem.transform.SetParent(ui.transform, false);
             eventSystem.AddComponent<EventSystem>();
@@ -91,7 +92,7 @@ namespace Host
             var gate = game.AddComponent<ActivateAfterInit>();
             gate.enabled = false;
             Set(gate, "activateAfter", ActivateAfterInit.ActivateAfter.Start);
-            Set(gate, "activationSet", new[] { ui });
+            Set(gate, "activationSet", new[] { ui, MainMenuLoader() });
 
             var main = Root("Main");
             Set(Add(main, "BattleTech.Main"), "activate", gate);
@@ -155,12 +156,16 @@ namespace Host
             Prefab("uixPrfPanl_ML_component-Element", typeof(BattleTech.UI.MechLabItemSlotElement));
             Prefab(BattleTech.UI.ListElementController_BASE_NotListView.INVENTORY_ELEMENT_PREFAB_NotListView, typeof(BattleTech.UI.InventoryItemElement_NotListView));
             Prefab("uixPrfPanl_SIM_Store-Screen_v2", typeof(BattleTech.UI.SG_Shop_Screen));
+            AddMainMenuPrefabs(assets.transform);
+            AddCombatPrefabs(assets.transform);
         }
 
         /// <summary>What a scene that the game loads later holds: the "Loading" scene holds the LevelLoader that runs the load.</summary>
         static void LayOutLoadedScene(UnityEngine.SceneManagement.Scene scene, UnityEngine.SceneManagement.LoadSceneMode mode)
         {
             if (scene.name == "Loading") Add(new GameObject("LevelLoader"), "BattleTech.LevelLoader");
+            if (scene.name == "MainMenu") LayOutMainMenu();
+            LayOutCombatScene(scene);
         }
 
         /// <summary>Runs frames until the game quits or maxFrames have run; realTime paces them at the engine's frame time.</summary>

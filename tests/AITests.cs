@@ -1,118 +1,160 @@
+using System;
 using System.Collections.Generic;
+using System.Linq;
 using BattleTech;
-using BattleTech.Data;
-using BattleTech.Rendering;
 using UnityEngine;
 using Xunit;
 
 namespace Tests
 {
-    public class AITests
+    public class AITests : IDisposable
     {
-        // A launched contract whose encounter layer builds the teams; a player mech and an AI mech (Player 2's team, an
-        // AITeam) stand on the test map as a spawner places them, and the encounter has begun (sight is known).
-        internal static (CombatGameState combat, AITeam team, Mech ai) Combat(Vector3 aiAt, Vector3 targetAt)
+        public void Dispose() => SkirmishCombat.Leave();
+
+        // A skirmish at round one (SkirmishCombat.ToRoundOne): the opponent's unit is an AI team's (Player 2's), facing
+        // +z; the player's unit, the target, stands where the test puts it.
+        internal static (CombatGameState combat, AITeam team, Mech ai) Combat(Vector3 targetFromAI)
         {
-            EngineLoop.Reset();
-            new GameObject("DataCaches").AddComponent<PrefabCache>();
-            var go = new GameObject("UnityGameInstance");
-            go.AddComponent<OnGameShutdown>();
-            go.AddComponent<UnityGameInstance>();
-            EngineLoop.RunFrames(5);
-            GameInstance game = UnityGameInstance.BattleTechGame;
-            CombatGameConstants constants = CombatGameConstants.GetInstance(game);
-            MechDef mechDef = null;
-            PilotDef pilotDef = null;
-            LoadRequest request = game.DataManager.CreateLoadRequest(null);
-            request.AddLoadRequest<MechDef>(BattleTechResourceType.MechDef, "mechdef_trainer_TRN-1", (id, def) => mechDef = def);
-            request.AddLoadRequest<PilotDef>(BattleTechResourceType.PilotDef, "pilot_campaign_rookie", (id, def) => pilotDef = def);
-            request.ProcessRequests(10u);
-            for (int i = 0; i < 30 && (constants.State == CombatGameConstants.SingletonState.LoadingData || mechDef == null || pilotDef == null); i++) { EngineLoop.RunFrame(); game.DataManager.Update(0.1f); }
-            game.LaunchContract(new Contract("mapGeneral_combatTest", "mapGeneral_combatTest/mapGeneral_combatTest", "", new ContractTypeValue(), game, null, game.GlobalGameContext));
-            CombatGameState combat = game.Combat;
-            for (int i = 0; i < 30 && !combat.MapMetaData.Loaded; i++) { EngineLoop.RunFrame(); game.DataManager.Update(0.1f); }
-
-            // The map scene's encounter layer: its cells as the map export gives them (no regions, no buildings).
-            var layerParent = new GameObject("EncounterLayerParent");
-            layerParent.AddComponent<EncounterLayerParent>();
-            var layerObject = new GameObject("EncounterLayer");
-            layerObject.transform.SetParent(layerParent.transform);
-            var layer = layerObject.AddComponent<EncounterLayerData>();
-            layer.encounterObjectGuid = "layer_ai";
-            layer.BuildItemRegistry(combat);
-            MapTerrainDataCell[,] terrain = combat.MapMetaData.mapTerrainDataCells;
-            layer.mapEncounterLayerDataCells = new MapEncounterLayerDataCell[terrain.GetLength(0), terrain.GetLength(1)];
-            for (int z = 0; z < terrain.GetLength(0); z++)
-                for (int x = 0; x < terrain.GetLength(1); x++)
-                {
-                    var cell = layer.mapEncounterLayerDataCells[z, x] = new MapEncounterLayerDataCell();
-                    cell.ConnectReferences(terrain[z, x], combat.ItemRegistry);
-                    cell.UpdateRelatedTerrainCell();
-                }
-
-            CombatTests.RegisterTrainerPrefabs();
-            new GameObject("BlipManager").AddComponent<BlipManager>();
-
-            // As a lance spawner makes its lance and a unit spawner places a unit in it (UnitSpawnPointGameLogic.initializeActor).
-            Mech Spawn(string teamGuid, string guid, Vector3 at)
-            {
-                var team = combat.ItemRegistry.GetItemByGUID<Team>(teamGuid);
-                var lance = new Lance(team) { lanceGuid = "lance_" + guid };
-                combat.ItemRegistry.AddItem(lance);
-                team.lances.Add(lance);
-                Mech mech = ActorFactory.CreateMech(mechDef, pilotDef, null, combat, guid, guid, null);
-                mech.Init(at, 0f, true);
-                mech.InitGameRep(null);
-                team.AddUnit(mech);
-                lance.AddUnitGUID(mech.GUID);
-                mech.AddToLance(lance);
-                return mech;
-            }
-            Spawn(TeamDefinition.Player1TeamDefinitionGuid, "unit_player", targetAt);
-            Mech ai = Spawn(TeamDefinition.Player2TeamDefinitionGuid, "unit_ai", aiAt);
-            ai.BehaviorTree = BehaviorTreeFactory.MakeBehaviorTree(game, ai, BehaviorTreeIDEnum.CoreAITree);
-            ai.UpdateVisibilityCache(combat.GetAllLivingCombatants());
+            CombatGameState combat = SkirmishCombat.ToRoundOne();
+            var (player, ai) = SkirmishCombat.Units(combat);
+            player.TeleportActor(ai.CurrentPosition + targetFromAI);
             return (combat, (AITeam)ai.team, ai);
         }
 
-        // The turn director's activation of a team: the sequences the team gives are pushed on the combat's stack,
-        // frames run until an order goes out on the combat's message center (the invocation handler takes it from there).
-        static List<InvocationMessage> TakeTurn(CombatGameState combat, AITeam team)
+        // The turn director activates each team in turn; the player's unit is done with its turn whenever its team is
+        // active, and frames run until the AI's orders (with the round each went out in) satisfy `until`. The orders go
+        // out on the combat's message center, where the invocation handler takes them.
+        static List<(InvocationMessage order, int round)> Play(CombatGameState combat, Func<List<(InvocationMessage order, int round)>, bool> until)
         {
-            var received = new List<InvocationMessage>();
+            AbstractActor player = combat.LocalPlayerTeam.units[0];
+            var received = new List<(InvocationMessage, int)>();
             foreach (var type in new[] { MessageCenterMessageType.AbstractActorMovementInvocation, MessageCenterMessageType.AttackInvocation, MessageCenterMessageType.ReserveActorInvocation })
-                combat.MessageCenter.AddSubscriber(type, m => received.Add((InvocationMessage)m));
-            int failures = EngineLoop.ExceptionCount;
-            foreach (IStackSequence sequence in team.TurnActorProcessActivation())
-                combat.MessageCenter.PublishMessage(new AddSequenceToStackMessage(sequence));
-            for (int i = 0; i < 300 && received.Count == 0; i++) EngineLoop.RunFrame();
+                combat.MessageCenter.AddSubscriber(type, m => { if (!(m is ReserveActorInvocation done && done.targetGUID == player.GUID)) received.Add(((InvocationMessage)m, combat.TurnDirector.CurrentRound)); });
+            int failures = EngineLoop.ExceptionCount, playerDoneInRound = 0;
+            for (int i = 0; i < 3000 && !until(received); i++)
+            {
+                if (combat.TurnDirector.ActiveTurnActor == combat.LocalPlayerTeam && playerDoneInRound < combat.TurnDirector.CurrentRound)
+                {
+                    playerDoneInRound = combat.TurnDirector.CurrentRound;
+                    combat.MessageCenter.PublishMessage(new ReserveActorInvocation(player, ReserveActorAction.DONE, playerDoneInRound));
+                }
+                EngineLoop.RunFrame();
+            }
             Assert.True(EngineLoop.ExceptionCount == failures, EngineLoop.LastException?.ToString());
             return received;
         }
 
         [Fact]
-        public void AITeamTakesItsTurnThroughItsBehaviourTreeAndIssuesAnOrder()
+        public void AnAIUnitThatSeesAnEnemyInRangeAttacksItThroughItsTreeAndTheRulesResolveTheShot()
         {
-            var (combat, team, ai) = Combat(Vector3.zero, new Vector3(0f, 0f, 250f));
+            var (combat, team, ai) = Combat(new Vector3(0f, 0f, 60f));
+            Mech target = SkirmishCombat.Units(combat).player;
+            float before = target.SummaryArmorCurrent + target.SummaryStructureCurrent;
+            var resolved = new List<WeaponHitInfo>();
+            combat.MessageCenter.AddSubscriber(MessageCenterMessageType.OnAttackSequenceResolveDamage, m => resolved.Add(((AttackSequenceResolveDamageMessage)m).hitInfo));
+            UnityEngine.Random.InitState(7);
 
-            var order = Assert.IsType<MechMovementInvocation>(Assert.Single(TakeTurn(combat, team)));
+            var attack = Assert.IsType<AttackInvocation>(Assert.Single(Play(combat, orders => resolved.Count > 0 || orders.Count > 0 && !(orders[0].order is AttackInvocation))).order);
 
-            Assert.Equal(ai.GUID, order.ActorGUID);
-            Assert.NotEmpty(order.Waypoints);
+            Assert.Equal(ai.GUID, attack.SourceGUID);
+            Assert.Equal(target.GUID, Assert.Single(attack.subAttackInvocations).targetGUID);
             Assert.StartsWith("core_AI_root > free_engage", ai.BehaviorTree.lastOrderDebugString);
+            Assert.Contains("attack type: Shooting", ai.BehaviorTree.lastOrderDebugString);
+            WeaponHitInfo shot = Assert.Single(resolved);
+            Assert.Equal(ai.GUID, shot.attackerId);
+            Assert.True(shot.hitLocations[0] != 0, "the seeded roll hits");
+            Assert.True(target.SummaryArmorCurrent + target.SummaryStructureCurrent < before);
+        }
+
+        [Fact]
+        public void AnAIUnitOutOfRangeClosesInAndAttacksOnALaterTurn()
+        {
+            var (combat, team, ai) = Combat(new Vector3(0f, 0f, -250f));
+            Mech target = SkirmishCombat.Units(combat).player;
+            Weapon laser = ai.Weapons.Single();
+
+            var orders = Play(combat, received => received.Any(o => o.order is AttackInvocation));
+
+            var (first, firstRound) = orders[0];
+            Assert.IsType<MechMovementInvocation>(first);
+            var (attack, attackRound) = orders.Last();
+            Assert.IsType<AttackInvocation>(attack);
+            Assert.True(attackRound > firstRound);
+            Assert.True(Vector3.Distance(ai.CurrentPosition, target.CurrentPosition) <= laser.MaxRange);
         }
 
         [Fact]
         public void AUnitThatSensesNoEnemyDoesNotEngageButBraces()
         {
             // The enemy stands beyond the AI mech's sensors; with no route to patrol the tree ends in its brace.
-            var (combat, team, ai) = Combat(Vector3.zero, new Vector3(0f, 0f, 500f));
+            var (combat, team, ai) = Combat(new Vector3(0f, 0f, -500f));
 
-            var brace = Assert.IsType<ReserveActorInvocation>(Assert.Single(TakeTurn(combat, team)));
+            var brace = Assert.IsType<ReserveActorInvocation>(Assert.Single(Play(combat, orders => orders.Count > 0)).order);
 
             Assert.Equal(ai.GUID, brace.targetGUID);
             Assert.Equal(ReserveActorAction.DONE, brace.ReserveAction);
             Assert.Contains("completed brace0004 with Success", team.behaviorTreeLogString);
+        }
+
+        // With the enemy in range in front of it, the fighting trees shoot; the others, with no route to follow, brace.
+        [Theory]
+        [InlineData(BehaviorTreeIDEnum.CoreAITree, typeof(AttackInvocation))]
+        [InlineData(BehaviorTreeIDEnum.DoNothingTree, typeof(ReserveActorInvocation))]
+        [InlineData(BehaviorTreeIDEnum.FollowRouteAITree, typeof(ReserveActorInvocation))]
+        [InlineData(BehaviorTreeIDEnum.FleeAITree, typeof(ReserveActorInvocation))]
+        [InlineData(BehaviorTreeIDEnum.PatrolAndShootAITree, typeof(AttackInvocation))]
+        [InlineData(BehaviorTreeIDEnum.TutorialSprintAITree, typeof(ReserveActorInvocation))]
+        [InlineData(BehaviorTreeIDEnum.FollowRouteOppFireAITree, typeof(AttackInvocation))]
+        [InlineData(BehaviorTreeIDEnum.PanzyrAITree, typeof(AttackInvocation))]
+        public void EachTreeTheFactoryNamesTakesTheUnitsTurn(BehaviorTreeIDEnum tree, Type order)
+        {
+            var (combat, team, ai) = Combat(new Vector3(0f, 0f, 60f));
+            ai.BehaviorTree = BehaviorTreeFactory.MakeBehaviorTree(UnityGameInstance.BattleTechGame, ai, tree);
+
+            Assert.IsType(order, Assert.Single(Play(combat, orders => orders.Count > 0)).order);
+        }
+
+        [Fact]
+        public void EnableAIForPlayerRefusesAnUnknownPlayerAndMakesPlayerOnesTeamAnAITeamThatPlaysItsRounds()
+        {
+            var logged = new List<string>();
+            Application.LogCallback onLog = (message, stack, type) => logged.Add(message);
+            try
+            {
+                CombatGameState combat = SkirmishCombat.ToRoundOne(() =>
+                {
+                    // The debug settings' testToolsEnabled; then the console's dbg.EnableAIForPlayer, once for a
+                    // player that does not exist and once for player one.
+                    DebugBridge.TestToolsEnabled = true;
+                    Application.logMessageReceived += onLog;
+                    DebugBridge.EnableAIForPlayer(2, true);
+                    Application.logMessageReceived -= onLog;
+                    Assert.Contains(logged, m => m.Contains("invalid value for parameter 'player'"));
+                    Assert.False(DebugBridge.PlayerOneIsAIControlled || DebugBridge.PlayerTwoIsAIControlled);
+                    DebugBridge.EnableAIForPlayer(0, true);
+                });
+                Mech player = SkirmishCombat.Units(combat).player;
+                Assert.IsType<AITeam>(player.team);
+
+                // Its unit moves or shoots by its tree in round after round (the follow camera no longer stalls it).
+                var rounds = new HashSet<int>();
+                foreach (var type in new[] { MessageCenterMessageType.AbstractActorMovementInvocation, MessageCenterMessageType.AttackInvocation })
+                    combat.MessageCenter.AddSubscriber(type, m =>
+                    {
+                        if ((m as AbstractActorMovementInvocation)?.ActorGUID == player.GUID || (m as AttackInvocation)?.SourceGUID == player.GUID)
+                            rounds.Add(combat.TurnDirector.CurrentRound);
+                    });
+                int failures = EngineLoop.ExceptionCount;
+                for (int i = 0; i < 3000 && rounds.Count < 2; i++) EngineLoop.RunFrame();
+                Assert.True(EngineLoop.ExceptionCount == failures, EngineLoop.LastException?.ToString());
+                Assert.Equal(2, rounds.Count);
+            }
+            finally
+            {
+                Application.logMessageReceived -= onLog;
+                DebugBridge.EnableAIForPlayer(0, false);
+                DebugBridge.TestToolsEnabled = false;
+            }
         }
     }
 }

@@ -422,8 +422,38 @@ namespace BattleTech
             return entries;
         }
 
+        /// <summary>
+        /// Checks the campaign's milestones in load order. One not yet consumed whose requirements the company meets
+        /// completes (with random invocation, only when a roll falls under its InvokeChance): it is consumed unless
+        /// repeatable, its results are applied (each that meets its own requirements, or all after a random
+        /// invocation) and the achievements hear of it.
+        /// </summary>
         public void UpdateMilestones()
         {
+            foreach (KeyValuePair<string, SimGameMilestoneDef> entry in DataManager.SimGameMilestones)
+            {
+                SimGameMilestoneDef milestone = entry.Value;
+                if (ConsumedMilestones.Contains(milestone.Description.Id) || !MeetsRequirements(milestone.Requirements)
+                    || (milestone.UseRandomInvocation && NetworkRandom.Float(0f, 1f) >= milestone.InvokeChance))
+                {
+                    continue;
+                }
+                // Consumed before its results apply, so that a result that checks the milestones again doesn't rerun it.
+                if (!milestone.Repeatable)
+                {
+                    ConsumedMilestones.Add(milestone.Description.Id);
+                }
+                List<SimGameEventResult> results = new List<SimGameEventResult>(milestone.Results ?? new SimGameEventResult[0]);
+                if (milestone.UseRandomInvocation)
+                {
+                    results.ForEach(result => ApplySimGameEventResult(result, new List<object>(), null));
+                }
+                else
+                {
+                    ApplySimGameEventResult(results);
+                }
+                MessageCenter.PublishMessage(new AchievementMilestoneMessage(milestone.Description.Id));
+            }
         }
 
         // ---------------------------------------------------------------- save and load
