@@ -101,6 +101,7 @@ namespace Host
             foreach (var root in new[] { caches, debugBridge, wwise, main }) root.AddComponent<ZENVORIA.Pooling.DontDestroyOnLoad>();
             foreach (var root in new[] { caches, debugBridge, wwise, main, game }) root.SetActive(true);
             AddPrefabs();
+            AddThreadUtility();
             UnityEngine.SceneManagement.SceneManager.sceneLoaded -= LayOutLoadedScene;
             UnityEngine.SceneManagement.SceneManager.sceneLoaded += LayOutLoadedScene;
         }
@@ -159,6 +160,7 @@ namespace Host
             AddMechBayPrefabs(assets.transform);
             AddMainMenuPrefabs(assets.transform);
             AddCombatPrefabs(assets.transform);
+            AddOnlinePrefabs(assets.transform);
         }
 
         /// <summary>What a scene that the game loads later holds: the "Loading" scene holds the LevelLoader that runs the load.</summary>
