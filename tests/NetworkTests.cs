@@ -102,7 +102,8 @@ namespace Tests
         static bool Join(NetworkGameInstance net, NetworkGameInfo info, string passwordHash)
         {
             net.Connect(info, passwordHash);
-            for (int frame = 0; frame < 200 && !net.ConnectionController.IsConnected(); frame++) EngineLoop.RunFrame();
+            // The handshake waits on real time (a one-second timer), so the frames are paced, as the engine paces them.
+            for (int frame = 0; frame < 200 && !net.ConnectionController.IsConnected(); frame++) { EngineLoop.RunFrame(); System.Threading.Thread.Sleep(10); }
             return net.ConnectionController.IsConnected();
         }
 
