@@ -79,6 +79,7 @@ namespace Host
                 Set(manager, layer, canvas.GetComponent<Canvas>());
                 Set(manager, layer + "CanvasGroup", canvas.GetComponent<CanvasGroup>());
             }
+            AddUICameras(ui, manager);
             var eventSystem = new GameObject("EventSystem");
             eventSystem.transform.SetParent(ui.transform, false);
             eventSystem.AddComponent<EventSystem>();
@@ -100,6 +101,7 @@ namespace Host
             foreach (var root in new[] { caches, debugBridge, wwise, main }) root.AddComponent<ZENVORIA.Pooling.DontDestroyOnLoad>();
             foreach (var root in new[] { caches, debugBridge, wwise, main, game }) root.SetActive(true);
             AddPrefabs();
+            AddThreadUtility();
             UnityEngine.SceneManagement.SceneManager.sceneLoaded -= LayOutLoadedScene;
             UnityEngine.SceneManagement.SceneManager.sceneLoaded += LayOutLoadedScene;
         }
@@ -155,6 +157,10 @@ namespace Host
             Prefab("uixPrfPanl_ML_component-Element", typeof(BattleTech.UI.MechLabItemSlotElement));
             Prefab(BattleTech.UI.ListElementController_BASE_NotListView.INVENTORY_ELEMENT_PREFAB_NotListView, typeof(BattleTech.UI.InventoryItemElement_NotListView));
             Prefab("uixPrfPanl_SIM_Store-Screen_v2", typeof(BattleTech.UI.SG_Shop_Screen));
+            AddMechBayPrefabs(assets.transform);
+            AddMainMenuPrefabs(assets.transform);
+            AddCombatPrefabs(assets.transform);
+            AddOnlinePrefabs(assets.transform);
             AddSimGamePrefabs(assets.transform);
         }
 
@@ -163,6 +169,7 @@ namespace Host
         {
             if (scene.name == "Loading") Add(new GameObject("LevelLoader"), "BattleTech.LevelLoader");
             if (scene.name == "MainMenu") LayOutMainMenu();
+            LayOutCombatScene(scene);
             if (scene.name == SceneNameConstants.SIM_GAME_SCENE) LayOutSimGame();
             if (scene.name == SceneNameConstants.INTERSTITIAL_UNLOAD_DATA) Add(new GameObject("FlushAllLoadedData"), "BattleTech.Data.FlushAllLoadedData");
         }

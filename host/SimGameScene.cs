@@ -20,11 +20,11 @@ namespace Host
             // Screens whose code reaches parts of parts of parts.
             foreach (var module in new[] { typeof(SGLeftNavDrawer), typeof(SGLocationDrawer), typeof(SGContractsWidget) }) SimScreen(module, assets, 4);
             // The negotiation's pay and salvage sliders share a budget of a hundred points.
-            var contracts = Resources.Load<GameObject>(SimPrefabName(typeof(SGContractsWidget))).GetComponent<SGContractsWidget>();
+            var contracts = Resources.Load<GameObject>(UIModule.GetPrefabName(typeof(SGContractsWidget))).GetComponent<SGContractsWidget>();
             foreach (var slider in new[] { "NegPaymentSlider", "NegSalvageSlider" }) Set(Get<ZENVORIASliderInput>(contracts, slider), "valueMax", 100f);
             SimScreen(typeof(LanceConfiguratorPanel), assets, 2);
             // The left nav's room buttons: the room each leads to, and the menus that its flyouts open there.
-            var rooms = Resources.Load<GameObject>(SimPrefabName(typeof(SGLeftNavDrawer))).GetComponentInChildren<SGNavigationList>(true);
+            var rooms = Resources.Load<GameObject>(UIModule.GetPrefabName(typeof(SGLeftNavDrawer))).GetComponentInChildren<SGNavigationList>(true);
             foreach (var (field, room, menus) in new (string, DropshipLocation, (DropshipMenuType, string)[])[]
             {
                 ("argoButton", DropshipLocation.SHIP, new (DropshipMenuType, string)[0]),
@@ -48,7 +48,7 @@ namespace Host
             var status = SimScreen(typeof(SGCaptainsQuartersStatusScreen), assets, 2).GetComponent<SGCaptainsQuartersStatusScreen>();
             foreach (var field in new[] { "ExpenditureLvlBtnMoraleFields", "ExpenditureLvlBtnCostFields" }) ListOf(status, field, typeof(BattleTech.UI.TMProWrapper.LocalizableText), 5);
             var budget = Get<ZENVORIARadioSet>(status, "BudgetingSelectionButtonSet");
-            for (int i = 0; i < 5; i++) Child(budget.gameObject, "level" + i, typeof(ZENVORIAToggle)).GetComponent<ZENVORIAToggle>().SetParent(budget);
+            for (int i = 0; i < 5; i++) RectChild(budget.gameObject, "level" + i, typeof(ZENVORIAToggle)).GetComponent<ZENVORIAToggle>().SetParent(budget);
             // Elements that the screens instantiate by prefab name.
             foreach (var element in new[] { ("uixPrfPanl_captainsQuarters_quarterlyReportLineItem-element", typeof(SGKeyValueView)), ("uixPrfPanl_SIM_contract-Element", typeof(SGContractsListItem)) })
                 SimPrefab(element.Item1, element.Item2, assets, 2);
@@ -66,9 +66,10 @@ namespace Host
             // What a screen is told when it opens its prefab holds none of: the new campaign's popup its main menu, the
             // mech bay the lab that it opens.
             var newGame = SimScreen(typeof(NewGamePopup), assets, 2).GetComponent<NewGamePopup>();
-            UnityEngine.Object.DestroyImmediate(newGame.MainMenuInstance.gameObject);
+            Drop(newGame.MainMenuInstance, newGame);
             newGame.MainMenuInstance = null;
             var mechBay = SimScreen(typeof(MechBayPanel), assets, 2).GetComponent<MechBayPanel>();
+            Drop(mechBay.mechLab, mechBay);
             mechBay.mechLab = null;
             // The time control's seven day pips, each fading in by its tween.
             var time = SimScreen(typeof(SGTimePlayPause), assets, 2).GetComponent<SGTimePlayPause>();
@@ -100,7 +101,7 @@ namespace Host
         /// A sim game screen's prefab, registered under its module's prefab name: built as UIManager builds a module without
         /// its prefab, to the depth its code reaches, with the five pips that each difficulty indicator fills.
         /// </summary>
-        static GameObject SimScreen(Type module, Transform assets, int depth) => SimPrefab(SimPrefabName(module), module, assets, depth);
+        static GameObject SimScreen(Type module, Transform assets, int depth) => SimPrefab(UIModule.GetPrefabName(module), module, assets, depth);
 
         static GameObject SimPrefab(string name, Type type, Transform assets, int depth)
         {
@@ -111,7 +112,7 @@ namespace Host
             foreach (var tags in screen.GetComponentsInChildren<ZENVORIATagView>(true))
             {
                 UIManager.FillLookups(tags, 1);
-                Set(tags, "layoutGroup", Child(tags.gameObject, "grid", typeof(UnityEngine.UI.GridLayoutGroup)).GetComponent<UnityEngine.UI.GridLayoutGroup>());
+                Set(tags, "layoutGroup", RectChild(tags.gameObject, "grid", typeof(UnityEngine.UI.GridLayoutGroup)).GetComponent<UnityEngine.UI.GridLayoutGroup>());
             }
             // A pilot's four skills, ten pips each.
             foreach (var advancement in screen.GetComponentsInChildren<SGBarracksAdvancementPanel>(true))
@@ -121,13 +122,11 @@ namespace Host
             {
                 if (selector.contentRoot == null) UIManager.FillLookups(selector, 1);
                 var parent = selector.contentRoot.gameObject;
-                foreach (var step in new[] { "Scroll View", "Viewport", "Content" }) parent = Child(parent, step);
+                foreach (var step in new[] { "Scroll View", "Viewport", "Content" }) parent = RectChild(parent, step);
             }
             Resources.Add(name, screen);
             return screen;
         }
-
-        static string SimPrefabName(Type module) => ((UIModule.PrefabNameAttr)Attribute.GetCustomAttribute(module, typeof(UIModule.PrefabNameAttr))).PrefabName;
 
         /// <summary>A list of parts that the code reads by index, each on a child of its own.</summary>
         static void ListOf(Component owner, string field, Type type, int count, params Type[] with)
@@ -135,7 +134,7 @@ namespace Host
             var list = (System.Collections.IList)Activator.CreateInstance(typeof(System.Collections.Generic.List<>).MakeGenericType(type));
             for (int i = 0; i < count; i++)
             {
-                var child = Child(owner.gameObject, field + i, with);
+                var child = RectChild(owner.gameObject, field + i, with);
                 var part = child.GetComponent(type) ?? child.AddComponent(type);
                 UIManager.FillLookups(part, 1);
                 list.Add(part);
@@ -147,7 +146,13 @@ namespace Host
         static T Get<T>(object target, string field) =>
             (T)target.GetType().GetField(field, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic).GetValue(target);
 
-        static GameObject Child(GameObject parent, string name, params Type[] components)
+        // A part built for a screen that the screen is handed at run time instead; one lent by a registered prefab stays.
+        static void Drop(Component part, Component screen)
+        {
+            if (part != null && part.transform.IsChildOf(screen.transform)) UnityEngine.Object.DestroyImmediate(part.gameObject);
+        }
+
+        static GameObject RectChild(GameObject parent, string name, params Type[] components)
         {
             var child = new GameObject(name, typeof(RectTransform));
             child.transform.SetParent(parent.transform, false);
@@ -189,13 +194,13 @@ namespace Host
             foreach (DropshipLocation place in Enum.GetValues(typeof(DropshipLocation)))
             {
                 if (place == DropshipLocation.UNKNOWN || place == DropshipLocation.NONE || (place & (place - 1)) != 0) continue;
-                var room = Child(rooms, place.ToString(), typeof(BattleTech.SimGameRoom)).GetComponent<BattleTech.SimGameRoom>();
+                var room = RectChild(rooms, place.ToString(), typeof(BattleTech.SimGameRoom)).GetComponent<BattleTech.SimGameRoom>();
                 // The camera's two stands in the room: over the room, and at its work (the bay's mech, the star map).
-                room.cameraPositions = room.cameraPositions1 = room.cameraPositions2 = new[] { Child(room.gameObject, "camera").transform, Child(room.gameObject, "work").transform };
+                room.cameraPositions = room.cameraPositions1 = room.cameraPositions2 = new[] { RectChild(room.gameObject, "camera").transform, RectChild(room.gameObject, "work").transform };
                 (room.dofFocus, room.useDOF) = (new Transform[2], new bool[2]);
                 // The room's screens, which a click opens.
                 foreach (var screen in RoomScreens.Where(r => r.Item1 == place))
-                    Child(room.gameObject, screen.Item2.ToString(), typeof(SimGameCharacter)).GetComponent<SimGameCharacter>().character = screen.Item2;
+                    RectChild(room.gameObject, screen.Item2.ToString(), typeof(SimGameCharacter)).GetComponent<SimGameCharacter>().character = screen.Item2;
                 places.Add(place);
                 props.Add(room);
             }
@@ -204,11 +209,11 @@ namespace Host
             Set(cameraController, "simGameLeopardRooms", places);
             UIManager.FillLookups(cameraController, 3);
             // No mech stands in the bay's preview yet.
-            UnityEngine.Object.DestroyImmediate(cameraController.mechPreview.gameObject);
+            Drop(cameraController.mechPreview, cameraController);
             cameraController.mechPreview = null;
             spaceController.spinUpMaterial = new Material((Shader)null);
             // Space is seen through a camera of its own, faded as the ship's camera is.
-            spaceController.spaceCamera = Child(space, "SpaceCamera", typeof(Camera), typeof(BattleTech.Rendering.BTPostProcess)).GetComponent<Camera>();
+            spaceController.spaceCamera = RectChild(space, "SpaceCamera", typeof(Camera), typeof(BattleTech.Rendering.BTPostProcess)).GetComponent<Camera>();
             UIManager.FillLookups(spaceController, 3);
             // The rooms' light and mood.
             var mood = Root("MoodController");

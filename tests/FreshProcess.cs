@@ -1,3 +1,4 @@
+using System.Linq;
 using System.Reflection;
 using BattleTech;
 using BattleTech.UI;
@@ -17,16 +18,37 @@ namespace Tests
             typeof(SteamManager).GetField("s_EverInialized", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, false);
         }
 
+        /// <summary>A launch leaves the level loader loading the map; a new process starts with it idle.</summary>
+        public static void ClearLevelLoader()
+        {
+            foreach (var f in typeof(LevelLoader).GetFields(BindingFlags.NonPublic | BindingFlags.Static).Where(f => !f.IsInitOnly))
+                f.SetValue(null, f.FieldType == typeof(string) ? "" : f.FieldType.IsEnum ? System.Enum.Parse(f.FieldType, "Loaded") : null);
+        }
+
         /// <summary>A quit told the thread pool that the application is ending; it drops the tasks queued after that.</summary>
         public static void ClearQuit()
         {
             typeof(LazySingletonBehavior<ThreadPoolManager>).GetField("appShuttingDown", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, false);
         }
 
-        /// <summary>The online services start once a process.</summary>
+        /// <summary>The first profile manager made stays the single one (ProfileManager.Instance): a new process has none yet.</summary>
+        public static void ClearProfileManager()
+        {
+            typeof(BattleTech.Save.ProfileManager).GetField("_instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
+        }
+
+        /// <summary>The metadata database is read from its file once a process, and kept in memory with what was written to it.</summary>
+        public static void ClearMetadataDatabase()
+        {
+            typeof(BattleTech.Data.MetadataDatabase).GetField("instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
+        }
+
+        /// <summary>The online services start once a process, and their answers go to the listeners registered in that process.</summary>
         public static void ClearServices()
         {
             typeof(BattleTech.Network.Services.ZENVORIAServiceManager).GetField("s_EverInitalized", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, false);
+            foreach (var registry in typeof(BattleTech.Network.Services.CallbackDispatcher).GetFields(BindingFlags.NonPublic | BindingFlags.Static))
+                ((System.Collections.IEnumerable)registry.GetValue(null)).GetType().GetMethod("Clear").Invoke(registry.GetValue(null), null);
         }
 
         /// <summary>The intro plays once a process: a new one starts with it not yet played.</summary>

@@ -1,5 +1,4 @@
 using System.Linq;
-using System.Reflection;
 using BattleTech;
 using BattleTech.Save;
 using BattleTech.UI;
@@ -57,13 +56,17 @@ namespace Tests
                 Assert.Equal("mapGeneral_combatTest", launched.mapName);
                 Assert.Equal(new[] { "mechdef_trainer_TRN-1/pilot_skirmish_lead", "mechdef_trainer_TRN-1/pilot_skirmish_wing" }, Units(launched.Lances, player.playerGUID));
                 Assert.Equal(new[] { "mechdef_trainer_TRN-1/pilot_skirmish_lead" }, Units(launched.Lances, opponent.playerGUID));
+
+                // The map holds both of its layers; the level loader loaded the skirmish layer's data, and only that.
+                var layers = UnityEngine.Object.FindObjectOfType<EncounterLayerParent>().GetComponentsInChildren<EncounterLayerData>(true);
+                Assert.Equal(new[] { "SimpleBattle/False", "Skirmish/True" }, layers.Select(l => l.name + "/" + (l.mapEncounterLayerDataCells != null)));
+                Assert.Equal(layers[1].encounterObjectGuid, launched.encounterObjectGuid);
+                Assert.Same(layers[1].mapEncounterLayerDataCells[0, 0], UnityGameInstance.BattleTechGame.Combat.MapMetaData.mapTerrainDataCells[0, 0].MapEncounterLayerDataCell);
             }
             finally
             {
                 FreshProcess.ClearStore();
-                // The launch left the level loader loading the map; a new process starts with it idle.
-                foreach (var f in typeof(LevelLoader).GetFields(BindingFlags.NonPublic | BindingFlags.Static).Where(f => !f.IsInitOnly))
-                    f.SetValue(null, f.FieldType == typeof(string) ? "" : f.FieldType.IsEnum ? System.Enum.Parse(f.FieldType, "Loaded") : null);
+                FreshProcess.ClearLevelLoader();
             }
         }
     }
