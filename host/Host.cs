@@ -161,6 +161,7 @@ namespace Host
             AddMainMenuPrefabs(assets.transform);
             AddCombatPrefabs(assets.transform);
             AddOnlinePrefabs(assets.transform);
+            AddSimGamePrefabs(assets.transform);
         }
 
         /// <summary>What a scene that the game loads later holds: the "Loading" scene holds the LevelLoader that runs the load.</summary>
@@ -169,6 +170,8 @@ namespace Host
             if (scene.name == "Loading") Add(new GameObject("LevelLoader"), "BattleTech.LevelLoader");
             if (scene.name == "MainMenu") LayOutMainMenu();
             LayOutCombatScene(scene);
+            if (scene.name == SceneNameConstants.SIM_GAME_SCENE) LayOutSimGame();
+            if (scene.name == SceneNameConstants.INTERSTITIAL_UNLOAD_DATA) Add(new GameObject("FlushAllLoadedData"), "BattleTech.Data.FlushAllLoadedData");
         }
 
         /// <summary>Runs frames until the game quits or maxFrames have run; realTime paces them at the engine's frame time.</summary>

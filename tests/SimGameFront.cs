@@ -1,0 +1,132 @@
+using System;
+using System.Collections.Generic;
+using System.Reflection;
+using BattleTech;
+using BattleTech.UI;
+using UnityEngine;
+using Xunit;
+
+namespace Tests
+{
+    /// <summary>
+    /// A player in a running sim game, reached as a player reaches it: the main menu that the start opened, Career → New
+    /// (or Campaign → New), the difficulty saved as it stands, and frames run until the sim game's screens are up.
+    /// </summary>
+    static class SimGameFront
+    {
+        static readonly List<string> faults = new List<string>();
+        static int exceptionsAtMenu;
+
+        static void OnLog(string message, string stack, LogType type)
+        {
+            // Exceptions that a load request or the message center catches are logged as errors.
+            if (type == LogType.Exception || type == LogType.Error && message.Contains("xception") && !message.Contains("but not really"))
+                faults.Add(message + "\n" + stack);
+        }
+
+        public static MainMenu StartToMainMenu()
+        {
+            var menu = FrontEnd.StartToMainMenu();
+            faults.Clear();
+            exceptionsAtMenu = EngineLoop.ExceptionCount;
+            Application.logMessageReceived -= OnLog;
+            Application.logMessageReceived += OnLog;
+            return menu;
+        }
+
+        /// <summary>Career → New, or the development build's debug career (its contracts can be simulated).</summary>
+        public static SimGameState NewCareer(bool debug = false)
+        {
+            var menu = StartToMainMenu();
+            menu.ReceiveButtonPress("Career");
+            menu.ReceiveButtonPress(debug ? "New_Debug_Career" : "Career_New");
+            return SaveDifficulty();
+        }
+
+        public static SimGameState NewCampaign()
+        {
+            var menu = StartToMainMenu();
+            menu.ReceiveButtonPress("Campaign");
+            menu.ReceiveButtonPress("New_Campaign");
+            var popup = FrontEnd.UI.GetFirstModule<NewGamePopup>();
+            popup.ReceiveButtonPress("Custom");
+            popup.ReceiveButtonPress("Start");
+            return SaveDifficulty();
+        }
+
+        static SimGameState SaveDifficulty()
+        {
+            RunUntil(() => FrontEnd.UI.GetFirstModule<NewGameDifficultySettings>() != null);
+            FrontEnd.UI.GetFirstModule<NewGameDifficultySettings>().ReceiveButtonPress("Save");
+            RunUntil(() => Sim != null && Sim.UXAttached && !LoadingCurtain.IsVisible);
+            AssertNoFaults();
+            return Sim;
+        }
+
+        public static SimGameState Sim => UnityGameInstance.BattleTechGame.Simulation;
+
+        public static T Screen<T>() where T : UIModule => FrontEnd.UI.GetFirstModule<T>();
+
+        /// <summary>Goes to a room through the left nav, its button's flyout opening the menu there, and waits there.</summary>
+        public static void GoTo(DropshipLocation room, DropshipMenuType menu)
+        {
+            var rooms = FrontEnd.UI.GetComponentsInChildren<SGNavigationList>(true)[0];
+            string field = room == DropshipLocation.SHIP || room == DropshipLocation.HIRING || room == DropshipLocation.SHOP ? "argoButton"
+                : room == DropshipLocation.NAVIGATION ? "navigationButton" : room == DropshipLocation.CMD_CENTER ? "cmdCenterButton"
+                : room == DropshipLocation.BARRACKS ? "barracksButton" : "captainQuartersButton";
+            var button = FrontEnd.Field<SGNavigationButton>(rooms, field);
+            if (menu == DropshipMenuType.INVALID_UNSET) button.OnClick();
+            else button.FlyoutClicked(menu);
+            RunUntil(() => Sim.CurRoomState == room && !SimGameCameraController.TransitionInProgress);
+            EngineLoop.RunFrames(5);
+        }
+
+        /// <summary>Days pass at a quarter of a second a frame, until time stops.</summary>
+        public static void PlayUntilTimeStops()
+        {
+            if (!Sim.TimeMoving) Screen<SGTimePlayPause>().ReceiveButtonPress("ToggleTime");
+            Assert.True(Sim.TimeMoving);
+            EngineLoop.FrameTime = 0.25f;
+            try { RunUntil(() => !Sim.TimeMoving, 2000); }
+            finally { EngineLoop.FrameTime = 1f / 60f; }
+        }
+
+        /// <summary>The popup's last button (Accept, Confirm), clicked.</summary>
+        public static void Accept()
+        {
+            var buttons = FrontEnd.Field<List<ZENVORIAButton>>(Screen<GenericPopup>(), "buttons");
+            FrontEnd.Click(buttons[buttons.Count - 1]);
+            EngineLoop.RunFrames(5);
+        }
+
+        public static void RunUntil(Func<bool> done, int frames = 1000)
+        {
+            for (int i = 0; i < frames && !done(); i++) EngineLoop.RunFrame();
+            Assert.True(done(), "the game did not get there in " + frames + " frames");
+        }
+
+        public static void AssertNoFaults()
+        {
+            Assert.True(faults.Count == 0 && EngineLoop.ExceptionCount == exceptionsAtMenu, faults.Count > 0 ? faults[0] : EngineLoop.LastException?.ToString());
+        }
+
+        /// <summary>What a sim game leaves in statics, cleared as a new process starts without it.</summary>
+        public static void Leave()
+        {
+            // A save that the game started (a quarter's autosave) is written on a worker thread: it ends with this test.
+            var saves = UnityGameInstance.BattleTechGame?.SaveManager?.GameInstanceSaves;
+            for (int i = 0; i < 500 && saves != null && saves.Saving; i++) { EngineLoop.RunFrame(); System.Threading.Thread.Sleep(10); }
+            Application.logMessageReceived -= OnLog;
+            FreshProcess.ClearStore();
+            foreach (var field in new[] { "loadTarget", "activeScene", "interstitialTarget" }) SetStatic(typeof(LevelLoader), field, "");
+            SetStatic(typeof(LevelLoader), "loaderState", LevelLoader.LoadState.Loaded);
+            SetStatic(typeof(BattleTech.Rendering.Mood.MoodController), "_instance", null);
+            SetStatic(typeof(BattleTech.Rendering.Mood.MoodController), "_hasInstance", false);
+            SetStatic(typeof(SimGameCameraController), "cameraCoroutine", null);
+            SimGameCharacter.ClearStaticData();
+        }
+
+        static void SetStatic(Type type, string field, object value) =>
+            type.GetField(field, BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, value);
+    }
+}

@@ -1,0 +1,205 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using BattleTech;
+using BattleTech.UI;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using Xunit;
+
+namespace Tests
+{
+    public class SimGameTests : IDisposable
+    {
+        public void Dispose() => SimGameFront.Leave();
+
+        [Fact]
+        public void CareerNewAndCampaignNewReachTheDifficultyChoiceAndStartASimGameWithItsSceneRoomsAndCharacterCreation()
+        {
+            foreach (var (start, mode) in new (Func<SimGameState>, SimGameState.SimGameType)[] { (() => SimGameFront.NewCareer(), SimGameState.SimGameType.CAREER), (SimGameFront.NewCampaign, SimGameState.SimGameType.KAMEA_CAMPAIGN) })
+            {
+                var sim = start();
+                Assert.Equal(mode, sim.SimGameMode);
+                Assert.Equal("SimGame", SceneManager.GetActiveScene().name);
+                Assert.Equal(DropshipLocation.SHIP, sim.CurRoomState);
+                Assert.NotNull(SimGameFront.Screen<SGLeftNavDrawer>());
+                Assert.NotNull(SimGameFront.Screen<SGTimePlayPause>());
+                Assert.NotNull(sim.Starmap);
+                Assert.Same(SimGameFront.Screen<SGCharacterCreationWidget>(), sim.CharacterCreation);
+                Assert.Equal((500000, "starsystemdef_Alpha"), (sim.Funds, sim.CurSystem.ID));
+                if (mode == SimGameState.SimGameType.CAREER) Assert.Equal("mechdef_trainer_TRN-1", Assert.Single(sim.ActiveMechs).Value.Description.Id);
+                SimGameFront.Leave();
+            }
+        }
+
+        [Fact]
+        public void PlayOnTheTimeControlPassesDaysWithTheirCostsAndTheBudgetSetAtTheQuarterlyReportChangesThem()
+        {
+            var sim = SimGameFront.NewCareer();
+            int funds = sim.Funds;
+
+            // The quarter's end stops time, which the control shows, and its report comes up.
+            SimGameFront.PlayUntilTimeStops();
+            Assert.Equal(30, sim.DaysPassed);
+            // Ship upkeep 40,000, one mech 10,000, the rookie's salary 10 points x 500.
+            Assert.Equal(funds - 55000, sim.Funds);
+            Assert.False(SimGameFront.Screen<SGTimePlayPause>().TimeMoving);
+            var report = FrontEnd.UI.GetComponentsInChildren<SGCaptainsQuartersStatusScreen>(true).Single(s => s.Visible);
+
+            // Its next page sets the coming quarter's budget: spartan halves the costs.
+            FrontEnd.Click(FrontEnd.Field<ZENVORIAButton>(report, "NextButton"));
+            FrontEnd.Click(FrontEnd.Field<ZENVORIARadioSet>(report, "BudgetingSelectionButtonSet").RadioButtons[0]);
+            FrontEnd.Click(FrontEnd.Field<ZENVORIAButton>(report, "AcceptButton"));
+            Assert.Equal(EconomyScale.Spartan, sim.ExpenditureLevel);
+            SimGameFront.RunUntil(() => !sim.InterruptQueueOpen);
+
+            SimGameFront.PlayUntilTimeStops();
+            Assert.Equal(60, sim.DaysPassed);
+            Assert.Equal(funds - 55000 - 27500, sim.Funds);
+            SimGameFront.AssertNoFaults();
+        }
+
+        [Fact]
+        public void TravelSetOnTheNavigationScreenIsPaidAndArrivesAndIsRefusedWithoutTheFunds()
+        {
+            var sim = SimGameFront.NewCareer();
+            var gamma = sim.StarSystemDictionary["starsystemdef_Gamma"];
+            int funds = sim.Funds;
+            SimGameFront.GoTo(DropshipLocation.NAVIGATION, DropshipMenuType.Navigation);
+            SimGameFront.RunUntil(() => sim.RoomManager.NavRoom.navigationScreen.Visible);
+
+            // Gamma picked on the map: two jumps of 20,000; one C-bill short, Set Course does nothing.
+            sim.AddFunds(39999 - funds);
+            sim.Starmap.SetSelectedSystem(gamma);
+            var popup = SimGameFront.Screen<SGNavigationTravelPopup>();
+            Assert.True(popup.Visible);
+            FrontEnd.Click(popup.BtnSetCourse);
+            Assert.Equal((39999, SimGameTravelStatus.IN_SYSTEM), (sim.Funds, sim.TravelState));
+            Assert.Null(sim.Starmap.ActivePath);
+            FrontEnd.Click(popup.BtnBack);
+
+            sim.AddFunds(funds - 39999);
+            sim.Starmap.SetSelectedSystem(gamma);
+            FrontEnd.Click(popup.BtnSetCourse);
+            Assert.Equal((funds - 40000, DropshipLocation.SHIP), (sim.Funds, sim.CurRoomState));
+            SimGameFront.RunUntil(() => !SimGameCameraController.TransitionInProgress);
+            SimGameFront.PlayUntilTimeStops();
+            Assert.Same(gamma, sim.CurSystem);
+            Assert.Equal((10, SimGameTravelStatus.IN_SYSTEM), (sim.DaysPassed, sim.TravelState));
+            Assert.Contains("starsystemdef_Beta", sim.VisitedStarSystems);
+            SimGameFront.AssertNoFaults();
+        }
+
+        [Fact]
+        public void APilotInTheHiringHallIsHiredOnceAtHisPriceAndRefusedWithoutTheFunds()
+        {
+            var sim = SimGameFront.NewCareer();
+            int funds = sim.Funds;
+            var hall = SimGameFront.Screen<SG_HiringHall_Screen>();
+            var hire = FrontEnd.Field<HBSDOTweenButton>(hall, "hireButton");
+
+            sim.AddFunds(19999 - funds);
+            SimGameFront.GoTo(DropshipLocation.HIRING, DropshipMenuType.HiringHall);
+            SimGameFront.RunUntil(() => FrontEnd.Field<Pilot>(hall, "selectedPilot") != null);
+            FrontEnd.Click(hire);
+            Assert.Equal((19999, 1), (sim.Funds, sim.PilotRoster.Count));
+
+            sim.AddFunds(funds - 19999);
+            SimGameFront.GoTo(DropshipLocation.SHIP, DropshipMenuType.INVALID_UNSET);
+            SimGameFront.GoTo(DropshipLocation.HIRING, DropshipMenuType.HiringHall);
+            SimGameFront.RunUntil(() => FrontEnd.Field<Pilot>(hall, "selectedPilot") != null);
+            FrontEnd.Click(hire);
+            Assert.Equal(funds - 20000, sim.Funds);
+            Assert.Equal(new[] { "pilot_sim_starter_rookie", "pilot_campaign_veteran" }, sim.PilotRoster.Select(p => p.pilotDef.Description.Id));
+            Assert.Empty(sim.CurSystem.AvailablePilots);
+            SimGameFront.AssertNoFaults();
+        }
+
+        [Fact]
+        public void ABarracksPilotIsUpgradedWithHisExperienceAndDismissed()
+        {
+            var sim = SimGameFront.NewCareer();
+            SimGameFront.GoTo(DropshipLocation.BARRACKS, DropshipMenuType.Mechwarrior);
+            var barracks = SimGameFront.Screen<SGBarracksWidget>();
+            var details = FrontEnd.Field<SGBarracksMWDetailPanel>(barracks, "mechWarriorDetails");
+            SGBarracksRosterSlot Slot() => FrontEnd.UI.GetComponentsInChildren<SGBarracksRosterSlot>(true).FirstOrDefault(s => s.isActiveAndEnabled && s.Pilot.pilotDef.Description.Id == "pilot_sim_starter_rookie");
+            SimGameFront.RunUntil(() => Slot() != null);
+            barracks.PilotClicked(Slot());
+
+            // Gunnery 3 to 4 costs 4 x 4 x 100 of his 1,000 experience.
+            var gunnery = FrontEnd.Field<List<SGBarracksSkillPip>>(FrontEnd.Field<SGBarracksAdvancementPanel>(details, "advancement"), "gunPips")[3];
+            FrontEnd.Click(FrontEnd.Field<ZENVORIAButton>(gunnery, "curButton"));
+            FrontEnd.Click(FrontEnd.Field<ZENVORIAButton>(details, "advancementConfirm"));
+            var rookie = Assert.Single(sim.PilotRoster);
+            Assert.Equal((4, 100), (rookie.Gunnery, rookie.UnspentXP));
+
+            SimGameFront.RunUntil(() => Slot() != null);
+            FrontEnd.Click(FrontEnd.Field<ZENVORIAButton>(FrontEnd.Field<SGBarracksDossierPanel>(details, "dossier"), "dismissButton"));
+            SimGameFront.Accept();
+            Assert.Empty(sim.PilotRoster);
+            SimGameFront.AssertNoFaults();
+        }
+
+        [Fact]
+        public void TheShopBuysAndSellsAndRefusesAPurchaseThatTheFundsCannotCover()
+        {
+            var sim = SimGameFront.NewCareer();
+            int Lasers() => sim.GetItemCount("Weapon_Laser_SmallLaser", typeof(WeaponDef), SimGameState.ItemCountType.ALL);
+            SimGameFront.GoTo(DropshipLocation.SHOP, DropshipMenuType.Shop);
+            var shop = SimGameFront.Screen<SG_Shop_Screen>();
+
+            // The system store lists its laser first: bought for 10,000, sold back for half.
+            shop.ReceiveButtonPress("Capitalism");
+            SimGameFront.Accept();
+            Assert.Equal((490000, 1), (sim.Funds, Lasers()));
+            shop.ReceiveButtonPress("SELL");
+            EngineLoop.RunFrames(5);
+            shop.ReceiveButtonPress("Capitalism");
+            SimGameFront.Accept();
+            Assert.Equal((495000, 0), (sim.Funds, Lasers()));
+
+            shop.ReceiveButtonPress("BUY");
+            EngineLoop.RunFrames(5);
+            sim.AddFunds(9999 - sim.Funds);
+            shop.ReceiveButtonPress("Capitalism");
+            SimGameFront.Accept();
+            Assert.Equal((9999, 0), (sim.Funds, Lasers()));
+            SimGameFront.AssertNoFaults();
+        }
+
+        [Fact]
+        public void AContractIsListedNegotiatedAndAcceptedIntoTheLanceConfiguratorAndItsSimulatedBattleResolves()
+        {
+            // The development build's debug career offers its contracts' battles to be simulated.
+            var sim = SimGameFront.NewCareer(debug: true);
+            SimGameFront.GoTo(DropshipLocation.CMD_CENTER, DropshipMenuType.Contract);
+            var contracts = SimGameFront.Screen<SGContractsWidget>();
+            var listed = Assert.Single(FrontEnd.UI.GetComponentsInChildren<SGContractsListItem>(true), i => i.isActiveAndEnabled);
+            Assert.Equal("Hold the Ridge", listed.Contract.Name);
+
+            // Negotiated to three quarters of the pay; salvage takes the rest.
+            FrontEnd.Click(listed.Button);
+            FrontEnd.Click(FrontEnd.Field<ZENVORIAButton>(contracts, "NegotiateButton"));
+            FrontEnd.Field<ZENVORIASliderInput>(contracts, "NegPaymentSlider").Value = 75f;
+            FrontEnd.Click(FrontEnd.Field<ZENVORIAButton>(contracts, "AcceptAndSimulateButton"));
+            var contract = sim.SelectedContract;
+            Assert.Equal((0.75f, 0.25f), (contract.PercentageContractValue, contract.PercentageContractSalvage));
+
+            var lance = sim.RoomManager.CmdCenterRoom.lanceConfigBG.LC;
+            Assert.True(sim.RoomManager.CmdCenterRoom.lanceConfigOpen);
+            SimGameFront.RunUntil(() => lance.Initialized);
+            lance.OnButtonDoubleClicked(lance.pilotListWidget.GetPilot("pilot_sim_starter_rookie"));
+            lance.OnButtonDoubleClicked(lance.mechListWidget.GetInventoryItem("mechdef_trainer_TRN-1"));
+            lance.OnConfirmClicked();
+            SimGameFront.RunUntil(() => sim.BattleSimPanel.Visible);
+
+            // A complete success pays the negotiated share of its 100,000 and the career's scaled bonus.
+            FrontEnd.Field<List<SGSimBattleButton>>(sim.BattleSimPanel, "buttonList")[0].OnButtonPress("");
+            Assert.Equal((Contract.ContractState.Complete, MissionResult.Victory), (contract.State, contract.TheMissionResult));
+            Assert.Equal(500000 + contract.MoneyResults, sim.Funds);
+            Assert.Equal(80000, contract.MoneyResults);
+            Assert.Empty(sim.CurSystem.SystemContracts);
+            SimGameFront.AssertNoFaults();
+        }
+    }
+}
