@@ -87,7 +87,6 @@ namespace Host
                     contractObjective.objectiveRefList.Add(new ObjectiveRef(objective));
                 }
             }
-            foreach (var encounterObject in parent.GetComponentsInChildren<EncounterObjectGameLogic>(true)) Deserialized(encounterObject);
             new GameObject("BlipManager").AddComponent<BlipManager>();
             var camera = new GameObject("CameraControl", typeof(Camera));
             camera.AddComponent<VisualFogOfWar>();
@@ -292,18 +291,6 @@ namespace Host
             var part = child.GetComponent(type) ?? child.AddComponent(type);
             if (depth > 0) UIManager.FillLookups(part, depth);
             return part;
-        }
-
-        // As the engine deserializes a scene's object: a serialized field of a serializable class holds an instance, never null.
-        static void Deserialized(Component component)
-        {
-            for (Type t = component.GetType(); t != typeof(MonoBehaviour); t = t.BaseType)
-                foreach (var f in t.GetFields(System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.DeclaredOnly))
-                {
-                    bool serialized = (f.IsPublic || f.IsDefined(typeof(SerializeField), false)) && !f.IsNotSerialized;
-                    if (serialized && f.FieldType.IsClass && f.FieldType.IsSerializable && f.FieldType.GetConstructor(Type.EmptyTypes) != null && f.GetValue(component) == null)
-                        f.SetValue(component, Activator.CreateInstance(f.FieldType));
-                }
         }
 
         // The layer's objects' ids: the layer's own id with the object's place in it.

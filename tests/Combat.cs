@@ -14,11 +14,13 @@ namespace Tests
     /// </summary>
     static class SkirmishCombat
     {
-        public static CombatGameState ToRoundOne()
+        /// <param name="atMainMenu">What the player does at the main menu before Skirmish (a debug command, say).</param>
+        public static CombatGameState ToRoundOne(System.Action atMainMenu = null)
         {
             var menu = FrontEnd.StartToMainMenu();
             // Custom and last used lances that an earlier run saved would change the lances the setup starts with.
             ActiveOrDefaultSettings.ResetSavedSettings();
+            atMainMenu?.Invoke();
             menu.ReceiveButtonPress("Skirmish");
             menu.ReceiveButtonPress("Skirmish_Singleplayer");
             EngineLoop.RunFrames(60);

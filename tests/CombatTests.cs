@@ -172,13 +172,11 @@ namespace Tests
         {
             try
             {
-                FrontEnd.StartToMainMenu();
-                GameInstance game = UnityGameInstance.BattleTechGame;
-                game.CreateSim(SimGameState.SimGameType.CAREER);
-                EngineLoop.RunFrames(5);
-                SimGameState sim = game.Simulation;
+                SimGameState sim = SimGameFront.NewCareer();
+                GameInstance game = sim.BattleTechGame;
                 // The contract on offer, accepted at 3/4 pay and 1/4 salvage with the company's mech and pilot as its
-                // lance, launched as the sim game launches a contract (its lance screen's confirm is not joined up yet).
+                // lance, launched as the sim game would launch it (its lance configurator's confirm only starts a
+                // simulated battle so far).
                 Contract contract = sim.CurSystem.SystemContracts.Single();
                 sim.SetSelectedContract(contract, contract.Override.travelOnly);
                 contract.SetNegotiatedValues(0.75f, 0.25f);
@@ -204,6 +202,7 @@ namespace Tests
             }
             finally
             {
+                SimGameFront.Leave();
                 SkirmishCombat.Leave();
             }
         }

@@ -65,7 +65,9 @@ namespace BattleTech
 
         public int DaysPassed { get; private set; }
         public int DayRemainingInQuarter { get; private set; }
-        public bool TimeMoving { get; private set; }
+        /// <summary>With the screens attached, time moves as the ship's time control shows, which its play button sets.</summary>
+        public bool TimeMoving { get { return (UXAttached ? RoomManager.TimeMoving() : timeMoving) && !timerPaused; } }
+        private bool timeMoving;
         private float dayTimer;
         private bool timerPaused;
 
@@ -84,8 +86,12 @@ namespace BattleTech
 
         public void SetTimeMoving(bool value, bool playSound = true)
         {
-            TimeMoving = value && !timerPaused;
-            if (!TimeMoving)
+            timeMoving = value && !timerPaused;
+            if (UXAttached)
+            {
+                RoomManager.ShipRoom.SetTimeMoving(timeMoving, playSound);
+            }
+            if (!timeMoving)
             {
                 dayTimer = 0f;
             }
@@ -141,7 +147,8 @@ namespace BattleTech
         }
 
         /// <summary>
-        /// Pays the quarter's expenses. Debt past the limit ends the campaign.
+        /// Pays the quarter's expenses, then stops time for the quarter's financial report, whose next page sets the
+        /// coming quarter's expenditure level.
         /// </summary>
         private void OnNewQuarterBegin()
         {
@@ -154,11 +161,8 @@ namespace BattleTech
                 int morale = Mathf.Clamp(Morale, 0, Constants.Story.MaxMorale);
                 CompanyStats.ModifyStat<int>("SimGameState", -1, STAT_MORALE, StatCollection.StatOperation.Set, morale);
             }
-            if (Funds < -Constants.Story.MaximumDebt)
-            {
-                SetTimeMoving(false, false);
-                InterruptQueue.QueueFinancialReport();
-            }
+            SetTimeMoving(false, false);
+            InterruptQueue.QueueFinancialReport();
         }
 
         // ---------------------------------------------------------------- star systems and travel
@@ -329,9 +333,18 @@ namespace BattleTech
         public Dictionary<SimGameCharacterType, string> _conversationList = new Dictionary<SimGameCharacterType, string>();
         private readonly Dictionary<SimGameCharacterType, bool> characterStatus = new Dictionary<SimGameCharacterType, bool>();
 
+        /// <summary>
+        /// With the screens attached, the room manager leaves the old room and the camera moves to the new one; the
+        /// room is entered when the camera reports that it has arrived.
+        /// </summary>
         public void SetSimRoomState(DropshipLocation location)
         {
             CurRoomState = location;
+            if (UXAttached)
+            {
+                RoomManager.ChangeRoom(location);
+                CameraController.SetScene(location);
+            }
             MessageCenter.PublishMessage(new SimGameRoomChangedMessage(location));
         }
 
@@ -422,7 +435,12 @@ namespace BattleTech
             {
                 var offer = offers[NetworkRandom.Int(0, offers.Count)];
                 offers.Remove(offer);
-                Contract contract = new Contract(offer.Map.MapName, offer.Map.MapPath, offer.encounter.EncounterLayerGUID, offer.contractOverride.ContractTypeValue, BattleTechGame, offer.contractOverride, Context, true, difficulty);
+                // Worth its difficulty's price, scaled by its type's modifier and within the price variance.
+                FinancesConstantsDef finances = Constants.Finances;
+                System.Reflection.FieldInfo typeMod = typeof(FinancesConstantsDef).GetField("ContractTypeMod_" + offer.contractOverride.ContractTypeValue.Name);
+                float price = finances.ContractPricePerDifficulty * difficulty * (typeMod != null ? (float)typeMod.GetValue(finances) : 1f)
+                    * (1f + NetworkRandom.Float(-finances.ContractPriceVariance, finances.ContractPriceVariance));
+                Contract contract = new Contract(offer.Map.MapName, offer.Map.MapPath, offer.encounter.EncounterLayerGUID, offer.contractOverride.ContractTypeValue, BattleTechGame, offer.contractOverride, Context, true, difficulty, Mathf.RoundToInt(price));
                 PrepContract(contract, FactionEnumeration.GetFactionByName(employers[NetworkRandom.Int(0, employers.Count)]), null,
                     FactionEnumeration.GetFactionByName(targets[NetworkRandom.Int(0, targets.Count)]), null, null, null, offer.Map.BiomeSkinEntry.BiomeSkin, 0, system);
                 contract.SetFinalDifficulty(difficulty);
@@ -564,12 +582,43 @@ namespace BattleTech
             System.IO.File.WriteAllText(System.IO.Path.Combine(DebugSeedFolder, "ProceduralContracts.csv"), csv.ToString());
         }
 
+        /// <summary>
+        /// Opens the command center's lance configurator for the selected contract, offering the company's mechs and
+        /// pilots. A lance deployed for a simulated contract goes to the simulated battle.
+        /// </summary>
         public void StartLanceConfiguration()
         {
-            if (SelectedContract != null)
+            if (SelectedContract == null)
             {
-                SetSimRoomState(DropshipLocation.CMD_CENTER);
+                return;
             }
+            SetSimRoomState(DropshipLocation.CMD_CENTER);
+            if (!UXAttached)
+            {
+                return;
+            }
+            SGCmdCenterLanceConfigBG lanceConfig = RoomManager.CmdCenterRoom.lanceConfigBG;
+            List<Pilot> pilots = new List<Pilot> { Commander };
+            pilots.AddRange(PilotRoster);
+            lanceConfig.LC.SetData(this, SelectedContract, TeamDefinition.Player1TeamDefinitionGuid, ActiveMechs.Values.ToList(), pilots, true, false, -1, 4, false, null, null, string.Empty,
+                () => OnLanceConfigurationConfirmed(lanceConfig.LC.CreateLanceConfiguration()), () => lanceConfig.ShowLanceConfiguratorScreen(false));
+            lanceConfig.ShowLanceConfiguratorScreen(true);
+        }
+
+        private void OnLanceConfigurationConfirmed(LanceConfiguration lance)
+        {
+            RoomManager.CmdCenterRoom.lanceConfigBG.ShowLanceConfiguratorScreen(false);
+            Contract contract = SimulatedContract;
+            if (contract == null)
+            {
+                return;
+            }
+            BattleSimPanel.Initialize(Constants.Debug, contract, lance.GetLanceUnits(TeamDefinition.Player1TeamDefinitionGuid).Select(u => u.Unit).ToList(), result =>
+            {
+                BattleSimPanel.Visible = false;
+                SimGameBattleSimulator.ResolveBattle(this, contract, lance, result);
+            }, () => BattleSimPanel.Visible = false);
+            BattleSimPanel.Visible = true;
         }
 
         /// <summary>

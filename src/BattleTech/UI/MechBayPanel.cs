@@ -11,6 +11,7 @@ namespace BattleTech.UI
     /// selected mech's info, the paint and skin selectors, and the mech lab opened from it.
     /// Mech cards dragged onto a bay slot are readied (chassis) or moved (mechs) there.
     /// </summary>
+    [UIModule.PrefabNameAttr("uixPrfPanl_SIM_mechBay-Screen")]
     public class MechBayPanel : UIModule, IMechLabParent
     {
         public const string CHASSIS_ELEMENT_PREFAB = "uixPrfPanl_LC_mechUnit-Element";
@@ -75,13 +76,11 @@ namespace BattleTech.UI
         }
 
         /// <summary>
-        /// Creates the mech lab this bay opens, hidden until used, and hooks up the selectors.
+        /// Hooks up the selectors. The mech lab is held only while it is open: the sim game reads a held lab as open.
         /// </summary>
         public void Init(SimGameState sim)
         {
             this.sim = sim;
-            this.mechLab = LazySingletonBehavior<UIManager>.Instance.GetOrCreateUIModule<MechLabPanel>("", true);
-            this.mechLab.Visible = false;
             if ((Object)this.paintSelector != (Object)null)
             {
                 this.paintSelector.Init(this);
