@@ -495,8 +495,43 @@ namespace BattleTech
             save.DifficultySettings = DifficultySettings != null ? DifficultySettings.Dehydrate() : null;
             save.ConstantOverrides = ConstantOverrides != null ? ConstantOverrides.Dehydrate() : null;
             save.SimGameContext = Context;
+            save.Heraldry = Player1sMercUnitHeraldryDef;
             save.ActiveContractName = SelectedContract != null ? SelectedContract.Name : string.Empty;
-            if (CompanyEventTracker != null) CompanyEventTracker.Dehydrate(save);
+            // Mechs go into the reference table by bay, so that a work order's mech and its bay's mech stay one object.
+            references.AddItemDictionary("ActiveMechs", ActiveMechs);
+            references.AddItemDictionary("ReadyingMechs", ReadyingMechs);
+            save.MechLabQueue = new List<WorkOrderEntry>(MechLabQueue);
+            save.MedBayQueue = MedBayQueue;
+            DehydrateWorkOrders(save, save.MechLabQueue);
+            DehydrateWorkOrders(save, new List<WorkOrderEntry> { MedBayQueue });
+            save.CompanyEventTracker = CompanyEventTracker;
+            save.MechWarriorEventTracker = MechWarriorEventTracker;
+            save.DeadEventTracker = DeadEventTracker;
+            foreach (SimGameEventTracker tracker in new[] { CompanyEventTracker, MechWarriorEventTracker, DeadEventTracker })
+            {
+                tracker.Dehydrate(save);
+            }
+        }
+
+        /// <summary>
+        /// Each order writes its parent, sub-orders and their objects into the save's reference table.
+        /// </summary>
+        private static void DehydrateWorkOrders(SimGameSave save, List<WorkOrderEntry> orders)
+        {
+            foreach (WorkOrderEntry order in orders)
+            {
+                order.Dehydrate(save);
+                DehydrateWorkOrders(save, order.SubEntries);
+            }
+        }
+
+        private static void HydrateWorkOrders(SimGameSave save, List<WorkOrderEntry> orders)
+        {
+            foreach (WorkOrderEntry order in orders)
+            {
+                order.Hydrate(save);
+                HydrateWorkOrders(save, order.SubEntries);
+            }
         }
 
         /// <summary>
@@ -549,6 +584,27 @@ namespace BattleTech
             if (roster != null) PilotRoster.AddRange(roster.ToList());
             WeightedList<Pilot> graveyard = save.Graveyard.GetList("Graveyard");
             if (graveyard != null) Graveyard.AddRange(graveyard.ToList());
+            SerializableReferenceContainer references = save.GlobalReferences;
+            references.OperateOnAllSourceObjects<MechDef>(mech =>
+            {
+                mech.Hydrate(references);
+                mech.InitFromSave(DataManager);
+            });
+            foreach (KeyValuePair<int, MechDef> bay in references.GetItemDictionary<int, MechDef>("ActiveMechs")) ActiveMechs[bay.Key] = bay.Value;
+            foreach (KeyValuePair<int, MechDef> bay in references.GetItemDictionary<int, MechDef>("ReadyingMechs")) ReadyingMechs[bay.Key] = bay.Value;
+            if (save.MechLabQueue != null)
+            {
+                HydrateWorkOrders(save, save.MechLabQueue);
+                MechLabQueue.AddRange(save.MechLabQueue);
+            }
+            if (save.MedBayQueue != null)
+            {
+                HydrateWorkOrders(save, new List<WorkOrderEntry> { save.MedBayQueue });
+                MedBayQueue = save.MedBayQueue;
+            }
+            CompanyEventTracker = HydrateTracker(save, save.CompanyEventTracker) ?? CompanyEventTracker;
+            MechWarriorEventTracker = HydrateTracker(save, save.MechWarriorEventTracker) ?? MechWarriorEventTracker;
+            DeadEventTracker = HydrateTracker(save, save.DeadEventTracker) ?? DeadEventTracker;
             BuildAbilityTree();
             ApplyArgoUpgrades();
             StarSystem system;
@@ -564,8 +620,18 @@ namespace BattleTech
                 travelPath = null;
             }
             Commander = save.MetaDataCommander;
+            Player1sMercUnitHeraldryDef = save.Heraldry ?? Player1sMercUnitHeraldryDef;
             MessageCenter.PublishMessage(new ReportSimGameInitMessage(true));
             MessageCenter.PublishMessage(new SimGameHeadless(true));
+        }
+
+        private SimGameEventTracker HydrateTracker(SimGameSave save, SimGameEventTracker tracker)
+        {
+            if (tracker != null)
+            {
+                tracker.Hydrate(this, save);
+            }
+            return tracker;
         }
 
         private static void CopyInto(List<string> target, List<string> source)

@@ -527,7 +527,8 @@ namespace BattleTech
             {
                 if (pilot.Injuries > 0 && !MedBayQueue.SubEntries.Any(e => e is WorkOrderEntry_MedBayHeal && ((WorkOrderEntry_MedBayHeal)e).Pilot == pilot))
                 {
-                    MedBayQueue.AddSubEntry(new WorkOrderEntry_MedBayHeal(GenerateSimGameUID(), "Healing " + pilot.Callsign, pilot.Injuries * Constants.Pilot.InjuryHealTime * 100, pilot, MedBayQueue, Constants.Story.MedBayWorkOrderCompletedText));
+                    // The heal order puts itself in the med bay queue.
+                    new WorkOrderEntry_MedBayHeal(GenerateSimGameUID(), "Healing " + pilot.Callsign, pilot.Injuries * Constants.Pilot.InjuryHealTime * 100, pilot, MedBayQueue, Constants.Story.MedBayWorkOrderCompletedText);
                 }
             }
         }

@@ -159,6 +159,7 @@ namespace BattleTech
             request.AddAllOfTypeBlindLoadRequest(BattleTechResourceType.FactionDef, false);
             request.AddAllOfTypeBlindLoadRequest(BattleTechResourceType.PilotDef, false);
             request.AddAllOfTypeBlindLoadRequest(BattleTechResourceType.ContractOverride, false);
+            request.AddLoadRequest<HeraldryDef>(BattleTechResourceType.HeraldryDef, HeraldryDef.HeraldyrDef_Company, (id, def) => Player1sMercUnitHeraldryDef = def, false);
             foreach (string id in (IsCareerMode() ? Constants.CareerMode.StartingLance : null) ?? Constants.Story.StartingLance ?? new string[0])
             {
                 request.AddBlindLoadRequest(BattleTechResourceType.MechDef, id, false);

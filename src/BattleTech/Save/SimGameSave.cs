@@ -238,6 +238,21 @@ namespace BattleTech.Save
 
         [SerializableMember(SerializationTarget.SaveGame)]
         public bool CareerModeLocked;
+
+        [SerializableMember(SerializationTarget.SaveGame)]
+        public List<WorkOrderEntry> MechLabQueue { get; set; }
+
+        [SerializableMember(SerializationTarget.SaveGame)]
+        public WorkOrderEntry_MedBayGeneric MedBayQueue { get; set; }
+
+        [SerializableMember(SerializationTarget.SaveGame)]
+        public SimGameEventTracker CompanyEventTracker { get; set; }
+
+        [SerializableMember(SerializationTarget.SaveGame)]
+        public SimGameEventTracker MechWarriorEventTracker { get; set; }
+
+        [SerializableMember(SerializationTarget.SaveGame)]
+        public SimGameEventTracker DeadEventTracker { get; set; }
         /// <summary>
         /// Not serialized. It is set by Dehydrate on save and by BuildReferenceClasses on load.
         /// </summary>
