@@ -21,7 +21,7 @@ namespace Tests
 
         // The program started with the store owning the game (its client runs until the test ends), up to its main menu
         // when asked, then a career as the main menu starts one.
-        static SimGameState NewCareer(bool toMainMenu = false)
+        internal static SimGameState NewCareer(bool toMainMenu = false)
         {
             if (toMainMenu) FrontEnd.StartToMainMenu();
             else
@@ -52,7 +52,7 @@ namespace Tests
             Assert.Equal("mechdef_trainer_TRN-1", Assert.Single(sim.ActiveMechs).Value.Description.Id);
         }
 
-        static void RunDays(SimGameState sim, int days)
+        internal static void RunDays(SimGameState sim, int days)
         {
             int end = sim.DaysPassed + days;
             for (int frame = 0; sim.DaysPassed < end && frame < days * 100; frame++) EngineLoop.RunFrame();
@@ -172,7 +172,7 @@ namespace Tests
         }
 
         [Fact]
-        public void CareerSavedToASlotIsResumedFromTheMainMenuWithItsDayFundsSystemAndRoster()
+        public void CareerSavedToASlotIsResumedFromTheMainMenuWithItsDayFundsSystemRosterAndMechs()
         {
             var sim = NewCareer(toMainMenu: true);
             var game = UnityGameInstance.BattleTechGame;
@@ -196,6 +196,7 @@ namespace Tests
             Assert.Equal("starsystemdef_Alpha", loaded.CurSystem.ID);
             Assert.Equal(new[] { "pilot_campaign_rookie", "pilot_campaign_veteran" }, loaded.PilotRoster.Select(p => p.pilotDef.Description.Id));
             Assert.Equal("pilot_campaign_commander", loaded.Commander.pilotDef.Description.Id);
+            Assert.Equal("mechdef_trainer_TRN-1", Assert.Single(loaded.ActiveMechs).Value.Description.Id);
         }
     }
 }
