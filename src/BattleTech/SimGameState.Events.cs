@@ -96,6 +96,20 @@ namespace BattleTech
         public void OnEventDismissed(SimGameInterruptManager.EventPopupEntry entry)
         {
             Context.ClearContext();
+            InterruptQueue.PopupClosed(entry);
+        }
+
+        /// <summary>
+        /// The crew's conversations, by character: the story constants name the characters and, in the same order, their
+        /// conversations.
+        /// </summary>
+        private void InitConversationList()
+        {
+            List<string> names = Constants.Story.CrewConversationNames ?? new List<string>();
+            for (int i = 0; i < names.Count && i < Constants.Story.CrewConversationList.Count; i++)
+            {
+                _conversationList[(SimGameCharacterType)Enum.Parse(typeof(SimGameCharacterType), names[i], true)] = Constants.Story.CrewConversationList[i];
+            }
         }
 
         public bool DEBUG_AddSpecialEventAndPopulateAdditionalObjects(SimGameForcedEvent forcedEvent, Pilot pilot, SimGameReport.ReportEntry entry)
@@ -371,6 +385,15 @@ namespace BattleTech
                     break;
                 case SimGameResultAction.ActionType.System_RemoveDisplayedFaction:
                     displayedFactions.Remove(action.value);
+                    break;
+                case SimGameResultAction.ActionType.System_AddFlashpoint:
+                    GenerateFlashpointCommand(action.value, action.additionalValues != null && action.additionalValues.Length > 0 ? action.additionalValues[0] : "local");
+                    break;
+                case SimGameResultAction.ActionType.Flashpoint_SetNextMilestone:
+                    if (ActiveFlashpoint != null) ActiveFlashpoint.SetNextMilestone(action.value);
+                    break;
+                case SimGameResultAction.ActionType.Flashpoint_CompleteFlashpoint:
+                    CompleteFlashpoint(ActiveFlashpoint, FlashpointEndType.Completed, action.value, action.additionalValues != null && action.additionalValues.Length > 0 ? action.additionalValues[0] : null, null);
                     break;
                 case SimGameResultAction.ActionType.System_UpdateMilestones:
                     UpdateMilestones();

@@ -129,9 +129,11 @@ namespace BattleTech
             {
                 OnNewQuarterBegin();
             }
-            if (TravelState == SimGameTravelStatus.IN_SYSTEM && !TravelManager.InTransition)
+            // Events show through the interrupt queue on the sim game's screens, so a sim whose scene has not
+            // registered them (headless) rolls none; a day without one raises the chance.
+            if (CharacterCreation != null && TravelState == SimGameTravelStatus.IN_SYSTEM && !TravelManager.InTransition)
             {
-                AttemptEvents(false, false);
+                AttemptEvents(false, true);
             }
             if (IsCareerMode() && GetCareerModeDaysRemaining() <= 0)
             {
@@ -677,6 +679,8 @@ namespace BattleTech
                 if (endType == FlashpointEndType.Completed)
                 {
                     CompletedFlashpoints.Add(flashpoint.Def.Description.Id);
+                    // The end screen applies the reward milestone's results and hands out the reward collection.
+                    flashpoint.OnFlashpointSucceeded(rewardMilestoneID, rewardItemCollectionOverrideID);
                 }
                 if (flashpoint == ActiveFlashpoint)
                 {
@@ -714,7 +718,14 @@ namespace BattleTech
 
         public string GetFlashpointLengthString(int length)
         {
-            return length <= 1 ? "Short" : (length == 2 ? "Medium" : "Long");
+            FlashpointConstantsDef constants = Constants.Flashpoints;
+            switch ((FlashpointDef.EngagementLength)length)
+            {
+                case FlashpointDef.EngagementLength.SHORT: return constants.ShortEngagementLengthString;
+                case FlashpointDef.EngagementLength.MEDIUM: return constants.MediumEngagementLengthString;
+                case FlashpointDef.EngagementLength.LONG: return constants.LongEngagementLengthString;
+                default: return constants.CampaignEngagementLengthString;
+            }
         }
 
         public void ShowCareerModeFlashpointInformation(Action onComplete)

@@ -159,6 +159,10 @@ namespace BattleTech
             request.AddAllOfTypeBlindLoadRequest(BattleTechResourceType.FactionDef, false);
             request.AddAllOfTypeBlindLoadRequest(BattleTechResourceType.PilotDef, false);
             request.AddAllOfTypeBlindLoadRequest(BattleTechResourceType.ContractOverride, false);
+            request.AddAllOfTypeBlindLoadRequest(BattleTechResourceType.SimGameEventDef, false);
+            request.AddAllOfTypeBlindLoadRequest(BattleTechResourceType.SimGameConversations, false);
+            request.AddAllOfTypeBlindLoadRequest(BattleTechResourceType.ShipModuleUpgrade, false);
+            request.AddAllOfTypeBlindLoadRequest(BattleTechResourceType.FlashpointDef, false);
             request.AddLoadRequest<HeraldryDef>(BattleTechResourceType.HeraldryDef, HeraldryDef.HeraldyrDef_Company, (id, def) => Player1sMercUnitHeraldryDef = def, false);
             foreach (string id in (IsCareerMode() ? Constants.CareerMode.StartingLance : null) ?? Constants.Story.StartingLance ?? new string[0])
             {
@@ -197,6 +201,7 @@ namespace BattleTech
             ItemCollectionResultGen = new ItemCollectionResultGenerator(this);
             TravelManager = new SimGameTravelManager(this);
             InitEventTrackers();
+            InitConversationList();
         }
 
         public string GenerateSimGameUID()

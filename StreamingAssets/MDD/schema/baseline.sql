@@ -43,3 +43,5 @@ INSERT INTO ContractType (ContractTypeID, Version, IsMultiplayer, IsPublished) V
 INSERT INTO EncounterLayer (EncounterLayerID, MapID, Name, FriendlyName, Description, BattleValue, ContractTypeID, EncounterLayerGUID, TagSetID, IncludeInBuild) VALUES ('mapGeneral_combatTest_Skirmish', 'mapGeneral_combatTest', 'Skirmish', 'Skirmish', 'Two lances meet.', 0, 4, 'c7e1d2b3-5a6f-4d8e-8b9c-2f3a4b5c6d7e', 'encounter_combatTest', 1);
 INSERT INTO EnumValue (EnumType, EnumValueID, Name, FriendlyName) VALUES ('Faction', 2, 'Pirates', 'Pirates');
 INSERT INTO Faction (FactionID, IsRealFaction, IsPirate, IsProceduralContractFaction) VALUES (2, 1, 1, 1);
+CREATE TABLE EventDef (EventDefID TEXT PRIMARY KEY, Name TEXT, EventScopeID INTEGER NOT NULL, RequirementListID TEXT, AllRequiredTagsTagSetID TEXT, AllExcludedTagsTagSetID TEXT, AllOptionRequiredTagsTagSetID TEXT, AllOptionExcludedTagsTagSetID TEXT, AllAwardedTagsTagSetID TEXT, AllRemovedTagsTagSetID TEXT, EventTypeID INTEGER NOT NULL, EventPublishStateID INTEGER NOT NULL);
+INSERT INTO EventDef (EventDefID, Name, EventScopeID, EventTypeID, EventPublishStateID) VALUES ('event_co_broker', 'A Broker Calls', 0, 0, 2);
