@@ -71,6 +71,7 @@ namespace BattleTech
             {
                 mech.SetGuid(GenerateSimGameUID());
             }
+            SetComponentUIDs(mech);
             if (idx < 0 || ActiveMechs.ContainsKey(idx) || ReadyingMechs.ContainsKey(idx))
             {
                 idx = GetFirstFreeMechBay();
@@ -99,8 +100,20 @@ namespace BattleTech
             RemoveItemStat(chassisID, typeof(MechDef), false);
             MechDef stock = DataManager.MechDefs.Get(chassisID.Replace("chassisdef", "mechdef"));
             MechDef mech = stock != null ? new MechDef(stock, GenerateSimGameUID(), true) : new MechDef(DataManager.ChassisDefs.Get(chassisID), GenerateSimGameUID());
+            SetComponentUIDs(mech);
             ReadyingMechs[baySlot] = mech;
             MechLabQueue.Add(new WorkOrderEntry_ReadyMech("ReadyMech-" + mech.GUID, "Readying " + mech.Description.Name, Constants.Story.MechReadyTime, baySlot, mech, Constants.Story.MechReadiedWorkOrderCompletedText));
+        }
+
+        /// <summary>
+        /// Each part of a company mech gets its own id, by which the mech lab's work orders name it.
+        /// </summary>
+        private void SetComponentUIDs(MechDef mech)
+        {
+            foreach (MechComponentRef component in mech.Inventory.Where(c => string.IsNullOrEmpty(c.SimGameUID)))
+            {
+                component.SimGameUID = GenerateSimGameUID();
+            }
         }
 
         /// <summary>
@@ -484,12 +497,84 @@ namespace BattleTech
                     }
                     points = order.PayCost(points);
                 }
+                ApplyPaidMechLabTasks(order);
                 if (!order.IsCostPaid())
                 {
                     break;
                 }
                 MechLabQueue.RemoveAt(0);
                 CompleteWorkOrder(order);
+            }
+        }
+
+        /// <summary>
+        /// The tasks of a mech lab order (its sub-orders, or the order itself when it is one task) whose tech points
+        /// are paid are done: each changes the order's mech (or a stored part) once.
+        /// </summary>
+        private void ApplyPaidMechLabTasks(WorkOrderEntry order)
+        {
+            WorkOrderEntry_MechLab labOrder = order as WorkOrderEntry_MechLab;
+            MechDef mech = labOrder != null ? GetMechByID(labOrder.MechID) : null;
+            foreach (WorkOrderEntry_MechLab task in order.SubEntries.Concat(new[] { order }).OfType<WorkOrderEntry_MechLab>())
+            {
+                if (task.Type != WorkOrderType.MechLabGeneric && task.Type != WorkOrderType.MechLabReadyMech && task.IsCostPaid() && !task.IsMechLabComplete)
+                {
+                    ApplyMechLabTask(task, mech);
+                    task.SetMechLabComplete(true);
+                }
+            }
+        }
+
+        private void ApplyMechLabTask(WorkOrderEntry_MechLab task, MechDef mech)
+        {
+            WorkOrderEntry_InstallComponent install = task as WorkOrderEntry_InstallComponent;
+            WorkOrderEntry_ModifyMechArmor armor = task as WorkOrderEntry_ModifyMechArmor;
+            WorkOrderEntry_RepairMechStructure structure = task as WorkOrderEntry_RepairMechStructure;
+            WorkOrderEntry_RepairComponent repair = task as WorkOrderEntry_RepairComponent;
+            if (install != null)
+            {
+                // The part leaves its old place; fitted, it takes its new one, else it goes back to storage.
+                List<MechComponentRef> inventory = mech != null ? mech.Inventory.Where(c => c.SimGameUID != install.ComponentSimGameUID).ToList() : new List<MechComponentRef>();
+                if (install.DesiredLocation == ChassisLocations.None)
+                {
+                    AddItemStat(install.MechComponentID, GetTypeFromComponent(install.ComponentType), install.DamageLevel != ComponentDamageLevel.Functional);
+                }
+                else
+                {
+                    MechComponentRef part = new MechComponentRef(install.MechComponentRef, install.ComponentSimGameUID);
+                    part.SetData(install.DesiredLocation, install.HardpointSlot, install.DamageLevel, false);
+                    inventory.Add(part);
+                }
+                if (mech != null)
+                {
+                    mech.SetInventory(inventory.ToArray());
+                }
+                WorkOrderComponents.Remove(install.MechComponentRef);
+            }
+            else if (armor != null && mech != null)
+            {
+                LocationLoadoutDef location = mech.GetLocationLoadoutDef(armor.Location);
+                location.AssignedArmor = location.CurrentArmor = armor.DesiredFrontArmor;
+                location.AssignedRearArmor = location.CurrentRearArmor = armor.DesiredRearArmor;
+            }
+            else if (structure != null && mech != null)
+            {
+                LocationLoadoutDef location = mech.GetLocationLoadoutDef(structure.Location);
+                location.CurrentInternalStructure = Mathf.Min(location.CurrentInternalStructure + structure.StructureAmount, mech.Chassis.GetLocationDef(structure.Location).InternalStructure);
+            }
+            else if (repair != null)
+            {
+                MechComponentRef part = mech != null ? mech.Inventory.FirstOrDefault(c => c.SimGameUID == repair.ComponentSimGameUID) : null;
+                if (part != null)
+                {
+                    part.DamageLevel = ComponentDamageLevel.Functional;
+                }
+                else
+                {
+                    // A stored part: the damaged one is replaced by a working one.
+                    RemoveItemStat(repair.MechComponentID, GetTypeFromComponent(repair.ComponentType), true);
+                    AddItemStat(repair.MechComponentID, GetTypeFromComponent(repair.ComponentType), false);
+                }
             }
         }
 

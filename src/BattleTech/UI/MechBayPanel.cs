@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 using BattleTech.Data;
 using ZENVORIA;
 using UnityEngine;
@@ -11,6 +12,7 @@ namespace BattleTech.UI
     /// selected mech's info, the paint and skin selectors, and the mech lab opened from it.
     /// Mech cards dragged onto a bay slot are readied (chassis) or moved (mechs) there.
     /// </summary>
+    [UIModule.PrefabNameAttr("uixPrfPanl_SIM_mechBay-Panel")]
     public class MechBayPanel : UIModule, IMechLabParent
     {
         public const string CHASSIS_ELEMENT_PREFAB = "uixPrfPanl_LC_mechUnit-Element";
@@ -26,7 +28,12 @@ namespace BattleTech.UI
         [SerializeField]
         private MechSkinSelectorWidget skinSelector;
 
+        /// <summary>The mech lab while it is open on a mech of this bay, else null (the bay room reads it so).</summary>
         public MechLabPanel mechLab;
+        /// <summary>The open mech's unfinished order when the lab opened, and what had been paid for it.</summary>
+        private WorkOrderEntry_MechLab openOrder;
+        private List<WorkOrderEntry> openOrderTasks;
+        private int openOrderPaid;
 
         private SimGameState sim;
         private List<MechComponentRef> inventory;
@@ -75,13 +82,11 @@ namespace BattleTech.UI
         }
 
         /// <summary>
-        /// Creates the mech lab this bay opens, hidden until used, and hooks up the selectors.
+        /// Hooks up the selectors; the mech lab is created when the refit or repair button opens it.
         /// </summary>
         public void Init(SimGameState sim)
         {
             this.sim = sim;
-            this.mechLab = LazySingletonBehavior<UIManager>.Instance.GetOrCreateUIModule<MechLabPanel>("", true);
-            this.mechLab.Visible = false;
             if ((Object)this.paintSelector != (Object)null)
             {
                 this.paintSelector.Init(this);
@@ -150,6 +155,66 @@ namespace BattleTech.UI
                 this.sim.RoomManager.MechBayRoom.LoadMech(mechDef, 0.5f, false, true);
             }
             this.RefreshPaintSelector();
+        }
+
+        /// <summary>
+        /// The refit and repair buttons: the selected mech in the mech lab, with the stored parts to fit and its
+        /// unfinished work order (if any) to go on with.
+        /// </summary>
+        public void OnMechLabClicked()
+        {
+            MechDef mech = (Object)this.selectedMech != (Object)null ? this.selectedMech.MechDef : null;
+            if (mech == null || (Object)this.mechLab != (Object)null)
+            {
+                return;
+            }
+            this.openOrder = this.sim.GetWorkOrderEntryForMech(mech);
+            this.openOrderTasks = this.openOrder != null ? new List<WorkOrderEntry>(this.openOrder.SubEntries) : new List<WorkOrderEntry>();
+            this.openOrderPaid = this.openOrder != null ? this.openOrder.GetCBillCostForIncompleteTasks() : 0;
+            this.mechLab = LazySingletonBehavior<UIManager>.Instance.GetOrCreateUIModule<MechLabPanel>("", true);
+            this.mechLab.SetData(mech, this, this.sim, this.sim.GetAllInventoryItemDefs(), this.openOrder, this.OnMechLabConfirmed, this.OnMechLabClosed);
+        }
+
+        /// <summary>
+        /// The lab's confirmed orders: the parts they fit from storage leave it, their unfinished tasks are paid for
+        /// (less what the mech's open order had paid), and they join the mech lab queue, where the techs' days
+        /// complete them. The nickname names the mech.
+        /// </summary>
+        private void OnMechLabConfirmed(List<WorkOrderEntry> orders, string nickname, int openOrderUnfinishedCost)
+        {
+            MechDef mech = this.mechLab.originalMechDef;
+            int cost = -this.openOrderPaid;
+            foreach (WorkOrderEntry_MechLab order in orders.OfType<WorkOrderEntry_MechLab>())
+            {
+                cost += order.GetCBillCostForIncompleteTasks();
+                foreach (WorkOrderEntry_InstallComponent install in order.SubEntries.OfType<WorkOrderEntry_InstallComponent>().Where(t => !this.openOrderTasks.Contains(t)))
+                {
+                    if (install.PreviousLocation == ChassisLocations.None)
+                    {
+                        this.sim.RemoveItemStat(install.MechComponentID, SimGameState.GetTypeFromComponent(install.ComponentType), install.DamageLevel != ComponentDamageLevel.Functional);
+                    }
+                }
+                if ((order.Type != WorkOrderType.MechLabGeneric || order.SubEntryCount > 0) && !this.sim.MechLabQueue.Contains(order))
+                {
+                    this.sim.MechLabQueue.Add(order);
+                }
+            }
+            if (this.openOrder != null && this.openOrder.SubEntryCount == 0)
+            {
+                this.sim.MechLabQueue.Remove(this.openOrder);
+            }
+            this.sim.AddFunds(-cost, "MechLab", true);
+            if (!string.IsNullOrEmpty(nickname) && nickname != mech.Description.Name)
+            {
+                mech.RenameMech(nickname);
+            }
+        }
+
+        private void OnMechLabClosed()
+        {
+            this.mechLab = null;
+            this.openOrder = null;
+            this.SetData(this.sim.GetAllInventoryItemDefs());
         }
 
         public void EnterMechView(int cameraIndex)

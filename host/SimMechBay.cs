@@ -1,0 +1,42 @@
+// The host's plainest prefab of the sim game's mech bay screen, and what the mech lab's prefab needs in the sim game.
+using System.Linq;
+using UnityEngine;
+
+namespace Host
+{
+    public static partial class MainScene
+    {
+        /// <summary>
+        /// The sim game's mech bay, built as UIManager builds a module without its prefab, deep enough that its rows hold
+        /// their mech cards and drop slots with the parts they show. Its mech's armor readout is the outline alone: the
+        /// summary bars of armor and structure are the combat HUD's. The bay opens its mech lab when asked: none is open
+        /// in the prefab. The paint selectors of the bay and of the lab find their options under their content root.
+        /// </summary>
+        static void AddSimMechBayPrefabs(Transform assets)
+        {
+            var bay = BattleTech.UI.UIManager.BuildWithoutPrefab("uixPrfPanl_SIM_mechBay-Panel", typeof(BattleTech.UI.MechBayPanel), assets, 4);
+            foreach (var readout in bay.GetComponentsInChildren<BattleTech.UI.HUDArmorReadout>(true))
+            {
+                Object.DestroyImmediate(readout.ArmorBar.gameObject);
+                Object.DestroyImmediate(readout.StructureBar.gameObject);
+                readout.ArmorBar = null;
+                readout.StructureBar = null;
+            }
+            var panel = bay.GetComponent<BattleTech.UI.MechBayPanel>();
+            // (Its lookup found the lab's registered prefab.)
+            panel.mechLab = null;
+            Resources.Add(bay.name, bay);
+            foreach (var prefab in new[] { bay, Resources.Load<GameObject>("uixPrfPanl_ML_main-Widget") })
+                foreach (var selector in prefab.GetComponentsInChildren<BattleTech.UI.HorizontalScrollSelector>(true).Where(s => s.contentRoot != null))
+                {
+                    var parent = selector.contentRoot;
+                    foreach (var step in new[] { "Scroll View", "Viewport", "Content" })
+                    {
+                        var child = new GameObject(step, typeof(RectTransform)).GetComponent<RectTransform>();
+                        child.SetParent(parent, false);
+                        parent = child;
+                    }
+                }
+        }
+    }
+}
