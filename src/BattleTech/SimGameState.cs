@@ -164,6 +164,7 @@ namespace BattleTech
             request.AddAllOfTypeBlindLoadRequest(BattleTechResourceType.ShipModuleUpgrade, false);
             request.AddAllOfTypeBlindLoadRequest(BattleTechResourceType.FlashpointDef, false);
             request.AddLoadRequest<HeraldryDef>(BattleTechResourceType.HeraldryDef, HeraldryDef.HeraldyrDef_Company, (id, def) => Player1sMercUnitHeraldryDef = def, false);
+            request.AddAllOfTypeBlindLoadRequest(BattleTechResourceType.SimGameMilestoneDef, false);
             foreach (string id in (IsCareerMode() ? Constants.CareerMode.StartingLance : null) ?? Constants.Story.StartingLance ?? new string[0])
             {
                 request.AddBlindLoadRequest(BattleTechResourceType.MechDef, id, false);
