@@ -79,6 +79,7 @@ namespace Host
                 Set(manager, layer, canvas.GetComponent<Canvas>());
                 Set(manager, layer + "CanvasGroup", canvas.GetComponent<CanvasGroup>());
             }
+            AddUICameras(ui, manager);
             var eventSystem = new GameObject("EventSystem");
             eventSystem.transform.SetParent(ui.transform, false);
             eventSystem.AddComponent<EventSystem>();
@@ -156,6 +157,7 @@ namespace Host
             Prefab(BattleTech.UI.ListElementController_BASE_NotListView.INVENTORY_ELEMENT_PREFAB_NotListView, typeof(BattleTech.UI.InventoryItemElement_NotListView));
             Prefab("uixPrfPanl_SIM_Store-Screen_v2", typeof(BattleTech.UI.SG_Shop_Screen));
             AddMainMenuPrefabs(assets.transform);
+            AddCombatPrefabs(assets.transform);
             AddSimMechBayPrefabs(assets.transform);
         }
 
@@ -164,6 +166,7 @@ namespace Host
         {
             if (scene.name == "Loading") Add(new GameObject("LevelLoader"), "BattleTech.LevelLoader");
             if (scene.name == "MainMenu") LayOutMainMenu();
+            LayOutCombatScene(scene);
             LayOutInterstitial(scene);
         }
 
