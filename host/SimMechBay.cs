@@ -14,7 +14,7 @@ namespace Host
         /// </summary>
         static void AddSimMechBayPrefabs(Transform assets)
         {
-            var bay = BattleTech.UI.UIManager.BuildWithoutPrefab("uixPrfPanl_SIM_mechBay-Panel", typeof(BattleTech.UI.MechBayPanel), assets, 4);
+            var bay = BattleTech.UI.UIManager.BuildWithoutPrefab("uixPrfPanl_SIM_mechBay-Screen", typeof(BattleTech.UI.MechBayPanel), assets, 4);
             foreach (var readout in bay.GetComponentsInChildren<BattleTech.UI.HUDArmorReadout>(true))
             {
                 Object.DestroyImmediate(readout.ArmorBar.gameObject);

@@ -12,7 +12,7 @@ namespace BattleTech.UI
     /// selected mech's info, the paint and skin selectors, and the mech lab opened from it.
     /// Mech cards dragged onto a bay slot are readied (chassis) or moved (mechs) there.
     /// </summary>
-    [UIModule.PrefabNameAttr("uixPrfPanl_SIM_mechBay-Panel")]
+    [UIModule.PrefabNameAttr("uixPrfPanl_SIM_mechBay-Screen")]
     public class MechBayPanel : UIModule, IMechLabParent
     {
         public const string CHASSIS_ELEMENT_PREFAB = "uixPrfPanl_LC_mechUnit-Element";
@@ -82,7 +82,7 @@ namespace BattleTech.UI
         }
 
         /// <summary>
-        /// Hooks up the selectors; the mech lab is created when the refit or repair button opens it.
+        /// Hooks up the selectors. The mech lab is held only while it is open: the sim game reads a held lab as open.
         /// </summary>
         public void Init(SimGameState sim)
         {
