@@ -45,3 +45,7 @@ INSERT INTO EnumValue (EnumType, EnumValueID, Name, FriendlyName) VALUES ('Facti
 INSERT INTO Faction (FactionID, IsRealFaction, IsPirate, IsProceduralContractFaction) VALUES (2, 1, 1, 1);
 CREATE TABLE EventDef (EventDefID TEXT PRIMARY KEY, Name TEXT, EventScopeID INTEGER NOT NULL, RequirementListID TEXT, AllRequiredTagsTagSetID TEXT, AllExcludedTagsTagSetID TEXT, AllOptionRequiredTagsTagSetID TEXT, AllOptionExcludedTagsTagSetID TEXT, AllAwardedTagsTagSetID TEXT, AllRemovedTagsTagSetID TEXT, EventTypeID INTEGER NOT NULL, EventPublishStateID INTEGER NOT NULL);
 INSERT INTO EventDef (EventDefID, Name, EventScopeID, EventTypeID, EventPublishStateID) VALUES ('event_co_broker', 'A Broker Calls', 0, 0, 2);
+CREATE TABLE UnitType (UnitTypeID INTEGER PRIMARY KEY, Name TEXT NOT NULL);
+CREATE TABLE WeaponType (WeaponTypeID INTEGER PRIMARY KEY, Name TEXT NOT NULL);
+CREATE TABLE WeaponSubType (WeaponSubTypeID INTEGER PRIMARY KEY, Name TEXT NOT NULL);
+CREATE TABLE WeaponDef (WeaponDefID TEXT PRIMARY KEY, FriendlyName TEXT, WeaponCategoryID INTEGER NOT NULL, WeaponTypeID INTEGER NOT NULL, WeaponSubTypeID INTEGER NOT NULL, AmmoCategoryID INTEGER NOT NULL, Cost INTEGER NOT NULL DEFAULT 0, Rarity REAL NOT NULL DEFAULT 0);
