@@ -8,20 +8,23 @@ namespace Host
     {
         /// <summary>
         /// The sim game's mech bay, built as UIManager builds a module without its prefab, deep enough that its rows hold
-        /// their mech cards and drop slots with the parts they show. Its mech's armor readout is the outline alone: the
+        /// their mech cards and drop slots with the parts they show; so is the popup that places a new mech. Its mech's armor readout is the outline alone: the
         /// summary bars of armor and structure are the combat HUD's. The bay opens its mech lab when asked: none is open
         /// in the prefab. The paint selectors of the bay and of the lab find their options under their content root.
         /// </summary>
         static void AddSimMechBayPrefabs(Transform assets)
         {
             var bay = BattleTech.UI.UIManager.BuildWithoutPrefab("uixPrfPanl_SIM_mechBay-Screen", typeof(BattleTech.UI.MechBayPanel), assets, 4);
-            foreach (var readout in bay.GetComponentsInChildren<BattleTech.UI.HUDArmorReadout>(true))
+            // The popup that places a new mech when no bay is free shows the same rows.
+            var placement = BattleTech.UI.UIManager.BuildWithoutPrefab("uixPrfPanl_SIM_mechPlacementPopup", typeof(BattleTech.UI.MechPlacementPopup), assets, 4);
+            foreach (var readout in bay.GetComponentsInChildren<BattleTech.UI.HUDArmorReadout>(true).Concat(placement.GetComponentsInChildren<BattleTech.UI.HUDArmorReadout>(true)))
             {
                 Object.DestroyImmediate(readout.ArmorBar.gameObject);
                 Object.DestroyImmediate(readout.StructureBar.gameObject);
                 readout.ArmorBar = null;
                 readout.StructureBar = null;
             }
+            Resources.Add(placement.name, placement);
             var panel = bay.GetComponent<BattleTech.UI.MechBayPanel>();
             // (Its lookup found the lab's registered prefab.)
             panel.mechLab = null;

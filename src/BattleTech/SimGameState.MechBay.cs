@@ -76,6 +76,12 @@ namespace BattleTech
             {
                 idx = GetFirstFreeMechBay();
             }
+            if (active && idx < 0 && displayMechPopup && InterruptQueue != null)
+            {
+                // No bay is free: the placement popup lets the player make room, storing or scrapping a bay's mech.
+                InterruptQueue.QueueMechPlacementPopup(mech, false);
+                return;
+            }
             if (!active || idx < 0)
             {
                 AddItemStat(mech.Chassis.Description.Id, typeof(MechDef), false);
