@@ -4,6 +4,7 @@ using BattleTech.Save;
 using BattleTech.UI;
 using BattleTech.UI.TMProWrapper;
 using Steamworks;
+using UnityEngine;
 using Xunit;
 using ZENVORIA;
 
@@ -12,49 +13,51 @@ namespace Tests
     /// <summary>A career saved with its mechs and work orders, listed on the load screen and loaded back; saves the loader refuses.</summary>
     public class CareerSaveTests : System.IDisposable
     {
-        public void Dispose() => new CampaignTests().Dispose();
+        public void Dispose() => SimGameFront.Leave();
 
-        /// <summary>Saves to a new slot; the save is written on a worker thread while frames run.</summary>
+        /// <summary>Saves through the options menu's Save, its name as offered; the save is written on a worker thread while frames run.</summary>
         internal static void Save(GameInstance game)
         {
-            game.Save(BattleTech.Save.SaveGameStructure.SaveReason.MANUAL);
-            for (int i = 0; i < 500 && game.SaveManager.GameInstanceSaves.Saving; i++) { UnityEngine.EngineLoop.RunFrame(); System.Threading.Thread.Sleep(10); }
+            SimGameFront.Screen<SGOptionsMenuWidget>().ReceiveButtonPress("Settings");
+            SimGameFront.Screen<SimGameOptionsMenu>().ReceiveButtonPress("Save");
+            SimGameFront.Accept();
+            for (int i = 0; i < 500 && game.SaveManager.GameInstanceSaves.Saving; i++) { EngineLoop.RunFrame(); System.Threading.Thread.Sleep(10); }
         }
 
-        /// <summary>Runs frames (the save is read on a worker thread) until another career than this one is up.</summary>
-        internal static SimGameState WaitForLoad(GameInstance game, SimGameState old)
+        /// <summary>The options menu's Load: the career load screen, its newest save selected.</summary>
+        static SGLoadSavedCareerScreen OpenLoadScreen()
         {
-            for (int i = 0; i < 500 && (game.Simulation == old || game.Simulation == null || !game.Simulation.UXAttached); i++) { UnityEngine.EngineLoop.RunFrame(); System.Threading.Thread.Sleep(10); }
-            return game.Simulation;
+            SimGameFront.Screen<SGOptionsMenuWidget>().ReceiveButtonPress("Settings");
+            SimGameFront.Screen<SimGameOptionsMenu>().ReceiveButtonPress("Load_Campaign");
+            return SimGameFront.Screen<SGLoadSavedCareerScreen>();
         }
 
         [Fact]
         public void ACareerWithMechsAndAMechBeingReadiedIsListedOnTheLoadScreenAndLoadedBackWithItsWorkOrder()
         {
-            var sim = CampaignTests.NewCareer(toMainMenu: true);
+            var sim = SimGameFront.NewCareer();
             var game = UnityGameInstance.BattleTechGame;
             sim.AddItemStat("chassisdef_trainer_TRN-1", typeof(MechDef), false);
             sim.ReadyMech(1, "chassisdef_trainer_TRN-1");
-            int failures = UnityEngine.EngineLoop.ExceptionCount;
             Save(game);
 
-            FrontEnd.UI.GetFirstModule<MainMenu>().ReceiveButtonPress("Career_Load");
-            var screen = FrontEnd.UI.GetFirstModule<SGLoadSavedCareerScreen>();
+            var screen = OpenLoadScreen();
             var slot = FrontEnd.Field<SGSaveGameSlotsPanel>(screen, "selectedInstanceSlotsPanel").SelectedSlot;
             Assert.Equal(sim.InstanceGUID, slot.InstanceGUID);
             Assert.Equal("Commander's Career", slot.CompanyName);
+            // Enter loads the selected save: the running sim game's scene is left for the load.
             screen.HandleEnterKeypress();
-            var loaded = WaitForLoad(game, sim);
+            for (int i = 0; i < 1000 && (game.Simulation == sim || game.Simulation == null || !game.Simulation.UXAttached || LoadingCurtain.IsVisible); i++) { EngineLoop.RunFrame(); System.Threading.Thread.Sleep(5); }
 
-            Assert.True(UnityEngine.EngineLoop.ExceptionCount == failures, UnityEngine.EngineLoop.LastException?.ToString());
+            SimGameFront.AssertNoFaults();
+            var loaded = game.Simulation;
             Assert.NotSame(sim, loaded);
             Assert.Equal("mechdef_trainer_TRN-1", loaded.ActiveMechs[0].Description.Id);
             Assert.Equal(sim.ActiveMechs[0].Inventory.Select(c => c.ComponentDefID), loaded.ActiveMechs[0].Inventory.Select(c => c.ComponentDefID));
             var order = Assert.IsType<WorkOrderEntry_ReadyMech>(Assert.Single(loaded.MechLabQueue));
             Assert.Same(loaded.ReadyingMechs[1], order.Mech);
             // The order goes on where it stopped: two days of the techs' work put the mech in its bay.
-            loaded.SetTimeMoving(true);
-            CampaignTests.RunDays(loaded, 2);
+            WorkOrderTests.RunDays(loaded, 2);
             Assert.Same(order.Mech, loaded.ActiveMechs[1]);
             Assert.Empty(loaded.MechLabQueue);
         }
@@ -62,12 +65,11 @@ namespace Tests
         [Fact]
         public void ADamagedOrMissingSaveIsRefusedWithTheLoadFailedMessageAndTheCareerGoesOn()
         {
-            var sim = CampaignTests.NewCareer(toMainMenu: true);
+            var sim = SimGameFront.NewCareer();
             var game = UnityGameInstance.BattleTechGame;
             Save(game);
             string file = Enumerable.Range(0, SteamRemoteStorage.GetFileCount()).Select(i => SteamRemoteStorage.GetFileNameAndSize(i, out _))
                 .Single(name => name.Contains(game.SaveManager.GameInstanceSaves.MostRecentCareerSave.FileID));
-            var menu = FrontEnd.UI.GetFirstModule<MainMenu>();
 
             foreach (bool damaged in new[] { true, false })
             {
@@ -75,13 +77,15 @@ namespace Tests
                 else SteamRemoteStorage.FileDelete(file);
                 bool? loadedOk = null;
                 LazySingletonBehavior<LoadTransitioning>.Instance.OnLoadResult += (ok, _) => loadedOk = ok;
-                menu.ReceiveButtonPress("Career_Continue");
-                for (int i = 0; i < 200 && loadedOk == null; i++) { UnityEngine.EngineLoop.RunFrame(); System.Threading.Thread.Sleep(5); }
+                OpenLoadScreen().HandleEnterKeypress();
+                for (int i = 0; i < 200 && loadedOk == null; i++) { EngineLoop.RunFrame(); System.Threading.Thread.Sleep(5); }
 
                 Assert.False(loadedOk);
-                Assert.Equal("FAILED TO LOAD", FrontEnd.Field<LocalizableText>(FrontEnd.UI.GetFirstModule<GenericPopup>(), "_titleText").text);
+                var popup = SimGameFront.Screen<GenericPopup>();
+                Assert.Equal("FAILED TO LOAD", FrontEnd.Field<LocalizableText>(popup, "_titleText").text);
                 Assert.Same(sim, game.Simulation);
-                FrontEnd.UI.GetFirstModule<GenericPopup>().Pool(false);
+                popup.Pool(false);
+                SimGameFront.Screen<SGLoadSavedCareerScreen>().ReceiveButtonPress("cancel");
             }
         }
     }

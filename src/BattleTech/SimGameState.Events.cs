@@ -673,7 +673,13 @@ namespace BattleTech
                 travelPath = null;
             }
             Commander = save.MetaDataCommander;
-            Player1sMercUnitHeraldryDef = save.Heraldry ?? Player1sMercUnitHeraldryDef;
+            if (save.Heraldry != null)
+            {
+                // The saved heraldry resolves its logo and colours through this game's data.
+                Player1sMercUnitHeraldryDef = save.Heraldry;
+                Player1sMercUnitHeraldryDef.DataManager = DataManager;
+                Player1sMercUnitHeraldryDef.Refresh();
+            }
             MessageCenter.PublishMessage(new ReportSimGameInitMessage(true));
             MessageCenter.PublishMessage(new SimGameHeadless(true));
         }

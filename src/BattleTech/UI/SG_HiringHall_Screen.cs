@@ -8,6 +8,7 @@ namespace BattleTech.UI
     /// Hiring hall: the MechWarriors for hire in the current system on one side, the selected
     /// one's details, hiring cost and hire button on the other.
     /// </summary>
+    [UIModule.PrefabNameAttr("uixPrfPanl_SIM_HiringHall-Screen")]
     public class SG_HiringHall_Screen : UIModule
     {
         [SerializeField] SGBarracksRosterList rosterList;
@@ -25,6 +26,8 @@ namespace BattleTech.UI
             rosterList.SetSimState(sim);
             rosterList.SetHiringHall(this);
             mechWarriorDetails.Initialize(sim);
+            hireButton.OnClicked.RemoveAllListeners();
+            hireButton.OnClicked.AddListener(OnHireClicked);
         }
 
         /// <summary>
@@ -101,7 +104,6 @@ namespace BattleTech.UI
             {
                 return;
             }
-            simState.AddFunds(-cost, "MechWarrior hired", true);
             AddPeople();
         }
 

@@ -1,4 +1,5 @@
-// The host's plainest prefab of the sim game's mech bay screen, and what the mech lab's prefab needs in the sim game.
+// The host's plainest prefabs of the sim game's mech bay, its placement popup, the rows of work orders and the
+// engineering screen's upgrade elements, and what the mech lab's prefab needs in the sim game.
 using System.Linq;
 using UnityEngine;
 
@@ -12,7 +13,7 @@ namespace Host
         /// summary bars of armor and structure are the combat HUD's. The bay opens its mech lab when asked: none is open
         /// in the prefab. The paint selectors of the bay and of the lab find their options under their content root.
         /// </summary>
-        static void AddSimMechBayPrefabs(Transform assets)
+        static void AddSimWorkPrefabs(Transform assets)
         {
             var bay = BattleTech.UI.UIManager.BuildWithoutPrefab("uixPrfPanl_SIM_mechBay-Screen", typeof(BattleTech.UI.MechBayPanel), assets, 4);
             // The popup that places a new mech when no bay is free shows the same rows.
@@ -29,6 +30,13 @@ namespace Host
             // (Its lookup found the lab's registered prefab.)
             panel.mechLab = null;
             Resources.Add(bay.name, bay);
+            // The rows of work orders: on the timeline and in the task list, and in the lab's receipt and the task details.
+            foreach (var row in new[] { ("uixPrfPanl_SIM_task-Element", typeof(BattleTech.UI.TaskManagementElement)), ("uixPrfPanl_SIM_WIP-Element", typeof(BattleTech.UI.TaskDetailsElement)), ("uixPrfPanl_SIM_workReceipt-Element", typeof(BattleTech.UI.TaskDetailsElement)) })
+                Resources.Add(row.Item1, BattleTech.UI.UIManager.BuildWithoutPrefab(row.Item1, row.Item2, assets));
+            // The engineering screen's upgrade pips (purchased, available, unavailable) and the rows of an upgrade's benefits.
+            foreach (var pip in new[] { "uixPrfIndc_SIM_argoUpgradePip-element", "uixPrfIndc_SIM_argoUpgradePipAvailable-element", "uixPrfIndc_SIM_argoUpgradePipUnavailable-element" })
+                Resources.Add(pip, BattleTech.UI.UIManager.BuildWithoutPrefab(pip, typeof(BattleTech.UI.SGEngineeringShipUpgradePip), assets));
+            Resources.Add("uixPrfPanl_SIM_upgradeBenefit-element", BattleTech.UI.UIManager.BuildWithoutPrefab("uixPrfPanl_SIM_upgradeBenefit-element", typeof(BattleTech.UI.SGKeyValueView), assets));
             foreach (var prefab in new[] { bay, Resources.Load<GameObject>("uixPrfPanl_ML_main-Widget") })
                 foreach (var selector in prefab.GetComponentsInChildren<BattleTech.UI.HorizontalScrollSelector>(true).Where(s => s.contentRoot != null))
                 {
