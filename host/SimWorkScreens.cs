@@ -11,7 +11,7 @@ namespace Host
         /// The sim game's mech bay, built as UIManager builds a module without its prefab, deep enough that its rows hold
         /// their mech cards and drop slots with the parts they show; so is the popup that places a new mech. Its mech's armor readout is the outline alone: the
         /// summary bars of armor and structure are the combat HUD's. The bay opens its mech lab when asked: none is open
-        /// in the prefab. The paint selectors of the bay and of the lab find their options under their content root.
+        /// in the prefab. The paint selectors of the bay and of the lab find their options, texts, under their content root.
         /// </summary>
         static void AddSimWorkPrefabs(Transform assets)
         {
@@ -25,11 +25,26 @@ namespace Host
                 readout.ArmorBar = null;
                 readout.StructureBar = null;
             }
+            // Each bay row holds its own mech cards (a lookup would lend the registered card prefab), as does the popup.
+            foreach (var prefab in new[] { bay, placement })
+                foreach (var row in prefab.GetComponentsInChildren<BattleTech.UI.MechBayRowWidget>(true))
+                    Set(row, "mechList", Enumerable.Range(0, 4).Select(i => BattleTech.UI.UIManager.BuildWithoutPrefab("mechList" + i, typeof(BattleTech.UI.MechBayMechUnitElement), row.transform).GetComponent<BattleTech.UI.MechBayMechUnitElement>()).ToArray());
+            foreach (var card in new[] { "purchasedUnitElement", "scrapUnitElement" })
+                Set(placement.GetComponent<BattleTech.UI.MechPlacementPopup>(), card, BattleTech.UI.UIManager.BuildWithoutPrefab(card, typeof(BattleTech.UI.MechBayMechUnitElement), placement.transform).GetComponent<BattleTech.UI.MechBayMechUnitElement>());
             Resources.Add(placement.name, placement);
             var panel = bay.GetComponent<BattleTech.UI.MechBayPanel>();
             // (Its lookup found the lab's registered prefab.)
             panel.mechLab = null;
             Resources.Add(bay.name, bay);
+            // The bay's model of the trainer (the manifest's placeholder): a sim game representation with one paint pattern.
+            var model = Resources.Load<GameObject>("prefabs/chrPrfComp_trainer_simgame");
+            var representation = model.AddComponent<BattleTech.MechRepresentationSimGame>();
+            representation.rootTransform = model.transform;
+            representation.thisAnimator = model.AddComponent<Animator>();
+            representation.mechCustomization = model.AddComponent<BattleTech.Rendering.MechCustomization.MechCustomization>();
+            var pattern = new Texture2D(1, 1) { name = "paint_trainer_0" };
+            representation.mechCustomization.paintPatterns = new[] { pattern };
+            representation.mechCustomization.paintScheme = new BattleTech.Rendering.MechCustomization.MechPaintScheme(pattern, null, null, null);
             // The rows of work orders: on the timeline and in the task list, and in the lab's receipt and the task details.
             foreach (var row in new[] { ("uixPrfPanl_SIM_task-Element", typeof(BattleTech.UI.TaskManagementElement)), ("uixPrfPanl_SIM_WIP-Element", typeof(BattleTech.UI.TaskDetailsElement)), ("uixPrfPanl_SIM_workReceipt-Element", typeof(BattleTech.UI.TaskDetailsElement)) })
                 Resources.Add(row.Item1, BattleTech.UI.UIManager.BuildWithoutPrefab(row.Item1, row.Item2, assets));
@@ -37,16 +52,23 @@ namespace Host
             foreach (var pip in new[] { "uixPrfIndc_SIM_argoUpgradePip-element", "uixPrfIndc_SIM_argoUpgradePipAvailable-element", "uixPrfIndc_SIM_argoUpgradePipUnavailable-element" })
                 Resources.Add(pip, BattleTech.UI.UIManager.BuildWithoutPrefab(pip, typeof(BattleTech.UI.SGEngineeringShipUpgradePip), assets));
             Resources.Add("uixPrfPanl_SIM_upgradeBenefit-element", BattleTech.UI.UIManager.BuildWithoutPrefab("uixPrfPanl_SIM_upgradeBenefit-element", typeof(BattleTech.UI.SGKeyValueView), assets));
-            foreach (var prefab in new[] { bay, Resources.Load<GameObject>("uixPrfPanl_ML_main-Widget") })
+            // In the sim game the lab resets its viewer's camera toggles when it opens.
+            var lab = Resources.Load<GameObject>("uixPrfPanl_ML_main-Widget");
+            RectChild(Field<GameObject>(lab.GetComponent<BattleTech.UI.MechLabPanel>(), "mechViewerControls"), "cameraToggles", typeof(BattleTech.UI.ZENVORIARadioSet));
+            foreach (var prefab in new[] { bay, lab })
                 foreach (var selector in prefab.GetComponentsInChildren<BattleTech.UI.HorizontalScrollSelector>(true).Where(s => s.contentRoot != null))
                 {
                     var parent = selector.contentRoot;
                     foreach (var step in new[] { "Scroll View", "Viewport", "Content" })
                     {
-                        var child = new GameObject(step, typeof(RectTransform)).GetComponent<RectTransform>();
+                        // The content lays its options out on a grid, by whose cells the selector scrolls.
+                        var child = (step == "Content" ? new GameObject(step, typeof(RectTransform), typeof(UnityEngine.UI.GridLayoutGroup)) : new GameObject(step, typeof(RectTransform))).GetComponent<RectTransform>();
                         child.SetParent(parent, false);
                         parent = child;
                     }
+                    // A text selector copies its option row, a text, for each option.
+                    if (selector is BattleTech.UI.HorizontalScrollSelectorText text && text.optionPrototype.GetComponent<BattleTech.UI.TMProWrapper.LocalizableText>() == null)
+                        text.optionPrototype.AddComponent<BattleTech.UI.TMProWrapper.LocalizableText>();
                 }
         }
     }

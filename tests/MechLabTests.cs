@@ -41,21 +41,21 @@ namespace Tests
             return lab;
         }
 
-        static MechLabInventoryWidget Storage(MechLabPanel lab) => lab.GetComponentInChildren<MechLabInventoryWidget>();
+        internal static MechLabInventoryWidget Storage(MechLabPanel lab) => lab.GetComponentInChildren<MechLabInventoryWidget>();
 
         // An item that storage shows under its tab (weapons are shown first; the equipment tab shows heat sinks).
-        static InventoryItemElement_NotListView InStorage(MechLabPanel lab, string id)
+        internal static InventoryItemElement_NotListView InStorage(MechLabPanel lab, string id)
         {
             if (id.StartsWith("Gear_")) Storage(lab).SetFiltersEquipment();
             else Storage(lab).SetFiltersWeapons();
             return Storage(lab).localInventory.Single(i => i.ComponentRef.ComponentDefID == id && i.gameObject.activeInHierarchy);
         }
 
-        static MechLabItemSlotElement Mounted(MechLabLocationWidget location, string id) =>
+        internal static MechLabItemSlotElement Mounted(MechLabLocationWidget location, string id) =>
             FrontEnd.Field<List<MechLabItemSlotElement>>(location, "localInventory").Single(i => i.ComponentRef.ComponentDefID == id);
 
         // A pointer picking the item up, letting go over the target, and the drag ending, as the event system sends them.
-        static void Drag(IDragHandler item, IDropHandler target)
+        internal static void Drag(IDragHandler item, IDropHandler target)
         {
             var pointer = new PointerEventData(EventSystem.current);
             ((IBeginDragHandler)item).OnBeginDrag(pointer);

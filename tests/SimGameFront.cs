@@ -73,7 +73,7 @@ namespace Tests
             var rooms = FrontEnd.UI.GetComponentsInChildren<SGNavigationList>(true)[0];
             string field = room == DropshipLocation.SHIP || room == DropshipLocation.HIRING || room == DropshipLocation.SHOP ? "argoButton"
                 : room == DropshipLocation.NAVIGATION ? "navigationButton" : room == DropshipLocation.CMD_CENTER ? "cmdCenterButton"
-                : room == DropshipLocation.BARRACKS ? "barracksButton" : "captainQuartersButton";
+                : room == DropshipLocation.BARRACKS ? "barracksButton" : room == DropshipLocation.MECH_BAY ? "mechBayButton" : "captainQuartersButton";
             var button = FrontEnd.Field<SGNavigationButton>(rooms, field);
             if (menu == DropshipMenuType.INVALID_UNSET) button.OnClick();
             else button.FlyoutClicked(menu);
@@ -124,6 +124,8 @@ namespace Tests
             SetStatic(typeof(BattleTech.Rendering.Mood.MoodController), "_hasInstance", false);
             SetStatic(typeof(SimGameCameraController), "cameraCoroutine", null);
             SimGameCharacter.ClearStaticData();
+            // Tweens still running (a selector scrolling to its option) would move objects that the next start destroys.
+            DG.Tweening.DOTween.Clear();
         }
 
         static void SetStatic(Type type, string field, object value) =>

@@ -41,8 +41,8 @@ namespace Tests
             // The quarter's end stops time, which the control shows, and its report comes up.
             SimGameFront.PlayUntilTimeStops();
             Assert.Equal(30, sim.DaysPassed);
-            // Ship upkeep 40,000, one mech 10,000, the rookie's salary 10 points x 500.
-            Assert.Equal(funds - 55000, sim.Funds);
+            // Ship upkeep 60,000 (the career's ship is the Argo), one mech 10,000, the rookie's salary 10 points x 500.
+            Assert.Equal(funds - 75000, sim.Funds);
             Assert.False(SimGameFront.Screen<SGTimePlayPause>().TimeMoving);
             var report = FrontEnd.UI.GetComponentsInChildren<SGCaptainsQuartersStatusScreen>(true).Single(s => s.Visible);
 
@@ -55,7 +55,7 @@ namespace Tests
 
             SimGameFront.PlayUntilTimeStops();
             Assert.Equal(60, sim.DaysPassed);
-            Assert.Equal(funds - 55000 - 27500, sim.Funds);
+            Assert.Equal(funds - 75000 - 37500, sim.Funds);
             SimGameFront.AssertNoFaults();
         }
 

@@ -1,5 +1,6 @@
 using System.Linq;
 using BattleTech;
+using BattleTech.UI;
 using Xunit;
 
 namespace Tests
@@ -20,6 +21,48 @@ namespace Tests
             finally { UnityEngine.EngineLoop.FrameTime = 1f / 60f; }
             if (sim.TimeMoving) time.ReceiveButtonPress("ToggleTime");
             Assert.Equal(end, sim.DaysPassed);
+        }
+
+        /// <summary>The mech bay through the left nav, its mech lab opened on the selected (first) mech and loaded.</summary>
+        static (MechBayPanel, MechLabPanel) OpenMechLab()
+        {
+            SimGameFront.GoTo(DropshipLocation.MECH_BAY, DropshipMenuType.MechBay);
+            var bay = SimGameFront.Screen<MechBayPanel>();
+            bay.OnMechLabClicked();
+            SimGameFront.RunUntil(() => bay.mechLab.Initialized);
+            return (bay, bay.mechLab);
+        }
+
+        [Fact]
+        public void ARefitAndARepairMadeInTheSimsMechLabArePaidForAsAWorkOrderThatChangesTheMechAsTheTechsWorkOnIt()
+        {
+            var sim = SimGameFront.NewCareer();
+            var mech = sim.ActiveMechs[0];
+            var arm = mech.GetLocationLoadoutDef(ChassisLocations.LeftArm);
+            // The mech came back from a contract with its left arm's structure at 3 of 8.
+            arm.CurrentInternalStructure = 3;
+            int funds = sim.Funds;
+            var (bay, lab) = OpenMechLab();
+
+            // Repair all (5 structure: 5 tech points, 500) and the laser moved to the left arm (50 tech points, 1,000),
+            // confirmed on the lab's receipt.
+            lab.OnRepairAll();
+            MechLabTests.Drag(MechLabTests.Mounted(lab.rightArmWidget, "Weapon_Laser_SmallLaser"), lab.leftArmWidget);
+            lab.OnConfirmClicked();
+            SimGameFront.Screen<MechLabWorkReceiptWidget>().OnConfirm();
+
+            Assert.Null(bay.mechLab);
+            Assert.Equal(funds - 1500, sim.Funds);
+            var order = Assert.IsType<WorkOrderEntry_MechLab>(Assert.Single(sim.MechLabQueue));
+            Assert.Same(order, sim.GetWorkOrderEntryForMech(mech));
+            Assert.Equal(3, arm.CurrentInternalStructure);
+            Assert.Equal(new[] { "Weapon_Laser_SmallLaser@RightArm" }, Fitted(mech));
+
+            RunDays(sim, 1);
+            Assert.Equal(8, arm.CurrentInternalStructure);
+            Assert.Equal(new[] { "Weapon_Laser_SmallLaser@LeftArm" }, Fitted(mech));
+            Assert.Empty(sim.MechLabQueue);
+            SimGameFront.AssertNoFaults();
         }
 
         static string[] Fitted(MechDef mech) => mech.Inventory.Select(c => c.ComponentDefID + "@" + c.MountedLocation).ToArray();

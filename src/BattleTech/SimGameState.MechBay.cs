@@ -387,7 +387,8 @@ namespace BattleTech
 
         public WorkOrderEntry_MechLab GetWorkOrderEntryForMech(MechDef mech)
         {
-            return MechLabQueue.OfType<WorkOrderEntry_MechLab>().FirstOrDefault(w => w.MechID == mech.GUID);
+            // The bay rows ask for each slot, empty ones (no mech) too.
+            return mech != null ? MechLabQueue.OfType<WorkOrderEntry_MechLab>().FirstOrDefault(w => w.MechID == mech.GUID) : null;
         }
 
         public MechComponentRef GetWorkOrderComponent(string simGameUID)
@@ -428,7 +429,8 @@ namespace BattleTech
         }
 
         /// <summary>
-        /// Drops sub-orders that change nothing; a mech lab order left empty becomes null.
+        /// Drops sub-orders that change nothing. The order itself stays, empty or not: the mech lab goes on adding to
+        /// it and reads its count.
         /// </summary>
         public void PruneWorkOrder(ref WorkOrderEntry_MechLab order)
         {
@@ -442,10 +444,6 @@ namespace BattleTech
                 {
                     order.RemoveSubEntry(sub);
                 }
-            }
-            if (order.SubEntries.Count == 0)
-            {
-                order = null;
             }
         }
 
@@ -651,6 +649,7 @@ namespace BattleTech
             if (SpaceController != null)
             {
                 SpaceController.SetShip(ship);
+                HasSimShipBeenSet = true;
             }
         }
 

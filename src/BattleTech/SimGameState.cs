@@ -190,6 +190,10 @@ namespace BattleTech
             {
                 SetCurrentSystem(StarSystems[0], true, false);
             }
+            if (!string.IsNullOrEmpty(Constants.Story.StartingDropShip))
+            {
+                SetSimShip((DropshipType)Enum.Parse(typeof(DropshipType), Constants.Story.StartingDropShip, true));
+            }
             InitRoster();
             GeneratePotentialContracts(true, null, null, false);
             MessageCenter.PublishMessage(new ReportSimGameInitMessage(false));
@@ -287,7 +291,12 @@ namespace BattleTech
         }
 
         public void SetCameraControllers(SimGameCameraController controller) { CameraController = controller; }
-        public void SetSpaceController(SimGameSpaceController controller) { SpaceController = controller; }
+        public void SetSpaceController(SimGameSpaceController controller)
+        {
+            SpaceController = controller;
+            // The scene's ship is the company's.
+            SetSimShip(CurDropship);
+        }
         public void SetStarmap(Starmap starmap) { Starmap = starmap; }
         public void SetDialogPanel(SGDialogWidget panel) { DialogPanel = panel; }
         public void SetTitleOverlay(UITitleScreenOverlay overlay) { TitleOverlay = overlay; }
