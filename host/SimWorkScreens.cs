@@ -51,6 +51,13 @@ namespace Host
             // The engineering screen's upgrade pips (purchased, available, unavailable) and the rows of an upgrade's benefits.
             foreach (var pip in new[] { "uixPrfIndc_SIM_argoUpgradePip-element", "uixPrfIndc_SIM_argoUpgradePipAvailable-element", "uixPrfIndc_SIM_argoUpgradePipUnavailable-element" })
                 Resources.Add(pip, BattleTech.UI.UIManager.BuildWithoutPrefab(pip, typeof(BattleTech.UI.SGEngineeringShipUpgradePip), assets));
+            // An upgrade's window, the purchased and the buyable one, with its confirm and close buttons.
+            foreach (var modal in new[] { "uixPrfWidget_Engineering_purchased_Modal", "uixPrfWidget_Engineering_upgrade_Modal" })
+            {
+                var window = BattleTech.UI.UIManager.BuildWithoutPrefab(modal, typeof(BattleTech.UI.SGShipModuleUpgradeViewPopulator), assets);
+                foreach (var buttons in new[] { "ConfirmButtons", "CloseButtons" }) ListOf(window.GetComponent<BattleTech.UI.SGShipModuleUpgradeViewPopulator>(), buttons, typeof(BattleTech.UI.ZENVORIAButton), 1);
+                Resources.Add(modal, window);
+            }
             Resources.Add("uixPrfPanl_SIM_upgradeBenefit-element", BattleTech.UI.UIManager.BuildWithoutPrefab("uixPrfPanl_SIM_upgradeBenefit-element", typeof(BattleTech.UI.SGKeyValueView), assets));
             // In the sim game the lab resets its viewer's camera toggles when it opens.
             var lab = Resources.Load<GameObject>("uixPrfPanl_ML_main-Widget");

@@ -73,7 +73,7 @@ namespace Tests
             var rooms = FrontEnd.UI.GetComponentsInChildren<SGNavigationList>(true)[0];
             string field = room == DropshipLocation.SHIP || room == DropshipLocation.HIRING || room == DropshipLocation.SHOP ? "argoButton"
                 : room == DropshipLocation.NAVIGATION ? "navigationButton" : room == DropshipLocation.CMD_CENTER ? "cmdCenterButton"
-                : room == DropshipLocation.BARRACKS ? "barracksButton" : room == DropshipLocation.MECH_BAY ? "mechBayButton" : "captainQuartersButton";
+                : room == DropshipLocation.BARRACKS ? "barracksButton" : room == DropshipLocation.MECH_BAY ? "mechBayButton" : room == DropshipLocation.ENGINEERING ? "engineeringButton" : "captainQuartersButton";
             var button = FrontEnd.Field<SGNavigationButton>(rooms, field);
             if (menu == DropshipMenuType.INVALID_UNSET) button.OnClick();
             else button.FlyoutClicked(menu);

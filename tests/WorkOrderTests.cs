@@ -65,6 +65,44 @@ namespace Tests
             SimGameFront.AssertNoFaults();
         }
 
+        /// <summary>The upgrade's pip on the engineering screen clicked, and its window's confirm button.</summary>
+        static void Buy(string upgrade)
+        {
+            var screen = SimGameFront.Screen<SGEngineeringScreen>();
+            screen.GetComponentsInChildren<SGEngineeringShipUpgradePip>(true).Single(p => p.UpgradeModule.Description.Id == upgrade).OnClick();
+            FrontEnd.Click(FrontEnd.Field<System.Collections.Generic.List<ZENVORIAButton>>(SimGameFront.Screen<SGShipModuleUpgradeViewPopulator>(), "ConfirmButtons")[0]);
+            UnityEngine.EngineLoop.RunFrames(5);
+        }
+
+        [Fact]
+        public void AShipUpgradeOnTheEngineeringScreenIsRefusedWithoutTheFundsAndOtherwiseBoughtAndBuiltOverTheDaysItCosts()
+        {
+            var sim = SimGameFront.NewCareer();
+            SimGameFront.GoTo(DropshipLocation.ENGINEERING, DropshipMenuType.ShipUpgrade);
+
+            // The tech bench costs 100,000: the funds must be above it.
+            sim.AddFunds(100000 - sim.Funds);
+            Buy("argoUpgrade_techBench");
+            var popup = SimGameFront.Screen<GenericPopup>();
+            Assert.Equal("INSUFFICIENT FUNDS", FrontEnd.Field<BattleTech.UI.TMProWrapper.LocalizableText>(popup, "_titleText").text);
+            Assert.Equal(100000, sim.Funds);
+            Assert.Null(sim.CurrentUpgradeEntry);
+            popup.Pool(false);
+
+            sim.AddFunds(1);
+            Buy("argoUpgrade_techBench");
+            Assert.Equal(1, sim.Funds);
+            Assert.Equal("argoUpgrade_techBench", sim.CurrentUpgradeEntry.upgradeID);
+            SimGameFront.Screen<PauseNotification>().ReceiveButtonPress("Continue");
+            // Its 200 tech points take two days at 100 a day; then the techs work at 150 a day.
+            RunDays(sim, 1);
+            Assert.Equal(100, sim.MechTechSkill);
+            RunDays(sim, 1);
+            Assert.Equal(150, sim.MechTechSkill);
+            Assert.True(sim.HasShipUpgrade("argoUpgrade_techBench"));
+            SimGameFront.AssertNoFaults();
+        }
+
         static string[] Fitted(MechDef mech) => mech.Inventory.Select(c => c.ComponentDefID + "@" + c.MountedLocation).ToArray();
 
         [Fact]
