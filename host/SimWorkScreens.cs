@@ -1,5 +1,5 @@
-// The host's plainest prefabs of the sim game's mech bay, its placement popup, the rows of work orders and the
-// engineering screen's upgrade elements, and what the mech lab's prefab needs in the sim game.
+// The host's plainest prefabs of the sim game's mech bay, its placement popup, the rows of work orders, the event
+// popup and the engineering screen's upgrade elements, and what the mech lab's prefab needs in the sim game.
 using System.Linq;
 using UnityEngine;
 
@@ -48,6 +48,11 @@ namespace Host
             // The rows of work orders: on the timeline and in the task list, and in the lab's receipt and the task details.
             foreach (var row in new[] { ("uixPrfPanl_SIM_task-Element", typeof(BattleTech.UI.TaskManagementElement)), ("uixPrfPanl_SIM_WIP-Element", typeof(BattleTech.UI.TaskDetailsElement)), ("uixPrfPanl_SIM_workReceipt-Element", typeof(BattleTech.UI.TaskDetailsElement)) })
                 Resources.Add(row.Item1, BattleTech.UI.UIManager.BuildWithoutPrefab(row.Item1, row.Item2, assets));
+            // The event popup, with the lines of its result, and the button of each of its options.
+            var eventPopup = BattleTech.UI.UIManager.BuildWithoutPrefab("uixPrfPanl_SIM_eventPopup-Widget", typeof(BattleTech.UI.SGEventPanel), assets);
+            ListOf(eventPopup.GetComponent<BattleTech.UI.SGEventPanel>(), "resultTagList", typeof(BattleTech.UI.TMProWrapper.LocalizableText), 4);
+            Resources.Add(eventPopup.name, eventPopup);
+            Resources.Add("uixPrfBttn_SIM_responseButton", BattleTech.UI.UIManager.BuildWithoutPrefab("uixPrfBttn_SIM_responseButton", typeof(BattleTech.UI.SGEventOption), assets));
             // The engineering screen's upgrade pips (purchased, available, unavailable) and the rows of an upgrade's benefits.
             foreach (var pip in new[] { "uixPrfIndc_SIM_argoUpgradePip-element", "uixPrfIndc_SIM_argoUpgradePipAvailable-element", "uixPrfIndc_SIM_argoUpgradePipUnavailable-element" })
                 Resources.Add(pip, BattleTech.UI.UIManager.BuildWithoutPrefab(pip, typeof(BattleTech.UI.SGEngineeringShipUpgradePip), assets));

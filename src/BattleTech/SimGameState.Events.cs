@@ -81,6 +81,10 @@ namespace BattleTech
 
         public void OnEventTriggered(SimGameEventDef def, EventScope scope, SimGameEventTracker tracker)
         {
+            // The event's texts and results find the company, its commander and the current system by their tags.
+            Context.SetObject(GameContextObjectTagEnum.Company, this);
+            if (Commander != null) Context.SetObject(GameContextObjectTagEnum.Commander, Commander);
+            if (CurSystem != null) Context.SetObject(GameContextObjectTagEnum.TargetStarSystem, CurSystem);
             SetTimeMoving(false, false);
             if (InterruptQueue != null)
             {
