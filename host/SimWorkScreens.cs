@@ -53,6 +53,8 @@ namespace Host
             ListOf(eventPopup.GetComponent<BattleTech.UI.SGEventPanel>(), "resultTagList", typeof(BattleTech.UI.TMProWrapper.LocalizableText), 4);
             Resources.Add(eventPopup.name, eventPopup);
             Resources.Add("uixPrfBttn_SIM_responseButton", BattleTech.UI.UIManager.BuildWithoutPrefab("uixPrfBttn_SIM_responseButton", typeof(BattleTech.UI.SGEventOption), assets));
+            // A flashpoint's offer and its end screen, deep enough that their reputation bars and reward lists hold their parts.
+            foreach (var screen in new[] { typeof(BattleTech.UI.SG_FlashpointInfoPopup), typeof(BattleTech.UI.SGFlashpointEndScreen) }) SimScreen(screen, assets, 4);
             // The engineering screen's upgrade pips (purchased, available, unavailable) and the rows of an upgrade's benefits.
             foreach (var pip in new[] { "uixPrfIndc_SIM_argoUpgradePip-element", "uixPrfIndc_SIM_argoUpgradePipAvailable-element", "uixPrfIndc_SIM_argoUpgradePipUnavailable-element" })
                 Resources.Add(pip, BattleTech.UI.UIManager.BuildWithoutPrefab(pip, typeof(BattleTech.UI.SGEngineeringShipUpgradePip), assets));

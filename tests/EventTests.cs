@@ -47,5 +47,51 @@ namespace Tests
             Assert.False(sim.InterruptQueueOpen);
             SimGameFront.AssertNoFaults();
         }
+
+        [Fact]
+        public void ABrokersFlashpointIsOfferedStartedCompletedAndRewardedAndItsRewardMechTakesABayWhoseMechIsScrappedForItsValue()
+        {
+            var sim = SimGameFront.NewCareer();
+            // All six bays hold a mech.
+            for (int i = 1; i < 6; i++) sim.AddMech(i, new MechDef(sim.ActiveMechs[0], sim.GenerateSimGameUID(), true));
+            var popup = PlayUntilTheBrokerCalls(sim);
+            int funds = sim.Funds;
+
+            // Hearing the broker out costs his fee and offers his job here.
+            Choose(popup, "event_co_broker.hear");
+            Assert.Equal(funds - 5000, sim.Funds);
+            var flashpoint = sim.GetFlashpointInSystem(sim.CurSystem);
+            Assert.Equal((Flashpoint.Status.AVAILABLE, "Short"), (flashpoint.CurStatus, sim.GetFlashpointLengthString((int)flashpoint.Def.FlashpointLength)));
+
+            // The location's flashpoint button shows the offer; confirmed, it becomes the active flashpoint, and confirmed
+            // again it starts: its one milestone completes it and the end screen shows the reward.
+            var location = FrontEnd.UI.GetComponentsInChildren<SGLocationWidget>(true).Single();
+            location.ReceiveButtonPress("Flashpoint");
+            SimGameFront.Screen<SG_FlashpointInfoPopup>().ReceiveButtonPress("Confirm");
+            Assert.Same(flashpoint, sim.ActiveFlashpoint);
+            location.ReceiveButtonPress("Flashpoint");
+            SimGameFront.Screen<SG_FlashpointInfoPopup>().ReceiveButtonPress("Confirm");
+            UnityEngine.EngineLoop.RunFrames(5);
+            Assert.Equal(new[] { "flashpoint_convoy" }, sim.CompletedFlashpoints);
+            Assert.Empty(sim.FlashpointPool);
+            Assert.Null(sim.ActiveFlashpoint);
+            // The reward milestone pays 50,000 as the end screen opens; its continue hands out the collection's heat sink.
+            Assert.Equal(funds - 5000 + 50000, sim.Funds);
+            SimGameFront.Screen<SGFlashpointEndScreen>().ReceiveButtonPress("Continue");
+            UnityEngine.EngineLoop.RunFrames(5);
+            Assert.Equal(1, sim.GetItemCount("Gear_HeatSink_Double", typeof(HeatSinkDef), SimGameState.ItemCountType.ALL));
+
+            // The reward's trainer finds no free bay: the placement popup has bay 2's trainer scrapped for half its
+            // chassis' 500,000, and the new one takes its bay.
+            var placement = SimGameFront.Screen<MechPlacementPopup>();
+            var scrapped = sim.ActiveMechs[2];
+            placement.OnButtonClicked(placement.GetComponentsInChildren<MechBayMechUnitElement>().Single(e => e.baySlot == 2));
+            placement.OnScrapClicked();
+            SimGameFront.Accept();
+            Assert.Equal(funds - 5000 + 50000 + 250000, sim.Funds);
+            Assert.NotSame(scrapped, sim.ActiveMechs[2]);
+            Assert.Equal(6, sim.ActiveMechs.Count);
+            SimGameFront.AssertNoFaults();
+        }
     }
 }

@@ -152,7 +152,8 @@ namespace BattleTech
             if (ActiveMechs.ContainsKey(baySlot) && ActiveMechs[baySlot] == mech)
             {
                 ActiveMechs.Remove(baySlot);
-                AddFunds(Mathf.RoundToInt(mech.Description.Cost * Constants.Finances.MechScrapModifier), "Scrap", true);
+                // The chassis' value, as the placement popup quotes it.
+                AddFunds(Mathf.RoundToInt(mech.Chassis.Description.Cost * Constants.Finances.MechScrapModifier), "Scrap", true);
             }
         }
 
