@@ -1,5 +1,6 @@
 // The host's plainest prefabs of the sim game's mech bay, its placement popup, the rows of work orders, the event
-// popup and the engineering screen's upgrade elements, and what the mech lab's prefab needs in the sim game.
+// popup, the conversation panel, the flashpoint screens and the engineering screen's upgrade elements, and what the
+// mech lab's prefab needs in the sim game.
 using System.Linq;
 using UnityEngine;
 
@@ -55,6 +56,10 @@ namespace Host
             Resources.Add("uixPrfBttn_SIM_responseButton", BattleTech.UI.UIManager.BuildWithoutPrefab("uixPrfBttn_SIM_responseButton", typeof(BattleTech.UI.SGEventOption), assets));
             // A flashpoint's offer and its end screen, deep enough that their reputation bars and reward lists hold their parts.
             foreach (var screen in new[] { typeof(BattleTech.UI.SG_FlashpointInfoPopup), typeof(BattleTech.UI.SGFlashpointEndScreen) }) SimScreen(screen, assets, 4);
+            // The conversation panel: its line entries and the buttons of the responses that a line offers.
+            var dialog = SimScreen(typeof(BattleTech.UI.SGDialogWidget), assets, 2).GetComponent<BattleTech.UI.SGDialogWidget>();
+            ListOf(dialog, "DialogEntries", typeof(BattleTech.UI.ConvDialogEntry), 2);
+            ListOf(dialog, "ResponseOptions", typeof(BattleTech.UI.SGDialogOption), 4);
             // The engineering screen's upgrade pips (purchased, available, unavailable) and the rows of an upgrade's benefits.
             foreach (var pip in new[] { "uixPrfIndc_SIM_argoUpgradePip-element", "uixPrfIndc_SIM_argoUpgradePipAvailable-element", "uixPrfIndc_SIM_argoUpgradePipUnavailable-element" })
                 Resources.Add(pip, BattleTech.UI.UIManager.BuildWithoutPrefab(pip, typeof(BattleTech.UI.SGEngineeringShipUpgradePip), assets));

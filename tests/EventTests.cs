@@ -48,6 +48,30 @@ namespace Tests
             SimGameFront.AssertNoFaults();
         }
 
+        static string Line(SGDialogWidget dialog) =>
+            FrontEnd.Field<BattleTech.UI.TMProWrapper.LocalizableText>(FrontEnd.Field<System.Collections.Generic.List<ConvDialogEntry>>(dialog, "DialogEntries")[0], "dialogText").text;
+
+        [Fact]
+        public void TheMechBaysChiefClickedStartsHisConversationWhoseChosenResponseLeadsToItsLineAndDoneEndsIt()
+        {
+            var sim = SimGameFront.NewCareer();
+            SimGameFront.GoTo(DropshipLocation.MECH_BAY, DropshipMenuType.INVALID_UNSET);
+
+            sim.RoomManager.MechBayRoom.CharacterClickedOn(SimGameState.SimGameCharacterType.YANG);
+            var dialog = sim.DialogPanel;
+            Assert.True(sim.ConversationManager.IsOn && dialog.Visible);
+            Assert.Equal("The bay is quiet today, boss.", Line(dialog));
+            Assert.Equal(new[] { 0, 1 }, dialog.Responses.Select(r => r.Index));
+
+            // "Anything I should know?": after the button's second of animation, its line, the last.
+            dialog.Responses[0].OnClick();
+            SimGameFront.RunUntil(() => Line(dialog).StartsWith("A crate of spares"));
+            Assert.Equal("Done", FrontEnd.Field<BattleTech.UI.TMProWrapper.LocalizableText>(dialog, "ContinueButtonText").text);
+            dialog.ReceiveButtonPress("ContinueDialog");
+            SimGameFront.RunUntil(() => !sim.ConversationManager.IsOn);
+            SimGameFront.AssertNoFaults();
+        }
+
         [Fact]
         public void ABrokersFlashpointIsOfferedStartedCompletedAndRewardedAndItsRewardMechTakesABayWhoseMechIsScrappedForItsValue()
         {
