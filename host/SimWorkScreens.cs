@@ -46,6 +46,8 @@ namespace Host
             var pattern = new Texture2D(1, 1) { name = "paint_trainer_0" };
             representation.mechCustomization.paintPatterns = new[] { pattern };
             representation.mechCustomization.paintScheme = new BattleTech.Rendering.MechCustomization.MechPaintScheme(pattern, null, null, null);
+            // The storage list's chassis card.
+            Resources.Add(BattleTech.UI.MechBayPanel.CHASSIS_ELEMENT_PREFAB, BattleTech.UI.UIManager.BuildWithoutPrefab(BattleTech.UI.MechBayPanel.CHASSIS_ELEMENT_PREFAB, typeof(BattleTech.UI.MechBayChassisUnitElement), assets));
             // The rows of work orders: on the timeline and in the task list, and in the lab's receipt and the task details.
             foreach (var row in new[] { ("uixPrfPanl_SIM_task-Element", typeof(BattleTech.UI.TaskManagementElement)), ("uixPrfPanl_SIM_WIP-Element", typeof(BattleTech.UI.TaskDetailsElement)), ("uixPrfPanl_SIM_workReceipt-Element", typeof(BattleTech.UI.TaskDetailsElement)) })
                 Resources.Add(row.Item1, BattleTech.UI.UIManager.BuildWithoutPrefab(row.Item1, row.Item2, assets));

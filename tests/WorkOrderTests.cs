@@ -65,6 +65,31 @@ namespace Tests
             SimGameFront.AssertNoFaults();
         }
 
+        [Fact]
+        public void AStoredChassisDraggedOntoAFreeBayIsReadiedThereOverTheDaysItTakes()
+        {
+            var sim = SimGameFront.NewCareer();
+            // A chassis in storage.
+            sim.AddItemStat("chassisdef_trainer_TRN-1", typeof(MechDef), false);
+            SimGameFront.GoTo(DropshipLocation.MECH_BAY, DropshipMenuType.MechBay);
+            var bay = SimGameFront.Screen<MechBayPanel>();
+
+            var card = bay.GetComponentsInChildren<MechBayChassisUnitElement>().Single();
+            Assert.Equal("chassisdef_trainer_TRN-1", card.ChassisDef.Description.Id);
+            MechLabTests.Drag(card, bay.GetComponentsInChildren<MechBayDragDropSlot>().First(s => s.BaySlot == 1));
+
+            Assert.Equal(0, sim.GetItemCount("chassisdef_trainer_TRN-1", typeof(MechDef), SimGameState.ItemCountType.ALL));
+            var order = Assert.IsType<WorkOrderEntry_ReadyMech>(Assert.Single(sim.MechLabQueue));
+            Assert.Same(order.Mech, sim.ReadyingMechs[1]);
+            // The readying time's 200 tech points take two days.
+            RunDays(sim, 1);
+            Assert.False(sim.ActiveMechs.ContainsKey(1));
+            RunDays(sim, 1);
+            Assert.Same(order.Mech, sim.ActiveMechs[1]);
+            Assert.Empty(sim.MechLabQueue);
+            SimGameFront.AssertNoFaults();
+        }
+
         /// <summary>The upgrade's pip on the engineering screen clicked, and its window's confirm button.</summary>
         static void Buy(string upgrade)
         {

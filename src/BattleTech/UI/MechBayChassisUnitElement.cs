@@ -24,14 +24,15 @@ namespace BattleTech.UI
         public int MechCount { get; private set; }
 
         /// <summary>
-        /// The card can be dragged only once all parts are held (a mech can be built from it).
+        /// The card can be dragged when a complete chassis is stored, or once all parts are held (a mech can be built
+        /// from them).
         /// </summary>
         public void SetData(IMechLabDropTarget dropParent, ChassisDef chassisDef, DataManager dataManager, int partsCount, int partsMax, int mechCount)
         {
             PartsCount = partsCount;
             PartsMax = partsMax;
             MechCount = mechCount;
-            SetData(dropParent, dataManager, -1, chassisDef, false, partsMax > 0 && partsCount >= partsMax);
+            SetData(dropParent, dataManager, -1, chassisDef, false, mechCount > 0 || partsMax > 0 && partsCount >= partsMax);
             if ((Object)partsText != (Object)null)
             {
                 partsText.SetText("{0} / {1}", partsCount, partsMax);

@@ -15,7 +15,8 @@ namespace BattleTech.UI
     [UIModule.PrefabNameAttr("uixPrfPanl_SIM_mechBay-Screen")]
     public class MechBayPanel : UIModule, IMechLabParent
     {
-        public const string CHASSIS_ELEMENT_PREFAB = "uixPrfPanl_LC_mechUnit-Element";
+        // The storage list's own card (its widget's default), which shows a chassis' parts and count.
+        public const string CHASSIS_ELEMENT_PREFAB = "uixPrfPanl_storageMechUnit-Element";
 
         [SerializeField]
         private MechBayRowGroupWidget bayGroupWidget;
@@ -109,7 +110,8 @@ namespace BattleTech.UI
             if ((Object)this.storageWidget != (Object)null)
             {
                 this.storageWidget.SetData(this, this.sim.DataManager, CHASSIS_ELEMENT_PREFAB, false, false, MechLabDraggableItemType.Chassis);
-                this.storageWidget.InitInventory(this.sim.GetAllInventoryMechDefs(false), false);
+                // The first fill shows every weight class; later fills keep the player's filter.
+                this.storageWidget.InitInventory(this.sim.GetAllInventoryMechDefs(false), !this.initialized);
             }
             MechBayMechUnitElement element = selectedSlot >= 0 ? this.bayGroupWidget.GetMechUnitForSlot(selectedSlot) : null;
             if ((Object)element == (Object)null || element.MechDef == null)
