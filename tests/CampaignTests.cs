@@ -28,10 +28,13 @@ namespace Tests
             Assert.Single(sim.CurSystem.SystemContracts);
         }
 
-        [Fact]
-        public void CareerSavedToASlotIsResumedFromTheMainMenuWithItsDayFundsSystemAndRoster()
+        /// <summary>A career, or a campaign, saved to a slot and resumed by its own Continue on the main menu.</summary>
+        [Theory]
+        [InlineData(false)]
+        [InlineData(true)]
+        public void SavedCareerOrCampaignIsResumedByItsContinueOnTheMainMenuWithItsDayFundsSystemAndRoster(bool campaign)
         {
-            var sim = NewCareer();
+            var sim = campaign ? SimGameFront.NewCampaign() : NewCareer();
             var game = UnityGameInstance.BattleTechGame;
             var time = SimGameFront.Screen<BattleTech.UI.SGTimePlayPause>();
             time.ReceiveButtonPress("ToggleTime");
@@ -39,25 +42,32 @@ namespace Tests
             time.ReceiveButtonPress("ToggleTime");
             sim.HirePilot(sim.DataManager.PilotDefs.Get("pilot_campaign_veteran"));
             int funds = sim.Funds, failures = EngineLoop.ExceptionCount;
+            var roster = sim.PilotRoster.Select(p => p.pilotDef.Description.Id).ToList();
 
             game.Save(BattleTech.Save.SaveGameStructure.SaveReason.MANUAL);
             // The save is written on a worker thread; frames run while it works.
             for (int i = 0; i < 500 && game.SaveManager.GameInstanceSaves.Saving; i++) { EngineLoop.RunFrame(); System.Threading.Thread.Sleep(10); }
-            // Back to the main menu through the options menu, then Continue.
+            // Back to the main menu through the options menu, then its Continue, enabled by the save.
             SimGameFront.Screen<BattleTech.UI.SGOptionsMenuWidget>().ReceiveButtonPress("Settings");
             SimGameFront.Screen<BattleTech.UI.SimGameOptionsMenu>().ReceiveButtonPress("Main_Menu");
             FrontEnd.Click(FrontEnd.Field<System.Collections.Generic.List<BattleTech.UI.ZENVORIAButton>>(SimGameFront.Screen<BattleTech.UI.GenericPopup>(), "buttons")[1]);
             SimGameFront.RunUntil(() => SimGameFront.Screen<BattleTech.UI.MainMenu>() != null && game.Simulation == null);
-            SimGameFront.Screen<BattleTech.UI.MainMenu>().ReceiveButtonPress("Career_Continue");
+            var menu = SimGameFront.Screen<BattleTech.UI.MainMenu>();
+            menu.ReceiveButtonPress(campaign ? "Campaign" : "Career");
+            var resume = FrontEnd.Field<BattleTech.UI.ZENVORIAButton>(menu, campaign ? "_continueButton" : "_careerContinueButton");
+            SimGameFront.RunUntil(() => resume.State == BattleTech.UI.ButtonState.Enabled);
+            menu.ReceiveButtonPress(campaign ? "Continue" : "Career_Continue");
             for (int i = 0; i < 500 && (game.Simulation == sim || game.Simulation == null || !game.Simulation.UXAttached); i++) { EngineLoop.RunFrame(); System.Threading.Thread.Sleep(10); }
 
             Assert.True(EngineLoop.ExceptionCount == failures, EngineLoop.LastException?.ToString());
             var loaded = game.Simulation;
             Assert.NotSame(sim, loaded);
+            Assert.Equal(sim.SimGameMode, loaded.SimGameMode);
             Assert.Equal(3, loaded.DaysPassed);
             Assert.Equal(funds, loaded.Funds);
             Assert.Equal("starsystemdef_Alpha", loaded.CurSystem.ID);
-            Assert.Equal(new[] { "pilot_sim_starter_rookie", "pilot_campaign_veteran" }, loaded.PilotRoster.Select(p => p.pilotDef.Description.Id));
+            Assert.Equal(roster, loaded.PilotRoster.Select(p => p.pilotDef.Description.Id));
+            Assert.Contains("pilot_campaign_veteran", roster);
             Assert.Equal("pilot_campaign_commander", loaded.Commander.pilotDef.Description.Id);
         }
     }

@@ -40,6 +40,7 @@ namespace Tests
             FreshProcess.ClearQuit();
             FreshProcess.ClearIntro();
             FreshProcess.ClearServices();
+            FreshProcess.ClearProfileManager();
             SteamAPI.SimulateRunningClient(637090);
             MainScene.Load();
             // The services' Override entry takes its host from the debug settings when its class is first used: in a new

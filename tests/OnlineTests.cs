@@ -50,7 +50,6 @@ namespace Tests
         public void ALobbyHostedThroughTheLobbyScreenIsFoundOnTheLanByASecondProcessThatJoinsWithItsPasswordOnly()
         {
             DebugBridge.SetDefaultSettingsFile("lan");
-            FreshProcess.ClearProfileManager();
             Process peer = null;
             try
             {
@@ -105,7 +104,6 @@ namespace Tests
         [Fact]
         public void WithTheServicesStandInTheGameGoesOnlineLogsInHostsAndListsGamesReadsPlayByPostAndReportsAnalytics()
         {
-            FreshProcess.ClearProfileManager();
             Process peer = null;
             using (var services = Services.Server.StartFromSettings())
             {

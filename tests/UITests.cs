@@ -100,7 +100,7 @@ namespace Tests
                 ("New_Campaign", m => Up<NewGamePopup>() && FrontEnd.UI.GetFirstModule<NewGamePopup>().MainMenuInstance == m),
                 ("Load_Campaign", m => Up<SGLoadSavedGameScreen>()),
                 ("Career_Load", m => Up<SGLoadSavedCareerScreen>()),
-                ("Career_New", m => LoadingCurtain.IsVisible || Up<NewGameDifficultySettings>()),
+                ("Career_New", m => Up<NewGameDifficultySettings>() && !LoadingCurtain.IsVisible),
                 ("Skirmish_Singleplayer", m => Up<SkirmishSettings_Beta>()),
                 // Offline (nothing answers the online services here) it says so; online it asks for a profile or opens the browser.
                 ("Skirmish_Multiplayer", m => Up<GenericPopup>() || Up<ProfileSwitchPopup>() || Up<GameBrowser>()),
@@ -213,32 +213,36 @@ namespace Tests
         [Fact]
         public void ProfileMadeAtTheLoginIsSavedToProfilesDatAndReadBackOnTheNextStart()
         {
-            try
+            using (Services.Server.StartFromSettings())
             {
-                FrontEnd.StartToMainMenu();
-                FrontEnd.UI.GetFirstModule<ProfileBreadcrumb>().ReceiveButtonPress("Profiles");
-                FrontEnd.UI.GetFirstModule<ProfileSwitchPopup>().ReceiveButtonPress("Login");
-                var login = FrontEnd.UI.GetFirstModule<ProfileLoginPopup>();
-                login.emailField.text = "pilot@example.com";
-                login.passwordField.text = "secret";
-                login.ReceiveButtonPress("Login");
-                var made = UnityGameInstance.BattleTechGame.ProfileManager.ActiveSession;
-                // Saved as a successful login saves it (no login service answers here).
-                UnityGameInstance.BattleTechGame.ProfileManager.Save();
-                FreshProcess.ClearStore();
+                try
+                {
+                    FrontEnd.StartToMainMenu();
+                    FrontEnd.UI.GetFirstModule<ProfileBreadcrumb>().ReceiveButtonPress("Profiles");
+                    FrontEnd.UI.GetFirstModule<ProfileSwitchPopup>().ReceiveButtonPress("Login");
+                    var login = FrontEnd.UI.GetFirstModule<ProfileLoginPopup>();
+                    login.emailField.text = "pilot@example.com";
+                    login.passwordField.text = "secret";
+                    login.ReceiveButtonPress("Login");
+                    var made = UnityGameInstance.BattleTechGame.ProfileManager.ActiveSession;
+                    // The services sign the profile in and the popup closes; the profile manager saved it on that news.
+                    SecondPlayer.RunUntil(() => FrontEnd.UI.GetFirstModule<ProfileLoginPopup>() == null);
+                    Assert.True(made.IsOnline());
+                    FreshProcess.ClearStore();
 
-                FrontEnd.Start();
-                var read = UnityGameInstance.BattleTechGame.ProfileManager.ActiveSession;
-                Assert.Equal("pilot@example.com", read.Email);
-                // The saved password is keyed on the creation time: read back, the two still give it.
-                Assert.Equal(BattleTech.Save.Profiles.LoginCrypto.ParadoxSHA256("secret"), BattleTech.Save.Profiles.LoginCrypto.DeobfuscateString(read.CreationDate, read.Pepper));
-                Assert.True(System.Math.Abs((read.CreationDate - made.CreationDate).TotalMilliseconds) < 1);
-                Assert.Equal(BattleTech.Save.Profiles.ProfileType.Online, read.ProfileType);
-            }
-            finally
-            {
-                BattleTech.Save.ProfileManager.ClearProfiles();
-                FreshProcess.ClearStore();
+                    FrontEnd.Start();
+                    var read = UnityGameInstance.BattleTechGame.ProfileManager.ActiveSession;
+                    Assert.Equal("pilot@example.com", read.Email);
+                    // The saved password is keyed on the creation time: read back, the two still give it.
+                    Assert.Equal(BattleTech.Save.Profiles.LoginCrypto.ParadoxSHA256("secret"), BattleTech.Save.Profiles.LoginCrypto.DeobfuscateString(read.CreationDate, read.Pepper));
+                    Assert.True(System.Math.Abs((read.CreationDate - made.CreationDate).TotalMilliseconds) < 1);
+                    Assert.Equal(BattleTech.Save.Profiles.ProfileType.Online, read.ProfileType);
+                }
+                finally
+                {
+                    BattleTech.Save.ProfileManager.ClearProfiles();
+                    FreshProcess.ClearStore();
+                }
             }
         }
     }
