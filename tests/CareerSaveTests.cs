@@ -33,10 +33,18 @@ namespace Tests
         }
 
         [Fact]
-        public void ACareerWithMechsAndAMechBeingReadiedIsListedOnTheLoadScreenAndLoadedBackWithItsWorkOrder()
+        public void ACareerWithMechsAndOpenWorkOrdersIsListedOnTheLoadScreenAndLoadedBackWithThem()
         {
             var sim = SimGameFront.NewCareer();
             var game = UnityGameInstance.BattleTechGame;
+            // Open work orders, as the mech lab and the bay make them: the trainer's left arm repaired (3 of 8 structure)
+            // and its laser moved there (55 tech points), then a stored chassis readied in bay 1 (200).
+            var mech = sim.ActiveMechs[0];
+            mech.GetLocationLoadoutDef(ChassisLocations.LeftArm).CurrentInternalStructure = 3;
+            var refit = new WorkOrderEntry_MechLab(WorkOrderType.MechLabGeneric, "MechLab-BaseWorkOrder", "Modify", mech.GUID, 0);
+            refit.AddSubEntry(sim.CreateMechRepairWorkOrder(mech.GUID, ChassisLocations.LeftArm, 5));
+            refit.AddSubEntry(sim.CreateComponentInstallWorkOrder(mech.GUID, mech.Inventory.Single(), ChassisLocations.LeftArm, ChassisLocations.RightArm));
+            sim.MechLabQueue.Add(refit);
             sim.AddItemStat("chassisdef_trainer_TRN-1", typeof(MechDef), false);
             sim.ReadyMech(1, "chassisdef_trainer_TRN-1");
             Save(game);
@@ -54,11 +62,18 @@ namespace Tests
             Assert.NotSame(sim, loaded);
             Assert.Equal("mechdef_trainer_TRN-1", loaded.ActiveMechs[0].Description.Id);
             Assert.Equal(sim.ActiveMechs[0].Inventory.Select(c => c.ComponentDefID), loaded.ActiveMechs[0].Inventory.Select(c => c.ComponentDefID));
-            var order = Assert.IsType<WorkOrderEntry_ReadyMech>(Assert.Single(loaded.MechLabQueue));
-            Assert.Same(loaded.ReadyingMechs[1], order.Mech);
-            // The order goes on where it stopped: two days of the techs' work put the mech in its bay.
+            var trainer = loaded.ActiveMechs[0];
+            Assert.Equal(3, trainer.GetLocationLoadoutDef(ChassisLocations.LeftArm).CurrentInternalStructure);
+            Assert.Equal(new[] { typeof(WorkOrderEntry_MechLab), typeof(WorkOrderEntry_ReadyMech) }, loaded.MechLabQueue.Select(o => o.GetType()));
+            Assert.Equal(new[] { typeof(WorkOrderEntry_RepairMechStructure), typeof(WorkOrderEntry_InstallComponent) }, loaded.MechLabQueue[0].SubEntries.Select(o => o.GetType()));
+            var readying = (WorkOrderEntry_ReadyMech)loaded.MechLabQueue[1];
+            Assert.Same(loaded.ReadyingMechs[1], readying.Mech);
+            // The orders go on where they stopped: the first day does the refit, the third puts the new mech in its bay.
+            WorkOrderTests.RunDays(loaded, 1);
+            Assert.Equal(8, trainer.GetLocationLoadoutDef(ChassisLocations.LeftArm).CurrentInternalStructure);
+            Assert.Equal("LeftArm", trainer.Inventory.Single().MountedLocation.ToString());
             WorkOrderTests.RunDays(loaded, 2);
-            Assert.Same(order.Mech, loaded.ActiveMechs[1]);
+            Assert.Same(readying.Mech, loaded.ActiveMechs[1]);
             Assert.Empty(loaded.MechLabQueue);
         }
 

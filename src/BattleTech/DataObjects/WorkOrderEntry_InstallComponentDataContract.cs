@@ -381,15 +381,15 @@ namespace BattleTech.DataObjects {
         output.WriteMessage(DesiredLocation1);
       }
       if (previousLocation1_ != null) {
-        output.WriteRawTag(130);
+        output.WriteRawTag(130, 1);
         output.WriteMessage(PreviousLocation1);
       }
       if (HardpointSlot1 != 0) {
-        output.WriteRawTag(136);
+        output.WriteRawTag(136, 1);
         output.WriteInt32(HardpointSlot1);
       }
       if (mechComponentRef1_ != null) {
-        output.WriteRawTag(146);
+        output.WriteRawTag(146, 1);
         output.WriteMessage(MechComponentRef1);
       }
     }
@@ -443,13 +443,13 @@ namespace BattleTech.DataObjects {
         size += 1 + pb::CodedOutputStream.ComputeMessageSize(DesiredLocation1);
       }
       if (previousLocation1_ != null) {
-        size += 1 + pb::CodedOutputStream.ComputeMessageSize(PreviousLocation1);
+        size += 2 + pb::CodedOutputStream.ComputeMessageSize(PreviousLocation1);
       }
       if (HardpointSlot1 != 0) {
-        size += 1 + pb::CodedOutputStream.ComputeInt32Size(HardpointSlot1);
+        size += 2 + pb::CodedOutputStream.ComputeInt32Size(HardpointSlot1);
       }
       if (mechComponentRef1_ != null) {
-        size += 1 + pb::CodedOutputStream.ComputeMessageSize(MechComponentRef1);
+        size += 2 + pb::CodedOutputStream.ComputeMessageSize(MechComponentRef1);
       }
       return size;
     }
