@@ -32,6 +32,16 @@ namespace Tests
             return SimGameFront.Screen<SGLoadSavedCareerScreen>();
         }
 
+        /// <summary>Enter on the load screen loads the selected save: the running sim game's scene is left for the load, and the loaded one runs.</summary>
+        static SimGameState LoadSelected(SGLoadSavedCareerScreen screen, SimGameState running)
+        {
+            var game = UnityGameInstance.BattleTechGame;
+            screen.HandleEnterKeypress();
+            for (int i = 0; i < 1000 && (game.Simulation == running || game.Simulation == null || !game.Simulation.UXAttached || LoadingCurtain.IsVisible); i++) { EngineLoop.RunFrame(); System.Threading.Thread.Sleep(5); }
+            SimGameFront.AssertNoFaults();
+            return game.Simulation;
+        }
+
         [Fact]
         public void ACareerWithMechsAndOpenWorkOrdersIsListedOnTheLoadScreenAndLoadedBackWithThem()
         {
@@ -54,11 +64,7 @@ namespace Tests
             Assert.Equal(sim.InstanceGUID, slot.InstanceGUID);
             Assert.Equal("Commander's Career", slot.CompanyName);
             // Enter loads the selected save: the running sim game's scene is left for the load.
-            screen.HandleEnterKeypress();
-            for (int i = 0; i < 1000 && (game.Simulation == sim || game.Simulation == null || !game.Simulation.UXAttached || LoadingCurtain.IsVisible); i++) { EngineLoop.RunFrame(); System.Threading.Thread.Sleep(5); }
-
-            SimGameFront.AssertNoFaults();
-            var loaded = game.Simulation;
+            var loaded = LoadSelected(screen, sim);
             Assert.NotSame(sim, loaded);
             Assert.Equal("mechdef_trainer_TRN-1", loaded.ActiveMechs[0].Description.Id);
             Assert.Equal(sim.ActiveMechs[0].Inventory.Select(c => c.ComponentDefID), loaded.ActiveMechs[0].Inventory.Select(c => c.ComponentDefID));
@@ -75,6 +81,39 @@ namespace Tests
             WorkOrderTests.RunDays(loaded, 2);
             Assert.Same(readying.Mech, loaded.ActiveMechs[1]);
             Assert.Empty(loaded.MechLabQueue);
+        }
+
+        [Fact]
+        public void ACareerSavedWithTheBrokersFlashpointTakenOnLoadsBackWithItAndItCanBeStartedAndCompleted()
+        {
+            var sim = SimGameFront.NewCareer();
+            var game = UnityGameInstance.BattleTechGame;
+            EventTests.Choose(EventTests.PlayUntilTheBrokerCalls(sim), "event_co_broker.hear");
+            var location = FrontEnd.UI.GetComponentsInChildren<SGLocationWidget>(true).Single();
+            location.ReceiveButtonPress("Flashpoint");
+            SimGameFront.Screen<SG_FlashpointInfoPopup>().ReceiveButtonPress("Confirm");
+            var taken = sim.ActiveFlashpoint;
+            Assert.NotNull(taken);
+            Save(game);
+
+            var loaded = LoadSelected(OpenLoadScreen(), sim);
+            Assert.NotSame(sim, loaded);
+            var flashpoint = Assert.Single(loaded.FlashpointPool);
+            Assert.Same(flashpoint, loaded.ActiveFlashpoint);
+            Assert.Equal((taken.GUID, "flashpoint_convoy", Flashpoint.Status.AVAILABLE), (flashpoint.GUID, flashpoint.Def.Description.Id, flashpoint.CurStatus));
+            Assert.Same(loaded.CurSystem, flashpoint.CurSystem);
+            Assert.NotNull(flashpoint.MilestoneSet);
+
+            // Confirmed on the loaded ship's location, it starts and its one milestone completes it.
+            int funds = loaded.Funds;
+            location = FrontEnd.UI.GetComponentsInChildren<SGLocationWidget>(true).Single();
+            location.ReceiveButtonPress("Flashpoint");
+            SimGameFront.Screen<SG_FlashpointInfoPopup>().ReceiveButtonPress("Confirm");
+            EngineLoop.RunFrames(5);
+            Assert.Equal(new[] { "flashpoint_convoy" }, loaded.CompletedFlashpoints);
+            Assert.Empty(loaded.FlashpointPool);
+            Assert.Equal(funds + 50000, loaded.Funds);
+            SimGameFront.AssertNoFaults();
         }
 
         [Fact]

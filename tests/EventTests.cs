@@ -14,7 +14,7 @@ namespace Tests
         /// A career whose company has completed a contract (the broker's event asks for one), played until an event
         /// stops time: its popup, showing the broker's event.
         /// </summary>
-        static SGEventPanel PlayUntilTheBrokerCalls(SimGameState sim)
+        internal static SGEventPanel PlayUntilTheBrokerCalls(SimGameState sim)
         {
             sim.CompanyStats.ModifyStat<int>("Test", -1, SimGameState.STAT_CONTRACTS_COMPLETED, StatCollection.StatOperation.Set, 1);
             SimGameFront.PlayUntilTimeStops();
@@ -25,7 +25,7 @@ namespace Tests
         }
 
         /// <summary>The option's button clicked; the popup shows its result, then Enter dismisses it.</summary>
-        static void Choose(SGEventPanel popup, string option)
+        internal static void Choose(SGEventPanel popup, string option)
         {
             FrontEnd.Click(FrontEnd.Field<HBSDOTweenButton>(popup.GetComponentsInChildren<SGEventOption>().Single(o => o.Option.Description.Id == option), "button"));
             SimGameFront.RunUntil(() => FrontEnd.Field<UnityEngine.GameObject>(popup, "eventResultsSection").activeSelf);

@@ -110,9 +110,10 @@ namespace BattleTech
         private void InitConversationList()
         {
             List<string> names = Constants.Story.CrewConversationNames ?? new List<string>();
-            for (int i = 0; i < names.Count && i < Constants.Story.CrewConversationList.Count; i++)
+            List<string> conversations = Constants.Story.CrewConversationList ?? new List<string>();
+            for (int i = 0; i < names.Count && i < conversations.Count; i++)
             {
-                _conversationList[(SimGameCharacterType)Enum.Parse(typeof(SimGameCharacterType), names[i], true)] = Constants.Story.CrewConversationList[i];
+                _conversationList[(SimGameCharacterType)Enum.Parse(typeof(SimGameCharacterType), names[i], true)] = conversations[i];
             }
         }
 
@@ -568,6 +569,13 @@ namespace BattleTech
             {
                 tracker.Dehydrate(save);
             }
+            // Offered and running flashpoints; the running one is named by its GUID.
+            save.AvailableFlashpointList = new List<Flashpoint>(FlashpointPool);
+            foreach (Flashpoint flashpoint in save.AvailableFlashpointList)
+            {
+                flashpoint.Dehydrate(references);
+            }
+            save.ActiveFlashpoint = ActiveFlashpoint != null ? ActiveFlashpoint.GUID : null;
         }
 
         /// <summary>
@@ -662,6 +670,21 @@ namespace BattleTech
             CompanyEventTracker = HydrateTracker(save, save.CompanyEventTracker) ?? CompanyEventTracker;
             MechWarriorEventTracker = HydrateTracker(save, save.MechWarriorEventTracker) ?? MechWarriorEventTracker;
             DeadEventTracker = HydrateTracker(save, save.DeadEventTracker) ?? DeadEventTracker;
+            if (save.AvailableFlashpointList != null)
+            {
+                foreach (Flashpoint flashpoint in save.AvailableFlashpointList)
+                {
+                    if (flashpoint == null) continue;
+                    // Its def, milestone set, cast and reward collection come back through the data manager.
+                    flashpoint.Rehydrate(this, references);
+                    flashpoint.LoadDependencies(DataManager);
+                    FlashpointPool.Add(flashpoint);
+                    if (!string.IsNullOrEmpty(save.ActiveFlashpoint) && flashpoint.GUID == save.ActiveFlashpoint)
+                    {
+                        SetActiveFlashpoint(flashpoint);
+                    }
+                }
+            }
             BuildAbilityTree();
             ApplyArgoUpgrades();
             StarSystem system;
