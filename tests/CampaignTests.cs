@@ -32,7 +32,7 @@ namespace Tests
         [Theory]
         [InlineData(false)]
         [InlineData(true)]
-        public void SavedCareerOrCampaignIsResumedByItsContinueOnTheMainMenuWithItsDayFundsSystemAndRoster(bool campaign)
+        public void SavedCareerOrCampaignIsResumedByItsContinueOnTheMainMenuWithItsDayFundsSystemRosterAndMechs(bool campaign)
         {
             var sim = campaign ? SimGameFront.NewCampaign() : NewCareer();
             var game = UnityGameInstance.BattleTechGame;
@@ -69,6 +69,7 @@ namespace Tests
             Assert.Equal(roster, loaded.PilotRoster.Select(p => p.pilotDef.Description.Id));
             Assert.Contains("pilot_campaign_veteran", roster);
             Assert.Equal("pilot_campaign_commander", loaded.Commander.pilotDef.Description.Id);
+            Assert.Equal(sim.ActiveMechs.Select(m => m.Key + m.Value.Description.Id), loaded.ActiveMechs.Select(m => m.Key + m.Value.Description.Id));
         }
     }
 }

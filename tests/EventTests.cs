@@ -1,0 +1,121 @@
+using System.Linq;
+using BattleTech;
+using BattleTech.UI;
+using Xunit;
+
+namespace Tests
+{
+    /// <summary>The sim game's events, conversations and flashpoints, as a player meets them on the ship's screens.</summary>
+    public class EventTests : System.IDisposable
+    {
+        public void Dispose() => SimGameFront.Leave();
+
+        /// <summary>
+        /// A career whose company has completed a contract (the broker's event asks for one), played until an event
+        /// stops time: its popup, showing the broker's event.
+        /// </summary>
+        internal static SGEventPanel PlayUntilTheBrokerCalls(SimGameState sim)
+        {
+            sim.CompanyStats.ModifyStat<int>("Test", -1, SimGameState.STAT_CONTRACTS_COMPLETED, StatCollection.StatOperation.Set, 1);
+            SimGameFront.PlayUntilTimeStops();
+            var popup = SimGameFront.Screen<SGEventPanel>();
+            Assert.True(popup.gameObject.activeInHierarchy && sim.InterruptQueueOpen);
+            Assert.Equal(new[] { "event_co_broker.hear", "event_co_broker.refuse" }, popup.GetComponentsInChildren<SGEventOption>().Select(o => o.Option.Description.Id));
+            return popup;
+        }
+
+        /// <summary>The option's button clicked; the popup shows its result, then Enter dismisses it.</summary>
+        internal static void Choose(SGEventPanel popup, string option)
+        {
+            FrontEnd.Click(FrontEnd.Field<HBSDOTweenButton>(popup.GetComponentsInChildren<SGEventOption>().Single(o => o.Option.Description.Id == option), "button"));
+            SimGameFront.RunUntil(() => FrontEnd.Field<UnityEngine.GameObject>(popup, "eventResultsSection").activeSelf);
+            popup.HandleEnterKeypress();
+            UnityEngine.EngineLoop.RunFrames(5);
+        }
+
+        [Fact]
+        public void AnEventFiresAsDaysPassAndTheOptionChosenAppliesItsResultAndThePopupClosesWithTheQueue()
+        {
+            var sim = SimGameFront.NewCareer();
+            var popup = PlayUntilTheBrokerCalls(sim);
+            int morale = sim.Morale;
+
+            Choose(popup, "event_co_broker.refuse");
+
+            Assert.Equal(morale - 1, sim.Morale);
+            Assert.False(popup.gameObject.activeInHierarchy);
+            Assert.False(sim.InterruptQueueOpen);
+            SimGameFront.AssertNoFaults();
+        }
+
+        static string Line(SGDialogWidget dialog) =>
+            FrontEnd.Field<BattleTech.UI.TMProWrapper.LocalizableText>(FrontEnd.Field<System.Collections.Generic.List<ConvDialogEntry>>(dialog, "DialogEntries")[0], "dialogText").text;
+
+        [Fact]
+        public void TheMechBaysChiefClickedStartsHisConversationWhoseChosenResponseLeadsToItsLineAndDoneEndsIt()
+        {
+            var sim = SimGameFront.NewCareer();
+            SimGameFront.GoTo(DropshipLocation.MECH_BAY, DropshipMenuType.INVALID_UNSET);
+
+            sim.RoomManager.MechBayRoom.CharacterClickedOn(SimGameState.SimGameCharacterType.YANG);
+            var dialog = sim.DialogPanel;
+            Assert.True(sim.ConversationManager.IsOn && dialog.Visible);
+            Assert.Equal("The bay is quiet today, boss.", Line(dialog));
+            Assert.Equal(new[] { 0, 1 }, dialog.Responses.Select(r => r.Index));
+
+            // "Anything I should know?": after the button's second of animation, its line, the last.
+            dialog.Responses[0].OnClick();
+            SimGameFront.RunUntil(() => Line(dialog).StartsWith("A crate of spares"));
+            Assert.Equal("Done", FrontEnd.Field<BattleTech.UI.TMProWrapper.LocalizableText>(dialog, "ContinueButtonText").text);
+            dialog.ReceiveButtonPress("ContinueDialog");
+            SimGameFront.RunUntil(() => !sim.ConversationManager.IsOn);
+            SimGameFront.AssertNoFaults();
+        }
+
+        [Fact]
+        public void ABrokersFlashpointIsOfferedStartedCompletedAndRewardedAndItsRewardMechTakesABayWhoseMechIsScrappedForItsValue()
+        {
+            var sim = SimGameFront.NewCareer();
+            // All six bays hold a mech.
+            for (int i = 1; i < 6; i++) sim.AddMech(i, new MechDef(sim.ActiveMechs[0], sim.GenerateSimGameUID(), true));
+            var popup = PlayUntilTheBrokerCalls(sim);
+            int funds = sim.Funds;
+
+            // Hearing the broker out costs his fee and offers his job here.
+            Choose(popup, "event_co_broker.hear");
+            Assert.Equal(funds - 5000, sim.Funds);
+            var flashpoint = sim.GetFlashpointInSystem(sim.CurSystem);
+            Assert.Equal((Flashpoint.Status.AVAILABLE, "Short"), (flashpoint.CurStatus, sim.GetFlashpointLengthString((int)flashpoint.Def.FlashpointLength)));
+
+            // The location's flashpoint button shows the offer; confirmed, it becomes the active flashpoint, and confirmed
+            // again it starts: its one milestone completes it and the end screen shows the reward.
+            var location = FrontEnd.UI.GetComponentsInChildren<SGLocationWidget>(true).Single();
+            location.ReceiveButtonPress("Flashpoint");
+            SimGameFront.Screen<SG_FlashpointInfoPopup>().ReceiveButtonPress("Confirm");
+            Assert.Same(flashpoint, sim.ActiveFlashpoint);
+            location.ReceiveButtonPress("Flashpoint");
+            SimGameFront.Screen<SG_FlashpointInfoPopup>().ReceiveButtonPress("Confirm");
+            UnityEngine.EngineLoop.RunFrames(5);
+            Assert.Equal(new[] { "flashpoint_convoy" }, sim.CompletedFlashpoints);
+            Assert.Empty(sim.FlashpointPool);
+            Assert.Null(sim.ActiveFlashpoint);
+            // The reward milestone pays 50,000 as the end screen opens; its continue hands out the collection's heat sink.
+            Assert.Equal(funds - 5000 + 50000, sim.Funds);
+            SimGameFront.Screen<SGFlashpointEndScreen>().ReceiveButtonPress("Continue");
+            UnityEngine.EngineLoop.RunFrames(5);
+            Assert.Equal(1, sim.GetItemCount("Gear_HeatSink_Double", typeof(HeatSinkDef), SimGameState.ItemCountType.ALL));
+
+            // The reward's trainer finds no free bay: the placement popup has bay 2's trainer scrapped for half its
+            // chassis' 500,000, and the new one takes its bay.
+            var placement = SimGameFront.Screen<MechPlacementPopup>();
+            var scrapped = sim.ActiveMechs[2];
+            placement.OnButtonClicked(placement.GetComponentsInChildren<MechBayMechUnitElement>().Single(e => e.baySlot == 2));
+            placement.OnScrapClicked();
+            SimGameFront.Accept();
+            Assert.Equal(funds - 5000 + 50000 + 250000, sim.Funds);
+            Assert.NotSame(scrapped, sim.ActiveMechs[2]);
+            Assert.Equal(6, sim.ActiveMechs.Count);
+            SimGameFront.AssertNoFaults();
+        }
+    }
+}
