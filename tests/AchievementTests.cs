@@ -61,36 +61,40 @@ namespace Tests
         }
 
         [Fact]
-        public void ACompletedRefitSetsItsAchievementsOnTheStore()
+        public void ARefitMadeInTheSimsMechLabSetsItsAchievementsOnTheStoreWhenTheTechsCompleteIt()
         {
             var sim = NewCareer();
-            MechDef mech = sim.ActiveMechs.Values.Single();
-            var component = new MechComponentRef("Gear_HeatSink_Double", sim.GenerateSimGameUID(), ComponentType.HeatSink, ChassisLocations.None);
-            var order = new WorkOrderEntry_MechLab(WorkOrderType.MechLabGeneric, "MechLab-BaseWorkOrder", "Modify", mech.GUID, 0, "");
-            order.AddSubEntry(sim.CreateComponentInstallWorkOrder(mech.GUID, component, ChassisLocations.CenterTorso, ChassisLocations.None));
-            sim.MechLabQueue.Add(order);
+            // The small laser moved from the right arm to the left, confirmed on the lab's receipt: a work order.
+            var (bay, lab) = WorkOrderTests.OpenMechLab();
+            MechLabTests.Drag(MechLabTests.Mounted(lab.rightArmWidget, "Weapon_Laser_SmallLaser"), lab.leftArmWidget);
+            lab.OnConfirmClicked();
+            SimGameFront.Screen<MechLabWorkReceiptWidget>().OnConfirm();
+            Assert.Single(sim.MechLabQueue);
+            Assert.Empty(StoredStats);
 
-            sim.UpdateMechLabWorkQueue(true);
+            WorkOrderTests.RunDays(sim, 1);
             Assert.Empty(sim.MechLabQueue);
             Assert.Equal(1, StoredStats["ml_refit_count"]);
+            // Its only weapon is a laser.
             Assert.Contains("MECHLAB_ENERGY_WEAPONS", StoredAchievements);
         }
 
         [Fact]
-        public void AMilestoneCompletedByTheCampaignSetsItsAchievementOnceAndOnlyWhenItsRequirementsAreMet()
+        public void MilestonesCompletedAsThePlayerHearsTheBrokerOutSetTheirAchievementsOnTheStore()
         {
             var sim = NewCareer();
+            var popup = EventTests.PlayUntilTheBrokerCalls(sim);
             int morale = sim.Morale;
-            // The result action that an event's or a milestone's results carry to check the milestones.
-            var check = new List<SimGameEventResult> { new SimGameEventResult { Scope = EventScope.Company, Actions = new[] { new SimGameResultAction { Type = SimGameResultAction.ActionType.System_UpdateMilestones } } } };
-            SimGameState.ApplySimGameEventResult(check);
-            SimGameState.ApplySimGameEventResult(check);
+            Assert.Empty(sim.ConsumedMilestones);
 
-            Assert.Equal(new[] { "story_character_creation" }, sim.ConsumedMilestones);
-            Assert.True(sim.CompanyTags.Contains("story_company_founded"));
+            // The option's result checks the milestones: the company is founded (no requirements), and its results check
+            // them again, which completes Argo Rising (the founded company's tag and a completed contract).
+            EventTests.Choose(popup, "event_co_broker.hear");
+            Assert.Equal(new[] { "story_argo_rising", "story_character_creation" }, sim.ConsumedMilestones.OrderBy(m => m));
+            Assert.True(sim.CompanyTags.Contains("story_argo_acquired"));
             Assert.Equal(morale + 5, sim.Morale);
-            // Argo Rising needs a completed contract.
-            Assert.Equal(new[] { "STORY_CHARACTER_CREATION" }, StoredAchievements);
+            Assert.Equal(new[] { "STORY_ARGO_RISING", "STORY_CHARACTER_CREATION" }, StoredAchievements.OrderBy(a => a));
+            SimGameFront.AssertNoFaults();
         }
 
         [Fact]

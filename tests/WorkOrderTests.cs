@@ -24,7 +24,7 @@ namespace Tests
         }
 
         /// <summary>The mech bay through the left nav, its mech lab opened on the selected (first) mech and loaded.</summary>
-        static (MechBayPanel, MechLabPanel) OpenMechLab()
+        internal static (MechBayPanel, MechLabPanel) OpenMechLab()
         {
             SimGameFront.GoTo(DropshipLocation.MECH_BAY, DropshipMenuType.MechBay);
             var bay = SimGameFront.Screen<MechBayPanel>();
