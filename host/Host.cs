@@ -163,6 +163,7 @@ namespace Host
             AddCombatPrefabs(assets.transform);
             AddOnlinePrefabs(assets.transform);
             AddSimGamePrefabs(assets.transform);
+            AddSimWorkPrefabs(assets.transform);
         }
 
         /// <summary>What a scene that the game loads later holds: the "Loading" scene holds the LevelLoader that runs the load.</summary>

@@ -15,8 +15,8 @@ namespace Host
         }
 
         /// <summary>
-        /// The prefabs of the main menu's screens whose lists reach three levels down (a screen's panel's list view's
-        /// template row), and the video settings' option row, which the tab pools by its AdvQualityOptionEntry.
+        /// The prefabs of the main menu's screens whose lists reach four levels down (a screen's panel's list view's
+        /// template row, and the parts that each copy of it fills), and the video settings' option row, which the tab pools by its AdvQualityOptionEntry.
         /// </summary>
         static void AddMainMenuPrefabs(Transform assets)
         {
@@ -24,7 +24,7 @@ namespace Host
             {
                 var screen = typeof(BattleTech.UI.UIModule).Assembly.GetType("BattleTech.UI." + screenName);
                 string name = BattleTech.UI.UIModule.GetPrefabName(screen);
-                Resources.Add(name, BattleTech.UI.UIManager.BuildWithoutPrefab(name, screen, assets, 3));
+                Resources.Add(name, BattleTech.UI.UIManager.BuildWithoutPrefab(name, screen, assets, 4));
             }
             var video = BattleTech.UI.UIManager.BuildWithoutPrefab("uixPrfPanl_STG_videoModule", typeof(BattleTech.UI.VideoSettingsModule), assets);
             var row = BattleTech.UI.UIManager.BuildWithoutPrefab("advancedListEntryPrefab", typeof(BattleTech.UI.AdvQualityOptionEntry), video.transform);

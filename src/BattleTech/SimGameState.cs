@@ -159,6 +159,10 @@ namespace BattleTech
             request.AddAllOfTypeBlindLoadRequest(BattleTechResourceType.FactionDef, false);
             request.AddAllOfTypeBlindLoadRequest(BattleTechResourceType.PilotDef, false);
             request.AddAllOfTypeBlindLoadRequest(BattleTechResourceType.ContractOverride, false);
+            request.AddAllOfTypeBlindLoadRequest(BattleTechResourceType.SimGameEventDef, false);
+            request.AddAllOfTypeBlindLoadRequest(BattleTechResourceType.SimGameConversations, false);
+            request.AddAllOfTypeBlindLoadRequest(BattleTechResourceType.ShipModuleUpgrade, false);
+            request.AddAllOfTypeBlindLoadRequest(BattleTechResourceType.FlashpointDef, false);
             request.AddAllOfTypeBlindLoadRequest(BattleTechResourceType.CastDef, false);
             request.AddAllOfTypeBlindLoadRequest(BattleTechResourceType.AudioEventDef, false);
             request.AddBlindLoadRequest(BattleTechResourceType.HeraldryDef, HeraldryDef.HeraldyrDef_Company, false);
@@ -186,6 +190,10 @@ namespace BattleTech
             {
                 SetCurrentSystem(StarSystems[0], true, false);
             }
+            if (!string.IsNullOrEmpty(Constants.Story.StartingDropShip))
+            {
+                SetSimShip((DropshipType)Enum.Parse(typeof(DropshipType), Constants.Story.StartingDropShip, true));
+            }
             InitRoster();
             GeneratePotentialContracts(true, null, null, false);
             MessageCenter.PublishMessage(new ReportSimGameInitMessage(false));
@@ -200,6 +208,7 @@ namespace BattleTech
             ItemCollectionResultGen = new ItemCollectionResultGenerator(this);
             TravelManager = new SimGameTravelManager(this);
             InitEventTrackers();
+            InitConversationList();
         }
 
         public string GenerateSimGameUID()
@@ -251,6 +260,11 @@ namespace BattleTech
 
         public void DetatchUX()
         {
+            // The rooms leave the sim game's screens and stop listening, as the UX creator's start had them begin.
+            if (UXAttached && RoomManager != null)
+            {
+                RoomManager.OnSimGameHidden();
+            }
             UXAttached = false;
             HasSimShipBeenSet = false;
         }
@@ -277,7 +291,12 @@ namespace BattleTech
         }
 
         public void SetCameraControllers(SimGameCameraController controller) { CameraController = controller; }
-        public void SetSpaceController(SimGameSpaceController controller) { SpaceController = controller; }
+        public void SetSpaceController(SimGameSpaceController controller)
+        {
+            SpaceController = controller;
+            // The scene's ship is the company's.
+            SetSimShip(CurDropship);
+        }
         public void SetStarmap(Starmap starmap) { Starmap = starmap; }
         public void SetDialogPanel(SGDialogWidget panel) { DialogPanel = panel; }
         public void SetTitleOverlay(UITitleScreenOverlay overlay) { TitleOverlay = overlay; }
