@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Reflection;
 using BattleTech;
 using BattleTech.UI;
@@ -34,13 +35,16 @@ namespace Tests
             return menu;
         }
 
-        /// <summary>Career → New, or the development build's debug career (its contracts can be simulated).</summary>
-        public static SimGameState NewCareer(bool debug = false)
+        /// <summary>
+        /// Career → New, or the development build's debug career (its contracts can be simulated); the difficulty screen
+        /// is saved as it stands or as <paramref name="choose"/> sets it.
+        /// </summary>
+        public static SimGameState NewCareer(bool debug = false, Action<SimGameDifficultySettingsModule> choose = null)
         {
             var menu = StartToMainMenu();
             menu.ReceiveButtonPress("Career");
             menu.ReceiveButtonPress(debug ? "New_Debug_Career" : "Career_New");
-            return SaveDifficulty();
+            return SaveDifficulty(choose);
         }
 
         public static SimGameState NewCampaign()
@@ -54,9 +58,10 @@ namespace Tests
             return SaveDifficulty();
         }
 
-        static SimGameState SaveDifficulty()
+        static SimGameState SaveDifficulty(Action<SimGameDifficultySettingsModule> choose = null)
         {
             RunUntil(() => FrontEnd.UI.GetFirstModule<NewGameDifficultySettings>() != null);
+            choose?.Invoke(FrontEnd.UI.GetFirstModule<SimGameDifficultySettingsModule>());
             FrontEnd.UI.GetFirstModule<NewGameDifficultySettings>().ReceiveButtonPress("Save");
             RunUntil(() => Sim != null && Sim.UXAttached && !LoadingCurtain.IsVisible);
             AssertNoFaults();
@@ -67,16 +72,21 @@ namespace Tests
 
         public static T Screen<T>() where T : UIModule => FrontEnd.UI.GetFirstModule<T>();
 
-        /// <summary>Goes to a room through the left nav, its button's flyout opening the menu there, and waits there.</summary>
+        /// <summary>
+        /// Goes to a room through the left nav: its room's button pressed, or hovered and the flyout that opens the menu
+        /// there pressed (the hiring hall's and the store's are the ship's flyouts); then waits there.
+        /// </summary>
         public static void GoTo(DropshipLocation room, DropshipMenuType menu)
         {
-            var rooms = FrontEnd.UI.GetComponentsInChildren<SGNavigationList>(true)[0];
-            string field = room == DropshipLocation.SHIP || room == DropshipLocation.HIRING || room == DropshipLocation.SHOP ? "argoButton"
-                : room == DropshipLocation.NAVIGATION ? "navigationButton" : room == DropshipLocation.CMD_CENTER ? "cmdCenterButton"
-                : room == DropshipLocation.BARRACKS ? "barracksButton" : "captainQuartersButton";
-            var button = FrontEnd.Field<SGNavigationButton>(rooms, field);
-            if (menu == DropshipMenuType.INVALID_UNSET) button.OnClick();
-            else button.FlyoutClicked(menu);
+            var place = room == DropshipLocation.HIRING || room == DropshipLocation.SHOP ? DropshipLocation.SHIP : room;
+            var button = FrontEnd.UI.GetComponentsInChildren<SGNavigationButton>(true).Single(b => b.isActiveAndEnabled && b.ID == place);
+            if (menu == DropshipMenuType.INVALID_UNSET) FrontEnd.Click(button);
+            else
+            {
+                button.OnPointerEnter(null);
+                FrontEnd.Click(FrontEnd.Field<List<SGNavFlyoutButton>>(button, "FlyoutButtonList").Single(f => f.isActiveAndEnabled && FrontEnd.Field<DropshipMenuType>(f, "MenuID") == menu));
+                button.OnPointerExit(null);
+            }
             RunUntil(() => Sim.CurRoomState == room && !SimGameCameraController.TransitionInProgress);
             EngineLoop.RunFrames(5);
         }
@@ -124,6 +134,8 @@ namespace Tests
             SetStatic(typeof(BattleTech.Rendering.Mood.MoodController), "_hasInstance", false);
             SetStatic(typeof(SimGameCameraController), "cameraCoroutine", null);
             SimGameCharacter.ClearStaticData();
+            // The constants are loaded once a process, and a chosen difficulty's overrides are written into them.
+            SetStatic(typeof(SimGameConstants), "instance", null);
         }
 
         static void SetStatic(Type type, string field, object value) =>

@@ -27,9 +27,23 @@ namespace Tests
                 Assert.NotNull(sim.Starmap);
                 Assert.Same(SimGameFront.Screen<SGCharacterCreationWidget>(), sim.CharacterCreation);
                 Assert.Equal((500000, "starsystemdef_Alpha"), (sim.Funds, sim.CurSystem.ID));
+                // A career flies the upgraded ship from its start, a campaign the story's first.
+                Assert.Equal(mode == SimGameState.SimGameType.CAREER ? DropshipType.Argo : DropshipType.Leopard, sim.SpaceController.currentShip);
                 if (mode == SimGameState.SimGameType.CAREER) Assert.Equal("mechdef_trainer_TRN-1", Assert.Single(sim.ActiveMechs).Value.Description.Id);
                 SimGameFront.Leave();
             }
+        }
+
+        [Fact]
+        public void IronmanChosenOnTheDifficultyScreenLeavesTheCareerNoManualSave()
+        {
+            // The setting's option overrides the story constant that makes a campaign ironman.
+            var sim = SimGameFront.NewCareer(choose: settings =>
+                FrontEnd.Click(FrontEnd.Field<HBSDOTweenToggle>(FrontEnd.Field<SGDSToggle>(settings, "ironManModeToggle"), "toggle")));
+            Assert.True(sim.IsIronmanCampaign);
+            SimGameFront.Screen<SGOptionsMenuWidget>().ReceiveButtonPress("Settings");
+            Assert.Equal(ButtonState.Disabled, FrontEnd.Field<HBSDOTweenButton>(SimGameFront.Screen<SimGameOptionsMenu>(), "saveGame").State);
+            SimGameFront.AssertNoFaults();
         }
 
         [Fact]
@@ -41,8 +55,8 @@ namespace Tests
             // The quarter's end stops time, which the control shows, and its report comes up.
             SimGameFront.PlayUntilTimeStops();
             Assert.Equal(30, sim.DaysPassed);
-            // Ship upkeep 40,000, one mech 10,000, the rookie's salary 10 points x 500.
-            Assert.Equal(funds - 55000, sim.Funds);
+            // The career's ship's upkeep 60,000, one mech 10,000, the rookie's salary 10 points x 500.
+            Assert.Equal(funds - 75000, sim.Funds);
             Assert.False(SimGameFront.Screen<SGTimePlayPause>().TimeMoving);
             var report = FrontEnd.UI.GetComponentsInChildren<SGCaptainsQuartersStatusScreen>(true).Single(s => s.Visible);
 
@@ -55,7 +69,7 @@ namespace Tests
 
             SimGameFront.PlayUntilTimeStops();
             Assert.Equal(60, sim.DaysPassed);
-            Assert.Equal(funds - 55000 - 27500, sim.Funds);
+            Assert.Equal(funds - 75000 - 37500, sim.Funds);
             SimGameFront.AssertNoFaults();
         }
 

@@ -143,6 +143,8 @@ namespace BattleTech
             ConstantOverrides.Initialize(this);
             DifficultySettings = presetDifficulty ?? new SimGameDifficulty();
             DifficultySettings.SetSimState(this);
+            // The settings chosen before the start override the constants that their options name.
+            DifficultySettings.ApplyAllSettings();
             IsIronmanCampaign = Constants.Story.IronmanMode;
             CreateManagers();
             LoadCampaignData(FinishInit);
@@ -173,6 +175,13 @@ namespace BattleTech
         private void FinishInit()
         {
             InitCompany();
+            // A career flies the upgraded ship from its start, whose upgrades it buys; a campaign starts on the story's
+            // first ship, and its story changes ships.
+            string ship = IsCareerMode() ? Constants.Story.UpgradedDropShip : Constants.Story.StartingDropShip;
+            if (!string.IsNullOrEmpty(ship))
+            {
+                CurDropship = (DropshipType)Enum.Parse(typeof(DropshipType), ship, true);
+            }
             InitStarSystems();
             string startSystem = IsCareerMode() && Constants.CareerMode.StartingSystems != null && Constants.CareerMode.StartingSystems.Length > 0
                 ? Constants.CareerMode.StartingSystems[NetworkRandom.Int(0, Constants.CareerMode.StartingSystems.Length)]
@@ -261,6 +270,9 @@ namespace BattleTech
             {
                 Starmap.SetCurrentSystem(CurSystem);
             }
+            // The ship's space scene shows the company's ship, and the room buttons follow it.
+            SetSimShip(CurDropship);
+            HasSimShipBeenSet = true;
             RoomManager.OnSimGameReady();
             UXAttached = true;
             MessageCenter.PublishMessage(new SimGameUXAttached(true));
