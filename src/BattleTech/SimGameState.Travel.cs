@@ -609,6 +609,7 @@ namespace BattleTech
             Contract contract = SimulatedContract;
             if (contract == null)
             {
+                LaunchContract(SelectedContract, lance);
                 return;
             }
             BattleSimPanel.Initialize(Constants.Debug, contract, lance.GetLanceUnits(TeamDefinition.Player1TeamDefinitionGuid).Select(u => u.Unit).ToList(), result =>
@@ -617,6 +618,25 @@ namespace BattleTech
                 SimGameBattleSimulator.ResolveBattle(this, contract, lance, result);
             }, () => BattleSimPanel.Visible = false);
             BattleSimPanel.Visible = true;
+        }
+
+        /// <summary>
+        /// Takes the deployed lance into the contract's combat: once the loading curtain is up, the sim game's screens are
+        /// put away and the contract is launched; the curtain stays until the briefing's interstitial has loaded.
+        /// </summary>
+        private void LaunchContract(Contract contract, LanceConfiguration lance)
+        {
+            contract.SetLanceConfiguration(lance);
+            contract.Accept(false);
+            SetTimeMoving(false);
+            AudioEventManager.PlayLoadingMusic();
+            LoadingCurtain.ExecuteWhenVisible(() =>
+            {
+                DetatchUX();
+                UIManager.Instance.PoolAllModules();
+                BattleTechGame.LaunchContract(contract);
+            });
+            LoadingCurtain.ShowUntil(() => LevelLoader.InterstitialLoaded);
         }
 
         /// <summary>

@@ -260,6 +260,11 @@ namespace BattleTech
 
         public void DetatchUX()
         {
+            // The rooms let go of the screens that attaching gave them.
+            if (UXAttached)
+            {
+                RoomManager.OnSimGameHidden();
+            }
             UXAttached = false;
             HasSimShipBeenSet = false;
         }
