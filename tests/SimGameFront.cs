@@ -136,6 +136,8 @@ namespace Tests
             SimGameCharacter.ClearStaticData();
             // The constants are loaded once a process, and a chosen difficulty's overrides are written into them.
             SetStatic(typeof(SimGameConstants), "instance", null);
+            // Tweens still running (a selector scrolling to its option) would move objects that the next start destroys.
+            DG.Tweening.DOTween.Clear();
         }
 
         static void SetStatic(Type type, string field, object value) =>

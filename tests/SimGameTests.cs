@@ -27,8 +27,7 @@ namespace Tests
                 Assert.NotNull(sim.Starmap);
                 Assert.Same(SimGameFront.Screen<SGCharacterCreationWidget>(), sim.CharacterCreation);
                 Assert.Equal((500000, "starsystemdef_Alpha"), (sim.Funds, sim.CurSystem.ID));
-                // A career flies the upgraded ship from its start, a campaign the story's first.
-                Assert.Equal(mode == SimGameState.SimGameType.CAREER ? DropshipType.Argo : DropshipType.Leopard, sim.SpaceController.currentShip);
+                Assert.Equal(DropshipType.Argo, sim.SpaceController.currentShip);
                 if (mode == SimGameState.SimGameType.CAREER) Assert.Equal("mechdef_trainer_TRN-1", Assert.Single(sim.ActiveMechs).Value.Description.Id);
                 SimGameFront.Leave();
             }
@@ -55,7 +54,7 @@ namespace Tests
             // The quarter's end stops time, which the control shows, and its report comes up.
             SimGameFront.PlayUntilTimeStops();
             Assert.Equal(30, sim.DaysPassed);
-            // The career's ship's upkeep 60,000, one mech 10,000, the rookie's salary 10 points x 500.
+            // Ship upkeep 60,000 (the career's ship is the Argo), one mech 10,000, the rookie's salary 10 points x 500.
             Assert.Equal(funds - 75000, sim.Funds);
             Assert.False(SimGameFront.Screen<SGTimePlayPause>().TimeMoving);
             var report = FrontEnd.UI.GetComponentsInChildren<SGCaptainsQuartersStatusScreen>(true).Single(s => s.Visible);

@@ -71,9 +71,16 @@ namespace BattleTech
             {
                 mech.SetGuid(GenerateSimGameUID());
             }
+            SetComponentUIDs(mech);
             if (idx < 0 || ActiveMechs.ContainsKey(idx) || ReadyingMechs.ContainsKey(idx))
             {
                 idx = GetFirstFreeMechBay();
+            }
+            if (active && idx < 0 && displayMechPopup && InterruptQueue != null)
+            {
+                // No bay is free: the placement popup lets the player make room, storing or scrapping a bay's mech.
+                InterruptQueue.QueueMechPlacementPopup(mech, false);
+                return;
             }
             if (!active || idx < 0)
             {
@@ -99,8 +106,20 @@ namespace BattleTech
             RemoveItemStat(chassisID, typeof(MechDef), false);
             MechDef stock = DataManager.MechDefs.Get(chassisID.Replace("chassisdef", "mechdef"));
             MechDef mech = stock != null ? new MechDef(stock, GenerateSimGameUID(), true) : new MechDef(DataManager.ChassisDefs.Get(chassisID), GenerateSimGameUID());
+            SetComponentUIDs(mech);
             ReadyingMechs[baySlot] = mech;
             MechLabQueue.Add(new WorkOrderEntry_ReadyMech("ReadyMech-" + mech.GUID, "Readying " + mech.Description.Name, Constants.Story.MechReadyTime, baySlot, mech, Constants.Story.MechReadiedWorkOrderCompletedText));
+        }
+
+        /// <summary>
+        /// Each part of a company mech gets its own id, by which the mech lab's work orders name it.
+        /// </summary>
+        private void SetComponentUIDs(MechDef mech)
+        {
+            foreach (MechComponentRef component in mech.Inventory.Where(c => string.IsNullOrEmpty(c.SimGameUID)))
+            {
+                component.SimGameUID = GenerateSimGameUID();
+            }
         }
 
         /// <summary>
@@ -133,7 +152,8 @@ namespace BattleTech
             if (ActiveMechs.ContainsKey(baySlot) && ActiveMechs[baySlot] == mech)
             {
                 ActiveMechs.Remove(baySlot);
-                AddFunds(Mathf.RoundToInt(mech.Description.Cost * Constants.Finances.MechScrapModifier), "Scrap", true);
+                // The chassis' value, as the placement popup quotes it.
+                AddFunds(Mathf.RoundToInt(mech.Chassis.Description.Cost * Constants.Finances.MechScrapModifier), "Scrap", true);
             }
         }
 
@@ -368,7 +388,8 @@ namespace BattleTech
 
         public WorkOrderEntry_MechLab GetWorkOrderEntryForMech(MechDef mech)
         {
-            return MechLabQueue.OfType<WorkOrderEntry_MechLab>().FirstOrDefault(w => w.MechID == mech.GUID);
+            // The bay rows ask for each slot, empty ones (no mech) too.
+            return mech != null ? MechLabQueue.OfType<WorkOrderEntry_MechLab>().FirstOrDefault(w => w.MechID == mech.GUID) : null;
         }
 
         public MechComponentRef GetWorkOrderComponent(string simGameUID)
@@ -409,7 +430,8 @@ namespace BattleTech
         }
 
         /// <summary>
-        /// Drops sub-orders that change nothing; a mech lab order left empty becomes null.
+        /// Drops sub-orders that change nothing. The order itself stays, empty or not: the mech lab goes on adding to
+        /// it and reads its count.
         /// </summary>
         public void PruneWorkOrder(ref WorkOrderEntry_MechLab order)
         {
@@ -423,10 +445,6 @@ namespace BattleTech
                 {
                     order.RemoveSubEntry(sub);
                 }
-            }
-            if (order.SubEntries.Count == 0)
-            {
-                order = null;
             }
         }
 
@@ -484,12 +502,84 @@ namespace BattleTech
                     }
                     points = order.PayCost(points);
                 }
+                ApplyPaidMechLabTasks(order);
                 if (!order.IsCostPaid())
                 {
                     break;
                 }
                 MechLabQueue.RemoveAt(0);
                 CompleteWorkOrder(order);
+            }
+        }
+
+        /// <summary>
+        /// The tasks of a mech lab order (its sub-orders, or the order itself when it is one task) whose tech points
+        /// are paid are done: each changes the order's mech (or a stored part) once.
+        /// </summary>
+        private void ApplyPaidMechLabTasks(WorkOrderEntry order)
+        {
+            WorkOrderEntry_MechLab labOrder = order as WorkOrderEntry_MechLab;
+            MechDef mech = labOrder != null ? GetMechByID(labOrder.MechID) : null;
+            foreach (WorkOrderEntry_MechLab task in order.SubEntries.Concat(new[] { order }).OfType<WorkOrderEntry_MechLab>())
+            {
+                if (task.Type != WorkOrderType.MechLabGeneric && task.Type != WorkOrderType.MechLabReadyMech && task.IsCostPaid() && !task.IsMechLabComplete)
+                {
+                    ApplyMechLabTask(task, mech);
+                    task.SetMechLabComplete(true);
+                }
+            }
+        }
+
+        private void ApplyMechLabTask(WorkOrderEntry_MechLab task, MechDef mech)
+        {
+            WorkOrderEntry_InstallComponent install = task as WorkOrderEntry_InstallComponent;
+            WorkOrderEntry_ModifyMechArmor armor = task as WorkOrderEntry_ModifyMechArmor;
+            WorkOrderEntry_RepairMechStructure structure = task as WorkOrderEntry_RepairMechStructure;
+            WorkOrderEntry_RepairComponent repair = task as WorkOrderEntry_RepairComponent;
+            if (install != null)
+            {
+                // The part leaves its old place; fitted, it takes its new one, else it goes back to storage.
+                List<MechComponentRef> inventory = mech != null ? mech.Inventory.Where(c => c.SimGameUID != install.ComponentSimGameUID).ToList() : new List<MechComponentRef>();
+                if (install.DesiredLocation == ChassisLocations.None)
+                {
+                    AddItemStat(install.MechComponentID, GetTypeFromComponent(install.ComponentType), install.DamageLevel != ComponentDamageLevel.Functional);
+                }
+                else
+                {
+                    MechComponentRef part = new MechComponentRef(install.MechComponentRef, install.ComponentSimGameUID);
+                    part.SetData(install.DesiredLocation, install.HardpointSlot, install.DamageLevel, false);
+                    inventory.Add(part);
+                }
+                if (mech != null)
+                {
+                    mech.SetInventory(inventory.ToArray());
+                }
+                WorkOrderComponents.Remove(install.MechComponentRef);
+            }
+            else if (armor != null && mech != null)
+            {
+                LocationLoadoutDef location = mech.GetLocationLoadoutDef(armor.Location);
+                location.AssignedArmor = location.CurrentArmor = armor.DesiredFrontArmor;
+                location.AssignedRearArmor = location.CurrentRearArmor = armor.DesiredRearArmor;
+            }
+            else if (structure != null && mech != null)
+            {
+                LocationLoadoutDef location = mech.GetLocationLoadoutDef(structure.Location);
+                location.CurrentInternalStructure = Mathf.Min(location.CurrentInternalStructure + structure.StructureAmount, mech.Chassis.GetLocationDef(structure.Location).InternalStructure);
+            }
+            else if (repair != null)
+            {
+                MechComponentRef part = mech != null ? mech.Inventory.FirstOrDefault(c => c.SimGameUID == repair.ComponentSimGameUID) : null;
+                if (part != null)
+                {
+                    part.DamageLevel = ComponentDamageLevel.Functional;
+                }
+                else
+                {
+                    // A stored part: the damaged one is replaced by a working one.
+                    RemoveItemStat(repair.MechComponentID, GetTypeFromComponent(repair.ComponentType), true);
+                    AddItemStat(repair.MechComponentID, GetTypeFromComponent(repair.ComponentType), false);
+                }
             }
         }
 
@@ -527,7 +617,8 @@ namespace BattleTech
             {
                 if (pilot.Injuries > 0 && !MedBayQueue.SubEntries.Any(e => e is WorkOrderEntry_MedBayHeal && ((WorkOrderEntry_MedBayHeal)e).Pilot == pilot))
                 {
-                    MedBayQueue.AddSubEntry(new WorkOrderEntry_MedBayHeal(GenerateSimGameUID(), "Healing " + pilot.Callsign, pilot.Injuries * Constants.Pilot.InjuryHealTime * 100, pilot, MedBayQueue, Constants.Story.MedBayWorkOrderCompletedText));
+                    // The heal order puts itself in the med bay queue.
+                    new WorkOrderEntry_MedBayHeal(GenerateSimGameUID(), "Healing " + pilot.Callsign, pilot.Injuries * Constants.Pilot.InjuryHealTime * 100, pilot, MedBayQueue, Constants.Story.MedBayWorkOrderCompletedText);
                 }
             }
         }
@@ -559,6 +650,7 @@ namespace BattleTech
             if (SpaceController != null)
             {
                 SpaceController.SetShip(ship);
+                HasSimShipBeenSet = true;
             }
         }
 

@@ -161,6 +161,10 @@ namespace BattleTech
             request.AddAllOfTypeBlindLoadRequest(BattleTechResourceType.FactionDef, false);
             request.AddAllOfTypeBlindLoadRequest(BattleTechResourceType.PilotDef, false);
             request.AddAllOfTypeBlindLoadRequest(BattleTechResourceType.ContractOverride, false);
+            request.AddAllOfTypeBlindLoadRequest(BattleTechResourceType.SimGameEventDef, false);
+            request.AddAllOfTypeBlindLoadRequest(BattleTechResourceType.SimGameConversations, false);
+            request.AddAllOfTypeBlindLoadRequest(BattleTechResourceType.ShipModuleUpgrade, false);
+            request.AddAllOfTypeBlindLoadRequest(BattleTechResourceType.FlashpointDef, false);
             request.AddAllOfTypeBlindLoadRequest(BattleTechResourceType.CastDef, false);
             request.AddAllOfTypeBlindLoadRequest(BattleTechResourceType.AudioEventDef, false);
             request.AddBlindLoadRequest(BattleTechResourceType.HeraldryDef, HeraldryDef.HeraldyrDef_Company, false);
@@ -175,13 +179,6 @@ namespace BattleTech
         private void FinishInit()
         {
             InitCompany();
-            // A career flies the upgraded ship from its start, whose upgrades it buys; a campaign starts on the story's
-            // first ship, and its story changes ships.
-            string ship = IsCareerMode() ? Constants.Story.UpgradedDropShip : Constants.Story.StartingDropShip;
-            if (!string.IsNullOrEmpty(ship))
-            {
-                CurDropship = (DropshipType)Enum.Parse(typeof(DropshipType), ship, true);
-            }
             InitStarSystems();
             string startSystem = IsCareerMode() && Constants.CareerMode.StartingSystems != null && Constants.CareerMode.StartingSystems.Length > 0
                 ? Constants.CareerMode.StartingSystems[NetworkRandom.Int(0, Constants.CareerMode.StartingSystems.Length)]
@@ -194,6 +191,10 @@ namespace BattleTech
             else if (StarSystems.Count > 0)
             {
                 SetCurrentSystem(StarSystems[0], true, false);
+            }
+            if (!string.IsNullOrEmpty(Constants.Story.StartingDropShip))
+            {
+                SetSimShip((DropshipType)Enum.Parse(typeof(DropshipType), Constants.Story.StartingDropShip, true));
             }
             InitRoster();
             GeneratePotentialContracts(true, null, null, false);
@@ -209,6 +210,7 @@ namespace BattleTech
             ItemCollectionResultGen = new ItemCollectionResultGenerator(this);
             TravelManager = new SimGameTravelManager(this);
             InitEventTrackers();
+            InitConversationList();
         }
 
         public string GenerateSimGameUID()
@@ -260,8 +262,8 @@ namespace BattleTech
 
         public void DetatchUX()
         {
-            // The rooms let go of the screens that attaching gave them.
-            if (UXAttached)
+            // The rooms leave the sim game's screens and stop listening, as the UX creator's start had them begin.
+            if (UXAttached && RoomManager != null)
             {
                 RoomManager.OnSimGameHidden();
             }
@@ -275,9 +277,6 @@ namespace BattleTech
             {
                 Starmap.SetCurrentSystem(CurSystem);
             }
-            // The ship's space scene shows the company's ship, and the room buttons follow it.
-            SetSimShip(CurDropship);
-            HasSimShipBeenSet = true;
             RoomManager.OnSimGameReady();
             UXAttached = true;
             MessageCenter.PublishMessage(new SimGameUXAttached(true));
@@ -294,7 +293,13 @@ namespace BattleTech
         }
 
         public void SetCameraControllers(SimGameCameraController controller) { CameraController = controller; }
-        public void SetSpaceController(SimGameSpaceController controller) { SpaceController = controller; }
+        public void SetSpaceController(SimGameSpaceController controller)
+        {
+            SpaceController = controller;
+            // The scene's ship is the company's (a return from combat waits for it).
+            SetSimShip(CurDropship);
+            HasSimShipBeenSet = true;
+        }
         public void SetStarmap(Starmap starmap) { Starmap = starmap; }
         public void SetDialogPanel(SGDialogWidget panel) { DialogPanel = panel; }
         public void SetTitleOverlay(UITitleScreenOverlay overlay) { TitleOverlay = overlay; }

@@ -1,0 +1,161 @@
+using System.Linq;
+using BattleTech;
+using BattleTech.UI;
+using Xunit;
+
+namespace Tests
+{
+    /// <summary>The sim game's mech lab work orders: what their tasks do to a mech as the techs' days pay for them.</summary>
+    public class WorkOrderTests : System.IDisposable
+    {
+        public void Dispose() => SimGameFront.Leave();
+
+        /// <summary>Days pass through the time control's play, a quarter of a second a frame, until the days have passed.</summary>
+        internal static void RunDays(SimGameState sim, int days)
+        {
+            int end = sim.DaysPassed + days;
+            var time = SimGameFront.Screen<BattleTech.UI.SGTimePlayPause>();
+            if (!sim.TimeMoving) time.ReceiveButtonPress("ToggleTime");
+            UnityEngine.EngineLoop.FrameTime = 0.25f;
+            try { SimGameFront.RunUntil(() => sim.DaysPassed >= end || !sim.TimeMoving); }
+            finally { UnityEngine.EngineLoop.FrameTime = 1f / 60f; }
+            if (sim.TimeMoving) time.ReceiveButtonPress("ToggleTime");
+            Assert.Equal(end, sim.DaysPassed);
+        }
+
+        /// <summary>The mech bay through the left nav, its mech lab opened on the selected (first) mech and loaded.</summary>
+        static (MechBayPanel, MechLabPanel) OpenMechLab()
+        {
+            SimGameFront.GoTo(DropshipLocation.MECH_BAY, DropshipMenuType.MechBay);
+            var bay = SimGameFront.Screen<MechBayPanel>();
+            bay.OnMechLabClicked();
+            SimGameFront.RunUntil(() => bay.mechLab.Initialized);
+            return (bay, bay.mechLab);
+        }
+
+        [Fact]
+        public void ARefitAndARepairMadeInTheSimsMechLabArePaidForAsAWorkOrderThatChangesTheMechAsTheTechsWorkOnIt()
+        {
+            var sim = SimGameFront.NewCareer();
+            var mech = sim.ActiveMechs[0];
+            var arm = mech.GetLocationLoadoutDef(ChassisLocations.LeftArm);
+            // The mech came back from a contract with its left arm's structure at 3 of 8.
+            arm.CurrentInternalStructure = 3;
+            int funds = sim.Funds;
+            var (bay, lab) = OpenMechLab();
+
+            // Repair all (5 structure: 5 tech points, 500) and the laser moved to the left arm (50 tech points, 1,000),
+            // confirmed on the lab's receipt.
+            lab.OnRepairAll();
+            MechLabTests.Drag(MechLabTests.Mounted(lab.rightArmWidget, "Weapon_Laser_SmallLaser"), lab.leftArmWidget);
+            lab.OnConfirmClicked();
+            SimGameFront.Screen<MechLabWorkReceiptWidget>().OnConfirm();
+
+            Assert.Null(bay.mechLab);
+            Assert.Equal(funds - 1500, sim.Funds);
+            var order = Assert.IsType<WorkOrderEntry_MechLab>(Assert.Single(sim.MechLabQueue));
+            Assert.Same(order, sim.GetWorkOrderEntryForMech(mech));
+            Assert.Equal(3, arm.CurrentInternalStructure);
+            Assert.Equal(new[] { "Weapon_Laser_SmallLaser@RightArm" }, Fitted(mech));
+
+            RunDays(sim, 1);
+            Assert.Equal(8, arm.CurrentInternalStructure);
+            Assert.Equal(new[] { "Weapon_Laser_SmallLaser@LeftArm" }, Fitted(mech));
+            Assert.Empty(sim.MechLabQueue);
+            SimGameFront.AssertNoFaults();
+        }
+
+        [Fact]
+        public void AStoredChassisDraggedOntoAFreeBayIsReadiedThereOverTheDaysItTakes()
+        {
+            var sim = SimGameFront.NewCareer();
+            // A chassis in storage.
+            sim.AddItemStat("chassisdef_trainer_TRN-1", typeof(MechDef), false);
+            SimGameFront.GoTo(DropshipLocation.MECH_BAY, DropshipMenuType.MechBay);
+            var bay = SimGameFront.Screen<MechBayPanel>();
+
+            var card = bay.GetComponentsInChildren<MechBayChassisUnitElement>().Single();
+            Assert.Equal("chassisdef_trainer_TRN-1", card.ChassisDef.Description.Id);
+            MechLabTests.Drag(card, bay.GetComponentsInChildren<MechBayDragDropSlot>().First(s => s.BaySlot == 1));
+
+            Assert.Equal(0, sim.GetItemCount("chassisdef_trainer_TRN-1", typeof(MechDef), SimGameState.ItemCountType.ALL));
+            var order = Assert.IsType<WorkOrderEntry_ReadyMech>(Assert.Single(sim.MechLabQueue));
+            Assert.Same(order.Mech, sim.ReadyingMechs[1]);
+            // The readying time's 200 tech points take two days.
+            RunDays(sim, 1);
+            Assert.False(sim.ActiveMechs.ContainsKey(1));
+            RunDays(sim, 1);
+            Assert.Same(order.Mech, sim.ActiveMechs[1]);
+            Assert.Empty(sim.MechLabQueue);
+            SimGameFront.AssertNoFaults();
+        }
+
+        /// <summary>The upgrade's pip on the engineering screen clicked, and its window's confirm button.</summary>
+        static void Buy(string upgrade)
+        {
+            var screen = SimGameFront.Screen<SGEngineeringScreen>();
+            screen.GetComponentsInChildren<SGEngineeringShipUpgradePip>(true).Single(p => p.UpgradeModule.Description.Id == upgrade).OnClick();
+            FrontEnd.Click(FrontEnd.Field<System.Collections.Generic.List<ZENVORIAButton>>(SimGameFront.Screen<SGShipModuleUpgradeViewPopulator>(), "ConfirmButtons")[0]);
+            UnityEngine.EngineLoop.RunFrames(5);
+        }
+
+        [Fact]
+        public void AShipUpgradeOnTheEngineeringScreenIsRefusedWithoutTheFundsAndOtherwiseBoughtAndBuiltOverTheDaysItCosts()
+        {
+            var sim = SimGameFront.NewCareer();
+            SimGameFront.GoTo(DropshipLocation.ENGINEERING, DropshipMenuType.ShipUpgrade);
+
+            // The tech bench costs 100,000: the funds must be above it.
+            sim.AddFunds(100000 - sim.Funds);
+            Buy("argoUpgrade_techBench");
+            var popup = SimGameFront.Screen<GenericPopup>();
+            Assert.Equal("INSUFFICIENT FUNDS", FrontEnd.Field<BattleTech.UI.TMProWrapper.LocalizableText>(popup, "_titleText").text);
+            Assert.Equal(100000, sim.Funds);
+            Assert.Null(sim.CurrentUpgradeEntry);
+            popup.Pool(false);
+
+            sim.AddFunds(1);
+            Buy("argoUpgrade_techBench");
+            Assert.Equal(1, sim.Funds);
+            Assert.Equal("argoUpgrade_techBench", sim.CurrentUpgradeEntry.upgradeID);
+            SimGameFront.Screen<PauseNotification>().ReceiveButtonPress("Continue");
+            // Its 200 tech points take two days at 100 a day; then the techs work at 150 a day.
+            RunDays(sim, 1);
+            Assert.Equal(100, sim.MechTechSkill);
+            RunDays(sim, 1);
+            Assert.Equal(150, sim.MechTechSkill);
+            Assert.True(sim.HasShipUpgrade("argoUpgrade_techBench"));
+            SimGameFront.AssertNoFaults();
+        }
+
+        static string[] Fitted(MechDef mech) => mech.Inventory.Select(c => c.ComponentDefID + "@" + c.MountedLocation).ToArray();
+
+        [Fact]
+        public void AMechLabOrdersTasksChangeTheMechOnlyOnceTheirTechPointsArePaidAndTheOrderLeavesTheQueueWhenAllAre()
+        {
+            var sim = SimGameFront.NewCareer();
+            var mech = sim.ActiveMechs[0];
+            var laser = mech.Inventory.Single();
+            var arm = mech.GetLocationLoadoutDef(ChassisLocations.LeftArm);
+            arm.CurrentInternalStructure = 3;
+            laser.DamageLevel = ComponentDamageLevel.Penalized;
+            // As the lab builds it: the arm's structure repaired (5 points), the laser moved from the right arm to the
+            // left (50) and a repair of the laser (50), 105 tech points against the techs' 100 a day.
+            var order = new WorkOrderEntry_MechLab(WorkOrderType.MechLabGeneric, "MechLab-BaseWorkOrder", "Modify", mech.GUID, 0);
+            order.AddSubEntry(sim.CreateMechRepairWorkOrder(mech.GUID, ChassisLocations.LeftArm, 5));
+            order.AddSubEntry(sim.CreateComponentInstallWorkOrder(mech.GUID, laser, ChassisLocations.LeftArm, ChassisLocations.RightArm));
+            order.AddSubEntry(sim.CreateComponentRepairWorkOrder(laser, true));
+            sim.MechLabQueue.Add(order);
+
+            RunDays(sim, 1);
+            Assert.Equal(8, arm.CurrentInternalStructure);
+            Assert.Equal(new[] { "Weapon_Laser_SmallLaser@LeftArm" }, Fitted(mech));
+            Assert.Equal(ComponentDamageLevel.Penalized, mech.Inventory.Single().DamageLevel);
+            Assert.Same(order, Assert.Single(sim.MechLabQueue));
+
+            RunDays(sim, 1);
+            Assert.Equal(ComponentDamageLevel.Functional, mech.Inventory.Single().DamageLevel);
+            Assert.Empty(sim.MechLabQueue);
+        }
+    }
+}
