@@ -27,9 +27,22 @@ namespace Tests
                 Assert.NotNull(sim.Starmap);
                 Assert.Same(SimGameFront.Screen<SGCharacterCreationWidget>(), sim.CharacterCreation);
                 Assert.Equal((500000, "starsystemdef_Alpha"), (sim.Funds, sim.CurSystem.ID));
+                Assert.Equal(DropshipType.Argo, sim.SpaceController.currentShip);
                 if (mode == SimGameState.SimGameType.CAREER) Assert.Equal("mechdef_trainer_TRN-1", Assert.Single(sim.ActiveMechs).Value.Description.Id);
                 SimGameFront.Leave();
             }
+        }
+
+        [Fact]
+        public void IronmanChosenOnTheDifficultyScreenLeavesTheCareerNoManualSave()
+        {
+            // The setting's option overrides the story constant that makes a campaign ironman.
+            var sim = SimGameFront.NewCareer(choose: settings =>
+                FrontEnd.Click(FrontEnd.Field<HBSDOTweenToggle>(FrontEnd.Field<SGDSToggle>(settings, "ironManModeToggle"), "toggle")));
+            Assert.True(sim.IsIronmanCampaign);
+            SimGameFront.Screen<SGOptionsMenuWidget>().ReceiveButtonPress("Settings");
+            Assert.Equal(ButtonState.Disabled, FrontEnd.Field<HBSDOTweenButton>(SimGameFront.Screen<SimGameOptionsMenu>(), "saveGame").State);
+            SimGameFront.AssertNoFaults();
         }
 
         [Fact]
