@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using BattleTech;
 using BattleTech.Data;
+using BattleTech.UI;
 using UnityEngine;
 using Xunit;
 
@@ -168,37 +169,46 @@ namespace Tests
         }
 
         [Fact]
-        public void ACareerContractsMissionEndGoesThroughTheMissionResultsToTheSalvageScreen()
+        public void ACareerContractDeployedFromItsLanceConfiguratorIsFoughtThroughMissionResultsAndSalvageAndPaysOnTheReturn()
         {
             try
             {
                 SimGameState sim = SimGameFront.NewCareer();
-                GameInstance game = sim.BattleTechGame;
-                // The contract on offer, accepted at 3/4 pay and 1/4 salvage with the company's mech and pilot as its
-                // lance, launched as the sim game would launch it (its lance configurator's confirm only starts a
-                // simulated battle so far).
-                Contract contract = sim.CurSystem.SystemContracts.Single();
-                sim.SetSelectedContract(contract, contract.Override.travelOnly);
-                contract.SetNegotiatedValues(0.75f, 0.25f);
-                var lance = new LanceConfiguration();
-                lance.AddUnit(TeamDefinition.Player1TeamDefinitionGuid, sim.ActiveMechs.Values.Single(), sim.PilotRoster.Single().pilotDef);
-                contract.SetLanceConfiguration(lance);
-                contract.Accept(false);
-                game.LaunchContract(contract);
+                // The contract on offer, listed in the command center, negotiated to 3/4 pay and 1/4 salvage, accepted,
+                // and the company's pilot and mech deployed from the lance configurator that opens.
+                SimGameFront.GoTo(DropshipLocation.CMD_CENTER, DropshipMenuType.Contract);
+                var contracts = SimGameFront.Screen<SGContractsWidget>();
+                FrontEnd.Click(Assert.Single(FrontEnd.UI.GetComponentsInChildren<SGContractsListItem>(true), i => i.isActiveAndEnabled).Button);
+                FrontEnd.Click(FrontEnd.Field<ZENVORIAButton>(contracts, "NegotiateButton"));
+                FrontEnd.Field<ZENVORIASliderInput>(contracts, "NegPaymentSlider").Value = 75f;
+                FrontEnd.Click(FrontEnd.Field<ZENVORIAButton>(contracts, "AcceptButton"));
+                Contract contract = sim.SelectedContract;
+                var lance = sim.RoomManager.CmdCenterRoom.lanceConfigBG.LC;
+                SimGameFront.RunUntil(() => lance.Initialized);
+                lance.OnButtonDoubleClicked(lance.pilotListWidget.GetPilot("pilot_sim_starter_rookie"));
+                lance.OnButtonDoubleClicked(lance.mechListWidget.GetInventoryItem("mechdef_trainer_TRN-1"));
+                lance.OnConfirmClicked();
+
+                // The briefing, the map's SimpleBattle layer with its two lances, round one.
                 CombatGameState combat = SkirmishCombat.BeginMission();
                 Assert.Equal(new[] { TeamDefinition.Player1TeamDefinitionGuid, TeamDefinition.TargetsTeamDefinitionGuid }, combat.AllActors.Select(a => a.team.GUID));
-                int failures = EngineLoop.ExceptionCount;
-
                 SkirmishCombat.DestroyTheEnemy().ReceiveButtonPress("Exit");
-                SkirmishCombat.RunUntil(() => FrontEnd.UI.GetFirstModule<BattleTech.UI.AAR_ContractResults_Screen>()?.Visible == true);
+                SkirmishCombat.RunUntil(() => FrontEnd.UI.GetFirstModule<AAR_ContractResults_Screen>()?.Visible == true);
                 Assert.Equal(MissionResult.Victory, contract.TheMissionResult);
-                Assert.NotNull(FrontEnd.UI.GetFirstModule<BattleTech.UI.MissionResults>());
-                FrontEnd.UI.GetFirstModule<BattleTech.UI.AAR_ContractResults_Screen>().ReceiveButtonPress("Continue");
-                FrontEnd.UI.GetFirstModule<BattleTech.UI.AAR_UnitsResult_Screen>().ReceiveButtonPress("Continue");
+                Assert.NotNull(FrontEnd.UI.GetFirstModule<MissionResults>());
+                FrontEnd.UI.GetFirstModule<AAR_ContractResults_Screen>().ReceiveButtonPress("Continue");
+                FrontEnd.UI.GetFirstModule<AAR_UnitsResult_Screen>().ReceiveButtonPress("Continue");
                 EngineLoop.RunFrames(10);
+                var salvage = FrontEnd.UI.GetFirstModule<AAR_SalvageScreen>();
+                Assert.True(salvage.Visible);
 
-                Assert.True(EngineLoop.ExceptionCount == failures, EngineLoop.LastException?.ToString());
-                Assert.True(FrontEnd.UI.GetFirstModule<BattleTech.UI.AAR_SalvageScreen>().Visible);
+                // The salvage confirmed, the sim game comes back with the contract paid, and days pass again.
+                salvage.ReceiveButtonPress("Continue");
+                SimGameFront.RunUntil(() => sim.UXAttached && !LoadingCurtain.IsVisible);
+                SimGameFront.Screen<SGTimePlayPause>().ReceiveButtonPress("ToggleTime");
+                SimGameFront.RunUntil(() => sim.DaysPassed > 0);
+                SimGameFront.AssertNoFaults();
+                Assert.Equal(500000 + 80000, sim.Funds);
             }
             finally
             {
