@@ -48,13 +48,10 @@ namespace Tests
         {
             CombatTests.RunInTwoLanceCombat((combat, attacker, target) =>
             {
-                // The mission runs as the briefing started it, and ends won as its objectives end it.
-                GameInstance game = combat.BattleTechGame;
-                game.MessageCenter.PublishMessage(new MissionSucceededMessage());
-                EngineLoop.RunFrames(5);
+                // The other lance destroyed, the mission ends won; its Exit opens the skirmish after-action screen.
+                SkirmishCombat.DestroyTheEnemy().ReceiveButtonPress("Exit");
+                SkirmishCombat.RunUntil(() => FrontEnd.UI.GetFirstModule<AAR_SkirmishResult_Screen>()?.Visible == true);
                 Assert.Equal(MissionResult.Victory, combat.ActiveContract.TheMissionResult);
-                // What the skirmish after-action screen sends as it opens (AAR_SkirmishResult_Screen.InitializeSkirmishData).
-                game.MessageCenter.PublishMessage(new AchievementSkirmishCompleteMessage(combat.ActiveContract, false));
                 Assert.Equal(new[] { "SKIRMISH_CLASH_WIN" }, StoredAchievements);
                 Assert.Equal(1, StoredStats["skirmish_win_count"]);
             });
