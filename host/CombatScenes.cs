@@ -212,7 +212,7 @@ namespace Host
             var calledShot = Prefab(UIModule.GetPrefabName(typeof(CombatHUDCalledShotPopUp)), typeof(CombatHUDCalledShotPopUp));
             foreach (var screen in new[] { hud, skirmishResults, unitsResults, targeting, calledShot }) ArmorReadouts(screen);
             // The salvage screen: its selection's inventory list reaches a level deeper, to its filters.
-            DeepPrefab("uixPrfScrn_AA_Salvage-Screen", typeof(AAR_SalvageScreen), 4);
+            SalvageSlots(DeepPrefab("uixPrfScrn_AA_Salvage-Screen", typeof(AAR_SalvageScreen), 4));
             AddModelPrefabs(assets);
         }
 

@@ -201,6 +201,17 @@ namespace Tests
                 EngineLoop.RunFrames(10);
                 var salvage = FrontEnd.UI.GetFirstModule<AAR_SalvageScreen>();
                 Assert.True(salvage.Visible);
+                // The enemy, taken out through its pilot, offers three mech parts and its laser: four picks, one of them
+                // priority. A part double-clicked into the priority slot and confirmed; the other three are drawn.
+                var chosen = FrontEnd.Field<AAR_SalvageChosen>(salvage, "salvageChosen");
+                var offered = FrontEnd.Field<AAR_SalvageSelection>(salvage, "salvageSelection").GetSalvageInventory();
+                Assert.Equal((4, 1, 4), (contract.FinalSalvageCount, contract.FinalPrioritySalvageCount, offered.Count));
+                var part = offered.First(i => i.controller.salvageDef.Type == SalvageDef.SalvageType.MECH_PART);
+                part.OnButtonDoubleClicked();
+                Assert.Same(part, Assert.Single(chosen.PriorityInventory));
+                chosen.ReceiveButtonPress("ConfirmSalvage");
+                Assert.Equal(4, chosen.LeftoverInventory.Count);
+                int lasers = sim.GetItemCount("Weapon_Laser_SmallLaser", typeof(WeaponDef), SimGameState.ItemCountType.ALL);
 
                 // The salvage confirmed, the sim game comes back with the contract paid, and days pass again.
                 salvage.ReceiveButtonPress("Continue");
@@ -209,6 +220,9 @@ namespace Tests
                 SimGameFront.RunUntil(() => sim.DaysPassed > 0);
                 SimGameFront.AssertNoFaults();
                 Assert.Equal(500000 + 80000, sim.Funds);
+                // The salvage is in the company's storage.
+                Assert.Equal(3, sim.GetItemCount("mechdef_trainer_TRN-1", "MECHPART", SimGameState.ItemCountType.UNDAMAGED_ONLY));
+                Assert.Equal(lasers + 1, sim.GetItemCount("Weapon_Laser_SmallLaser", typeof(WeaponDef), SimGameState.ItemCountType.ALL));
             }
             finally
             {

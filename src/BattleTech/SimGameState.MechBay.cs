@@ -181,7 +181,15 @@ namespace BattleTech
 
         public void AddItemStat(string id, Type type, bool damaged)
         {
-            string stat = ItemStatName(id, type, damaged);
+            AddItemStat(id, type.Name, damaged);
+        }
+
+        /// <summary>
+        /// Stores one item filed under a kind given by name, e.g. "MECHPART" for a mech part.
+        /// </summary>
+        public void AddItemStat(string id, string kind, bool damaged)
+        {
+            string stat = ITEM_STAT_PREFIX + kind + "." + id + (damaged ? DAMAGED_SUFFIX : string.Empty);
             if (CompanyStats.ContainsStatistic(stat))
             {
                 CompanyStats.ModifyStat<int>("SimGameState", -1, stat, StatCollection.StatOperation.Int_Add, 1);

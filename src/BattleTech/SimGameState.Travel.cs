@@ -683,6 +683,16 @@ namespace BattleTech
                     CurSystem.MissionsCompleted++;
                 }
             }
+            // The salvage received goes into storage: mech parts by kind, as the salvage and shop
+            // screens count them, components by their def type.
+            foreach (SalvageDef salvage in contract.SalvageResults ?? new List<SalvageDef>())
+            {
+                for (int i = 0; i < salvage.Count; i++)
+                {
+                    if (salvage.Type == SalvageDef.SalvageType.MECH_PART) AddItemStat(salvage.Description.Id, "MECHPART", salvage.Damaged);
+                    else AddItemStat(salvage.Description.Id, GetTypeFromComponent(salvage.ComponentType), salvage.Damaged);
+                }
+            }
             foreach (Pilot pilot in contract.KilledPilots)
             {
                 KillPilot(pilot);
