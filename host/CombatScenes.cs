@@ -65,7 +65,7 @@ namespace Host
                 for (int s = 0; s < sides.Length; s++)
                 {
                     var lance = spawners[s] = Child(chunk.gameObject, "Spawner_Lance" + (s + 1)).AddComponent<PlayerLanceSpawnerGameLogic>();
-                    lance.transform.position = new Vector3(0f, 0f, s * 60f);
+                    lance.transform.position = new Vector3(s * 12f, 0f, s * 60f);
                     lance.encounterObjectGuid = ObjectGuid(identifier, "lance" + s);
                     lance.teamDefinitionGuid = sides[s];
                     lance.spawnMethod = SpawnUnitMethodType.InstantlyAtSpawnPoint;

@@ -116,8 +116,8 @@ namespace Tests
             {
                 var bay = OpenMechBay();
                 var storage = FrontEnd.Field<MechBayMechStorageWidget>(bay, "mechStorageWidget");
-                Assert.Equal(new[] { "mechdef_trainer_TRN-1" }, Listed(storage));
-                Assert.Equal(new[] { "lancedef_skirmish_trainer" }, FrontEnd.Field<List<SkirmishLanceElement>>(bay, "lanceElements").Select(e => e.lance.Description.Id));
+                Assert.Equal(new[] { "mechdef_trainer_TRN-1", "mechdef_jumper_JMP-1" }, Listed(storage));
+                Assert.Equal(new[] { "lancedef_skirmish_trainer", "lancedef_skirmish_jumper" }, FrontEnd.Field<List<SkirmishLanceElement>>(bay, "lanceElements").Select(e => e.lance.Description.Id));
 
                 // The trainer weighs 19.6 of its 20 tons: a second laser makes it overweight, and the save is refused.
                 var lab = CopyTrainerIntoLab(bay);
@@ -142,7 +142,7 @@ namespace Tests
                 Assert.Equal("Lefty", stored.Description.Name);
                 Assert.Equal(new[] { "Weapon_Laser_SmallLaser@LeftArm" }, stored.Inventory.Select(r => r.ComponentDefID + "@" + r.MountedLocation));
                 Assert.Equal(10f, stored.Head.AssignedArmor);
-                Assert.Equal(new[] { "mechdef_trainer_TRN-1", stored.Description.Id }, Listed(storage));
+                Assert.Equal(new[] { "mechdef_trainer_TRN-1", stored.Description.Id, "mechdef_jumper_JMP-1" }, Listed(storage));
 
                 bay.OnNewLanceClicked();
                 EngineLoop.RunFrames(10);

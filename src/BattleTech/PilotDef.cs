@@ -782,6 +782,11 @@ namespace BattleTech
             }
 
             refreshAbilityDefs();
+            // A named ability that the data manager does not hold yet is still to be loaded.
+            if (abilityDefNames != null && AbilityDefs.Count != abilityDefNames.Count)
+            {
+                return false;
+            }
 
             for (int i = 0; i < AbilityDefs.Count; i++)
             {
