@@ -72,8 +72,7 @@ namespace Tests
         static NetworkGameInstance HostLocalGame()
         {
             Main.ShuttingDown = false;
-            // The first profile manager made stays the single one; this game's own must be it.
-            typeof(ProfileManager).GetField("_instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
+            FreshProcess.ClearProfileManager();
             SteamAPI.SimulateRunningClient(637090);
             try
             {
@@ -103,7 +102,8 @@ namespace Tests
         static bool Join(NetworkGameInstance net, NetworkGameInfo info, string passwordHash)
         {
             net.Connect(info, passwordHash);
-            for (int frame = 0; frame < 200 && !net.ConnectionController.IsConnected(); frame++) EngineLoop.RunFrame();
+            // The handshake waits on real time (a one-second timer), so the frames are paced, as the engine paces them.
+            for (int frame = 0; frame < 200 && !net.ConnectionController.IsConnected(); frame++) { EngineLoop.RunFrame(); System.Threading.Thread.Sleep(10); }
             return net.ConnectionController.IsConnected();
         }
 

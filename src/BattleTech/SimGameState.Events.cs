@@ -81,6 +81,10 @@ namespace BattleTech
 
         public void OnEventTriggered(SimGameEventDef def, EventScope scope, SimGameEventTracker tracker)
         {
+            // The event's texts and results find the company, its commander and the current system by their tags.
+            Context.SetObject(GameContextObjectTagEnum.Company, this);
+            if (Commander != null) Context.SetObject(GameContextObjectTagEnum.Commander, Commander);
+            if (CurSystem != null) Context.SetObject(GameContextObjectTagEnum.TargetStarSystem, CurSystem);
             SetTimeMoving(false, false);
             if (InterruptQueue != null)
             {
@@ -96,6 +100,21 @@ namespace BattleTech
         public void OnEventDismissed(SimGameInterruptManager.EventPopupEntry entry)
         {
             Context.ClearContext();
+            InterruptQueue.PopupClosed(entry);
+        }
+
+        /// <summary>
+        /// The crew's conversations, by character: the story constants name the characters and, in the same order, their
+        /// conversations.
+        /// </summary>
+        private void InitConversationList()
+        {
+            List<string> names = Constants.Story.CrewConversationNames ?? new List<string>();
+            List<string> conversations = Constants.Story.CrewConversationList ?? new List<string>();
+            for (int i = 0; i < names.Count && i < conversations.Count; i++)
+            {
+                _conversationList[(SimGameCharacterType)Enum.Parse(typeof(SimGameCharacterType), names[i], true)] = conversations[i];
+            }
         }
 
         public bool DEBUG_AddSpecialEventAndPopulateAdditionalObjects(SimGameForcedEvent forcedEvent, Pilot pilot, SimGameReport.ReportEntry entry)
@@ -372,6 +391,15 @@ namespace BattleTech
                 case SimGameResultAction.ActionType.System_RemoveDisplayedFaction:
                     displayedFactions.Remove(action.value);
                     break;
+                case SimGameResultAction.ActionType.System_AddFlashpoint:
+                    GenerateFlashpointCommand(action.value, action.additionalValues != null && action.additionalValues.Length > 0 ? action.additionalValues[0] : "local");
+                    break;
+                case SimGameResultAction.ActionType.Flashpoint_SetNextMilestone:
+                    if (ActiveFlashpoint != null) ActiveFlashpoint.SetNextMilestone(action.value);
+                    break;
+                case SimGameResultAction.ActionType.Flashpoint_CompleteFlashpoint:
+                    CompleteFlashpoint(ActiveFlashpoint, FlashpointEndType.Completed, action.value, action.additionalValues != null && action.additionalValues.Length > 0 ? action.additionalValues[0] : null, null);
+                    break;
                 case SimGameResultAction.ActionType.System_UpdateMilestones:
                     UpdateMilestones();
                     break;
@@ -525,8 +553,50 @@ namespace BattleTech
             save.DifficultySettings = DifficultySettings != null ? DifficultySettings.Dehydrate() : null;
             save.ConstantOverrides = ConstantOverrides != null ? ConstantOverrides.Dehydrate() : null;
             save.SimGameContext = Context;
+            save.Heraldry = Player1sMercUnitHeraldryDef;
             save.ActiveContractName = SelectedContract != null ? SelectedContract.Name : string.Empty;
-            if (CompanyEventTracker != null) CompanyEventTracker.Dehydrate(save);
+            // Mechs go into the reference table by bay, so that a work order's mech and its bay's mech stay one object.
+            references.AddItemDictionary("ActiveMechs", ActiveMechs);
+            references.AddItemDictionary("ReadyingMechs", ReadyingMechs);
+            save.MechLabQueue = new List<WorkOrderEntry>(MechLabQueue);
+            save.MedBayQueue = MedBayQueue;
+            DehydrateWorkOrders(save, save.MechLabQueue);
+            DehydrateWorkOrders(save, new List<WorkOrderEntry> { MedBayQueue });
+            save.CompanyEventTracker = CompanyEventTracker;
+            save.MechWarriorEventTracker = MechWarriorEventTracker;
+            save.DeadEventTracker = DeadEventTracker;
+            foreach (SimGameEventTracker tracker in new[] { CompanyEventTracker, MechWarriorEventTracker, DeadEventTracker })
+            {
+                tracker.Dehydrate(save);
+            }
+            // Offered and running flashpoints; the running one is named by its GUID.
+            save.AvailableFlashpointList = new List<Flashpoint>(FlashpointPool);
+            foreach (Flashpoint flashpoint in save.AvailableFlashpointList)
+            {
+                flashpoint.Dehydrate(references);
+            }
+            save.ActiveFlashpoint = ActiveFlashpoint != null ? ActiveFlashpoint.GUID : null;
+        }
+
+        /// <summary>
+        /// Each order writes its parent, sub-orders and their objects into the save's reference table.
+        /// </summary>
+        private static void DehydrateWorkOrders(SimGameSave save, List<WorkOrderEntry> orders)
+        {
+            foreach (WorkOrderEntry order in orders)
+            {
+                order.Dehydrate(save);
+                DehydrateWorkOrders(save, order.SubEntries);
+            }
+        }
+
+        private static void HydrateWorkOrders(SimGameSave save, List<WorkOrderEntry> orders)
+        {
+            foreach (WorkOrderEntry order in orders)
+            {
+                order.Hydrate(save);
+                HydrateWorkOrders(save, order.SubEntries);
+            }
         }
 
         /// <summary>
@@ -579,6 +649,42 @@ namespace BattleTech
             if (roster != null) PilotRoster.AddRange(roster.ToList());
             WeightedList<Pilot> graveyard = save.Graveyard.GetList("Graveyard");
             if (graveyard != null) Graveyard.AddRange(graveyard.ToList());
+            SerializableReferenceContainer references = save.GlobalReferences;
+            references.OperateOnAllSourceObjects<MechDef>(mech =>
+            {
+                mech.Hydrate(references);
+                mech.InitFromSave(DataManager);
+            });
+            foreach (KeyValuePair<int, MechDef> bay in references.GetItemDictionary<int, MechDef>("ActiveMechs")) ActiveMechs[bay.Key] = bay.Value;
+            foreach (KeyValuePair<int, MechDef> bay in references.GetItemDictionary<int, MechDef>("ReadyingMechs")) ReadyingMechs[bay.Key] = bay.Value;
+            if (save.MechLabQueue != null)
+            {
+                HydrateWorkOrders(save, save.MechLabQueue);
+                MechLabQueue.AddRange(save.MechLabQueue);
+            }
+            if (save.MedBayQueue != null)
+            {
+                HydrateWorkOrders(save, new List<WorkOrderEntry> { save.MedBayQueue });
+                MedBayQueue = save.MedBayQueue;
+            }
+            CompanyEventTracker = HydrateTracker(save, save.CompanyEventTracker) ?? CompanyEventTracker;
+            MechWarriorEventTracker = HydrateTracker(save, save.MechWarriorEventTracker) ?? MechWarriorEventTracker;
+            DeadEventTracker = HydrateTracker(save, save.DeadEventTracker) ?? DeadEventTracker;
+            if (save.AvailableFlashpointList != null)
+            {
+                foreach (Flashpoint flashpoint in save.AvailableFlashpointList)
+                {
+                    if (flashpoint == null) continue;
+                    // Its def, milestone set, cast and reward collection come back through the data manager.
+                    flashpoint.Rehydrate(this, references);
+                    flashpoint.LoadDependencies(DataManager);
+                    FlashpointPool.Add(flashpoint);
+                    if (!string.IsNullOrEmpty(save.ActiveFlashpoint) && flashpoint.GUID == save.ActiveFlashpoint)
+                    {
+                        SetActiveFlashpoint(flashpoint);
+                    }
+                }
+            }
             BuildAbilityTree();
             ApplyArgoUpgrades();
             StarSystem system;
@@ -594,8 +700,24 @@ namespace BattleTech
                 travelPath = null;
             }
             Commander = save.MetaDataCommander;
+            if (save.Heraldry != null)
+            {
+                // The saved heraldry resolves its logo and colours through this game's data.
+                Player1sMercUnitHeraldryDef = save.Heraldry;
+                Player1sMercUnitHeraldryDef.DataManager = DataManager;
+                Player1sMercUnitHeraldryDef.Refresh();
+            }
             MessageCenter.PublishMessage(new ReportSimGameInitMessage(true));
             MessageCenter.PublishMessage(new SimGameHeadless(true));
+        }
+
+        private SimGameEventTracker HydrateTracker(SimGameSave save, SimGameEventTracker tracker)
+        {
+            if (tracker != null)
+            {
+                tracker.Hydrate(this, save);
+            }
+            return tracker;
         }
 
         private static void CopyInto(List<string> target, List<string> source)

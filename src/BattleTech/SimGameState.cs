@@ -149,7 +149,7 @@ namespace BattleTech
         }
 
         /// <summary>
-        /// Loads the defs a campaign reads (star systems, factions, pilots, contracts, the starting lance),
+        /// Loads the defs a campaign reads (star systems, factions, pilots, contracts, the cast, the audio events, the company's heraldry, the starting lance),
         /// then goes on; the DataManager's Update finishes the load.
         /// </summary>
         private void LoadCampaignData(Action onLoaded)
@@ -159,6 +159,13 @@ namespace BattleTech
             request.AddAllOfTypeBlindLoadRequest(BattleTechResourceType.FactionDef, false);
             request.AddAllOfTypeBlindLoadRequest(BattleTechResourceType.PilotDef, false);
             request.AddAllOfTypeBlindLoadRequest(BattleTechResourceType.ContractOverride, false);
+            request.AddAllOfTypeBlindLoadRequest(BattleTechResourceType.SimGameEventDef, false);
+            request.AddAllOfTypeBlindLoadRequest(BattleTechResourceType.SimGameConversations, false);
+            request.AddAllOfTypeBlindLoadRequest(BattleTechResourceType.ShipModuleUpgrade, false);
+            request.AddAllOfTypeBlindLoadRequest(BattleTechResourceType.FlashpointDef, false);
+            request.AddAllOfTypeBlindLoadRequest(BattleTechResourceType.CastDef, false);
+            request.AddAllOfTypeBlindLoadRequest(BattleTechResourceType.AudioEventDef, false);
+            request.AddBlindLoadRequest(BattleTechResourceType.HeraldryDef, HeraldryDef.HeraldyrDef_Company, false);
             request.AddAllOfTypeBlindLoadRequest(BattleTechResourceType.SimGameMilestoneDef, false);
             foreach (string id in (IsCareerMode() ? Constants.CareerMode.StartingLance : null) ?? Constants.Story.StartingLance ?? new string[0])
             {
@@ -183,6 +190,10 @@ namespace BattleTech
             {
                 SetCurrentSystem(StarSystems[0], true, false);
             }
+            if (!string.IsNullOrEmpty(Constants.Story.StartingDropShip))
+            {
+                SetSimShip((DropshipType)Enum.Parse(typeof(DropshipType), Constants.Story.StartingDropShip, true));
+            }
             InitRoster();
             GeneratePotentialContracts(true, null, null, false);
             MessageCenter.PublishMessage(new ReportSimGameInitMessage(false));
@@ -197,6 +208,7 @@ namespace BattleTech
             ItemCollectionResultGen = new ItemCollectionResultGenerator(this);
             TravelManager = new SimGameTravelManager(this);
             InitEventTrackers();
+            InitConversationList();
         }
 
         public string GenerateSimGameUID()
@@ -221,16 +233,38 @@ namespace BattleTech
             {
                 dayTimer -= dayLength;
                 OnDayPassed(0);
+                if (UXAttached)
+                {
+                    RoomManager.RefreshDay();
+                }
+            }
+            if (UXAttached)
+            {
+                RoomManager.UpdateTimePassed(dayTimer);
             }
         }
 
+        /// <summary>
+        /// Attaches the sim game's screens: once the state holds its data, the SimGame scene loads, and the
+        /// SimGameUXCreator that it holds builds the rooms and reports back through SimGameUXCreatorLoaded.
+        /// </summary>
         public void AttachUX()
         {
-            UXAttached = true;
+            if (CurSystem == null)
+            {
+                MessageCenter.AddFiniteSubscriber(MessageCenterMessageType.SimGameHeadless, message => { AttachUX(); return true; });
+                return;
+            }
+            LevelLoader.LoadScene(SceneNameConstants.SIM_GAME_SCENE);
         }
 
         public void DetatchUX()
         {
+            // The rooms leave the sim game's screens and stop listening, as the UX creator's start had them begin.
+            if (UXAttached && RoomManager != null)
+            {
+                RoomManager.OnSimGameHidden();
+            }
             UXAttached = false;
             HasSimShipBeenSet = false;
         }
@@ -241,6 +275,10 @@ namespace BattleTech
             {
                 Starmap.SetCurrentSystem(CurSystem);
             }
+            RoomManager.OnSimGameReady();
+            UXAttached = true;
+            MessageCenter.PublishMessage(new SimGameUXAttached(true));
+            SetSimRoomState(DropshipLocation.SHIP);
         }
 
         public void Destroy()
@@ -253,13 +291,19 @@ namespace BattleTech
         }
 
         public void SetCameraControllers(SimGameCameraController controller) { CameraController = controller; }
-        public void SetSpaceController(SimGameSpaceController controller) { SpaceController = controller; }
+        public void SetSpaceController(SimGameSpaceController controller)
+        {
+            SpaceController = controller;
+            // The scene's ship is the company's.
+            SetSimShip(CurDropship);
+        }
         public void SetStarmap(Starmap starmap) { Starmap = starmap; }
         public void SetDialogPanel(SGDialogWidget panel) { DialogPanel = panel; }
         public void SetTitleOverlay(UITitleScreenOverlay overlay) { TitleOverlay = overlay; }
         public void SetSummaryOverlay(UISummaryScreenOverlay overlay) { SummaryOverlay = overlay; }
         public void SetCharacterCreationWidget(SGCharacterCreationWidget widget) { CharacterCreation = widget; }
-        public void SetBattleSimPanel(SGSimBattleWidget panel) { BattleSimPanel = panel; }
+        /// <summary>The simulated battle's panel waits, hidden, until a battle is simulated.</summary>
+        public void SetBattleSimPanel(SGSimBattleWidget panel) { BattleSimPanel = panel; panel.Visible = false; }
         public void SetDebugWidget(SGDebugEventWidget widget) { DebugWidget = widget; }
 
         public SimGameInterruptManager GetInterruptQueue()

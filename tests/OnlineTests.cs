@@ -1,0 +1,190 @@
+using System;
+using System.Collections.Concurrent;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.IO;
+using System.Threading;
+using Amazon.S3;
+using BattleTech;
+using BattleTech.UI;
+using BattleTech.UI.TMProWrapper;
+using UnityEngine;
+using Xunit;
+using ZENVORIA;
+
+namespace Tests
+{
+    public class OnlineTests
+    {
+        /// <summary>The program quit and started again: a new process starts with the store's state cleared.</summary>
+        static BattleTech.UI.MainMenu Restart()
+        {
+            FreshProcess.ClearStore();
+            return FrontEnd.StartToMainMenu();
+        }
+
+        /// <summary>
+        /// The second player's game in a process of its own (Peer.exe runs SecondPlayer, with a persistent-data folder of its
+        /// own); the lines it prints for the test are added to the list as they come.
+        /// </summary>
+        static Process StartSecondPlayer(string arguments, List<string> said)
+        {
+            var peer = Process.Start(new ProcessStartInfo("mono", "Peer.exe " + arguments)
+            {
+                WorkingDirectory = AppDomain.CurrentDomain.BaseDirectory,
+                UseShellExecute = false,
+                RedirectStandardInput = true,
+                RedirectStandardOutput = true,
+                Environment = { ["UNITY_PERSISTENT_DATA"] = Path.Combine(Path.GetTempPath(), "second-player-" + Guid.NewGuid()) }
+            });
+            peer.OutputDataReceived += (sender, line) =>
+            {
+                if (line.Data != null && line.Data.StartsWith("PEER "))
+                    lock (said) said.Add(line.Data.Substring(5));
+            };
+            peer.BeginOutputReadLine();
+            return peer;
+        }
+
+        [Fact]
+        public void ALobbyHostedThroughTheLobbyScreenIsFoundOnTheLanByASecondProcessThatJoinsWithItsPasswordOnly()
+        {
+            DebugBridge.SetDefaultSettingsFile("lan");
+            Process peer = null;
+            try
+            {
+                FrontEnd.StartToMainMenu().ReceiveButtonPress("Skirmish_Multiplayer");
+                FrontEnd.UI.GetFirstModule<GameBrowser>().ReceiveButtonPress("Host");
+                var lobby = FrontEnd.UI.GetFirstModule<MultiplayerSkirmishLobby>();
+                var panel = FrontEnd.Field<SkirmishLobbyConfigurationPanel>(lobby, "_lobbyConfigurationPanel");
+                string Refusal()
+                {
+                    var popup = FrontEnd.UI.GetFirstModule<GenericPopup>();
+                    popup.Pool(false);
+                    return popup.TextContent;
+                }
+
+                // An empty name, and a private lobby without a password, are refused as the screen codes it.
+                panel.LobbyName = "";
+                lobby.ReceiveButtonPress("Bottom Button");
+                Assert.Equal("A lobby name is required.", Refusal());
+                panel.LobbyName = "Friday";
+                FrontEnd.Click(FrontEnd.Field<ZENVORIAToggle>(panel, "_privateLobbyToggle"));
+                lobby.ReceiveButtonPress("Bottom Button");
+                Assert.Equal("A lobby password is required for private lobbies.", Refusal());
+                Assert.Equal(MultiplayerSkirmishLobby.SkirmishLobbyState.LobbyNotLive, lobby.LobbyState);
+
+                // The shipped skirmish lance is one mech: the host takes lances that are not full.
+                FrontEnd.Field<ZENVORIA_InputField>(panel, "_passwordField").text = "secret";
+                FrontEnd.Click(FrontEnd.Field<ZENVORIAToggle>(panel, "_fullLanceToggle"));
+                lobby.ReceiveButtonPress("Bottom Button");
+                var net = UnityGameInstance.BattleTechGame.NetworkGameInstance;
+                Assert.Equal(MultiplayerSkirmishLobby.SkirmishLobbyState.WaitingForOpponent, lobby.LobbyState);
+                Assert.Equal(1, net.ActiveSession.PlayerSlot);
+
+                // The second player's process browses the local network and joins with a wrong password, then the right one.
+                var said = new List<string>();
+                peer = StartSecondPlayer("lan wrong secret", said);
+                SecondPlayer.RunUntil(() => { lock (said) return lobby.LobbyState == MultiplayerSkirmishLobby.SkirmishLobbyState.HaveOpponent && said.Exists(l => l.StartsWith("joined")) || peer.HasExited; });
+                Assert.Equal(new[] { "listed Friday", "refused: ComStar connection has been rejected: Password authentication failed.", "joined 2" }, said);
+                Assert.Equal(MultiplayerSkirmishLobby.SkirmishLobbyState.HaveOpponent, lobby.LobbyState);
+                Assert.Equal(2, net.GameServer.GetGameInfo().PlayerCount);
+            }
+            finally
+            {
+                if (peer != null && !peer.HasExited) peer.Kill();
+                DebugBridge.SetDefaultSettingsFile();
+                UnityGameInstance.BattleTechGame?.NetworkGameInstance.Reset();
+                UnityGameInstance.BattleTechGame?.NetworkServerManager.StopAllServers();
+                FreshProcess.ClearStore();
+                FreshProcess.ClearQuit();
+            }
+        }
+
+        [Fact]
+        public void WithTheServicesStandInTheGameGoesOnlineLogsInHostsAndListsGamesReadsPlayByPostAndReportsAnalytics()
+        {
+            Process peer = null;
+            using (var services = Services.Server.StartFromSettings())
+            {
+                try
+                {
+                    // The connectivity check finds the services; closing the privacy notice turns analytics on.
+                    FrontEnd.StartToMainMenu().ReceiveButtonPress("Skirmish_Multiplayer");
+                    Assert.True(UnityGameInstance.Instance.InternetAvailable);
+                    SecondPlayer.LogIn("pilot@example.com", "secret");
+                    SecondPlayer.RunUntil(() => FrontEnd.UI.GetFirstModule<GameBrowser>() != null);
+                    var profile = UnityGameInstance.BattleTechGame.ProfileManager.ActiveSession;
+                    Assert.True(profile.IsOnline());
+                    Assert.Equal("pilot", profile.Callsign);
+                    var channels = FrontEnd.Field<ChannelListView>(FrontEnd.UI.GetFirstModule<GameBrowser>(), "_channelListView");
+                    SecondPlayer.RunUntil(() => channels.Count > 0);
+
+                    // An online lobby is registered with the matchmaking, and its play-by-post mailbox is read.
+                    FrontEnd.UI.GetFirstModule<GameBrowser>().ReceiveButtonPress("Host");
+                    var lobby = FrontEnd.UI.GetFirstModule<MultiplayerSkirmishLobby>();
+                    var panel = FrontEnd.Field<SkirmishLobbyConfigurationPanel>(lobby, "_lobbyConfigurationPanel");
+                    panel.LobbyName = "Friday";
+                    FrontEnd.Click(FrontEnd.Field<ZENVORIAToggle>(panel, "_fullLanceToggle"));
+                    lobby.ReceiveButtonPress("Bottom Button");
+                    SecondPlayer.RunUntil(() => { lock (services.Answered) return services.Answered.Contains("POST /playbypost/read"); });
+
+                    // A second player logs in and finds the lobby among the games; the first player's session start was reported.
+                    var said = new List<string>();
+                    peer = StartSecondPlayer("second@example.com", said);
+                    SecondPlayer.RunUntil(() => { lock (said) return said.Count > 0 || peer.HasExited; });
+                    Assert.Equal(new[] { "listed Friday" }, said);
+
+                    // Back in the browser, the compatible versions are those of the games registered: this one's.
+                    lobby.ReceiveButtonPress("Back");
+                    SecondPlayer.RunUntil(() => BattleTech.Network.Server.GameServerConfigurationFactory.CompatibleVersionList.Exists(set => set.Versions.Contains(VersionInfo.ProductVersion)));
+                    lock (services.AnalyticsEvents)
+                        Assert.Contains(services.AnalyticsEvents, e => e.eventName == "start_game");
+                    lock (services.Answered)
+                        Assert.Subset(new HashSet<string>(services.Answered), new HashSet<string> { "GET /network_reachable.txt", "POST /accounts/sessions", "GET /profiles/battletech", "POST /login", "POST /lobby/channels", "POST /games", "POST /lobby/create", "POST /v2/battletech/events" });
+                }
+                finally
+                {
+                    if (peer != null && !peer.HasExited) peer.Kill();
+                    UnityGameInstance.BattleTechGame?.NetworkGameInstance.Reset();
+                    UnityGameInstance.BattleTechGame?.NetworkServerManager.StopAllServers();
+                    BattleTech.Save.ProfileManager.ClearProfiles();
+                    FreshProcess.ClearStore();
+                    FreshProcess.ClearQuit();
+                }
+            }
+        }
+
+        [Fact]
+        public void TheMarketingPopupShowsWhatTheStorageHoldsAndNothingWhenItHoldsNothing()
+        {
+            string bucket = Path.Combine(AmazonS3Client.RootFolder, "marketing-bucket.example");
+            MarketingPopup Popup() => UnityEngine.Object.FindObjectOfType<MarketingPopupController>() is MarketingPopupController c ? FrontEnd.Field<MarketingPopup>(c, "marketingPopup") : null;
+            try
+            {
+                FrontEnd.StartToMainMenu();
+                UnityGameInstance.BattleTechGame.SaveManager.Delete("marketing.sav");
+                Assert.False(Popup().gameObject.activeSelf);
+
+                // The storage holds one news item in English: the next start fetches it, shows it and keeps a copy.
+                var data = new MarketingData();
+                var part = new MarketingData.MarketingDataPart("News", false, default, false, default, false);
+                part.AddOrUpdateDisplayData(new MarketingData.DescriptionURLCombo("A new season", "https://news.example/"));
+                data.dataParts.Add(part);
+                Directory.CreateDirectory(bucket);
+                File.WriteAllText(Path.Combine(bucket, "MarketingData.json"), data.ToJSON());
+                Restart();
+                Assert.True(Popup().IsActive);
+                Assert.Equal("A new season", FrontEnd.Field<BattleTech.UI.TMProWrapper.LocalizableText>(Popup(), "marketingText").text);
+                Assert.True(UnityGameInstance.BattleTechGame.SaveManager.FileExists("marketing.sav"));
+            }
+            finally
+            {
+                if (Directory.Exists(bucket)) Directory.Delete(bucket, true);
+                UnityGameInstance.BattleTechGame?.SaveManager.Delete("marketing.sav");
+                FreshProcess.ClearStore();
+                FreshProcess.ClearQuit();
+            }
+        }
+    }
+}
