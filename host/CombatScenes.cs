@@ -43,9 +43,10 @@ namespace Host
 
         /// <summary>
         /// The map's encounter layers, one for each that its terrain data names (the layer's own data loads into it
-        /// when the contract picks it). Each holds a chunk with a player lance spawner for each side of the contract's
-        /// lances and a unit spawn point for each unit place of a lance, and the primary objective of destroying the
-        /// other side's lance.
+        /// when the contract picks it). Each holds a chunk with a lance spawner for each side that a contract fields: a
+        /// player lance spawner for each side of the contract's own lances (the player's, a skirmish opponent's) and a
+        /// lance spawner for the target team, whose lance a contract's override names; each spawner with a unit spawn
+        /// point for each unit place of a lance. The layer's primary objective is to destroy the opposing lances.
         /// </summary>
         static void LayOutMap(CombatGameState combat)
         {
@@ -53,37 +54,38 @@ namespace Host
             parent.SetActive(false);
             parent.AddComponent<EncounterLayerParent>();
             parent.AddComponent<MapMetaDataExporter>();
-            string[] sides = { TeamDefinition.Player1TeamDefinitionGuid, TeamDefinition.Player2TeamDefinitionGuid };
+            var sides = new[] { (TeamDefinition.Player1TeamDefinitionGuid, typeof(PlayerLanceSpawnerGameLogic)), (TeamDefinition.Player2TeamDefinitionGuid, typeof(PlayerLanceSpawnerGameLogic)), (TeamDefinition.TargetsTeamDefinitionGuid, typeof(LanceSpawnerGameLogic)) };
             foreach (EncounterLayerIdentifier identifier in combat.MapMetaData.encounterLayerIdentifierList)
             {
-                var layerObject = Child(parent, identifier.name);
+                var layerObject = SceneChild(parent, identifier.name);
                 var layer = (EncounterLayerData)layerObject.AddComponent(typeof(EncounterLayerData).Assembly.GetType(identifier.typeName));
                 layer.encounterObjectGuid = identifier.encounterLayerGuid;
-                var chunk = Child(layerObject, "Chunk_PlayerLances").AddComponent<EmptyCustomChunkGameLogic>();
+                var chunk = SceneChild(layerObject, "Chunk_Lances").AddComponent<EmptyCustomChunkGameLogic>();
                 chunk.encounterObjectGuid = ObjectGuid(identifier, "chunk");
-                var spawners = new PlayerLanceSpawnerGameLogic[sides.Length];
+                var contractObjective = layerObject.AddComponent<ContractObjectiveGameLogic>();
+                contractObjective.encounterObjectGuid = ObjectGuid(identifier, "contractObjective");
+                contractObjective.title = "Destroy Enemy Lance";
                 for (int s = 0; s < sides.Length; s++)
                 {
-                    var lance = spawners[s] = Child(chunk.gameObject, "Spawner_Lance" + (s + 1)).AddComponent<PlayerLanceSpawnerGameLogic>();
-                    lance.transform.position = new Vector3(s * 12f, 0f, s * 60f);
+                    var lance = (LanceSpawnerGameLogic)SceneChild(chunk.gameObject, "Spawner_Lance" + (s + 1)).AddComponent(sides[s].Item2);
+                    lance.transform.position = new Vector3(s == 0 ? 0f : 12f, 0f, s == 0 ? 0f : 60f);
                     lance.encounterObjectGuid = ObjectGuid(identifier, "lance" + s);
-                    lance.teamDefinitionGuid = sides[s];
+                    lance.teamDefinitionGuid = sides[s].Item1;
                     lance.spawnMethod = SpawnUnitMethodType.InstantlyAtSpawnPoint;
                     for (int u = 0; u < 4; u++)
                     {
-                        var point = Child(lance.gameObject, "UnitSpawnPoint" + (u + 1)).AddComponent<UnitSpawnPointGameLogic>();
+                        var point = SceneChild(lance.gameObject, "UnitSpawnPoint" + (u + 1)).AddComponent<UnitSpawnPointGameLogic>();
                         point.transform.localPosition = new Vector3(u * 24f, 0f, 0f);
                         point.encounterObjectGuid = ObjectGuid(identifier, "lance" + s + "unit" + u);
                     }
+                    if (s == 0) continue;
+                    // Each opposing side's lance is to be destroyed; one that a contract leaves empty counts as destroyed.
+                    var objective = SceneChild(chunk.gameObject, "Objective_DestroyLance" + (s + 1)).AddComponent<DestroyLanceObjective>();
+                    objective.encounterObjectGuid = ObjectGuid(identifier, "objective" + s);
+                    objective.title = contractObjective.title;
+                    objective.lanceToDestroy = new LanceSpawnerRef(lance);
+                    contractObjective.objectiveRefList.Add(new ObjectiveRef(objective));
                 }
-                var objective = Child(chunk.gameObject, "Objective_DestroyLance").AddComponent<DestroyLanceObjective>();
-                objective.encounterObjectGuid = ObjectGuid(identifier, "objective");
-                objective.title = "Destroy Enemy Lance";
-                objective.lanceToDestroy = new LanceSpawnerRef(spawners[1]);
-                var contractObjective = layerObject.AddComponent<ContractObjectiveGameLogic>();
-                contractObjective.encounterObjectGuid = ObjectGuid(identifier, "contractObjective");
-                contractObjective.title = objective.title;
-                contractObjective.objectiveRefList.Add(new ObjectiveRef(objective));
             }
             new GameObject("BlipManager").AddComponent<BlipManager>();
             var camera = new GameObject("CameraControl", typeof(Camera));
@@ -95,6 +97,17 @@ namespace Host
                 UIManager.Instance.GetOrCreateUIModule<CombatHUD>().Init(combat);
                 return true;
             });
+        }
+
+        /// <summary>
+        /// The debug console that the first scene holds beside DebugBridge, hidden as a player starts the game: the
+        /// combat's selection handler takes no input while it shows.
+        /// </summary>
+        static void AddDebugConsole(GameObject debugBridge)
+        {
+            var console = Add(debugBridge, "ZENVORIA.DebugConsole.DebugConsole");
+            var mode = console.GetType().GetField("mode");
+            mode.SetValue(console, Enum.Parse(mode.FieldType, "Hidden"));
         }
 
         /// <summary>
@@ -119,9 +132,10 @@ namespace Host
         /// </summary>
         static void AddCombatPrefabs(Transform assets)
         {
-            GameObject Prefab(string name, Type type, params Type[] with)
+            GameObject Prefab(string name, Type type, params Type[] with) => DeepPrefab(name, type, 3, with);
+            GameObject DeepPrefab(string name, Type type, int depth, params Type[] with)
             {
-                var go = UIManager.BuildWithoutPrefab(name, type, assets, 3);
+                var go = UIManager.BuildWithoutPrefab(name, type, assets, depth);
                 foreach (var beside in with) go.AddComponent(beside);
                 Resources.Add(name, go);
                 return go;
@@ -131,6 +145,8 @@ namespace Host
             var startButton = Hold(briefing.GetComponent<Briefing>(), "startButtonHolder", typeof(HBSDOTweenButton), 2)[0];
             Part(startButton.transform.parent.gameObject, "label", typeof(BattleTech.UI.TMProWrapper.LocalizableText), 1);
             Part(briefing, "objectivesList", typeof(CombatHUDObjectivesList), 3);
+            // A contract's difficulty shows on five pips.
+            PartList(briefing.GetComponentInChildren<SGDifficultyIndicatorWidget>(true), "pips", typeof(UIColorRefTracker), 5, 1, typeof(SVGImporter.SVGImage));
 
             // The combat HUD: its trays and weapon panel, each holder with the part that it holds.
             var hud = Prefab("uixPrfPanl_HUD", typeof(CombatHUD));
@@ -181,6 +197,22 @@ namespace Host
                 foreach (MeshRenderer arc in Hold(indicator, arcs, typeof(MeshRenderer), 0))
                     arc.sharedMaterial = new Material(Shader.Find("UI/Default"));
             Prefab("FloatiePrefab", typeof(CombatHUDFloatie));
+            // The skirmish's after-action screen: a status widget for each unit of a lance, each listing its unit's loadout.
+            Prefab("uixPrfPanl_LC_MechLoadoutItem", typeof(LanceMechEquipmentListItem));
+            var skirmishResults = Prefab("uixPrfScrn_AA_SkirmishAAR-Screen", typeof(AAR_SkirmishResult_Screen));
+            PartList(skirmishResults.GetComponent<AAR_SkirmishResult_Screen>(), "UnitWidgets", typeof(AAR_UnitStatusWidget), 4, 3);
+            // A career contract's after-action screens: a faction's reputation bar on the contract's results, the lance's
+            // status widgets.
+            Prefab("uixPrfWidget_AAR_FactionRepBarAndIcon", typeof(SGReputationWidget_Simple));
+            Prefab("uixPrfPanl_SIM_objective-element", typeof(AAR_ObjectiveListItem));
+            var unitsResults = Prefab("uixPrfScrn_AA_unitStatusReport-Screen", typeof(AAR_UnitsResult_Screen));
+            PartList(unitsResults.GetComponent<AAR_UnitsResult_Screen>(), "UnitWidgets", typeof(AAR_UnitStatusWidget), 4, 3);
+            // The targeting computer and the called shot popup show a mech's armor too.
+            var targeting = Prefab(UIModule.GetPrefabName(typeof(CombatHUDTargetingComputer)), typeof(CombatHUDTargetingComputer));
+            var calledShot = Prefab(UIModule.GetPrefabName(typeof(CombatHUDCalledShotPopUp)), typeof(CombatHUDCalledShotPopUp));
+            foreach (var screen in new[] { hud, skirmishResults, unitsResults, targeting, calledShot }) ArmorReadouts(screen);
+            // The salvage screen: its selection's inventory list reaches a level deeper, to its filters.
+            DeepPrefab("uixPrfScrn_AA_Salvage-Screen", typeof(AAR_SalvageScreen), 4);
             AddModelPrefabs(assets);
         }
 
@@ -196,6 +228,23 @@ namespace Host
             if (count > 0) f.SetValue(owner, Enumerable.Range(0, count).Select(i => Part(owner.gameObject, field + i, typeof(RectTransform), 0).gameObject).ToArray());
             var holders = f.GetValue(owner) as GameObject[] ?? new[] { (GameObject)f.GetValue(owner) };
             return holders.Select(holder => Part(holder, type.Name, type, depth)).ToArray();
+        }
+
+        // A mech's armor readouts (each readout of the screen): an image for each of a mech's eight locations, front and rear.
+        static void ArmorReadouts(GameObject screen)
+        {
+            foreach (var readout in screen.GetComponentsInChildren<HUDMechArmorReadout>(true))
+                foreach (var field in new[] { "Structure", "Armor", "ArmorOutline", "StructureRear", "ArmorRear", "ArmorOutlineRear" })
+                    typeof(HUDMechArmorReadout).GetField(field).SetValue(readout, Enumerable.Range(0, 8).Select(i => (SVGImporter.SVGImage)Part(readout.gameObject, field + i, typeof(SVGImporter.SVGImage), 1)).ToArray());
+        }
+
+        // A serialized list of parts, count of them, each on a child of the owner.
+        static void PartList(Component owner, string field, Type type, int count, int depth, params Type[] with)
+        {
+            var f = owner.GetType().GetField(field, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Public);
+            var list = (System.Collections.IList)Activator.CreateInstance(f.FieldType);
+            for (int i = 0; i < count; i++) list.Add(Part(owner.gameObject, field + i, type, depth, with));
+            f.SetValue(owner, list);
         }
 
         /// <summary>
@@ -221,7 +270,7 @@ namespace Host
                         {
                             bool part = f.FieldType == typeof(GameObject) || f.FieldType == typeof(Transform) || f.FieldType == typeof(CapsuleCollider);
                             if (!part || f.Name.StartsWith("this") || f.Name == "parentTransform") continue;
-                            GameObject go = Child(prefab, f.Name);
+                            GameObject go = SceneChild(prefab, f.Name);
                             go.AddComponent<MeshRenderer>().sharedMaterial = new Material(Shader.Find("BattleTech Mech Standard"));
                             f.SetValue(rep, f.FieldType == typeof(GameObject) ? go : f.FieldType == typeof(Transform) ? (object)go.transform : go.AddComponent<CapsuleCollider>());
                         }
@@ -247,7 +296,7 @@ namespace Host
         // The layer's objects' ids: the layer's own id with the object's place in it.
         static string ObjectGuid(EncounterLayerIdentifier layer, string place) => layer.encounterLayerGuid + "-" + place;
 
-        static GameObject Child(GameObject parent, string name)
+        static GameObject SceneChild(GameObject parent, string name)
         {
             var child = new GameObject(name);
             child.transform.SetParent(parent.transform, false);

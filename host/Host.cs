@@ -61,6 +61,7 @@ namespace Host
             Add(caches, "BattleTech.Portraits.PortraitManager");
 
             var debugBridge = Root("DebugBridge");
+            AddDebugConsole(debugBridge);
             Add(debugBridge, "BattleTech.DebugBridge");
             var wwise = Root("WwiseManager");
             Add(wwise, "WwiseManager");
@@ -70,6 +71,7 @@ namespace Host
             var manager = Add(ui, "BattleTech.UI.UIManager");
             Add(ui, "BattleTech.UI.UIColorRefs");
             Add(ui, "BattleTech.UI.UILookAndColorConstants");
+            ui.AddComponent<BattleTech.UI.CombatHUDWeaponSlotColors>(); // beside the look-and-colour constants, which read the weapon slots' colours from it
             Add(ui, "BattleTech.UI.UIManagerFader_Controller");
             // The manager's layers: a canvas each, with the CanvasGroup and GraphicRaycaster that UIManager reads.
             foreach (var layer in new[] { "uiRoot", "uiInWorldRoot", "debugRoot", "popupRoot" })
@@ -160,6 +162,7 @@ namespace Host
             AddMechBayPrefabs(assets.transform);
             AddMainMenuPrefabs(assets.transform);
             AddCombatPrefabs(assets.transform);
+            AddCombatOrderPrefabs(assets.transform);
             AddOnlinePrefabs(assets.transform);
             AddSimGamePrefabs(assets.transform);
             AddSimWorkPrefabs(assets.transform);

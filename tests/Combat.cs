@@ -25,6 +25,14 @@ namespace Tests
             menu.ReceiveButtonPress("Skirmish_Singleplayer");
             EngineLoop.RunFrames(60);
             FrontEnd.UI.GetFirstModule<SkirmishSettings_Beta>().ReceiveButtonPress("Play");
+            return BeginMission();
+        }
+
+        /// <summary>
+        /// A launched contract's briefing, once it offers Begin Mission, clicked; frames run until round one begins.
+        /// </summary>
+        public static CombatGameState BeginMission()
+        {
             HBSDOTweenButton begin = null;
             for (int i = 0; i < 600 && (begin == null || begin.State != ButtonState.Enabled); i++)
             {
@@ -41,6 +49,52 @@ namespace Tests
         /// <summary>The player's unit and the opponent's, as the skirmish spawned them.</summary>
         public static (Mech player, Mech opponent) Units(CombatGameState combat) =>
             ((Mech)combat.LocalPlayerTeam.units.Single(), (Mech)combat.AllActors.Single(a => a.team != combat.LocalPlayerTeam));
+
+        /// <summary>Frames run until the condition holds, or the given number of frames have run.</summary>
+        public static void RunUntil(System.Func<bool> done, int frames = 900)
+        {
+            for (int i = 0; i < frames && !done(); i++) EngineLoop.RunFrame();
+        }
+
+        /// <summary>
+        /// The combat's debug panel, which the HUD brings up, destroys every enemy unit; frames run until the mission-end
+        /// screen shows.
+        /// </summary>
+        public static CombatHUDMissionEnd DestroyTheEnemy()
+        {
+            Object.FindObjectOfType<CombatDebugHUD>().DEBUG_KillAllEnemies();
+            RunUntil(() => FrontEnd.UI.GetFirstModule<CombatHUDMissionEnd>()?.Visible == true);
+            return FrontEnd.UI.GetFirstModule<CombatHUDMissionEnd>();
+        }
+
+        /// <summary>Frames run until it is the player's turn; then the unit is clicked, as a player selects it.</summary>
+        public static CombatHUD Select(CombatGameState combat, AbstractActor unit)
+        {
+            var hud = FrontEnd.UI.GetFirstModule<CombatHUD>();
+            for (int i = 0; i < 600 && !combat.LocalPlayerTeam.IsActive; i++) EngineLoop.RunFrame();
+            Click(unit);
+            RunUntil(() => hud.SelectedActor == unit, 60);
+            return hud;
+        }
+
+        /// <summary>A unit clicked with the left button, as the event system sends it to the unit's representation.</summary>
+        public static void Click(ICombatant unit) => unit.GameRep.OnPointerClick(LeftClick);
+
+        /// <summary>A HUD button clicked with the left button, as the event system sends it.</summary>
+        public static void Click(CombatHUDButtonBase button) => button.OnPointerClick(LeftClick);
+
+        /// <summary>
+        /// The pointer over the ground at a world position and a left click there, as the selection handler passes them
+        /// to its active state (the camera's ground position under the pointer).
+        /// </summary>
+        public static bool ClickGround(CombatHUD hud, Vector3 worldPos)
+        {
+            hud.SelectionHandler.ActiveState.ProcessMousePos(worldPos);
+            return hud.SelectionHandler.ActiveState.ProcessLeftClick(worldPos);
+        }
+
+        static UnityEngine.EventSystems.PointerEventData LeftClick =>
+            new UnityEngine.EventSystems.PointerEventData(null) { button = UnityEngine.EventSystems.PointerEventData.InputButton.Left };
 
         /// <summary>
         /// Leaves the combat as the game leaves it (GameInstance.ClearCombat), so that its handlers stop listening on the

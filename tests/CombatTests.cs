@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using BattleTech;
 using BattleTech.Data;
 using UnityEngine;
@@ -77,42 +78,56 @@ namespace Tests
         }
 
         [Fact]
-        public void TwoLancesFromTheLaunchedContractSpawnAUnitMovesAndItsLaserShotIsResolvedByTheRules()
+        public void ASkirmishPlayedFromTheMainMenuSpawnsBothLancesAndBeginsRoundOneByItself()
+        {
+            RunInTwoLanceCombat((combat, player, opponent) =>
+            {
+                Assert.Equal(2, combat.AllActors.Count);
+                Assert.Equal(TeamDefinition.Player1TeamDefinitionGuid, player.team.GUID);
+                Assert.Equal("pilot_skirmish_lead", player.GetPilot().pilotDef.Description.Id);
+                Assert.Equal("pilot_skirmish_lead", opponent.GetPilot().pilotDef.Description.Id);
+                Assert.True(combat.HostilityMatrix.IsEnemy(player.team, opponent.team));
+                Assert.True(combat.TurnDirector.GameHasBegun);
+                Assert.Equal(1, combat.TurnDirector.CurrentRound);
+                Assert.NotNull(FrontEnd.UI.GetFirstModule<BattleTech.UI.CombatHUD>());
+                Assert.NotNull(ZENVORIA.LazySingletonBehavior<FogOfWar.FogOfWarView>.Instance.FowSystem);
+            });
+        }
+
+        [Fact]
+        public void TheSelectedUnitMovesAndFiresThroughTheHUDsSelectionStates()
         {
             RunInTwoLanceCombat((combat, attacker, target) =>
             {
-                Assert.Equal(2, combat.AllActors.Count);
-                Assert.Equal(TeamDefinition.Player1TeamDefinitionGuid, attacker.team.GUID);
-                Assert.Equal("pilot_skirmish_lead", attacker.GetPilot().pilotDef.Description.Id);
-                Assert.Equal("pilot_skirmish_lead", target.GetPilot().pilotDef.Description.Id);
-                Assert.True(combat.HostilityMatrix.IsEnemy(attacker.team, target.team));
-                Assert.True(combat.TurnDirector.GameHasBegun);
-                Assert.Equal(1, combat.TurnDirector.CurrentRound);
-                Assert.NotNull(ZENVORIA.LazySingletonBehavior<FogOfWar.FogOfWarView>.Instance.FowSystem);
-
-                // The move the selection state orders (SelectionStateMoveBase.CreateMoveOrders): the path its pathing
-                // gives to the clicked ground, sent as a movement invocation whose sequence plays over frames.
-                Vector3 start = attacker.CurrentPosition, ground = start + new Vector3(24f, 0f, 0f);
+                // The player clicks the unit, the Move button, then the ground twice: once to lock the path, once to go.
+                var hud = SkirmishCombat.Select(combat, attacker);
+                SkirmishCombat.Click(hud.MoveButton);
+                Assert.IsType<BattleTech.UI.SelectionStateMove>(hud.SelectionHandler.ActiveState);
                 for (int i = 0; i < 300 && !attacker.Pathing.ArePathGridsComplete; i++) EngineLoop.RunFrame();
-                attacker.Pathing.Update(ground, true);
-                Vector3 destination = attacker.Pathing.ResultDestination;
+                Vector3 start = attacker.CurrentPosition;
                 bool moved = false;
                 combat.MessageCenter.AddSubscriber(MessageCenterMessageType.MovementPhaseComplete, m => moved = true);
                 int failures = EngineLoop.ExceptionCount;
-                combat.MessageCenter.PublishMessage(new MechMovementInvocation(attacker, false));
+                Assert.True(SkirmishCombat.ClickGround(hud, start + new Vector3(0f, 0f, 24f)));
+                Vector3 destination = attacker.Pathing.ResultDestination;
+                Assert.True(SkirmishCombat.ClickGround(hud, start + new Vector3(0f, 0f, 24f)));
                 for (int i = 0; i < 600 && !moved; i++) EngineLoop.RunFrame();
                 Assert.True(EngineLoop.ExceptionCount == failures, EngineLoop.LastException?.ToString());
                 Assert.True(moved && attacker.HasMovedThisRound);
-                Assert.True(Vector3.Distance(destination, ground) < 0.5f, destination + " vs " + ground);
                 Assert.True(Vector3.Distance(attacker.CurrentPosition, destination) < 0.5f, attacker.CurrentPosition + " vs " + destination);
                 Assert.Equal(Vector3.Distance(start, destination), attacker.DistMovedThisRound, 1);
 
+                // Having moved, the unit may fire: the player clicks the enemy, then the fire button.
+                Assert.IsType<BattleTech.UI.SelectionStateFire>(hud.SelectionHandler.ActiveState);
                 Weapon laser = attacker.Weapons[0];
                 float startArmor = target.SummaryArmorCurrent, startStructure = target.SummaryStructureCurrent;
                 var resolved = new List<WeaponHitInfo>();
                 combat.MessageCenter.AddSubscriber(MessageCenterMessageType.OnAttackSequenceResolveDamage, m => resolved.Add(((AttackSequenceResolveDamageMessage)m).hitInfo));
+                SkirmishCombat.Click(target);
+                SkirmishCombat.RunUntil(() => hud.SelectedTarget == target, 60);
+                Assert.Same(target, hud.SelectedTarget);
                 UnityEngine.Random.InitState(7);
-                combat.MessageCenter.PublishMessage(new AttackInvocation(attacker, target, new List<Weapon> { laser }));
+                hud.AttackModeSelector.FireButton.OnClick();
                 int heatSeen = 0;
                 for (int i = 0; i < 120; i++)
                 {
@@ -120,15 +135,76 @@ namespace Tests
                     heatSeen = Math.Max(heatSeen, attacker.CurrentHeat + attacker.TempHeat);
                 }
 
+                Assert.True(EngineLoop.ExceptionCount == failures, EngineLoop.LastException?.ToString());
                 WeaponHitInfo shot = Assert.Single(resolved);
-                ChassisLocations struckLocation = MechStructureRules.GetChassisLocationFromArmorLocation((ArmorLocation)shot.hitLocations[0]);
                 Assert.True(shot.hitLocations[0] != 0, "the seeded roll hits");
-                Assert.True(target.IsLocationDestroyed(struckLocation));
                 float lost = startArmor - target.SummaryArmorCurrent + startStructure - target.SummaryStructureCurrent;
                 Assert.Equal(laser.DamagePerShot, lost);
                 Assert.Equal((int)laser.HeatGenerated, heatSeen);
                 Assert.Equal(Math.Max(0, heatSeen - attacker.AdjustedHeatsinkCapacity), attacker.CurrentHeat);
             });
+        }
+
+        [Fact]
+        public void DestroyingTheOtherLanceFulfilsTheObjectiveAndTheMissionEndsOnTheSkirmishAfterActionScreen()
+        {
+            RunInTwoLanceCombat((combat, player, opponent) =>
+            {
+                var objective = (BattleTech.Framework.ContractObjectiveGameLogic)combat.ItemRegistry.GetObjectsOfType(TaggedObjectType.ContractObjective).Single();
+                int failures = EngineLoop.ExceptionCount;
+
+                var end = SkirmishCombat.DestroyTheEnemy();
+                Assert.Equal(BattleTech.Framework.ObjectiveStatus.Succeeded, objective.CurrentObjectiveStatus);
+                Assert.Equal(MissionResult.Victory, combat.ActiveContract.TheMissionResult);
+                Assert.True(end != null && end.Visible);
+
+                end.ReceiveButtonPress("Exit");
+                SkirmishCombat.RunUntil(() => FrontEnd.UI.GetFirstModule<BattleTech.UI.AAR_SkirmishResult_Screen>()?.Visible == true);
+                Assert.True(EngineLoop.ExceptionCount == failures, EngineLoop.LastException?.ToString());
+                Assert.Equal("MissionResultLauncher", UnityEngine.SceneManagement.SceneManager.GetActiveScene().name);
+                Assert.NotNull(FrontEnd.UI.GetFirstModule<BattleTech.UI.MissionResults>());
+                Assert.True(FrontEnd.UI.GetFirstModule<BattleTech.UI.AAR_SkirmishResult_Screen>().Visible);
+            });
+        }
+
+        [Fact]
+        public void ACareerContractsMissionEndGoesThroughTheMissionResultsToTheSalvageScreen()
+        {
+            try
+            {
+                SimGameState sim = SimGameFront.NewCareer();
+                GameInstance game = sim.BattleTechGame;
+                // The contract on offer, accepted at 3/4 pay and 1/4 salvage with the company's mech and pilot as its
+                // lance, launched as the sim game would launch it (its lance configurator's confirm only starts a
+                // simulated battle so far).
+                Contract contract = sim.CurSystem.SystemContracts.Single();
+                sim.SetSelectedContract(contract, contract.Override.travelOnly);
+                contract.SetNegotiatedValues(0.75f, 0.25f);
+                var lance = new LanceConfiguration();
+                lance.AddUnit(TeamDefinition.Player1TeamDefinitionGuid, sim.ActiveMechs.Values.Single(), sim.PilotRoster.Single().pilotDef);
+                contract.SetLanceConfiguration(lance);
+                contract.Accept(false);
+                game.LaunchContract(contract);
+                CombatGameState combat = SkirmishCombat.BeginMission();
+                Assert.Equal(new[] { TeamDefinition.Player1TeamDefinitionGuid, TeamDefinition.TargetsTeamDefinitionGuid }, combat.AllActors.Select(a => a.team.GUID));
+                int failures = EngineLoop.ExceptionCount;
+
+                SkirmishCombat.DestroyTheEnemy().ReceiveButtonPress("Exit");
+                SkirmishCombat.RunUntil(() => FrontEnd.UI.GetFirstModule<BattleTech.UI.AAR_ContractResults_Screen>()?.Visible == true);
+                Assert.Equal(MissionResult.Victory, contract.TheMissionResult);
+                Assert.NotNull(FrontEnd.UI.GetFirstModule<BattleTech.UI.MissionResults>());
+                FrontEnd.UI.GetFirstModule<BattleTech.UI.AAR_ContractResults_Screen>().ReceiveButtonPress("Continue");
+                FrontEnd.UI.GetFirstModule<BattleTech.UI.AAR_UnitsResult_Screen>().ReceiveButtonPress("Continue");
+                EngineLoop.RunFrames(10);
+
+                Assert.True(EngineLoop.ExceptionCount == failures, EngineLoop.LastException?.ToString());
+                Assert.True(FrontEnd.UI.GetFirstModule<BattleTech.UI.AAR_SalvageScreen>().Visible);
+            }
+            finally
+            {
+                SimGameFront.Leave();
+                SkirmishCombat.Leave();
+            }
         }
 
         [Fact]

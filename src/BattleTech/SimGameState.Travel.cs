@@ -446,6 +446,8 @@ namespace BattleTech
                 PrepContract(contract, FactionEnumeration.GetFactionByName(employers[NetworkRandom.Int(0, employers.Count)]), null,
                     FactionEnumeration.GetFactionByName(targets[NetworkRandom.Int(0, targets.Count)]), null, null, null, offer.Map.BiomeSkinEntry.BiomeSkin, 0, system);
                 contract.SetFinalDifficulty(difficulty);
+                // The override takes the contract's factions and difficulty, and the data manager it generates units with.
+                contract.SetupContext();
                 system.SystemContracts.Add(contract);
             }
             if (onContractGenComplete != null)

@@ -1,0 +1,238 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using BattleTech;
+using BattleTech.Save;
+using BattleTech.UI;
+using UnityEngine;
+using Xunit;
+
+namespace Tests
+{
+    /// <summary>
+    /// The orders that a player gives through the combat HUD's selection states, in a skirmish where the player fields
+    /// the stock Jumper Lance: two jump-jet units, the first with a pilot who can sensor-lock, multi-target and vent.
+    /// </summary>
+    public class OrdersTests : IDisposable
+    {
+        public void Dispose() => SkirmishCombat.Leave();
+
+        [Fact]
+        public void AUnitJumpsAndBracesAndOneSprintingBeyondItsReachStopsWithinIt()
+        {
+            CombatGameState combat = ToRoundOne("lancedef_skirmish_trainer");
+            var (jumper, sprinter) = ((Mech)combat.LocalPlayerTeam.units[0], (Mech)combat.LocalPlayerTeam.units[1]);
+            int failures = EngineLoop.ExceptionCount;
+
+            // Jump: the ground clicked twice (the landing locked, then the jump); then Done With Mech, and it braces.
+            var hud = SkirmishCombat.Select(combat, jumper);
+            SkirmishCombat.Click(hud.JumpButton);
+            Assert.IsType<SelectionStateJump>(hud.SelectionHandler.ActiveState);
+            Vector3 start = jumper.CurrentPosition, ground = start + new Vector3(0f, 0f, -48f);
+            SkirmishCombat.RunUntil(() => jumper.Pathing.ArePathGridsComplete);
+            Assert.True(SkirmishCombat.ClickGround(hud, ground));
+            Vector3 landing = jumper.JumpPathing.ResultDestination;
+            Assert.True(SkirmishCombat.ClickGround(hud, ground));
+            SkirmishCombat.RunUntil(() => hud.SelectionHandler.ActiveState is SelectionStateFire);
+            Assert.True(Vector3.Distance(landing, ground) < 12f && Vector3.Distance(jumper.CurrentPosition, landing) < 0.5f, jumper.CurrentPosition + " vs " + landing);
+            Assert.True(jumper.JumpedLastRound);
+            Assert.Equal(jumper.CalcJumpHeat(Vector3.Distance(start, landing)), jumper.TempHeat);
+            SkirmishCombat.Click(hud.MechWarriorTray.DoneWithMechButton);
+            SkirmishCombat.RunUntil(() => jumper.HasActivatedThisRound);
+            Assert.True(jumper.BracedLastRound && jumper.IsEntrenched);
+
+            // Sprint, the ground clicked three hundred metres behind the unit: the path stops within its sprint reach.
+            hud = SkirmishCombat.Select(combat, sprinter);
+            SkirmishCombat.Click(hud.SprintButton);
+            Assert.IsType<SelectionStateSprint>(hud.SelectionHandler.ActiveState);
+            start = sprinter.CurrentPosition;
+            SkirmishCombat.RunUntil(() => sprinter.Pathing.ArePathGridsComplete);
+            Assert.True(SkirmishCombat.ClickGround(hud, start + new Vector3(0f, 0f, -300f)));
+            Vector3 end = sprinter.Pathing.ResultDestination;
+            Assert.True(SkirmishCombat.ClickGround(hud, start + new Vector3(0f, 0f, -300f)));
+            SkirmishCombat.RunUntil(() => sprinter.HasActivatedThisRound);
+            Assert.True(Vector3.Distance(sprinter.CurrentPosition, end) < 0.5f, sprinter.CurrentPosition + " vs " + end);
+            float sprinted = Vector3.Distance(start, end);
+            Assert.True(sprinted > sprinter.MaxWalkDistance && sprinted <= sprinter.MaxSprintDistance, "sprinted " + sprinted);
+            Assert.True(sprinter.HasSprintedThisRound);
+            Assert.True(EngineLoop.ExceptionCount == failures, EngineLoop.LastException?.ToString());
+        }
+
+        [Fact]
+        public void TheAttacksFireAtTwoTargetsStrikeFromAboveAndInMeleeAndTheBlowsKnockATargetDown()
+        {
+            CombatGameState combat = ToRoundOne("lancedef_skirmish_jumper");
+            var (ace, wing) = ((Mech)combat.LocalPlayerTeam.units[0], (Mech)combat.LocalPlayerTeam.units[1]);
+            var enemies = combat.AllActors.Where(a => a.team != combat.LocalPlayerTeam).Cast<Mech>().ToArray();
+            var resolved = new List<WeaponHitInfo>();
+            combat.MessageCenter.AddSubscriber(MessageCenterMessageType.OnAttackSequenceResolveDamage, m => resolved.Add(((AttackSequenceResolveDamageMessage)m).hitInfo));
+            int failures = EngineLoop.ExceptionCount;
+
+            // Multi-target: the pilot's ability, both enemies clicked (each weapon goes to the first), the burner laser's
+            // slot clicked to move it to the second, then Fire. Each target takes its weapon's shot.
+            var hud = SkirmishCombat.Select(combat, ace);
+            SkirmishCombat.RunUntil(() => hud.WeaponPanel.DisplayedWeaponSlots.Count == 2);
+            SkirmishCombat.Click(AbilityButton(hud, AbilityDef.TargetingType.MultiFire));
+            var multi = Assert.IsType<SelectionStateFireMulti>(hud.SelectionHandler.ActiveState);
+            foreach (var enemy in enemies) ClickUnit(enemy);
+            hud.WeaponPanel.DisplayedWeaponSlots.Single(slot => slot.DisplayedWeapon.Name == "Burner Laser").OnPointerUp(LeftClick);
+            Assert.Equal(enemies.Select(e => e.GUID), ace.Weapons.Select(w => multi.GetSelectedTarget(w).GUID));
+            var armorBefore = enemies.Select(e => e.SummaryArmorCurrent).ToArray();
+            Fire(hud, 7);
+            SkirmishCombat.RunUntil(() => resolved.Count == 2);
+            Assert.Equal(enemies.Select(e => e.GUID), resolved.Select(h => h.targetId).OrderBy(id => id));
+            Assert.Equal(ace.Weapons.Select(w => w.DamagePerShot), enemies.Select((e, i) => armorBefore[i] - e.SummaryArmorCurrent));
+            SkirmishCombat.RunUntil(() => ace.HasActivatedThisRound);
+            Assert.Equal((int)ace.Weapons.Sum(w => w.HeatGenerated) - ace.AdjustedHeatsinkCapacity, ace.CurrentHeat);
+
+            // Death from above on an enemy that has not yet acted: Jump, the enemy clicked, a landing spot beside it, Fire.
+            hud = SkirmishCombat.Select(combat, wing);
+            var target = enemies.First(e => !e.HasActivatedThisRound);
+            SkirmishCombat.Click(hud.JumpButton);
+            var jump = Assert.IsType<SelectionStateJump>(hud.SelectionHandler.ActiveState);
+            SkirmishCombat.RunUntil(() => wing.Pathing.ArePathGridsComplete);
+            jump.ProcessMousePos(target.CurrentPosition);
+            ClickUnit(target);
+            Assert.Same(target, jump.TargetedCombatant);
+            Assert.True(SkirmishCombat.ClickGround(hud, target.CurrentPosition + new Vector3(0f, 0f, -24f)));
+            float armor = target.SummaryArmorCurrent, structure = wing.SummaryStructureCurrent + wing.SummaryArmorCurrent;
+            resolved.Clear();
+            Fire(hud, 7);
+            SkirmishCombat.RunUntil(() => wing.HasActivatedThisRound);
+            Assert.True(Assert.Single(resolved).hitLocations[0] != 0, "the seeded death from above hits");
+            Assert.Equal(wing.DFAWeapon.DamagePerShot, armor - target.SummaryArmorCurrent);
+            Assert.Equal(2 * wing.MechDef.Chassis.DFASelfDamage, structure - wing.SummaryStructureCurrent - wing.SummaryArmorCurrent);
+            Assert.Equal(wing.DFAWeapon.Instability(), target.CurrentStability);
+            Assert.True(target.IsUnsteady && !target.IsProne);
+
+            // Round two, melee: the unsteady enemy clicked from Move (the unit walks beside it), then Fire: knocked down.
+            SkirmishCombat.RunUntil(() => combat.TurnDirector.CurrentRound == 2);
+            hud = SkirmishCombat.Select(combat, ace);
+            var move = Assert.IsType<SelectionStateMove>(hud.SelectionHandler.ActiveState);
+            SkirmishCombat.RunUntil(() => ace.Pathing.ArePathGridsComplete);
+            move.ProcessMousePos(target.CurrentPosition);
+            ClickUnit(target);
+            Assert.Same(target, move.TargetedCombatant);
+            armor = target.SummaryArmorCurrent;
+            resolved.Clear();
+            Fire(hud, 4);
+            SkirmishCombat.RunUntil(() => ace.HasActivatedThisRound);
+            Assert.True(Assert.Single(resolved).hitLocations[0] != 0, "the seeded blow hits");
+            Assert.Equal(ace.MeleeWeapon.DamagePerShot, armor - target.SummaryArmorCurrent);
+            Assert.True(Vector3.Distance(ace.CurrentPosition, target.CurrentPosition) < 30f);
+            Assert.True(target.IsProne);
+            Assert.True(EngineLoop.ExceptionCount == failures, EngineLoop.LastException?.ToString());
+        }
+
+        [Fact]
+        public void ASensorLockAVentAndAnEjectionChangeTheUnitsStateAndOverheatingShutsOneDown()
+        {
+            CombatGameState combat = ToRoundOne("lancedef_skirmish_jumper");
+            var (ace, wing) = ((Mech)combat.LocalPlayerTeam.units[0], (Mech)combat.LocalPlayerTeam.units[1]);
+            var enemy = combat.AllActors.First(a => a.team != combat.LocalPlayerTeam);
+            int weaponsHeat = (int)ace.Weapons.Sum(w => w.HeatGenerated), sinks = ace.AdjustedHeatsinkCapacity;
+            int failures = EngineLoop.ExceptionCount;
+
+            // Sensor lock: the pilot's ability, an enemy clicked, then the fire button. The ability cools down.
+            var hud = SkirmishCombat.Select(combat, ace);
+            SkirmishCombat.RunUntil(() => hud.WeaponPanel.DisplayedWeaponSlots.Count == 2);
+            SkirmishCombat.Click(AbilityButton(hud, AbilityDef.TargetingType.SensorLock));
+            Assert.IsType<SelectionStateSensorLock>(hud.SelectionHandler.ActiveState);
+            ClickUnit(enemy);
+            Fire(hud, 7);
+            SkirmishCombat.RunUntil(() => ace.HasActivatedThisRound);
+            Assert.True(enemy.IsSensorLocked);
+            Assert.False(ace.GetPilot().GetActiveAbility(ActiveAbilityID.SensorLock).IsAvailable);
+
+            // The wing fires both weapons: their heat, less what its sinks shed.
+            hud = SkirmishCombat.Select(combat, wing);
+            SkirmishCombat.RunUntil(() => hud.WeaponPanel.DisplayedWeaponSlots.Count == 2);
+            FireAt(hud, wing);
+            Assert.Equal(weaponsHeat - sinks, wing.CurrentHeat);
+
+            // Round two. The ace vents coolant (the ability, then Confirm) and fires: its sinks shed the extra the vent gives.
+            SkirmishCombat.RunUntil(() => combat.TurnDirector.CurrentRound == 2);
+            hud = SkirmishCombat.Select(combat, ace);
+            SkirmishCombat.RunUntil(() => hud.WeaponPanel.DisplayedWeaponSlots.Count == 2);
+            SkirmishCombat.Click(AbilityButton(hud, AbilityDef.TargetingType.ConfirmCoolantVent));
+            Assert.IsType<SelectionStateCoolantVent>(hud.SelectionHandler.ActiveState);
+            Fire(hud, 7);
+            SkirmishCombat.RunUntil(() => ace.IsCoolantVenting);
+            int ventedSinks = ace.AdjustedHeatsinkCapacity;
+            Assert.True(ventedSinks > sinks, ventedSinks + " vs " + sinks);
+            FireAt(hud, ace);
+            Assert.Equal(weaponsHeat - ventedSinks, ace.CurrentHeat);
+
+            // The wing fires again: past its maximum heat, it shuts down.
+            hud = SkirmishCombat.Select(combat, wing);
+            SkirmishCombat.RunUntil(() => hud.WeaponPanel.DisplayedWeaponSlots.Count == 2);
+            FireAt(hud, wing);
+            SkirmishCombat.RunUntil(() => wing.IsShutDown, 300);
+            Assert.True(2 * (weaponsHeat - sinks) >= wing.MaxHeat);
+            Assert.True(wing.IsShutDown && !wing.IsOperational);
+            Assert.Equal(wing.MaxHeat, wing.CurrentHeat);
+
+            // Round three: the shut-down unit's pilot ejects (Eject, then Confirm), and the unit is out of the fight.
+            SkirmishCombat.RunUntil(() => combat.TurnDirector.CurrentRound == 3);
+            hud = SkirmishCombat.Select(combat, wing);
+            SkirmishCombat.Click(hud.MechWarriorTray.EjectButton);
+            Assert.IsType<SelectionStateEject>(hud.SelectionHandler.ActiveState);
+            Fire(hud, 7);
+            SkirmishCombat.RunUntil(() => wing.IsDead, 300);
+            Assert.True(wing.IsDead && wing.GetPilot().HasEjected);
+            Assert.True(EngineLoop.ExceptionCount == failures, EngineLoop.LastException?.ToString());
+        }
+
+        static CombatHUDActionButton AbilityButton(CombatHUD hud, AbilityDef.TargetingType targeting) =>
+            hud.MechWarriorTray.ActionButtons.Single(b => b.Ability?.Def.Targeting == targeting);
+
+        // Fire, an enemy clicked that all the unit's weapons bear on, then the fire button; frames run until the unit is done.
+        static void FireAt(CombatHUD hud, Mech unit)
+        {
+            SkirmishCombat.Click(hud.FireButton);
+            ClickUnit(unit.Combat.AllActors.First(e => e.team != unit.team && !e.IsDead && unit.Weapons.All(w => w.WillFireAtTarget(e))));
+            Fire(hud, 7);
+            SkirmishCombat.RunUntil(() => unit.HasActivatedThisRound);
+        }
+
+        static void ClickUnit(AbstractActor unit)
+        {
+            SkirmishCombat.Click(unit);
+            EngineLoop.RunFrames(2);
+        }
+
+        // The fire button clicked after a player's pause (the HUD takes two clicks within 0.35 s for a double click), with
+        // the rolls seeded.
+        static void Fire(CombatHUD hud, int seed)
+        {
+            EngineLoop.RunFrames(30);
+            UnityEngine.Random.InitState(seed);
+            hud.AttackModeSelector.FireButton.OnClick();
+        }
+
+        static UnityEngine.EventSystems.PointerEventData LeftClick =>
+            new UnityEngine.EventSystems.PointerEventData(null) { button = UnityEngine.EventSystems.PointerEventData.InputButton.Left };
+
+        /// <summary>
+        /// A skirmish as a player sets it up: the main menu, Skirmish, Skirmish_Singleplayer, the Jumper Lance picked
+        /// from each side's lance list, Play, and the briefing's Begin Mission; frames run until round one.
+        /// </summary>
+        static CombatGameState ToRoundOne(string opponentLance)
+        {
+            var menu = FrontEnd.StartToMainMenu();
+            ActiveOrDefaultSettings.ResetSavedSettings();
+            menu.ReceiveButtonPress("Skirmish");
+            menu.ReceiveButtonPress("Skirmish_Singleplayer");
+            EngineLoop.RunFrames(60);
+            var setup = FrontEnd.UI.GetFirstModule<SkirmishSettings_Beta>();
+            foreach (var (side, lance) in new[] { ("playerLancePreview", "lancedef_skirmish_jumper"), ("opponentLancePreview", opponentLance) })
+            {
+                var panel = FrontEnd.Field<LancePreviewPanel>(setup, side);
+                var lances = FrontEnd.Field<List<LanceDef>>(panel, "allLanceDefs");
+                FrontEnd.Field<ZENVORIADropdown>(panel, "lanceDropdown").SetSelectedItem(lances.FindIndex(l => l.Description.Id == lance));
+            }
+            setup.ReceiveButtonPress("Play");
+            return SkirmishCombat.BeginMission();
+        }
+    }
+}
