@@ -68,7 +68,7 @@ namespace Host
                 for (int s = 0; s < sides.Length; s++)
                 {
                     var lance = (LanceSpawnerGameLogic)SceneChild(chunk.gameObject, "Spawner_Lance" + (s + 1)).AddComponent(sides[s].Item2);
-                    lance.transform.position = new Vector3(s == 0 ? 0f : 12f, 0f, s == 0 ? 0f : 60f);
+                    lance.transform.position = new Vector3(0f, 0f, s == 0 ? 0f : 60f);
                     lance.encounterObjectGuid = ObjectGuid(identifier, "lance" + s);
                     lance.teamDefinitionGuid = sides[s].Item1;
                     lance.spawnMethod = SpawnUnitMethodType.InstantlyAtSpawnPoint;

@@ -143,6 +143,8 @@ namespace BattleTech
             ConstantOverrides.Initialize(this);
             DifficultySettings = presetDifficulty ?? new SimGameDifficulty();
             DifficultySettings.SetSimState(this);
+            // The settings chosen before the start override the constants that their options name.
+            DifficultySettings.ApplyAllSettings();
             IsIronmanCampaign = Constants.Story.IronmanMode;
             CreateManagers();
             LoadCampaignData(FinishInit);
@@ -294,8 +296,9 @@ namespace BattleTech
         public void SetSpaceController(SimGameSpaceController controller)
         {
             SpaceController = controller;
-            // The scene's ship is the company's.
+            // The scene's ship is the company's (a return from combat waits for it).
             SetSimShip(CurDropship);
+            HasSimShipBeenSet = true;
         }
         public void SetStarmap(Starmap starmap) { Starmap = starmap; }
         public void SetDialogPanel(SGDialogWidget panel) { DialogPanel = panel; }
