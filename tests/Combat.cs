@@ -15,7 +15,8 @@ namespace Tests
     static class SkirmishCombat
     {
         /// <param name="atMainMenu">What the player does at the main menu before Skirmish (a debug command, say).</param>
-        public static CombatGameState ToRoundOne(System.Action atMainMenu = null)
+        /// <param name="atSetup">What the player changes in the skirmish setup before Play (the lances, say).</param>
+        public static CombatGameState ToRoundOne(System.Action atMainMenu = null, System.Action<SkirmishSettings_Beta> atSetup = null)
         {
             var menu = FrontEnd.StartToMainMenu();
             // Custom and last used lances that an earlier run saved would change the lances the setup starts with.
@@ -24,7 +25,9 @@ namespace Tests
             menu.ReceiveButtonPress("Skirmish");
             menu.ReceiveButtonPress("Skirmish_Singleplayer");
             EngineLoop.RunFrames(60);
-            FrontEnd.UI.GetFirstModule<SkirmishSettings_Beta>().ReceiveButtonPress("Play");
+            var setup = FrontEnd.UI.GetFirstModule<SkirmishSettings_Beta>();
+            atSetup?.Invoke(setup);
+            setup.ReceiveButtonPress("Play");
             return BeginMission();
         }
 
@@ -93,7 +96,7 @@ namespace Tests
             return hud.SelectionHandler.ActiveState.ProcessLeftClick(worldPos);
         }
 
-        static UnityEngine.EventSystems.PointerEventData LeftClick =>
+        public static UnityEngine.EventSystems.PointerEventData LeftClick =>
             new UnityEngine.EventSystems.PointerEventData(null) { button = UnityEngine.EventSystems.PointerEventData.InputButton.Left };
 
         /// <summary>

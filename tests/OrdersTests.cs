@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using BattleTech;
-using BattleTech.Save;
 using BattleTech.UI;
 using UnityEngine;
 using Xunit;
@@ -75,7 +74,7 @@ namespace Tests
             SkirmishCombat.Click(AbilityButton(hud, AbilityDef.TargetingType.MultiFire));
             var multi = Assert.IsType<SelectionStateFireMulti>(hud.SelectionHandler.ActiveState);
             foreach (var enemy in enemies) ClickUnit(enemy);
-            hud.WeaponPanel.DisplayedWeaponSlots.Single(slot => slot.DisplayedWeapon.Name == "Burner Laser").OnPointerUp(LeftClick);
+            hud.WeaponPanel.DisplayedWeaponSlots.Single(slot => slot.DisplayedWeapon.Name == "Burner Laser").OnPointerUp(SkirmishCombat.LeftClick);
             Assert.Equal(enemies.Select(e => e.GUID), ace.Weapons.Select(w => multi.GetSelectedTarget(w).GUID));
             var armorBefore = enemies.Select(e => e.SummaryArmorCurrent).ToArray();
             Fire(hud, 7);
@@ -210,29 +209,18 @@ namespace Tests
             hud.AttackModeSelector.FireButton.OnClick();
         }
 
-        static UnityEngine.EventSystems.PointerEventData LeftClick =>
-            new UnityEngine.EventSystems.PointerEventData(null) { button = UnityEngine.EventSystems.PointerEventData.InputButton.Left };
-
         /// <summary>
-        /// A skirmish as a player sets it up: the main menu, Skirmish, Skirmish_Singleplayer, the Jumper Lance picked
-        /// from each side's lance list, Play, and the briefing's Begin Mission; frames run until round one.
+        /// A skirmish (SkirmishCombat.ToRoundOne) where the player picks the Jumper Lance for their side and the given
+        /// lance for the opponent from each side's lance list in the setup.
         /// </summary>
-        static CombatGameState ToRoundOne(string opponentLance)
+        static CombatGameState ToRoundOne(string opponentLance) => SkirmishCombat.ToRoundOne(atSetup: setup =>
         {
-            var menu = FrontEnd.StartToMainMenu();
-            ActiveOrDefaultSettings.ResetSavedSettings();
-            menu.ReceiveButtonPress("Skirmish");
-            menu.ReceiveButtonPress("Skirmish_Singleplayer");
-            EngineLoop.RunFrames(60);
-            var setup = FrontEnd.UI.GetFirstModule<SkirmishSettings_Beta>();
             foreach (var (side, lance) in new[] { ("playerLancePreview", "lancedef_skirmish_jumper"), ("opponentLancePreview", opponentLance) })
             {
                 var panel = FrontEnd.Field<LancePreviewPanel>(setup, side);
                 var lances = FrontEnd.Field<List<LanceDef>>(panel, "allLanceDefs");
                 FrontEnd.Field<ZENVORIADropdown>(panel, "lanceDropdown").SetSelectedItem(lances.FindIndex(l => l.Description.Id == lance));
             }
-            setup.ReceiveButtonPress("Play");
-            return SkirmishCombat.BeginMission();
-        }
+        });
     }
 }
