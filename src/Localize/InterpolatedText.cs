@@ -43,9 +43,11 @@ namespace Localize
 
         ~InterpolatedText()
         {
-            // Removes the same handler that Init registered.
-            ZENVORIA.LazySingletonBehavior<UnityGameInstance>.Instance.Game.MessageCenter.
-                RemoveSubscriber(MessageCenterMessageType.OnLanguageChanged, OnLanguageChanged);
+            // Removes the same handler that Init registered, from a game that still runs (as the objective
+            // overrides' finalizers do): reading Instance with none would make one on the finalizer thread.
+            if (ZENVORIA.LazySingletonBehavior<UnityGameInstance>.HasInstance)
+                ZENVORIA.LazySingletonBehavior<UnityGameInstance>.Instance.Game.MessageCenter.
+                    RemoveSubscriber(MessageCenterMessageType.OnLanguageChanged, OnLanguageChanged);
         }
 
         public override void Append(string text, params object[] args)
