@@ -145,7 +145,7 @@ namespace Tests
                             rounds.Add(combat.TurnDirector.CurrentRound);
                     });
                 int failures = EngineLoop.ExceptionCount;
-                for (int i = 0; i < 3000 && rounds.Count < 2; i++) EngineLoop.RunFrame();
+                SkirmishCombat.RunUntil(() => rounds.Count >= 2, 3000);
                 Assert.True(EngineLoop.ExceptionCount == failures, EngineLoop.LastException?.ToString());
                 Assert.Equal(2, rounds.Count);
             }

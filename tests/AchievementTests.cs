@@ -16,8 +16,8 @@ namespace Tests
         public void Dispose() => SimGameFront.Leave();
 
         static T Store<T>(string name) => (T)typeof(SteamUserStats).GetField(name, BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
-        static HashSet<string> StoredAchievements => Store<HashSet<string>>("Achieved");
-        static Dictionary<string, int> StoredStats => Store<Dictionary<string, int>>("Stats");
+        internal static HashSet<string> StoredAchievements => Store<HashSet<string>>("Achieved");
+        internal static Dictionary<string, int> StoredStats => Store<Dictionary<string, int>>("Stats");
 
         static SimGameState NewCareer() => SimGameFront.NewCareer();
 
@@ -44,20 +44,6 @@ namespace Tests
         }
 
         [Fact]
-        public void AWonSkirmishSetsItsAchievementsOnTheStore()
-        {
-            CombatTests.RunInTwoLanceCombat((combat, attacker, target) =>
-            {
-                // The other lance destroyed, the mission ends won; its Exit opens the skirmish after-action screen.
-                SkirmishCombat.DestroyTheEnemy().ReceiveButtonPress("Exit");
-                SkirmishCombat.RunUntil(() => FrontEnd.UI.GetFirstModule<AAR_SkirmishResult_Screen>()?.Visible == true);
-                Assert.Equal(MissionResult.Victory, combat.ActiveContract.TheMissionResult);
-                Assert.Equal(new[] { "SKIRMISH_CLASH_WIN" }, StoredAchievements);
-                Assert.Equal(1, StoredStats["skirmish_win_count"]);
-            });
-        }
-
-        [Fact]
         public void ARefitMadeInTheSimsMechLabSetsItsAchievementsOnTheStoreWhenTheTechsCompleteIt()
         {
             var sim = NewCareer();
@@ -69,7 +55,7 @@ namespace Tests
             Assert.Single(sim.MechLabQueue);
             Assert.Empty(StoredStats);
 
-            WorkOrderTests.RunDays(sim, 1);
+            SimGameFront.RunDays(sim, 1);
             Assert.Empty(sim.MechLabQueue);
             Assert.Equal(1, StoredStats["ml_refit_count"]);
             // Its only weapon is a laser.
@@ -105,7 +91,7 @@ namespace Tests
             Assert.Empty(StoredAchievements);
 
             menu.ReceiveButtonPress("Credits");
-            for (int i = 0; i < 4000 && FrontEnd.UI.GetFirstModule<CreditsModule>() != null; i++) EngineLoop.RunFrame();
+            SkirmishCombat.RunUntil(() => FrontEnd.UI.GetFirstModule<CreditsModule>() == null, 4000);
             Assert.Equal(new[] { "SECRET_CREDITS" }, StoredAchievements);
         }
     }

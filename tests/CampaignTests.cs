@@ -36,26 +36,22 @@ namespace Tests
         {
             var sim = campaign ? SimGameFront.NewCampaign() : NewCareer();
             var game = UnityGameInstance.BattleTechGame;
-            var time = SimGameFront.Screen<BattleTech.UI.SGTimePlayPause>();
-            time.ReceiveButtonPress("ToggleTime");
-            SimGameFront.RunUntil(() => sim.DaysPassed == 3);
-            time.ReceiveButtonPress("ToggleTime");
+            SimGameFront.RunDays(sim, 3);
             sim.HirePilot(sim.DataManager.PilotDefs.Get("pilot_campaign_veteran"));
             int funds = sim.Funds, failures = EngineLoop.ExceptionCount;
             var roster = sim.PilotRoster.Select(p => p.pilotDef.Description.Id).ToList();
 
             game.Save(BattleTech.Save.SaveGameStructure.SaveReason.MANUAL);
-            // The save is written on a worker thread; frames run while it works.
-            for (int i = 0; i < 500 && game.SaveManager.GameInstanceSaves.Saving; i++) { EngineLoop.RunFrame(); System.Threading.Thread.Sleep(10); }
+            SimGameFront.WaitForSave();
             // Back to the main menu through the options menu, then its Continue, enabled by the save.
             SimGameFront.Screen<BattleTech.UI.SGOptionsMenuWidget>().ReceiveButtonPress("Settings");
             SimGameFront.Screen<BattleTech.UI.SimGameOptionsMenu>().ReceiveButtonPress("Main_Menu");
-            FrontEnd.Click(FrontEnd.Field<System.Collections.Generic.List<BattleTech.UI.ZENVORIAButton>>(SimGameFront.Screen<BattleTech.UI.GenericPopup>(), "buttons")[1]);
-            SimGameFront.RunUntil(() => SimGameFront.Screen<BattleTech.UI.MainMenu>() != null && game.Simulation == null);
+            FrontEnd.Click(FrontEnd.PopupButtons()[1]);
+            FrontEnd.RunUntil(() => SimGameFront.Screen<BattleTech.UI.MainMenu>() != null && game.Simulation == null);
             var menu = SimGameFront.Screen<BattleTech.UI.MainMenu>();
             menu.ReceiveButtonPress(campaign ? "Campaign" : "Career");
             var resume = FrontEnd.Field<BattleTech.UI.ZENVORIAButton>(menu, campaign ? "_continueButton" : "_careerContinueButton");
-            SimGameFront.RunUntil(() => resume.State == BattleTech.UI.ButtonState.Enabled);
+            FrontEnd.RunUntil(() => resume.State == BattleTech.UI.ButtonState.Enabled);
             menu.ReceiveButtonPress(campaign ? "Continue" : "Career_Continue");
             for (int i = 0; i < 500 && (game.Simulation == sim || game.Simulation == null || !game.Simulation.UXAttached); i++) { EngineLoop.RunFrame(); System.Threading.Thread.Sleep(10); }
 

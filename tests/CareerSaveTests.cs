@@ -21,7 +21,7 @@ namespace Tests
             SimGameFront.Screen<SGOptionsMenuWidget>().ReceiveButtonPress("Settings");
             SimGameFront.Screen<SimGameOptionsMenu>().ReceiveButtonPress("Save");
             SimGameFront.Accept();
-            for (int i = 0; i < 500 && game.SaveManager.GameInstanceSaves.Saving; i++) { EngineLoop.RunFrame(); System.Threading.Thread.Sleep(10); }
+            SimGameFront.WaitForSave();
         }
 
         /// <summary>The options menu's Load: the career load screen, its newest save selected.</summary>
@@ -75,10 +75,10 @@ namespace Tests
             var readying = (WorkOrderEntry_ReadyMech)loaded.MechLabQueue[1];
             Assert.Same(loaded.ReadyingMechs[1], readying.Mech);
             // The orders go on where they stopped: the first day does the refit, the third puts the new mech in its bay.
-            WorkOrderTests.RunDays(loaded, 1);
+            SimGameFront.RunDays(loaded, 1);
             Assert.Equal(8, trainer.GetLocationLoadoutDef(ChassisLocations.LeftArm).CurrentInternalStructure);
             Assert.Equal("LeftArm", trainer.Inventory.Single().MountedLocation.ToString());
-            WorkOrderTests.RunDays(loaded, 2);
+            SimGameFront.RunDays(loaded, 2);
             Assert.Same(readying.Mech, loaded.ActiveMechs[1]);
             Assert.Empty(loaded.MechLabQueue);
         }
@@ -89,9 +89,7 @@ namespace Tests
             var sim = SimGameFront.NewCareer();
             var game = UnityGameInstance.BattleTechGame;
             EventTests.Choose(EventTests.PlayUntilTheBrokerCalls(sim), "event_co_broker.hear");
-            var location = FrontEnd.UI.GetComponentsInChildren<SGLocationWidget>(true).Single();
-            location.ReceiveButtonPress("Flashpoint");
-            SimGameFront.Screen<SG_FlashpointInfoPopup>().ReceiveButtonPress("Confirm");
+            EventTests.ConfirmFlashpoint();
             var taken = sim.ActiveFlashpoint;
             Assert.NotNull(taken);
             Save(game);
@@ -106,9 +104,7 @@ namespace Tests
 
             // Confirmed on the loaded ship's location, it starts and its one milestone completes it.
             int funds = loaded.Funds;
-            location = FrontEnd.UI.GetComponentsInChildren<SGLocationWidget>(true).Single();
-            location.ReceiveButtonPress("Flashpoint");
-            SimGameFront.Screen<SG_FlashpointInfoPopup>().ReceiveButtonPress("Confirm");
+            EventTests.ConfirmFlashpoint();
             EngineLoop.RunFrames(5);
             Assert.Equal(new[] { "flashpoint_convoy" }, loaded.CompletedFlashpoints);
             Assert.Empty(loaded.FlashpointPool);

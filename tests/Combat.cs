@@ -18,6 +18,15 @@ namespace Tests
         /// <param name="atSetup">What the player changes in the skirmish setup before Play (the lances, say).</param>
         public static CombatGameState ToRoundOne(System.Action atMainMenu = null, System.Action<SkirmishSettings_Beta> atSetup = null)
         {
+            var setup = ToSetup(atMainMenu);
+            atSetup?.Invoke(setup);
+            setup.ReceiveButtonPress("Play");
+            return BeginMission();
+        }
+
+        /// <summary>The skirmish setup, opened from the main menu with no custom or last used lances saved.</summary>
+        public static SkirmishSettings_Beta ToSetup(System.Action atMainMenu = null)
+        {
             var menu = FrontEnd.StartToMainMenu();
             // Custom and last used lances that an earlier run saved would change the lances the setup starts with.
             ActiveOrDefaultSettings.ResetSavedSettings();
@@ -25,10 +34,7 @@ namespace Tests
             menu.ReceiveButtonPress("Skirmish");
             menu.ReceiveButtonPress("Skirmish_Singleplayer");
             EngineLoop.RunFrames(60);
-            var setup = FrontEnd.UI.GetFirstModule<SkirmishSettings_Beta>();
-            atSetup?.Invoke(setup);
-            setup.ReceiveButtonPress("Play");
-            return BeginMission();
+            return FrontEnd.UI.GetFirstModule<SkirmishSettings_Beta>();
         }
 
         /// <summary>
@@ -45,7 +51,7 @@ namespace Tests
             }
             FrontEnd.Click(begin);
             CombatGameState combat = UnityGameInstance.BattleTechGame.Combat;
-            for (int i = 0; i < 600 && combat.TurnDirector.CurrentRound < 1; i++) EngineLoop.RunFrame();
+            RunUntil(() => combat.TurnDirector.CurrentRound >= 1, 600);
             return combat;
         }
 
@@ -74,7 +80,7 @@ namespace Tests
         public static CombatHUD Select(CombatGameState combat, AbstractActor unit)
         {
             var hud = FrontEnd.UI.GetFirstModule<CombatHUD>();
-            for (int i = 0; i < 600 && !combat.LocalPlayerTeam.IsActive; i++) EngineLoop.RunFrame();
+            RunUntil(() => combat.LocalPlayerTeam.IsActive, 600);
             Click(unit);
             RunUntil(() => hud.SelectedActor == unit, 60);
             return hud;

@@ -104,7 +104,7 @@ namespace Tests
                 var hud = SkirmishCombat.Select(combat, attacker);
                 SkirmishCombat.Click(hud.MoveButton);
                 Assert.IsType<BattleTech.UI.SelectionStateMove>(hud.SelectionHandler.ActiveState);
-                for (int i = 0; i < 300 && !attacker.Pathing.ArePathGridsComplete; i++) EngineLoop.RunFrame();
+                SkirmishCombat.RunUntil(() => attacker.Pathing.ArePathGridsComplete, 300);
                 Vector3 start = attacker.CurrentPosition;
                 bool moved = false;
                 combat.MessageCenter.AddSubscriber(MessageCenterMessageType.MovementPhaseComplete, m => moved = true);
@@ -112,7 +112,7 @@ namespace Tests
                 Assert.True(SkirmishCombat.ClickGround(hud, start + new Vector3(0f, 0f, 24f)));
                 Vector3 destination = attacker.Pathing.ResultDestination;
                 Assert.True(SkirmishCombat.ClickGround(hud, start + new Vector3(0f, 0f, 24f)));
-                for (int i = 0; i < 600 && !moved; i++) EngineLoop.RunFrame();
+                SkirmishCombat.RunUntil(() => moved, 600);
                 Assert.True(EngineLoop.ExceptionCount == failures, EngineLoop.LastException?.ToString());
                 Assert.True(moved && attacker.HasMovedThisRound);
                 Assert.True(Vector3.Distance(attacker.CurrentPosition, destination) < 0.5f, attacker.CurrentPosition + " vs " + destination);
@@ -165,6 +165,9 @@ namespace Tests
                 Assert.Equal("MissionResultLauncher", UnityEngine.SceneManagement.SceneManager.GetActiveScene().name);
                 Assert.NotNull(FrontEnd.UI.GetFirstModule<BattleTech.UI.MissionResults>());
                 Assert.True(FrontEnd.UI.GetFirstModule<BattleTech.UI.AAR_SkirmishResult_Screen>().Visible);
+                // The after-action screen sets the skirmish win's achievement and stat on the store.
+                Assert.Equal(new[] { "SKIRMISH_CLASH_WIN" }, AchievementTests.StoredAchievements);
+                Assert.Equal(1, AchievementTests.StoredStats["skirmish_win_count"]);
             });
         }
 
@@ -177,17 +180,9 @@ namespace Tests
                 // The contract on offer, listed in the command center, negotiated to 3/4 pay and 1/4 salvage, accepted,
                 // and the company's pilot and mech deployed from the lance configurator that opens.
                 SimGameFront.GoTo(DropshipLocation.CMD_CENTER, DropshipMenuType.Contract);
-                var contracts = SimGameFront.Screen<SGContractsWidget>();
-                FrontEnd.Click(Assert.Single(FrontEnd.UI.GetComponentsInChildren<SGContractsListItem>(true), i => i.isActiveAndEnabled).Button);
-                FrontEnd.Click(FrontEnd.Field<ZENVORIAButton>(contracts, "NegotiateButton"));
-                FrontEnd.Field<ZENVORIASliderInput>(contracts, "NegPaymentSlider").Value = 75f;
-                FrontEnd.Click(FrontEnd.Field<ZENVORIAButton>(contracts, "AcceptButton"));
+                SimGameFront.NegotiateAndAccept(Assert.Single(FrontEnd.UI.GetComponentsInChildren<SGContractsListItem>(true), i => i.isActiveAndEnabled), "AcceptButton");
                 Contract contract = sim.SelectedContract;
-                var lance = sim.RoomManager.CmdCenterRoom.lanceConfigBG.LC;
-                SimGameFront.RunUntil(() => lance.Initialized);
-                lance.OnButtonDoubleClicked(lance.pilotListWidget.GetPilot("pilot_sim_starter_rookie"));
-                lance.OnButtonDoubleClicked(lance.mechListWidget.GetInventoryItem("mechdef_trainer_TRN-1"));
-                lance.OnConfirmClicked();
+                SimGameFront.DeployStarterLance(sim);
 
                 // The briefing, the map's SimpleBattle layer with its two lances, round one.
                 CombatGameState combat = SkirmishCombat.BeginMission();
@@ -215,9 +210,9 @@ namespace Tests
 
                 // The salvage confirmed, the sim game comes back with the contract paid, and days pass again.
                 salvage.ReceiveButtonPress("Continue");
-                SimGameFront.RunUntil(() => sim.UXAttached && !LoadingCurtain.IsVisible);
+                FrontEnd.RunUntil(() => sim.UXAttached && !LoadingCurtain.IsVisible);
                 SimGameFront.Screen<SGTimePlayPause>().ReceiveButtonPress("ToggleTime");
-                SimGameFront.RunUntil(() => sim.DaysPassed > 0);
+                FrontEnd.RunUntil(() => sim.DaysPassed > 0);
                 SimGameFront.AssertNoFaults();
                 Assert.Equal(500000 + 80000, sim.Funds);
                 // The salvage is in the company's storage.
@@ -241,7 +236,7 @@ namespace Tests
                 Weapon laser = attacker.Weapons[0];
                 UnityEngine.Random.InitState(7);
                 combat.MessageCenter.PublishMessage(new AttackInvocation(attacker, target, new List<Weapon> { laser }));
-                for (int i = 0; i < 600 && resolved.Count == 0; i++) EngineLoop.RunFrame();
+                SkirmishCombat.RunUntil(() => resolved.Count > 0, 600);
                 EngineLoop.RunFrames(60);
                 float armor = target.SummaryArmorCurrent, structure = target.SummaryStructureCurrent;
                 int failures = EngineLoop.ExceptionCount;

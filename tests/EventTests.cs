@@ -28,9 +28,16 @@ namespace Tests
         internal static void Choose(SGEventPanel popup, string option)
         {
             FrontEnd.Click(FrontEnd.Field<HBSDOTweenButton>(popup.GetComponentsInChildren<SGEventOption>().Single(o => o.Option.Description.Id == option), "button"));
-            SimGameFront.RunUntil(() => FrontEnd.Field<UnityEngine.GameObject>(popup, "eventResultsSection").activeSelf);
+            FrontEnd.RunUntil(() => FrontEnd.Field<UnityEngine.GameObject>(popup, "eventResultsSection").activeSelf);
             popup.HandleEnterKeypress();
             UnityEngine.EngineLoop.RunFrames(5);
+        }
+
+        /// <summary>The ship's location's flashpoint button pressed and its info popup confirmed.</summary>
+        internal static void ConfirmFlashpoint()
+        {
+            FrontEnd.UI.GetComponentsInChildren<SGLocationWidget>(true).Single().ReceiveButtonPress("Flashpoint");
+            SimGameFront.Screen<SG_FlashpointInfoPopup>().ReceiveButtonPress("Confirm");
         }
 
         [Fact]
@@ -65,10 +72,10 @@ namespace Tests
 
             // "Anything I should know?": after the button's second of animation, its line, the last.
             dialog.Responses[0].OnClick();
-            SimGameFront.RunUntil(() => Line(dialog).StartsWith("A crate of spares"));
+            FrontEnd.RunUntil(() => Line(dialog).StartsWith("A crate of spares"));
             Assert.Equal("Done", FrontEnd.Field<BattleTech.UI.TMProWrapper.LocalizableText>(dialog, "ContinueButtonText").text);
             dialog.ReceiveButtonPress("ContinueDialog");
-            SimGameFront.RunUntil(() => !sim.ConversationManager.IsOn);
+            FrontEnd.RunUntil(() => !sim.ConversationManager.IsOn);
             SimGameFront.AssertNoFaults();
         }
 
@@ -89,12 +96,9 @@ namespace Tests
 
             // The location's flashpoint button shows the offer; confirmed, it becomes the active flashpoint, and confirmed
             // again it starts: its one milestone completes it and the end screen shows the reward.
-            var location = FrontEnd.UI.GetComponentsInChildren<SGLocationWidget>(true).Single();
-            location.ReceiveButtonPress("Flashpoint");
-            SimGameFront.Screen<SG_FlashpointInfoPopup>().ReceiveButtonPress("Confirm");
+            ConfirmFlashpoint();
             Assert.Same(flashpoint, sim.ActiveFlashpoint);
-            location.ReceiveButtonPress("Flashpoint");
-            SimGameFront.Screen<SG_FlashpointInfoPopup>().ReceiveButtonPress("Confirm");
+            ConfirmFlashpoint();
             UnityEngine.EngineLoop.RunFrames(5);
             Assert.Equal(new[] { "flashpoint_convoy" }, sim.CompletedFlashpoints);
             Assert.Empty(sim.FlashpointPool);

@@ -27,7 +27,7 @@ namespace Tests
             UI.GetFirstModule<GDPRFirstLaunchMessage>()?.ReceiveButtonPress("Close");
             UI.GetFirstModule<FirstLaunchMessage>()?.ReceiveButtonPress("Close");
             var warning = UI.GetFirstModule<GenericPopup>();
-            if (warning != null) Click(Field<List<ZENVORIAButton>>(warning, "buttons")[0]);
+            if (warning != null) Click(PopupButtons(warning)[0]);
             EngineLoop.RunFrames(5);
             return UI.GetFirstModule<MainMenu>();
         }
@@ -41,6 +41,7 @@ namespace Tests
             FreshProcess.ClearIntro();
             FreshProcess.ClearServices();
             FreshProcess.ClearProfileManager();
+            FreshProcess.ClearStore();
             SteamAPI.SimulateRunningClient(637090);
             MainScene.Load();
             // The services' Override entry takes its host from the debug settings when its class is first used: in a new
@@ -48,11 +49,11 @@ namespace Tests
             BattleTech.Network.Services.BattleTechClientAPI._servicesInfo["Override"].Hostname = DebugBridge.ComStarOverride;
         }
 
-        /// <summary>Runs frames until the condition holds (at most a thousand).</summary>
-        public static void RunUntil(Func<bool> done)
+        /// <summary>Runs frames until the condition holds (at most the given number).</summary>
+        public static void RunUntil(Func<bool> done, int frames = 1000)
         {
-            for (int i = 0; i < 1000 && !done(); i++) EngineLoop.RunFrame();
-            Assert.True(done(), "not reached in 1000 frames; last exception: " + EngineLoop.LastException);
+            for (int i = 0; i < frames && !done(); i++) EngineLoop.RunFrame();
+            Assert.True(done(), "not reached in " + frames + " frames; last exception: " + EngineLoop.LastException);
         }
 
         public static UIManager UI => LazySingletonBehavior<UIManager>.Instance;
@@ -65,6 +66,9 @@ namespace Tests
             button.OnPointerUp(null);
             button.OnPointerExit(null);
         }
+
+        /// <summary>The popup's buttons, in order (the popup showing, unless one is given).</summary>
+        public static List<ZENVORIAButton> PopupButtons(GenericPopup popup = null) => Field<List<ZENVORIAButton>>(popup ?? UI.GetFirstModule<GenericPopup>(), "buttons");
 
         public static T Field<T>(object owner, string name) =>
             (T)owner.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance).GetValue(owner);

@@ -73,7 +73,7 @@ namespace Tests
         {
             var popup = FrontEnd.UI.GetFirstModule<GenericPopup>();
             string shown = popup.TextContent;
-            FrontEnd.Click(FrontEnd.Field<List<ZENVORIAButton>>(popup, "buttons").Single());
+            FrontEnd.Click(FrontEnd.PopupButtons(popup).Single());
             EngineLoop.RunFrames(5);
             return shown;
         }

@@ -27,7 +27,6 @@ namespace Tests
         /// <summary>The program started (as a new process) to its main menu, and its Mods button pressed.</summary>
         static ModManagerScreen OpenMods()
         {
-            FreshProcess.ClearStore();
             FreshProcess.ClearMetadataDatabase();
             FrontEnd.StartToMainMenu().ReceiveButtonPress("Mods");
             EngineLoop.RunFrames(2);
@@ -41,7 +40,7 @@ namespace Tests
         static void Save(ModManagerScreen screen)
         {
             screen.ReceiveButtonPress("save");
-            FrontEnd.Click(FrontEnd.Field<List<ZENVORIAButton>>(FrontEnd.UI.GetFirstModule<GenericPopup>(), "buttons")[0]);
+            FrontEnd.Click(FrontEnd.PopupButtons()[0]);
         }
 
         [Fact]

@@ -16,13 +16,6 @@ namespace Tests
 {
     public class OnlineTests
     {
-        /// <summary>The program quit and started again: a new process starts with the store's state cleared.</summary>
-        static BattleTech.UI.MainMenu Restart()
-        {
-            FreshProcess.ClearStore();
-            return FrontEnd.StartToMainMenu();
-        }
-
         /// <summary>
         /// The second player's game in a process of its own (Peer.exe runs SecondPlayer, with a persistent-data folder of its
         /// own); the lines it prints for the test are added to the list as they come.
@@ -173,7 +166,7 @@ namespace Tests
                 data.dataParts.Add(part);
                 Directory.CreateDirectory(bucket);
                 File.WriteAllText(Path.Combine(bucket, "MarketingData.json"), data.ToJSON());
-                Restart();
+                FrontEnd.StartToMainMenu();
                 Assert.True(Popup().IsActive);
                 Assert.Equal("A new season", FrontEnd.Field<BattleTech.UI.TMProWrapper.LocalizableText>(Popup(), "marketingText").text);
                 Assert.True(UnityGameInstance.BattleTechGame.SaveManager.FileExists("marketing.sav"));

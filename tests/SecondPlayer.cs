@@ -45,7 +45,7 @@ namespace Tests
                 browser.OnGameDoubleClick();
                 var prompt = FrontEnd.UI.GetFirstModule<GenericPopup>();
                 FrontEnd.Field<BattleTech.UI.TMProWrapper.ZENVORIA_InputField>(prompt, "_inputField").text = password;
-                FrontEnd.Click(FrontEnd.Field<List<ZENVORIAButton>>(prompt, "buttons")[1]);
+                FrontEnd.Click(FrontEnd.PopupButtons(prompt)[1]);
                 RunUntil(() => FrontEnd.UI.GetFirstModule<GenericPopup>() != null || FrontEnd.UI.GetFirstModule<MultiplayerSkirmishLobby>() != null);
                 var refusal = FrontEnd.UI.GetFirstModule<GenericPopup>();
                 if (refusal == null)

@@ -60,10 +60,10 @@ namespace Tests
 
         static SimGameState SaveDifficulty(Action<SimGameDifficultySettingsModule> choose = null)
         {
-            RunUntil(() => FrontEnd.UI.GetFirstModule<NewGameDifficultySettings>() != null);
+            FrontEnd.RunUntil(() => FrontEnd.UI.GetFirstModule<NewGameDifficultySettings>() != null);
             choose?.Invoke(FrontEnd.UI.GetFirstModule<SimGameDifficultySettingsModule>());
             FrontEnd.UI.GetFirstModule<NewGameDifficultySettings>().ReceiveButtonPress("Save");
-            RunUntil(() => Sim != null && Sim.UXAttached && !LoadingCurtain.IsVisible);
+            FrontEnd.RunUntil(() => Sim != null && Sim.UXAttached && !LoadingCurtain.IsVisible);
             AssertNoFaults();
             return Sim;
         }
@@ -87,32 +87,65 @@ namespace Tests
                 FrontEnd.Click(FrontEnd.Field<List<SGNavFlyoutButton>>(button, "FlyoutButtonList").Single(f => f.isActiveAndEnabled && FrontEnd.Field<DropshipMenuType>(f, "MenuID") == menu));
                 button.OnPointerExit(null);
             }
-            RunUntil(() => Sim.CurRoomState == room && !SimGameCameraController.TransitionInProgress);
+            FrontEnd.RunUntil(() => Sim.CurRoomState == room && !SimGameCameraController.TransitionInProgress);
             EngineLoop.RunFrames(5);
         }
 
-        /// <summary>Days pass at a quarter of a second a frame, until time stops.</summary>
-        public static void PlayUntilTimeStops()
+        /// <summary>Days pass through the time control's play, a quarter of a second a frame, until the condition holds.</summary>
+        static void Play(SimGameState sim, Func<bool> until, int frames)
         {
-            if (!Sim.TimeMoving) Screen<SGTimePlayPause>().ReceiveButtonPress("ToggleTime");
-            Assert.True(Sim.TimeMoving);
+            if (!sim.TimeMoving) Screen<SGTimePlayPause>().ReceiveButtonPress("ToggleTime");
+            Assert.True(sim.TimeMoving);
             EngineLoop.FrameTime = 0.25f;
-            try { RunUntil(() => !Sim.TimeMoving, 2000); }
+            try { FrontEnd.RunUntil(until, frames); }
             finally { EngineLoop.FrameTime = 1f / 60f; }
+        }
+
+        /// <summary>Days pass at a quarter of a second a frame, until time stops.</summary>
+        public static void PlayUntilTimeStops() => Play(Sim, () => !Sim.TimeMoving, 2000);
+
+        /// <summary>Days pass at a quarter of a second a frame until the days have passed; then time is paused.</summary>
+        public static void RunDays(SimGameState sim, int days)
+        {
+            int end = sim.DaysPassed + days;
+            Play(sim, () => sim.DaysPassed >= end || !sim.TimeMoving, 1000);
+            if (sim.TimeMoving) Screen<SGTimePlayPause>().ReceiveButtonPress("ToggleTime");
+            Assert.Equal(end, sim.DaysPassed);
+        }
+
+        /// <summary>The listed contract clicked, negotiated to 3/4 pay and 1/4 salvage, and accepted with the given button.</summary>
+        public static void NegotiateAndAccept(SGContractsListItem listed, string acceptButton)
+        {
+            var contracts = Screen<SGContractsWidget>();
+            FrontEnd.Click(listed.Button);
+            FrontEnd.Click(FrontEnd.Field<ZENVORIAButton>(contracts, "NegotiateButton"));
+            FrontEnd.Field<ZENVORIASliderInput>(contracts, "NegPaymentSlider").Value = 75f;
+            FrontEnd.Click(FrontEnd.Field<ZENVORIAButton>(contracts, acceptButton));
+        }
+
+        /// <summary>The starting pilot and trainer deployed from the lance configurator that the accepted contract opened.</summary>
+        public static void DeployStarterLance(SimGameState sim)
+        {
+            var lance = sim.RoomManager.CmdCenterRoom.lanceConfigBG.LC;
+            FrontEnd.RunUntil(() => lance.Initialized);
+            lance.OnButtonDoubleClicked(lance.pilotListWidget.GetPilot("pilot_sim_starter_rookie"));
+            lance.OnButtonDoubleClicked(lance.mechListWidget.GetInventoryItem("mechdef_trainer_TRN-1"));
+            lance.OnConfirmClicked();
+        }
+
+        /// <summary>A save that the game started is written on a worker thread: frames run while it works.</summary>
+        public static void WaitForSave()
+        {
+            var saves = UnityGameInstance.BattleTechGame?.SaveManager?.GameInstanceSaves;
+            for (int i = 0; i < 500 && saves != null && saves.Saving; i++) { EngineLoop.RunFrame(); System.Threading.Thread.Sleep(10); }
         }
 
         /// <summary>The popup's last button (Accept, Confirm), clicked.</summary>
         public static void Accept()
         {
-            var buttons = FrontEnd.Field<List<ZENVORIAButton>>(Screen<GenericPopup>(), "buttons");
+            var buttons = FrontEnd.PopupButtons();
             FrontEnd.Click(buttons[buttons.Count - 1]);
             EngineLoop.RunFrames(5);
-        }
-
-        public static void RunUntil(Func<bool> done, int frames = 1000)
-        {
-            for (int i = 0; i < frames && !done(); i++) EngineLoop.RunFrame();
-            Assert.True(done(), "the game did not get there in " + frames + " frames");
         }
 
         public static void AssertNoFaults()
@@ -123,13 +156,11 @@ namespace Tests
         /// <summary>What a sim game leaves in statics, cleared as a new process starts without it.</summary>
         public static void Leave()
         {
-            // A save that the game started (a quarter's autosave) is written on a worker thread: it ends with this test.
-            var saves = UnityGameInstance.BattleTechGame?.SaveManager?.GameInstanceSaves;
-            for (int i = 0; i < 500 && saves != null && saves.Saving; i++) { EngineLoop.RunFrame(); System.Threading.Thread.Sleep(10); }
+            // A save that the game started (a quarter's autosave) ends with this test.
+            WaitForSave();
             Application.logMessageReceived -= OnLog;
             FreshProcess.ClearStore();
-            foreach (var field in new[] { "loadTarget", "activeScene", "interstitialTarget" }) SetStatic(typeof(LevelLoader), field, "");
-            SetStatic(typeof(LevelLoader), "loaderState", LevelLoader.LoadState.Loaded);
+            FreshProcess.ClearLevelLoader();
             SetStatic(typeof(BattleTech.Rendering.Mood.MoodController), "_instance", null);
             SetStatic(typeof(BattleTech.Rendering.Mood.MoodController), "_hasInstance", false);
             SetStatic(typeof(SimGameCameraController), "cameraCoroutine", null);

@@ -64,7 +64,7 @@ namespace Tests
             FrontEnd.Click(FrontEnd.Field<ZENVORIARadioSet>(report, "BudgetingSelectionButtonSet").RadioButtons[0]);
             FrontEnd.Click(FrontEnd.Field<ZENVORIAButton>(report, "AcceptButton"));
             Assert.Equal(EconomyScale.Spartan, sim.ExpenditureLevel);
-            SimGameFront.RunUntil(() => !sim.InterruptQueueOpen);
+            FrontEnd.RunUntil(() => !sim.InterruptQueueOpen);
 
             SimGameFront.PlayUntilTimeStops();
             Assert.Equal(60, sim.DaysPassed);
@@ -79,7 +79,7 @@ namespace Tests
             var gamma = sim.StarSystemDictionary["starsystemdef_Gamma"];
             int funds = sim.Funds;
             SimGameFront.GoTo(DropshipLocation.NAVIGATION, DropshipMenuType.Navigation);
-            SimGameFront.RunUntil(() => sim.RoomManager.NavRoom.navigationScreen.Visible);
+            FrontEnd.RunUntil(() => sim.RoomManager.NavRoom.navigationScreen.Visible);
 
             // Gamma picked on the map: two jumps of 20,000; one C-bill short, Set Course does nothing.
             sim.AddFunds(39999 - funds);
@@ -95,7 +95,7 @@ namespace Tests
             sim.Starmap.SetSelectedSystem(gamma);
             FrontEnd.Click(popup.BtnSetCourse);
             Assert.Equal((funds - 40000, DropshipLocation.SHIP), (sim.Funds, sim.CurRoomState));
-            SimGameFront.RunUntil(() => !SimGameCameraController.TransitionInProgress);
+            FrontEnd.RunUntil(() => !SimGameCameraController.TransitionInProgress);
             SimGameFront.PlayUntilTimeStops();
             Assert.Same(gamma, sim.CurSystem);
             Assert.Equal((10, SimGameTravelStatus.IN_SYSTEM), (sim.DaysPassed, sim.TravelState));
@@ -113,14 +113,14 @@ namespace Tests
 
             sim.AddFunds(19999 - funds);
             SimGameFront.GoTo(DropshipLocation.HIRING, DropshipMenuType.HiringHall);
-            SimGameFront.RunUntil(() => FrontEnd.Field<Pilot>(hall, "selectedPilot") != null);
+            FrontEnd.RunUntil(() => FrontEnd.Field<Pilot>(hall, "selectedPilot") != null);
             FrontEnd.Click(hire);
             Assert.Equal((19999, 1), (sim.Funds, sim.PilotRoster.Count));
 
             sim.AddFunds(funds - 19999);
             SimGameFront.GoTo(DropshipLocation.SHIP, DropshipMenuType.INVALID_UNSET);
             SimGameFront.GoTo(DropshipLocation.HIRING, DropshipMenuType.HiringHall);
-            SimGameFront.RunUntil(() => FrontEnd.Field<Pilot>(hall, "selectedPilot") != null);
+            FrontEnd.RunUntil(() => FrontEnd.Field<Pilot>(hall, "selectedPilot") != null);
             FrontEnd.Click(hire);
             Assert.Equal(funds - 20000, sim.Funds);
             Assert.Equal(new[] { "pilot_sim_starter_rookie", "pilot_campaign_veteran" }, sim.PilotRoster.Select(p => p.pilotDef.Description.Id));
@@ -136,7 +136,7 @@ namespace Tests
             var barracks = SimGameFront.Screen<SGBarracksWidget>();
             var details = FrontEnd.Field<SGBarracksMWDetailPanel>(barracks, "mechWarriorDetails");
             SGBarracksRosterSlot Slot() => FrontEnd.UI.GetComponentsInChildren<SGBarracksRosterSlot>(true).FirstOrDefault(s => s.isActiveAndEnabled && s.Pilot.pilotDef.Description.Id == "pilot_sim_starter_rookie");
-            SimGameFront.RunUntil(() => Slot() != null);
+            FrontEnd.RunUntil(() => Slot() != null);
             barracks.PilotClicked(Slot());
 
             // Gunnery 3 to 4 costs 4 x 4 x 100 of his 1,000 experience.
@@ -146,7 +146,7 @@ namespace Tests
             var rookie = Assert.Single(sim.PilotRoster);
             Assert.Equal((4, 100), (rookie.Gunnery, rookie.UnspentXP));
 
-            SimGameFront.RunUntil(() => Slot() != null);
+            FrontEnd.RunUntil(() => Slot() != null);
             FrontEnd.Click(FrontEnd.Field<ZENVORIAButton>(FrontEnd.Field<SGBarracksDossierPanel>(details, "dossier"), "dismissButton"));
             SimGameFront.Accept();
             Assert.Empty(sim.PilotRoster);
@@ -186,25 +186,17 @@ namespace Tests
             // The development build's debug career offers its contracts' battles to be simulated.
             var sim = SimGameFront.NewCareer(debug: true);
             SimGameFront.GoTo(DropshipLocation.CMD_CENTER, DropshipMenuType.Contract);
-            var contracts = SimGameFront.Screen<SGContractsWidget>();
             var listed = Assert.Single(FrontEnd.UI.GetComponentsInChildren<SGContractsListItem>(true), i => i.isActiveAndEnabled);
             Assert.Equal("Hold the Ridge", listed.Contract.Name);
 
             // Negotiated to three quarters of the pay; salvage takes the rest.
-            FrontEnd.Click(listed.Button);
-            FrontEnd.Click(FrontEnd.Field<ZENVORIAButton>(contracts, "NegotiateButton"));
-            FrontEnd.Field<ZENVORIASliderInput>(contracts, "NegPaymentSlider").Value = 75f;
-            FrontEnd.Click(FrontEnd.Field<ZENVORIAButton>(contracts, "AcceptAndSimulateButton"));
+            SimGameFront.NegotiateAndAccept(listed, "AcceptAndSimulateButton");
             var contract = sim.SelectedContract;
             Assert.Equal((0.75f, 0.25f), (contract.PercentageContractValue, contract.PercentageContractSalvage));
 
-            var lance = sim.RoomManager.CmdCenterRoom.lanceConfigBG.LC;
             Assert.True(sim.RoomManager.CmdCenterRoom.lanceConfigOpen);
-            SimGameFront.RunUntil(() => lance.Initialized);
-            lance.OnButtonDoubleClicked(lance.pilotListWidget.GetPilot("pilot_sim_starter_rookie"));
-            lance.OnButtonDoubleClicked(lance.mechListWidget.GetInventoryItem("mechdef_trainer_TRN-1"));
-            lance.OnConfirmClicked();
-            SimGameFront.RunUntil(() => sim.BattleSimPanel.Visible);
+            SimGameFront.DeployStarterLance(sim);
+            FrontEnd.RunUntil(() => sim.BattleSimPanel.Visible);
 
             // A complete success pays the negotiated share of its 100,000 and the career's scaled bonus.
             FrontEnd.Field<List<SGSimBattleButton>>(sim.BattleSimPanel, "buttonList")[0].OnButtonPress("");

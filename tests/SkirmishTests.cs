@@ -27,14 +27,8 @@ namespace Tests
         {
             try
             {
-                var menu = FrontEnd.StartToMainMenu();
-                // Custom and last used lances that an earlier run saved would change the lances the screen starts with.
-                ActiveOrDefaultSettings.ResetSavedSettings();
+                var setup = SkirmishCombat.ToSetup();
                 var manager = FrontEnd.UI;
-                menu.ReceiveButtonPress("Skirmish");
-                menu.ReceiveButtonPress("Skirmish_Singleplayer");
-                EngineLoop.RunFrames(60);
-                var setup = manager.GetFirstModule<SkirmishSettings_Beta>();
                 var player = Field<LancePreviewPanel>(setup, "playerLancePreview");
                 var opponent = Field<LancePreviewPanel>(setup, "opponentLancePreview");
 

@@ -90,7 +90,6 @@ namespace Tests
         [Fact]
         public void EachMainMenuButtonOpensItsScreenOrDoesItsActionWithoutAnException()
         {
-            var manager = FrontEnd.UI;
             bool Up<T>() where T : UIModule => FrontEnd.UI.GetFirstModule<T>() is T module && module.Visible;
             var buttons = new (string, System.Func<MainMenu, bool>)[]
             {
@@ -168,11 +167,10 @@ namespace Tests
                     "https://game.studio.example", "https://store.example/season-pass" }, opened);
 
                 menu.ReceiveButtonPress("Quit");
-                var buttons = FrontEnd.Field<List<ZENVORIAButton>>(FrontEnd.UI.GetFirstModule<GenericPopup>(), "buttons");
-                Click(buttons[0]);
+                Click(FrontEnd.PopupButtons()[0]);
                 Assert.False(EngineLoop.QuitRequested);
                 menu.ReceiveButtonPress("Quit");
-                Click(FrontEnd.Field<List<ZENVORIAButton>>(FrontEnd.UI.GetFirstModule<GenericPopup>(), "buttons")[1]);
+                Click(FrontEnd.PopupButtons()[1]);
                 Assert.True(EngineLoop.QuitRequested);
             }
             finally
@@ -219,16 +217,11 @@ namespace Tests
                 {
                     FrontEnd.StartToMainMenu();
                     FrontEnd.UI.GetFirstModule<ProfileBreadcrumb>().ReceiveButtonPress("Profiles");
-                    FrontEnd.UI.GetFirstModule<ProfileSwitchPopup>().ReceiveButtonPress("Login");
-                    var login = FrontEnd.UI.GetFirstModule<ProfileLoginPopup>();
-                    login.emailField.text = "pilot@example.com";
-                    login.passwordField.text = "secret";
-                    login.ReceiveButtonPress("Login");
+                    SecondPlayer.LogIn("pilot@example.com", "secret");
                     var made = UnityGameInstance.BattleTechGame.ProfileManager.ActiveSession;
                     // The services sign the profile in and the popup closes; the profile manager saved it on that news.
                     SecondPlayer.RunUntil(() => FrontEnd.UI.GetFirstModule<ProfileLoginPopup>() == null);
                     Assert.True(made.IsOnline());
-                    FreshProcess.ClearStore();
 
                     FrontEnd.Start();
                     var read = UnityGameInstance.BattleTechGame.ProfileManager.ActiveSession;

@@ -10,26 +10,13 @@ namespace Tests
     {
         public void Dispose() => SimGameFront.Leave();
 
-        /// <summary>Days pass through the time control's play, a quarter of a second a frame, until the days have passed.</summary>
-        internal static void RunDays(SimGameState sim, int days)
-        {
-            int end = sim.DaysPassed + days;
-            var time = SimGameFront.Screen<BattleTech.UI.SGTimePlayPause>();
-            if (!sim.TimeMoving) time.ReceiveButtonPress("ToggleTime");
-            UnityEngine.EngineLoop.FrameTime = 0.25f;
-            try { SimGameFront.RunUntil(() => sim.DaysPassed >= end || !sim.TimeMoving); }
-            finally { UnityEngine.EngineLoop.FrameTime = 1f / 60f; }
-            if (sim.TimeMoving) time.ReceiveButtonPress("ToggleTime");
-            Assert.Equal(end, sim.DaysPassed);
-        }
-
         /// <summary>The mech bay through the left nav, its mech lab opened on the selected (first) mech and loaded.</summary>
         internal static (MechBayPanel, MechLabPanel) OpenMechLab()
         {
             SimGameFront.GoTo(DropshipLocation.MECH_BAY, DropshipMenuType.MechBay);
             var bay = SimGameFront.Screen<MechBayPanel>();
             bay.OnMechLabClicked();
-            SimGameFront.RunUntil(() => bay.mechLab.Initialized);
+            FrontEnd.RunUntil(() => bay.mechLab.Initialized);
             return (bay, bay.mechLab);
         }
 
@@ -58,7 +45,7 @@ namespace Tests
             Assert.Equal(3, arm.CurrentInternalStructure);
             Assert.Equal(new[] { "Weapon_Laser_SmallLaser@RightArm" }, Fitted(mech));
 
-            RunDays(sim, 1);
+            SimGameFront.RunDays(sim, 1);
             Assert.Equal(8, arm.CurrentInternalStructure);
             Assert.Equal(new[] { "Weapon_Laser_SmallLaser@LeftArm" }, Fitted(mech));
             Assert.Empty(sim.MechLabQueue);
@@ -82,9 +69,9 @@ namespace Tests
             var order = Assert.IsType<WorkOrderEntry_ReadyMech>(Assert.Single(sim.MechLabQueue));
             Assert.Same(order.Mech, sim.ReadyingMechs[1]);
             // The readying time's 200 tech points take two days.
-            RunDays(sim, 1);
+            SimGameFront.RunDays(sim, 1);
             Assert.False(sim.ActiveMechs.ContainsKey(1));
-            RunDays(sim, 1);
+            SimGameFront.RunDays(sim, 1);
             Assert.Same(order.Mech, sim.ActiveMechs[1]);
             Assert.Empty(sim.MechLabQueue);
             SimGameFront.AssertNoFaults();
@@ -120,9 +107,9 @@ namespace Tests
             Assert.Equal("argoUpgrade_techBench", sim.CurrentUpgradeEntry.upgradeID);
             SimGameFront.Screen<PauseNotification>().ReceiveButtonPress("Continue");
             // Its 200 tech points take two days at 100 a day; then the techs work at 150 a day.
-            RunDays(sim, 1);
+            SimGameFront.RunDays(sim, 1);
             Assert.Equal(100, sim.MechTechSkill);
-            RunDays(sim, 1);
+            SimGameFront.RunDays(sim, 1);
             Assert.Equal(150, sim.MechTechSkill);
             Assert.True(sim.HasShipUpgrade("argoUpgrade_techBench"));
             SimGameFront.AssertNoFaults();
@@ -147,13 +134,13 @@ namespace Tests
             order.AddSubEntry(sim.CreateComponentRepairWorkOrder(laser, true));
             sim.MechLabQueue.Add(order);
 
-            RunDays(sim, 1);
+            SimGameFront.RunDays(sim, 1);
             Assert.Equal(8, arm.CurrentInternalStructure);
             Assert.Equal(new[] { "Weapon_Laser_SmallLaser@LeftArm" }, Fitted(mech));
             Assert.Equal(ComponentDamageLevel.Penalized, mech.Inventory.Single().DamageLevel);
             Assert.Same(order, Assert.Single(sim.MechLabQueue));
 
-            RunDays(sim, 1);
+            SimGameFront.RunDays(sim, 1);
             Assert.Equal(ComponentDamageLevel.Functional, mech.Inventory.Single().DamageLevel);
             Assert.Empty(sim.MechLabQueue);
         }
