@@ -42,6 +42,15 @@ namespace BattleTech.Network
         }
 
         /// <summary>
+        /// Fills Map and LanceBudgetDef by matching on their names; a name with no match leaves that field null.
+        /// </summary>
+        public void MatchNames(List<MapAndEncounters> maps)
+        {
+            Map = maps.FirstOrDefault(m => m.Map.FriendlyName == MapName);
+            LanceBudgetDef = MultiplayerMenuOptions.LanceSizeDefDefaultDefinitions.FirstOrDefault(l => l.DisplayName == LanceBudget);
+        }
+
+        /// <summary>
         /// Both the source and the copy are normalized, because the JSON round trip may hand back a
         /// time in a different kind than the one written.
         /// </summary>

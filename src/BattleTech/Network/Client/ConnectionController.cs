@@ -142,6 +142,7 @@ namespace BattleTech.Network.Client
         /// </summary>
         private void ReadDiscoveredServers(float deltaTime)
         {
+            List<MapAndEncounters> maps = null;
             foreach (IConnectionStrategy strategy in _strategies.Where(IsStrategyActive))
             {
                 strategy.Update(deltaTime);
@@ -149,8 +150,7 @@ namespace BattleTech.Network.Client
                 {
                     EnhancedNetworkGameInfo gameInfo = new EnhancedNetworkGameInfo(JsonConvert.DeserializeObject<NetworkGameInfo>(Encoding.UTF8.GetString(message.Payload)));
                     gameInfo.RemoteAddress = message.SourceEndpoint.Address.ToString();
-                    gameInfo.Map = MetadataDatabase.Instance.GetReleasedMapsAndEncounters().FirstOrDefault(m => m.Map.FriendlyName == gameInfo.MapName);
-                    gameInfo.LanceBudgetDef = MultiplayerMenuOptions.LanceSizeDefDefaultDefinitions.FirstOrDefault(l => l.DisplayName == gameInfo.LanceBudget);
+                    gameInfo.MatchNames(maps ?? (maps = MetadataDatabase.Instance.GetReleasedMapsAndEncounters()));
                     _messageCenter.PublishMessage(new ServerDiscoveredMessage { GameInfo = gameInfo });
                 }
             }

@@ -50,9 +50,7 @@ namespace BattleTech.Network.Services
 			List<MapAndEncounters> maps = MetadataDatabase.Instance.GetReleasedMapsAndEncounters();
 			foreach (var engi in enhancedServerResponses)
 			{
-				engi.Map = maps.FirstOrDefault(l => l.Map.FriendlyName == engi.MapName);
-				var lbd = MultiplayerMenuOptions.LanceSizeDefDefaultDefinitions.FirstOrDefault(l => l.DisplayName == engi.LanceBudget);
-				engi.LanceBudgetDef = lbd;
+				engi.MatchNames(maps);
 			}
 			// The flag is set on the response object itself, so the same response delivered to
 			// this callback again is skipped.
