@@ -123,8 +123,6 @@ namespace BattleTech.UI
         {
             this.travelPopup = LazySingletonBehavior<UIManager>.Instance.GetOrCreatePopupModule<SGNavigationTravelPopup>("", true);
             this.travelPopup.Init(this.simState);
-            // The popup disables Set Course when the funds fall short and is kept for the next course.
-            this.travelPopup.BtnSetCourse.SetState(ButtonState.Enabled);
             this.travelPopup.Display(system, travelTime, travelCost, hasTravelContract);
             this.travelPopup.BtnSetCourse.OnClicked.AddListener(() => this.OnSetCourse(hasTravelContract));
         }

@@ -53,10 +53,8 @@ namespace BattleTech.UI {
       this.TravelCostValueField.SetText(SimGameState.GetCBillString(travelCost));
       this.BtnViewContract.gameObject.SetActive(hasTravelContract);
       // Set Course is disabled only when funds fall short, so funds exactly equal to the cost
-      // still allow travel.
-      if (simState.Funds < travelCost) {
-        this.BtnSetCourse.SetState(ButtonState.Disabled);
-      }
+      // still allow travel; the popup is kept, so a course shown again is enabled again.
+      this.BtnSetCourse.SetState(simState.Funds < travelCost ? ButtonState.Disabled : ButtonState.Enabled);
 
       // A separate context built from the sim context carries the target system, so the
       // description fields resolve their text against this system.
