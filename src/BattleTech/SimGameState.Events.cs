@@ -675,9 +675,8 @@ namespace BattleTech
                 foreach (Flashpoint flashpoint in save.AvailableFlashpointList)
                 {
                     if (flashpoint == null) continue;
-                    // Its def, milestone set, cast and reward collection come back through the data manager.
+                    // Its def, milestone set, cast and reward collection were requested with the save's resources.
                     flashpoint.Rehydrate(this, references);
-                    flashpoint.LoadDependencies(DataManager);
                     FlashpointPool.Add(flashpoint);
                     if (!string.IsNullOrEmpty(save.ActiveFlashpoint) && flashpoint.GUID == save.ActiveFlashpoint)
                     {

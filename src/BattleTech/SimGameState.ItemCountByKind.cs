@@ -8,7 +8,7 @@ namespace BattleTech
         /// </summary>
         public int GetItemCount(string id, string kind, ItemCountType countType)
         {
-            string stat = ITEM_STAT_PREFIX + kind + "." + id;
+            string stat = ItemStatName(id, kind, false);
             int count = 0;
             if (countType != ItemCountType.DAMAGED_ONLY && CompanyStats.ContainsStatistic(stat))
             {

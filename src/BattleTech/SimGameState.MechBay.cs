@@ -174,9 +174,9 @@ namespace BattleTech
 
         // ---------------------------------------------------------------- storage
 
-        private static string ItemStatName(string id, Type type, bool damaged)
+        private static string ItemStatName(string id, string kind, bool damaged)
         {
-            return ITEM_STAT_PREFIX + type.Name + "." + id + (damaged ? DAMAGED_SUFFIX : string.Empty);
+            return ITEM_STAT_PREFIX + kind + "." + id + (damaged ? DAMAGED_SUFFIX : string.Empty);
         }
 
         public void AddItemStat(string id, Type type, bool damaged)
@@ -189,7 +189,7 @@ namespace BattleTech
         /// </summary>
         public void AddItemStat(string id, string kind, bool damaged)
         {
-            string stat = ITEM_STAT_PREFIX + kind + "." + id + (damaged ? DAMAGED_SUFFIX : string.Empty);
+            string stat = ItemStatName(id, kind, damaged);
             if (CompanyStats.ContainsStatistic(stat))
             {
                 CompanyStats.ModifyStat<int>("SimGameState", -1, stat, StatCollection.StatOperation.Int_Add, 1);
@@ -202,7 +202,7 @@ namespace BattleTech
 
         public void RemoveItemStat(string id, Type type, bool damaged)
         {
-            string stat = ItemStatName(id, type, damaged);
+            string stat = ItemStatName(id, type.Name, damaged);
             if (!CompanyStats.ContainsStatistic(stat))
             {
                 return;
@@ -220,16 +220,7 @@ namespace BattleTech
 
         public int GetItemCount(string id, Type type, ItemCountType countType)
         {
-            int count = 0;
-            if (countType != ItemCountType.DAMAGED_ONLY && CompanyStats.ContainsStatistic(ItemStatName(id, type, false)))
-            {
-                count += CompanyStats.GetValue<int>(ItemStatName(id, type, false));
-            }
-            if (countType != ItemCountType.UNDAMAGED_ONLY && CompanyStats.ContainsStatistic(ItemStatName(id, type, true)))
-            {
-                count += CompanyStats.GetValue<int>(ItemStatName(id, type, true));
-            }
-            return count;
+            return GetItemCount(id, type.Name, countType);
         }
 
         public int GetItemCount(DescriptionDef description, Type type, ItemCountType countType)

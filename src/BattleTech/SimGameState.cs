@@ -298,7 +298,6 @@ namespace BattleTech
             SpaceController = controller;
             // The scene's ship is the company's (a return from combat waits for it).
             SetSimShip(CurDropship);
-            HasSimShipBeenSet = true;
         }
         public void SetStarmap(Starmap starmap) { Starmap = starmap; }
         public void SetDialogPanel(SGDialogWidget panel) { DialogPanel = panel; }
