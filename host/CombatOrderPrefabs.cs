@@ -1,6 +1,5 @@
 // What the combat's orders instantiate or read that the host's combat layout does not hold yet, in its plainest form:
-// the jump jets' motion curves that a jump, a death from above and a fall follow; a weapon model's fire point (the
-// model itself), from which a melee or death-from-above blow is dealt; the targeting computer's multi-target tabs,
+// the jump jets' motion curves that a jump, a death from above and a fall follow; the targeting computer's multi-target tabs,
 // which show the targets of a multi-target attack; and on the HUD, the stealth pips of its status panel (refreshed as
 // a unit ends a move), the weapon slots' tooltips (shown above them) and the weapon tick marks' images. The HUD's and
 // the computer's armor readouts have no summary bars of their own (the tray's are initialised, theirs are not).
@@ -21,8 +20,6 @@ namespace Host
             jumpjetCurves.DFACurve = new AnimationCurve(new Keyframe(0f, 0f), new Keyframe(1f, 1f));
             jumpjetCurves.FallingCurve = new AnimationCurve(new Keyframe(0f, 0f), new Keyframe(1f, 1f));
             Resources.Add(curves.name, curves);
-            foreach (var weapon in assets.GetComponentsInChildren<BattleTech.WeaponRepresentation>(true))
-                weapon.vfxTransforms = new[] { weapon.transform };
 
             var computer = Resources.Load<GameObject>(UIModule.GetPrefabName(typeof(CombatHUDTargetingComputer)));
             var tabs = computer.GetComponent<CombatHUDTargetingComputer>();

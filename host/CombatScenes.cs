@@ -132,21 +132,14 @@ namespace Host
         /// </summary>
         static void AddCombatPrefabs(Transform assets)
         {
-            GameObject Prefab(string name, Type type, params Type[] with) => DeepPrefab(name, type, 3, with);
-            GameObject DeepPrefab(string name, Type type, int depth, params Type[] with)
-            {
-                var go = UIManager.BuildWithoutPrefab(name, type, assets, depth);
-                foreach (var beside in with) go.AddComponent(beside);
-                Resources.Add(name, go);
-                return go;
-            }
+            GameObject Prefab(string name, Type type, params Type[] with) => DeepPrefab(name, type, assets, 3, with);
             // The briefing's start button holds the button and its label.
             var briefing = Prefab("uixPrfPanl_missionLoadScreen", typeof(Briefing));
             var startButton = Hold(briefing.GetComponent<Briefing>(), "startButtonHolder", typeof(HBSDOTweenButton), 2)[0];
             Part(startButton.transform.parent.gameObject, "label", typeof(BattleTech.UI.TMProWrapper.LocalizableText), 1);
             Part(briefing, "objectivesList", typeof(CombatHUDObjectivesList), 3);
             // A contract's difficulty shows on five pips.
-            PartList(briefing.GetComponentInChildren<SGDifficultyIndicatorWidget>(true), "pips", typeof(UIColorRefTracker), 5, 1, typeof(SVGImporter.SVGImage));
+            DifficultyPips(briefing);
 
             // The combat HUD: its trays and weapon panel, each holder with the part that it holds.
             var hud = Prefab("uixPrfPanl_HUD", typeof(CombatHUD));
@@ -212,8 +205,18 @@ namespace Host
             var calledShot = Prefab(UIModule.GetPrefabName(typeof(CombatHUDCalledShotPopUp)), typeof(CombatHUDCalledShotPopUp));
             foreach (var screen in new[] { hud, skirmishResults, unitsResults, targeting, calledShot }) ArmorReadouts(screen);
             // The salvage screen: its selection's inventory list reaches a level deeper, to its filters.
-            SalvageSlots(DeepPrefab("uixPrfScrn_AA_Salvage-Screen", typeof(AAR_SalvageScreen), 4));
+            SalvageSlots(DeepPrefab("uixPrfScrn_AA_Salvage-Screen", typeof(AAR_SalvageScreen), assets, 4));
             AddModelPrefabs(assets);
+        }
+
+        // A module built as UIManager builds one without its prefab, to the depth its code reaches, with the components
+        // beside it, and registered under its name.
+        static GameObject DeepPrefab(string name, Type type, Transform assets, int depth, params Type[] with)
+        {
+            var go = UIManager.BuildWithoutPrefab(name, type, assets, depth);
+            foreach (var beside in with) go.AddComponent(beside);
+            Resources.Add(name, go);
+            return go;
         }
 
         // A stack of floaties, with the one item that it copies for each.
@@ -250,7 +253,8 @@ namespace Host
         /// <summary>
         /// The models and effects that the manifest names as prefabs, as plain placeholders: a mech's model is a
         /// representation with every part that it names (each a child with a renderer), a weapon's model a weapon
-        /// representation, anything else an empty object.
+        /// representation whose fire point, from which a melee or death-from-above blow is dealt, is the model itself,
+        /// anything else an empty object.
         /// </summary>
         static void AddModelPrefabs(Transform assets)
         {
@@ -275,7 +279,7 @@ namespace Host
                             f.SetValue(rep, f.FieldType == typeof(GameObject) ? go : f.FieldType == typeof(Transform) ? (object)go.transform : go.AddComponent<CapsuleCollider>());
                         }
                 }
-                else if (entry.Id.StartsWith("chrPrfWeap_")) prefab.AddComponent<WeaponRepresentation>();
+                else if (entry.Id.StartsWith("chrPrfWeap_")) prefab.AddComponent<WeaponRepresentation>().vfxTransforms = new[] { prefab.transform };
                 // The manifest's path under Resources, without the extension, is the name it loads by.
                 string path = entry.FilePath.Replace('\\', '/');
                 int at = path.IndexOf("Resources/");

@@ -23,15 +23,13 @@ namespace Host
             foreach (var screenName in new[] { "SGLoadSavedGameScreen", "SGLoadSavedSkirmishScreen", "SGLoadSavedCareerScreen" })
             {
                 var screen = typeof(BattleTech.UI.UIModule).Assembly.GetType("BattleTech.UI." + screenName);
-                string name = BattleTech.UI.UIModule.GetPrefabName(screen);
-                Resources.Add(name, BattleTech.UI.UIManager.BuildWithoutPrefab(name, screen, assets, 4));
+                DeepPrefab(BattleTech.UI.UIModule.GetPrefabName(screen), screen, assets, 4);
             }
             var video = BattleTech.UI.UIManager.BuildWithoutPrefab("uixPrfPanl_STG_videoModule", typeof(BattleTech.UI.VideoSettingsModule), assets);
             var row = BattleTech.UI.UIManager.BuildWithoutPrefab("advancedListEntryPrefab", typeof(BattleTech.UI.AdvQualityOptionEntry), video.transform);
             Set(video.GetComponent<BattleTech.UI.VideoSettingsModule>(), "advancedListEntryPrefab", row);
             // The resolutions' list holds the prefab's placeholder entry until the tab fills it.
-            var resolutions = typeof(BattleTech.UI.VideoSettingsModule).GetField("resolutionsDropdown", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic);
-            ((BattleTech.UI.TMProWrapper.ZENVORIA_Dropdown)resolutions.GetValue(video.GetComponent<BattleTech.UI.VideoSettingsModule>())).AddOptions(new System.Collections.Generic.List<string> { "" });
+            Get<BattleTech.UI.TMProWrapper.ZENVORIA_Dropdown>(video.GetComponent<BattleTech.UI.VideoSettingsModule>(), "resolutionsDropdown").AddOptions(new System.Collections.Generic.List<string> { "" });
             Resources.Add(video.name, video);
         }
 

@@ -34,7 +34,7 @@ namespace Host
             ((RectTransform)list.transform.Find("_viewPort")).sizeDelta = new Vector2(800, 800);
             ((RectTransform)list.GetComponentInChildren<ModManagerListViewItem>(true).transform).sizeDelta = new Vector2(100, 100);
             Resources.Add("uixPrfScrn_Mods-screen", mods);
-            Resources.Add("uixPrfScrn_MP_joinGame-Screen", UIManager.BuildWithoutPrefab("uixPrfScrn_MP_joinGame-Screen", typeof(GameBrowser), assets, 3));
+            DeepPrefab("uixPrfScrn_MP_joinGame-Screen", typeof(GameBrowser), assets, 3);
             var lobby = UIManager.BuildWithoutPrefab("uixPrfScrn_skirmish_lobby-screen", typeof(MultiplayerSkirmishLobby), assets, 3);
             foreach (var panel in new[] { typeof(SkirmishLobbyConfigurationPanel), typeof(SkirmishLobbyHeader), typeof(SkirmishLobbyTitle), typeof(LancePreviewPanel), typeof(LobbyChatModule) })
                 UIManager.BuildWithoutPrefab(panel.Name, panel, lobby.transform, 3);

@@ -40,13 +40,13 @@ namespace Host
                 Set(button, "id", room);
                 Set(button, "flyoutMenuTypes", menus.Select(m => m.Item1).ToList());
                 Set(button, "flyoutLabels", menus.Select(m => m.Item2).ToList());
-                ListOf(button, "FlyoutButtonList", typeof(SGNavFlyoutButton), 4);
+                PartList(button, "FlyoutButtonList", typeof(SGNavFlyoutButton), 4, 1);
             }
             foreach (var module in new[] { typeof(HeraldryCreatorPanel), typeof(SG_HiringHall_Screen), typeof(SGBarracksWidget) }) SimScreen(module, assets, 3);
 
             // The captain's quarters show the morale and cost of each expenditure level.
             var status = SimScreen(typeof(SGCaptainsQuartersStatusScreen), assets, 2).GetComponent<SGCaptainsQuartersStatusScreen>();
-            foreach (var field in new[] { "ExpenditureLvlBtnMoraleFields", "ExpenditureLvlBtnCostFields" }) ListOf(status, field, typeof(BattleTech.UI.TMProWrapper.LocalizableText), 5);
+            foreach (var field in new[] { "ExpenditureLvlBtnMoraleFields", "ExpenditureLvlBtnCostFields" }) PartList(status, field, typeof(BattleTech.UI.TMProWrapper.LocalizableText), 5, 1);
             var budget = Get<ZENVORIARadioSet>(status, "BudgetingSelectionButtonSet");
             for (int i = 0; i < 5; i++) RectChild(budget.gameObject, "level" + i, typeof(ZENVORIAToggle)).GetComponent<ZENVORIAToggle>().SetParent(budget);
             // Elements that the screens instantiate by prefab name.
@@ -57,26 +57,23 @@ namespace Host
                 SimGameBattleSimulator.Results.Partial_Success, SimGameBattleSimulator.Results.Good_Faith_Retreat, SimGameBattleSimulator.Results.Failure, SimGameBattleSimulator.Results.Catastrophe };
             var battle = SimScreen(typeof(SGSimBattleWidget), assets, 2);
             Set(battle.GetComponent<SGSimBattleWidget>(), "resultList", outcomes);
-            ListOf(battle.GetComponent<SGSimBattleWidget>(), "buttonList", typeof(SGSimBattleButton), outcomes.Count);
+            PartList(battle.GetComponent<SGSimBattleWidget>(), "buttonList", typeof(SGSimBattleButton), outcomes.Count, 1);
             foreach (var button in battle.GetComponentsInChildren<SGSimBattleButton>(true))
+            {
                 (Get<System.Collections.Generic.List<SimGameBattleSimulator.Results>>(button, "resultList")).AddRange(outcomes);
-            foreach (var button in battle.GetComponentsInChildren<SGSimBattleButton>(true)) Set(button, "resultSprites", new System.Collections.Generic.List<Sprite>(new Sprite[outcomes.Count]));
+                Set(button, "resultSprites", new System.Collections.Generic.List<Sprite>(new Sprite[outcomes.Count]));
+            }
             // Character creation waits, inactive, until a new commander is made.
             SimScreen(typeof(SGCharacterCreationWidget), assets, 2).SetActive(false);
-            // What a screen is told when it opens its prefab holds none of: the new campaign's popup its main menu, the
-            // mech bay the lab that it opens.
+            // What a screen is told when it opens its prefab holds none of: the new campaign's popup its main menu.
             var newGame = SimScreen(typeof(NewGamePopup), assets, 2).GetComponent<NewGamePopup>();
             Drop(newGame.MainMenuInstance, newGame);
             newGame.MainMenuInstance = null;
-            var mechBay = SimScreen(typeof(MechBayPanel), assets, 2).GetComponent<MechBayPanel>();
-            Drop(mechBay.mechLab, mechBay);
-            mechBay.mechLab = null;
             // The time control's seven day pips, each fading in by its tween.
             var time = SimScreen(typeof(SGTimePlayPause), assets, 2).GetComponent<SGTimePlayPause>();
-            ListOf(time, "DayPips", typeof(DG.Tweening.DOTweenAnimation), 7, typeof(CanvasGroup));
-            foreach (var pip in time.GetComponentsInChildren<DG.Tweening.DOTweenAnimation>(true))
-                if (pip.name.StartsWith("DayPips"))
-                    (pip.id, pip.target, pip.animationType, pip.endValueFloat, pip.autoPlay) = ("fadeIn", pip.GetComponent<CanvasGroup>(), DG.Tweening.Core.DOTweenAnimationType.Fade, 1f, false);
+            PartList(time, "DayPips", typeof(DG.Tweening.DOTweenAnimation), 7, 1, typeof(CanvasGroup));
+            foreach (var pip in Get<System.Collections.Generic.List<DG.Tweening.DOTweenAnimation>>(time, "DayPips"))
+                (pip.id, pip.target, pip.animationType, pip.endValueFloat, pip.autoPlay) = ("fadeIn", pip.GetComponent<CanvasGroup>(), DG.Tweening.Core.DOTweenAnimationType.Fade, 1f, false);
             // The save toast's states, each a tween that it finds by id.
             var toast = SimScreen(typeof(SGSaveToast), assets, 2);
             var group = toast.AddComponent<CanvasGroup>();
@@ -106,8 +103,7 @@ namespace Host
         static GameObject SimPrefab(string name, Type type, Transform assets, int depth)
         {
             var screen = UIManager.BuildWithoutPrefab(name, type, assets, depth);
-            foreach (var indicator in screen.GetComponentsInChildren<SGDifficultyIndicatorWidget>(true))
-                ListOf(indicator, "pips", typeof(UIColorRefTracker), 5, typeof(SVGImporter.SVGImage));
+            DifficultyPips(screen);
             // A tag view lays its tags out on a grid.
             foreach (var tags in screen.GetComponentsInChildren<ZENVORIATagView>(true))
             {
@@ -116,31 +112,26 @@ namespace Host
             }
             // A pilot's four skills, ten pips each.
             foreach (var advancement in screen.GetComponentsInChildren<SGBarracksAdvancementPanel>(true))
-                foreach (var skill in new[] { "pilotPips", "gunPips", "tacPips", "gutPips" }) ListOf(advancement, skill, typeof(SGBarracksSkillPip), 10);
+                foreach (var skill in new[] { "pilotPips", "gunPips", "tacPips", "gutPips" }) PartList(advancement, skill, typeof(SGBarracksSkillPip), 10, 1);
             // A scroll selector finds its content by path under its root.
             foreach (var selector in screen.GetComponentsInChildren<HorizontalScrollSelector>(true))
             {
                 if (selector.contentRoot == null) UIManager.FillLookups(selector, 1);
-                var parent = selector.contentRoot.gameObject;
-                foreach (var step in new[] { "Scroll View", "Viewport", "Content" }) parent = RectChild(parent, step);
+                ScrollContent(selector.contentRoot.gameObject);
             }
             Resources.Add(name, screen);
             return screen;
         }
 
-        /// <summary>A list of parts that the code reads by index, each on a child of its own.</summary>
-        static void ListOf(Component owner, string field, Type type, int count, params Type[] with)
+        // The five pips that each difficulty indicator of a screen fills.
+        static void DifficultyPips(GameObject screen)
         {
-            var list = (System.Collections.IList)Activator.CreateInstance(typeof(System.Collections.Generic.List<>).MakeGenericType(type));
-            for (int i = 0; i < count; i++)
-            {
-                var child = RectChild(owner.gameObject, field + i, with);
-                var part = child.GetComponent(type) ?? child.AddComponent(type);
-                UIManager.FillLookups(part, 1);
-                list.Add(part);
-            }
-            Set(owner, field, list);
+            foreach (var indicator in screen.GetComponentsInChildren<SGDifficultyIndicatorWidget>(true))
+                PartList(indicator, "pips", typeof(UIColorRefTracker), 5, 1, typeof(SVGImporter.SVGImage));
         }
+
+        // The content that a scroll selector finds by path under its root.
+        static void ScrollContent(GameObject root, params Type[] with) => RectChild(RectChild(RectChild(root, "Scroll View"), "Viewport"), "Content", with);
 
         // A serialized field, read as the scene holds it.
         static T Get<T>(object target, string field) =>

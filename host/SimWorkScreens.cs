@@ -47,46 +47,40 @@ namespace Host
             representation.mechCustomization.paintPatterns = new[] { pattern };
             representation.mechCustomization.paintScheme = new BattleTech.Rendering.MechCustomization.MechPaintScheme(pattern, null, null, null);
             // The storage list's chassis card.
-            Resources.Add(BattleTech.UI.MechBayPanel.CHASSIS_ELEMENT_PREFAB, BattleTech.UI.UIManager.BuildWithoutPrefab(BattleTech.UI.MechBayPanel.CHASSIS_ELEMENT_PREFAB, typeof(BattleTech.UI.MechBayChassisUnitElement), assets));
+            DeepPrefab(BattleTech.UI.MechBayPanel.CHASSIS_ELEMENT_PREFAB, typeof(BattleTech.UI.MechBayChassisUnitElement), assets, 2);
             // The rows of work orders: on the timeline and in the task list, and in the lab's receipt and the task details.
             foreach (var row in new[] { ("uixPrfPanl_SIM_task-Element", typeof(BattleTech.UI.TaskManagementElement)), ("uixPrfPanl_SIM_WIP-Element", typeof(BattleTech.UI.TaskDetailsElement)), ("uixPrfPanl_SIM_workReceipt-Element", typeof(BattleTech.UI.TaskDetailsElement)) })
-                Resources.Add(row.Item1, BattleTech.UI.UIManager.BuildWithoutPrefab(row.Item1, row.Item2, assets));
+                DeepPrefab(row.Item1, row.Item2, assets, 2);
             // The event popup, with the lines of its result, and the button of each of its options.
             var eventPopup = BattleTech.UI.UIManager.BuildWithoutPrefab("uixPrfPanl_SIM_eventPopup-Widget", typeof(BattleTech.UI.SGEventPanel), assets);
-            ListOf(eventPopup.GetComponent<BattleTech.UI.SGEventPanel>(), "resultTagList", typeof(BattleTech.UI.TMProWrapper.LocalizableText), 4);
+            PartList(eventPopup.GetComponent<BattleTech.UI.SGEventPanel>(), "resultTagList", typeof(BattleTech.UI.TMProWrapper.LocalizableText), 4, 1);
             Resources.Add(eventPopup.name, eventPopup);
-            Resources.Add("uixPrfBttn_SIM_responseButton", BattleTech.UI.UIManager.BuildWithoutPrefab("uixPrfBttn_SIM_responseButton", typeof(BattleTech.UI.SGEventOption), assets));
+            DeepPrefab("uixPrfBttn_SIM_responseButton", typeof(BattleTech.UI.SGEventOption), assets, 2);
             // A flashpoint's offer and its end screen, deep enough that their reputation bars and reward lists hold their parts.
             foreach (var screen in new[] { typeof(BattleTech.UI.SG_FlashpointInfoPopup), typeof(BattleTech.UI.SGFlashpointEndScreen) }) SimScreen(screen, assets, 4);
             // The conversation panel: its line entries and the buttons of the responses that a line offers.
             var dialog = SimScreen(typeof(BattleTech.UI.SGDialogWidget), assets, 2).GetComponent<BattleTech.UI.SGDialogWidget>();
-            ListOf(dialog, "DialogEntries", typeof(BattleTech.UI.ConvDialogEntry), 2);
-            ListOf(dialog, "ResponseOptions", typeof(BattleTech.UI.SGDialogOption), 4);
+            PartList(dialog, "DialogEntries", typeof(BattleTech.UI.ConvDialogEntry), 2, 1);
+            PartList(dialog, "ResponseOptions", typeof(BattleTech.UI.SGDialogOption), 4, 1);
             // The engineering screen's upgrade pips (purchased, available, unavailable) and the rows of an upgrade's benefits.
             foreach (var pip in new[] { "uixPrfIndc_SIM_argoUpgradePip-element", "uixPrfIndc_SIM_argoUpgradePipAvailable-element", "uixPrfIndc_SIM_argoUpgradePipUnavailable-element" })
-                Resources.Add(pip, BattleTech.UI.UIManager.BuildWithoutPrefab(pip, typeof(BattleTech.UI.SGEngineeringShipUpgradePip), assets));
+                DeepPrefab(pip, typeof(BattleTech.UI.SGEngineeringShipUpgradePip), assets, 2);
             // An upgrade's window, the purchased and the buyable one, with its confirm and close buttons.
             foreach (var modal in new[] { "uixPrfWidget_Engineering_purchased_Modal", "uixPrfWidget_Engineering_upgrade_Modal" })
             {
                 var window = BattleTech.UI.UIManager.BuildWithoutPrefab(modal, typeof(BattleTech.UI.SGShipModuleUpgradeViewPopulator), assets);
-                foreach (var buttons in new[] { "ConfirmButtons", "CloseButtons" }) ListOf(window.GetComponent<BattleTech.UI.SGShipModuleUpgradeViewPopulator>(), buttons, typeof(BattleTech.UI.ZENVORIAButton), 1);
+                foreach (var buttons in new[] { "ConfirmButtons", "CloseButtons" }) PartList(window.GetComponent<BattleTech.UI.SGShipModuleUpgradeViewPopulator>(), buttons, typeof(BattleTech.UI.ZENVORIAButton), 1, 1);
                 Resources.Add(modal, window);
             }
-            Resources.Add("uixPrfPanl_SIM_upgradeBenefit-element", BattleTech.UI.UIManager.BuildWithoutPrefab("uixPrfPanl_SIM_upgradeBenefit-element", typeof(BattleTech.UI.SGKeyValueView), assets));
+            DeepPrefab("uixPrfPanl_SIM_upgradeBenefit-element", typeof(BattleTech.UI.SGKeyValueView), assets, 2);
             // In the sim game the lab resets its viewer's camera toggles when it opens.
             var lab = Resources.Load<GameObject>("uixPrfPanl_ML_main-Widget");
-            RectChild(Field<GameObject>(lab.GetComponent<BattleTech.UI.MechLabPanel>(), "mechViewerControls"), "cameraToggles", typeof(BattleTech.UI.ZENVORIARadioSet));
+            RectChild(Get<GameObject>(lab.GetComponent<BattleTech.UI.MechLabPanel>(), "mechViewerControls"), "cameraToggles", typeof(BattleTech.UI.ZENVORIARadioSet));
             foreach (var prefab in new[] { bay, lab })
                 foreach (var selector in prefab.GetComponentsInChildren<BattleTech.UI.HorizontalScrollSelector>(true).Where(s => s.contentRoot != null))
                 {
-                    var parent = selector.contentRoot;
-                    foreach (var step in new[] { "Scroll View", "Viewport", "Content" })
-                    {
-                        // The content lays its options out on a grid, by whose cells the selector scrolls.
-                        var child = (step == "Content" ? new GameObject(step, typeof(RectTransform), typeof(UnityEngine.UI.GridLayoutGroup)) : new GameObject(step, typeof(RectTransform))).GetComponent<RectTransform>();
-                        child.SetParent(parent, false);
-                        parent = child;
-                    }
+                    // The content lays its options out on a grid, by whose cells the selector scrolls.
+                    ScrollContent(selector.contentRoot.gameObject, typeof(UnityEngine.UI.GridLayoutGroup));
                     // A text selector copies its option row, a text, for each option.
                     if (selector is BattleTech.UI.HorizontalScrollSelectorText text && text.optionPrototype.GetComponent<BattleTech.UI.TMProWrapper.LocalizableText>() == null)
                         text.optionPrototype.AddComponent<BattleTech.UI.TMProWrapper.LocalizableText>();
