@@ -35,7 +35,7 @@ namespace Host
     /// <summary>
     /// The first scene. Its objects are laid out inactive and wired first, as the engine deserializes a scene, and then
     /// activated in order, which runs their Awake:
-    /// the data caches (the GameInstance constructor finds them), DebugBridge, WwiseManager, Main, and UnityGameInstance
+    /// the data caches (the GameInstance constructor finds them), DebugBridge, WwiseManager, the input library's manager, Main, and UnityGameInstance
     /// with SteamManager, OnGameShutdown and the ActivateAfterInit that Main enables once start-up is done. That gate
     /// brings up the UIManager object (UIManager reads the game that UnityGameInstance made in its Awake).
     /// Scenes that the game loads later go through the stand-in's SceneManager; the one whose objects the game needs is laid out
@@ -65,6 +65,9 @@ namespace Host
             Add(debugBridge, "BattleTech.DebugBridge");
             var wwise = Root("WwiseManager");
             Add(wwise, "WwiseManager");
+            // The input library's manager, which hands the keyboard to the actions listening for a binding.
+            var input = Root("InControl");
+            input.AddComponent<InControl.InControlManager>();
             wwise.AddComponent(Type.GetType("AkInitializer, Wwise"));
 
             var ui = Root("UIManager");
@@ -100,8 +103,8 @@ namespace Host
             Set(Add(main, "BattleTech.Main"), "activate", gate);
 
             // The start scene's managers stay for the whole run (later scenes' copies of a scene singleton give way to them).
-            foreach (var root in new[] { caches, debugBridge, wwise, main }) root.AddComponent<ZENVORIA.Pooling.DontDestroyOnLoad>();
-            foreach (var root in new[] { caches, debugBridge, wwise, main, game }) root.SetActive(true);
+            foreach (var root in new[] { caches, debugBridge, wwise, input, main }) root.AddComponent<ZENVORIA.Pooling.DontDestroyOnLoad>();
+            foreach (var root in new[] { caches, debugBridge, wwise, input, main, game }) root.SetActive(true);
             AddPrefabs();
             AddThreadUtility();
             UnityEngine.SceneManagement.SceneManager.sceneLoaded -= LayOutLoadedScene;

@@ -1,3 +1,5 @@
+using System.Collections.Generic;
+using System.Reflection;
 using BattleTech;
 using UnityEngine;
 using ZENVORIA;
@@ -6,54 +8,138 @@ using Console = ZENVORIA.DebugConsole.DebugConsole;
 
 namespace Tests
 {
+    /// <summary>The debug console of a started game, used with the keyboard as a player uses it.</summary>
     public class ConsoleTests
     {
-        public ConsoleTests() => EngineLoop.Reset();
+        static Console TheConsole => LazySingletonBehavior<Console>.Instance;
 
-        // The console evaluates its start-up script once DebugBridge hands it the SimpleSh engine, as typed input is.
-        static void StartDebugBridgeWithConsoleScript(string script)
+        // The code that the console compares the typed text with, read where the console reads it.
+        static string UnlockCode => (string)typeof(Console).GetField("DEBUG_UNLOCK_CODE", BindingFlags.NonPublic | BindingFlags.Static).GetRawConstantValue();
+
+        static void Press(KeyCode key, params KeyCode[] held)
         {
-            LazySingletonBehavior<Console>.Instance.scriptOnAwake = script;
-            new GameObject("DebugBridge").AddComponent<DebugBridge>();
+            foreach (var modifier in held) Input.HoldKey(modifier);
+            Input.PressKey(key);
+            EngineLoop.RunFrame();
+            foreach (var modifier in held) Input.ReleaseKey(modifier);
+            EngineLoop.RunFrame();
+        }
+
+        static void Type(string text)
+        {
+            Input.TypeText(text);
+            EngineLoop.RunFrame();
+            Press(KeyCode.Return);
+        }
+
+        // Ctrl+Shift+Return twice within a second: the console waits for the unlock code.
+        static void AskForTheCode()
+        {
+            Input.HoldKey(KeyCode.LeftControl);
+            Input.HoldKey(KeyCode.LeftShift);
+            Input.PressKey(KeyCode.Return);
+            EngineLoop.RunFrame();
+            Input.PressKey(KeyCode.Return);
+            EngineLoop.RunFrame();
+            Input.ReleaseKey(KeyCode.LeftControl);
+            Input.ReleaseKey(KeyCode.LeftShift);
+            EngineLoop.RunFrame();
+        }
+
+        /// <summary>
+        /// The game started to its main menu on a machine where the console was never unlocked; the console unlocked with
+        /// its code, opened with Ctrl+backquote (to its icon, then its one-line view) and Return put into its input box.
+        /// </summary>
+        static void OpenUnlocked()
+        {
+            Console.Lock();
+            FrontEnd.StartToMainMenu();
+            AskForTheCode();
+            Type(UnlockCode);
+            Press(KeyCode.BackQuote, KeyCode.LeftControl);
+            Press(KeyCode.BackQuote, KeyCode.LeftControl);
+            Press(KeyCode.Return);
+        }
+
+        static List<string> Logged(System.Action typing)
+        {
+            var logged = new List<string>();
+            Application.LogCallback onLog = (message, stack, type) => logged.Add(message);
+            Application.logMessageReceived += onLog;
+            try { typing(); }
+            finally { Application.logMessageReceived -= onLog; }
+            return logged;
         }
 
         [Fact]
-        public void ScriptBoundCommandRunsByItsName()
+        public void ConsoleOpensByItsKeysOnlyOnceTheRightCodeUnlocksItAndRunsTypedCommands()
         {
-            PlayerPrefs.SetString("CachedSettings", "stale");
+            try
+            {
+                Console.Lock();
+                FrontEnd.StartToMainMenu();
+                Press(KeyCode.BackQuote, KeyCode.LeftControl);
+                Assert.True(TheConsole.IsHidden);
 
-            StartDebugBridgeWithConsoleScript("usersettings.clearcachedsettings");
+                AskForTheCode();
+                Type("wrong");
+                Press(KeyCode.BackQuote, KeyCode.LeftControl);
+                Assert.False(Console.DebugCommandsUnlocked);
+                Assert.True(TheConsole.IsHidden);
 
-            Assert.False(PlayerPrefs.HasKey("CachedSettings"));
+                Type(UnlockCode);
+                Assert.True(Console.DebugCommandsUnlocked);
+                Press(KeyCode.BackQuote, KeyCode.LeftControl);
+                Assert.Equal(Console.WindowMode.Icon, TheConsole.mode);
+                Press(KeyCode.BackQuote, KeyCode.LeftControl);
+                Assert.Equal(Console.WindowMode.Mini, TheConsole.mode);
+
+                Press(KeyCode.Return);
+                var logged = Logged(() =>
+                {
+                    Type("echo Hello");
+                    Type("help echo");
+                    Type("nosuchcommand");
+                });
+                Assert.Contains(logged, m => m.EndsWith(" Hello"));
+                Assert.Contains(logged, m => m.Contains("'echo text' displays text in the console."));
+                Assert.Contains(logged, m => m.Contains("Error invoking command: nosuchcommand"));
+                Assert.Contains(TheConsole.messages, m => m.fullText == "] echo Hello");
+            }
+            finally
+            {
+                Console.Lock();
+                FreshProcess.ClearStore();
+            }
         }
 
         [Fact]
-        public void CommandNameIsLowerCasedAndAQuotedArgumentReachesItWhole()
+        public void TypedCommandIsFoundByItsLowerCasedNameWithAQuotedArgumentWholeAndCommandsListsItsMatches()
         {
             const string key = "Debug.DebugBridge.DefaultSettingsFilePath";
             try
             {
-                StartDebugBridgeWithConsoleScript("dbg.SetDefaultSettingsFile \"my settings.json\"");
-
+                OpenUnlocked();
+                PlayerPrefs.SetString("CachedSettings", "stale");
+                var logged = Logged(() =>
+                {
+                    Type("usersettings.clearcachedsettings");
+                    Type("dbg.SetDefaultSettingsFile \"my settings.json\"");
+                    Type("commands echo");
+                });
+                Assert.False(PlayerPrefs.HasKey("CachedSettings"));
                 Assert.Equal("my settings.json", PlayerPrefs.GetString(key));
-            }
-            finally { PlayerPrefs.DeleteKey(key); }
-        }
-
-        [Fact]
-        public void CommandsListsAGlobalCommandByItsMethodNameAndAScopedOneAfterItsScope()
-        {
-            var logged = new System.Collections.Generic.List<string>();
-            Application.LogCallback onLog = (message, stack, type) => logged.Add(message);
-            Application.logMessageReceived += onLog;
-            try
-            {
-                StartDebugBridgeWithConsoleScript("commands echo");
+                // A global command is listed by its method's name, a scoped one after its scope.
                 Assert.Contains(logged, m => m.Contains("Echo [text]"));
                 Assert.DoesNotContain(logged, m => m.Contains("echoEcho"));
                 Assert.Contains("dbg.SetDefaultSettingsFile", DebugBridge.Commands("dbg.setdefault"));
             }
-            finally { Application.logMessageReceived -= onLog; }
+            finally
+            {
+                PlayerPrefs.DeleteKey(key);
+                Console.Lock();
+                FreshProcess.ClearStore();
+            }
         }
     }
 }

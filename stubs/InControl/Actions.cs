@@ -1,5 +1,6 @@
 // Stand-in for the input library's player actions and action sets (namespace InControl): only the members that src calls.
-// Bindings are kept, changed, saved and loaded for real; no device is ever pressed, so every action reads released and 0.
+// Bindings are kept, changed, saved and loaded for real; an action that listens for a binding takes the key that goes down on the
+// keyboard (the engine's Input, read by InControlManager each frame). Actions themselves read released and 0.
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
@@ -43,6 +44,10 @@ namespace InControl
         public ReadOnlyCollection<BindingSource> Bindings { get; }
 
         public bool IsListeningForBinding { get; private set; }
+
+        internal static readonly List<PlayerAction> Listening = new List<PlayerAction>();
+        Func<BindingSource, BindingSource, bool> onBindingFound;
+        BindingSource replacing;
 
         internal PlayerAction(string name, PlayerActionSet owner)
         {
@@ -93,19 +98,38 @@ namespace InControl
 
         internal void ClearBindings() { bindings.Clear(); }
 
-        /// <summary>Waits for an input to bind; as no device is ever pressed, none comes until StopListeningForBinding.</summary>
+        /// <summary>Waits for a key to bind, added to the action's bindings (see ListenForBindingReplacing).</summary>
         public void ListenForBinding(Func<BindingSource, BindingSource, bool> onBindingFound = null) { ListenForBindingReplacing(null, onBindingFound); }
 
+        /// <summary>
+        /// Waits for a key to bind in place of the given binding (or added, with none). The key found is handed to
+        /// onBindingFound with the binding it would replace: false rejects it, true (or no callback) takes it and stops listening.
+        /// </summary>
         public void ListenForBindingReplacing(BindingSource binding, Func<BindingSource, BindingSource, bool> onBindingFound = null)
         {
             if (Owner != null)
                 foreach (var other in Owner.Actions) other.StopListeningForBinding();
+            this.onBindingFound = onBindingFound;
+            replacing = binding;
             IsListeningForBinding = true;
+            Listening.Add(this);
         }
 
         public void StopListeningForBinding()
         {
             IsListeningForBinding = false;
+            Listening.Remove(this);
+        }
+
+        /// <summary>A frame's check of the keyboard while listening: the first key that went down in it is the binding found.</summary>
+        internal void Listen()
+        {
+            var key = KeyInfo.KeyList.FirstOrDefault(k => KeyInfo.IsDown(k.Key)).Key;
+            if (key == Key.None) return;
+            var found = new KeyBindingSource(key);
+            if (onBindingFound != null && !onBindingFound(found, replacing)) return;
+            if (replacing == null || !ReplaceBinding(replacing, found)) AddBinding(found);
+            StopListeningForBinding();
         }
     }
 

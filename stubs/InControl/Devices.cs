@@ -1,4 +1,4 @@
-// Stand-in for the input library's device and manager types (namespace InControl): only what src uses. No device is ever attached.
+// Stand-in for the input library's device and manager types (namespace InControl): only what src uses. No device but the engine's keyboard.
 namespace InControl
 {
     public class InputDevice
@@ -6,7 +6,12 @@ namespace InControl
         public string Name { get; }
     }
 
+    /// <summary>The library's manager in the first scene: each frame, the actions listening for a binding read the keyboard.</summary>
     public class InControlManager : UnityEngine.MonoBehaviour
     {
+        void Update()
+        {
+            foreach (var action in PlayerAction.Listening.ToArray()) if (action.IsListeningForBinding) action.Listen();
+        }
     }
 }

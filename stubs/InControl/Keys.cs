@@ -148,6 +148,17 @@ namespace InControl
         /// <summary>One entry per Key, at the index of its value.</summary>
         public static readonly KeyInfo[] KeyList = ((Key[])Enum.GetValues(typeof(Key))).OrderBy(k => (int)k).Select(k => new KeyInfo(k, NameOf(k))).ToArray();
 
+        /// <summary>The key went down on the keyboard in this frame (the generic modifiers, either side's key, never do).</summary>
+        internal static bool IsDown(Key key)
+        {
+            var name = key.ToString();
+            if (name.Length == 4 && name.StartsWith("Key")) name = "Alpha" + name.Substring(3);
+            else if (name.StartsWith("Pad")) name = "Keypad" + name.Substring(3);
+            else if (key == Key.Backquote) name = "BackQuote";
+            UnityEngine.KeyCode code;
+            return key != Key.None && Enum.TryParse(name, out code) && UnityEngine.Input.GetKeyDown(code);
+        }
+
         static string NameOf(Key key)
         {
             var s = key.ToString();

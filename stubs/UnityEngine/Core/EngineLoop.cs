@@ -8,8 +8,8 @@ using UnityEngine.SceneManagement;
 namespace UnityEngine
 {
     /// <summary>
-    /// Runs the engine's frame loop: RunFrame() is one frame (scene loads, Start, FixedUpdate, Update,
-    /// coroutines, Invoke, LateUpdate, end-of-frame coroutines, pending Destroy). Reset() clears all state.
+    /// Runs the engine's frame loop: RunFrame() is one frame (the input given since the last frame, scene loads, Start,
+    /// FixedUpdate, Update, coroutines, Invoke, LateUpdate, OnGUI, end-of-frame coroutines, pending Destroy). Reset() clears all state.
     /// </summary>
     public static class EngineLoop
     {
@@ -47,6 +47,7 @@ namespace UnityEngine
         public static void RunFrame()
         {
             Time.Advance(FrameTime);
+            Input.BeginFrame();
             foreach (var a in s_FrameStartActions.ToArray()) { s_FrameStartActions.Remove(a); a(); }
 
             foreach (var mb in Live()) if (!mb.m_Started && mb.isActiveAndEnabled) { mb.m_Started = true; ScriptMethods.Call(mb, "Start"); }
@@ -63,8 +64,19 @@ namespace UnityEngine
             RunCoroutines(LoopPhase.Update);
             RunInvokes();
             foreach (var mb in Live()) if (mb.m_Started && mb.isActiveAndEnabled) ScriptMethods.Call(mb, "LateUpdate");
+            RunGUI();
             RunCoroutines(LoopPhase.EndOfFrame);
             RunDestroyQueue();
+        }
+
+        /// <summary>Each active script's OnGUI once for each of this frame's key events, then once to repaint, with the event as Event.current.</summary>
+        static void RunGUI()
+        {
+            var live = Live();
+            foreach (var e in Input.s_FrameEvents.Concat(new[] { new Event { type = EventType.Repaint } }))
+                foreach (var mb in live)
+                    if (!mb.m_Destroyed && mb.m_Started && mb.isActiveAndEnabled) { Event.current = e; ScriptMethods.Call(mb, "OnGUI"); }
+            Event.current = null;
         }
 
         static MonoBehaviour[] Live() => s_Behaviours.Where(m => !m.m_Destroyed).ToArray();
@@ -131,6 +143,7 @@ namespace UnityEngine
             ScriptableObject.s_All.Clear();
             s_Behaviours.Clear(); s_Coroutines.Clear(); s_DestroyQueue.Clear(); s_Invokes.Clear(); s_FrameStartActions.Clear();
             QuitRequested = false; ExceptionCount = 0; LastException = null;
+            Input.Reset();
             Time.ResetClock();
             SceneManager.ResetScenes();
         }

@@ -1,5 +1,5 @@
 // Stand-in for the engine's device services (SystemInfo, Screen, Display, Cursor, QualitySettings, Gizmos, Input, KeyCode):
-// neutral values from this machine; no window, no input device (no key or button is ever down).
+// neutral values from this machine; no window; the keyboard's keys and characters are given by the caller (Input).
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -172,21 +172,58 @@ namespace UnityEngine
         public static void DrawIcon(Vector3 center, string name, bool allowScaling = true) { }
     }
 
-    /// <summary>No input device: no key or button is ever down, axes are 0, the mouse stays at (0,0).</summary>
+    /// <summary>
+    /// The keyboard as the engine reads it each frame. No device is attached: the caller (a test, a try) is the device,
+    /// holding, releasing or pressing keys and typing characters for the next frame, which reads them through the calls
+    /// below and hands them to OnGUI as that frame's key events. The mouse stays at (0,0) with no button down, axes and
+    /// named buttons read 0.
+    /// </summary>
     public static class Input
     {
+        static readonly List<Event> s_Pending = new List<Event>();
+        static readonly HashSet<KeyCode> s_Held = new HashSet<KeyCode>(), s_Down = new HashSet<KeyCode>(), s_Up = new HashSet<KeyCode>();
+        internal static readonly List<Event> s_FrameEvents = new List<Event>();
+
+        /// <summary>The key goes down in the next frame and stays held until ReleaseKey.</summary>
+        public static void HoldKey(KeyCode key) => s_Pending.Add(new Event { type = EventType.KeyDown, keyCode = key });
+        /// <summary>The held key comes up in the next frame.</summary>
+        public static void ReleaseKey(KeyCode key) => s_Pending.Add(new Event { type = EventType.KeyUp, keyCode = key });
+        /// <summary>The key goes down and comes up again in the next frame.</summary>
+        public static void PressKey(KeyCode key) { HoldKey(key); ReleaseKey(key); }
+        /// <summary>The characters are typed in the next frame, each a key event that carries its character.</summary>
+        public static void TypeText(string text) { foreach (var c in text) s_Pending.Add(new Event { type = EventType.KeyDown, character = c }); }
+
+        /// <summary>Takes what the caller did since the last frame as this frame's input.</summary>
+        internal static void BeginFrame()
+        {
+            s_Down.Clear(); s_Up.Clear(); s_FrameEvents.Clear();
+            inputString = "";
+            foreach (var e in s_Pending)
+            {
+                if (e.character != '\0') inputString += e.character;
+                else if (e.type == EventType.KeyDown && s_Held.Add(e.keyCode)) s_Down.Add(e.keyCode);
+                else if (e.type == EventType.KeyUp && s_Held.Remove(e.keyCode)) s_Up.Add(e.keyCode);
+                e.shift = s_Held.Contains(KeyCode.LeftShift) || s_Held.Contains(KeyCode.RightShift);
+                s_FrameEvents.Add(e);
+            }
+            s_Pending.Clear();
+        }
+
+        internal static void Reset() { s_Pending.Clear(); s_Held.Clear(); BeginFrame(); }
+
         public static Vector3 mousePosition => Vector3.zero;
         public static Vector2 mouseScrollDelta => Vector2.zero;
         public static bool mousePresent => false;
-        public static bool anyKey => false;
-        public static bool anyKeyDown => false;
-        public static string inputString => "";
+        public static bool anyKey => s_Held.Count > 0 || s_Down.Count > 0;
+        public static bool anyKeyDown => s_Down.Count > 0;
+        public static string inputString { get; private set; } = "";
         public static int touchCount => 0;
-        public static bool GetKey(KeyCode key) => false;
+        /// <summary>Held in this frame (a key pressed and released within it counts).</summary>
+        public static bool GetKey(KeyCode key) => s_Held.Contains(key) || s_Down.Contains(key);
         public static bool GetKey(string name) => false;
-        public static bool GetKeyDown(KeyCode key) => false;
+        public static bool GetKeyDown(KeyCode key) => s_Down.Contains(key);
         public static bool GetKeyDown(string name) => false;
-        public static bool GetKeyUp(KeyCode key) => false;
+        public static bool GetKeyUp(KeyCode key) => s_Up.Contains(key);
         public static bool GetKeyUp(string name) => false;
         public static bool GetMouseButton(int button) => false;
         public static bool GetMouseButtonDown(int button) => false;

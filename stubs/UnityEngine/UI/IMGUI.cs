@@ -1,4 +1,5 @@
-// Stand-in for the engine's immediate-mode GUI (GUI, GUILayout, GUIStyle, GUISkin, GUIContent, GUIUtility, Event, TextEditor): state kept, nothing drawn, no button is ever pressed.
+// Stand-in for the engine's immediate-mode GUI (GUI, GUILayout, GUIStyle, GUISkin, GUIContent, GUIUtility, Event, TextEditor): state kept,
+// nothing drawn, no button is ever pressed (there is no mouse); the focused text field takes the characters of the key events.
 using System;
 using System.Collections.Generic;
 
@@ -7,9 +8,9 @@ namespace UnityEngine
     public enum TextAnchor { UpperLeft, UpperCenter, UpperRight, MiddleLeft, MiddleCenter, MiddleRight, LowerLeft, LowerCenter, LowerRight }
     public enum TextClipping { Overflow = 0, Clip = 1 }
     public enum FocusType { Keyboard = 1, Passive = 2 }
-    public enum EventType { KeyDown = 4, KeyUp = 5, Used = 12 }
+    public enum EventType { KeyDown = 4, KeyUp = 5, Repaint = 7, Used = 12 }
 
-    /// <summary>The input event being handled by OnGUI; null outside of it (no GUI pass runs here).</summary>
+    /// <summary>The input event being handled by OnGUI (the frame loop's GUI pass sets it); null outside of it.</summary>
     public class Event
     {
         public static Event current { get; set; }
@@ -114,7 +115,7 @@ namespace UnityEngine
         public delegate void WindowFunction(int id);
 
         static GUISkin s_Skin;
-        static string s_Focused = "";
+        static string s_Focused = "", s_NextName = "";
 
         public static Color color { get; set; } = Color.white;
         public static Color contentColor { get; set; } = Color.white;
@@ -127,7 +128,7 @@ namespace UnityEngine
             set { s_Skin = value; }
         }
 
-        public static void SetNextControlName(string name) { }
+        public static void SetNextControlName(string name) { s_NextName = name ?? ""; }
         public static string GetNameOfFocusedControl() { return s_Focused; }
         public static void FocusControl(string name) { s_Focused = name ?? ""; }
 
@@ -135,7 +136,20 @@ namespace UnityEngine
         public static void Label(Rect position, GUIContent content, GUIStyle style) { }
         public static void Box(Rect position, GUIContent content) { }
         public static bool Button(Rect position, string text) { return false; }
-        public static string TextField(Rect position, string text) { return text; }
+
+        /// <summary>When the field has the focus (named so by SetNextControlName), a key event's character is added, Backspace takes the last one.</summary>
+        public static string TextField(Rect position, string text)
+        {
+            bool focused = s_NextName != "" && s_NextName == s_Focused;
+            s_NextName = "";
+            var e = Event.current;
+            if (!focused || e == null || e.type != EventType.KeyDown) return text;
+            if (e.character >= ' ') text += e.character;
+            else if (e.keyCode == KeyCode.Backspace && !string.IsNullOrEmpty(text)) text = text.Substring(0, text.Length - 1);
+            else return text;
+            e.Use();
+            return text;
+        }
 
         public static void BeginGroup(Rect position) { }
         public static void EndGroup() { }
