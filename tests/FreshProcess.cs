@@ -1,8 +1,11 @@
+using System.IO;
 using System.Linq;
 using System.Reflection;
 using BattleTech;
+using BattleTech.Save;
 using BattleTech.UI;
 using Steamworks;
+using UnityEngine;
 using ZENVORIA;
 using ZENVORIA.Threading;
 
@@ -50,6 +53,28 @@ namespace Tests
             foreach (var registry in typeof(BattleTech.Network.Services.CallbackDispatcher).GetFields(BindingFlags.NonPublic | BindingFlags.Static))
                 ((System.Collections.IEnumerable)registry.GetValue(null)).GetType().GetMethod("Clear").Invoke(registry.GetValue(null), null);
         }
+
+        /// <summary>A new user's store holds no cloud files: those that earlier starts kept on disk are removed.</summary>
+        public static void ClearCloud()
+        {
+            var remote = Path.Combine(Application.persistentDataPath, "remote");
+            if (Directory.Exists(remote)) Directory.Delete(remote, true);
+        }
+
+        /// <summary>
+        /// A new process holds none of the user's settings: it reads them from disk (the PlayerPrefs cache as the last quit
+        /// wrote it, then the settings files), with the default key bindings and no strings until the start loads them.
+        /// </summary>
+        public static void ClearSettings()
+        {
+            typeof(ActiveOrDefaultSettings).GetField("userSettings", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
+            PlayerPrefs.Reload();
+            BTInput.Instance.LoadDefaultBindings();
+            Localize.Strings.Initialize(null, null);
+        }
+
+        /// <summary>The named object pools of a process (a screen's rows) are gone with the objects that they pooled.</summary>
+        public static void ClearPools() => ZENVORIA.Pooling.GlobalGameObjectPoolManager.globalPools.Clear();
 
         /// <summary>The intro plays once a process: a new one starts with it not yet played.</summary>
         public static void ClearIntro()

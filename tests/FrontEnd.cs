@@ -19,9 +19,10 @@ namespace Tests
         /// FreshProcess.ClearStore when it ends), and runs frames until the main menu that the start opens is up, the intro
         /// over and the messages that follow it (GDPR, first launch, minimum spec) closed with their own buttons.
         /// </summary>
-        public static MainMenu StartToMainMenu()
+        /// <param name="again">A later start on the same machine, after a process that did not quit (see Start).</param>
+        public static MainMenu StartToMainMenu(bool again = false)
         {
-            Start();
+            Start(again);
             RunUntil(() => LazySingletonBehavior<UIManager>.HasInstance && UI.GetFirstModule<MainMenu>() != null && !IntroCinematicLauncher.HoldForIntroVideo);
             EngineLoop.RunFrames(5);
             UI.GetFirstModule<GDPRFirstLaunchMessage>()?.ReceiveButtonPress("Close");
@@ -32,13 +33,19 @@ namespace Tests
             return UI.GetFirstModule<MainMenu>();
         }
 
-        /// <summary>Lays out the first scene as the host does, which wakes its objects (the game instance among them).</summary>
-        public static void Start()
+        /// <summary>
+        /// Lays out the first scene as the host does, which wakes its objects (the game instance among them). A new user's
+        /// cloud is empty; a start again reads what the last process left on disk, and nothing that it held in memory.
+        /// </summary>
+        public static void Start(bool again = false)
         {
+            if (again) FreshProcess.ClearSettings();
+            else FreshProcess.ClearCloud();
             EngineLoop.Reset();
             Main.ShuttingDown = false;
             FreshProcess.ClearQuit();
             FreshProcess.ClearIntro();
+            FreshProcess.ClearPools();
             FreshProcess.ClearServices();
             FreshProcess.ClearProfileManager();
             FreshProcess.ClearStore();
@@ -54,6 +61,13 @@ namespace Tests
         {
             for (int i = 0; i < frames && !done(); i++) EngineLoop.RunFrame();
             Assert.True(done(), "not reached in " + frames + " frames; last exception: " + EngineLoop.LastException);
+        }
+
+        /// <summary>Runs frames until the save system has done what it was asked: the files that it writes are on disk.</summary>
+        public static void RunUntilSaved()
+        {
+            var saves = Field<BattleTech.Save.Core.SaveSystem>(UnityGameInstance.BattleTechGame.SaveManager, "saveSystem");
+            RunUntil(() => !saves.IsProcessingRequests);
         }
 
         public static UIManager UI => LazySingletonBehavior<UIManager>.Instance;

@@ -147,6 +147,12 @@ namespace Tests
                 bay.OnNewLanceClicked();
                 EngineLoop.RunFrames(10);
                 Assert.NotNull(FrontEnd.UI.GetFirstModule<LanceConfiguratorPanel>().mechListWidget.GetInventoryItem(stored.Description.Id));
+
+                // A start after a process that ended without Quit (the PlayerPrefs cache unwritten) lists it from the store's cloud.
+                FrontEnd.RunUntilSaved();
+                FrontEnd.StartToMainMenu(again: true).ReceiveButtonPress("MechBay");
+                EngineLoop.RunFrames(30);
+                Assert.Contains(stored.Description.Id, Listed(FrontEnd.Field<MechBayMechStorageWidget>(FrontEnd.UI.GetFirstModule<SkirmishMechBayPanel>(), "mechStorageWidget")));
             }
             finally
             {

@@ -1,10 +1,12 @@
 // Stand-in for the store platform's client API (namespace Steamworks): only the members that src calls.
 // It answers as a client that is not running and owns nothing: RestartAppIfNecessary asks for a relaunch
 // through the platform, Init fails, no DLC is installed, remote storage holds nothing, stats and lobby calls fail.
-// A simulated client starts with empty cloud files and no achievements or stats.
+// A simulated client starts with no achievements or stats; its cloud files are those that earlier runs left on disk.
 // SteamAPI.SimulateRunningClient(params uint[] ownedAppIds) is a test hook: ONLY tests call it, never src or host.
 using System;
 using System.Collections.Generic;
+using System.IO;
+using System.Linq;
 using System.Text;
 
 namespace Steamworks
@@ -18,14 +20,13 @@ namespace Steamworks
 
         /// <summary>TEST HOOK, for tests only (never src or host): from now on acts as a running client that owns the given
         /// app ids. Init succeeds only if the id passed to RestartAppIfNecessary (the game) is among them; DLC ids make
-        /// BIsDlcInstalled true. Cloud files start empty.</summary>
+        /// BIsDlcInstalled true. The cloud files are those on disk (SteamRemoteStorage).</summary>
         public static void SimulateRunningClient(params uint[] ownedAppIds)
         {
             Running = true;
             Initialized = false;
             Owned.Clear();
             foreach (var id in ownedAppIds ?? new uint[0]) Owned.Add(id);
-            SteamRemoteStorage.Files.Clear();
             SteamUserStats.Clear();
             CallResults.Clear();
         }
@@ -155,45 +156,76 @@ namespace Steamworks
         public static SteamAPICall_t JoinLobby(CSteamID steamIDLobby) { return SteamAPICall_t.Invalid; }
     }
 
-    /// <summary>Cloud files: empty when no client runs; an in-memory store for a simulated client.</summary>
+    /// <summary>
+    /// Cloud files: none while no client runs. A running client keeps them on disk, as the platform does, in the folder
+    /// "remote" under the persistent data folder (a file's name is its path there), so they outlast the process.
+    /// </summary>
     public static class SteamRemoteStorage
     {
-        internal static readonly SortedDictionary<string, byte[]> Files = new SortedDictionary<string, byte[]>(StringComparer.Ordinal);
+        static readonly object sync = new object();
         static readonly Dictionary<ulong, byte[]> pendingReads = new Dictionary<ulong, byte[]>();
 
-        public static bool FileExists(string pchFile) { return SteamAPI.Ready && Files.ContainsKey(pchFile); }
+        static string Folder => Path.Combine(UnityEngine.Application.persistentDataPath, "remote");
 
-        public static int GetFileSize(string pchFile) { return FileExists(pchFile) ? Files[pchFile].Length : 0; }
+        static string PathOf(string file) => Path.Combine(Folder, file);
 
-        public static int GetFileCount() { return SteamAPI.Ready ? Files.Count : 0; }
+        /// <summary>Every file's name, in ordinal order.</summary>
+        static string[] Names()
+        {
+            if (!Directory.Exists(Folder)) return new string[0];
+            return Directory.GetFiles(Folder, "*", SearchOption.AllDirectories)
+                .Select(f => f.Substring(Folder.Length + 1).Replace(Path.DirectorySeparatorChar, '/')).OrderBy(f => f, StringComparer.Ordinal).ToArray();
+        }
+
+        public static bool FileExists(string pchFile) { lock (sync) return SteamAPI.Ready && File.Exists(PathOf(pchFile)); }
+
+        public static int GetFileSize(string pchFile) { lock (sync) return FileExists(pchFile) ? (int)new FileInfo(PathOf(pchFile)).Length : 0; }
+
+        public static int GetFileCount() { lock (sync) return SteamAPI.Ready ? Names().Length : 0; }
 
         public static string GetFileNameAndSize(int iFile, out int pnFileSizeInBytes)
         {
-            pnFileSizeInBytes = 0;
-            if (!SteamAPI.Ready || iFile < 0 || iFile >= Files.Count) return string.Empty;
-            int i = 0;
-            foreach (var kv in Files)
+            lock (sync)
             {
-                if (i++ == iFile) { pnFileSizeInBytes = kv.Value.Length; return kv.Key; }
+                pnFileSizeInBytes = 0;
+                var names = SteamAPI.Ready ? Names() : new string[0];
+                if (iFile < 0 || iFile >= names.Length) return string.Empty;
+                pnFileSizeInBytes = GetFileSize(names[iFile]);
+                return names[iFile];
             }
-            return string.Empty;
         }
 
-        public static bool FileDelete(string pchFile) { return SteamAPI.Ready && Files.Remove(pchFile); }
+        public static bool FileDelete(string pchFile)
+        {
+            lock (sync)
+            {
+                if (!FileExists(pchFile)) return false;
+                File.Delete(PathOf(pchFile));
+                return true;
+            }
+        }
 
         public static SteamAPICall_t FileWriteAsync(string pchFile, byte[] pvData, uint cubData)
         {
             if (!SteamAPI.Ready || pvData == null || cubData > pvData.Length) return SteamAPICall_t.Invalid;
             var copy = new byte[cubData];
             Array.Copy(pvData, copy, cubData);
-            Files[pchFile] = copy;
+            lock (sync)
+            {
+                Directory.CreateDirectory(Path.GetDirectoryName(PathOf(pchFile)));
+                File.WriteAllBytes(PathOf(pchFile), copy);
+            }
             return CallResults.Queue(new RemoteStorageFileWriteAsyncComplete_t { m_eResult = EResult.k_EResultOK });
         }
 
         public static SteamAPICall_t FileReadAsync(string pchFile, uint nOffset, uint cubToRead)
         {
-            if (!FileExists(pchFile)) return SteamAPICall_t.Invalid;
-            var data = Files[pchFile];
+            byte[] data;
+            lock (sync)
+            {
+                if (!FileExists(pchFile)) return SteamAPICall_t.Invalid;
+                data = File.ReadAllBytes(PathOf(pchFile));
+            }
             if (nOffset > data.Length) return SteamAPICall_t.Invalid;
             var count = Math.Min(cubToRead, (uint)data.Length - nOffset);
             var part = new byte[count];
