@@ -16,7 +16,8 @@ namespace Host
 
         /// <summary>
         /// The prefabs of the main menu's screens whose lists reach four levels down (a screen's panel's list view's
-        /// template row, and the parts that each copy of it fills), and the video settings' option row, which the tab pools by its AdvQualityOptionEntry.
+        /// template row, and the parts that each copy of it fills), the video settings' option row, which the tab pools by its AdvQualityOptionEntry,
+        /// and the key binding tab's row: its action's label and its two buttons (Keybind 1 and 2), each with the text that shows its binding.
         /// </summary>
         static void AddMainMenuPrefabs(Transform assets)
         {
@@ -31,6 +32,9 @@ namespace Host
             // The resolutions' list holds the prefab's placeholder entry until the tab fills it.
             Get<BattleTech.UI.TMProWrapper.ZENVORIA_Dropdown>(video.GetComponent<BattleTech.UI.VideoSettingsModule>(), "resolutionsDropdown").AddOptions(new System.Collections.Generic.List<string> { "" });
             Resources.Add(video.name, video);
+            var keyBind = DeepPrefab(BattleTech.UI.UIModule.GetPrefabName(typeof(BattleTech.UI.KeyBindElement)), typeof(BattleTech.UI.KeyBindElement), assets, 2).GetComponent<BattleTech.UI.KeyBindElement>();
+            for (int i = 2; i < keyBind.actionKeyBindButtons.Length; i++) Object.DestroyImmediate(keyBind.actionKeyBindButtons[i].gameObject);
+            System.Array.Resize(ref keyBind.actionKeyBindButtons, 2);
         }
 
         /// <summary>

@@ -49,8 +49,8 @@ public class LanguageSelect : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Stores the choice in the user settings; a changed language is announced so listeners can
-	/// reload their text.
+	/// Stores the choice in the user settings; a changed language's strings are loaded, then the
+	/// change is announced so listeners can reload their text.
 	/// </summary>
 	public void Save()
 	{
@@ -59,6 +59,7 @@ public class LanguageSelect : MonoBehaviour
 		originalIndex = _dropdown.value;
 		if (changed && UnityGameInstance.BattleTechGame != null)
 		{
+			Strings.Provider.LoadCulture((Strings.Culture)Mathf.Max(0, _dropdown.value));
 			UnityGameInstance.BattleTechGame.MessageCenter.PublishMessage(new LanguageChangedMessage());
 		}
 	}

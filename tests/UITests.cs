@@ -1,13 +1,17 @@
 using System.Collections.Generic;
+using System.Linq;
 using System.Reflection;
 using BattleTech;
+using BattleTech.Save;
 using BattleTech.UI;
+using BattleTech.UI.TMProWrapper;
 using Host;
 using Steamworks;
 using UnityEngine;
 using Xunit;
 using ZENVORIA;
 using ZENVORIA.Threading;
+using Strings = Localize.Strings;
 
 namespace Tests
 {
@@ -147,6 +151,133 @@ namespace Tests
             }
             finally
             {
+                FreshProcess.ClearStore();
+            }
+        }
+
+        // The settings opened from the main menu on the given tab.
+        static SettingsMenu Settings(string tab)
+        {
+            FrontEnd.UI.GetFirstModule<MainMenu>().ReceiveButtonPress("Settings");
+            var settings = FrontEnd.UI.GetFirstModule<SettingsMenu>();
+            settings.ReceiveButtonPress(tab);
+            EngineLoop.RunFrames(2);
+            return settings;
+        }
+
+        // The text of the Confirm button that the settings' Restore Defaults asks with, the question then cancelled.
+        static string ConfirmButtonText()
+        {
+            var settings = Settings("Game");
+            settings.ReceiveButtonPress("Restore Defaults");
+            var buttons = FrontEnd.PopupButtons();
+            string text = buttons[1].GetText();
+            Click(buttons[0]);
+            settings.ReceiveButtonPress("Exit");
+            return text;
+        }
+
+        [Fact]
+        public void GermanChosenAndSavedInTheSettingsShowsGermanStringsAtOnceAndAfterANewStart()
+        {
+            try
+            {
+                FrontEnd.StartToMainMenu();
+                Assert.Equal("Confirm", ConfirmButtonText());
+                var settings = Settings("Game");
+                FrontEnd.Field<ZENVORIA_Dropdown>(FrontEnd.Field<LanguageSelect>(settings, "languageSelection"), "_dropdown").value = (int)Strings.Culture.CULTURE_DE_DE;
+                settings.ReceiveButtonPress("Save");
+                Assert.Equal("Bestätigen", ConfirmButtonText());
+
+                FrontEnd.RunUntilSaved();
+                FrontEnd.StartToMainMenu(again: true);
+                Assert.Equal("Bestätigen", ConfirmButtonText());
+                Assert.True(EngineLoop.ExceptionCount == 0, EngineLoop.LastException?.ToString());
+            }
+            finally
+            {
+                ActiveOrDefaultSettings.ResetSavedSettings();
+                Strings.Provider?.LoadCulture(Strings.Culture.CULTURE_EN_US);
+                FreshProcess.ClearStore();
+            }
+        }
+
+        // The key binding tab's rows, one for each action, and the texts of the row's two buttons.
+        static KeyBindElement[] Rows() => FrontEnd.UI.GetFirstModule<KeybindingMenu>().GetComponentsInChildren<KeyBindElement>();
+        static KeyBindElement Row(string action) => Rows().Single(r => r.actionLabel.OriginalText == action);
+        static string[] Keys(string action) => Row(action).actionKeyBindButtons.Select(b => b.GetComponentInChildren<LocalizableText>().text).ToArray();
+
+        [Fact]
+        public void KeyReboundThroughItsRowAsksBeforeTakingAnotherActionsKeyAndIsReadBackAtTheNextStart()
+        {
+            try
+            {
+                FrontEnd.StartToMainMenu();
+                var settings = Settings("Keybindings");
+                Assert.Equal(BTInput.Instance.DynamicActions.Actions.Select(a => a.Name), Rows().Select(r => r.actionLabel.OriginalText));
+                Assert.Equal(new[] { "R", "" }, Keys("Camera Zoom In"));
+
+                // The first button listens for the key that takes the place of the first binding.
+                Row("Camera Zoom In").ReceiveButtonPress("Keybind 1");
+                Input.PressKey(KeyCode.G);
+                EngineLoop.RunFrames(2);
+                Assert.Equal(new[] { "G", "" }, Keys("Camera Zoom In"));
+
+                // The second adds one; W is Camera Pan Forward's, so the row asks, and Cancel leaves both as they were.
+                Row("Camera Zoom Out").ReceiveButtonPress("Keybind 2");
+                Input.PressKey(KeyCode.W);
+                EngineLoop.RunFrame();
+                Assert.Equal("W is currently bound to Camera Pan Forward.", FrontEnd.UI.GetFirstModule<GenericPopup>().TextContent);
+                Click(FrontEnd.PopupButtons()[0]);
+                EngineLoop.RunFrame();
+                Assert.Equal(new[] { "F", "" }, Keys("Camera Zoom Out"));
+                Row("Camera Zoom Out").ReceiveButtonPress("Keybind 2");
+                Input.PressKey(KeyCode.W);
+                EngineLoop.RunFrame();
+                Click(FrontEnd.PopupButtons()[1]);
+                EngineLoop.RunFrame();
+                Assert.Equal(new[] { "F", "W" }, Keys("Camera Zoom Out"));
+                Assert.Equal(new[] { "UpArrow", "" }, Keys("Camera Pan Forward"));
+                settings.ReceiveButtonPress("Save");
+
+                FrontEnd.RunUntilSaved();
+                FrontEnd.StartToMainMenu(again: true);
+                Settings("Keybindings");
+                Assert.Equal(new[] { "G", "" }, Keys("Camera Zoom In"));
+                Assert.Equal(new[] { "F", "W" }, Keys("Camera Zoom Out"));
+                Assert.Equal(new[] { "UpArrow", "" }, Keys("Camera Pan Forward"));
+                Assert.True(EngineLoop.ExceptionCount == 0, EngineLoop.LastException?.ToString());
+            }
+            finally
+            {
+                ActiveOrDefaultSettings.ResetSavedSettings();
+                BTInput.Instance.LoadDefaultBindings();
+                FreshProcess.ClearStore();
+            }
+        }
+
+        [Fact]
+        public void VideoTabShowsWindowedAsSavedAndLeftUnchangedAsksNothing()
+        {
+            try
+            {
+                FrontEnd.StartToMainMenu();
+                var settings = Settings("Video");
+                var video = FrontEnd.UI.GetFirstModule<VideoSettingsModule>();
+                Click(FrontEnd.Field<HBSDOTweenToggle>(video, "windowedToggle"));
+                video.ReceiveButtonPress("WindowedToggle");
+                settings.ReceiveButtonPress("Save");
+                Assert.True(ActiveOrDefaultSettings.LocalSettings.windowed);
+
+                settings = Settings("Video");
+                Assert.True(FrontEnd.Field<HBSDOTweenToggle>(FrontEnd.UI.GetFirstModule<VideoSettingsModule>(), "windowedToggle").IsChecked());
+                settings.ReceiveButtonPress("Exit");
+                Assert.Null(FrontEnd.UI.GetFirstModule<GenericPopup>());
+                Assert.False(settings.Visible);
+            }
+            finally
+            {
+                ActiveOrDefaultSettings.ResetSavedSettings();
                 FreshProcess.ClearStore();
             }
         }

@@ -44,7 +44,8 @@ namespace BattleTech
                     SupportedCultures.Add(candidate);
                 }
             }
-            LoadCulture(Strings.Culture.CULTURE_EN_US);
+            // The language that the user chose (by its English name), when its table is there; else en-US.
+            LoadCulture(SupportedCultures.Find(c => Strings.GetCultureNameEnglish(c) == Save.ActiveOrDefaultSettings.CloudSettings.languageId));
             Initialized = true;
         }
 

@@ -87,7 +87,7 @@ namespace BattleTech.UI
             }
             set
             {
-                unsuportedResToggle.SetState(value ? ButtonState.Enabled : ButtonState.Disabled);
+                unsuportedResToggle.SetState(value ? ButtonState.Selected : ButtonState.Enabled);
             }
         }
 
@@ -137,10 +137,10 @@ namespace BattleTech.UI
             resolutionsDropdown.value = DropdownIndexOfStringValue(resolutionsDropdown, resolutionString);
 
             // Windowed mode follows the current display mode.
-            windowedToggle.SetState(Screen.fullScreen ? ButtonState.Disabled : ButtonState.Enabled);
+            windowedToggle.SetState(Screen.fullScreen ? ButtonState.Enabled : ButtonState.Selected);
 
             // Default urban cars: disabled
-            noUrbanCarsToggle.SetState(ButtonState.Enabled);
+            noUrbanCarsToggle.SetState(ButtonState.Selected);
 
             showUnsupportedResolutions = false;
 
@@ -305,7 +305,7 @@ namespace BattleTech.UI
             showUnsupportedResolutions = (settingsCache["ShowUnsupportedResolutions"] == 1);
             monitorDropdown.value = settingsCache["Monitor"];
             qualityDropdown.value = settingsCache["OverallQuality"];
-            noUrbanCarsToggle.SetState(settingsCache[NO_URBAN_CAR_SETTING_NAME] == 1 ? ButtonState.Enabled : ButtonState.Disabled);
+            noUrbanCarsToggle.SetState(settingsCache[NO_URBAN_CAR_SETTING_NAME] == 1 ? ButtonState.Selected : ButtonState.Enabled);
 
             gammaSlider.Value = settingsCache["Gamma"];
             for (var n = 0; n < advancedOptions.Count; n++)
@@ -498,7 +498,7 @@ namespace BattleTech.UI
             // Monitor options update
             monitorDropdown.onValueChanged.AddListener(OnMonitorDropdownChanged);
 
-            noUrbanCarsToggle.SetState(playerSettings.disableUrbanBiomeCars ? ButtonState.Enabled : ButtonState.Disabled);
+            noUrbanCarsToggle.SetState(playerSettings.disableUrbanBiomeCars ? ButtonState.Selected : ButtonState.Enabled);
             
             SetQualityDropdown();
 
@@ -776,7 +776,7 @@ namespace BattleTech.UI
             windowedToggle.SetState(ButtonState.Disabled);
             UpdateResolutionOptions();
             SetTargetMonitorOptions(windowed);
-            windowedToggle.SetState(windowed ? ButtonState.Enabled : ButtonState.Disabled, true);
+            windowedToggle.SetState(windowed ? ButtonState.Selected : ButtonState.Enabled, true);
 
             if (apply) ApplyWindowedMode(windowed);
         }
