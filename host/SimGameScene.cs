@@ -74,6 +74,8 @@ namespace Host
             PartList(time, "DayPips", typeof(DG.Tweening.DOTweenAnimation), 7, 1, typeof(CanvasGroup));
             foreach (var pip in Get<System.Collections.Generic.List<DG.Tweening.DOTweenAnimation>>(time, "DayPips"))
                 (pip.id, pip.target, pip.animationType, pip.endValueFloat, pip.autoPlay) = ("fadeIn", pip.GetComponent<CanvasGroup>(), DG.Tweening.Core.DOTweenAnimationType.Fade, 1f, false);
+            // Its toasts (a work order done, say): three items that its floaty stack recycles.
+            for (int i = 0; i < 3; i++) Part(Get<SGTimeFloatyStack>(time, "eventFloatyToasts").gameObject, "toast" + i, typeof(CombatHUDStatusStackItem), 1);
             // The save toast's states, each a tween that it finds by id.
             var toast = SimScreen(typeof(SGSaveToast), assets, 2);
             var group = toast.AddComponent<CanvasGroup>();

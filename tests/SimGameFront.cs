@@ -133,6 +133,43 @@ namespace Tests
             lance.OnConfirmClicked();
         }
 
+        /// <summary>
+        /// The contract on offer taken from the command center (3/4 pay, 1/4 salvage), the starting lance deployed, and
+        /// its mission begun: the combat at round one.
+        /// </summary>
+        public static CombatGameState TakeContract(SimGameState sim)
+        {
+            GoTo(DropshipLocation.CMD_CENTER, DropshipMenuType.Contract);
+            NegotiateAndAccept(Assert.Single(FrontEnd.UI.GetComponentsInChildren<SGContractsListItem>(true), i => i.isActiveAndEnabled), "AcceptButton");
+            DeployStarterLance(sim);
+            return SkirmishCombat.BeginMission();
+        }
+
+        /// <summary>
+        /// The player's unit stands, Done With Mech each round, until the enemy's fire destroys it; then the mission's end,
+        /// its after-action screens and its salvage as offered are continued through, back to the sim game.
+        /// </summary>
+        public static void StandUntilDestroyedAndReturn(SimGameState sim, CombatGameState combat)
+        {
+            var mech = combat.LocalPlayerTeam.units.Single();
+            for (int i = 0; i < 20 && !mech.IsDead; i++)
+            {
+                int round = combat.TurnDirector.CurrentRound;
+                SkirmishCombat.Click(SkirmishCombat.Select(combat, mech).MechWarriorTray.DoneWithMechButton);
+                SkirmishCombat.RunUntil(() => combat.TurnDirector.CurrentRound > round || mech.IsDead, 1500);
+            }
+            SkirmishCombat.RunUntil(() => FrontEnd.UI.GetFirstModule<CombatHUDMissionEnd>()?.Visible == true);
+            FrontEnd.UI.GetFirstModule<CombatHUDMissionEnd>().ReceiveButtonPress("Exit");
+            SkirmishCombat.RunUntil(() => FrontEnd.UI.GetFirstModule<AAR_ContractResults_Screen>()?.Visible == true);
+            FrontEnd.UI.GetFirstModule<AAR_ContractResults_Screen>().ReceiveButtonPress("Continue");
+            FrontEnd.UI.GetFirstModule<AAR_UnitsResult_Screen>().ReceiveButtonPress("Continue");
+            EngineLoop.RunFrames(10);
+            var salvage = FrontEnd.UI.GetFirstModule<AAR_SalvageScreen>();
+            FrontEnd.Field<AAR_SalvageChosen>(salvage, "salvageChosen").ReceiveButtonPress("ConfirmSalvage");
+            salvage.ReceiveButtonPress("Continue");
+            FrontEnd.RunUntil(() => sim.UXAttached && !LoadingCurtain.IsVisible);
+        }
+
         /// <summary>A save that the game started is written on a worker thread: frames run while it works.</summary>
         public static void WaitForSave()
         {

@@ -180,6 +180,58 @@ namespace Tests
             SimGameFront.AssertNoFaults();
         }
 
+        static (float, float)[] Damage(MechDef mech) =>
+            new[] { mech.Head, mech.CenterTorso, mech.LeftTorso, mech.RightTorso, mech.LeftArm, mech.RightArm, mech.LeftLeg, mech.RightLeg }.Select(l => (l.CurrentArmor, l.CurrentInternalStructure)).ToArray();
+
+        /// <summary>
+        /// A career contract lost, its mech standing under the enemy's fire until it is destroyed: what the after-action
+        /// screens showed reaches the company. Taken at once, the wreck is recovered and the mech lab's repair mends it;
+        /// taken four days on, the recovery roll fails and the mech is gone.
+        /// </summary>
+        [Theory]
+        [InlineData(0, false)]
+        [InlineData(4, true)]
+        public void ALostContractsWreckAndInjuriesReachTheCompanyAndTheMechLabAndMedBayMendThem(int daysBefore, bool lost)
+        {
+            var sim = SimGameFront.NewCareer();
+            if (daysBefore > 0) SimGameFront.RunDays(sim, daysBefore);
+            var combat = SimGameFront.TakeContract(sim);
+            Contract contract = sim.SelectedContract;
+            SimGameFront.StandUntilDestroyedAndReturn(sim, combat);
+            UnitResult result = Assert.Single(contract.PlayerUnitResults);
+            Assert.Equal((MissionResult.Defeat, lost), (contract.TheMissionResult, result.mechLost));
+
+            // The rookie has the failure's experience and his injuries; the med bay's heal order is on the timeline.
+            var rookie = Assert.Single(sim.PilotRoster);
+            Assert.Equal((1000 + contract.ExperienceEarned, result.pilot.Injuries), (rookie.UnspentXP, rookie.Injuries));
+            Assert.True(rookie.Injuries > 0);
+            var heal = Assert.IsType<WorkOrderEntry_MedBayHeal>(Assert.Single(sim.MedBayQueue.SubEntries));
+            Assert.NotNull(sim.RoomManager.GetWorkQueueEntry(heal));
+            if (lost)
+            {
+                Assert.Empty(sim.ActiveMechs);
+            }
+            else
+            {
+                // The wreck is in its bay as the combat left it; Repair All in the mech lab, confirmed, mends it.
+                var mech = sim.ActiveMechs[0];
+                Assert.Equal(Damage(result.mech), Damage(mech));
+                Assert.Equal(0f, mech.CenterTorso.CurrentInternalStructure);
+                var (bay, lab) = WorkOrderTests.OpenMechLab();
+                lab.OnRepairAll();
+                lab.OnConfirmClicked();
+                SimGameFront.Screen<MechLabWorkReceiptWidget>().OnConfirm();
+                SimGameFront.RunDays(sim, 1);
+                Assert.Empty(sim.MechLabQueue);
+                Assert.Equal(8f, mech.CenterTorso.CurrentInternalStructure);
+            }
+            // The med bay's 200 points a day heal his injuries in the days it shows.
+            SimGameFront.RunDays(sim, sim.GetInjuryTime(rookie));
+            Assert.Equal(0, rookie.Injuries);
+            Assert.Empty(sim.MedBayQueue.SubEntries);
+            SimGameFront.AssertNoFaults();
+        }
+
         [Fact]
         public void AContractIsListedNegotiatedAndAcceptedIntoTheLanceConfiguratorAndItsSimulatedBattleResolves()
         {

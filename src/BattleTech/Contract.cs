@@ -547,6 +547,10 @@ namespace BattleTech
             // is stored by ID only and reloaded in Hydrate, with RequestOverrideOnLoad queuing the
             // load.
             UpgradeToDataDrivenEnums();
+            // A contract on offer has no lance yet, and an empty lance configuration is not saved.
+            if (lanceConfiguration != null && lanceConfiguration.GetLanceUnits().Length == 0) {
+                lanceConfiguration = null;
+            }
             if (Override == null) {
                 OverrideID = null;
                 serialziedContractOverride = null;
@@ -587,6 +591,7 @@ namespace BattleTech
             // Holds the inline override when one was saved. For overrides saved by ID this is null
             // until Hydrate loads it.
             Override = serialziedContractOverride;
+            lanceConfiguration = lanceConfiguration ?? new LanceConfiguration();
         }
 
         /// <summary>
@@ -621,6 +626,7 @@ namespace BattleTech
             // The inline copy exists only for the length of the save, so it is dropped straight
             // after.
             serialziedContractOverride = null;
+            lanceConfiguration = lanceConfiguration ?? new LanceConfiguration();
         }
         #endregion
 

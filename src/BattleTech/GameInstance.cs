@@ -88,7 +88,8 @@ namespace BattleTech
 #region Saving/Profiles
         public void ManualSave(string saveNameOverride, bool quit)
         {
-            Save(global::BattleTech.Save.SaveGameStructure.SaveReason.MANUAL, saveNameOverride, quit);
+            // Quitting an Ironman career writes its auto save; it takes no manual save.
+            Save(quit && Simulation != null && Simulation.IsIronmanCampaign ? global::BattleTech.Save.SaveGameStructure.SaveReason.SIM_GAME_IRONMAN_AUTO_SAVE : global::BattleTech.Save.SaveGameStructure.SaveReason.MANUAL, saveNameOverride, quit);
         }
         public ProfileManager ProfileManager { get; private set; }
         public SaveManager SaveManager { get; private set; }

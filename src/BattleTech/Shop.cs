@@ -137,6 +137,7 @@ namespace BattleTech {
 		}
 
 		public void RefreshShop() {
+			this.LastRefreshDay = this.Sim.DaysPassed;
 			// Clear empties the stock but not pendingShopItems.
 			Clear();
 			if (ItemCollections == null) return;

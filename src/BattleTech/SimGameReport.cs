@@ -10,6 +10,10 @@ namespace BattleTech
     /// </summary>
     public class SimGameReport
     {
+        /// <summary>
+        /// Saved with its contract; the debug text is not kept.
+        /// </summary>
+        [BattleTech.Serialization.SerializableContract("ReportEntry")]
         public class ReportEntry
         {
             public string Name { get; private set; }
@@ -17,6 +21,10 @@ namespace BattleTech
             private readonly StringBuilder text = new StringBuilder();
             private int depth;
             private int contractStart;
+
+            private ReportEntry()
+            {
+            }
 
             public ReportEntry(string name, string header)
             {

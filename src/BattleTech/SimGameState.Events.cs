@@ -486,9 +486,12 @@ namespace BattleTech
 
         // ---------------------------------------------------------------- save and load
 
+        /// <summary>
+        /// An Ironman career saves by itself: a manual save is refused.
+        /// </summary>
         public bool CanSave(SaveReason reason, bool logDetails = false)
         {
-            bool ok = !Saving && !TravelManager.InTransition && !InterruptQueueOpen;
+            bool ok = !Saving && !TravelManager.InTransition && !InterruptQueueOpen && !(IsIronmanCampaign && reason == SaveReason.MANUAL);
             if (!ok && logDetails)
             {
                 logger.Log("[CanSave] sim is busy");
@@ -558,6 +561,14 @@ namespace BattleTech
             // Mechs go into the reference table by bay, so that a work order's mech and its bay's mech stay one object.
             references.AddItemDictionary("ActiveMechs", ActiveMechs);
             references.AddItemDictionary("ReadyingMechs", ReadyingMechs);
+            // Each system's hiring hall, and the contracts that the current system offers.
+            foreach (StarSystem system in StarSystems)
+            {
+                references.AddItemList("AvailablePilots." + system.ID, system.AvailablePilots);
+            }
+            List<Contract> offered = CurSystem.SystemContracts.Where(contract => contract != SelectedContract).ToList();
+            offered.ForEach(contract => contract.Dehydrate(references));
+            references.AddItemList("SystemContracts", offered);
             save.MechLabQueue = new List<WorkOrderEntry>(MechLabQueue);
             save.MedBayQueue = MedBayQueue;
             DehydrateWorkOrders(save, save.MechLabQueue);
@@ -691,6 +702,21 @@ namespace BattleTech
             {
                 system = StarSystems.FirstOrDefault(s => s.Name == save.CurrentSystemName);
                 if (system != null) SetCurrentSystem(system, true, false);
+            }
+            foreach (StarSystem hall in StarSystems.Where(s => references.HasItemList("AvailablePilots." + s.ID)))
+            {
+                hall.AvailablePilots.Clear();
+                hall.AvailablePilots.AddRange(references.GetItemList<PilotDef>("AvailablePilots." + hall.ID).Select(d => DataManager.PilotDefs.Exists(d.Description.Id) ? DataManager.PilotDefs.Get(d.Description.Id) : d));
+            }
+            if (CurSystem != null && references.HasItemList("SystemContracts"))
+            {
+                foreach (Contract contract in references.GetItemList<Contract>("SystemContracts"))
+                {
+                    // Its override is loaded again by its id; the system's context and its difficulty set it up.
+                    contract.Hydrate(Context);
+                    contract.SetFinalDifficulty(contract.Difficulty);
+                    CurSystem.SystemContracts.Add(contract);
+                }
             }
             TravelState = (SimGameTravelStatus)save.TravelStatus;
             travelIndex = save.TravelIndex;

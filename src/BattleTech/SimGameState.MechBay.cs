@@ -16,6 +16,8 @@ namespace BattleTech
     {
         public const string ITEM_STAT_PREFIX = "Item.";
         public const string DAMAGED_SUFFIX = ".DAMAGED";
+        /// <summary>The kind that a mech's salvaged parts are stored under, by the mech's id.</summary>
+        public const string MECH_PART_KIND = "MECHPART";
 
         /// <summary>Mechs in the bays, by bay index.</summary>
         public Dictionary<int, MechDef> ActiveMechs { get; private set; }
@@ -99,16 +101,52 @@ namespace BattleTech
         /// </summary>
         public void ReadyMech(int baySlot, string chassisID)
         {
-            if (GetItemCount(chassisID, typeof(MechDef), ItemCountType.ALL) < 1)
+            string mechID = chassisID.Replace("chassisdef", "mechdef");
+            int parts = Constants.Story.DefaultMechPartMax;
+            if (GetItemCount(chassisID, typeof(MechDef), ItemCountType.ALL) > 0)
+            {
+                RemoveItemStat(chassisID, typeof(MechDef), false);
+            }
+            else if (parts > 0 && GetItemCount(mechID, MECH_PART_KIND, ItemCountType.UNDAMAGED_ONLY) >= parts)
+            {
+                // A whole mech's worth of salvaged parts is built into one.
+                for (int i = 0; i < parts; i++)
+                {
+                    RemoveItemStat(mechID, MECH_PART_KIND, false);
+                }
+            }
+            else
             {
                 return;
             }
-            RemoveItemStat(chassisID, typeof(MechDef), false);
-            MechDef stock = DataManager.MechDefs.Get(chassisID.Replace("chassisdef", "mechdef"));
+            MechDef stock = DataManager.MechDefs.Get(mechID);
             MechDef mech = stock != null ? new MechDef(stock, GenerateSimGameUID(), true) : new MechDef(DataManager.ChassisDefs.Get(chassisID), GenerateSimGameUID());
             SetComponentUIDs(mech);
             ReadyingMechs[baySlot] = mech;
-            MechLabQueue.Add(new WorkOrderEntry_ReadyMech("ReadyMech-" + mech.GUID, "Readying " + mech.Description.Name, Constants.Story.MechReadyTime, baySlot, mech, Constants.Story.MechReadiedWorkOrderCompletedText));
+            MechLabQueue.Add(QueueOnTimeline(new WorkOrderEntry_ReadyMech("ReadyMech-" + mech.GUID, "Readying " + mech.Description.Name, Constants.Story.MechReadyTime, baySlot, mech, Constants.Story.MechReadiedWorkOrderCompletedText)));
+        }
+
+        /// <summary>
+        /// A queued order is listed on the screens' timeline (which lists the queues again when the screens attach).
+        /// </summary>
+        private T QueueOnTimeline<T>(T order) where T : WorkOrderEntry
+        {
+            if (UXAttached)
+            {
+                RoomManager.AddWorkQueueEntry(order);
+            }
+            return order;
+        }
+
+        /// <summary>
+        /// A done order leaves the timeline, with its toast.
+        /// </summary>
+        private void LeaveTimeline(WorkOrderEntry order)
+        {
+            if (UXAttached)
+            {
+                RoomManager.RemoveWorkQueueEntry(order);
+            }
         }
 
         /// <summary>
@@ -202,7 +240,12 @@ namespace BattleTech
 
         public void RemoveItemStat(string id, Type type, bool damaged)
         {
-            string stat = ItemStatName(id, type.Name, damaged);
+            RemoveItemStat(id, type.Name, damaged);
+        }
+
+        public void RemoveItemStat(string id, string kind, bool damaged)
+        {
+            string stat = ItemStatName(id, kind, damaged);
             if (!CompanyStats.ContainsStatistic(stat))
             {
                 return;
@@ -270,14 +313,22 @@ namespace BattleTech
             return result;
         }
 
+        /// <summary>
+        /// The chassis in storage: those stored whole and those whose salvaged parts the company holds, each with its
+        /// parts' count toward a whole mech.
+        /// </summary>
         public List<ChassisDef> GetAllInventoryMechDefs(bool includeReadying = false)
         {
             List<ChassisDef> result = new List<ChassisDef>();
-            foreach (KeyValuePair<string, int> item in StoredItems(typeof(MechDef).Name))
+            IEnumerable<string> stored = StoredItems(typeof(MechDef).Name).Select(item => item.Key)
+                .Concat(StoredItems(MECH_PART_KIND).Select(item => DataManager.MechDefs.Exists(item.Key) ? DataManager.MechDefs.Get(item.Key).ChassisID : null));
+            foreach (string id in stored.Where(id => id != null && !id.EndsWith(DAMAGED_SUFFIX)).Distinct())
             {
                 ChassisDef chassis;
-                if (!item.Key.EndsWith(DAMAGED_SUFFIX) && DataManager.ChassisDefs.TryGet(item.Key, out chassis))
+                if (DataManager.ChassisDefs.TryGet(id, out chassis))
                 {
+                    chassis.MechPartCount = GetItemCount(id.Replace("chassisdef", "mechdef"), MECH_PART_KIND, ItemCountType.UNDAMAGED_ONLY);
+                    chassis.MechPartMax = Constants.Story.DefaultMechPartMax;
                     result.Add(chassis);
                 }
             }
@@ -357,7 +408,7 @@ namespace BattleTech
                         }
                         break;
                     case ShopItemType.MechPart:
-                        AddItemStat(item.ID, typeof(MechDef), true);
+                        AddItemStat(item.ID, MECH_PART_KIND, false);
                         break;
                     case ShopItemType.Chassis_DEPRECATED:
                         AddItemStat(item.ID, typeof(MechDef), false);
@@ -429,8 +480,9 @@ namespace BattleTech
         }
 
         /// <summary>
-        /// Drops sub-orders that change nothing. The order itself stays, empty or not: the mech lab goes on adding to
-        /// it and reads its count.
+        /// Drops sub-orders that change nothing: those that cost nothing, an install that leaves its part where it was
+        /// (a drop that the lab refused), and a location's armor orders but its latest (each carries the location's
+        /// whole change). The order itself stays, empty or not: the mech lab goes on adding to it and reads its count.
         /// </summary>
         public void PruneWorkOrder(ref WorkOrderEntry_MechLab order)
         {
@@ -438,9 +490,13 @@ namespace BattleTech
             {
                 return;
             }
-            foreach (WorkOrderEntry sub in order.SubEntries.ToList())
+            List<WorkOrderEntry> subs = order.SubEntries;
+            foreach (WorkOrderEntry sub in subs.ToList())
             {
-                if (sub.GetCost() <= 0 && sub.SubEntries.Count == 0)
+                WorkOrderEntry_InstallComponent install = sub as WorkOrderEntry_InstallComponent;
+                WorkOrderEntry_ModifyMechArmor armor = sub as WorkOrderEntry_ModifyMechArmor;
+                if (sub.GetCost() <= 0 && sub.SubEntries.Count == 0 || install != null && install.DesiredLocation == install.PreviousLocation
+                    || armor != null && subs.OfType<WorkOrderEntry_ModifyMechArmor>().Last(a => a.Location == armor.Location) != armor)
                 {
                     order.RemoveSubEntry(sub);
                 }
@@ -474,6 +530,10 @@ namespace BattleTech
             if (order == CurrentUpgradeEntry)
             {
                 CurrentUpgradeEntry = null;
+            }
+            if (UXAttached)
+            {
+                RoomManager.RefreshTimeline();
             }
             WorkOrderEntry_ReadyMech ready = order as WorkOrderEntry_ReadyMech;
             if (ready != null && ReadyingMechs.ContainsKey(ready.bayIdx))
@@ -584,6 +644,7 @@ namespace BattleTech
 
         private void CompleteWorkOrder(WorkOrderEntry order)
         {
+            LeaveTimeline(order);
             WorkOrderEntry_ReadyMech ready = order as WorkOrderEntry_ReadyMech;
             if (ready != null)
             {
@@ -617,7 +678,7 @@ namespace BattleTech
                 if (pilot.Injuries > 0 && !MedBayQueue.SubEntries.Any(e => e is WorkOrderEntry_MedBayHeal && ((WorkOrderEntry_MedBayHeal)e).Pilot == pilot))
                 {
                     // The heal order puts itself in the med bay queue.
-                    new WorkOrderEntry_MedBayHeal(GenerateSimGameUID(), "Healing " + pilot.Callsign, pilot.Injuries * Constants.Pilot.InjuryHealTime * 100, pilot, MedBayQueue, Constants.Story.MedBayWorkOrderCompletedText);
+                    QueueOnTimeline(new WorkOrderEntry_MedBayHeal(GenerateSimGameUID(), "Healing " + pilot.Callsign, GetInjuryHealCost(pilot), pilot, MedBayQueue, Constants.Story.MedBayWorkOrderCompletedText));
                 }
             }
         }
@@ -637,6 +698,7 @@ namespace BattleTech
                 {
                     heal.Pilot.ClearInjuries("MedBay", -1, "Healed");
                     MedBayQueue.RemoveSubEntry(entry);
+                    LeaveTimeline(entry);
                 }
             }
         }
@@ -679,6 +741,10 @@ namespace BattleTech
             }
             AddFunds(-upgrade.PurchaseCost, "ArgoUpgrade", true);
             CurrentUpgradeEntry = new WorkOrderEntry_ArgoUpgradeGeneric(GenerateSimGameUID(), upgrade.Description.Id, upgrade.Description.Name, upgrade.TechCost, upgrade.PurchaseCost);
+            if (UXAttached)
+            {
+                CurrentUpgradeTimelineElement = RoomManager.AddWorkQueueEntry(CurrentUpgradeEntry);
+            }
             return true;
         }
 

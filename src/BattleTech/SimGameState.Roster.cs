@@ -355,8 +355,15 @@ namespace BattleTech
         /// </summary>
         public int GetInjuryTime(Pilot pilot)
         {
-            int heal = Mathf.Max(1, GetDailyHealValue());
-            return Mathf.CeilToInt(pilot.Injuries * (float)Constants.Pilot.InjuryHealTime * 100f / heal / 100f);
+            return Mathf.CeilToInt(GetInjuryHealCost(pilot) / (float)Mathf.Max(1, GetDailyHealValue()));
+        }
+
+        /// <summary>
+        /// Heal points that a pilot's injuries take in the med bay.
+        /// </summary>
+        public int GetInjuryHealCost(Pilot pilot)
+        {
+            return pilot.Injuries * Constants.Pilot.InjuryHealTime * 100;
         }
 
         public int GetDailyHealValue()

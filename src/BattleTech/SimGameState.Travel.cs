@@ -127,6 +127,7 @@ namespace BattleTech
             UpdateArgoUpgrade();
             UpdateTemporaryResults();
             UpdateContracts();
+            UpdateShop();
             foreach (Flashpoint flashpoint in FlashpointPool.ToList())
             {
                 flashpoint.OnDayPassed();
@@ -478,6 +479,22 @@ namespace BattleTech
             }
         }
 
+        /// <summary>
+        /// The current system's store restocks every ShopRefreshRate days: the system's own rate, else the default one.
+        /// </summary>
+        private void UpdateShop()
+        {
+            if (CurSystem == null)
+            {
+                return;
+            }
+            int rate = CurSystem.Def.ShopRefreshRate > 0 ? CurSystem.Def.ShopRefreshRate : Constants.Finances.DefaultShopRefreshRate;
+            if (rate > 0 && DaysPassed - CurSystem.SystemShop.LastRefreshDay >= rate)
+            {
+                CurSystem.SystemShop.RefreshShop();
+            }
+        }
+
         public void ClearMapDiscardPile()
         {
             MapDiscardPile.Clear();
@@ -689,13 +706,20 @@ namespace BattleTech
             {
                 for (int i = 0; i < salvage.Count; i++)
                 {
-                    if (salvage.Type == SalvageDef.SalvageType.MECH_PART) AddItemStat(salvage.Description.Id, "MECHPART", salvage.Damaged);
+                    if (salvage.Type == SalvageDef.SalvageType.MECH_PART) AddItemStat(salvage.Description.Id, MECH_PART_KIND, salvage.Damaged);
                     else AddItemStat(salvage.Description.Id, GetTypeFromComponent(salvage.ComponentType), salvage.Damaged);
                 }
             }
+            // Each deployed unit's result reaches the company: its pilot's experience and injuries (the med bay's heal
+            // orders follow), its mech's damage, and a mech lost in combat leaves its bay.
+            foreach (UnitResult result in contract.PlayerUnitResults ?? new List<UnitResult>())
+            {
+                ApplyUnitResult(contract, result);
+            }
+            RefreshInjuries();
             foreach (Pilot pilot in contract.KilledPilots)
             {
-                KillPilot(pilot);
+                KillPilot(GetCompanyPilot(pilot) ?? pilot);
             }
             if (CurSystem != null)
             {
@@ -709,6 +733,54 @@ namespace BattleTech
             SelectedContract = null;
             SimulatedContract = null;
             MessageCenter.PublishMessage(new SimGameContractCompleteMessage(contract));
+        }
+
+        /// <summary>
+        /// The company's own pilot that a contract's result names (a combat's result holds a copy).
+        /// </summary>
+        private Pilot GetCompanyPilot(Pilot pilot)
+        {
+            return PilotRoster.Concat(new[] { Commander }).FirstOrDefault(p => p != null && p.pilotDef.Description.Id == pilot.pilotDef.Description.Id);
+        }
+
+        private void ApplyUnitResult(Contract contract, UnitResult result)
+        {
+            Pilot pilot = GetCompanyPilot(result.pilot);
+            if (pilot != null && !contract.KilledPilots.Contains(result.pilot))
+            {
+                pilot.AddExperience(0, "Contract", contract.ExperienceEarned);
+                pilot.StatCollection.ModifyStat<int>("Contract", 0, Pilot.PILOTSTAT_INJURIES, StatCollection.StatOperation.Set, result.pilot.Injuries);
+            }
+            int bay = ActiveMechs.Where(m => m.Value.GUID == result.mech.GUID).Select(m => m.Key).DefaultIfEmpty(-1).First();
+            if (bay < 0)
+            {
+                return;
+            }
+            MechDef mech = ActiveMechs[bay];
+            if (result.mechLost)
+            {
+                ActiveMechs.Remove(bay);
+                return;
+            }
+            foreach (LocationLoadoutDef own in new[] { mech.Head, mech.CenterTorso, mech.LeftTorso, mech.RightTorso, mech.LeftArm, mech.RightArm, mech.LeftLeg, mech.RightLeg })
+            {
+                LocationLoadoutDef location = result.mech.GetLocationLoadoutDef(own.Location);
+                own.CurrentArmor = location.CurrentArmor;
+                own.CurrentInternalStructure = location.CurrentInternalStructure;
+                // A location without rear armor reads -1 in the combat's copy.
+                if (location.CurrentRearArmor >= 0f)
+                {
+                    own.CurrentRearArmor = location.CurrentRearArmor;
+                }
+            }
+            foreach (MechComponentRef part in result.mech.Inventory.Where(c => !string.IsNullOrEmpty(c.SimGameUID)))
+            {
+                MechComponentRef own = mech.Inventory.FirstOrDefault(c => c.SimGameUID == part.SimGameUID);
+                if (own != null)
+                {
+                    own.DamageLevel = part.DamageLevel;
+                }
+            }
         }
 
         public void GetContractTypeIcon(Contract contract, Action<SVGAsset> onLoaded)

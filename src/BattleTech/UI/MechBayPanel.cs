@@ -199,11 +199,13 @@ namespace BattleTech.UI
                 if ((order.Type != WorkOrderType.MechLabGeneric || order.SubEntryCount > 0) && !this.sim.MechLabQueue.Contains(order))
                 {
                     this.sim.MechLabQueue.Add(order);
+                    this.sim.RoomManager.AddWorkQueueEntry(order);
                 }
             }
             if (this.openOrder != null && this.openOrder.SubEntryCount == 0)
             {
                 this.sim.MechLabQueue.Remove(this.openOrder);
+                this.sim.RoomManager.RefreshTimeline();
             }
             this.sim.AddFunds(-cost, "MechLab", true);
             if (!string.IsNullOrEmpty(nickname) && nickname != mech.Description.Name)

@@ -462,6 +462,8 @@ namespace BattleTech.UI
             // flag with a campaign loaded is treated as single player.
             this.isMultiplayer = instance.IsMultiplayer && sgs == null && cgs != null;
             this.isIronmanCampaign = sgs != null && sgs.IsIronmanCampaign;
+            // An Ironman career's only save is its auto save (a quit writes one).
+            this.reason = this.isIronmanCampaign ? SaveReason.SIM_GAME_IRONMAN_AUTO_SAVE : SaveReason.MANUAL;
 
             bool enableLoadButton = !isMultiplayer && !isIronmanCampaign;
             bool enableSaveButton = !isMultiplayer && CanSave(instance, reason, true, true);
