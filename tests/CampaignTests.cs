@@ -28,21 +28,42 @@ namespace Tests
             Assert.Single(sim.CurSystem.SystemContracts);
         }
 
-        /// <summary>A career, or a campaign, saved to a slot and resumed by its own Continue on the main menu.</summary>
+        [Fact]
+        public void ACampaignsFirstContractIsFoughtWithItsStartingLanceAndItsEventAndMilestonesFollow()
+        {
+            var sim = SimGameFront.NewCampaign();
+            var combat = SimGameFront.TakeContract(sim);
+            Contract contract = sim.SelectedContract;
+            SkirmishCombat.DestroyTheEnemy();
+            SimGameFront.ReturnFromContract(sim);
+            Assert.Equal(MissionResult.Victory, contract.TheMissionResult);
+            Assert.Equal(1, sim.CompanyStats.GetValue<int>(SimGameState.STAT_CONTRACTS_COMPLETED));
+
+            // With a contract behind it, the broker calls as days pass; heard out, he founds the company and its ship comes.
+            SimGameFront.PlayUntilTimeStops();
+            EventTests.Choose(SimGameFront.Screen<BattleTech.UI.SGEventPanel>(), "event_co_broker.hear");
+            Assert.Equal(new[] { "story_argo_rising", "story_character_creation" }, sim.ConsumedMilestones.OrderBy(m => m));
+            SimGameFront.AssertNoFaults();
+        }
+
+        /// <summary>
+        /// A career, or a campaign, with the hiring hall's pilot hired, saved by the options menu's Save and resumed by its
+        /// own Continue on the main menu.
+        /// </summary>
         [Theory]
         [InlineData(false)]
         [InlineData(true)]
-        public void SavedCareerOrCampaignIsResumedByItsContinueOnTheMainMenuWithItsDayFundsSystemRosterAndMechs(bool campaign)
+        public void SavedCareerOrCampaignIsResumedByItsContinueOnTheMainMenuWithItsDayFundsSystemRosterHallContractsAndMechs(bool campaign)
         {
             var sim = campaign ? SimGameFront.NewCampaign() : NewCareer();
             var game = UnityGameInstance.BattleTechGame;
             SimGameFront.RunDays(sim, 3);
-            sim.HirePilot(sim.DataManager.PilotDefs.Get("pilot_campaign_veteran"));
+            SimGameFront.HireFromHall();
             int funds = sim.Funds, failures = EngineLoop.ExceptionCount;
             var roster = sim.PilotRoster.Select(p => p.pilotDef.Description.Id).ToList();
+            var offered = sim.CurSystem.SystemContracts.Select(c => (c.Name, c.Difficulty, c.InitialContractValue)).ToList();
 
-            game.Save(BattleTech.Save.SaveGameStructure.SaveReason.MANUAL);
-            SimGameFront.WaitForSave();
+            CareerSaveTests.Save(game);
             // Back to the main menu through the options menu, then its Continue, enabled by the save.
             SimGameFront.Screen<BattleTech.UI.SGOptionsMenuWidget>().ReceiveButtonPress("Settings");
             SimGameFront.Screen<BattleTech.UI.SimGameOptionsMenu>().ReceiveButtonPress("Main_Menu");
@@ -66,6 +87,14 @@ namespace Tests
             Assert.Contains("pilot_campaign_veteran", roster);
             Assert.Equal("pilot_campaign_commander", loaded.Commander.pilotDef.Description.Id);
             Assert.Equal(sim.ActiveMechs.Select(m => m.Key + m.Value.Description.Id), loaded.ActiveMechs.Select(m => m.Key + m.Value.Description.Id));
+            // The hall no longer offers the hired pilot; the system's contract is offered again, and taken into the lance configurator.
+            Assert.Empty(loaded.CurSystem.AvailablePilots);
+            Assert.Equal(offered, loaded.CurSystem.SystemContracts.Select(c => (c.Name, c.Difficulty, c.InitialContractValue)));
+            Assert.Single(offered);
+            SimGameFront.GoTo(DropshipLocation.CMD_CENTER, DropshipMenuType.Contract);
+            SimGameFront.NegotiateAndAccept(Assert.Single(FrontEnd.UI.GetComponentsInChildren<BattleTech.UI.SGContractsListItem>(true), i => i.isActiveAndEnabled), "AcceptButton");
+            Assert.True(loaded.RoomManager.CmdCenterRoom.lanceConfigOpen);
+            SimGameFront.AssertNoFaults();
         }
     }
 }

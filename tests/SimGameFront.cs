@@ -91,6 +91,15 @@ namespace Tests
             EngineLoop.RunFrames(5);
         }
 
+        /// <summary>The hiring hall's first pilot, once its screen has selected him, hired with its Hire button.</summary>
+        public static void HireFromHall()
+        {
+            var hall = Screen<SG_HiringHall_Screen>();
+            GoTo(DropshipLocation.HIRING, DropshipMenuType.HiringHall);
+            FrontEnd.RunUntil(() => FrontEnd.Field<Pilot>(hall, "selectedPilot") != null);
+            FrontEnd.Click(FrontEnd.Field<HBSDOTweenButton>(hall, "hireButton"));
+        }
+
         /// <summary>Days pass through the time control's play, a quarter of a second a frame, until the condition holds.</summary>
         static void Play(SimGameState sim, Func<bool> until, int frames)
         {
@@ -145,11 +154,8 @@ namespace Tests
             return SkirmishCombat.BeginMission();
         }
 
-        /// <summary>
-        /// The player's unit stands, Done With Mech each round, until the enemy's fire destroys it; then the mission's end,
-        /// its after-action screens and its salvage as offered are continued through, back to the sim game.
-        /// </summary>
-        public static void StandUntilDestroyedAndReturn(SimGameState sim, CombatGameState combat)
+        /// <summary>The player's unit stands, Done With Mech each round, until the enemy's fire destroys it.</summary>
+        public static void StandUntilDestroyed(CombatGameState combat)
         {
             var mech = combat.LocalPlayerTeam.units.Single();
             for (int i = 0; i < 20 && !mech.IsDead; i++)
@@ -158,6 +164,13 @@ namespace Tests
                 SkirmishCombat.Click(SkirmishCombat.Select(combat, mech).MechWarriorTray.DoneWithMechButton);
                 SkirmishCombat.RunUntil(() => combat.TurnDirector.CurrentRound > round || mech.IsDead, 1500);
             }
+        }
+
+        /// <summary>
+        /// The mission's end, its after-action screens and its salvage as offered continued through, back to the sim game.
+        /// </summary>
+        public static void ReturnFromContract(SimGameState sim)
+        {
             SkirmishCombat.RunUntil(() => FrontEnd.UI.GetFirstModule<CombatHUDMissionEnd>()?.Visible == true);
             FrontEnd.UI.GetFirstModule<CombatHUDMissionEnd>().ReceiveButtonPress("Exit");
             SkirmishCombat.RunUntil(() => FrontEnd.UI.GetFirstModule<AAR_ContractResults_Screen>()?.Visible == true);

@@ -28,7 +28,7 @@ namespace Tests
                 Assert.Same(SimGameFront.Screen<SGCharacterCreationWidget>(), sim.CharacterCreation);
                 Assert.Equal((500000, "starsystemdef_Alpha"), (sim.Funds, sim.CurSystem.ID));
                 Assert.Equal(DropshipType.Argo, sim.SpaceController.currentShip);
-                if (mode == SimGameState.SimGameType.CAREER) Assert.Equal("mechdef_trainer_TRN-1", Assert.Single(sim.ActiveMechs).Value.Description.Id);
+                Assert.Equal("mechdef_trainer_TRN-1", Assert.Single(sim.ActiveMechs).Value.Description.Id);
                 SimGameFront.Leave();
             }
         }
@@ -41,7 +41,22 @@ namespace Tests
                 FrontEnd.Click(FrontEnd.Field<HBSDOTweenToggle>(FrontEnd.Field<SGDSToggle>(settings, "ironManModeToggle"), "toggle")));
             Assert.True(sim.IsIronmanCampaign);
             SimGameFront.Screen<SGOptionsMenuWidget>().ReceiveButtonPress("Settings");
-            Assert.Equal(ButtonState.Disabled, FrontEnd.Field<HBSDOTweenButton>(SimGameFront.Screen<SimGameOptionsMenu>(), "saveGame").State);
+            var options = SimGameFront.Screen<SimGameOptionsMenu>();
+            Assert.Equal(ButtonState.Disabled, FrontEnd.Field<HBSDOTweenButton>(options, "saveGame").State);
+            // Its Save pressed all the same and the name accepted: the game refuses the manual save.
+            int files = Steamworks.SteamRemoteStorage.GetFileCount();
+            options.ReceiveButtonPress("Save");
+            SimGameFront.Accept();
+            SimGameFront.WaitForSave();
+            Assert.Equal(files, Steamworks.SteamRemoteStorage.GetFileCount());
+
+            // Back to the main menu: its Quit writes the career's Ironman save first.
+            SimGameFront.Screen<SGOptionsMenuWidget>().ReceiveButtonPress("Settings");
+            SimGameFront.Screen<SimGameOptionsMenu>().ReceiveButtonPress("Main_Menu");
+            FrontEnd.Click(FrontEnd.PopupButtons()[1]);
+            SimGameFront.Accept();
+            FrontEnd.RunUntil(() => SimGameFront.Screen<MainMenu>() != null && UnityGameInstance.BattleTechGame.Simulation == null);
+            Assert.True(Steamworks.SteamRemoteStorage.GetFileCount() > files);
             SimGameFront.AssertNoFaults();
         }
 
@@ -59,11 +74,12 @@ namespace Tests
             Assert.False(SimGameFront.Screen<SGTimePlayPause>().TimeMoving);
             var report = FrontEnd.UI.GetComponentsInChildren<SGCaptainsQuartersStatusScreen>(true).Single(s => s.Visible);
 
-            // Its next page sets the coming quarter's budget: spartan halves the costs.
+            // Its next page sets the coming quarter's budget: spartan halves the costs and costs 5 morale.
+            int morale = sim.Morale;
             FrontEnd.Click(FrontEnd.Field<ZENVORIAButton>(report, "NextButton"));
             FrontEnd.Click(FrontEnd.Field<ZENVORIARadioSet>(report, "BudgetingSelectionButtonSet").RadioButtons[0]);
             FrontEnd.Click(FrontEnd.Field<ZENVORIAButton>(report, "AcceptButton"));
-            Assert.Equal(EconomyScale.Spartan, sim.ExpenditureLevel);
+            Assert.Equal((EconomyScale.Spartan, morale - 5), (sim.ExpenditureLevel, sim.Morale));
             FrontEnd.RunUntil(() => !sim.InterruptQueueOpen);
 
             SimGameFront.PlayUntilTimeStops();
@@ -108,20 +124,14 @@ namespace Tests
         {
             var sim = SimGameFront.NewCareer();
             int funds = sim.Funds;
-            var hall = SimGameFront.Screen<SG_HiringHall_Screen>();
-            var hire = FrontEnd.Field<HBSDOTweenButton>(hall, "hireButton");
 
             sim.AddFunds(19999 - funds);
-            SimGameFront.GoTo(DropshipLocation.HIRING, DropshipMenuType.HiringHall);
-            FrontEnd.RunUntil(() => FrontEnd.Field<Pilot>(hall, "selectedPilot") != null);
-            FrontEnd.Click(hire);
+            SimGameFront.HireFromHall();
             Assert.Equal((19999, 1), (sim.Funds, sim.PilotRoster.Count));
 
             sim.AddFunds(funds - 19999);
             SimGameFront.GoTo(DropshipLocation.SHIP, DropshipMenuType.INVALID_UNSET);
-            SimGameFront.GoTo(DropshipLocation.HIRING, DropshipMenuType.HiringHall);
-            FrontEnd.RunUntil(() => FrontEnd.Field<Pilot>(hall, "selectedPilot") != null);
-            FrontEnd.Click(hire);
+            SimGameFront.HireFromHall();
             Assert.Equal(funds - 20000, sim.Funds);
             Assert.Equal(new[] { "pilot_sim_starter_rookie", "pilot_campaign_veteran" }, sim.PilotRoster.Select(p => p.pilotDef.Description.Id));
             Assert.Empty(sim.CurSystem.AvailablePilots);
@@ -197,7 +207,8 @@ namespace Tests
             if (daysBefore > 0) SimGameFront.RunDays(sim, daysBefore);
             var combat = SimGameFront.TakeContract(sim);
             Contract contract = sim.SelectedContract;
-            SimGameFront.StandUntilDestroyedAndReturn(sim, combat);
+            SimGameFront.StandUntilDestroyed(combat);
+            SimGameFront.ReturnFromContract(sim);
             UnitResult result = Assert.Single(contract.PlayerUnitResults);
             Assert.Equal((MissionResult.Defeat, lost), (contract.TheMissionResult, result.mechLost));
 
@@ -229,6 +240,25 @@ namespace Tests
             SimGameFront.RunDays(sim, sim.GetInjuryTime(rookie));
             Assert.Equal(0, rookie.Injuries);
             Assert.Empty(sim.MedBayQueue.SubEntries);
+            SimGameFront.AssertNoFaults();
+        }
+
+        [Fact]
+        public void TheSystemStoreRestocksOnceItsRefreshDaysHavePassed()
+        {
+            var sim = SimGameFront.NewCareer();
+            int Stocked() => sim.CurSystem.SystemShop.ActiveInventory.Where(i => i.ID == "Weapon_Laser_SmallLaser").Sum(i => i.Count);
+            SimGameFront.GoTo(DropshipLocation.SHOP, DropshipMenuType.Shop);
+            Assert.Equal(3, Stocked());
+            SimGameFront.Screen<SG_Shop_Screen>().ReceiveButtonPress("Capitalism");
+            SimGameFront.Accept();
+            Assert.Equal(2, Stocked());
+
+            // The default refresh rate is ten days.
+            SimGameFront.RunDays(sim, 9);
+            Assert.Equal(2, Stocked());
+            SimGameFront.RunDays(sim, 1);
+            Assert.Equal(3, Stocked());
             SimGameFront.AssertNoFaults();
         }
 

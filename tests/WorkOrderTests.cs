@@ -53,6 +53,43 @@ namespace Tests
         }
 
         [Fact]
+        public void ARefusedDropAndRepeatedArmorClicksAreChargedForWhatTheyChangeAndTheOrderShowsOnTheTimeline()
+        {
+            var sim = SimGameFront.NewCareer();
+            int Lasers() => sim.GetItemCount("Weapon_Laser_SmallLaser", typeof(WeaponDef), SimGameState.ItemCountType.ALL);
+            // A laser bought in the system store is in storage.
+            SimGameFront.GoTo(DropshipLocation.SHOP, DropshipMenuType.Shop);
+            SimGameFront.Screen<SG_Shop_Screen>().ReceiveButtonPress("Capitalism");
+            SimGameFront.Accept();
+            Assert.Equal(1, Lasers());
+            int funds = sim.Funds;
+            var (bay, lab) = OpenMechLab();
+
+            // The stored laser dropped on the left leg, which has no energy hardpoint: refused. Then the head's front armor
+            // taken down by two clicks of 5: 10 points, at 50 each and a tech point each.
+            MechLabTests.Drag(MechLabTests.InStorage(lab, "Weapon_Laser_SmallLaser"), lab.leftLegWidget);
+            lab.headWidget.OnFrontArmorSubtract();
+            lab.headWidget.OnFrontArmorSubtract();
+            lab.OnConfirmClicked();
+            SimGameFront.Screen<MechLabWorkReceiptWidget>().OnConfirm();
+
+            Assert.Equal(funds - 500, sim.Funds);
+            var order = Assert.IsType<WorkOrderEntry_MechLab>(Assert.Single(sim.MechLabQueue));
+            var armor = Assert.IsType<WorkOrderEntry_ModifyMechArmor>(Assert.Single(order.SubEntries));
+            Assert.Equal((10, 0), (armor.GetCost(), armor.DesiredFrontArmor));
+            // The timeline lists the order under way.
+            var timeline = SimGameFront.Screen<TaskTimelineWidget>();
+            Assert.NotNull(timeline.GetEntry(order));
+            Assert.Equal("Timeline (1)", FrontEnd.Field<BattleTech.UI.TMProWrapper.LocalizableText>(timeline, "Header").text);
+
+            SimGameFront.RunDays(sim, 1);
+            Assert.Equal(0f, sim.ActiveMechs[0].Head.CurrentArmor);
+            Assert.Equal(1, Lasers());
+            Assert.Null(timeline.GetEntry(order));
+            SimGameFront.AssertNoFaults();
+        }
+
+        [Fact]
         public void AStoredChassisDraggedOntoAFreeBayIsReadiedThereOverTheDaysItTakes()
         {
             var sim = SimGameFront.NewCareer();
@@ -68,6 +105,7 @@ namespace Tests
             Assert.Equal(0, sim.GetItemCount("chassisdef_trainer_TRN-1", typeof(MechDef), SimGameState.ItemCountType.ALL));
             var order = Assert.IsType<WorkOrderEntry_ReadyMech>(Assert.Single(sim.MechLabQueue));
             Assert.Same(order.Mech, sim.ReadyingMechs[1]);
+            Assert.NotNull(SimGameFront.Screen<TaskTimelineWidget>().GetEntry(order));
             // The readying time's 200 tech points take two days.
             SimGameFront.RunDays(sim, 1);
             Assert.False(sim.ActiveMechs.ContainsKey(1));
@@ -105,6 +143,7 @@ namespace Tests
             Buy("argoUpgrade_techBench");
             Assert.Equal(1, sim.Funds);
             Assert.Equal("argoUpgrade_techBench", sim.CurrentUpgradeEntry.upgradeID);
+            Assert.NotNull(SimGameFront.Screen<TaskTimelineWidget>().GetEntry(sim.CurrentUpgradeEntry));
             SimGameFront.Screen<PauseNotification>().ReceiveButtonPress("Continue");
             // Its 200 tech points take two days at 100 a day; then the techs work at 150 a day.
             SimGameFront.RunDays(sim, 1);
