@@ -673,7 +673,8 @@ namespace BattleTech
         }
 
         /// <summary>
-        /// Pays out a finished contract, updates reputation and the company's record.
+        /// Pays out a finished contract, updates reputation and the company's record, stores its salvage and brings each
+        /// deployed unit's result to the company.
         /// </summary>
         public void OnCompleteContract(Contract contract)
         {
