@@ -35,9 +35,13 @@ namespace Tests
             var combat = SimGameFront.TakeContract(sim);
             Contract contract = sim.SelectedContract;
             SkirmishCombat.DestroyTheEnemy();
-            SimGameFront.ReturnFromContract(sim);
+            string experienceShown = SimGameFront.ReturnFromContract(sim);
             Assert.Equal(MissionResult.Victory, contract.TheMissionResult);
             Assert.Equal(1, sim.CompanyStats.GetValue<int>(SimGameState.STAT_CONTRACTS_COMPLETED));
+            // The rookie has the experience that the units screen showed; the employer's reputation rose by the contract's
+            // base (difficulty 1 x 2 + 2; the negotiated share of the rest was none).
+            Assert.Equal(("+500XP", 1500), (experienceShown, Assert.Single(sim.PilotRoster).UnspentXP));
+            Assert.Equal(4, sim.GetRawReputation(FactionEnumeration.GetFactionByName("Locals")));
 
             // With a contract behind it, the broker calls as days pass; heard out, he founds the company and its ship comes.
             SimGameFront.PlayUntilTimeStops();

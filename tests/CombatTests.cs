@@ -192,9 +192,7 @@ namespace Tests
                 Assert.Equal(MissionResult.Victory, contract.TheMissionResult);
                 Assert.NotNull(FrontEnd.UI.GetFirstModule<MissionResults>());
                 FrontEnd.UI.GetFirstModule<AAR_ContractResults_Screen>().ReceiveButtonPress("Continue");
-                var units = FrontEnd.UI.GetFirstModule<AAR_UnitsResult_Screen>();
-                string experienceShown = FrontEnd.Field<BattleTech.UI.TMProWrapper.LocalizableText>(FrontEnd.Field<List<AAR_UnitStatusWidget>>(units, "UnitWidgets")[0], "XPText").text;
-                units.ReceiveButtonPress("Continue");
+                FrontEnd.UI.GetFirstModule<AAR_UnitsResult_Screen>().ReceiveButtonPress("Continue");
                 EngineLoop.RunFrames(10);
                 var salvage = FrontEnd.UI.GetFirstModule<AAR_SalvageScreen>();
                 Assert.True(salvage.Visible);
@@ -220,23 +218,6 @@ namespace Tests
                 // The salvage is in the company's storage.
                 Assert.Equal(3, sim.GetItemCount("mechdef_trainer_TRN-1", "MECHPART", SimGameState.ItemCountType.UNDAMAGED_ONLY));
                 Assert.Equal(lasers + 1, sim.GetItemCount("Weapon_Laser_SmallLaser", typeof(WeaponDef), SimGameState.ItemCountType.ALL));
-                // The rookie has the experience that the units screen showed; the employer's reputation rose by the
-                // contract's base (difficulty 1 x 2 + 2; the negotiated share of the rest was none).
-                Assert.Equal(("+500XP", 1500), (experienceShown, Assert.Single(sim.PilotRoster).UnspentXP));
-                Assert.Equal(4, sim.GetRawReputation(FactionEnumeration.GetFactionByName("Locals")));
-
-                // The three parts make a whole trainer: storage lists it complete, and it is readied onto a free bay from them.
-                SimGameFront.Screen<SGTimePlayPause>().ReceiveButtonPress("ToggleTime");
-                SimGameFront.GoTo(DropshipLocation.MECH_BAY, DropshipMenuType.MechBay);
-                var bay = SimGameFront.Screen<MechBayPanel>();
-                var card = bay.GetComponentsInChildren<MechBayChassisUnitElement>().Single();
-                Assert.Equal(("chassisdef_trainer_TRN-1", 3, 3, true), (card.ChassisDef.Description.Id, card.PartsCount, card.PartsMax, card.AllowDrag));
-                MechLabTests.Drag(card, bay.GetComponentsInChildren<MechBayDragDropSlot>().First(s => s.BaySlot == 1));
-                Assert.Equal(0, sim.GetItemCount("mechdef_trainer_TRN-1", "MECHPART", SimGameState.ItemCountType.ALL));
-                var readying = Assert.IsType<WorkOrderEntry_ReadyMech>(Assert.Single(sim.MechLabQueue));
-                SimGameFront.RunDays(sim, 2);
-                Assert.Same(readying.Mech, sim.ActiveMechs[1]);
-                SimGameFront.AssertNoFaults();
             }
             finally
             {

@@ -167,20 +167,24 @@ namespace Tests
         }
 
         /// <summary>
-        /// The mission's end, its after-action screens and its salvage as offered continued through, back to the sim game.
+        /// The mission's end, its after-action screens and its salvage as offered continued through, back to the sim game;
+        /// returns the experience that the units screen showed for the first unit.
         /// </summary>
-        public static void ReturnFromContract(SimGameState sim)
+        public static string ReturnFromContract(SimGameState sim)
         {
             SkirmishCombat.RunUntil(() => FrontEnd.UI.GetFirstModule<CombatHUDMissionEnd>()?.Visible == true);
             FrontEnd.UI.GetFirstModule<CombatHUDMissionEnd>().ReceiveButtonPress("Exit");
             SkirmishCombat.RunUntil(() => FrontEnd.UI.GetFirstModule<AAR_ContractResults_Screen>()?.Visible == true);
             FrontEnd.UI.GetFirstModule<AAR_ContractResults_Screen>().ReceiveButtonPress("Continue");
-            FrontEnd.UI.GetFirstModule<AAR_UnitsResult_Screen>().ReceiveButtonPress("Continue");
+            var units = FrontEnd.UI.GetFirstModule<AAR_UnitsResult_Screen>();
+            string experience = FrontEnd.Field<BattleTech.UI.TMProWrapper.LocalizableText>(FrontEnd.Field<List<AAR_UnitStatusWidget>>(units, "UnitWidgets")[0], "XPText").text;
+            units.ReceiveButtonPress("Continue");
             EngineLoop.RunFrames(10);
             var salvage = FrontEnd.UI.GetFirstModule<AAR_SalvageScreen>();
             FrontEnd.Field<AAR_SalvageChosen>(salvage, "salvageChosen").ReceiveButtonPress("ConfirmSalvage");
             salvage.ReceiveButtonPress("Continue");
             FrontEnd.RunUntil(() => sim.UXAttached && !LoadingCurtain.IsVisible);
+            return experience;
         }
 
         /// <summary>A save that the game started is written on a worker thread: frames run while it works.</summary>

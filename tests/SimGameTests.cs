@@ -208,13 +208,14 @@ namespace Tests
             var combat = SimGameFront.TakeContract(sim);
             Contract contract = sim.SelectedContract;
             SimGameFront.StandUntilDestroyed(combat);
-            SimGameFront.ReturnFromContract(sim);
+            string experienceShown = SimGameFront.ReturnFromContract(sim);
             UnitResult result = Assert.Single(contract.PlayerUnitResults);
             Assert.Equal((MissionResult.Defeat, lost), (contract.TheMissionResult, result.mechLost));
 
-            // The rookie has the failure's experience and his injuries; the med bay's heal order is on the timeline.
+            // The rookie has the failure's experience that the units screen showed (half of 500) and his injuries; the
+            // med bay's heal order is on the timeline.
             var rookie = Assert.Single(sim.PilotRoster);
-            Assert.Equal((1000 + contract.ExperienceEarned, result.pilot.Injuries), (rookie.UnspentXP, rookie.Injuries));
+            Assert.Equal(("+250XP", 1250, result.pilot.Injuries), (experienceShown, rookie.UnspentXP, rookie.Injuries));
             Assert.True(rookie.Injuries > 0);
             var heal = Assert.IsType<WorkOrderEntry_MedBayHeal>(Assert.Single(sim.MedBayQueue.SubEntries));
             Assert.NotNull(sim.RoomManager.GetWorkQueueEntry(heal));

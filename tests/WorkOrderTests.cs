@@ -115,6 +115,29 @@ namespace Tests
             SimGameFront.AssertNoFaults();
         }
 
+        [Fact]
+        public void AWholeMechsSalvagedPartsAreListedCompleteInStorageAndReadiedOntoAFreeBayFromThem()
+        {
+            // The career contract won: the enemy, taken out through its pilot, leaves three parts of its trainer.
+            var sim = SimGameFront.NewCareer();
+            SimGameFront.TakeContract(sim);
+            SkirmishCombat.DestroyTheEnemy();
+            SimGameFront.ReturnFromContract(sim);
+            Assert.Equal(3, sim.GetItemCount("mechdef_trainer_TRN-1", "MECHPART", SimGameState.ItemCountType.ALL));
+
+            // Storage lists the trainer complete (3 of 3), and its card dragged onto a free bay readies it from the parts.
+            SimGameFront.GoTo(DropshipLocation.MECH_BAY, DropshipMenuType.MechBay);
+            var bay = SimGameFront.Screen<MechBayPanel>();
+            var card = bay.GetComponentsInChildren<MechBayChassisUnitElement>().Single();
+            Assert.Equal(("chassisdef_trainer_TRN-1", 3, 3, true), (card.ChassisDef.Description.Id, card.PartsCount, card.PartsMax, card.AllowDrag));
+            MechLabTests.Drag(card, bay.GetComponentsInChildren<MechBayDragDropSlot>().First(s => s.BaySlot == 1));
+            Assert.Equal(0, sim.GetItemCount("mechdef_trainer_TRN-1", "MECHPART", SimGameState.ItemCountType.ALL));
+            var order = Assert.IsType<WorkOrderEntry_ReadyMech>(Assert.Single(sim.MechLabQueue));
+            SimGameFront.RunDays(sim, 2);
+            Assert.Same(order.Mech, sim.ActiveMechs[1]);
+            SimGameFront.AssertNoFaults();
+        }
+
         /// <summary>The upgrade's pip on the engineering screen clicked, and its window's confirm button.</summary>
         static void Buy(string upgrade)
         {
