@@ -91,6 +91,15 @@ namespace Tests
             EngineLoop.RunFrames(5);
         }
 
+        /// <summary>The hiring hall's first pilot, once its screen has selected him, hired with its Hire button.</summary>
+        public static void HireFromHall()
+        {
+            var hall = Screen<SG_HiringHall_Screen>();
+            GoTo(DropshipLocation.HIRING, DropshipMenuType.HiringHall);
+            FrontEnd.RunUntil(() => FrontEnd.Field<Pilot>(hall, "selectedPilot") != null);
+            FrontEnd.Click(FrontEnd.Field<HBSDOTweenButton>(hall, "hireButton"));
+        }
+
         /// <summary>Days pass through the time control's play, a quarter of a second a frame, until the condition holds.</summary>
         static void Play(SimGameState sim, Func<bool> until, int frames)
         {
@@ -131,6 +140,51 @@ namespace Tests
             lance.OnButtonDoubleClicked(lance.pilotListWidget.GetPilot("pilot_sim_starter_rookie"));
             lance.OnButtonDoubleClicked(lance.mechListWidget.GetInventoryItem("mechdef_trainer_TRN-1"));
             lance.OnConfirmClicked();
+        }
+
+        /// <summary>
+        /// The contract on offer taken from the command center (3/4 pay, 1/4 salvage), the starting lance deployed, and
+        /// its mission begun: the combat at round one.
+        /// </summary>
+        public static CombatGameState TakeContract(SimGameState sim)
+        {
+            GoTo(DropshipLocation.CMD_CENTER, DropshipMenuType.Contract);
+            NegotiateAndAccept(Assert.Single(FrontEnd.UI.GetComponentsInChildren<SGContractsListItem>(true), i => i.isActiveAndEnabled), "AcceptButton");
+            DeployStarterLance(sim);
+            return SkirmishCombat.BeginMission();
+        }
+
+        /// <summary>The player's unit stands, Done With Mech each round, until the enemy's fire destroys it.</summary>
+        public static void StandUntilDestroyed(CombatGameState combat)
+        {
+            var mech = combat.LocalPlayerTeam.units.Single();
+            for (int i = 0; i < 20 && !mech.IsDead; i++)
+            {
+                int round = combat.TurnDirector.CurrentRound;
+                SkirmishCombat.Click(SkirmishCombat.Select(combat, mech).MechWarriorTray.DoneWithMechButton);
+                SkirmishCombat.RunUntil(() => combat.TurnDirector.CurrentRound > round || mech.IsDead, 1500);
+            }
+        }
+
+        /// <summary>
+        /// The mission's end, its after-action screens and its salvage as offered continued through, back to the sim game;
+        /// returns the experience that the units screen showed for the first unit.
+        /// </summary>
+        public static string ReturnFromContract(SimGameState sim)
+        {
+            SkirmishCombat.RunUntil(() => FrontEnd.UI.GetFirstModule<CombatHUDMissionEnd>()?.Visible == true);
+            FrontEnd.UI.GetFirstModule<CombatHUDMissionEnd>().ReceiveButtonPress("Exit");
+            SkirmishCombat.RunUntil(() => FrontEnd.UI.GetFirstModule<AAR_ContractResults_Screen>()?.Visible == true);
+            FrontEnd.UI.GetFirstModule<AAR_ContractResults_Screen>().ReceiveButtonPress("Continue");
+            var units = FrontEnd.UI.GetFirstModule<AAR_UnitsResult_Screen>();
+            string experience = FrontEnd.Field<BattleTech.UI.TMProWrapper.LocalizableText>(FrontEnd.Field<List<AAR_UnitStatusWidget>>(units, "UnitWidgets")[0], "XPText").text;
+            units.ReceiveButtonPress("Continue");
+            EngineLoop.RunFrames(10);
+            var salvage = FrontEnd.UI.GetFirstModule<AAR_SalvageScreen>();
+            FrontEnd.Field<AAR_SalvageChosen>(salvage, "salvageChosen").ReceiveButtonPress("ConfirmSalvage");
+            salvage.ReceiveButtonPress("Continue");
+            FrontEnd.RunUntil(() => sim.UXAttached && !LoadingCurtain.IsVisible);
+            return experience;
         }
 
         /// <summary>A save that the game started is written on a worker thread: frames run while it works.</summary>

@@ -28,7 +28,7 @@ namespace Tests
                 Assert.Same(SimGameFront.Screen<SGCharacterCreationWidget>(), sim.CharacterCreation);
                 Assert.Equal((500000, "starsystemdef_Alpha"), (sim.Funds, sim.CurSystem.ID));
                 Assert.Equal(DropshipType.Argo, sim.SpaceController.currentShip);
-                if (mode == SimGameState.SimGameType.CAREER) Assert.Equal("mechdef_trainer_TRN-1", Assert.Single(sim.ActiveMechs).Value.Description.Id);
+                Assert.Equal("mechdef_trainer_TRN-1", Assert.Single(sim.ActiveMechs).Value.Description.Id);
                 SimGameFront.Leave();
             }
         }
@@ -41,7 +41,22 @@ namespace Tests
                 FrontEnd.Click(FrontEnd.Field<HBSDOTweenToggle>(FrontEnd.Field<SGDSToggle>(settings, "ironManModeToggle"), "toggle")));
             Assert.True(sim.IsIronmanCampaign);
             SimGameFront.Screen<SGOptionsMenuWidget>().ReceiveButtonPress("Settings");
-            Assert.Equal(ButtonState.Disabled, FrontEnd.Field<HBSDOTweenButton>(SimGameFront.Screen<SimGameOptionsMenu>(), "saveGame").State);
+            var options = SimGameFront.Screen<SimGameOptionsMenu>();
+            Assert.Equal(ButtonState.Disabled, FrontEnd.Field<HBSDOTweenButton>(options, "saveGame").State);
+            // Its Save pressed all the same and the name accepted: the game refuses the manual save.
+            int files = Steamworks.SteamRemoteStorage.GetFileCount();
+            options.ReceiveButtonPress("Save");
+            SimGameFront.Accept();
+            SimGameFront.WaitForSave();
+            Assert.Equal(files, Steamworks.SteamRemoteStorage.GetFileCount());
+
+            // Back to the main menu: its Quit writes the career's Ironman save first.
+            SimGameFront.Screen<SGOptionsMenuWidget>().ReceiveButtonPress("Settings");
+            SimGameFront.Screen<SimGameOptionsMenu>().ReceiveButtonPress("Main_Menu");
+            FrontEnd.Click(FrontEnd.PopupButtons()[1]);
+            SimGameFront.Accept();
+            FrontEnd.RunUntil(() => SimGameFront.Screen<MainMenu>() != null && UnityGameInstance.BattleTechGame.Simulation == null);
+            Assert.True(Steamworks.SteamRemoteStorage.GetFileCount() > files);
             SimGameFront.AssertNoFaults();
         }
 
@@ -59,11 +74,12 @@ namespace Tests
             Assert.False(SimGameFront.Screen<SGTimePlayPause>().TimeMoving);
             var report = FrontEnd.UI.GetComponentsInChildren<SGCaptainsQuartersStatusScreen>(true).Single(s => s.Visible);
 
-            // Its next page sets the coming quarter's budget: spartan halves the costs.
+            // Its next page sets the coming quarter's budget: spartan halves the costs and costs 5 morale.
+            int morale = sim.Morale;
             FrontEnd.Click(FrontEnd.Field<ZENVORIAButton>(report, "NextButton"));
             FrontEnd.Click(FrontEnd.Field<ZENVORIARadioSet>(report, "BudgetingSelectionButtonSet").RadioButtons[0]);
             FrontEnd.Click(FrontEnd.Field<ZENVORIAButton>(report, "AcceptButton"));
-            Assert.Equal(EconomyScale.Spartan, sim.ExpenditureLevel);
+            Assert.Equal((EconomyScale.Spartan, morale - 5), (sim.ExpenditureLevel, sim.Morale));
             FrontEnd.RunUntil(() => !sim.InterruptQueueOpen);
 
             SimGameFront.PlayUntilTimeStops();
@@ -108,20 +124,14 @@ namespace Tests
         {
             var sim = SimGameFront.NewCareer();
             int funds = sim.Funds;
-            var hall = SimGameFront.Screen<SG_HiringHall_Screen>();
-            var hire = FrontEnd.Field<HBSDOTweenButton>(hall, "hireButton");
 
             sim.AddFunds(19999 - funds);
-            SimGameFront.GoTo(DropshipLocation.HIRING, DropshipMenuType.HiringHall);
-            FrontEnd.RunUntil(() => FrontEnd.Field<Pilot>(hall, "selectedPilot") != null);
-            FrontEnd.Click(hire);
+            SimGameFront.HireFromHall();
             Assert.Equal((19999, 1), (sim.Funds, sim.PilotRoster.Count));
 
             sim.AddFunds(funds - 19999);
             SimGameFront.GoTo(DropshipLocation.SHIP, DropshipMenuType.INVALID_UNSET);
-            SimGameFront.GoTo(DropshipLocation.HIRING, DropshipMenuType.HiringHall);
-            FrontEnd.RunUntil(() => FrontEnd.Field<Pilot>(hall, "selectedPilot") != null);
-            FrontEnd.Click(hire);
+            SimGameFront.HireFromHall();
             Assert.Equal(funds - 20000, sim.Funds);
             Assert.Equal(new[] { "pilot_sim_starter_rookie", "pilot_campaign_veteran" }, sim.PilotRoster.Select(p => p.pilotDef.Description.Id));
             Assert.Empty(sim.CurSystem.AvailablePilots);
@@ -177,6 +187,79 @@ namespace Tests
             shop.ReceiveButtonPress("Capitalism");
             SimGameFront.Accept();
             Assert.Equal((9999, 0), (sim.Funds, Lasers()));
+            SimGameFront.AssertNoFaults();
+        }
+
+        static (float, float)[] Damage(MechDef mech) =>
+            new[] { mech.Head, mech.CenterTorso, mech.LeftTorso, mech.RightTorso, mech.LeftArm, mech.RightArm, mech.LeftLeg, mech.RightLeg }.Select(l => (l.CurrentArmor, l.CurrentInternalStructure)).ToArray();
+
+        /// <summary>
+        /// A career contract lost, its mech standing under the enemy's fire until it is destroyed: what the after-action
+        /// screens showed reaches the company. Taken at once, the wreck is recovered and the mech lab's repair mends it;
+        /// taken four days on, the recovery roll fails and the mech is gone.
+        /// </summary>
+        [Theory]
+        [InlineData(0, false)]
+        [InlineData(4, true)]
+        public void ALostContractsWreckAndInjuriesReachTheCompanyAndTheMechLabAndMedBayMendThem(int daysBefore, bool lost)
+        {
+            var sim = SimGameFront.NewCareer();
+            if (daysBefore > 0) SimGameFront.RunDays(sim, daysBefore);
+            var combat = SimGameFront.TakeContract(sim);
+            Contract contract = sim.SelectedContract;
+            SimGameFront.StandUntilDestroyed(combat);
+            string experienceShown = SimGameFront.ReturnFromContract(sim);
+            UnitResult result = Assert.Single(contract.PlayerUnitResults);
+            Assert.Equal((MissionResult.Defeat, lost), (contract.TheMissionResult, result.mechLost));
+
+            // The rookie has the failure's experience that the units screen showed (half of 500) and his injuries; the
+            // med bay's heal order is on the timeline.
+            var rookie = Assert.Single(sim.PilotRoster);
+            Assert.Equal(("+250XP", 1250, result.pilot.Injuries), (experienceShown, rookie.UnspentXP, rookie.Injuries));
+            Assert.True(rookie.Injuries > 0);
+            var heal = Assert.IsType<WorkOrderEntry_MedBayHeal>(Assert.Single(sim.MedBayQueue.SubEntries));
+            Assert.NotNull(sim.RoomManager.GetWorkQueueEntry(heal));
+            if (lost)
+            {
+                Assert.Empty(sim.ActiveMechs);
+            }
+            else
+            {
+                // The wreck is in its bay as the combat left it; Repair All in the mech lab, confirmed, mends it.
+                var mech = sim.ActiveMechs[0];
+                Assert.Equal(Damage(result.mech), Damage(mech));
+                Assert.Equal(0f, mech.CenterTorso.CurrentInternalStructure);
+                var (bay, lab) = WorkOrderTests.OpenMechLab();
+                lab.OnRepairAll();
+                lab.OnConfirmClicked();
+                SimGameFront.Screen<MechLabWorkReceiptWidget>().OnConfirm();
+                SimGameFront.RunDays(sim, 1);
+                Assert.Empty(sim.MechLabQueue);
+                Assert.Equal(8f, mech.CenterTorso.CurrentInternalStructure);
+            }
+            // The med bay's 200 points a day heal his injuries in the days it shows.
+            SimGameFront.RunDays(sim, sim.GetInjuryTime(rookie));
+            Assert.Equal(0, rookie.Injuries);
+            Assert.Empty(sim.MedBayQueue.SubEntries);
+            SimGameFront.AssertNoFaults();
+        }
+
+        [Fact]
+        public void TheSystemStoreRestocksOnceItsRefreshDaysHavePassed()
+        {
+            var sim = SimGameFront.NewCareer();
+            int Stocked() => sim.CurSystem.SystemShop.ActiveInventory.Where(i => i.ID == "Weapon_Laser_SmallLaser").Sum(i => i.Count);
+            SimGameFront.GoTo(DropshipLocation.SHOP, DropshipMenuType.Shop);
+            Assert.Equal(3, Stocked());
+            SimGameFront.Screen<SG_Shop_Screen>().ReceiveButtonPress("Capitalism");
+            SimGameFront.Accept();
+            Assert.Equal(2, Stocked());
+
+            // The default refresh rate is ten days.
+            SimGameFront.RunDays(sim, 9);
+            Assert.Equal(2, Stocked());
+            SimGameFront.RunDays(sim, 1);
+            Assert.Equal(3, Stocked());
             SimGameFront.AssertNoFaults();
         }
 
