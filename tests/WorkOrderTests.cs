@@ -90,6 +90,23 @@ namespace Tests
         }
 
         [Fact]
+        public void ArmorStrippedInTheSimsMechLabComesOffFreeOfCharge()
+        {
+            var sim = SimGameFront.NewCareer();
+            int funds = sim.Funds;
+            var (bay, lab) = OpenMechLab();
+            lab.OnStripArmor();
+            lab.OnConfirmClicked();
+            SimGameFront.Screen<MechLabWorkReceiptWidget>().OnConfirm();
+
+            Assert.Equal(funds, sim.Funds);
+            SimGameFront.RunDays(sim, 1);
+            var mech = sim.ActiveMechs[0];
+            Assert.Equal((0f, 0f, 0f), (mech.Head.CurrentArmor, mech.CenterTorso.CurrentArmor, mech.CenterTorso.CurrentRearArmor));
+            SimGameFront.AssertNoFaults();
+        }
+
+        [Fact]
         public void AStoredChassisDraggedOntoAFreeBayIsReadiedThereOverTheDaysItTakes()
         {
             var sim = SimGameFront.NewCareer();

@@ -480,7 +480,7 @@ namespace BattleTech
         }
 
         /// <summary>
-        /// Drops sub-orders that change nothing: those that cost nothing, an install that leaves its part where it was
+        /// Drops sub-orders that change nothing: those that cost nothing (but armor orders: stripping is free), an install that leaves its part where it was
         /// (a drop that the lab refused), and a location's armor orders but its latest (each carries the location's
         /// whole change). The order itself stays, empty or not: the mech lab goes on adding to it and reads its count.
         /// </summary>
@@ -495,7 +495,7 @@ namespace BattleTech
             {
                 WorkOrderEntry_InstallComponent install = sub as WorkOrderEntry_InstallComponent;
                 WorkOrderEntry_ModifyMechArmor armor = sub as WorkOrderEntry_ModifyMechArmor;
-                if (sub.GetCost() <= 0 && sub.SubEntries.Count == 0 || install != null && install.DesiredLocation == install.PreviousLocation
+                if (sub.GetCost() <= 0 && sub.SubEntries.Count == 0 && armor == null || install != null && install.DesiredLocation == install.PreviousLocation
                     || armor != null && subs.OfType<WorkOrderEntry_ModifyMechArmor>().Last(a => a.Location == armor.Location) != armor)
                 {
                     order.RemoveSubEntry(sub);
