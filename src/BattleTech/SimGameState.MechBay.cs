@@ -105,7 +105,7 @@ namespace BattleTech
             int parts = Constants.Story.DefaultMechPartMax;
             if (GetItemCount(chassisID, typeof(MechDef), ItemCountType.ALL) > 0)
             {
-                RemoveItemStat(chassisID, typeof(MechDef), false);
+                RemoveItemStat(chassisID, typeof(MechDef), GetItemCount(chassisID, typeof(MechDef), ItemCountType.UNDAMAGED_ONLY) == 0);
             }
             else if (parts > 0 && GetItemCount(mechID, MECH_PART_KIND, ItemCountType.UNDAMAGED_ONLY) >= parts)
             {
