@@ -68,7 +68,10 @@ namespace Host
                 for (int s = 0; s < sides.Length; s++)
                 {
                     var lance = (LanceSpawnerGameLogic)SceneChild(chunk.gameObject, "Spawner_Lance" + (s + 1)).AddComponent(sides[s].Item2);
-                    lance.transform.position = new Vector3(0f, 0f, s == 0 ? 0f : 60f);
+                    // A unit spawns on the centre of the hex (24 m wide, its rows 20.8 m apart, every other row half a
+                    // hex aside) nearest its point: the opposing lances stand half a hex aside, so that each point lies
+                    // within a hex of its own rather than on the edge between two, which it would share with the next.
+                    lance.transform.position = s == 0 ? Vector3.zero : new Vector3(12f, 0f, 60f);
                     lance.encounterObjectGuid = ObjectGuid(identifier, "lance" + s);
                     lance.teamDefinitionGuid = sides[s].Item1;
                     lance.spawnMethod = SpawnUnitMethodType.InstantlyAtSpawnPoint;
