@@ -207,6 +207,8 @@ namespace Host
             Prefab("uixPrfPanl_SIM_objective-element", typeof(AAR_ObjectiveListItem));
             var unitsResults = Prefab("uixPrfScrn_AA_unitStatusReport-Screen", typeof(AAR_UnitsResult_Screen));
             PartList(unitsResults.GetComponent<AAR_UnitsResult_Screen>(), "UnitWidgets", typeof(AAR_UnitStatusWidget), 4, 3);
+            // A unit's widget stamps an image in its kill grid for each mech and each vehicle that the unit destroyed.
+            foreach (var stamp in new[] { "uixPrfIcon_AA_mechKillStamp", "uixPrfIcon_AA_vehicleKillStamp" }) Prefab(stamp, typeof(Image));
             // The targeting computer and the called shot popup show a mech's armor too.
             var targeting = Prefab(UIModule.GetPrefabName(typeof(CombatHUDTargetingComputer)), typeof(CombatHUDTargetingComputer));
             var calledShot = Prefab(UIModule.GetPrefabName(typeof(CombatHUDCalledShotPopUp)), typeof(CombatHUDCalledShotPopUp));

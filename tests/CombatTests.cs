@@ -184,28 +184,45 @@ namespace Tests
                 Contract contract = sim.SelectedContract;
                 SimGameFront.DeployStarterLance(sim);
 
-                // The briefing, the map's SimpleBattle layer with its two lances, round one.
+                // The briefing, the map's SimpleBattle layer with its two lances, round one. The player's unit fires at the
+                // enemy through the HUD, and the seeded shot destroys it: the mission ends.
                 CombatGameState combat = SkirmishCombat.BeginMission();
                 Assert.Equal(new[] { TeamDefinition.Player1TeamDefinitionGuid, TeamDefinition.TargetsTeamDefinitionGuid }, combat.AllActors.Select(a => a.team.GUID));
-                SkirmishCombat.DestroyTheEnemy().ReceiveButtonPress("Exit");
+                var (player, enemy) = SkirmishCombat.Units(combat);
+                var hud = SkirmishCombat.Select(combat, player);
+                SkirmishCombat.Click(hud.FireButton);
+                SkirmishCombat.Click(enemy);
+                SkirmishCombat.RunUntil(() => hud.SelectedTarget == enemy, 60);
+                EngineLoop.RunFrames(30);
+                UnityEngine.Random.InitState(KillingSeed);
+                hud.AttackModeSelector.FireButton.OnClick();
+                SkirmishCombat.RunUntil(() => FrontEnd.UI.GetFirstModule<CombatHUDMissionEnd>()?.Visible == true);
+                Assert.True(enemy.IsDead && enemy.IsLocationDestroyed(ChassisLocations.CenterTorso));
+                Assert.Equal(1, player.GetPilot().MechsKilled);
+                FrontEnd.UI.GetFirstModule<CombatHUDMissionEnd>().ReceiveButtonPress("Exit");
                 SkirmishCombat.RunUntil(() => FrontEnd.UI.GetFirstModule<AAR_ContractResults_Screen>()?.Visible == true);
                 Assert.Equal(MissionResult.Victory, contract.TheMissionResult);
                 Assert.NotNull(FrontEnd.UI.GetFirstModule<MissionResults>());
                 FrontEnd.UI.GetFirstModule<AAR_ContractResults_Screen>().ReceiveButtonPress("Continue");
-                FrontEnd.UI.GetFirstModule<AAR_UnitsResult_Screen>().ReceiveButtonPress("Continue");
+                // The units screen stamps the kill in the pilot's widget.
+                var units = FrontEnd.UI.GetFirstModule<AAR_UnitsResult_Screen>();
+                EngineLoop.RunFrames(10);
+                var widget = FrontEnd.Field<List<AAR_UnitStatusWidget>>(units, "UnitWidgets")[0];
+                Assert.Equal("uixPrfIcon_AA_mechKillStamp(Clone)", Assert.Single(FrontEnd.Field<RectTransform>(widget, "KillGridParent").Cast<Transform>()).name);
+                units.ReceiveButtonPress("Continue");
                 EngineLoop.RunFrames(10);
                 var salvage = FrontEnd.UI.GetFirstModule<AAR_SalvageScreen>();
                 Assert.True(salvage.Visible);
-                // The enemy, taken out through its pilot, offers three mech parts and its laser: four picks, one of them
-                // priority. A part double-clicked into the priority slot and confirmed; the other three are drawn.
+                // The enemy, its centre torso destroyed, offers a mech part and its laser: four picks, one of them priority,
+                // take both. The part double-clicked into the priority slot and confirmed; the laser is drawn.
                 var chosen = FrontEnd.Field<AAR_SalvageChosen>(salvage, "salvageChosen");
                 var offered = FrontEnd.Field<AAR_SalvageSelection>(salvage, "salvageSelection").GetSalvageInventory();
-                Assert.Equal((4, 1, 4), (contract.FinalSalvageCount, contract.FinalPrioritySalvageCount, offered.Count));
+                Assert.Equal((4, 1, 2), (contract.FinalSalvageCount, contract.FinalPrioritySalvageCount, offered.Count));
                 var part = offered.First(i => i.controller.salvageDef.Type == SalvageDef.SalvageType.MECH_PART);
                 part.OnButtonDoubleClicked();
                 Assert.Same(part, Assert.Single(chosen.PriorityInventory));
                 chosen.ReceiveButtonPress("ConfirmSalvage");
-                Assert.Equal(4, chosen.LeftoverInventory.Count);
+                Assert.Equal(2, chosen.LeftoverInventory.Count);
                 int lasers = sim.GetItemCount("Weapon_Laser_SmallLaser", typeof(WeaponDef), SimGameState.ItemCountType.ALL);
 
                 // The salvage confirmed, the sim game comes back with the contract paid, and days pass again.
@@ -216,7 +233,7 @@ namespace Tests
                 SimGameFront.AssertNoFaults();
                 Assert.Equal(500000 + 80000, sim.Funds);
                 // The salvage is in the company's storage.
-                Assert.Equal(3, sim.GetItemCount("mechdef_trainer_TRN-1", "MECHPART", SimGameState.ItemCountType.UNDAMAGED_ONLY));
+                Assert.Equal(1, sim.GetItemCount("mechdef_trainer_TRN-1", "MECHPART", SimGameState.ItemCountType.UNDAMAGED_ONLY));
                 Assert.Equal(lasers + 1, sim.GetItemCount("Weapon_Laser_SmallLaser", typeof(WeaponDef), SimGameState.ItemCountType.ALL));
             }
             finally
@@ -225,6 +242,9 @@ namespace Tests
                 SkirmishCombat.Leave();
             }
         }
+
+        // The seed whose rolls make the player's first shot in the career contract destroy the enemy.
+        const int KillingSeed = 4;
 
         [Fact]
         public void AnAttackOrderWithAWeaponThatHasFiredThisRoundFiresNothing()
