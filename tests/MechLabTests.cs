@@ -29,11 +29,11 @@ namespace Tests
 
         static IEnumerable<string> Listed(MechBayMechStorageWidget storage) => storage.inventory.Select(i => i.MechDef.Description.Id);
 
-        // The trainer picked in the bay's mech list and copied into the lab, as its Copy button does.
-        static MechLabPanel CopyTrainerIntoLab(SkirmishMechBayPanel bay)
+        // A stock mech (the trainer unless named) picked in the bay's mech list and copied into the lab, as its Copy button does.
+        static MechLabPanel CopyTrainerIntoLab(SkirmishMechBayPanel bay, string mech = "mechdef_trainer_TRN-1")
         {
             var storage = FrontEnd.Field<MechBayMechStorageWidget>(bay, "mechStorageWidget");
-            ((MechBayMechUnitElement)storage.GetInventoryItem("mechdef_trainer_TRN-1")).OnButtonClicked();
+            ((MechBayMechUnitElement)storage.GetInventoryItem(mech)).OnButtonClicked();
             bay.OnCopyMechClicked();
             EngineLoop.RunFrames(10);
             var lab = FrontEnd.UI.GetFirstModule<MechLabPanel>();
@@ -143,6 +143,12 @@ namespace Tests
                 Assert.Equal(new[] { "Weapon_Laser_SmallLaser@LeftArm" }, stored.Inventory.Select(r => r.ComponentDefID + "@" + r.MountedLocation));
                 Assert.Equal(10f, stored.Head.AssignedArmor);
                 Assert.Equal(new[] { "mechdef_trainer_TRN-1", stored.Description.Id, "mechdef_jumper_JMP-1" }, Listed(storage));
+
+                // The stock Jumper's copy, confirmed as it is, is saved too: the stock mech is within its tonnage.
+                CopyTrainerIntoLab(bay, "mechdef_jumper_JMP-1").OnConfirmClicked();
+                EngineLoop.RunFrames(5);
+                Assert.Null(FrontEnd.UI.GetFirstModule<MechLabPanel>());
+                Assert.Equal(2, CachedSettings.Settings.CloudSettings.customUnitsAndLances.GetValidatedMechs(bay.dataManager, out _).Count);
 
                 bay.OnNewLanceClicked();
                 EngineLoop.RunFrames(10);

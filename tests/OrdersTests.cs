@@ -76,11 +76,11 @@ namespace Tests
             foreach (var enemy in enemies) ClickUnit(enemy);
             hud.WeaponPanel.DisplayedWeaponSlots.Single(slot => slot.DisplayedWeapon.Name == "Burner Laser").OnPointerUp(SkirmishCombat.LeftClick);
             Assert.Equal(enemies.Select(e => e.GUID), ace.Weapons.Select(w => multi.GetSelectedTarget(w).GUID));
-            var armorBefore = enemies.Select(e => e.SummaryArmorCurrent).ToArray();
+            var before = enemies.Select(Health).ToArray();
             Fire(hud, 7);
             SkirmishCombat.RunUntil(() => resolved.Count == 2);
             Assert.Equal(enemies.Select(e => e.GUID), resolved.Select(h => h.targetId).OrderBy(id => id));
-            Assert.Equal(ace.Weapons.Select(w => w.DamagePerShot), enemies.Select((e, i) => armorBefore[i] - e.SummaryArmorCurrent));
+            Assert.Equal(ace.Weapons.Select(w => w.DamagePerShot), enemies.Select((e, i) => before[i] - Health(e)));
             SkirmishCombat.RunUntil(() => ace.HasActivatedThisRound);
             Assert.Equal((int)ace.Weapons.Sum(w => w.HeatGenerated) - ace.AdjustedHeatsinkCapacity, ace.CurrentHeat);
 
@@ -94,13 +94,13 @@ namespace Tests
             ClickUnit(target);
             Assert.Same(target, jump.TargetedCombatant);
             Assert.True(SkirmishCombat.ClickGround(hud, target.CurrentPosition + new Vector3(0f, 0f, -24f)));
-            float armor = target.SummaryArmorCurrent, structure = wing.SummaryStructureCurrent + wing.SummaryArmorCurrent;
+            float health = Health(target), wingHealth = Health(wing);
             resolved.Clear();
             Fire(hud, 7);
             SkirmishCombat.RunUntil(() => wing.HasActivatedThisRound);
             Assert.True(Assert.Single(resolved).hitLocations[0] != 0, "the seeded death from above hits");
-            Assert.Equal(wing.DFAWeapon.DamagePerShot, armor - target.SummaryArmorCurrent);
-            Assert.Equal(2 * wing.MechDef.Chassis.DFASelfDamage, structure - wing.SummaryStructureCurrent - wing.SummaryArmorCurrent);
+            Assert.Equal(wing.DFAWeapon.DamagePerShot, health - Health(target));
+            Assert.Equal(2 * wing.MechDef.Chassis.DFASelfDamage, wingHealth - Health(wing));
             Assert.Equal(wing.DFAWeapon.Instability(), target.CurrentStability);
             Assert.True(target.IsUnsteady && !target.IsProne);
 
@@ -112,12 +112,12 @@ namespace Tests
             move.ProcessMousePos(target.CurrentPosition);
             ClickUnit(target);
             Assert.Same(target, move.TargetedCombatant);
-            armor = target.SummaryArmorCurrent;
+            health = Health(target);
             resolved.Clear();
             Fire(hud, 4);
             SkirmishCombat.RunUntil(() => ace.HasActivatedThisRound);
             Assert.True(Assert.Single(resolved).hitLocations[0] != 0, "the seeded blow hits");
-            Assert.Equal(ace.MeleeWeapon.DamagePerShot, armor - target.SummaryArmorCurrent);
+            Assert.Equal(ace.MeleeWeapon.DamagePerShot, health - Health(target));
             Assert.True(Vector3.Distance(ace.CurrentPosition, target.CurrentPosition) < 30f);
             Assert.True(target.IsProne);
             Assert.True(EngineLoop.ExceptionCount == failures, EngineLoop.LastException?.ToString());
@@ -181,6 +181,9 @@ namespace Tests
             Assert.True(wing.IsDead && wing.GetPilot().HasEjected);
             Assert.True(EngineLoop.ExceptionCount == failures, EngineLoop.LastException?.ToString());
         }
+
+        // What a blow takes off a unit, its armor and its structure.
+        static float Health(Mech unit) => unit.SummaryArmorCurrent + unit.SummaryStructureCurrent;
 
         static CombatHUDActionButton AbilityButton(CombatHUD hud, AbilityDef.TargetingType targeting) =>
             hud.MechWarriorTray.ActionButtons.Single(b => b.Ability?.Def.Targeting == targeting);
