@@ -96,6 +96,58 @@ namespace Tests
         }
 
         [Fact]
+        public void RoundAfterRoundEachSideActsInItsUnitsPhaseAndTheOpponentsStandOnTheirOwnSpawnPoints()
+        {
+            try
+            {
+                CombatGameState combat = OrdersTests.ToRoundOne("lancedef_skirmish_jumper");
+                var hud = FrontEnd.UI.GetFirstModule<CombatHUD>();
+                // The opposing lance's units each stand on a spawn point of their own, half a hex apart on the grid.
+                var opponents = combat.AllActors.Where(a => a.team != combat.LocalPlayerTeam).ToList();
+                Assert.Equal(24f, Vector3.Distance(opponents[0].CurrentPosition, opponents[1].CurrentPosition), 3);
+
+                // Each unit ends its activation in a phase of its own (the Jumpers are light: the phase after the special
+                // one), the AI's by their orders. The player clicks each unit whose phase it is, walks it 72 m aside (far
+                // enough to make it evasive) and clicks Done With Mech.
+                var done = new List<(AbstractActor unit, int round, int phase)>();
+                var acted = new List<AbstractActor>();
+                var aiOrders = new List<MessageCenterMessageType>();
+                foreach (var type in new[] { MessageCenterMessageType.MechMovementInvocation, MessageCenterMessageType.AttackInvocation })
+                    combat.MessageCenter.AddSubscriber(type, m => aiOrders.Add(m.MessageType));
+                int failures = EngineLoop.ExceptionCount;
+                for (int i = 0; i < 6000 && combat.TurnDirector.CurrentRound <= 3; i++)
+                {
+                    var unit = combat.LocalPlayerTeam.IsActive ? combat.LocalPlayerTeam.units.FirstOrDefault(u => !u.HasActivatedThisRound && u.Initiative == combat.TurnDirector.CurrentPhase) : null;
+                    if (unit != null)
+                    {
+                        SkirmishCombat.Select(combat, unit);
+                        SkirmishCombat.Click(hud.MoveButton);
+                        SkirmishCombat.RunUntil(() => unit.Pathing.ArePathGridsComplete);
+                        Vector3 aside = unit.CurrentPosition + new Vector3(combat.TurnDirector.CurrentRound % 2 == 1 ? -72f : 72f, 0f, 0f);
+                        SkirmishCombat.ClickGround(hud, aside);
+                        SkirmishCombat.ClickGround(hud, aside);
+                        SkirmishCombat.RunUntil(() => hud.SelectionHandler.ActiveState is SelectionStateFire);
+                        SkirmishCombat.Click(hud.MechWarriorTray.DoneWithMechButton);
+                    }
+                    EngineLoop.RunFrame();
+                    // A unit that has just acted, in the round and phase that it acted in.
+                    done.AddRange(combat.AllActors.Where(a => a.HasActivatedThisRound && !acted.Contains(a)).Select(a => (a, combat.TurnDirector.CurrentRound, combat.TurnDirector.CurrentPhase)));
+                    acted = combat.AllActors.Where(a => a.HasActivatedThisRound).ToList();
+                }
+
+                Assert.True(EngineLoop.ExceptionCount == failures, EngineLoop.LastException?.ToString());
+                Assert.Equal(4, combat.TurnDirector.CurrentRound);
+                foreach (int round in new[] { 1, 2, 3 })
+                    Assert.Equal(combat.AllActors.Select(a => (a.GUID, combat.TurnDirector.FirstPhase + 1)).OrderBy(d => d), done.Where(d => d.round == round).Select(d => (d.unit.GUID, d.phase)).OrderBy(d => d));
+                Assert.Contains(MessageCenterMessageType.AttackInvocation, aiOrders);
+            }
+            finally
+            {
+                SkirmishCombat.Leave();
+            }
+        }
+
+        [Fact]
         public void TheSelectedUnitMovesAndFiresThroughTheHUDsSelectionStates()
         {
             RunInTwoLanceCombat((combat, attacker, target) =>
