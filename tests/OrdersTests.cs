@@ -58,7 +58,7 @@ namespace Tests
         }
 
         [Fact]
-        public void TheAttacksFireAtTwoTargetsStrikeFromAboveAndInMeleeAndTheBlowsKnockATargetDown()
+        public void TheAttacksStrikeFromAboveThenFireAtTwoTargetsAndInMeleeAndTheBlowsKnockATargetDown()
         {
             CombatGameState combat = ToRoundOne("lancedef_skirmish_jumper");
             var (ace, wing) = ((Mech)combat.LocalPlayerTeam.units[0], (Mech)combat.LocalPlayerTeam.units[1]);
@@ -67,25 +67,8 @@ namespace Tests
             combat.MessageCenter.AddSubscriber(MessageCenterMessageType.OnAttackSequenceResolveDamage, m => resolved.Add(((AttackSequenceResolveDamageMessage)m).hitInfo));
             int failures = EngineLoop.ExceptionCount;
 
-            // Multi-target: the pilot's ability, both enemies clicked (each weapon goes to the first), the burner laser's
-            // slot clicked to move it to the second, then Fire. Each target takes its weapon's shot.
-            var hud = SkirmishCombat.Select(combat, ace);
-            SkirmishCombat.RunUntil(() => hud.WeaponPanel.DisplayedWeaponSlots.Count == 2);
-            SkirmishCombat.Click(AbilityButton(hud, AbilityDef.TargetingType.MultiFire));
-            var multi = Assert.IsType<SelectionStateFireMulti>(hud.SelectionHandler.ActiveState);
-            foreach (var enemy in enemies) ClickUnit(enemy);
-            hud.WeaponPanel.DisplayedWeaponSlots.Single(slot => slot.DisplayedWeapon.Name == "Burner Laser").OnPointerUp(SkirmishCombat.LeftClick);
-            Assert.Equal(enemies.Select(e => e.GUID), ace.Weapons.Select(w => multi.GetSelectedTarget(w).GUID));
-            var before = enemies.Select(Health).ToArray();
-            Fire(hud, 7);
-            SkirmishCombat.RunUntil(() => resolved.Count == 2);
-            Assert.Equal(enemies.Select(e => e.GUID), resolved.Select(h => h.targetId).OrderBy(id => id));
-            Assert.Equal(ace.Weapons.Select(w => w.DamagePerShot), enemies.Select((e, i) => before[i] - Health(e)));
-            SkirmishCombat.RunUntil(() => ace.HasActivatedThisRound);
-            Assert.Equal((int)ace.Weapons.Sum(w => w.HeatGenerated) - ace.AdjustedHeatsinkCapacity, ace.CurrentHeat);
-
             // Death from above on an enemy that has not yet acted: Jump, the enemy clicked, a landing spot beside it, Fire.
-            hud = SkirmishCombat.Select(combat, wing);
+            var hud = SkirmishCombat.Select(combat, wing);
             var target = enemies.First(e => !e.HasActivatedThisRound);
             SkirmishCombat.Click(hud.JumpButton);
             var jump = Assert.IsType<SelectionStateJump>(hud.SelectionHandler.ActiveState);
@@ -103,6 +86,24 @@ namespace Tests
             Assert.Equal(2 * wing.MechDef.Chassis.DFASelfDamage, wingHealth - Health(wing));
             Assert.Equal(wing.DFAWeapon.Instability(), target.CurrentStability);
             Assert.True(target.IsUnsteady && !target.IsProne);
+
+            // The lancemate's turn, multi-target: the pilot's ability, both enemies clicked (each weapon goes to the first),
+            // the burner laser's slot clicked to move it to the second, then Fire. Each target takes its weapon's shot.
+            hud = SkirmishCombat.Select(combat, ace);
+            SkirmishCombat.RunUntil(() => hud.WeaponPanel.DisplayedWeaponSlots.Count == 2);
+            SkirmishCombat.Click(AbilityButton(hud, AbilityDef.TargetingType.MultiFire));
+            var multi = Assert.IsType<SelectionStateFireMulti>(hud.SelectionHandler.ActiveState);
+            foreach (var enemy in enemies) ClickUnit(enemy);
+            hud.WeaponPanel.DisplayedWeaponSlots.Single(slot => slot.DisplayedWeapon.Name == "Burner Laser").OnPointerUp(SkirmishCombat.LeftClick);
+            Assert.Equal(enemies.Select(e => e.GUID), ace.Weapons.Select(w => multi.GetSelectedTarget(w).GUID));
+            var before = enemies.Select(Health).ToArray();
+            resolved.Clear();
+            Fire(hud, 7);
+            SkirmishCombat.RunUntil(() => resolved.Count == 2);
+            Assert.Equal(enemies.Select(e => e.GUID), resolved.Select(h => h.targetId).OrderBy(id => id));
+            Assert.Equal(ace.Weapons.Select(w => w.DamagePerShot), enemies.Select((e, i) => before[i] - Health(e)));
+            SkirmishCombat.RunUntil(() => ace.HasActivatedThisRound);
+            Assert.Equal((int)ace.Weapons.Sum(w => w.HeatGenerated) - ace.AdjustedHeatsinkCapacity, ace.CurrentHeat);
 
             // Round two, melee: the unsteady enemy clicked from Move (the unit walks beside it), then Fire: knocked down.
             SkirmishCombat.RunUntil(() => combat.TurnDirector.CurrentRound == 2);
