@@ -145,10 +145,16 @@ namespace Tests
             Assert.True(enemy.IsSensorLocked);
             Assert.False(ace.GetPilot().GetActiveAbility(ActiveAbilityID.SensorLock).IsAvailable);
 
-            // The wing fires both weapons: their heat, less what its sinks shed.
+            // The wing fires both weapons at the locked enemy, which the targeting computer shows sensor-locked: their heat,
+            // less what its sinks shed.
             hud = SkirmishCombat.Select(combat, wing);
             SkirmishCombat.RunUntil(() => hud.WeaponPanel.DisplayedWeaponSlots.Count == 2);
-            FireAt(hud, wing);
+            FireAt(hud, wing, target =>
+            {
+                Assert.Same(enemy, target);
+                Assert.Contains("SENSOR LOCKED", hud.TargetingComputer.GetComponentsInChildren<CombatHUDStatusIndicator>(true).Where(i => i.IsInUse)
+                    .Select(i => i.GetComponent<CombatHUDSidePanelHoverElement>().Title.ToString()));
+            });
             Assert.Equal(weaponsHeat - sinks, wing.CurrentHeat);
 
             // Round two. The ace vents coolant (the ability, then Confirm) and fires: its sinks shed the extra the vent gives.
@@ -190,11 +196,14 @@ namespace Tests
         static CombatHUDActionButton AbilityButton(CombatHUD hud, AbilityDef.TargetingType targeting) =>
             hud.MechWarriorTray.ActionButtons.Single(b => b.Ability?.Def.Targeting == targeting);
 
-        // Fire, an enemy clicked that all the unit's weapons bear on, then the fire button; frames run until the unit is done.
-        static void FireAt(CombatHUD hud, Mech unit)
+        // Fire, an enemy clicked that all the unit's weapons bear on (and what the player sees of it checked), then the fire
+        // button; frames run until the unit is done.
+        static void FireAt(CombatHUD hud, Mech unit, Action<AbstractActor> seen = null)
         {
             SkirmishCombat.Click(hud.FireButton);
-            ClickUnit(unit.Combat.AllActors.First(e => e.team != unit.team && !e.IsDead && unit.Weapons.All(w => w.WillFireAtTarget(e))));
+            var target = unit.Combat.AllActors.First(e => e.team != unit.team && !e.IsDead && unit.Weapons.All(w => w.WillFireAtTarget(e)));
+            ClickUnit(target);
+            seen?.Invoke(target);
             Fire(hud, 7);
             SkirmishCombat.RunUntil(() => unit.HasActivatedThisRound);
         }
