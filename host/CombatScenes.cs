@@ -152,7 +152,10 @@ namespace Host
             var mechWarriorTray = Part(hud, "MechWarriorTray", typeof(CombatHUDMechwarriorTray), 3);
             foreach (var portrait in Hold(mechWarriorTray, "PortraitHolders", typeof(CombatHUDPortrait), 3))
             {
-                Hold(portrait, "MWStatusHolder", typeof(CombatHUDMWStatus), 3);
+                // The pilot's status lists its four skills and its passive abilities, each on an item of its own.
+                foreach (CombatHUDMWStatus status in Hold(portrait, "MWStatusHolder", typeof(CombatHUDMWStatus), 3))
+                    foreach (var list in new[] { status.MWStatsList, status.PassivesList })
+                        for (int i = 0; i < 4; i++) Part(list.gameObject, "item" + i, typeof(CombatHUDStatusStackItem), 2);
                 Hold(portrait, "inspireButtonHolder", typeof(CombatHUDInspireButton), 3);
                 Part(portrait.gameObject, "health", typeof(CombatHUDLifeBarPips), 2);
                 Part(((CombatHUDPortrait)portrait).initiativeOverlay.gameObject, "text", typeof(BattleTech.UI.TMProWrapper.LocalizableText), 1);
@@ -228,9 +231,9 @@ namespace Host
             return go;
         }
 
-        // A stack of floaties, with the one item that it copies for each.
-        static void FloatieStack(GameObject owner) =>
-            Part(Part(owner, "floaties", typeof(CombatHUDFloatieStack), 2).gameObject, "floatie", typeof(CombatHUDStatusStackItem), 2);
+        // A stack of floaties, with the one item that it copies for each, which shows its tooltip.
+        static void FloatieStack(GameObject owner) => Part(Part(Part(owner, "floaties", typeof(CombatHUDFloatieStack), 2).gameObject, "floatie",
+            typeof(CombatHUDStatusStackItem), 2).gameObject, "toolTip", typeof(CombatHUDTooltipHoverElement), 1);
 
         // Each holder object that the owner's field names (count of them, for an array, when given) gets a child with
         // the part that the code finds in it.
