@@ -68,7 +68,10 @@ namespace Host
                 for (int s = 0; s < sides.Length; s++)
                 {
                     var lance = (LanceSpawnerGameLogic)SceneChild(chunk.gameObject, "Spawner_Lance" + (s + 1)).AddComponent(sides[s].Item2);
-                    lance.transform.position = new Vector3(0f, 0f, s == 0 ? 0f : 60f);
+                    // A unit spawns on the centre of the hex (24 m wide, its rows 20.8 m apart, every other row half a
+                    // hex aside) nearest its point: the opposing lances stand half a hex aside, so that each point lies
+                    // within a hex of its own rather than on the edge between two, which it would share with the next.
+                    lance.transform.position = s == 0 ? Vector3.zero : new Vector3(12f, 0f, 60f);
                     lance.encounterObjectGuid = ObjectGuid(identifier, "lance" + s);
                     lance.teamDefinitionGuid = sides[s].Item1;
                     lance.spawnMethod = SpawnUnitMethodType.InstantlyAtSpawnPoint;
@@ -149,7 +152,10 @@ namespace Host
             var mechWarriorTray = Part(hud, "MechWarriorTray", typeof(CombatHUDMechwarriorTray), 3);
             foreach (var portrait in Hold(mechWarriorTray, "PortraitHolders", typeof(CombatHUDPortrait), 3))
             {
-                Hold(portrait, "MWStatusHolder", typeof(CombatHUDMWStatus), 3);
+                // The pilot's status lists its four skills and its passive abilities, each on an item of its own.
+                foreach (CombatHUDMWStatus status in Hold(portrait, "MWStatusHolder", typeof(CombatHUDMWStatus), 3))
+                    foreach (var list in new[] { status.MWStatsList, status.PassivesList })
+                        for (int i = 0; i < 4; i++) Part(list.gameObject, "item" + i, typeof(CombatHUDStatusStackItem), 2);
                 Hold(portrait, "inspireButtonHolder", typeof(CombatHUDInspireButton), 3);
                 Part(portrait.gameObject, "health", typeof(CombatHUDLifeBarPips), 2);
                 Part(((CombatHUDPortrait)portrait).initiativeOverlay.gameObject, "text", typeof(BattleTech.UI.TMProWrapper.LocalizableText), 1);
@@ -163,10 +169,14 @@ namespace Host
             var weaponPanel = Part(hud, "WeaponPanel", typeof(CombatHUDWeaponPanel), 3, typeof(CanvasGroup));
             foreach (var slotType in new[] { CombatHUDWeaponSlot.WeaponSlotType.Normal, CombatHUDWeaponSlot.WeaponSlotType.Normal, CombatHUDWeaponSlot.WeaponSlotType.Normal, CombatHUDWeaponSlot.WeaponSlotType.Normal, CombatHUDWeaponSlot.WeaponSlotType.Melee, CombatHUDWeaponSlot.WeaponSlotType.DFA })
                 ((CombatHUDWeaponSlot)Part(Part(weaponPanel.gameObject, "WeaponSlotHolder", typeof(RectTransform), 0).gameObject, "WeaponSlot", typeof(CombatHUDWeaponSlot), 3)).weaponSlotType = slotType;
-            // The phase track: a bar for each of the five phases with its icons, and the turn events' icons.
+            // The phase track: a bar for each of the five phases with its icons, a column for each team that a combat
+            // may hold, and the turn events' icons.
             var phaseTrack = Prefab("uixPrfPanl_phaseTrack", typeof(CombatHUDPhaseTrack)).GetComponent<CombatHUDPhaseTrack>();
             foreach (var bar in Hold(phaseTrack, "phaseBarHolders", typeof(CombatHUDPhaseBar), 2, 5))
-                Part(bar.gameObject, "icons", typeof(CombatHUDPhaseIcons), 2);
+            {
+                var icons = (CombatHUDPhaseIcons)Part(bar.gameObject, "icons", typeof(CombatHUDPhaseIcons), 0);
+                icons.teamColumns = Enumerable.Range(0, TeamDefinition.FullTeamDefinitionGuidNames.Count).Select(i => Part(icons.gameObject, "teamColumn" + i, typeof(RectTransform), 0).gameObject).ToArray();
+            }
             Hold(phaseTrack, "turnEventBarHolders", typeof(CombatHUDPhaseIcons), 2, 5);
             phaseTrack.yourTurnGraphic = (Graphic)Part(phaseTrack.gameObject, "yourTurnGraphic", typeof(Image), 0);
             var attackModes = Prefab("uixPrfPanl_attackModeSelector", typeof(CombatHUDAttackModeSelector), typeof(HBSDOTweenButton)).GetComponent<CombatHUDAttackModeSelector>();
@@ -200,6 +210,8 @@ namespace Host
             Prefab("uixPrfPanl_SIM_objective-element", typeof(AAR_ObjectiveListItem));
             var unitsResults = Prefab("uixPrfScrn_AA_unitStatusReport-Screen", typeof(AAR_UnitsResult_Screen));
             PartList(unitsResults.GetComponent<AAR_UnitsResult_Screen>(), "UnitWidgets", typeof(AAR_UnitStatusWidget), 4, 3);
+            // A unit's widget stamps an image in its kill grid for each mech and each vehicle that the unit destroyed.
+            foreach (var stamp in new[] { "uixPrfIcon_AA_mechKillStamp", "uixPrfIcon_AA_vehicleKillStamp" }) Prefab(stamp, typeof(Image));
             // The targeting computer and the called shot popup show a mech's armor too.
             var targeting = Prefab(UIModule.GetPrefabName(typeof(CombatHUDTargetingComputer)), typeof(CombatHUDTargetingComputer));
             var calledShot = Prefab(UIModule.GetPrefabName(typeof(CombatHUDCalledShotPopUp)), typeof(CombatHUDCalledShotPopUp));
@@ -219,9 +231,9 @@ namespace Host
             return go;
         }
 
-        // A stack of floaties, with the one item that it copies for each.
-        static void FloatieStack(GameObject owner) =>
-            Part(Part(owner, "floaties", typeof(CombatHUDFloatieStack), 2).gameObject, "floatie", typeof(CombatHUDStatusStackItem), 2);
+        // A stack of floaties, with the one item that it copies for each, which shows its tooltip.
+        static void FloatieStack(GameObject owner) => Part(Part(Part(owner, "floaties", typeof(CombatHUDFloatieStack), 2).gameObject, "floatie",
+            typeof(CombatHUDStatusStackItem), 2).gameObject, "toolTip", typeof(CombatHUDTooltipHoverElement), 1);
 
         // Each holder object that the owner's field names (count of them, for an array, when given) gets a child with
         // the part that the code finds in it.

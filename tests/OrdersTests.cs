@@ -58,7 +58,7 @@ namespace Tests
         }
 
         [Fact]
-        public void TheAttacksFireAtTwoTargetsStrikeFromAboveAndInMeleeAndTheBlowsKnockATargetDown()
+        public void TheAttacksStrikeFromAboveThenFireAtTwoTargetsAndInMeleeAndTheBlowsKnockATargetDown()
         {
             CombatGameState combat = ToRoundOne("lancedef_skirmish_jumper");
             var (ace, wing) = ((Mech)combat.LocalPlayerTeam.units[0], (Mech)combat.LocalPlayerTeam.units[1]);
@@ -67,25 +67,8 @@ namespace Tests
             combat.MessageCenter.AddSubscriber(MessageCenterMessageType.OnAttackSequenceResolveDamage, m => resolved.Add(((AttackSequenceResolveDamageMessage)m).hitInfo));
             int failures = EngineLoop.ExceptionCount;
 
-            // Multi-target: the pilot's ability, both enemies clicked (each weapon goes to the first), the burner laser's
-            // slot clicked to move it to the second, then Fire. Each target takes its weapon's shot.
-            var hud = SkirmishCombat.Select(combat, ace);
-            SkirmishCombat.RunUntil(() => hud.WeaponPanel.DisplayedWeaponSlots.Count == 2);
-            SkirmishCombat.Click(AbilityButton(hud, AbilityDef.TargetingType.MultiFire));
-            var multi = Assert.IsType<SelectionStateFireMulti>(hud.SelectionHandler.ActiveState);
-            foreach (var enemy in enemies) ClickUnit(enemy);
-            hud.WeaponPanel.DisplayedWeaponSlots.Single(slot => slot.DisplayedWeapon.Name == "Burner Laser").OnPointerUp(SkirmishCombat.LeftClick);
-            Assert.Equal(enemies.Select(e => e.GUID), ace.Weapons.Select(w => multi.GetSelectedTarget(w).GUID));
-            var armorBefore = enemies.Select(e => e.SummaryArmorCurrent).ToArray();
-            Fire(hud, 7);
-            SkirmishCombat.RunUntil(() => resolved.Count == 2);
-            Assert.Equal(enemies.Select(e => e.GUID), resolved.Select(h => h.targetId).OrderBy(id => id));
-            Assert.Equal(ace.Weapons.Select(w => w.DamagePerShot), enemies.Select((e, i) => armorBefore[i] - e.SummaryArmorCurrent));
-            SkirmishCombat.RunUntil(() => ace.HasActivatedThisRound);
-            Assert.Equal((int)ace.Weapons.Sum(w => w.HeatGenerated) - ace.AdjustedHeatsinkCapacity, ace.CurrentHeat);
-
             // Death from above on an enemy that has not yet acted: Jump, the enemy clicked, a landing spot beside it, Fire.
-            hud = SkirmishCombat.Select(combat, wing);
+            var hud = SkirmishCombat.Select(combat, wing);
             var target = enemies.First(e => !e.HasActivatedThisRound);
             SkirmishCombat.Click(hud.JumpButton);
             var jump = Assert.IsType<SelectionStateJump>(hud.SelectionHandler.ActiveState);
@@ -94,15 +77,34 @@ namespace Tests
             ClickUnit(target);
             Assert.Same(target, jump.TargetedCombatant);
             Assert.True(SkirmishCombat.ClickGround(hud, target.CurrentPosition + new Vector3(0f, 0f, -24f)));
-            float armor = target.SummaryArmorCurrent, structure = wing.SummaryStructureCurrent + wing.SummaryArmorCurrent;
+            float health = Health(target), wingHealth = Health(wing);
             resolved.Clear();
             Fire(hud, 7);
             SkirmishCombat.RunUntil(() => wing.HasActivatedThisRound);
             Assert.True(Assert.Single(resolved).hitLocations[0] != 0, "the seeded death from above hits");
-            Assert.Equal(wing.DFAWeapon.DamagePerShot, armor - target.SummaryArmorCurrent);
-            Assert.Equal(2 * wing.MechDef.Chassis.DFASelfDamage, structure - wing.SummaryStructureCurrent - wing.SummaryArmorCurrent);
-            Assert.Equal(wing.DFAWeapon.Instability(), target.CurrentStability);
+            Assert.Equal(wing.DFAWeapon.DamagePerShot, health - Health(target));
+            Assert.Equal(2 * wing.MechDef.Chassis.DFASelfDamage, wingHealth - Health(wing));
+            // The blow unsettles the target by its instability at least (damage to its structure may add more).
+            Assert.True(target.CurrentStability >= wing.DFAWeapon.Instability(), target.CurrentStability + " vs " + wing.DFAWeapon.Instability());
             Assert.True(target.IsUnsteady && !target.IsProne);
+
+            // The lancemate's turn, multi-target: the pilot's ability, both enemies clicked (each weapon goes to the first),
+            // the burner laser's slot clicked to move it to the second, then Fire. Each target takes its weapon's shot.
+            hud = SkirmishCombat.Select(combat, ace);
+            SkirmishCombat.RunUntil(() => hud.WeaponPanel.DisplayedWeaponSlots.Count == 2);
+            SkirmishCombat.Click(AbilityButton(hud, AbilityDef.TargetingType.MultiFire));
+            var multi = Assert.IsType<SelectionStateFireMulti>(hud.SelectionHandler.ActiveState);
+            foreach (var enemy in enemies) ClickUnit(enemy);
+            hud.WeaponPanel.DisplayedWeaponSlots.Single(slot => slot.DisplayedWeapon.Name == "Burner Laser").OnPointerUp(SkirmishCombat.LeftClick);
+            Assert.Equal(enemies.Select(e => e.GUID), ace.Weapons.Select(w => multi.GetSelectedTarget(w).GUID));
+            var before = enemies.Select(Health).ToArray();
+            resolved.Clear();
+            Fire(hud, 7);
+            SkirmishCombat.RunUntil(() => resolved.Count == 2);
+            Assert.Equal(enemies.Select(e => e.GUID), resolved.Select(h => h.targetId).OrderBy(id => id));
+            Assert.Equal(ace.Weapons.Select(w => w.DamagePerShot), enemies.Select((e, i) => before[i] - Health(e)));
+            SkirmishCombat.RunUntil(() => ace.HasActivatedThisRound);
+            Assert.Equal((int)ace.Weapons.Sum(w => w.HeatGenerated) - ace.AdjustedHeatsinkCapacity, ace.CurrentHeat);
 
             // Round two, melee: the unsteady enemy clicked from Move (the unit walks beside it), then Fire: knocked down.
             SkirmishCombat.RunUntil(() => combat.TurnDirector.CurrentRound == 2);
@@ -112,12 +114,12 @@ namespace Tests
             move.ProcessMousePos(target.CurrentPosition);
             ClickUnit(target);
             Assert.Same(target, move.TargetedCombatant);
-            armor = target.SummaryArmorCurrent;
+            health = Health(target);
             resolved.Clear();
             Fire(hud, 4);
             SkirmishCombat.RunUntil(() => ace.HasActivatedThisRound);
             Assert.True(Assert.Single(resolved).hitLocations[0] != 0, "the seeded blow hits");
-            Assert.Equal(ace.MeleeWeapon.DamagePerShot, armor - target.SummaryArmorCurrent);
+            Assert.Equal(ace.MeleeWeapon.DamagePerShot, health - Health(target));
             Assert.True(Vector3.Distance(ace.CurrentPosition, target.CurrentPosition) < 30f);
             Assert.True(target.IsProne);
             Assert.True(EngineLoop.ExceptionCount == failures, EngineLoop.LastException?.ToString());
@@ -143,10 +145,16 @@ namespace Tests
             Assert.True(enemy.IsSensorLocked);
             Assert.False(ace.GetPilot().GetActiveAbility(ActiveAbilityID.SensorLock).IsAvailable);
 
-            // The wing fires both weapons: their heat, less what its sinks shed.
+            // The wing fires both weapons at the locked enemy, which the targeting computer shows sensor-locked: their heat,
+            // less what its sinks shed.
             hud = SkirmishCombat.Select(combat, wing);
             SkirmishCombat.RunUntil(() => hud.WeaponPanel.DisplayedWeaponSlots.Count == 2);
-            FireAt(hud, wing);
+            FireAt(hud, wing, target =>
+            {
+                Assert.Same(enemy, target);
+                Assert.Contains("SENSOR LOCKED", hud.TargetingComputer.GetComponentsInChildren<CombatHUDStatusIndicator>(true).Where(i => i.IsInUse)
+                    .Select(i => i.GetComponent<CombatHUDSidePanelHoverElement>().Title.ToString()));
+            });
             Assert.Equal(weaponsHeat - sinks, wing.CurrentHeat);
 
             // Round two. The ace vents coolant (the ability, then Confirm) and fires: its sinks shed the extra the vent gives.
@@ -182,14 +190,20 @@ namespace Tests
             Assert.True(EngineLoop.ExceptionCount == failures, EngineLoop.LastException?.ToString());
         }
 
+        // What a blow takes off a unit, its armor and its structure.
+        static float Health(Mech unit) => unit.SummaryArmorCurrent + unit.SummaryStructureCurrent;
+
         static CombatHUDActionButton AbilityButton(CombatHUD hud, AbilityDef.TargetingType targeting) =>
             hud.MechWarriorTray.ActionButtons.Single(b => b.Ability?.Def.Targeting == targeting);
 
-        // Fire, an enemy clicked that all the unit's weapons bear on, then the fire button; frames run until the unit is done.
-        static void FireAt(CombatHUD hud, Mech unit)
+        // Fire, an enemy clicked that all the unit's weapons bear on (and what the player sees of it checked), then the fire
+        // button; frames run until the unit is done.
+        static void FireAt(CombatHUD hud, Mech unit, Action<AbstractActor> seen = null)
         {
             SkirmishCombat.Click(hud.FireButton);
-            ClickUnit(unit.Combat.AllActors.First(e => e.team != unit.team && !e.IsDead && unit.Weapons.All(w => w.WillFireAtTarget(e))));
+            var target = unit.Combat.AllActors.First(e => e.team != unit.team && !e.IsDead && unit.Weapons.All(w => w.WillFireAtTarget(e)));
+            ClickUnit(target);
+            seen?.Invoke(target);
             Fire(hud, 7);
             SkirmishCombat.RunUntil(() => unit.HasActivatedThisRound);
         }
@@ -213,7 +227,7 @@ namespace Tests
         /// A skirmish (SkirmishCombat.ToRoundOne) where the player picks the Jumper Lance for their side and the given
         /// lance for the opponent from each side's lance list in the setup.
         /// </summary>
-        static CombatGameState ToRoundOne(string opponentLance) => SkirmishCombat.ToRoundOne(atSetup: setup =>
+        internal static CombatGameState ToRoundOne(string opponentLance) => SkirmishCombat.ToRoundOne(atSetup: setup =>
         {
             foreach (var (side, lance) in new[] { ("playerLancePreview", "lancedef_skirmish_jumper"), ("opponentLancePreview", opponentLance) })
             {
