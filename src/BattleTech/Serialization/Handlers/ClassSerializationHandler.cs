@@ -4,13 +4,18 @@ using System.Runtime.CompilerServices;
 using BattleTech.DataObjects;
 using BattleTech.Serialization.Factories;
 using BattleTech.Serialization.Models;
+using BattleTech.Serialization.Structs;
+using Google.Protobuf;
 using ZENVORIA.Logging;
 
 namespace BattleTech.Serialization.Handlers
 {
     /// <summary>
     /// Writes class members as NestedClass (class id, data, reference id) and reads them back. A
-    /// class packed by a serialization factory is unpacked to the member's type.
+    /// class packed by a serialization factory is unpacked to the member's type. A member whose data
+    /// object field is a message type nested in the data object (the lobby settings' lance size, map
+    /// and mood) holds the member's data as the member's own data object writes it; a message center
+    /// message carried as a queued message holds its message type and the message as a NestedClass.
     /// </summary>
     public class ClassSerializationHandler : IContractFieldSerializationHandler
     {
@@ -21,11 +26,27 @@ namespace BattleTech.Serialization.Handlers
 
         public bool CanHandle(DataContractFieldPair contractField, object value)
         {
-            return contractField.ContractMemberType == typeof(NestedClass);
+            return contractField.ContractMemberType == typeof(NestedClass) || contractField.ContractMemberType == typeof(HBSMQueuedMessage) || IsNestedMessage(contractField.ContractMemberType);
+        }
+
+        private static bool IsNestedMessage(Type contractMemberType)
+        {
+            return typeof(IMessage).IsAssignableFrom(contractMemberType) && contractMemberType.DeclaringType != null && contractMemberType.DeclaringType.Name == "Types";
         }
 
         public bool Serialize(ProtobufSerialization serializer, DataContractFieldPair contractField, object dataObject, object fieldValue, List<object> processedReferences)
         {
+            if (contractField.ContractMemberType == typeof(HBSMQueuedMessage))
+            {
+                contractField.ContractSetter(ref dataObject, new HBSMQueuedMessage { MessageType1 = (int)((MessageCenterMessage)fieldValue).MessageType, Message1 = ToNestedClass(serializer, fieldValue, processedReferences) });
+                return true;
+            }
+            if (IsNestedMessage(contractField.ContractMemberType))
+            {
+                var parser = (MessageParser)contractField.ContractMemberType.GetProperty("Parser").GetValue(null, null);
+                contractField.ContractSetter(ref dataObject, parser.ParseFrom(serializer.SerializeClass(fieldValue, processedReferences).ClassData));
+                return true;
+            }
             contractField.ContractSetter(ref dataObject, ToNestedClass(serializer, fieldValue, processedReferences));
             return true;
         }
@@ -33,6 +54,21 @@ namespace BattleTech.Serialization.Handlers
         public DeserializedClassResult Deserialize(ProtobufSerialization serializer, DataContractFieldPair contractField, object instance, object fieldValue, Dictionary<uint, object> deserializedReferences)
         {
             var setter = contractField.InstanceSetter;
+            if (fieldValue is HBSMQueuedMessage queued)
+            {
+                fieldValue = queued.Message1;
+            }
+            else if (IsNestedMessage(contractField.ContractMemberType))
+            {
+                var target = serializer.ContractManager.GetContract(contractField.InstanceMemberType).FunctionalityObjectFactory();
+                var result = serializer.DeserializeClass(((IMessage)fieldValue).ToByteArray(), target);
+                foreach (var reference in result.DeserializedReferences)
+                {
+                    deserializedReferences[reference.Key] = reference.Value;
+                }
+                setter(ref instance, target);
+                return DeserializedClassResult.CreateSuccess(result.ReferenceRequests);
+            }
             return FromNestedClass(serializer, (NestedClass)fieldValue, contractField.InstanceMemberType, contractField.InstanceGetter(instance), false, deserializedReferences,
                 value => setter(ref instance, value),
                 (referenceId, classType) => ReferenceRequiredRequest.CreatePropertyRequest(instance, setter, referenceId, classType));
