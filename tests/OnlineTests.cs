@@ -3,6 +3,7 @@ using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
+using System.Linq;
 using System.Threading;
 using Amazon.S3;
 using BattleTech;
@@ -17,8 +18,9 @@ namespace Tests
     public class OnlineTests
     {
         /// <summary>
-        /// The second player's game in a process of its own (Peer.exe runs SecondPlayer, with a persistent-data folder of its
-        /// own); the lines it prints for the test are added to the list as they come.
+        /// The second player's game in a process of its own (Peer.exe runs SecondPlayer, with an empty persistent-data folder
+        /// of its own, as the README starts a second player); the lines it prints for the test are added to the list as they
+        /// come.
         /// </summary>
         static Process StartSecondPlayer(string arguments, List<string> said)
         {
@@ -28,7 +30,7 @@ namespace Tests
                 UseShellExecute = false,
                 RedirectStandardInput = true,
                 RedirectStandardOutput = true,
-                Environment = { ["UNITY_PERSISTENT_DATA"] = Path.Combine(Path.GetTempPath(), "second-player-" + Guid.NewGuid()) }
+                Environment = { ["UNITY_PERSISTENT_DATA"] = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "second-player-" + Guid.NewGuid())).FullName }
             });
             peer.OutputDataReceived += (sender, line) =>
             {
@@ -40,7 +42,7 @@ namespace Tests
         }
 
         [Fact]
-        public void ALobbyHostedThroughTheLobbyScreenIsFoundOnTheLanByASecondProcessThatJoinsWithItsPasswordOnly()
+        public void ALanLobbyIsJoinedByASecondProcessUnderItsOwnNameWithItsPasswordOnlyAndTheirMatchIsPlayedOnBothSides()
         {
             DebugBridge.SetDefaultSettingsFile("lan");
             Process peer = null;
@@ -67,21 +69,49 @@ namespace Tests
                 Assert.Equal("A lobby password is required for private lobbies.", Refusal());
                 Assert.Equal(MultiplayerSkirmishLobby.SkirmishLobbyState.LobbyNotLive, lobby.LobbyState);
 
-                // The shipped skirmish lance is one mech: the host takes lances that are not full.
+                // The shipped skirmish lances are one mech: the host switches the full lance off.
                 FrontEnd.Field<ZENVORIA_InputField>(panel, "_passwordField").text = "secret";
                 FrontEnd.Click(FrontEnd.Field<ZENVORIAToggle>(panel, "_fullLanceToggle"));
+                Assert.False(panel.RequireFullLance);
                 lobby.ReceiveButtonPress("Bottom Button");
                 var net = UnityGameInstance.BattleTechGame.NetworkGameInstance;
                 Assert.Equal(MultiplayerSkirmishLobby.SkirmishLobbyState.WaitingForOpponent, lobby.LobbyState);
                 Assert.Equal(1, net.ActiveSession.PlayerSlot);
 
-                // The second player's process browses the local network and joins with a wrong password, then the right one.
+                // The second player's process, started with the LAN guest's settings, browses the local network and joins with a
+                // wrong password, then the right one, under its own name.
                 var said = new List<string>();
                 peer = StartSecondPlayer("lan wrong secret", said);
                 SecondPlayer.RunUntil(() => { lock (said) return lobby.LobbyState == MultiplayerSkirmishLobby.SkirmishLobbyState.HaveOpponent && said.Exists(l => l.StartsWith("joined")) || peer.HasExited; });
                 Assert.Equal(new[] { "listed Friday", "refused: ComStar connection has been rejected: Password authentication failed.", "joined 2" }, said);
                 Assert.Equal(MultiplayerSkirmishLobby.SkirmishLobbyState.HaveOpponent, lobby.LobbyState);
                 Assert.Equal(2, net.GameServer.GetGameInfo().PlayerCount);
+                Assert.Equal("LanGuest", FrontEnd.Field<LocalizableText>(FrontEnd.Field<SkirmishLobbyHeader>(lobby, "_lobbyHeader"), "_guestNameText").text);
+
+                // The guest is shown the host's settings with a lance under them, and goes ready; then the host does.
+                SecondPlayer.RunUntil(() => { lock (said) return said.Exists(l => l.StartsWith("ready")) || peer.HasExited; });
+                Assert.Equal(new[] { "settings LOBBY: Friday / " + panel.SelectedMap.Map.FriendlyName + " / " + panel.MaxLanceSize.DisplayName, "lance 1 units", "ready" }, said.Skip(3));
+                var ready = FrontEnd.Field<ZENVORIAButton>(lobby, "_bottomButton");
+                SecondPlayer.RunUntil(() => ready.State == ButtonState.Enabled);
+                lobby.ReceiveButtonPress("Bottom Button");
+
+                // Both ready, the host's server launches the match: both load the map, and round one begins on both sides.
+                SecondPlayer.RunUntil(() => { lock (said) return said.Exists(l => l.StartsWith("round")) || peer.HasExited; }, 6000);
+                var combat = UnityGameInstance.BattleTechGame.Combat;
+                SecondPlayer.RunUntil(() => combat.TurnDirector.CurrentRound == 1 && combat.LocalPlayerTeam.IsActive);
+                Assert.Contains("round 1", said);
+
+                // The host's unit acts first; the host moves it through the HUD, and the guest's process sees it walk there.
+                var unit = combat.LocalPlayerTeam.units.Single();
+                var hud = SkirmishCombat.Select(combat, unit);
+                SkirmishCombat.Click(hud.MoveButton);
+                SkirmishCombat.RunUntil(() => unit.Pathing.ArePathGridsComplete, 300);
+                Vector3 start = unit.CurrentPosition;
+                Assert.True(SkirmishCombat.ClickGround(hud, start + new Vector3(0f, 0f, 24f)));
+                Assert.True(SkirmishCombat.ClickGround(hud, start + new Vector3(0f, 0f, 24f)));
+                SecondPlayer.RunUntil(() => { lock (said) return said.Exists(l => l.StartsWith("saw")) || peer.HasExited; });
+                Assert.True(unit.HasMovedThisRound && Vector3.Distance(start, unit.CurrentPosition) > 20f);
+                Assert.Equal("saw " + Math.Round(unit.CurrentPosition.x) + " " + Math.Round(unit.CurrentPosition.z), said.Last());
             }
             finally
             {
@@ -89,7 +119,7 @@ namespace Tests
                 DebugBridge.SetDefaultSettingsFile();
                 UnityGameInstance.BattleTechGame?.NetworkGameInstance.Reset();
                 UnityGameInstance.BattleTechGame?.NetworkServerManager.StopAllServers();
-                FreshProcess.ClearStore();
+                SkirmishCombat.Leave();
                 FreshProcess.ClearQuit();
             }
         }
