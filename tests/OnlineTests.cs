@@ -143,14 +143,15 @@ namespace Tests
                     var channels = FrontEnd.Field<ChannelListView>(FrontEnd.UI.GetFirstModule<GameBrowser>(), "_channelListView");
                     SecondPlayer.RunUntil(() => channels.Count > 0);
 
-                    // An online lobby is registered with the matchmaking, and its play-by-post mailbox is read.
+                    // An online lobby is registered with the matchmaking, and its play-by-post mailbox is read, again and again
+                    // after answers that hold nothing.
                     FrontEnd.UI.GetFirstModule<GameBrowser>().ReceiveButtonPress("Host");
                     var lobby = FrontEnd.UI.GetFirstModule<MultiplayerSkirmishLobby>();
                     var panel = FrontEnd.Field<SkirmishLobbyConfigurationPanel>(lobby, "_lobbyConfigurationPanel");
                     panel.LobbyName = "Friday";
                     FrontEnd.Click(FrontEnd.Field<ZENVORIAToggle>(panel, "_fullLanceToggle"));
                     lobby.ReceiveButtonPress("Bottom Button");
-                    SecondPlayer.RunUntil(() => { lock (services.Answered) return services.Answered.Contains("POST /playbypost/read"); });
+                    SecondPlayer.RunUntil(() => { lock (services.Answered) return services.Answered.Count(a => a == "POST /playbypost/read") >= 4; });
 
                     // A second player logs in and finds the lobby among the games; the first player's session start was reported.
                     var said = new List<string>();

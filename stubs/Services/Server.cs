@@ -211,15 +211,16 @@ namespace Services
             });
             LoggedIn<PlayByPostReadAsync>((request, call) =>
             {
-                // A long poll: the read waits a little for a message when there is none yet.
+                // A long poll: the read waits a little for a message when there is none yet. Only the sockets that have new
+                // messages are answered (a socket with none gets no cache).
                 Func<List<PlayByPostReadResponse.SocketMessageCache>> read = () => request.Requests.Select(r => new PlayByPostReadResponse.SocketMessageCache
                 {
                     LobbyId = r.LobbyId,
                     SocketToken = r.SocketToken,
                     Messages = Mailbox(r.LobbyId, r.SocketToken).Where(m => m.Key > r.LastMessageID).ToDictionary(m => m.Key, m => m.Value)
-                }).ToList();
+                }).Where(m => m.Messages.Count > 0).ToList();
                 List<PlayByPostReadResponse.SocketMessageCache> messages = read();
-                if (!messages.Any(m => m.Messages.Count > 0) && Monitor.Wait(_lock, ReadWaitMilliseconds))
+                if (messages.Count == 0 && Monitor.Wait(_lock, ReadWaitMilliseconds))
                     messages = read();
                 return new PlayByPostReadResponse { ResponseCode = ResponseCode.Success, Messages = messages };
             });
