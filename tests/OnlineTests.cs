@@ -88,11 +88,12 @@ namespace Tests
                 Assert.Equal(2, net.GameServer.GetGameInfo().PlayerCount);
                 Assert.Equal("LanGuest", FrontEnd.Field<LocalizableText>(FrontEnd.Field<SkirmishLobbyHeader>(lobby, "_lobbyHeader"), "_guestNameText").text);
 
-                // The guest is shown the host's settings with a lance under them, and goes ready; then the host does.
+                // The guest is shown the host's settings, picks a lance under them and goes ready; then the host does.
                 SecondPlayer.RunUntil(() => { lock (said) return said.Exists(l => l.StartsWith("ready")) || peer.HasExited; });
                 Assert.Equal(new[] { "settings LOBBY: Friday / " + panel.SelectedMap.Map.FriendlyName + " / " + panel.MaxLanceSize.DisplayName, "lance 1 units", "ready" }, said.Skip(3));
+                SecondPlayer.PickLance(lobby, "lancedef_skirmish_trainer");
                 var ready = FrontEnd.Field<ZENVORIAButton>(lobby, "_bottomButton");
-                SecondPlayer.RunUntil(() => ready.State == ButtonState.Enabled);
+                SecondPlayer.RunUntil(() => FrontEnd.Field<LancePreviewPanel>(lobby, "_lancePreview").LanceValid && ready.State == ButtonState.Enabled);
                 lobby.ReceiveButtonPress("Bottom Button");
 
                 // Both ready, the host's server launches the match: both load the map, and round one begins on both sides.
@@ -101,7 +102,8 @@ namespace Tests
                 SecondPlayer.RunUntil(() => combat.TurnDirector.CurrentRound == 1 && combat.LocalPlayerTeam.IsActive);
                 Assert.Contains("round 1", said);
 
-                // The host's unit acts first; the host moves it through the HUD, and the guest's process sees it walk there.
+                // The host's unit acts first (both lances' units are light, and the host's team comes first in the phase); the
+                // host moves it through the HUD, and the guest's process sees it walk there.
                 var unit = combat.LocalPlayerTeam.units.Single();
                 var hud = SkirmishCombat.Select(combat, unit);
                 SkirmishCombat.Click(hud.MoveButton);

@@ -59,8 +59,8 @@ namespace Tests
 
         /// <summary>
         /// In the lobby that it joined: once the host's settings are shown, their name, map and lance budget are printed
-        /// ("PEER settings NAME / MAP / BUDGET") with the lance that the lobby picked under them ("PEER lance N units"); when
-        /// READY is offered it is pressed ("PEER ready"); then the match that the host launches is loaded and, once its
+        /// ("PEER settings NAME / MAP / BUDGET"); the Trainer Lance is picked ("PEER lance N units") and READY pressed ("PEER
+        /// ready"); then the match that the host launches is loaded and, once its
         /// first round begins, "PEER round 1" is printed, and where the host's unit stands once it has moved.
         /// </summary>
         static void Lobby()
@@ -70,10 +70,12 @@ namespace Tests
             var panel = FrontEnd.Field<SkirmishLobbyConfigurationPanel>(lobby, "_lobbyConfigurationPanel");
             var lance = FrontEnd.Field<LancePreviewPanel>(lobby, "_lancePreview");
             var ready = FrontEnd.Field<ZENVORIAButton>(lobby, "_bottomButton");
-            RunUntil(() => title.Header != "LOBBY: CREATE NEW" && lance.LanceValid && ready.State == ButtonState.Enabled);
-            // The player looks the lobby over for a second before pressing READY.
+            RunUntil(() => title.Header != "LOBBY: CREATE NEW" && ready.State == ButtonState.Enabled);
+            // The player looks the lobby over for a second, then picks the Trainer Lance and presses READY.
             Wait(60);
             Console.WriteLine("PEER settings " + title.Header + " / " + panel.SelectedMap.Map.FriendlyName + " / " + FrontEnd.Field<BattleTech.UI.TMProWrapper.LocalizableText>(panel, "_lanceSizeText").text);
+            PickLance(lobby, "lancedef_skirmish_trainer");
+            RunUntil(() => lance.LanceValid && ready.State == ButtonState.Enabled);
             Console.WriteLine("PEER lance " + lobby.GetLance().LanceCount() + " units");
             lobby.ReceiveButtonPress("Bottom Button");
             RunUntil(() => UnityGameInstance.BattleTechGame.NetworkGameInstance.ActiveSession.Player.IsReady);
@@ -86,6 +88,14 @@ namespace Tests
             var other = combat.AllActors.Single(a => a.team != combat.LocalPlayerTeam);
             RunUntil(() => other.HasMovedThisRound && !combat.StackManager.IsAnyOrderActive, 6000);
             Console.WriteLine("PEER saw " + Math.Round(other.CurrentPosition.x) + " " + Math.Round(other.CurrentPosition.z));
+        }
+
+        /// <summary>The lance picked from the lobby's list of lances, as a player picks it.</summary>
+        public static void PickLance(MultiplayerSkirmishLobby lobby, string lanceId)
+        {
+            var panel = FrontEnd.Field<LancePreviewPanel>(lobby, "_lancePreview");
+            var lances = FrontEnd.Field<List<LanceDef>>(panel, "allLanceDefs");
+            FrontEnd.Field<ZENVORIADropdown>(panel, "lanceDropdown").SetSelectedItem(lances.FindIndex(l => l.Description.Id == lanceId));
         }
 
         /// <summary>The profile popups' login, opened by the multiplayer button as a player who is not logged in opens them.</summary>
