@@ -163,10 +163,14 @@ namespace Host
             var weaponPanel = Part(hud, "WeaponPanel", typeof(CombatHUDWeaponPanel), 3, typeof(CanvasGroup));
             foreach (var slotType in new[] { CombatHUDWeaponSlot.WeaponSlotType.Normal, CombatHUDWeaponSlot.WeaponSlotType.Normal, CombatHUDWeaponSlot.WeaponSlotType.Normal, CombatHUDWeaponSlot.WeaponSlotType.Normal, CombatHUDWeaponSlot.WeaponSlotType.Melee, CombatHUDWeaponSlot.WeaponSlotType.DFA })
                 ((CombatHUDWeaponSlot)Part(Part(weaponPanel.gameObject, "WeaponSlotHolder", typeof(RectTransform), 0).gameObject, "WeaponSlot", typeof(CombatHUDWeaponSlot), 3)).weaponSlotType = slotType;
-            // The phase track: a bar for each of the five phases with its icons, and the turn events' icons.
+            // The phase track: a bar for each of the five phases with its icons, a column for each team that a combat
+            // may hold, and the turn events' icons.
             var phaseTrack = Prefab("uixPrfPanl_phaseTrack", typeof(CombatHUDPhaseTrack)).GetComponent<CombatHUDPhaseTrack>();
             foreach (var bar in Hold(phaseTrack, "phaseBarHolders", typeof(CombatHUDPhaseBar), 2, 5))
-                Part(bar.gameObject, "icons", typeof(CombatHUDPhaseIcons), 2);
+            {
+                var icons = (CombatHUDPhaseIcons)Part(bar.gameObject, "icons", typeof(CombatHUDPhaseIcons), 0);
+                icons.teamColumns = Enumerable.Range(0, TeamDefinition.FullTeamDefinitionGuidNames.Count).Select(i => Part(icons.gameObject, "teamColumn" + i, typeof(RectTransform), 0).gameObject).ToArray();
+            }
             Hold(phaseTrack, "turnEventBarHolders", typeof(CombatHUDPhaseIcons), 2, 5);
             phaseTrack.yourTurnGraphic = (Graphic)Part(phaseTrack.gameObject, "yourTurnGraphic", typeof(Image), 0);
             var attackModes = Prefab("uixPrfPanl_attackModeSelector", typeof(CombatHUDAttackModeSelector), typeof(HBSDOTweenButton)).GetComponent<CombatHUDAttackModeSelector>();
