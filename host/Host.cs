@@ -169,6 +169,9 @@ namespace Host
             AddOnlinePrefabs(assets.transform);
             AddSimGamePrefabs(assets.transform);
             AddSimWorkPrefabs(assets.transform);
+            // A faction's reputation icon shows the image of one of its seven levels.
+            foreach (var icon in assets.GetComponentsInChildren<BattleTech.UI.SGReputationRatingIcon>(true))
+                PartList(icon, "ReputationImages", typeof(UnityEngine.UI.Image), 7, 1);
         }
 
         /// <summary>What a scene that the game loads later holds: the "Loading" scene holds the LevelLoader that runs the load.</summary>
