@@ -42,6 +42,8 @@ namespace Tests
             // base (difficulty 1 x 2 + 2; the negotiated share of the rest was none).
             Assert.Equal(("+500XP", 1500), (experienceShown, Assert.Single(sim.PilotRoster).UnspentXP));
             Assert.Equal(4, sim.GetRawReputation(FactionEnumeration.GetFactionByName("Locals")));
+            // The review board's rating rose by the contract's difficulty, in full for a success.
+            Assert.Equal(contract.Override.finalDifficulty, sim.GetRawReputation(FactionEnumeration.GetMercenaryReviewBoardFactionValue()));
 
             // With a contract behind it, the broker calls as days pass; heard out, he founds the company and its ship comes.
             SimGameFront.PlayUntilTimeStops();

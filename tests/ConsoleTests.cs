@@ -137,6 +137,8 @@ namespace Tests
             finally
             {
                 PlayerPrefs.DeleteKey(key);
+                // The command saved the prefs to disk, where the next start would read the file named.
+                PlayerPrefs.Save();
                 Console.Lock();
                 FreshProcess.ClearStore();
             }

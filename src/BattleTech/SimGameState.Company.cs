@@ -417,7 +417,8 @@ namespace BattleTech
                 CompanyStats.AddStatistic<int>(stat, 0);
             }
             CompanyStats.ModifyStat<int>(sourceID ?? "SimGameState", -1, stat, operation, value);
-            int max = Mathf.RoundToInt(Constants.Story.MaxReputation);
+            // The review board's rating runs up to its own cap.
+            int max = Mathf.RoundToInt(faction.Name == MRB_FACTION ? Constants.Story.MRBRepMaxCap : Constants.Story.MaxReputation);
             int current = CompanyStats.GetValue<int>(stat);
             if (max > 0 && Mathf.Abs(current) > max)
             {

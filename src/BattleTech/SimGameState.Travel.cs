@@ -693,6 +693,7 @@ namespace BattleTech
             {
                 AddReputation(target, contract.TargetReputationResults, true, "Contract");
             }
+            AddReputation(FactionEnumeration.GetMercenaryReviewBoardFactionValue(), contract.MercenaryReviewboardReputationResults, false, "Contract");
             if (contract.TheMissionResult == MissionResult.Victory)
             {
                 CompanyStats.ModifyStat<int>("SimGameState", -1, STAT_CONTRACTS_COMPLETED, StatCollection.StatOperation.Int_Add, 1);

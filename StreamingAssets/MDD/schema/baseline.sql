@@ -49,5 +49,7 @@ CREATE TABLE UnitType (UnitTypeID INTEGER PRIMARY KEY, Name TEXT NOT NULL);
 CREATE TABLE WeaponType (WeaponTypeID INTEGER PRIMARY KEY, Name TEXT NOT NULL);
 CREATE TABLE WeaponSubType (WeaponSubTypeID INTEGER PRIMARY KEY, Name TEXT NOT NULL);
 CREATE TABLE WeaponDef (WeaponDefID TEXT PRIMARY KEY, FriendlyName TEXT, WeaponCategoryID INTEGER NOT NULL, WeaponTypeID INTEGER NOT NULL, WeaponSubTypeID INTEGER NOT NULL, AmmoCategoryID INTEGER NOT NULL, Cost INTEGER NOT NULL DEFAULT 0, Rarity REAL NOT NULL DEFAULT 0);
+INSERT INTO EnumValue (EnumType, EnumValueID, Name, FriendlyName) VALUES ('Faction', 12, 'MercenaryReviewBoard', 'Mercenary Review Board');
+INSERT INTO Faction (FactionID) VALUES (12);
 UPDATE Faction SET FactionDefID = 'faction_' || (SELECT Name FROM EnumValue WHERE EnumType = 'Faction' AND EnumValueID = FactionID) WHERE FactionDefID IS NULL;
 CREATE TABLE UpgradeDef (UpgradeDefID TEXT PRIMARY KEY, FriendlyName TEXT, ComponentTypeID INTEGER NOT NULL, ComponentSubTypeID INTEGER NOT NULL, Cost INTEGER NOT NULL DEFAULT 0, Rarity REAL NOT NULL DEFAULT 0);
