@@ -58,7 +58,12 @@ namespace Tests
         public static void ClearCloud()
         {
             var remote = Path.Combine(Application.persistentDataPath, "remote");
-            if (Directory.Exists(remote)) Directory.Delete(remote, true);
+            // The last start's settings may still be being written there by its save thread: the delete is tried again.
+            for (int attempt = 0; Directory.Exists(remote); attempt++)
+            {
+                try { Directory.Delete(remote, true); }
+                catch (IOException) when (attempt < 20) { System.Threading.Thread.Sleep(50); }
+            }
         }
 
         /// <summary>
