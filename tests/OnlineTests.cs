@@ -112,6 +112,8 @@ namespace Tests
                 Assert.True(SkirmishCombat.ClickGround(hud, start + new Vector3(0f, 0f, 24f)));
                 Assert.True(SkirmishCombat.ClickGround(hud, start + new Vector3(0f, 0f, 24f)));
                 SecondPlayer.RunUntil(() => { lock (said) return said.Exists(l => l.StartsWith("saw")) || peer.HasExited; });
+                // The host's own view may still be walking the unit there.
+                SkirmishCombat.RunUntil(() => !combat.StackManager.IsAnyOrderActive);
                 Assert.True(unit.HasMovedThisRound && Vector3.Distance(start, unit.CurrentPosition) > 20f);
                 Assert.Equal("saw " + Math.Round(unit.CurrentPosition.x) + " " + Math.Round(unit.CurrentPosition.z), said.Last());
             }
