@@ -230,15 +230,12 @@ namespace Tests
             {
                 SimGameState sim = SimGameFront.NewCareer();
                 // The contract on offer, listed in the command center, negotiated to 3/4 pay and 1/4 salvage, accepted,
-                // and the company's pilot and mech deployed from the lance configurator that opens.
-                SimGameFront.GoTo(DropshipLocation.CMD_CENTER, DropshipMenuType.Contract);
-                SimGameFront.NegotiateAndAccept(Assert.Single(FrontEnd.UI.GetComponentsInChildren<SGContractsListItem>(true), i => i.isActiveAndEnabled), "AcceptButton");
+                // and the company's pilot and mech deployed from the lance configurator that opens; then the briefing,
+                // the map's SimpleBattle layer with its two lances, round one.
+                CombatGameState combat = SimGameFront.TakeContract(sim);
                 Contract contract = sim.SelectedContract;
-                SimGameFront.DeployStarterLance(sim);
 
-                // The briefing, the map's SimpleBattle layer with its two lances, round one. The player's unit fires at the
-                // enemy through the HUD, and the seeded shot destroys it: the mission ends.
-                CombatGameState combat = SkirmishCombat.BeginMission();
+                // The player's unit fires at the enemy through the HUD, and the seeded shot destroys it: the mission ends.
                 Assert.Equal(new[] { TeamDefinition.Player1TeamDefinitionGuid, TeamDefinition.TargetsTeamDefinitionGuid }, combat.AllActors.Select(a => a.team.GUID));
                 var (player, enemy) = SkirmishCombat.Units(combat);
                 var hud = SkirmishCombat.Select(combat, player);
