@@ -153,7 +153,9 @@ namespace Host
                     Set(component, field, parts);
                 }
             }
-            Prefab("uixPrfPanl_loadingScreen", typeof(BattleTech.UI.LoadingCurtain));
+            // The curtain is a singleton, so that (once shown, and so persistent) it stays enabled through a hide-all: a return
+            // to the main menu disabled it, and shown again disabled, it never closed.
+            Prefab("uixPrfPanl_loadingScreen", typeof(BattleTech.UI.LoadingCurtain)).GetComponent<BattleTech.UI.LoadingCurtain>().Singleton = true;
             var lab = Prefab("uixPrfPanl_ML_main-Widget", typeof(BattleTech.UI.MechLabPanel),
                 "representation/BACKGROUND", "representation/OBJ_mech", "representation/OBJ_mechViewerControls", "DisabledOverlay");
             Parts(lab, typeof(BattleTech.UI.MechLabStatBlockWidget), "mechStats", typeof(BattleTech.UI.LanceStatGraphic), 6);

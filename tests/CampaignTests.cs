@@ -52,6 +52,16 @@ namespace Tests
             SimGameFront.AssertNoFaults();
         }
 
+        [Fact]
+        public void ACareerQuitToTheMainMenuIsStartedAgainByCareerNewAndItsLoadingCurtainCloses()
+        {
+            NewCareer();
+            var menu = SimGameFront.QuitToMainMenu();
+            menu.ReceiveButtonPress("Career");
+            menu.ReceiveButtonPress("Career_New");
+            Assert.Equal(SimGameState.SimGameType.CAREER, SimGameFront.SaveDifficulty().SimGameMode);
+        }
+
         /// <summary>
         /// A career, or a campaign, with the hiring hall's pilot hired, saved by the options menu's Save and resumed by its
         /// own Continue on the main menu.
@@ -71,18 +81,15 @@ namespace Tests
 
             CareerSaveTests.Save(game);
             // Back to the main menu through the options menu, then its Continue, enabled by the save.
-            SimGameFront.Screen<BattleTech.UI.SGOptionsMenuWidget>().ReceiveButtonPress("Settings");
-            SimGameFront.Screen<BattleTech.UI.SimGameOptionsMenu>().ReceiveButtonPress("Main_Menu");
-            FrontEnd.Click(FrontEnd.PopupButtons()[1]);
-            FrontEnd.RunUntil(() => SimGameFront.Screen<BattleTech.UI.MainMenu>() != null && game.Simulation == null);
-            var menu = SimGameFront.Screen<BattleTech.UI.MainMenu>();
+            var menu = SimGameFront.QuitToMainMenu();
             menu.ReceiveButtonPress(campaign ? "Campaign" : "Career");
             var resume = FrontEnd.Field<BattleTech.UI.ZENVORIAButton>(menu, campaign ? "_continueButton" : "_careerContinueButton");
             FrontEnd.RunUntil(() => resume.State == BattleTech.UI.ButtonState.Enabled);
             menu.ReceiveButtonPress(campaign ? "Continue" : "Career_Continue");
-            for (int i = 0; i < 500 && (game.Simulation == sim || game.Simulation == null || !game.Simulation.UXAttached); i++) { EngineLoop.RunFrame(); System.Threading.Thread.Sleep(10); }
+            for (int i = 0; i < 500 && (game.Simulation == sim || game.Simulation == null || !game.Simulation.UXAttached || BattleTech.UI.LoadingCurtain.IsVisible); i++) { EngineLoop.RunFrame(); System.Threading.Thread.Sleep(10); }
 
             Assert.True(EngineLoop.ExceptionCount == failures, EngineLoop.LastException?.ToString());
+            Assert.False(BattleTech.UI.LoadingCurtain.IsVisible);
             var loaded = game.Simulation;
             Assert.NotSame(sim, loaded);
             Assert.Equal(sim.SimGameMode, loaded.SimGameMode);

@@ -58,7 +58,7 @@ namespace Tests
             return SaveDifficulty();
         }
 
-        static SimGameState SaveDifficulty(Action<SimGameDifficultySettingsModule> choose = null)
+        public static SimGameState SaveDifficulty(Action<SimGameDifficultySettingsModule> choose = null)
         {
             FrontEnd.RunUntil(() => FrontEnd.UI.GetFirstModule<NewGameDifficultySettings>() != null);
             choose?.Invoke(FrontEnd.UI.GetFirstModule<SimGameDifficultySettingsModule>());
@@ -66,6 +66,16 @@ namespace Tests
             FrontEnd.RunUntil(() => Sim != null && Sim.UXAttached && !LoadingCurtain.IsVisible);
             AssertNoFaults();
             return Sim;
+        }
+
+        /// <summary>Back to the main menu through the options menu's Main Menu, confirmed on its popup.</summary>
+        public static MainMenu QuitToMainMenu()
+        {
+            Screen<SGOptionsMenuWidget>().ReceiveButtonPress("Settings");
+            Screen<SimGameOptionsMenu>().ReceiveButtonPress("Main_Menu");
+            FrontEnd.Click(FrontEnd.PopupButtons()[1]);
+            FrontEnd.RunUntil(() => Screen<MainMenu>() != null && UnityGameInstance.BattleTechGame.Simulation == null);
+            return Screen<MainMenu>();
         }
 
         public static SimGameState Sim => UnityGameInstance.BattleTechGame.Simulation;

@@ -257,23 +257,37 @@ namespace Tests
         }
 
         [Fact]
-        public void VideoTabShowsWindowedAsSavedAndLeftUnchangedAsksNothing()
+        public void EachVideoToggleClicksOnAndOffAndTheSavedChangesAreReadBackAtTheNextStartAndLeftUnchangedAskNothing()
         {
+            var toggles = new[] { "windowedToggle", "noUrbanCarsToggle", "unsuportedResToggle" };
+            bool Checked(string toggle) => FrontEnd.Field<HBSDOTweenToggle>(FrontEnd.UI.GetFirstModule<VideoSettingsModule>(), toggle).IsChecked();
+            // A click on the toggle, and the handler that its press calls.
+            void Press(string toggle)
+            {
+                var video = FrontEnd.UI.GetFirstModule<VideoSettingsModule>();
+                Click(FrontEnd.Field<HBSDOTweenToggle>(video, toggle));
+                if (toggle == "windowedToggle") video.ReceiveButtonPress("WindowedToggle");
+                if (toggle == "unsuportedResToggle") video.ToggleUnsupportedRes();
+            }
             try
             {
                 FrontEnd.StartToMainMenu();
                 var settings = Settings("Video");
-                var video = FrontEnd.UI.GetFirstModule<VideoSettingsModule>();
-                Click(FrontEnd.Field<HBSDOTweenToggle>(video, "windowedToggle"));
-                video.ReceiveButtonPress("WindowedToggle");
+                var was = toggles.Select(Checked).ToArray();
+                foreach (var toggle in toggles.Concat(toggles)) Press(toggle);
+                Assert.Equal(was, toggles.Select(Checked));
+                foreach (var toggle in toggles) Press(toggle);
+                Assert.Equal(was.Select(c => !c), toggles.Select(Checked));
                 settings.ReceiveButtonPress("Save");
-                Assert.True(ActiveOrDefaultSettings.LocalSettings.windowed);
 
+                FrontEnd.RunUntilSaved();
+                FrontEnd.StartToMainMenu(again: true);
                 settings = Settings("Video");
-                Assert.True(FrontEnd.Field<HBSDOTweenToggle>(FrontEnd.UI.GetFirstModule<VideoSettingsModule>(), "windowedToggle").IsChecked());
+                Assert.Equal(was.Select(c => !c), toggles.Select(Checked));
                 settings.ReceiveButtonPress("Exit");
                 Assert.Null(FrontEnd.UI.GetFirstModule<GenericPopup>());
                 Assert.False(settings.Visible);
+                Assert.True(EngineLoop.ExceptionCount == 0, EngineLoop.LastException?.ToString());
             }
             finally
             {
