@@ -190,7 +190,7 @@ namespace Tests
             SimGameFront.AssertNoFaults();
         }
 
-        static (float, float)[] Damage(MechDef mech) =>
+        internal static (float, float)[] Damage(MechDef mech) =>
             new[] { mech.Head, mech.CenterTorso, mech.LeftTorso, mech.RightTorso, mech.LeftArm, mech.RightArm, mech.LeftLeg, mech.RightLeg }.Select(l => (l.CurrentArmor, l.CurrentInternalStructure)).ToArray();
 
         /// <summary>
@@ -225,17 +225,19 @@ namespace Tests
             }
             else
             {
-                // The wreck is in its bay as the combat left it; Repair All in the mech lab, confirmed, mends it.
+                // The wreck is in its bay as the combat left it; Repair All and Max Armor in the mech lab, confirmed, mend
+                // its structure and armor.
                 var mech = sim.ActiveMechs[0];
                 Assert.Equal(Damage(result.mech), Damage(mech));
                 Assert.Equal(0f, mech.CenterTorso.CurrentInternalStructure);
                 var (bay, lab) = WorkOrderTests.OpenMechLab();
                 lab.OnRepairAll();
+                lab.OnMaxArmor();
                 lab.OnConfirmClicked();
                 SimGameFront.Screen<MechLabWorkReceiptWidget>().OnConfirm();
                 SimGameFront.RunDays(sim, 1);
                 Assert.Empty(sim.MechLabQueue);
-                Assert.Equal(8f, mech.CenterTorso.CurrentInternalStructure);
+                Assert.All(Damage(mech), d => Assert.Equal((10f, 8f), d));
             }
             // The med bay's 200 points a day heal his injuries in the days it shows.
             SimGameFront.RunDays(sim, sim.GetInjuryTime(rookie));

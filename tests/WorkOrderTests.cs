@@ -107,6 +107,32 @@ namespace Tests
         }
 
         [Fact]
+        public void MaxArmorOnAMechWithoutArmorIsOrderedAndChargedForTheArmorItPutsOnAndLeavesTheMechFullyArmored()
+        {
+            // The mech's armor taken off by a Strip Armor order, done in a day.
+            var sim = SimGameFront.NewCareer();
+            var (bay, lab) = OpenMechLab();
+            lab.OnStripArmor();
+            lab.OnConfirmClicked();
+            SimGameFront.Screen<MechLabWorkReceiptWidget>().OnConfirm();
+            SimGameFront.RunDays(sim, 1);
+            int funds = sim.Funds;
+
+            // Max Armor gives each of the eight locations its 10 points: 80 points, at 50 each and a tech point each.
+            (bay, lab) = OpenMechLab();
+            lab.OnMaxArmor();
+            lab.OnConfirmClicked();
+            SimGameFront.Screen<MechLabWorkReceiptWidget>().OnConfirm();
+            Assert.Equal(funds - 4000, sim.Funds);
+            Assert.Equal(8, Assert.Single(sim.MechLabQueue).SubEntries.OfType<WorkOrderEntry_ModifyMechArmor>().Count());
+
+            SimGameFront.RunDays(sim, 1);
+            Assert.All(SimGameTests.Damage(sim.ActiveMechs[0]), d => Assert.Equal((10f, 8f), d));
+            Assert.Empty(sim.MechLabQueue);
+            SimGameFront.AssertNoFaults();
+        }
+
+        [Fact]
         public void AStoredChassisDraggedOntoAFreeBayIsReadiedThereOverTheDaysItTakes()
         {
             var sim = SimGameFront.NewCareer();

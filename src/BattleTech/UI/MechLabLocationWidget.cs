@@ -605,7 +605,7 @@ namespace BattleTech.UI
 			this.ModifyArmor(true, (float)(-(float)num), true);
 		}
 
-		public void ModifyArmor(bool isRearArmor, float amount, bool validate = true)
+		public void ModifyArmor(bool isRearArmor, float amount, bool validate = true, bool suppressValidation = false)
 		{
 			if (isRearArmor)
 			{
@@ -631,7 +631,11 @@ namespace BattleTech.UI
 				{
 					this.mechLab.baseWorkOrder.AddSubEntry(this.Sim.CreateMechArmorModifyWorkOrder(this.mechLab.activeMechDef.GUID, this.loadout.Location, resultArmorDelta, (int)this.currentArmor, (int)this.currentRearArmor));
 				}
-				this.mechLab.ValidateLoadout(false);
+				// A batch (Max Armor) suppresses the loadout's validation here and runs it once at its end.
+				if (!suppressValidation)
+				{
+					this.mechLab.ValidateLoadout(false);
+				}
 			}
 		}
 

@@ -1170,24 +1170,24 @@ namespace BattleTech.UI {
             }
 
             // Apply the new armor settings to each of the components
-            headWidget.ModifyArmor(false, Mathf.Clamp(armorToAdjust[ArmorLocation.Head], -headWidget.maxArmor, headWidget.maxArmor), validate: false);
+            headWidget.ModifyArmor(false, Mathf.Clamp(armorToAdjust[ArmorLocation.Head], -headWidget.maxArmor, headWidget.maxArmor), suppressValidation: true);
 
             // The clamp caps each amount at the location's max, and rear amounts at maxRearArmor.
             // Validation is suppressed for every call and run once at the end.
-            centerTorsoWidget.ModifyArmor(false, Mathf.Clamp(armorToAdjust[ArmorLocation.CenterTorso], -centerTorsoWidget.maxArmor, centerTorsoWidget.maxArmor), validate: false);
-            centerTorsoWidget.ModifyArmor(true, Mathf.Clamp(armorToAdjust[ArmorLocation.CenterTorsoRear], -centerTorsoWidget.maxRearArmor, centerTorsoWidget.maxRearArmor), validate: false);
+            centerTorsoWidget.ModifyArmor(false, Mathf.Clamp(armorToAdjust[ArmorLocation.CenterTorso], -centerTorsoWidget.maxArmor, centerTorsoWidget.maxArmor), suppressValidation: true);
+            centerTorsoWidget.ModifyArmor(true, Mathf.Clamp(armorToAdjust[ArmorLocation.CenterTorsoRear], -centerTorsoWidget.maxRearArmor, centerTorsoWidget.maxRearArmor), suppressValidation: true);
 
-            leftTorsoWidget.ModifyArmor(false, Mathf.Clamp(armorToAdjust[ArmorLocation.LeftTorso], -leftTorsoWidget.maxArmor, leftTorsoWidget.maxArmor), validate: false);
-            leftTorsoWidget.ModifyArmor(true, Mathf.Clamp(armorToAdjust[ArmorLocation.LeftTorsoRear], -leftTorsoWidget.maxRearArmor, leftTorsoWidget.maxRearArmor), validate: false);
+            leftTorsoWidget.ModifyArmor(false, Mathf.Clamp(armorToAdjust[ArmorLocation.LeftTorso], -leftTorsoWidget.maxArmor, leftTorsoWidget.maxArmor), suppressValidation: true);
+            leftTorsoWidget.ModifyArmor(true, Mathf.Clamp(armorToAdjust[ArmorLocation.LeftTorsoRear], -leftTorsoWidget.maxRearArmor, leftTorsoWidget.maxRearArmor), suppressValidation: true);
 
-            rightTorsoWidget.ModifyArmor(false, Mathf.Clamp(armorToAdjust[ArmorLocation.RightTorso], -rightTorsoWidget.maxArmor, rightTorsoWidget.maxArmor), validate: false);
-            rightTorsoWidget.ModifyArmor(true, Mathf.Clamp(armorToAdjust[ArmorLocation.RightTorsoRear], -rightTorsoWidget.maxRearArmor, rightTorsoWidget.maxRearArmor), validate: false);
+            rightTorsoWidget.ModifyArmor(false, Mathf.Clamp(armorToAdjust[ArmorLocation.RightTorso], -rightTorsoWidget.maxArmor, rightTorsoWidget.maxArmor), suppressValidation: true);
+            rightTorsoWidget.ModifyArmor(true, Mathf.Clamp(armorToAdjust[ArmorLocation.RightTorsoRear], -rightTorsoWidget.maxRearArmor, rightTorsoWidget.maxRearArmor), suppressValidation: true);
 
-            leftArmWidget.ModifyArmor(false, Mathf.Clamp(armorToAdjust[ArmorLocation.LeftArm], -leftArmWidget.maxArmor, leftArmWidget.maxArmor), validate: false);
-            rightArmWidget.ModifyArmor(false, Mathf.Clamp(armorToAdjust[ArmorLocation.RightArm], -rightArmWidget.maxArmor, rightArmWidget.maxArmor), validate: false);
+            leftArmWidget.ModifyArmor(false, Mathf.Clamp(armorToAdjust[ArmorLocation.LeftArm], -leftArmWidget.maxArmor, leftArmWidget.maxArmor), suppressValidation: true);
+            rightArmWidget.ModifyArmor(false, Mathf.Clamp(armorToAdjust[ArmorLocation.RightArm], -rightArmWidget.maxArmor, rightArmWidget.maxArmor), suppressValidation: true);
 
-            leftLegWidget.ModifyArmor(false, Mathf.Clamp(armorToAdjust[ArmorLocation.LeftLeg], -leftLegWidget.maxArmor, leftLegWidget.maxArmor), validate: false);
-            rightLegWidget.ModifyArmor(false, Mathf.Clamp(armorToAdjust[ArmorLocation.RightLeg], -rightLegWidget.maxArmor, rightLegWidget.maxArmor), validate: false);
+            leftLegWidget.ModifyArmor(false, Mathf.Clamp(armorToAdjust[ArmorLocation.LeftLeg], -leftLegWidget.maxArmor, leftLegWidget.maxArmor), suppressValidation: true);
+            rightLegWidget.ModifyArmor(false, Mathf.Clamp(armorToAdjust[ArmorLocation.RightLeg], -rightLegWidget.maxArmor, rightLegWidget.maxArmor), suppressValidation: true);
             
             // Refresh UI info after armor is set
             this.mechInfoWidget.RefreshInfo(false);
