@@ -148,10 +148,13 @@ namespace Tests
             Assert.Equal(0, sim.GetItemCount("chassisdef_trainer_TRN-1", typeof(MechDef), SimGameState.ItemCountType.ALL));
             var order = Assert.IsType<WorkOrderEntry_ReadyMech>(Assert.Single(sim.MechLabQueue));
             Assert.Same(order.Mech, sim.ReadyingMechs[1]);
-            Assert.NotNull(SimGameFront.Screen<TaskTimelineWidget>().GetEntry(order));
-            // The readying time's 200 tech points take two days.
+            // The readying time's 200 tech points take two days, which its row on the timeline counts down.
+            var row = SimGameFront.Screen<TaskTimelineWidget>().GetEntry(order);
+            string Days() => FrontEnd.Field<BattleTech.UI.TMProWrapper.LocalizableText>(row, "daysText").text;
+            Assert.Equal("2 Days", Days());
             SimGameFront.RunDays(sim, 1);
             Assert.False(sim.ActiveMechs.ContainsKey(1));
+            Assert.Equal("1 Day", Days());
             SimGameFront.RunDays(sim, 1);
             Assert.Same(order.Mech, sim.ActiveMechs[1]);
             Assert.Empty(sim.MechLabQueue);

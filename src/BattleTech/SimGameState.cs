@@ -239,6 +239,7 @@ namespace BattleTech
                 if (UXAttached)
                 {
                     RoomManager.RefreshDay();
+                    RoomManager.RefreshTimeline();
                 }
             }
             if (UXAttached)
