@@ -169,9 +169,14 @@ namespace Host
             AddOnlinePrefabs(assets.transform);
             AddSimGamePrefabs(assets.transform);
             AddSimWorkPrefabs(assets.transform);
-            // A faction's reputation icon shows the image of one of its seven levels.
+            // A faction's reputation icon shows the image of one of its seven levels. As a prefab holds them, its images
+            // (the levels, allied, enemy) are hidden until a screen sets the icon's level.
             foreach (var icon in assets.GetComponentsInChildren<BattleTech.UI.SGReputationRatingIcon>(true))
+            {
                 PartList(icon, "ReputationImages", typeof(UnityEngine.UI.Image), 7, 1);
+                foreach (var image in icon.GetComponentsInChildren<UnityEngine.UI.Image>(true))
+                    if (image.transform.parent == icon.transform) image.gameObject.SetActive(false);
+            }
         }
 
         /// <summary>What a scene that the game loads later holds: the "Loading" scene holds the LevelLoader that runs the load.</summary>

@@ -190,6 +190,10 @@ namespace Tests
             SimGameFront.AssertNoFaults();
         }
 
+        /// <summary>Which of a reputation icon's seven level images show.</summary>
+        static string Levels(Component owner, string icon) =>
+            string.Concat(FrontEnd.Field<List<UnityEngine.UI.Image>>(FrontEnd.Field<SGReputationRatingIcon>(owner, icon), "ReputationImages").Select(i => i.gameObject.activeSelf ? 1 : 0));
+
         internal static (float, float)[] Damage(MechDef mech) =>
             new[] { mech.Head, mech.CenterTorso, mech.LeftTorso, mech.RightTorso, mech.LeftArm, mech.RightArm, mech.LeftLeg, mech.RightLeg }.Select(l => (l.CurrentArmor, l.CurrentInternalStructure)).ToArray();
 
@@ -273,6 +277,9 @@ namespace Tests
             SimGameFront.GoTo(DropshipLocation.CMD_CENTER, DropshipMenuType.Contract);
             var listed = Assert.Single(FrontEnd.UI.GetComponentsInChildren<SGContractsListItem>(true), i => i.isActiveAndEnabled);
             Assert.Equal("Hold the Ridge", listed.Contract.Name);
+            // The employer bar's icons show the employer's level (indifferent, the fourth of seven) and the next one.
+            var bar = FrontEnd.Field<SGFactionReputationBarAndIcons>(SimGameFront.Screen<SGContractsWidget>(), "employerReputationBar");
+            Assert.Equal(("0001000", "0000100"), (Levels(bar, "CurrentReputationRating"), Levels(bar, "NextReputationRating")));
 
             // Negotiated to three quarters of the pay; salvage takes the rest.
             SimGameFront.NegotiateAndAccept(listed, "AcceptAndSimulateButton");
@@ -280,6 +287,13 @@ namespace Tests
             Assert.Equal((0.75f, 0.25f), (contract.PercentageContractValue, contract.PercentageContractSalvage));
 
             Assert.True(sim.RoomManager.CmdCenterRoom.lanceConfigOpen);
+            // The contract details' indicator shows no level until the header's Contract Details shows the employer's.
+            var lance = sim.RoomManager.CmdCenterRoom.lanceConfigBG.LC;
+            FrontEnd.RunUntil(() => lance.Initialized);
+            var details = FrontEnd.Field<LanceContractDetailsWidget>(lance, "contractDetailsWidget");
+            Assert.Equal("0000000", Levels(details, "EmployerFactionRepIndicator"));
+            FrontEnd.Field<LanceHeaderWidget>(lance, "headerWidget").OnContractDetailsClicked();
+            Assert.Equal("0001000", Levels(details, "EmployerFactionRepIndicator"));
             SimGameFront.DeployStarterLance(sim);
             FrontEnd.RunUntil(() => sim.BattleSimPanel.Visible);
 
