@@ -190,7 +190,11 @@ namespace Tests
             SimGameFront.AssertNoFaults();
         }
 
-        static (float, float)[] Damage(MechDef mech) =>
+        /// <summary>Which of a reputation icon's seven level images show.</summary>
+        static string Levels(Component owner, string icon) =>
+            string.Concat(FrontEnd.Field<List<UnityEngine.UI.Image>>(FrontEnd.Field<SGReputationRatingIcon>(owner, icon), "ReputationImages").Select(i => i.gameObject.activeSelf ? 1 : 0));
+
+        internal static (float, float)[] Damage(MechDef mech) =>
             new[] { mech.Head, mech.CenterTorso, mech.LeftTorso, mech.RightTorso, mech.LeftArm, mech.RightArm, mech.LeftLeg, mech.RightLeg }.Select(l => (l.CurrentArmor, l.CurrentInternalStructure)).ToArray();
 
         /// <summary>
@@ -225,17 +229,19 @@ namespace Tests
             }
             else
             {
-                // The wreck is in its bay as the combat left it; Repair All in the mech lab, confirmed, mends it.
+                // The wreck is in its bay as the combat left it; Repair All and Max Armor in the mech lab, confirmed, mend
+                // its structure and armor.
                 var mech = sim.ActiveMechs[0];
                 Assert.Equal(Damage(result.mech), Damage(mech));
                 Assert.Equal(0f, mech.CenterTorso.CurrentInternalStructure);
                 var (bay, lab) = WorkOrderTests.OpenMechLab();
                 lab.OnRepairAll();
+                lab.OnMaxArmor();
                 lab.OnConfirmClicked();
                 SimGameFront.Screen<MechLabWorkReceiptWidget>().OnConfirm();
                 SimGameFront.RunDays(sim, 1);
                 Assert.Empty(sim.MechLabQueue);
-                Assert.Equal(8f, mech.CenterTorso.CurrentInternalStructure);
+                Assert.All(Damage(mech), d => Assert.Equal((10f, 8f), d));
             }
             // The med bay's 200 points a day heal his injuries in the days it shows.
             SimGameFront.RunDays(sim, sim.GetInjuryTime(rookie));
@@ -271,6 +277,9 @@ namespace Tests
             SimGameFront.GoTo(DropshipLocation.CMD_CENTER, DropshipMenuType.Contract);
             var listed = Assert.Single(FrontEnd.UI.GetComponentsInChildren<SGContractsListItem>(true), i => i.isActiveAndEnabled);
             Assert.Equal("Hold the Ridge", listed.Contract.Name);
+            // The employer bar's icons show the employer's level (indifferent, the fourth of seven) and the next one.
+            var bar = FrontEnd.Field<SGFactionReputationBarAndIcons>(SimGameFront.Screen<SGContractsWidget>(), "employerReputationBar");
+            Assert.Equal(("0001000", "0000100"), (Levels(bar, "CurrentReputationRating"), Levels(bar, "NextReputationRating")));
 
             // Negotiated to three quarters of the pay; salvage takes the rest.
             SimGameFront.NegotiateAndAccept(listed, "AcceptAndSimulateButton");
@@ -278,6 +287,13 @@ namespace Tests
             Assert.Equal((0.75f, 0.25f), (contract.PercentageContractValue, contract.PercentageContractSalvage));
 
             Assert.True(sim.RoomManager.CmdCenterRoom.lanceConfigOpen);
+            // The contract details' indicator shows no level until the header's Contract Details shows the employer's.
+            var lance = sim.RoomManager.CmdCenterRoom.lanceConfigBG.LC;
+            FrontEnd.RunUntil(() => lance.Initialized);
+            var details = FrontEnd.Field<LanceContractDetailsWidget>(lance, "contractDetailsWidget");
+            Assert.Equal("0000000", Levels(details, "EmployerFactionRepIndicator"));
+            FrontEnd.Field<LanceHeaderWidget>(lance, "headerWidget").OnContractDetailsClicked();
+            Assert.Equal("0001000", Levels(details, "EmployerFactionRepIndicator"));
             SimGameFront.DeployStarterLance(sim);
             FrontEnd.RunUntil(() => sim.BattleSimPanel.Visible);
 

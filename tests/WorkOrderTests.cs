@@ -107,6 +107,32 @@ namespace Tests
         }
 
         [Fact]
+        public void MaxArmorOnAMechWithoutArmorIsOrderedAndChargedForTheArmorItPutsOnAndLeavesTheMechFullyArmored()
+        {
+            // The mech's armor taken off by a Strip Armor order, done in a day.
+            var sim = SimGameFront.NewCareer();
+            var (bay, lab) = OpenMechLab();
+            lab.OnStripArmor();
+            lab.OnConfirmClicked();
+            SimGameFront.Screen<MechLabWorkReceiptWidget>().OnConfirm();
+            SimGameFront.RunDays(sim, 1);
+            int funds = sim.Funds;
+
+            // Max Armor gives each of the eight locations its 10 points: 80 points, at 50 each and a tech point each.
+            (bay, lab) = OpenMechLab();
+            lab.OnMaxArmor();
+            lab.OnConfirmClicked();
+            SimGameFront.Screen<MechLabWorkReceiptWidget>().OnConfirm();
+            Assert.Equal(funds - 4000, sim.Funds);
+            Assert.Equal(8, Assert.Single(sim.MechLabQueue).SubEntries.OfType<WorkOrderEntry_ModifyMechArmor>().Count());
+
+            SimGameFront.RunDays(sim, 1);
+            Assert.All(SimGameTests.Damage(sim.ActiveMechs[0]), d => Assert.Equal((10f, 8f), d));
+            Assert.Empty(sim.MechLabQueue);
+            SimGameFront.AssertNoFaults();
+        }
+
+        [Fact]
         public void AStoredChassisDraggedOntoAFreeBayIsReadiedThereOverTheDaysItTakes()
         {
             var sim = SimGameFront.NewCareer();
@@ -122,10 +148,13 @@ namespace Tests
             Assert.Equal(0, sim.GetItemCount("chassisdef_trainer_TRN-1", typeof(MechDef), SimGameState.ItemCountType.ALL));
             var order = Assert.IsType<WorkOrderEntry_ReadyMech>(Assert.Single(sim.MechLabQueue));
             Assert.Same(order.Mech, sim.ReadyingMechs[1]);
-            Assert.NotNull(SimGameFront.Screen<TaskTimelineWidget>().GetEntry(order));
-            // The readying time's 200 tech points take two days.
+            // The readying time's 200 tech points take two days, which its row on the timeline counts down.
+            var row = SimGameFront.Screen<TaskTimelineWidget>().GetEntry(order);
+            string Days() => FrontEnd.Field<BattleTech.UI.TMProWrapper.LocalizableText>(row, "daysText").text;
+            Assert.Equal("2 Days", Days());
             SimGameFront.RunDays(sim, 1);
             Assert.False(sim.ActiveMechs.ContainsKey(1));
+            Assert.Equal("1 Day", Days());
             SimGameFront.RunDays(sim, 1);
             Assert.Same(order.Mech, sim.ActiveMechs[1]);
             Assert.Empty(sim.MechLabQueue);
