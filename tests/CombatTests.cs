@@ -292,6 +292,33 @@ namespace Tests
             }
         }
 
+        [Fact]
+        public void InACareerContractRetreatAsksWithItsTextAndWithdrawEndsTheContractThroughItsAfterActionScreens()
+        {
+            try
+            {
+                SimGameState sim = SimGameFront.NewCareer();
+                CombatGameState combat = SimGameFront.TakeContract(sim);
+                Contract contract = sim.SelectedContract;
+                // The escape menu's Retreat, shown and enabled on the player's turn, asks with the text of a withdrawal in
+                // bad faith (no enemy destroyed yet); Withdraw ends the mission.
+                var menu = SkirmishCombat.Select(combat, combat.LocalPlayerTeam.units.Single()).RetreatEscMenu;
+                SkirmishCombat.RunUntil(() => menu.RetreatButton.State == ButtonState.Enabled, 60);
+                Assert.True(menu.RetreatButton.gameObject.activeSelf);
+                menu.OnRetreatButtonPressed();
+                Assert.Equal(combat.Constants.CombatUIConstants.BadFaithRetreatDesc.Details, FrontEnd.UI.GetFirstModule<GenericPopup>().TextContent);
+                SimGameFront.Accept();
+                SimGameFront.ReturnFromContract(sim, results => Assert.Equal("Withdraw: Bad Faith Effort", FrontEnd.Field<BattleTech.UI.TMProWrapper.LocalizableText>(results, "GoodFaithText").text));
+                Assert.Equal((MissionResult.Retreat, Contract.ContractState.Retreated, false), (contract.TheMissionResult, contract.State, contract.IsGoodFaithEffort));
+                SimGameFront.AssertNoFaults();
+            }
+            finally
+            {
+                SimGameFront.Leave();
+                SkirmishCombat.Leave();
+            }
+        }
+
         // The seed whose rolls make the player's first shot in the career contract destroy the enemy.
         const int KillingSeed = 4;
 

@@ -168,13 +168,15 @@ namespace Tests
 
         /// <summary>
         /// The mission's end, its after-action screens and its salvage as offered continued through, back to the sim game;
-        /// returns the experience that the units screen showed for the first unit.
+        /// returns the experience that the units screen showed for the first unit (the contract's results screen given
+        /// to <paramref name="results"/> first).
         /// </summary>
-        public static string ReturnFromContract(SimGameState sim)
+        public static string ReturnFromContract(SimGameState sim, Action<AAR_ContractResults_Screen> results = null)
         {
             SkirmishCombat.RunUntil(() => FrontEnd.UI.GetFirstModule<CombatHUDMissionEnd>()?.Visible == true);
             FrontEnd.UI.GetFirstModule<CombatHUDMissionEnd>().ReceiveButtonPress("Exit");
             SkirmishCombat.RunUntil(() => FrontEnd.UI.GetFirstModule<AAR_ContractResults_Screen>()?.Visible == true);
+            results?.Invoke(FrontEnd.UI.GetFirstModule<AAR_ContractResults_Screen>());
             FrontEnd.UI.GetFirstModule<AAR_ContractResults_Screen>().ReceiveButtonPress("Continue");
             var units = FrontEnd.UI.GetFirstModule<AAR_UnitsResult_Screen>();
             string experience = FrontEnd.Field<BattleTech.UI.TMProWrapper.LocalizableText>(FrontEnd.Field<List<AAR_UnitStatusWidget>>(units, "UnitWidgets")[0], "XPText").text;
