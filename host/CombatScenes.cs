@@ -216,6 +216,7 @@ namespace Host
             var targeting = Prefab(UIModule.GetPrefabName(typeof(CombatHUDTargetingComputer)), typeof(CombatHUDTargetingComputer));
             var calledShot = Prefab(UIModule.GetPrefabName(typeof(CombatHUDCalledShotPopUp)), typeof(CombatHUDCalledShotPopUp));
             foreach (var screen in new[] { hud, skirmishResults, unitsResults, targeting, calledShot }) ArmorReadouts(screen);
+            CalledShotParts(calledShot.GetComponent<CombatHUDCalledShotPopUp>());
             // The salvage screen: its selection's inventory list reaches a level deeper, to its filters.
             SalvageSlots(DeepPrefab("uixPrfScrn_AA_Salvage-Screen", typeof(AAR_SalvageScreen), assets, 4));
             AddModelPrefabs(assets);
@@ -251,6 +252,33 @@ namespace Host
             foreach (var readout in screen.GetComponentsInChildren<HUDMechArmorReadout>(true))
                 foreach (var field in new[] { "Structure", "Armor", "ArmorOutline", "StructureRear", "ArmorRear", "ArmorOutlineRear" })
                     typeof(HUDMechArmorReadout).GetField(field).SetValue(readout, Enumerable.Range(0, 8).Select(i => (SVGImporter.SVGImage)Part(readout.gameObject, field + i, typeof(SVGImporter.SVGImage), 1)).ToArray());
+        }
+
+        // The called shot popup: a reticle for each of a mech's eight locations and a vehicle's five, each on a marker of
+        // its own, with its percentage and its highlight; on its mech readout a hover for each location, front and rear,
+        // which picks it. Its readouts have no summary bars (nothing initialises them), as the HUD's have none.
+        static void CalledShotParts(CombatHUDCalledShotPopUp popup)
+        {
+            foreach (var (field, count) in new[] { ("ShownTargetReticles", 8), ("ShownVTargetReticles", 5) })
+                typeof(CombatHUDCalledShotPopUp).GetField(field).SetValue(popup, Enumerable.Range(0, count).Select(i =>
+                {
+                    var reticle = Part(Part(popup.gameObject, field + i, typeof(RectTransform), 0).gameObject, "reticle", typeof(BattleTech.UI.TMProWrapper.LocalizableText), 0).gameObject;
+                    Part(reticle, "highlight", typeof(SVGImporter.SVGImage), 0);
+                    return reticle;
+                }).ToArray());
+            for (int i = 0; i < 16; i++)
+            {
+                var hover = (CombatHUDMechTrayArmorHover)Part(popup.MechArmorDisplay.gameObject, "ArmorHover" + i, typeof(CombatHUDMechTrayArmorHover), 0);
+                hover.chassisIndex = i % 8;
+                hover.isRearArmor = i >= 8;
+            }
+            foreach (var readout in popup.GetComponentsInChildren<HUDArmorReadout>(true))
+            {
+                UnityEngine.Object.DestroyImmediate(readout.ArmorBar.gameObject);
+                UnityEngine.Object.DestroyImmediate(readout.StructureBar.gameObject);
+                readout.ArmorBar = null;
+                readout.StructureBar = null;
+            }
         }
 
         // A serialized list of parts, count of them, each on a child of the owner.

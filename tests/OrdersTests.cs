@@ -17,13 +17,15 @@ namespace Tests
         public void Dispose() => SkirmishCombat.Leave();
 
         [Fact]
-        public void AUnitJumpsAndBracesAndOneSprintingBeyondItsReachStopsWithinIt()
+        public void AUnitJumpsOrVentsWithNothingInArcAndEndsItsTurnBracingAndOneSprintingBeyondItsReachStopsWithinIt()
         {
             CombatGameState combat = ToRoundOne("lancedef_skirmish_trainer");
             var (jumper, sprinter) = ((Mech)combat.LocalPlayerTeam.units[0], (Mech)combat.LocalPlayerTeam.units[1]);
+            var enemies = combat.AllActors.Where(a => a.team != combat.LocalPlayerTeam).ToList();
             int failures = EngineLoop.ExceptionCount;
 
-            // Jump: the ground clicked twice (the landing locked, then the jump); then Done With Mech, and it braces.
+            // Jump away from the enemy: the ground clicked twice (the landing locked, then the jump); no weapon bears on the
+            // enemy behind it. Then Done With Mech, once the tray shows again, and it braces.
             var hud = SkirmishCombat.Select(combat, jumper);
             SkirmishCombat.Click(hud.JumpButton);
             Assert.IsType<SelectionStateJump>(hud.SelectionHandler.ActiveState);
@@ -36,8 +38,8 @@ namespace Tests
             Assert.True(Vector3.Distance(landing, ground) < 12f && Vector3.Distance(jumper.CurrentPosition, landing) < 0.5f, jumper.CurrentPosition + " vs " + landing);
             Assert.True(jumper.JumpedLastRound);
             Assert.Equal(jumper.CalcJumpHeat(Vector3.Distance(start, landing)), jumper.TempHeat);
-            SkirmishCombat.Click(hud.MechWarriorTray.DoneWithMechButton);
-            SkirmishCombat.RunUntil(() => jumper.HasActivatedThisRound);
+            Assert.DoesNotContain(enemies, e => jumper.Weapons.Any(w => w.WillFireAtTarget(e)));
+            Done(hud, jumper);
             Assert.True(jumper.BracedLastRound && jumper.IsEntrenched);
 
             // Sprint, the ground clicked three hundred metres behind the unit: the path stops within its sprint reach.
@@ -54,7 +56,48 @@ namespace Tests
             float sprinted = Vector3.Distance(start, end);
             Assert.True(sprinted > sprinter.MaxWalkDistance && sprinted <= sprinter.MaxSprintDistance, "sprinted " + sprinted);
             Assert.True(sprinter.HasSprintedThisRound);
+
+            // Round two: the jumper jumps away from the enemy again, vents coolant (the ability, then Confirm) with no weapon
+            // bearing on it, and ends its turn with Done With Mech; the sprinter acts next.
+            SkirmishCombat.RunUntil(() => combat.TurnDirector.CurrentRound == 2);
+            hud = SkirmishCombat.Select(combat, jumper);
+            SkirmishCombat.Click(hud.JumpButton);
+            SkirmishCombat.RunUntil(() => jumper.Pathing.ArePathGridsComplete);
+            ground = jumper.CurrentPosition + (jumper.CurrentPosition - enemies[0].CurrentPosition).normalized * 48f;
+            SkirmishCombat.ClickGround(hud, ground);
+            SkirmishCombat.ClickGround(hud, ground);
+            SkirmishCombat.RunUntil(() => hud.SelectionHandler.ActiveState is SelectionStateFire);
+            Assert.DoesNotContain(enemies, e => jumper.Weapons.Any(w => w.WillFireAtTarget(e)));
+            SkirmishCombat.Click(AbilityButton(hud, AbilityDef.TargetingType.ConfirmCoolantVent));
+            Fire(hud, 7);
+            SkirmishCombat.RunUntil(() => jumper.IsCoolantVenting);
+            Done(hud, jumper);
+            Done(SkirmishCombat.Select(combat, sprinter), sprinter);
             Assert.True(EngineLoop.ExceptionCount == failures, EngineLoop.LastException?.ToString());
+        }
+
+        // The player's unit whose turn it is, if any.
+        static Mech Next(CombatGameState combat) => combat.LocalPlayerTeam.IsActive ? (Mech)combat.LocalPlayerTeam.units.FirstOrDefault(u => !u.HasActivatedThisRound && u.Initiative == combat.TurnDirector.CurrentPhase) : null;
+
+        /// <summary>The player's units end their turns with Done With Mech, as each turn comes, until the condition holds.</summary>
+        internal static void StandUntil(CombatGameState combat, Func<bool> done)
+        {
+            for (int i = 0; i < 6000 && !done(); i++)
+            {
+                if (Next(combat) != null) Done(SkirmishCombat.Select(combat, Next(combat)), Next(combat));
+                EngineLoop.RunFrame();
+            }
+        }
+
+        // Done With Mech clicked once the tray shows it again (it hides while an order runs), after a player's pause (the HUD
+        // takes a second click within 0.35 s as a double click); frames run until the unit is done.
+        static void Done(CombatHUD hud, Mech unit)
+        {
+            SkirmishCombat.RunUntil(() => hud.MechWarriorTray.DoneWithMechButton.isActiveAndEnabled);
+            EngineLoop.RunFrames(30);
+            SkirmishCombat.Click(hud.MechWarriorTray.DoneWithMechButton);
+            SkirmishCombat.RunUntil(() => unit.HasActivatedThisRound);
+            Assert.True(unit.HasActivatedThisRound);
         }
 
         [Fact]
@@ -187,6 +230,55 @@ namespace Tests
             Fire(hud, 7);
             SkirmishCombat.RunUntil(() => wing.IsDead, 300);
             Assert.True(wing.IsDead && wing.GetPilot().HasEjected);
+            Assert.True(EngineLoop.ExceptionCount == failures, EngineLoop.LastException?.ToString());
+        }
+
+        [Fact]
+        public void ACalledShotAtAShutDownEnemyFiresAtTheLocationPickedInItsPopupAndTheRoundGoesOn()
+        {
+            // The AI's Jumpers overheat by their own fire and shut down; the player's units stand until one has.
+            CombatGameState combat = ToRoundOne("lancedef_skirmish_jumper");
+            var hud = FrontEnd.UI.GetFirstModule<CombatHUD>();
+            var enemies = combat.AllActors.Where(a => a.team != combat.LocalPlayerTeam).Cast<Mech>().ToArray();
+            StandUntil(combat, () => Next(combat) != null && enemies.Any(e => e.IsShutDown));
+            var (unit, target) = (Next(combat), enemies.First(e => e.IsShutDown));
+            int failures = EngineLoop.ExceptionCount;
+
+            // The unit walks 24 m toward the enemy, which turns it to face it, and clicks it: the called shot popup opens.
+            hud = SkirmishCombat.Select(combat, unit);
+            SkirmishCombat.Click(hud.MoveButton);
+            SkirmishCombat.RunUntil(() => unit.Pathing.ArePathGridsComplete);
+            Vector3 toward = unit.CurrentPosition + (target.CurrentPosition - unit.CurrentPosition).normalized * 24f;
+            SkirmishCombat.ClickGround(hud, toward);
+            SkirmishCombat.ClickGround(hud, toward);
+            SkirmishCombat.RunUntil(() => hud.SelectionHandler.ActiveState is SelectionStateFire);
+            ClickUnit(target);
+            var popup = FrontEnd.UI.GetFirstModule<CombatHUDCalledShotPopUp>();
+            Assert.True(popup.Visible);
+
+            // The centre torso on the side the unit fires from, clicked on the popup's readout: the popup closes and the shot
+            // goes to it.
+            var fire = (SelectionStateFire)hud.SelectionHandler.ActiveState;
+            bool rear = combat.HitLocation.GetAttackDirection(unit, target) == AttackDirection.FromBack;
+            var torso = popup.MechArmorDisplay.GetComponentsInChildren<CombatHUDMechTrayArmorHover>().Single(h => h.chassisIndex == 3 && h.isRearArmor == rear);
+            torso.OnPointerEnter(null);
+            torso.OnPointerClick(SkirmishCombat.LeftClick);
+            EngineLoop.RunFrames(2);
+            Assert.Equal(rear ? ArmorLocation.CenterTorsoRear : ArmorLocation.CenterTorso, fire.calledShotLocation);
+            Assert.False(popup.Visible);
+            var called = new List<int>();
+            var resolved = new List<WeaponHitInfo>();
+            combat.MessageCenter.AddSubscriber(MessageCenterMessageType.AttackInvocation, m => called.Add(((AttackInvocation)m).subAttackInvocations[0].calledShotLocation));
+            combat.MessageCenter.AddSubscriber(MessageCenterMessageType.OnAttackSequenceResolveDamage, m => resolved.Add(((AttackSequenceResolveDamageMessage)m).hitInfo));
+            Fire(hud, 7);
+            SkirmishCombat.RunUntil(() => unit.HasActivatedThisRound);
+            Assert.Equal((int)fire.calledShotLocation, called[0]);
+            Assert.Equal(fire.calledShotLocation, (ArmorLocation)resolved[0].hitLocations[0]);
+
+            // The round goes on to the next.
+            int round = combat.TurnDirector.CurrentRound;
+            StandUntil(combat, () => combat.TurnDirector.CurrentRound > round);
+            Assert.Equal(round + 1, combat.TurnDirector.CurrentRound);
             Assert.True(EngineLoop.ExceptionCount == failures, EngineLoop.LastException?.ToString());
         }
 
