@@ -115,6 +115,23 @@ namespace Tests
         }
 
         [Fact]
+        public void AnAIJumpersDeathFromAboveLandsBesideItsTarget()
+        {
+            // The AI fields the Jumper Lance against the player's, whose units stand until an AI jumper strikes from above.
+            CombatGameState combat = OrdersTests.ToRoundOne("lancedef_skirmish_jumper");
+            MechDFAInvocation dfa = null;
+            combat.MessageCenter.AddSubscriber(MessageCenterMessageType.MechDFAInvocation, m => dfa = (MechDFAInvocation)m);
+            int failures = EngineLoop.ExceptionCount;
+
+            OrdersTests.StandUntil(combat, () => dfa != null && combat.FindActorByGUID(dfa.SourceGUID).HasActivatedThisRound);
+
+            var (jumper, target) = (combat.FindActorByGUID(dfa.SourceGUID), combat.FindActorByGUID(dfa.TargetGUID));
+            Assert.IsType<AITeam>(jumper.team);
+            Assert.InRange(Vector3.Distance(jumper.CurrentPosition, target.CurrentPosition), 23f, 25f);
+            Assert.True(EngineLoop.ExceptionCount == failures, EngineLoop.LastException?.ToString());
+        }
+
+        [Fact]
         public void EnableAIForPlayerRefusesAnUnknownPlayerAndMakesPlayerOnesTeamAnAITeamThatPlaysItsRounds()
         {
             var logged = new List<string>();

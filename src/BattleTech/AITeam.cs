@@ -204,6 +204,14 @@ namespace BattleTech
                         }
                         else if (attack.IsDeathFromAbove && mech != null)
                         {
+                            // The jump lands beside its target, on the spot nearest the one the AI chose, as the
+                            // player's jump state sets it; with no spot to land on, the attack is left out.
+                            if (!(attack.TargetUnit is AbstractActor target) || !mech.JumpPathing.SetMeleeTarget(target))
+                            {
+                                return false;
+                            }
+                            mech.JumpPathing.SelectMeleeDest(attack.AttackFromLocation);
+                            mech.JumpPathing.Update(attack.AttackFromLocation);
                             invocation = new MechDFAInvocation(mech, attack.TargetUnit, attack.Weapons);
                         }
                         else
