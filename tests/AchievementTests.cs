@@ -81,6 +81,22 @@ namespace Tests
         }
 
         [Fact]
+        public void ASkirmishLostByEjectionCountsNoKill()
+        {
+            CombatTests.RunInTwoLanceCombat((combat, player, opponent) =>
+            {
+                // The player's only unit ejects (Eject, then Confirm after a pause): the mission is lost.
+                var hud = SkirmishCombat.Select(combat, player);
+                SkirmishCombat.Click(hud.MechWarriorTray.EjectButton);
+                EngineLoop.RunFrames(30);
+                hud.AttackModeSelector.FireButton.OnClick();
+                SkirmishCombat.RunUntil(() => FrontEnd.UI.GetFirstModule<CombatHUDMissionEnd>()?.Visible == true);
+                Assert.Equal(MissionResult.Defeat, combat.ActiveContract.TheMissionResult);
+                Assert.False(StoredStats.ContainsKey("mech_kill_count"));
+            });
+        }
+
+        [Fact]
         public void CreditsPlayedToTheirEndFromTheMainMenuSetTheirAchievementButSkippedCreditsDoNot()
         {
             var menu = FrontEnd.StartToMainMenu();

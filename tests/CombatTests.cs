@@ -248,6 +248,7 @@ namespace Tests
                 SkirmishCombat.RunUntil(() => FrontEnd.UI.GetFirstModule<CombatHUDMissionEnd>()?.Visible == true);
                 Assert.True(enemy.IsDead && enemy.IsLocationDestroyed(ChassisLocations.CenterTorso));
                 Assert.Equal(1, player.GetPilot().MechsKilled);
+                Assert.Equal(1, AchievementTests.StoredStats["mech_kill_count"]);
                 FrontEnd.UI.GetFirstModule<CombatHUDMissionEnd>().ReceiveButtonPress("Exit");
                 SkirmishCombat.RunUntil(() => FrontEnd.UI.GetFirstModule<AAR_ContractResults_Screen>()?.Visible == true);
                 Assert.Equal(MissionResult.Victory, contract.TheMissionResult);

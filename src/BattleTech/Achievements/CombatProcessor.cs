@@ -3,7 +3,7 @@ using System.Collections.Generic;
 namespace BattleTech.Achievements
 {
     /// <summary>
-    /// Combat kills: every destroyed unit counts toward the kill-count achievements.
+    /// Combat kills: each unit of the local player's enemies destroyed counts toward the kill-count achievements.
     /// </summary>
     public class CombatProcessor : AchievementProcessor
     {
@@ -18,6 +18,12 @@ namespace BattleTech.Achievements
 
         protected override void OnMessageRecieved(MessageCenterMessage message)
         {
+            CombatGameState combat = UnityGameInstance.BattleTechGame.Combat;
+            AbstractActor destroyed = combat?.FindActorByGUID(((ActorDestroyedMessage)message).DestroyedGuid);
+            if (destroyed == null || !combat.HostilityMatrix.IsLocalPlayerEnemy(destroyed.team))
+            {
+                return;
+            }
             foreach (Achievement achievement in achievements.Values)
             {
                 if (achievement.Stat == StatID.mech_kill_count)
