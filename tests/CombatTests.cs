@@ -248,6 +248,7 @@ namespace Tests
                 SkirmishCombat.RunUntil(() => FrontEnd.UI.GetFirstModule<CombatHUDMissionEnd>()?.Visible == true);
                 Assert.True(enemy.IsDead && enemy.IsLocationDestroyed(ChassisLocations.CenterTorso));
                 Assert.Equal(1, player.GetPilot().MechsKilled);
+                Assert.Equal(1, AchievementTests.StoredStats["mech_kill_count"]);
                 FrontEnd.UI.GetFirstModule<CombatHUDMissionEnd>().ReceiveButtonPress("Exit");
                 SkirmishCombat.RunUntil(() => FrontEnd.UI.GetFirstModule<AAR_ContractResults_Screen>()?.Visible == true);
                 Assert.Equal(MissionResult.Victory, contract.TheMissionResult);
@@ -284,6 +285,33 @@ namespace Tests
                 // The salvage is in the company's storage.
                 Assert.Equal(1, sim.GetItemCount("mechdef_trainer_TRN-1", "MECHPART", SimGameState.ItemCountType.UNDAMAGED_ONLY));
                 Assert.Equal(lasers + 1, sim.GetItemCount("Weapon_Laser_SmallLaser", typeof(WeaponDef), SimGameState.ItemCountType.ALL));
+            }
+            finally
+            {
+                SimGameFront.Leave();
+                SkirmishCombat.Leave();
+            }
+        }
+
+        [Fact]
+        public void InACareerContractRetreatAsksWithItsTextAndWithdrawEndsTheContractThroughItsAfterActionScreens()
+        {
+            try
+            {
+                SimGameState sim = SimGameFront.NewCareer();
+                CombatGameState combat = SimGameFront.TakeContract(sim);
+                Contract contract = sim.SelectedContract;
+                // The escape menu's Retreat, shown and enabled on the player's turn, asks with the text of a withdrawal in
+                // bad faith (no enemy destroyed yet); Withdraw ends the mission.
+                var menu = SkirmishCombat.Select(combat, combat.LocalPlayerTeam.units.Single()).RetreatEscMenu;
+                SkirmishCombat.RunUntil(() => menu.RetreatButton.State == ButtonState.Enabled, 60);
+                Assert.True(menu.RetreatButton.gameObject.activeSelf);
+                menu.OnRetreatButtonPressed();
+                Assert.Equal(combat.Constants.CombatUIConstants.BadFaithRetreatDesc.Details, FrontEnd.UI.GetFirstModule<GenericPopup>().TextContent);
+                SimGameFront.Accept();
+                SimGameFront.ReturnFromContract(sim, results => Assert.Equal("Withdraw: Bad Faith Effort", FrontEnd.Field<BattleTech.UI.TMProWrapper.LocalizableText>(results, "GoodFaithText").text));
+                Assert.Equal((MissionResult.Retreat, Contract.ContractState.Retreated, false), (contract.TheMissionResult, contract.State, contract.IsGoodFaithEffort));
+                SimGameFront.AssertNoFaults();
             }
             finally
             {
