@@ -186,7 +186,7 @@ namespace Host
             var props = new System.Collections.Generic.List<BattleTech.SimGameRoom>();
             foreach (DropshipLocation place in Enum.GetValues(typeof(DropshipLocation)))
             {
-                if (place == DropshipLocation.UNKNOWN || place == DropshipLocation.NONE || (place & (place - 1)) != 0) continue;
+                if (place == DropshipLocation.UNKNOWN || (place & (place - 1)) != 0) continue;
                 var room = RectChild(rooms, place.ToString(), typeof(BattleTech.SimGameRoom)).GetComponent<BattleTech.SimGameRoom>();
                 // The camera's two stands in the room: over the room, and at its work (the bay's mech, the star map).
                 room.cameraPositions = room.cameraPositions1 = room.cameraPositions2 = new[] { RectChild(room.gameObject, "camera").transform, RectChild(room.gameObject, "work").transform };

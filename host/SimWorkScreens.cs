@@ -1,6 +1,6 @@
 // The host's plainest prefabs of the sim game's mech bay, its placement popup, the rows of work orders, the event
-// popup, the conversation panel, the flashpoint screens and the engineering screen's upgrade elements, and what the
-// mech lab's prefab needs in the sim game.
+// popup, the conversation panel, the flashpoint screens, the engineering screen's upgrade elements and the career's end
+// score, and what the mech lab's prefab needs in the sim game.
 using System.Linq;
 using UnityEngine;
 
@@ -85,6 +85,9 @@ namespace Host
                     if (selector is BattleTech.UI.HorizontalScrollSelectorText text && text.optionPrototype.GetComponent<BattleTech.UI.TMProWrapper.LocalizableText>() == null)
                         text.optionPrototype.AddComponent<BattleTech.UI.TMProWrapper.LocalizableText>();
                 }
+            // The career's end score: its rank display holds an icon for each of the career's four ranks.
+            var score = SimScreen(typeof(BattleTech.UI.SG_CareerModeEndScoreDisplay), assets, 2).GetComponent<BattleTech.UI.SG_CareerModeEndScoreDisplay>();
+            PartList(Get<BattleTech.UI.SGCareerRankDisplay>(score, "rankDisplayWidget"), "rankIcons", typeof(UnityEngine.UI.Image), 4, 1);
         }
     }
 }

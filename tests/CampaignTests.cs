@@ -102,5 +102,89 @@ namespace Tests
             Assert.True(loaded.RoomManager.CmdCenterRoom.lanceConfigOpen);
             SimGameFront.AssertNoFaults();
         }
+
+        static string Text(object screen, string field) => FrontEnd.Field<BattleTech.UI.TMProWrapper.LocalizableText>(screen, field).text;
+
+        [Fact]
+        public void ACareerRunToItsLastDayShowsItsEndScreenWithItsScoreAndIsLocked()
+        {
+            var sim = NewCareer();
+            // The debug console's SetSimConstant shortens the career to three days.
+            SimGameState_Debug.SimDebug_SetSimGameConstant("CareerMode", "GameLength", "3");
+            SimGameFront.PlayUntilTimeStops();
+
+            Assert.Equal(3, sim.DaysPassed);
+            Assert.True(sim.IsCareerModeLocked());
+            var end = SimGameFront.Screen<BattleTech.UI.SG_CareerModeEndScoreDisplay>();
+            Assert.True(end.Visible);
+            Assert.Equal(string.Format("{0:n0}", sim.GetCurrentCareerModeScore()), Text(end, "totalPointsValueText"));
+            // The first of the four ranks, with its icon.
+            var rank = FrontEnd.Field<BattleTech.UI.SGCareerRankDisplay>(end, "rankDisplayWidget");
+            Assert.Equal("Green", Text(rank, "rankNameText"));
+            Assert.Equal(new[] { true, false, false, false }, FrontEnd.Field<System.Collections.Generic.List<UnityEngine.UI.Image>>(rank, "rankIcons").Select(i => i.gameObject.activeSelf));
+            end.ReceiveButtonPress("Close");
+            Assert.False(sim.InterruptQueueOpen);
+            SimGameFront.AssertNoFaults();
+        }
+
+        /// <summary>
+        /// A saved campaign, or a career, without the funds to pay the quarter's costs: at the quarter's end it has lost. The
+        /// outcome screen's Load Save opens the campaign's saves (its Cancel shows the outcome again; a career's saves are
+        /// no campaign's), its View Score shows a career's score, and its Main Menu leaves for the main menu.
+        /// </summary>
+        [Theory]
+        [InlineData(true)]
+        [InlineData(false)]
+        public void ACompanyThatCannotPayItsQuartersCostsLosesAndItsOutcomeScreenOffersItsSavesOrItsScoreAndTheMainMenu(bool campaign)
+        {
+            var sim = campaign ? SimGameFront.NewCampaign() : NewCareer();
+            var game = UnityGameInstance.BattleTechGame;
+            if (campaign) CareerSaveTests.Save(game);
+            sim.AddFunds(-sim.Funds);
+            SimGameFront.PlayUntilTimeStops();
+
+            var outcome = SimGameFront.Screen<BattleTech.UI.SGCampaignOutcomeScreen>();
+            FrontEnd.RunUntil(() => Text(outcome, "titleField") == "Out of Funds");
+            Assert.True(sim.CampaignFailed);
+            Assert.True(sim.Funds < 0);
+            var load = FrontEnd.Field<BattleTech.UI.ZENVORIAButton>(outcome, "btnPrimary");
+            var score = FrontEnd.Field<BattleTech.UI.ZENVORIAButton>(outcome, "btnTertiary");
+            Assert.Equal((campaign ? BattleTech.UI.ButtonState.Enabled : BattleTech.UI.ButtonState.Disabled, !campaign), (load.State, score.gameObject.activeSelf));
+            if (campaign)
+            {
+                FrontEnd.Click(load);
+                var saves = SimGameFront.Screen<BattleTech.UI.SGLoadSavedGameScreen>();
+                Assert.True(saves.Visible && !outcome.Visible);
+                saves.ReceiveButtonPress("cancel");
+                Assert.True(outcome.Visible);
+            }
+            else
+            {
+                FrontEnd.Click(score);
+                var display = SimGameFront.Screen<BattleTech.UI.SG_CareerModeEndScoreDisplay>();
+                Assert.Equal(string.Format("{0:n0}", sim.GetCurrentCareerModeScore()), Text(display, "totalPointsValueText"));
+                display.ReceiveButtonPress("Close");
+            }
+            Button(outcome, "btnSecondary");
+            FrontEnd.RunUntil(() => SimGameFront.Screen<BattleTech.UI.MainMenu>() != null && game.Simulation == null);
+            SimGameFront.AssertNoFaults();
+        }
+
+        static void Button(object screen, string field) => FrontEnd.Click(FrontEnd.Field<BattleTech.UI.ZENVORIAButton>(screen, field));
+
+        [Fact]
+        public void ACampaignRetiredOnItsFortuneShowsItsVictoryWhoseContinueClosesIt()
+        {
+            var sim = SimGameFront.NewCampaign();
+            EventTests.Choose(EventTests.PlayUntilThePatronCalls(sim), "event_co_patron.retire");
+
+            var outcome = SimGameFront.Screen<BattleTech.UI.SGCampaignOutcomeScreen>();
+            FrontEnd.RunUntil(() => Text(outcome, "titleField") == "Victory");
+            Assert.True(sim.InterruptQueueOpen);
+            Button(outcome, "btnPrimary");
+            Assert.False(outcome.Visible);
+            Assert.False(sim.InterruptQueueOpen);
+            SimGameFront.AssertNoFaults();
+        }
     }
 }

@@ -24,6 +24,16 @@ namespace Tests
             return popup;
         }
 
+        /// <summary>A company grown to ten million C-bills, played until an event stops time: its patron calls.</summary>
+        internal static SGEventPanel PlayUntilThePatronCalls(SimGameState sim)
+        {
+            sim.AddFunds(10000000);
+            SimGameFront.PlayUntilTimeStops();
+            var popup = SimGameFront.Screen<SGEventPanel>();
+            Assert.Equal(new[] { "event_co_patron.drill", "event_co_patron.job", "event_co_patron.retire" }, popup.GetComponentsInChildren<SGEventOption>().Select(o => o.Option.Description.Id));
+            return popup;
+        }
+
         /// <summary>The option's button clicked; the popup shows its result, then Enter dismisses it.</summary>
         internal static void Choose(SGEventPanel popup, string option)
         {
@@ -119,6 +129,57 @@ namespace Tests
             Assert.Equal(funds - 5000 + 50000 + 250000, sim.Funds);
             Assert.NotSame(scrapped, sim.ActiveMechs[2]);
             Assert.Equal(6, sim.ActiveMechs.Count);
+            SimGameFront.AssertNoFaults();
+        }
+
+        [Fact]
+        public void ThePatronsDrillsInjureBenchAndRenameTheMechWarriorsHisTechsMendTheMechsAndANotificationAndAConversationFollow()
+        {
+            var sim = SimGameFront.NewCareer();
+            // The trainer's centre torso as a lost fight leaves it.
+            var mech = sim.ActiveMechs[0];
+            mech.CenterTorso.CurrentInternalStructure = 1f;
+
+            Choose(PlayUntilThePatronCalls(sim), "event_co_patron.drill");
+            // The rookie is hurt (the med bay takes him in), benched for three days and renamed; an ace joins the hall.
+            var rookie = Assert.Single(sim.PilotRoster);
+            Assert.Equal((2, 3, "Drillhand", false), (rookie.Injuries, rookie.pilotDef.TimeoutRemaining, rookie.Callsign, rookie.CanPilot));
+            Assert.Equal(rookie, Assert.IsType<WorkOrderEntry_MedBayHeal>(Assert.Single(sim.MedBayQueue.SubEntries)).Pilot);
+            Assert.Contains("pilot_skirmish_ace", sim.CurSystem.AvailablePilots.Select(p => p.Description.Id));
+            Assert.Equal(mech.Chassis.CenterTorso.InternalStructure, mech.CenterTorso.CurrentInternalStructure);
+
+            // The techs' notification comes up, then the bay chief's conversation.
+            var note = SimGameFront.Screen<PauseNotification>();
+            Assert.Equal("The Patron's Techs", note.Title);
+            FrontEnd.Click(FrontEnd.Field<ZENVORIAButton>(note, "PrimaryButton"));
+            FrontEnd.RunUntil(() => sim.ConversationManager.IsOn && Line(sim.DialogPanel) != string.Empty);
+            Assert.Equal("The bay is quiet today, boss.", Line(sim.DialogPanel));
+            SimGameFront.AssertNoFaults();
+        }
+
+        [Fact]
+        public void ThePatronsFlashpointContractLostFailsTheFlashpoint()
+        {
+            // The debug career's contracts may be simulated.
+            var sim = SimGameFront.NewCareer(debug: true);
+            Choose(PlayUntilThePatronCalls(sim), "event_co_patron.job");
+            var flashpoint = sim.GetFlashpointInSystem(sim.CurSystem);
+            ConfirmFlashpoint();
+            ConfirmFlashpoint();
+            UnityEngine.EngineLoop.RunFrames(5);
+
+            // Its first milestone offers its contract in the command center, simulated and lost.
+            var contract = flashpoint.ActiveContract;
+            SimGameFront.GoTo(DropshipLocation.CMD_CENTER, DropshipMenuType.Contract);
+            SimGameFront.NegotiateAndAccept(FrontEnd.UI.GetComponentsInChildren<SGContractsListItem>(true).Single(i => i.isActiveAndEnabled && i.Contract == contract), "AcceptAndSimulateButton");
+            SimGameFront.DeployStarterLance(sim);
+            FrontEnd.RunUntil(() => sim.BattleSimPanel.Visible);
+            FrontEnd.Field<System.Collections.Generic.List<SGSimBattleButton>>(sim.BattleSimPanel, "buttonList")[3].OnButtonPress("");
+
+            Assert.Equal(MissionResult.Defeat, contract.TheMissionResult);
+            Assert.Null(sim.ActiveFlashpoint);
+            Assert.Empty(sim.FlashpointPool);
+            Assert.Empty(sim.CompletedFlashpoints);
             SimGameFront.AssertNoFaults();
         }
     }

@@ -195,12 +195,12 @@ namespace Tests
 
         /// <summary>
         /// A career contract lost, its mech standing under the enemy's fire until it is destroyed: what the after-action
-        /// screens showed reaches the company. Taken at once, the wreck is recovered and the mech lab's repair mends it;
-        /// taken four days on, the recovery roll fails and the mech is gone.
+        /// screens showed reaches the company. Taken at once, the recovery roll fails and the mech is gone; taken four
+        /// days on, the wreck is recovered and the mech lab's repair mends it.
         /// </summary>
         [Theory]
-        [InlineData(0, false)]
-        [InlineData(4, true)]
+        [InlineData(0, true)]
+        [InlineData(4, false)]
         public void ALostContractsWreckAndInjuriesReachTheCompanyAndTheMechLabAndMedBayMendThem(int daysBefore, bool lost)
         {
             var sim = SimGameFront.NewCareer();

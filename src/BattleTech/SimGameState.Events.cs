@@ -1,6 +1,8 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using BattleTech.Data;
+using BattleTech.Framework;
 using BattleTech.Save;
 using BattleTech.Save.SaveGameStructure;
 using BattleTech.Save.Test;
@@ -318,7 +320,7 @@ namespace BattleTech
             }
             foreach (SimGameResultAction action in result.Actions ?? new SimGameResultAction[0])
             {
-                sim.ApplyResultAction(action);
+                sim.ApplyResultAction(action, targets);
             }
         }
 
@@ -341,10 +343,143 @@ namespace BattleTech
             return applied;
         }
 
-        private void ApplyResultAction(SimGameResultAction action)
+        /// <summary>
+        /// Applies a result's action; a MechWarrior action applies to each pilot that the result targets.
+        /// </summary>
+        private void ApplyResultAction(SimGameResultAction action, List<object> targets)
         {
+            List<Pilot> pilots = targets != null ? targets.OfType<Pilot>().ToList() : new List<Pilot>();
+            string extra = action.additionalValues != null && action.additionalValues.Length > 0 ? action.additionalValues[0] : null;
             switch (action.Type)
             {
+                case SimGameResultAction.ActionType.MechWarrior_Kill:
+                    pilots.ForEach(KillPilot);
+                    break;
+                case SimGameResultAction.ActionType.MechWarrior_Fire:
+                    pilots.ForEach(DismissPilot);
+                    break;
+                case SimGameResultAction.ActionType.MechWarrior_Callsign:
+                    pilots.ForEach(pilot => pilot.pilotDef.Description.SetCallsign(action.value));
+                    break;
+                case SimGameResultAction.ActionType.MechWarrior_SetTimeout:
+                    pilots.ForEach(pilot => pilot.pilotDef.SetTimeoutTime(action.GetIntValue()));
+                    break;
+                case SimGameResultAction.ActionType.MechWarrior_Heal:
+                    pilots.ForEach(pilot => pilot.ClearInjuries("Event", -1, "Heal"));
+                    break;
+                // Injuries added or taken away (one, or the value's count); the med bay takes the injured in.
+                case SimGameResultAction.ActionType.MechWarrior_AddInjury:
+                case SimGameResultAction.ActionType.MechWarrior_AddInjuries:
+                case SimGameResultAction.ActionType.MechWarrior_SubtractInjury:
+                case SimGameResultAction.ActionType.MechWarrior_SubtractInjuries:
+                    bool one = action.Type == SimGameResultAction.ActionType.MechWarrior_AddInjury || action.Type == SimGameResultAction.ActionType.MechWarrior_SubtractInjury;
+                    bool add = action.Type == SimGameResultAction.ActionType.MechWarrior_AddInjury || action.Type == SimGameResultAction.ActionType.MechWarrior_AddInjuries;
+                    pilots.ForEach(pilot => pilot.ModifyInjuries((one ? 1 : action.GetIntValue()) * (add ? 1 : -1), "Event", -1, "Event"));
+                    RefreshInjuries();
+                    break;
+                case SimGameResultAction.ActionType.MechWarrior_AddHiring:
+                    PilotDef hire;
+                    if (DataManager.PilotDefs.TryGet(action.value, out hire))
+                    {
+                        CurSystem.AddAvailablePilot(hire, hire.IsRonin);
+                    }
+                    break;
+                case SimGameResultAction.ActionType.Mech_RepairAll:
+                    foreach (MechDef mech in ActiveMechs.Values)
+                    {
+                        RepairMech(mech);
+                    }
+                    break;
+                case SimGameResultAction.ActionType.Company_TravelTime:
+                    // The value's days added to the current leg of a journey (taken off when negative).
+                    if (TravelState != SimGameTravelStatus.IN_SYSTEM)
+                    {
+                        TravelTime = Mathf.Max(0, TravelTime + action.GetIntValue());
+                    }
+                    break;
+                case SimGameResultAction.ActionType.System_StartConversation:
+                    SimGameState_Debug.StartConversation(action.value, extra, action.additionalValues != null && action.additionalValues.Length > 1 ? action.additionalValues[1] : null);
+                    break;
+                case SimGameResultAction.ActionType.System_PauseNotification:
+                    // Its title, its message and the portrait of the crew member who gives it.
+                    SimGameCrew crew;
+                    Sprite image = action.additionalValues != null && action.additionalValues.Length > 1 && Enum.TryParse(action.additionalValues[1], true, out crew) ? GetCrewPortrait(crew) : null;
+                    InterruptQueue.QueuePauseNotification(action.value, extra, image, string.Empty);
+                    break;
+                case SimGameResultAction.ActionType.System_StartCredits:
+                    // The interrupt queue waits while the credits roll.
+                    CreditsModule credits = LazySingletonBehavior<UIManager>.Instance.GetOrCreateUIModule<CreditsModule>();
+                    Credits = credits.gameObject;
+                    credits.exitAction = () => { Credits = null; InterruptQueue.DisplayIfAvailable(); };
+                    break;
+                case SimGameResultAction.ActionType.System_PlayVideo:
+                    SGVideoPlayer player = LazySingletonBehavior<UIManager>.Instance.GetOrCreatePopupModule<SGVideoPlayer>();
+                    VideoPlayerActive = true;
+                    player.PlayVideo(action.value, Localize.Strings.CurrentCulture, video => { VideoPlayerActive = false; player.Pool(false); InterruptQueue.DisplayIfAvailable(); });
+                    break;
+                case SimGameResultAction.ActionType.System_ShowCampaignResults:
+                    InterruptQueue.QueueWinOutcome(SGCampaignOutcomeScreen.ScreenMode.VICTORY);
+                    break;
+                case SimGameResultAction.ActionType.System_ShowTitleCard:
+                    TitleOverlay.Show(action.value, extra, Context);
+                    break;
+                case SimGameResultAction.ActionType.System_ShowSummaryOverlay:
+                    SummaryOverlay.Show(action.value, extra, null);
+                    break;
+                case SimGameResultAction.ActionType.System_ShowRewards:
+                    InterruptQueue.QueueRewardsPopup(action.value);
+                    break;
+                case SimGameResultAction.ActionType.System_SetFactionAlly:
+                    AddAllyFaction(FactionEnumeration.GetFactionByName(action.value), true);
+                    break;
+                case SimGameResultAction.ActionType.System_ForceDropshipRoom:
+                    SetSimRoomState((DropshipLocation)Enum.Parse(typeof(DropshipLocation), action.value, true));
+                    break;
+                case SimGameResultAction.ActionType.System_CreateCommander:
+                    StartCharacterCreation();
+                    break;
+                case SimGameResultAction.ActionType.System_CmdCenter_HoldForNewContract:
+                    RoomManager.CmdCenterRoom.AddHoldForContract();
+                    break;
+                case SimGameResultAction.ActionType.System_ToggleIgnoredContractEmployers:
+                case SimGameResultAction.ActionType.System_ToggleIgnoredContractTargets:
+                    List<string> ignored = action.Type == SimGameResultAction.ActionType.System_ToggleIgnoredContractEmployers ? IgnoredContractEmployers : IgnoredContractTargets;
+                    if (!ignored.Remove(action.value)) ignored.Add(action.value);
+                    break;
+                // A contract offered here, or started at once (its lance configured now); a flashpoint's goes on to the
+                // milestone of its success or its failure.
+                case SimGameResultAction.ActionType.System_AddContract:
+                case SimGameResultAction.ActionType.System_StartContract:
+                case SimGameResultAction.ActionType.Flashpoint_AddContract:
+                case SimGameResultAction.ActionType.Flashpoint_StartContract:
+                    Contract contract = AddContract(action);
+                    if (contract == null)
+                    {
+                        logger.LogError("No contract for " + action);
+                        break;
+                    }
+                    if ((action.Type == SimGameResultAction.ActionType.Flashpoint_AddContract || action.Type == SimGameResultAction.ActionType.Flashpoint_StartContract) && ActiveFlashpoint != null)
+                    {
+                        ActiveFlashpoint.SetActiveContract(contract, action.additionalValues[6], action.additionalValues.Length > 7 ? action.additionalValues[7] : null);
+                    }
+                    if (action.Type == SimGameResultAction.ActionType.System_StartContract || action.Type == SimGameResultAction.ActionType.Flashpoint_StartContract)
+                    {
+                        SetSelectedContract(contract);
+                        IsSelectedContractForced = true;
+                        StartLanceConfiguration();
+                    }
+                    break;
+                case SimGameResultAction.ActionType.Ship_SetRepairState:
+                    // The ship's model shows the named part in the repair state that follows (0 to 2).
+                    ArgoController ship = SpaceController != null ? SpaceController.CurrentShipController : null;
+                    if (ship != null)
+                    {
+                        ship.SetDamageStates((ArgoController.RepairStateLocations)Enum.Parse(typeof(ArgoController.RepairStateLocations), action.value, true), int.Parse(extra));
+                    }
+                    break;
+                case SimGameResultAction.ActionType.Flashpoint_FailFlashpoint:
+                    CompleteFlashpoint(ActiveFlashpoint, FlashpointEndType.Failed, null, null, null);
+                    break;
                 case SimGameResultAction.ActionType.MechWarrior_HealAll:
                     foreach (Pilot pilot in PilotRoster)
                     {
@@ -409,6 +544,52 @@ namespace BattleTech
                 default:
                     logger.Log("Result action not handled: " + action);
                     break;
+            }
+        }
+
+        /// <summary>
+        /// A contract of the override that the action names, offered in the current system on a released map with an
+        /// encounter of its type; its additional values name its employer and its target (first and third; the system's
+        /// own where they are empty). Null when the override or a map is missing.
+        /// </summary>
+        private Contract AddContract(SimGameResultAction action)
+        {
+            ContractOverride contractOverride;
+            StarSystem system = CurSystem;
+            if (!DataManager.ContractOverrides.TryGet(action.value, out contractOverride))
+            {
+                return null;
+            }
+            var offer = (from mapAndEncounters in MetadataDatabase.Instance.GetReleasedMapsAndEncountersBySinglePlayerProceduralContractTypeAndTags(system.Def.MapRequiredTags, system.Def.MapExcludedTags, system.Def.SupportedBiomes, true)
+                         from encounter in mapAndEncounters.Encounters
+                         where encounter.ContractTypeID == contractOverride.ContractTypeValue.ID
+                         select new { mapAndEncounters.Map, encounter }).FirstOrDefault();
+            if (offer == null)
+            {
+                return null;
+            }
+            string[] factions = action.additionalValues ?? new string[0];
+            string employer = factions.Length > 0 && factions[0] != string.Empty ? factions[0] : system.Def.ContractEmployerIDs[0];
+            string target = factions.Length > 2 && factions[2] != string.Empty ? factions[2] : system.Def.ContractTargetIDs[0];
+            Contract contract = CreateContract(offer.Map, offer.encounter, contractOverride, system, FactionEnumeration.GetFactionByName(employer), FactionEnumeration.GetFactionByName(target), GetNormalizedDifficulty(system.Def));
+            system.SystemContracts.Add(contract);
+            return contract;
+        }
+
+        /// <summary>
+        /// A mech repaired at once, as the mech lab's orders leave it: each location's structure whole, its armor as
+        /// assigned, its parts working.
+        /// </summary>
+        private static void RepairMech(MechDef mech)
+        {
+            foreach (LocationLoadoutDef location in new[] { mech.Head, mech.CenterTorso, mech.LeftTorso, mech.RightTorso, mech.LeftArm, mech.RightArm, mech.LeftLeg, mech.RightLeg })
+            {
+                location.CurrentInternalStructure = mech.Chassis.GetLocationDef(location.Location).InternalStructure;
+            }
+            mech.ResetArmorToAssigned();
+            foreach (MechComponentRef part in mech.Inventory.Where(part => part.DamageLevel != ComponentDamageLevel.Installing))
+            {
+                part.DamageLevel = ComponentDamageLevel.Functional;
             }
         }
 
@@ -761,14 +942,35 @@ namespace BattleTech
 
         // ---------------------------------------------------------------- notifications
 
-        public void ShowCampaignOutcome(SGCampaignOutcomeScreen.ScreenMode mode, string title, string body, string image, Action onComplete)
+        /// <summary>
+        /// The campaign's outcome screen in the given mode, with the texts given (others as its description has them);
+        /// onComplete runs when the screen closes. The screen shows its out-of-funds mode once it has loaded its
+        /// descriptions, so another mode is set after that.
+        /// </summary>
+        public void ShowCampaignOutcome(SGCampaignOutcomeScreen.ScreenMode mode, string title, string body, string additional, Action onComplete)
         {
-            if (onComplete != null) onComplete();
+            SGCampaignOutcomeScreen screen = LazySingletonBehavior<UIManager>.Instance.GetOrCreatePopupModule<SGCampaignOutcomeScreen>();
+            if (onComplete != null) screen.AddOnPooledAction(onComplete);
+            screen.StartCoroutine(SetCampaignOutcome(screen, mode, title, body, additional));
         }
 
+        private System.Collections.IEnumerator SetCampaignOutcome(SGCampaignOutcomeScreen screen, SGCampaignOutcomeScreen.ScreenMode mode, string title, string body, string additional)
+        {
+            while (DataManager.IsLoading)
+            {
+                yield return null;
+            }
+            screen.SetMode(mode);
+            if (title != null) screen.SetTitle(title);
+            if (body != null) screen.SetDescription(body);
+            if (additional != null) screen.SetAdditionalMessaging(additional);
+        }
+
+        /// <summary>The campaign is lost: the outcome screen shows the company out of funds.</summary>
         public void ShowOutOfFundsOutcome()
         {
             MarkCampaignFailed();
+            LazySingletonBehavior<UIManager>.Instance.GetOrCreatePopupModule<SGCampaignOutcomeScreen>();
         }
 
         public void ShowDifficultMissionPopup()

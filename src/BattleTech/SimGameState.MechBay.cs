@@ -683,8 +683,15 @@ namespace BattleTech
             }
         }
 
+        /// <summary>
+        /// A day in the med bay: injured pilots healed by the daily heal value, and a pilot on time-out a day nearer his return.
+        /// </summary>
         private void UpdateMedBay()
         {
+            foreach (Pilot pilot in PilotRoster.Where(p => p.pilotDef.TimeoutRemaining > 0))
+            {
+                pilot.pilotDef.SetTimeoutTime(pilot.pilotDef.TimeoutRemaining - 1);
+            }
             int points = GetDailyHealValue();
             foreach (WorkOrderEntry entry in MedBayQueue.SubEntries.ToList())
             {

@@ -142,16 +142,18 @@ namespace BattleTech
             {
                 AttemptEvents(false, true);
             }
-            if (IsCareerMode() && GetCareerModeDaysRemaining() <= 0)
+            // The career ends on its last day: its score is published and its end screen shows it.
+            if (IsCareerMode() && DaysPassed == Constants.CareerMode.GameLength)
             {
                 SetTimeMoving(false, false);
                 MessageCenter.PublishMessage(new CareerModeCompleteMessage(GetCurrentCareerModeScore(), IsIronmanCampaign));
+                InterruptQueue.QueueCareerModeEndScreen();
             }
         }
 
         /// <summary>
         /// Pays the quarter's expenses, then stops time for the quarter's financial report, whose next page sets the
-        /// coming quarter's expenditure level.
+        /// coming quarter's expenditure level; a company whose funds did not cover them has lost instead.
         /// </summary>
         private void OnNewQuarterBegin()
         {
@@ -165,7 +167,8 @@ namespace BattleTech
                 CompanyStats.ModifyStat<int>("SimGameState", -1, STAT_MORALE, StatCollection.StatOperation.Set, morale);
             }
             SetTimeMoving(false, false);
-            InterruptQueue.QueueFinancialReport();
+            if (Funds < 0) InterruptQueue.QueueLossOutcome();
+            else InterruptQueue.QueueFinancialReport();
         }
 
         // ---------------------------------------------------------------- star systems and travel
@@ -438,23 +441,31 @@ namespace BattleTech
             {
                 var offer = offers[NetworkRandom.Int(0, offers.Count)];
                 offers.Remove(offer);
-                // Worth its difficulty's price, scaled by its type's modifier and within the price variance.
-                FinancesConstantsDef finances = Constants.Finances;
-                System.Reflection.FieldInfo typeMod = typeof(FinancesConstantsDef).GetField("ContractTypeMod_" + offer.contractOverride.ContractTypeValue.Name);
-                float price = finances.ContractPricePerDifficulty * difficulty * (typeMod != null ? (float)typeMod.GetValue(finances) : 1f)
-                    * (1f + NetworkRandom.Float(-finances.ContractPriceVariance, finances.ContractPriceVariance));
-                Contract contract = new Contract(offer.Map.MapName, offer.Map.MapPath, offer.encounter.EncounterLayerGUID, offer.contractOverride.ContractTypeValue, BattleTechGame, offer.contractOverride, Context, true, difficulty, Mathf.RoundToInt(price));
-                PrepContract(contract, FactionEnumeration.GetFactionByName(employers[NetworkRandom.Int(0, employers.Count)]), null,
-                    FactionEnumeration.GetFactionByName(targets[NetworkRandom.Int(0, targets.Count)]), null, null, null, offer.Map.BiomeSkinEntry.BiomeSkin, 0, system);
-                contract.SetFinalDifficulty(difficulty);
-                // The override takes the contract's factions and difficulty, and the data manager it generates units with.
-                contract.SetupContext();
-                system.SystemContracts.Add(contract);
+                system.SystemContracts.Add(CreateContract(offer.Map, offer.encounter, offer.contractOverride, system, FactionEnumeration.GetFactionByName(employers[NetworkRandom.Int(0, employers.Count)]),
+                    FactionEnumeration.GetFactionByName(targets[NetworkRandom.Int(0, targets.Count)]), difficulty));
             }
             if (onContractGenComplete != null)
             {
                 onContractGenComplete();
             }
+        }
+
+        /// <summary>
+        /// A contract of the override on the map's encounter, for the employer against the target in the system: worth its
+        /// difficulty's price, scaled by its type's modifier and within the price variance.
+        /// </summary>
+        private Contract CreateContract(Map_MDD map, EncounterLayer_MDD encounter, ContractOverride contractOverride, StarSystem system, FactionValue employer, FactionValue target, int difficulty)
+        {
+            FinancesConstantsDef finances = Constants.Finances;
+            System.Reflection.FieldInfo typeMod = typeof(FinancesConstantsDef).GetField("ContractTypeMod_" + contractOverride.ContractTypeValue.Name);
+            float price = finances.ContractPricePerDifficulty * difficulty * (typeMod != null ? (float)typeMod.GetValue(finances) : 1f)
+                * (1f + NetworkRandom.Float(-finances.ContractPriceVariance, finances.ContractPriceVariance));
+            Contract contract = new Contract(map.MapName, map.MapPath, encounter.EncounterLayerGUID, contractOverride.ContractTypeValue, BattleTechGame, contractOverride, Context, true, difficulty, Mathf.RoundToInt(price));
+            PrepContract(contract, employer, null, target, null, null, null, map.BiomeSkinEntry.BiomeSkin, 0, system);
+            contract.SetFinalDifficulty(difficulty);
+            // The override takes the contract's factions and difficulty, and the data manager it generates units with.
+            contract.SetupContext();
+            return contract;
         }
 
         /// <summary>
@@ -734,6 +745,11 @@ namespace BattleTech
             }
             SelectedContract = null;
             SimulatedContract = null;
+            // The running flashpoint's contract goes on to its success or failure milestone.
+            if (ActiveFlashpoint != null && ActiveFlashpoint.ActiveContract == contract)
+            {
+                ActiveFlashpoint.CompleteActiveContract(contract.TheMissionResult == MissionResult.Victory);
+            }
             MessageCenter.PublishMessage(new SimGameContractCompleteMessage(contract));
         }
 
@@ -895,9 +911,10 @@ namespace BattleTech
             return SimGameMode == SimGameType.CAREER;
         }
 
+        /// <summary>A career is locked, its score final, once its days have run out.</summary>
         public bool IsCareerModeLocked()
         {
-            return IsCareerMode() && DaysPassed > 0;
+            return IsCareerMode() && DaysPassed >= Constants.CareerMode.GameLength;
         }
 
         public int GetCareerModeDaysRemaining()

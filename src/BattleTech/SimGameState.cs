@@ -198,7 +198,8 @@ namespace BattleTech
                 SetSimShip((DropshipType)Enum.Parse(typeof(DropshipType), Constants.Story.StartingDropShip, true));
             }
             InitRoster();
-            GeneratePotentialContracts(true, null, null, false);
+            // The starting system's first offer: the command center lists it without drawing another.
+            CurSystem.GenerateInitialContracts(null);
             MessageCenter.PublishMessage(new ReportSimGameInitMessage(false));
             MessageCenter.PublishMessage(new SimGameHeadless(true));
         }

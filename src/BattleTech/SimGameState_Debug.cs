@@ -1517,7 +1517,7 @@ namespace BattleTech
             }
         }
 
-        private static void StartConversation(string conversationNumber, string title = null, string subtitle = null)
+        internal static void StartConversation(string conversationNumber, string title = null, string subtitle = null)
         {
             Conversation conObj;
             if (!sim.DataManager.SimGameConversations.TryGet(conversationNumber, out conObj))

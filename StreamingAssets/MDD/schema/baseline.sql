@@ -45,6 +45,7 @@ INSERT INTO EnumValue (EnumType, EnumValueID, Name, FriendlyName) VALUES ('Facti
 INSERT INTO Faction (FactionID, IsRealFaction, IsPirate, IsProceduralContractFaction) VALUES (2, 1, 1, 1);
 CREATE TABLE EventDef (EventDefID TEXT PRIMARY KEY, Name TEXT, EventScopeID INTEGER NOT NULL, RequirementListID TEXT, AllRequiredTagsTagSetID TEXT, AllExcludedTagsTagSetID TEXT, AllOptionRequiredTagsTagSetID TEXT, AllOptionExcludedTagsTagSetID TEXT, AllAwardedTagsTagSetID TEXT, AllRemovedTagsTagSetID TEXT, EventTypeID INTEGER NOT NULL, EventPublishStateID INTEGER NOT NULL);
 INSERT INTO EventDef (EventDefID, Name, EventScopeID, EventTypeID, EventPublishStateID) VALUES ('event_co_broker', 'A Broker Calls', 0, 0, 2);
+INSERT INTO EventDef (EventDefID, Name, EventScopeID, EventTypeID, EventPublishStateID) VALUES ('event_co_patron', 'A Patron Calls', 0, 0, 2);
 CREATE TABLE UnitType (UnitTypeID INTEGER PRIMARY KEY, Name TEXT NOT NULL);
 CREATE TABLE WeaponType (WeaponTypeID INTEGER PRIMARY KEY, Name TEXT NOT NULL);
 CREATE TABLE WeaponSubType (WeaponSubTypeID INTEGER PRIMARY KEY, Name TEXT NOT NULL);

@@ -179,6 +179,8 @@ namespace BattleTech.UI
                         this.SetAdditionalMessaging((string)null);
                     }
                     this.btnPrimary.SetText("Continue");
+                    // Out of funds may have disabled it, when there was no save to load.
+                    this.btnPrimary.SetState(ButtonState.Enabled);
                     this.btnPrimary.OnClicked.RemoveAllListeners();
                     this.btnPrimary.OnClicked.AddListener(new UnityEngine.Events.UnityAction(this.OnContinue));
                     this.LoadingNotificationObject.SetActive(false);
