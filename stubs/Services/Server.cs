@@ -203,9 +203,13 @@ namespace Services
             });
             LoggedIn<PlayByPostSendAsync>((request, call) =>
             {
-                SortedDictionary<long, PBPPacket> mailbox = Mailbox(request.LobbyId, request.DestinationSocketToken);
+                // A packet to no socket (a join's CONNECT) waits for the lobby's owner; a socket that stops listening
+                // (REMOVE_LISTENER) has its mailbox dropped.
                 foreach (PBPPacket packet in request.Messages)
-                    mailbox[++_lastMessageId] = packet;
+                    if (packet.MessageType == PBPMessageType.REMOVE_LISTENER)
+                        _mailboxes.Remove(MailboxKey(request.LobbyId, request.SenderSocketToken));
+                    else
+                        Mailbox(request.LobbyId, request.DestinationSocketToken)[++_lastMessageId] = packet;
                 Monitor.PulseAll(_lock);
                 return new PlayByPostSendResponse { ResponseCode = ResponseCode.Success };
             });
@@ -217,7 +221,8 @@ namespace Services
                 {
                     LobbyId = r.LobbyId,
                     SocketToken = r.SocketToken,
-                    Messages = Mailbox(r.LobbyId, r.SocketToken).Where(m => m.Key > r.LastMessageID).ToDictionary(m => m.Key, m => m.Value)
+                    Messages = Mailbox(r.LobbyId, r.SocketToken).Concat(OwnGame(r.LobbyId, call) == null ? Enumerable.Empty<KeyValuePair<long, PBPPacket>>() : Mailbox(r.LobbyId, null))
+                        .Where(m => m.Key > r.LastMessageID).ToDictionary(m => m.Key, m => m.Value)
                 }).Where(m => m.Messages.Count > 0).ToList();
                 List<PlayByPostReadResponse.SocketMessageCache> messages = read();
                 if (messages.Count == 0 && Monitor.Wait(_lock, ReadWaitMilliseconds))
@@ -257,9 +262,14 @@ namespace Services
             return lobbyId != null && lobbyId.Id != null && _games.TryGetValue(lobbyId.Id, out game) && game.LobbyId.OwnerId == call.Player ? game : null;
         }
 
+        private static string MailboxKey(BTLobbyID lobbyId, string socketToken)
+        {
+            return (lobbyId == null ? "" : lobbyId.Id) + "/" + socketToken;
+        }
+
         private SortedDictionary<long, PBPPacket> Mailbox(BTLobbyID lobbyId, string socketToken)
         {
-            string key = (lobbyId == null ? "" : lobbyId.Id) + "/" + socketToken;
+            string key = MailboxKey(lobbyId, socketToken);
             SortedDictionary<long, PBPPacket> mailbox;
             if (!_mailboxes.TryGetValue(key, out mailbox))
                 _mailboxes[key] = mailbox = new SortedDictionary<long, PBPPacket>();
