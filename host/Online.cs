@@ -43,7 +43,25 @@ namespace Host
             var settings = lobby.GetComponentInChildren<SkirmishLobbyConfigurationPanel>(true);
             foreach (var toggle in new[] { "_fullLanceToggle", "_stockMechsToggle", "_privateLobbyToggle" })
                 Get<ZENVORIAToggle>(settings, toggle).SetParent(null);
+            settings.gameObject.AddComponent<LobbySettingsCalls>();
             Resources.Add("uixPrfScrn_skirmish_lobby-screen", lobby);
+        }
+
+        /// <summary>
+        /// What the lobby settings' dropdowns and toggles call on their panel as the prefab wires them (listeners that the
+        /// code adds are not copied with a prefab, so each copy wires its own): a dropdown's new selection
+        /// DropdownSelectionChanged (the lance budget's shows its text), a toggle's click ReceiveToggle, each by its name.
+        /// </summary>
+        public class LobbySettingsCalls : MonoBehaviour
+        {
+            void Awake()
+            {
+                var panel = GetComponent<SkirmishLobbyConfigurationPanel>();
+                foreach (var (field, name) in new[] { ("_lanceSizeDropdown", "Lance Size"), ("_timerDropdown", "Timer"), ("_mapDropdown", "Map"), ("_moodDropdown", "Mood") })
+                    Get<ZENVORIADropdown>(panel, field).ValueSelectionChanged.AddListener(() => panel.DropdownSelectionChanged(name));
+                foreach (var (field, name) in new[] { ("_fullLanceToggle", "Require Full Lance"), ("_stockMechsToggle", "Require Stock Mechs"), ("_privateLobbyToggle", "Private Lobby") })
+                    Get<ZENVORIAToggle>(panel, field).OnClicked.AddListener(() => panel.ReceiveToggle(name));
+            }
         }
     }
 }

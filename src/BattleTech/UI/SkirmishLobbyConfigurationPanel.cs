@@ -257,6 +257,7 @@ namespace BattleTech.UI
             SelectedMood = settings.Mood;
             LobbyName = settings.LobbyName;
             TurnTimer = settings.PhaseLength;
+            _privateLobbyToggle.SetToggled(!string.IsNullOrEmpty(settings.LobbyPasswordHash));
            }
 
         public void ReceiveToggle(string toggle)
