@@ -90,7 +90,7 @@ namespace Tests
 
                 // The guest is shown the host's settings, picks a lance under them and goes ready; then the host does.
                 SecondPlayer.RunUntil(() => { lock (said) return said.Exists(l => l.StartsWith("ready")) || peer.HasExited; });
-                Assert.Equal(new[] { "settings LOBBY: Friday / " + panel.SelectedMap.Map.FriendlyName + " / " + panel.MaxLanceSize.DisplayName, "lance 1 units", "ready" }, said.Skip(3));
+                Assert.Equal(new[] { "settings LOBBY: Friday / " + panel.SelectedMap.Map.FriendlyName + " / " + panel.MaxLanceSize.DisplayName + " / private", "lance 1 units", "ready" }, said.Skip(3));
                 SecondPlayer.PickLance(lobby, "lancedef_skirmish_trainer");
                 var ready = FrontEnd.Field<ZENVORIAButton>(lobby, "_bottomButton");
                 SecondPlayer.RunUntil(() => FrontEnd.Field<LancePreviewPanel>(lobby, "_lancePreview").LanceValid && ready.State == ButtonState.Enabled);
@@ -129,7 +129,7 @@ namespace Tests
         }
 
         [Fact]
-        public void WithTheServicesStandInTheGameGoesOnlineLogsInHostsAndListsGamesReadsPlayByPostAndReportsAnalytics()
+        public void WithTheServicesStandInTheGameGoesOnlineLogsInHostsALobbyThatASecondPlayerJoinsThroughPlayByPostToRoundOneAndReportsAnalytics()
         {
             Process peer = null;
             using (var services = Services.Server.StartFromSettings())
@@ -154,28 +154,45 @@ namespace Tests
                     var panel = FrontEnd.Field<SkirmishLobbyConfigurationPanel>(lobby, "_lobbyConfigurationPanel");
                     panel.LobbyName = "Friday";
                     FrontEnd.Click(FrontEnd.Field<ZENVORIAToggle>(panel, "_fullLanceToggle"));
+                    FrontEnd.Click(FrontEnd.Field<ZENVORIAToggle>(panel, "_privateLobbyToggle"));
+                    FrontEnd.Field<ZENVORIA_InputField>(panel, "_passwordField").text = "secret";
                     lobby.ReceiveButtonPress("Bottom Button");
                     SecondPlayer.RunUntil(() => { lock (services.Answered) return services.Answered.Count(a => a == "POST /playbypost/read") >= 4; });
 
-                    // A second player logs in and finds the lobby among the games; the first player's session start was reported.
+                    // A second player logs in, finds the lobby among the games and joins it with its password through the
+                    // play-by-post mailboxes.
                     var said = new List<string>();
-                    peer = StartSecondPlayer("second@example.com", said);
-                    SecondPlayer.RunUntil(() => { lock (said) return said.Count > 0 || peer.HasExited; });
-                    Assert.Equal(new[] { "listed Friday" }, said);
+                    peer = StartSecondPlayer("second@example.com secret", said);
+                    SecondPlayer.RunUntil(() => { lock (said) return said.Exists(l => l.StartsWith("joined") || l.StartsWith("refused")) || peer.HasExited; });
+                    Assert.Equal(new[] { "listed Friday", "joined 2" }, said);
+                    Assert.Equal(MultiplayerSkirmishLobby.SkirmishLobbyState.HaveOpponent, lobby.LobbyState);
+                    Assert.Equal("second", FrontEnd.Field<LocalizableText>(FrontEnd.Field<SkirmishLobbyHeader>(lobby, "_lobbyHeader"), "_guestNameText").text);
 
-                    // Back in the browser, the compatible versions are those of the games registered: this one's.
-                    lobby.ReceiveButtonPress("Back");
-                    SecondPlayer.RunUntil(() => BattleTech.Network.Server.GameServerConfigurationFactory.CompatibleVersionList.Exists(set => set.Versions.Contains(VersionInfo.ProductVersion)));
+                    // The guest is shown the lobby's budget and sees it private; both go ready (the host's budget now read only)
+                    // and round one begins on both sides.
+                    SecondPlayer.RunUntil(() => { lock (said) return said.Exists(l => l.StartsWith("ready")) || peer.HasExited; });
+                    Assert.Equal("settings LOBBY: Friday / " + panel.SelectedMap.Map.FriendlyName + " / " + panel.MaxLanceSize.DisplayName + " / private", said[2]);
+                    SecondPlayer.PickLance(lobby, "lancedef_skirmish_trainer");
+                    SecondPlayer.RunUntil(() => FrontEnd.Field<LancePreviewPanel>(lobby, "_lancePreview").LanceValid && FrontEnd.Field<ZENVORIAButton>(lobby, "_bottomButton").State == ButtonState.Enabled);
+                    lobby.ReceiveButtonPress("Bottom Button");
+                    Assert.Equal(panel.MaxLanceSize.DisplayName, FrontEnd.Field<LocalizableText>(panel, "_lanceSizeText").text);
+                    SecondPlayer.RunUntil(() => { lock (said) return said.Exists(l => l.StartsWith("round")) || peer.HasExited; }, 6000);
+                    Assert.Contains("round 1", said);
+                    var combat = UnityGameInstance.BattleTechGame.Combat;
+                    SecondPlayer.RunUntil(() => combat.TurnDirector.CurrentRound == 1 && combat.LocalPlayerTeam.IsActive);
+
+                    // The first player's session start was reported.
                     lock (services.AnalyticsEvents)
                         Assert.Contains(services.AnalyticsEvents, e => e.eventName == "start_game");
                     lock (services.Answered)
-                        Assert.Subset(new HashSet<string>(services.Answered), new HashSet<string> { "GET /network_reachable.txt", "POST /accounts/sessions", "GET /profiles/battletech", "POST /login", "POST /lobby/channels", "POST /games", "POST /lobby/create", "POST /v2/battletech/events" });
+                        Assert.Subset(new HashSet<string>(services.Answered), new HashSet<string> { "GET /network_reachable.txt", "POST /accounts/sessions", "GET /profiles/battletech", "POST /login", "POST /lobby/channels", "POST /games", "POST /lobby/create", "POST /playbypost/send", "POST /v2/battletech/events" });
                 }
                 finally
                 {
                     if (peer != null && !peer.HasExited) peer.Kill();
                     UnityGameInstance.BattleTechGame?.NetworkGameInstance.Reset();
                     UnityGameInstance.BattleTechGame?.NetworkServerManager.StopAllServers();
+                    SkirmishCombat.Leave();
                     BattleTech.Save.ProfileManager.ClearProfiles();
                     FreshProcess.ClearStore();
                     FreshProcess.ClearQuit();

@@ -58,8 +58,8 @@ namespace Tests
         }
 
         /// <summary>
-        /// In the lobby that it joined: once the host's settings are shown, their name, map and lance budget are printed
-        /// ("PEER settings NAME / MAP / BUDGET"); the Trainer Lance is picked ("PEER lance N units") and READY pressed ("PEER
+        /// In the lobby that it joined: once the host's settings are shown, their name, map and lance budget are printed,
+        /// and whether the lobby is private ("PEER settings NAME / MAP / BUDGET[ / private]"); the Trainer Lance is picked ("PEER lance N units") and READY pressed ("PEER
         /// ready"); then the match that the host launches is loaded and, once its
         /// first round begins, "PEER round 1" is printed, and where the host's unit stands once it has moved.
         /// </summary>
@@ -73,7 +73,7 @@ namespace Tests
             RunUntil(() => title.Header != "LOBBY: CREATE NEW" && ready.State == ButtonState.Enabled);
             // The player looks the lobby over for a second, then picks the Trainer Lance and presses READY.
             Wait(60);
-            Console.WriteLine("PEER settings " + title.Header + " / " + panel.SelectedMap.Map.FriendlyName + " / " + FrontEnd.Field<BattleTech.UI.TMProWrapper.LocalizableText>(panel, "_lanceSizeText").text);
+            Console.WriteLine("PEER settings " + title.Header + " / " + panel.SelectedMap.Map.FriendlyName + " / " + FrontEnd.Field<BattleTech.UI.TMProWrapper.LocalizableText>(panel, "_lanceSizeText").text + (panel.IsPrivateLobby ? " / private" : ""));
             PickLance(lobby, "lancedef_skirmish_trainer");
             RunUntil(() => lance.LanceValid && ready.State == ButtonState.Enabled);
             Console.WriteLine("PEER lance " + lobby.GetLance().LanceCount() + " units");
