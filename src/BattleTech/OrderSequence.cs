@@ -91,8 +91,9 @@ namespace BattleTech {
 				// HACK: We need to add end of a turn heat sequence as we use the heat sequence to
 				// drive any auto consume actor.  The goal is that actors should not be auto consumed
 				// unless they've activated, and the activation sequence.  Mechs are currently the only
-				// actors that auto consume.
-				if (ConsumesActivation) {
+				// actors that auto consume. A nested order (a melee's move) leaves it to its owning
+				// sequence, as it leaves the activation's end.
+				if (ConsumesActivation && !hasOwningSequence) {
 					Mech mech = this.owningActor as Mech;
 					if (mech != null) {
 						MechHeatSequence heatSequence = GetHeatSequence(mech);
