@@ -129,6 +129,70 @@ namespace Tests
         }
 
         [Fact]
+        public void InALanMatchEachPlayersOrdersAreCarriedOutInTheOtherProcessATurnTimesOutOnBothSidesAndBothSeeTheResult()
+        {
+            DebugBridge.SetDefaultSettingsFile("lan");
+            Process peer = null;
+            try
+            {
+                // The host's private lobby without the full lance, its phases timed to 30 seconds.
+                FrontEnd.StartToMainMenu().ReceiveButtonPress("Skirmish_Multiplayer");
+                FrontEnd.UI.GetFirstModule<GameBrowser>().ReceiveButtonPress("Host");
+                var lobby = FrontEnd.UI.GetFirstModule<MultiplayerSkirmishLobby>();
+                var panel = FrontEnd.Field<SkirmishLobbyConfigurationPanel>(lobby, "_lobbyConfigurationPanel");
+                panel.LobbyName = "Friday";
+                FrontEnd.Click(FrontEnd.Field<ZENVORIAToggle>(panel, "_privateLobbyToggle"));
+                FrontEnd.Field<ZENVORIA_InputField>(panel, "_passwordField").text = "secret";
+                FrontEnd.Click(FrontEnd.Field<ZENVORIAToggle>(panel, "_fullLanceToggle"));
+                FrontEnd.Field<ZENVORIADropdown>(panel, "_timerDropdown").SetSelectedItem(0);
+                lobby.ReceiveButtonPress("Bottom Button");
+
+                // The guest joins and goes ready with the Jumper Lance; the host picks it too, and round one begins.
+                var said = new List<string>();
+                peer = StartSecondPlayer("lanmatch secret", said);
+                SecondPlayer.RunUntil(() => { lock (said) return said.Contains("ready") || peer.HasExited; });
+                SecondPlayer.PickLance(lobby, "lancedef_skirmish_jumper");
+                var ready = FrontEnd.Field<ZENVORIAButton>(lobby, "_bottomButton");
+                SecondPlayer.RunUntil(() => FrontEnd.Field<LancePreviewPanel>(lobby, "_lancePreview").LanceValid && ready.State == ButtonState.Enabled);
+                lobby.ReceiveButtonPress("Bottom Button");
+                SecondPlayer.RunUntil(() => UnityGameInstance.BattleTechGame.Combat?.TurnDirector.CurrentRound == 1, 6000);
+                var combat = UnityGameInstance.BattleTechGame.Combat;
+
+                // Both play the match (SecondPlayer.Match) to its end.
+                var mine = new List<string>();
+                SecondPlayer.Match(true, mine.Add);
+                SecondPlayer.RunUntil(() => { lock (said) return said.Exists(l => l.StartsWith("result")) || peer.HasExited; });
+                string[] Lines(List<string> lines, string kind) { lock (lines) return lines.Where(l => l.StartsWith(kind)).Select(l => l.Substring(kind.Length)).ToArray(); }
+
+                // Each player's orders are carried out in the other's process: each invocation is seen there, and the units stand
+                // alike on both sides at each round's start and at the end.
+                Assert.Equal(Lines(mine, "sent "), Lines(said, "saw "));
+                Assert.Equal(Lines(said, "sent "), Lines(mine, "saw "));
+                foreach (var side in new[] { mine, said })
+                    Assert.Subset(new HashSet<string>(Lines(side, "sent ")), new HashSet<string> { "MechMovementInvocation", "AttackInvocation", "MechJumpInvocation", "ReserveActorInvocation", "MechMeleeInvocation", "MechDFAInvocation" });
+                Assert.Contains("EjectInvocation", Lines(said, "sent "));
+                Assert.Equal(Lines(mine, "state "), Lines(said, "state "));
+                Assert.True(Lines(mine, "state ").Length >= 4, string.Join("\n", mine));
+
+                // The host's first unit, left to time out in round three, was braced by the penalty; the guest's pilots ejected,
+                // and the match ended in the host's victory and the guest's defeat.
+                var timedOut = combat.LocalPlayerTeam.units[0];
+                Assert.True(combat.TurnDirector.CurrentRound == 3 && timedOut.IsEntrenched && !timedOut.HasMovedThisRound);
+                Assert.Equal(new[] { "MISSION SUCCESSFUL" }, Lines(mine, "result "));
+                Assert.Equal(new[] { "MISSION FAILED" }, Lines(said, "result "));
+            }
+            finally
+            {
+                if (peer != null && !peer.HasExited) peer.Kill();
+                DebugBridge.SetDefaultSettingsFile();
+                UnityGameInstance.BattleTechGame?.NetworkGameInstance.Reset();
+                UnityGameInstance.BattleTechGame?.NetworkServerManager.StopAllServers();
+                SkirmishCombat.Leave();
+                FreshProcess.ClearQuit();
+            }
+        }
+
+        [Fact]
         public void WithTheServicesStandInTheGameGoesOnlineLogsInHostsAndListsGamesReadsPlayByPostAndReportsAnalytics()
         {
             Process peer = null;

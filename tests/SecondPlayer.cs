@@ -13,7 +13,8 @@ namespace Tests
     /// The second player's game in the LAN and online tests, run in a process of its own by Peer.exe (with a persistent-data
     /// folder of its own). It starts as the test starts the program, with the store owning the game (the test's own call);
     /// "lan" makes the shipped LAN guest settings its default (the console's SetDefaultSettingsFile languest, as the README
-    /// starts a second player), while an email logs in through the profile popups with that email. It browses from the main
+    /// starts a second player), while an email logs in through the profile popups with that email; "lanmatch" starts as
+    /// "lan" does and plays the match of the Jumper Lances (Match). It browses from the main
     /// menu's multiplayer screen and joins the first game listed with each password given in turn. It prints "PEER listed
     /// NAME", then "PEER refused: MESSAGE" or "PEER joined SLOT" for each join, plays the lobby that it joined (Lobby), and
     /// keeps its game running until its input closes.
@@ -22,11 +23,12 @@ namespace Tests
     {
         public static int Run(string[] args)
         {
-            if (args[0] == "lan")
+            bool lan = args[0].StartsWith("lan");
+            if (lan)
                 DebugBridge.SetDefaultSettingsFile("languest");
 
             FrontEnd.StartToMainMenu().ReceiveButtonPress("Skirmish_Multiplayer");
-            if (args[0] != "lan")
+            if (!lan)
                 LogIn(args[0], "secret");
             RunUntil(() => FrontEnd.UI.GetFirstModule<GameBrowser>() != null);
             var browser = FrontEnd.UI.GetFirstModule<GameBrowser>();
@@ -46,7 +48,7 @@ namespace Tests
                 if (refusal == null)
                 {
                     Console.WriteLine("PEER joined " + UnityGameInstance.BattleTechGame.NetworkGameInstance.ActiveSession.PlayerSlot);
-                    Lobby();
+                    Lobby(args[0] == "lanmatch");
                     break;
                 }
                 Console.WriteLine("PEER refused: " + refusal.TextContent.Replace(Environment.NewLine, " "));
@@ -61,9 +63,10 @@ namespace Tests
         /// In the lobby that it joined: once the host's settings are shown, their name, map and lance budget are printed
         /// ("PEER settings NAME / MAP / BUDGET"); the Trainer Lance is picked ("PEER lance N units") and READY pressed ("PEER
         /// ready"); then the match that the host launches is loaded and, once its
-        /// first round begins, "PEER round 1" is printed, and where the host's unit stands once it has moved.
+        /// first round begins, "PEER round 1" is printed, and where the host's unit stands once it has moved. In a match of
+        /// the Jumper Lances, that lance is picked and the match played (Match).
         /// </summary>
-        static void Lobby()
+        static void Lobby(bool match)
         {
             var lobby = FrontEnd.UI.GetFirstModule<MultiplayerSkirmishLobby>();
             var title = FrontEnd.Field<SkirmishLobbyTitle>(lobby, "_lobbyTitle");
@@ -74,7 +77,7 @@ namespace Tests
             // The player looks the lobby over for a second, then picks the Trainer Lance and presses READY.
             Wait(60);
             Console.WriteLine("PEER settings " + title.Header + " / " + panel.SelectedMap.Map.FriendlyName + " / " + FrontEnd.Field<BattleTech.UI.TMProWrapper.LocalizableText>(panel, "_lanceSizeText").text);
-            PickLance(lobby, "lancedef_skirmish_trainer");
+            PickLance(lobby, match ? "lancedef_skirmish_jumper" : "lancedef_skirmish_trainer");
             RunUntil(() => lance.LanceValid && ready.State == ButtonState.Enabled);
             Console.WriteLine("PEER lance " + lobby.GetLance().LanceCount() + " units");
             lobby.ReceiveButtonPress("Bottom Button");
@@ -83,11 +86,142 @@ namespace Tests
             RunUntil(() => UnityGameInstance.BattleTechGame.Combat?.TurnDirector?.CurrentRound >= 1, 6000);
             var combat = UnityGameInstance.BattleTechGame.Combat;
             Console.WriteLine("PEER round " + combat.TurnDirector.CurrentRound);
+            if (match)
+            {
+                Match(false, line => Console.WriteLine("PEER " + line));
+                return;
+            }
 
             // The host's unit, once it has moved, stands where the host sent it: "PEER saw X Z" (metres, rounded).
             var other = combat.AllActors.Single(a => a.team != combat.LocalPlayerTeam);
             RunUntil(() => other.HasMovedThisRound && !combat.StackManager.IsAnyOrderActive, 6000);
             Console.WriteLine("PEER saw " + Math.Round(other.CurrentPosition.x) + " " + Math.Round(other.CurrentPosition.z));
+        }
+
+        /// <summary>
+        /// A LAN match of the Jumper Lances, played in each player's process until the mission ends, each order given through
+        /// the HUD in the player's turn. Round one: the first unit walks 24 m and fires at an enemy, the second jumps and is
+        /// done (Done With Mech). Round two: the player reserves the team to the next phase, where the second unit strikes an
+        /// enemy from above and the first in melee. Then the host leaves each turn to time out, and the guest's pilots eject.
+        /// Said: "sent TYPE" for each of the player's invocations and "saw TYPE" for each of the other's, "state N: UNITS"
+        /// (each unit's place, armor and structure, stability, heat and phase, and whether it is braced, prone or dead) at
+        /// the start of each round N and at the end, and "result TEXT" (the mission end's title).
+        /// </summary>
+        public static void Match(bool host, Action<string> say)
+        {
+            var combat = UnityGameInstance.BattleTechGame.Combat;
+            var hud = FrontEnd.UI.GetFirstModule<CombatHUD>();
+            var units = combat.LocalPlayerTeam.units.Cast<Mech>().ToArray();
+            var enemies = combat.AllActors.Where(a => a.team != combat.LocalPlayerTeam).Cast<Mech>().ToArray();
+            void State() => say("state " + combat.TurnDirector.CurrentRound + ": " + string.Join("; ", combat.AllActors.OrderBy(a => a.GUID).Cast<Mech>().Select(m =>
+                string.Format("{0:0} {1:0} {2:0} {3:0} {4} {5}{6}{7}{8}", m.CurrentPosition.x, m.CurrentPosition.z, m.SummaryArmorCurrent + m.SummaryStructureCurrent,
+                    m.CurrentStability, m.CurrentHeat, m.Initiative, m.IsEntrenched ? " braced" : "", m.IsProne ? " prone" : "", m.IsDead ? " dead" : ""))));
+            ReceiveMessageCenterMessage invocations = m => { if (m is InvocationMessage) say((m.WasNetRouted ? "saw " : "sent ") + m.GetType().Name); };
+            ReceiveMessageCenterMessage rounds = m => State();
+            combat.MessageCenter.AddSubscriber(MessageCenterMessageType.AllMessages, invocations);
+            combat.MessageCenter.AddSubscriber(MessageCenterMessageType.OnRoundBegin, rounds);
+            State();
+            bool reserved = false;
+            try
+            {
+                while (true)
+                {
+                    // The player's turn: the team made active by the synchronized turn message, with a unit to give orders to.
+                    RunUntil(() => combat.TurnDirector.IsMissionOver || combat.LocalPlayerTeam.IsActive && !combat.TurnDirector.HasPendingTurnActorActivateMessage
+                        && !combat.StackManager.IsAnyOrderActive && units.Any(u => u.IsAvailableThisPhase), 6000);
+                    if (combat.TurnDirector.IsMissionOver)
+                        break;
+                    int round = combat.TurnDirector.CurrentRound;
+                    if (round == 2 && !reserved)
+                    {
+                        // Reserve, which the fire button offers while no unit is selected.
+                        var reserve = hud.AttackModeSelector.FireButton;
+                        RunUntil(() => reserve.CurrentFireMode == CombatHUDFireButton.FireMode.Reserve);
+                        Wait(30);
+                        reserve.OnClick();
+                        reserved = true;
+                        RunUntil(() => !units.Any(u => u.IsAvailableThisPhase));
+                        continue;
+                    }
+                    // A blow's target is the nearest enemy that has acted this round, if any, so that no unit is knocked down
+                    // before its own turn.
+                    var unit = (round == 2 ? Enumerable.Reverse(units) : units).First(u => u.IsAvailableThisPhase);
+                    var target = enemies.Where(e => !e.IsDead).OrderBy(e => !e.HasActivatedThisRound).ThenBy(e => Vector3.Distance(e.CurrentPosition, unit.CurrentPosition)).First();
+                    SkirmishCombat.Click(unit);
+                    RunUntil(() => hud.SelectedActor == unit);
+                    if (round == 1 && unit == units[0])
+                    {
+                        SkirmishCombat.Click(hud.MoveButton);
+                        RunUntil(() => unit.Pathing.ArePathGridsComplete);
+                        Vector3 ground = unit.CurrentPosition + new Vector3(0f, 0f, 24f);
+                        SkirmishCombat.ClickGround(hud, ground);
+                        SkirmishCombat.ClickGround(hud, ground);
+                        RunUntil(() => unit.HasMovedThisRound && !combat.StackManager.IsAnyOrderActive);
+                        SkirmishCombat.Click(hud.FireButton);
+                        Click(enemies.First(e => unit.Weapons.All(w => w.WillFireAtTarget(e))));
+                        Confirm(hud, 7);
+                    }
+                    else if (round == 1)
+                    {
+                        SkirmishCombat.Click(hud.JumpButton);
+                        RunUntil(() => unit.Pathing.ArePathGridsComplete);
+                        Vector3 ground = unit.CurrentPosition + new Vector3(0f, 0f, -48f);
+                        SkirmishCombat.ClickGround(hud, ground);
+                        SkirmishCombat.ClickGround(hud, ground);
+                        RunUntil(() => hud.SelectionHandler.ActiveState is SelectionStateFire && !combat.StackManager.IsAnyOrderActive);
+                        SkirmishCombat.Click(hud.MechWarriorTray.DoneWithMechButton);
+                    }
+                    else if (round == 2)
+                    {
+                        // Melee: the target clicked from Move; death from above: from Jump, with a landing spot beside it.
+                        if (unit != units[0])
+                            SkirmishCombat.Click(hud.JumpButton);
+                        RunUntil(() => unit.Pathing.ArePathGridsComplete);
+                        hud.SelectionHandler.ActiveState.ProcessMousePos(target.CurrentPosition);
+                        Click(target);
+                        if (unit != units[0])
+                            SkirmishCombat.ClickGround(hud, target.CurrentPosition + new Vector3(0f, 0f, -24f));
+                        Confirm(hud, unit == units[0] ? 4 : 7);
+                    }
+                    else if (!host)
+                    {
+                        SkirmishCombat.Click(hud.MechWarriorTray.EjectButton);
+                        Confirm(hud, 7);
+                    }
+                    else
+                    {
+                        // The turn left to time out (the phase clock's penalty ends it), the frames run at once.
+                        for (int i = 0; i < 3000 && !unit.HasActivatedThisRound; i++)
+                            EngineLoop.RunFrame();
+                    }
+                    RunUntil(() => unit.HasActivatedThisRound || unit.IsDead);
+                    // The turn director takes the activation's end in a later frame.
+                    Wait(30);
+                }
+                State();
+                RunUntil(() => FrontEnd.UI.GetFirstModule<CombatHUDMissionEnd>()?.Visible == true);
+                say("result " + FrontEnd.UI.GetFirstModule<CombatHUDMissionEnd>().Text.text);
+            }
+            finally
+            {
+                combat.MessageCenter.RemoveSubscriber(MessageCenterMessageType.AllMessages, invocations);
+                combat.MessageCenter.RemoveSubscriber(MessageCenterMessageType.OnRoundBegin, rounds);
+            }
+        }
+
+        static void Click(AbstractActor unit)
+        {
+            SkirmishCombat.Click(unit);
+            Wait(2);
+        }
+
+        // The fire button clicked after a player's pause (the HUD takes two clicks within 0.35 s for a double click), with
+        // the rolls seeded.
+        static void Confirm(CombatHUD hud, int seed)
+        {
+            Wait(30);
+            UnityEngine.Random.InitState(seed);
+            hud.AttackModeSelector.FireButton.OnClick();
         }
 
         /// <summary>The lance picked from the lobby's list of lances, as a player picks it.</summary>
