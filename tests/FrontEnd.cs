@@ -43,6 +43,9 @@ namespace Tests
             else FreshProcess.ClearCloud();
             EngineLoop.Reset();
             Main.ShuttingDown = false;
+            // A new process has not read the debug settings when the first scene's console reads their test-tools flag (a LAN
+            // test's settings left it set, and the next start's console came up unlocked).
+            DebugBridge.TestToolsEnabled = false;
             FreshProcess.ClearQuit();
             FreshProcess.ClearIntro();
             FreshProcess.ClearPools();
