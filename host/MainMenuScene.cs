@@ -31,10 +31,6 @@ namespace Host
             Set(video.GetComponent<BattleTech.UI.VideoSettingsModule>(), "advancedListEntryPrefab", row);
             // The resolutions' list holds the prefab's placeholder entry until the tab fills it.
             Get<BattleTech.UI.TMProWrapper.ZENVORIA_Dropdown>(video.GetComponent<BattleTech.UI.VideoSettingsModule>(), "resolutionsDropdown").AddOptions(new System.Collections.Generic.List<string> { "" });
-            // Its windowed, no-urban-cars and unsupported-resolutions toggles are free toggles, switched off as well as on: the
-            // filling gave each a radio set of its own, in which a selected toggle stays selected.
-            foreach (var toggle in new[] { "windowedToggle", "noUrbanCarsToggle", "unsuportedResToggle" })
-                Get<BattleTech.UI.ZENVORIAToggle>(video.GetComponent<BattleTech.UI.VideoSettingsModule>(), toggle).SetParent(null);
             Resources.Add(video.name, video);
             var keyBind = DeepPrefab(BattleTech.UI.UIModule.GetPrefabName(typeof(BattleTech.UI.KeyBindElement)), typeof(BattleTech.UI.KeyBindElement), assets, 2).GetComponent<BattleTech.UI.KeyBindElement>();
             for (int i = 2; i < keyBind.actionKeyBindButtons.Length; i++) Object.DestroyImmediate(keyBind.actionKeyBindButtons[i].gameObject);

@@ -38,12 +38,7 @@ namespace Host
             var lobby = UIManager.BuildWithoutPrefab("uixPrfScrn_skirmish_lobby-screen", typeof(MultiplayerSkirmishLobby), assets, 3);
             foreach (var panel in new[] { typeof(SkirmishLobbyConfigurationPanel), typeof(SkirmishLobbyHeader), typeof(SkirmishLobbyTitle), typeof(LancePreviewPanel), typeof(LobbyChatModule) })
                 UIManager.BuildWithoutPrefab(panel.Name, panel, lobby.transform, 3);
-            // The match settings' toggles (full lance, stock mechs, private lobby) are free toggles, switched off as well as
-            // on: the filling gave each a radio set of its own, in which a selected toggle stays selected.
-            var settings = lobby.GetComponentInChildren<SkirmishLobbyConfigurationPanel>(true);
-            foreach (var toggle in new[] { "_fullLanceToggle", "_stockMechsToggle", "_privateLobbyToggle" })
-                Get<ZENVORIAToggle>(settings, toggle).SetParent(null);
-            settings.gameObject.AddComponent<LobbySettingsCalls>();
+            lobby.GetComponentInChildren<SkirmishLobbyConfigurationPanel>(true).gameObject.AddComponent<LobbySettingsCalls>();
             Resources.Add("uixPrfScrn_skirmish_lobby-screen", lobby);
         }
 

@@ -1117,8 +1117,10 @@ namespace BattleTech.UI
                     bool serialized = (field.IsPublic || field.IsDefined(typeof(SerializeField), false)) && !field.IsNotSerialized;
                     object current = field.GetValue(owner);
                     // A field hidden from the inspector is set by code (e.g. the screen that opened this one), not by the prefab.
+                    // A toggle is in a radio set only where the prefab or the code puts it into one: alone in a set of its own,
+                    // a selected toggle could not be switched off.
                     bool parts = (et == typeof(GameObject) || typeof(Component).IsAssignableFrom(et) && !et.IsAbstract && et != typeof(Component))
-                        && !field.IsDefined(typeof(HideInInspector), false);
+                        && !field.IsDefined(typeof(HideInInspector), false) && !(t == typeof(ZENVORIAToggle) && field.Name == "parent");
                     // A serialized array or list that the prefab leaves empty is loaded empty, not null.
                     if (serialized && current == null && (ft.IsArray || ft.IsGenericType && ft.GetGenericTypeDefinition() == typeof(List<>)))
                         field.SetValue(owner, current = ft.IsArray ? Array.CreateInstance(et, 0) : Activator.CreateInstance(ft));
