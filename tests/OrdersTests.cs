@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using BattleTech;
 using BattleTech.UI;
+using BattleTech.UI.TMProWrapper;
 using UnityEngine;
 using Xunit;
 
@@ -261,10 +262,19 @@ namespace Tests
             var fire = (SelectionStateFire)hud.SelectionHandler.ActiveState;
             bool rear = combat.HitLocation.GetAttackDirection(unit, target) == AttackDirection.FromBack;
             var torso = popup.MechArmorDisplay.GetComponentsInChildren<CombatHUDMechTrayArmorHover>().Single(h => h.chassisIndex == 3 && h.isRearArmor == rear);
+            var location = rear ? ArmorLocation.CenterTorsoRear : ArmorLocation.CenterTorso;
             torso.OnPointerEnter(null);
+            EngineLoop.RunFrames(1);
+            // Hovered, its marker shows its odds raised over the plain table's by the attacker's called shot multiplier.
+            var table = combat.HitLocation.GetMechHitTable(combat.HitLocation.GetAttackDirection(unit, target), false);
+            int plain = 100 * table[location] / table.Values.Sum();
+            bool flip = rear ? popup.MechArmorDisplay.flipRearDisplay : popup.MechArmorDisplay.flipFrontDisplay;
+            int slot = Enumerable.Range(0, 8).Single(i => HUDMechArmorReadout.GetArmorLocationFromIndex(i, rear, flip) == location);
+            string shown = popup.ShownTargetReticles[slot].GetComponentInChildren<LocalizableText>(true).text;
+            Assert.True(int.Parse(shown.TrimEnd('%')) > plain + 5, shown + " vs " + plain + "%");
             torso.OnPointerClick(SkirmishCombat.LeftClick);
             EngineLoop.RunFrames(2);
-            Assert.Equal(rear ? ArmorLocation.CenterTorsoRear : ArmorLocation.CenterTorso, fire.calledShotLocation);
+            Assert.Equal(location, fire.calledShotLocation);
             Assert.False(popup.Visible);
             var called = new List<int>();
             var resolved = new List<WeaponHitInfo>();
@@ -274,6 +284,10 @@ namespace Tests
             SkirmishCombat.RunUntil(() => unit.HasActivatedThisRound);
             Assert.Equal((int)fire.calledShotLocation, called[0]);
             Assert.Equal(fire.calledShotLocation, (ArmorLocation)resolved[0].hitLocations[0]);
+            // Over many called shots from where it fired, the game's hit roll with the attacker's multiplier hits the pick more
+            // often than the plain table gives.
+            int hits = Enumerable.Range(0, 1000).Count(i => target.GetHitLocation(unit, unit.CurrentPosition, i / 1000f, (int)location, unit.CalledShotBonusMultiplier) == (int)location);
+            Assert.True(hits > 10 * plain + 50, hits + " of 1000 vs " + plain + "%");
 
             // The round goes on to the next.
             int round = combat.TurnDirector.CurrentRound;
