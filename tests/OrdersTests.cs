@@ -170,7 +170,7 @@ namespace Tests
         }
 
         [Fact]
-        public void ASensorLockAVentAndAnEjectionChangeTheUnitsStateAndOverheatingShutsOneDown()
+        public void ASensorLockAVentAndAnEjectionChangeTheUnitsStateAndOverheatingShutsOneDownUntilARestart()
         {
             CombatGameState combat = ToRoundOne("lancedef_skirmish_jumper");
             var (ace, wing) = ((Mech)combat.LocalPlayerTeam.units[0], (Mech)combat.LocalPlayerTeam.units[1]);
@@ -223,14 +223,23 @@ namespace Tests
             Assert.True(wing.IsShutDown && !wing.IsOperational);
             Assert.Equal(wing.MaxHeat, wing.CurrentHeat);
 
-            // Round three: the shut-down unit's pilot ejects (Eject, then Confirm), and the unit is out of the fight.
+            // Round three: the shut-down unit restarts (RESTART): its heat sinks to its cap, MaxHeat less the startup share.
             SkirmishCombat.RunUntil(() => combat.TurnDirector.CurrentRound == 3);
             hud = SkirmishCombat.Select(combat, wing);
+            Assert.IsType<SelectionStateShutDown>(hud.SelectionHandler.ActiveState);
+            SkirmishCombat.Click(hud.MechWarriorTray.RestartButton);
+            SkirmishCombat.RunUntil(() => wing.HasActivatedThisRound, 300);
+            Assert.False(wing.IsShutDown);
+            Assert.Equal((int)(wing.MaxHeat * (1f - combat.Constants.Heat.StartupSinkRatio)), wing.CurrentHeat);
+            Assert.True(wing.CurrentHeat > 0);
+
+            // The ace's pilot ejects (Eject, then Confirm), and the unit is out of the fight.
+            hud = SkirmishCombat.Select(combat, ace);
             SkirmishCombat.Click(hud.MechWarriorTray.EjectButton);
             Assert.IsType<SelectionStateEject>(hud.SelectionHandler.ActiveState);
             Fire(hud, 7);
-            SkirmishCombat.RunUntil(() => wing.IsDead, 300);
-            Assert.True(wing.IsDead && wing.GetPilot().HasEjected);
+            SkirmishCombat.RunUntil(() => ace.IsDead, 300);
+            Assert.True(ace.IsDead && ace.GetPilot().HasEjected);
             Assert.True(EngineLoop.ExceptionCount == failures, EngineLoop.LastException?.ToString());
         }
 
