@@ -306,6 +306,8 @@ namespace BattleTech
             switch (result.Scope)
             {
                 case EventScope.MechWarrior:
+                case EventScope.SecondaryMechWarrior:
+                case EventScope.TertiaryMechWarrior:
                 case EventScope.DeadMechWarrior:
                     if (pilot != null) ApplySimGameResult(result, pilot.StatCollection, pilot.pilotDef.PilotTags);
                     if (pilot != null && result.TemporaryResult) sim.TemporaryResultTracker.Add(new TemporarySimGameResult(pilot, result));
