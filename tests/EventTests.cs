@@ -34,13 +34,15 @@ namespace Tests
             return popup;
         }
 
-        /// <summary>The option's button clicked; the popup shows its result, then Enter dismisses it.</summary>
-        internal static void Choose(SGEventPanel popup, string option)
+        /// <summary>The option's button clicked; the popup shows its result, whose lines are returned, then Enter dismisses it.</summary>
+        internal static string[] Choose(SGEventPanel popup, string option)
         {
             FrontEnd.Click(FrontEnd.Field<HBSDOTweenButton>(popup.GetComponentsInChildren<SGEventOption>().Single(o => o.Option.Description.Id == option), "button"));
             FrontEnd.RunUntil(() => FrontEnd.Field<UnityEngine.GameObject>(popup, "eventResultsSection").activeSelf);
+            var lines = FrontEnd.Field<System.Collections.Generic.List<BattleTech.UI.TMProWrapper.LocalizableText>>(popup, "resultTagList").Where(t => t.gameObject.activeSelf).Select(t => t.text).ToArray();
             popup.HandleEnterKeypress();
             UnityEngine.EngineLoop.RunFrames(5);
+            return lines;
         }
 
         /// <summary>The ship's location's flashpoint button pressed and its info popup confirmed.</summary>
@@ -57,8 +59,8 @@ namespace Tests
             var popup = PlayUntilTheBrokerCalls(sim);
             int morale = sim.Morale;
 
-            Choose(popup, "event_co_broker.refuse");
-
+            // The result names the stat's change by its description's text.
+            Assert.Equal(new[] { "• Morale fell by 1" }, Choose(popup, "event_co_broker.refuse"));
             Assert.Equal(morale - 1, sim.Morale);
             Assert.False(popup.gameObject.activeInHierarchy);
             Assert.False(sim.InterruptQueueOpen);
@@ -140,9 +142,11 @@ namespace Tests
             var mech = sim.ActiveMechs[0];
             mech.CenterTorso.CurrentInternalStructure = 1f;
 
-            Choose(PlayUntilThePatronCalls(sim), "event_co_patron.drill");
-            // The rookie is hurt (the med bay takes him in), benched for three days and renamed; an ace joins the hall.
+            // The result names the tag that the MechWarrior gained.
+            Assert.Equal(new[] { "• Gained: Patron-Drilled" }, Choose(PlayUntilThePatronCalls(sim), "event_co_patron.drill"));
+            // The rookie is hurt (the med bay takes him in), benched for three days, renamed and tagged; an ace joins the hall.
             var rookie = Assert.Single(sim.PilotRoster);
+            Assert.Contains("pilot_patron_drilled", rookie.pilotDef.PilotTags);
             Assert.Equal((2, 3, "Drillhand", false), (rookie.Injuries, rookie.pilotDef.TimeoutRemaining, rookie.Callsign, rookie.CanPilot));
             Assert.Equal(rookie, Assert.IsType<WorkOrderEntry_MedBayHeal>(Assert.Single(sim.MedBayQueue.SubEntries)).Pilot);
             Assert.Contains("pilot_skirmish_ace", sim.CurSystem.AvailablePilots.Select(p => p.Description.Id));

@@ -613,22 +613,44 @@ namespace BattleTech
             }
         }
 
+        /// <summary>
+        /// Describes what results change: each stat by its description def's text, in the temporal tense for a
+        /// temporary result, then each player-visible tag added or removed, by its name in the metadata database.
+        /// </summary>
         public List<ResultDescriptionEntry> BuildSimGameResults(IEnumerable<SimGameEventResult> results, GameContext context, Pilot pilot = null, MechDef mech = null)
         {
             List<ResultDescriptionEntry> entries = new List<ResultDescriptionEntry>();
+            TagDataStructFetcher fetcher = new TagDataStructFetcher();
+            Action<TagSet, string> addTags = (tags, format) => entries.AddRange((tags ?? new TagSet()).Select(t => fetcher.GetItem(t, false)).Where(t => t.IsVisible)
+                .Select(t => new ResultDescriptionEntry(new Localize.Text(format, "•", t.ToToolTipString().ToString(true)), context, t.Tag)));
             foreach (SimGameEventResult result in results ?? new SimGameEventResult[0])
             {
-                entries.AddRange(BuildSimGameStatsResults(result.Stats, context, SimGameStatDescDef.DescriptionTense.Default, "•"));
+                entries.AddRange(BuildSimGameStatsResults(result.Stats, context, result.TemporaryResult ? SimGameStatDescDef.DescriptionTense.Temporal : SimGameStatDescDef.DescriptionTense.Default, "•", result.ResultDuration));
+                addTags(result.AddedTags, "{0} Gained: {1}");
+                addTags(result.RemovedTags, "{0} Lost: {1}");
             }
             return entries;
         }
 
-        public List<ResultDescriptionEntry> BuildSimGameStatsResults(SimGameStat[] stats, GameContext context, SimGameStatDescDef.DescriptionTense tense, string prefix)
+        /// <summary>
+        /// A line for each stat that has a shown description def: its text for the change's direction (a set, a
+        /// rise or a fall) and the tense, given the change's size as {0} and the duration as {1}.
+        /// </summary>
+        public List<ResultDescriptionEntry> BuildSimGameStatsResults(SimGameStat[] stats, GameContext context, SimGameStatDescDef.DescriptionTense tense, string prefix, int duration = 0)
         {
             List<ResultDescriptionEntry> entries = new List<ResultDescriptionEntry>();
             foreach (SimGameStat stat in stats ?? new SimGameStat[0])
             {
-                entries.Add(new ResultDescriptionEntry(new Localize.Text("{0} {1} {2}", prefix, stat.name, stat.value), context));
+                SimGameStatDescDef desc = DataManager.GetStatDescDef(stat);
+                if (desc == null || desc.hidden)
+                {
+                    continue;
+                }
+                bool numeric = stat.Type == typeof(int) || stat.Type == typeof(float);
+                SimGameStatDescDef.DescriptionType type = stat.set || !numeric ? SimGameStatDescDef.DescriptionType.Set : (SimGameStatDescDef.DescriptionType)Math.Sign(stat.ToSingle());
+                object value = !numeric ? (object)stat.value : (type == SimGameStatDescDef.DescriptionType.Set ? stat.ToSingle() : Math.Abs(stat.ToSingle()));
+                string text = Localize.Strings.T(desc.GetResultString(type, tense), value, duration);
+                entries.Add(new ResultDescriptionEntry(new Localize.Text("{0} {1}", prefix, DataManager.GetTooltipString(stat, text)), context, stat.name));
             }
             return entries;
         }

@@ -151,7 +151,7 @@ namespace BattleTech
         }
 
         /// <summary>
-        /// Loads the defs a campaign reads (star systems, factions, pilots, contracts, the cast, the audio events, the descriptions that its tooltips show, the company's heraldry, the starting lance),
+        /// Loads the defs a campaign reads (star systems, factions, pilots, contracts, the cast, the audio events, the descriptions that its tooltips show, the stats' descriptions that results show, the company's heraldry, the starting lance),
         /// then goes on; the DataManager's Update finishes the load.
         /// </summary>
         private void LoadCampaignData(Action onLoaded)
@@ -168,6 +168,7 @@ namespace BattleTech
             request.AddAllOfTypeBlindLoadRequest(BattleTechResourceType.CastDef, false);
             request.AddAllOfTypeBlindLoadRequest(BattleTechResourceType.AudioEventDef, false);
             request.AddAllOfTypeBlindLoadRequest(BattleTechResourceType.BaseDescriptionDef, false);
+            request.AddAllOfTypeBlindLoadRequest(BattleTechResourceType.SimGameStatDescDef, false);
             request.AddBlindLoadRequest(BattleTechResourceType.HeraldryDef, HeraldryDef.HeraldyrDef_Company, false);
             request.AddAllOfTypeBlindLoadRequest(BattleTechResourceType.SimGameMilestoneDef, false);
             foreach (string id in (IsCareerMode() ? Constants.CareerMode.StartingLance : null) ?? Constants.Story.StartingLance ?? new string[0])

@@ -24,6 +24,7 @@ CREATE TABLE Mood (MoodID TEXT PRIMARY KEY, Name TEXT NOT NULL, FriendlyName TEX
 CREATE TABLE SystemScene (SystemSceneID TEXT PRIMARY KEY, Path TEXT NOT NULL);
 INSERT INTO TagSetType (TagSetTypeID, Name) VALUES (1, 'Map'), (2, 'Encounter'), (9, 'BiomeRequiredMood'), (10, 'Mood');
 INSERT INTO Tag (Name, FriendlyName) VALUES ('mood_timeDay', 'Day');
+INSERT INTO Tag (Name, PlayerVisible, FriendlyName, Description) VALUES ('pilot_patron_drilled', 1, 'Patron-Drilled', 'Trained by a patron''s drill masters.');
 INSERT INTO TagSet (TagSetID, TagSetTypeID) VALUES ('map_combatTest', 1), ('encounter_combatTest', 2), ('biome_generic', 9), ('mood_baseline', 10);
 INSERT INTO TagSetTag (TagSetID, TagName) VALUES ('biome_generic', 'mood_timeDay'), ('mood_baseline', 'mood_timeDay');
 INSERT INTO BiomeSkin (BiomeSkinID, Name, RequiredMoodTagSetID) VALUES (1, 'generic', 'biome_generic');
