@@ -1,6 +1,6 @@
 // The host's plainest prefabs of the sim game's mech bay, its placement popup, the rows of work orders, the event
 // popup, the conversation panel, the flashpoint screens, the engineering screen's upgrade elements and the career's end
-// score, and what the mech lab's prefab needs in the sim game.
+// score and tracker, and what the mech lab's prefab needs in the sim game.
 using System.Linq;
 using UnityEngine;
 
@@ -88,6 +88,13 @@ namespace Host
             // The career's end score: its rank display holds an icon for each of the career's four ranks.
             var score = SimScreen(typeof(BattleTech.UI.SG_CareerModeEndScoreDisplay), assets, 2).GetComponent<BattleTech.UI.SG_CareerModeEndScoreDisplay>();
             PartList(Get<BattleTech.UI.SGCareerRankDisplay>(score, "rankDisplayWidget"), "rankIcons", typeof(UnityEngine.UI.Image), 4, 1);
+            // The career tracker: the same rank display, and its list's row (the template that it copies for each score) with
+            // its texts and bar, in a viewport with room for the sixteen scores' rows.
+            var tracker = SimScreen(typeof(BattleTech.UI.SG_CareerModeInGameTracker), assets, 2).GetComponent<BattleTech.UI.SG_CareerModeInGameTracker>();
+            PartList(Get<BattleTech.UI.SGCareerRankDisplay>(tracker, "rankDisplayWidget"), "rankIcons", typeof(UnityEngine.UI.Image), 4, 1);
+            var stats = Get<BattleTech.UI.ZENVORIACareerModeStatListView>(tracker, "statList");
+            BattleTech.UI.UIManager.FillLookups(Get<BattleTech.UI.SGCareerStatListItem>(stats, "_defaultItem"), 1);
+            ((RectTransform)stats.transform.Find("_viewPort")).sizeDelta = new Vector2(100, 1600);
         }
     }
 }

@@ -112,10 +112,29 @@ namespace Tests
 
         static string Text(object screen, string field) => FrontEnd.Field<BattleTech.UI.TMProWrapper.LocalizableText>(screen, field).text;
 
+        /// <summary>The header's career tracker pressed: its rows show each score's name, points, maximum and bar; Continue closes it.</summary>
+        static void OpenTheCareerTracker(SimGameState sim, string days)
+        {
+            SimGameFront.Screen<BattleTech.UI.SGHeaderWidget>().OnReceiveButtonPress("CareerTracker");
+            var tracker = SimGameFront.Screen<BattleTech.UI.SG_CareerModeInGameTracker>();
+            EngineLoop.RunFrames(2);
+            Assert.Equal(days, Text(tracker, "daysRemainingText"));
+            var rows = tracker.GetComponentsInChildren<BattleTech.UI.SGCareerStatListItem>().ToDictionary(r => Text(r, "statNameText"));
+            Assert.Equal(16, rows.Count);
+            var cbills = rows["C-Bills"];
+            float max = sim.GetMaxModifiedCareerModeScore(SimGameState.CareerModeScoreTypes.CBillScore);
+            Assert.Equal((string.Format("{0:n0}", (float)sim.Funds), string.Format("{0:n0}", max)), (Text(cbills, "currentValueText"), Text(cbills, "maxValueText")));
+            Assert.Equal(Mathf.Clamp01(sim.Funds / max), FrontEnd.Field<UnityEngine.UI.Image>(cbills, "currentValueFillBar").fillAmount);
+            Assert.Equal("Mech Tonnage", Text(rows["Mech Tonnage"], "statNameText"));
+            tracker.ReceiveButtonPress("Continue");
+            Assert.False(tracker.Visible);
+        }
+
         [Fact]
         public void ACareerRunToItsLastDayShowsItsEndScreenWithItsScoreAndIsLocked()
         {
             var sim = NewCareer();
+            OpenTheCareerTracker(sim, "Days Remaining: " + sim.GetCareerModeDaysRemaining());
             // The debug console's SetSimConstant shortens the career to three days.
             SimGameState_Debug.SimDebug_SetSimGameConstant("CareerMode", "GameLength", "3");
             SimGameFront.PlayUntilTimeStops();
@@ -131,6 +150,7 @@ namespace Tests
             Assert.Equal(new[] { true, false, false, false }, FrontEnd.Field<System.Collections.Generic.List<UnityEngine.UI.Image>>(rank, "rankIcons").Select(i => i.gameObject.activeSelf));
             end.ReceiveButtonPress("Close");
             Assert.False(sim.InterruptQueueOpen);
+            OpenTheCareerTracker(sim, "Career Completed");
             SimGameFront.AssertNoFaults();
         }
 
