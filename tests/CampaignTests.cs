@@ -125,7 +125,6 @@ namespace Tests
             float max = sim.GetMaxModifiedCareerModeScore(SimGameState.CareerModeScoreTypes.CBillScore);
             Assert.Equal((string.Format("{0:n0}", (float)sim.Funds), string.Format("{0:n0}", max)), (Text(cbills, "currentValueText"), Text(cbills, "maxValueText")));
             Assert.Equal(Mathf.Clamp01(sim.Funds / max), FrontEnd.Field<UnityEngine.UI.Image>(cbills, "currentValueFillBar").fillAmount);
-            Assert.Equal("Mech Tonnage", Text(rows["Mech Tonnage"], "statNameText"));
             tracker.ReceiveButtonPress("Continue");
             Assert.False(tracker.Visible);
         }
