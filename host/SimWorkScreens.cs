@@ -54,10 +54,17 @@ namespace Host
             // The event popup, with the lines of its result, and the button of each of its options.
             var eventPopup = BattleTech.UI.UIManager.BuildWithoutPrefab("uixPrfPanl_SIM_eventPopup-Widget", typeof(BattleTech.UI.SGEventPanel), assets);
             PartList(eventPopup.GetComponent<BattleTech.UI.SGEventPanel>(), "resultTagList", typeof(BattleTech.UI.TMProWrapper.LocalizableText), 4, 1);
+            Under(eventPopup.GetComponent<BattleTech.UI.SGEventPanel>(), "eventResultsSection", "resultsCrumb", "resultsTitle", "resultsDescription", "resultTagList");
             Resources.Add(eventPopup.name, eventPopup);
             DeepPrefab("uixPrfBttn_SIM_responseButton", typeof(BattleTech.UI.SGEventOption), assets, 2);
             // A flashpoint's offer and its end screen, deep enough that their reputation bars and reward lists hold their parts.
             foreach (var screen in new[] { typeof(BattleTech.UI.SG_FlashpointInfoPopup), typeof(BattleTech.UI.SGFlashpointEndScreen) }) SimScreen(screen, assets, 4);
+            // The offer's state bars hold their texts, and its lower area's layouts their texts and buttons.
+            var info = Resources.Load<GameObject>(BattleTech.UI.UIModule.GetPrefabName(typeof(BattleTech.UI.SG_FlashpointInfoPopup))).GetComponent<BattleTech.UI.SG_FlashpointInfoPopup>();
+            foreach (var (holder, parts) in new[] { ("FlashpointAvailableBar", new[] { "ExpirationTimeText" }), ("FlashpointActiveBar", new[] { "FlashpointIsActiveText" }),
+                ("FlashpointCampaignBar", new[] { "FlashpointCampaignText" }), ("AbortButtonObj", new[] { "AbortButton" }), ("NoActionAvailableObject", new[] { "cantTravelText" }),
+                ("travelNeededObject", new[] { "travelTimeText", "travelCostText", "NoFundsTravelButtonOverlay" }), ("actionAvailableObject", new[] { "ConfirmButton" }) })
+                Under(info, holder, parts);
             // The conversation panel: its line entries and the buttons of the responses that a line offers.
             var dialog = SimScreen(typeof(BattleTech.UI.SGDialogWidget), assets, 2).GetComponent<BattleTech.UI.SGDialogWidget>();
             PartList(dialog, "DialogEntries", typeof(BattleTech.UI.ConvDialogEntry), 2, 1);
@@ -95,6 +102,14 @@ namespace Host
             var stats = Get<BattleTech.UI.ZENVORIACareerModeStatListView>(tracker, "statList");
             BattleTech.UI.UIManager.FillLookups(Get<BattleTech.UI.SGCareerStatListItem>(stats, "_defaultItem"), 1);
             ((RectTransform)stats.transform.Find("_viewPort")).sizeDelta = new Vector2(100, 1600);
+        }
+
+        // Parts that the code shows and hides with the object that holds them (a list's each), moved under that holder.
+        static void Under(Component owner, string holder, params string[] parts)
+        {
+            foreach (var field in parts)
+                foreach (var part in Get<object>(owner, field) as System.Collections.IEnumerable ?? new[] { Get<object>(owner, field) })
+                    (part as GameObject ?? ((Component)part).gameObject).transform.SetParent(Get<GameObject>(owner, holder).transform, false);
         }
     }
 }

@@ -43,11 +43,16 @@ namespace Tests
             UnityEngine.EngineLoop.RunFrames(5);
         }
 
-        /// <summary>The ship's location's flashpoint button pressed and its info popup confirmed.</summary>
-        internal static void ConfirmFlashpoint()
+        /// <summary>The texts that a popup shows: those of its active parts.</summary>
+        static string[] Shown(UnityEngine.Component popup) => popup.GetComponentsInChildren<BattleTech.UI.TMProWrapper.LocalizableText>().Select(t => t.text).ToArray();
+
+        /// <summary>The ship's location's flashpoint button pressed and its info popup confirmed; returns what the popup showed.</summary>
+        internal static string[] ConfirmFlashpoint()
         {
             FrontEnd.UI.GetComponentsInChildren<SGLocationWidget>(true).Single().ReceiveButtonPress("Flashpoint");
+            var shown = Shown(SimGameFront.Screen<SG_FlashpointInfoPopup>());
             SimGameFront.Screen<SG_FlashpointInfoPopup>().ReceiveButtonPress("Confirm");
+            return shown;
         }
 
         [Fact]
@@ -62,6 +67,11 @@ namespace Tests
             Assert.Equal(morale - 1, sim.Morale);
             Assert.False(popup.gameObject.activeInHierarchy);
             Assert.False(sim.InterruptQueueOpen);
+            // He calls again: the popup shows his call and its options, none of the last call's result.
+            var shown = Shown(PlayUntilTheBrokerCalls(sim));
+            Assert.Contains("A Broker Calls", shown);
+            Assert.DoesNotContain("The crew grumbles about the lost work.", shown);
+            Assert.Single(shown, "Send the broker away");
             SimGameFront.AssertNoFaults();
         }
 
@@ -106,9 +116,12 @@ namespace Tests
 
             // The location's flashpoint button shows the offer; confirmed, it becomes the active flashpoint, and confirmed
             // again it starts: its one milestone completes it and the end screen shows the reward.
-            ConfirmFlashpoint();
+            // The offer shows its expiry, the active flashpoint its state, each alone.
+            var offered = ConfirmFlashpoint();
             Assert.Same(flashpoint, sim.ActiveFlashpoint);
-            ConfirmFlashpoint();
+            var active = ConfirmFlashpoint();
+            Assert.Equal((true, false), (offered.Contains("FLASHPOINT : EXPIRES IN 30 DAYS"), offered.Contains("CURRENTLY ACTIVE FLASHPOINT")));
+            Assert.Equal((false, true), (active.Any(t => t.Contains("EXPIRES")), active.Contains("CURRENTLY ACTIVE FLASHPOINT")));
             UnityEngine.EngineLoop.RunFrames(5);
             Assert.Equal(new[] { "flashpoint_convoy" }, sim.CompletedFlashpoints);
             Assert.Empty(sim.FlashpointPool);
