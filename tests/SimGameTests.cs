@@ -88,11 +88,22 @@ namespace Tests
             SimGameFront.AssertNoFaults();
         }
 
+        /// <summary>The visible quarterly report, closed by its Next and Accept buttons (the budget kept).</summary>
+        static void CloseTheQuarterlyReport(SimGameState sim)
+        {
+            var report = FrontEnd.UI.GetComponentsInChildren<SGCaptainsQuartersStatusScreen>(true).Single(s => s.Visible);
+            FrontEnd.Click(FrontEnd.Field<ZENVORIAButton>(report, "NextButton"));
+            FrontEnd.Click(FrontEnd.Field<ZENVORIAButton>(report, "AcceptButton"));
+            FrontEnd.RunUntil(() => !sim.InterruptQueueOpen);
+        }
+
         [Fact]
         public void TravelSetOnTheNavigationScreenIsPaidAndArrivesAndIsRefusedWithoutTheFunds()
         {
             var sim = SimGameFront.NewCareer();
             var gamma = sim.StarSystemDictionary["starsystemdef_Gamma"];
+            // The course is set on the quarter's last day but one.
+            SimGameFront.RunDays(sim, 29);
             int funds = sim.Funds;
             SimGameFront.GoTo(DropshipLocation.NAVIGATION, DropshipMenuType.Navigation);
             FrontEnd.RunUntil(() => sim.RoomManager.NavRoom.navigationScreen.Visible);
@@ -111,11 +122,23 @@ namespace Tests
             sim.Starmap.SetSelectedSystem(gamma);
             FrontEnd.Click(popup.BtnSetCourse);
             Assert.Equal((funds - 40000, DropshipLocation.SHIP), (sim.Funds, sim.CurRoomState));
+            // No day passes while the camera returns to the ship; aboard, time runs the journey.
             FrontEnd.RunUntil(() => !SimGameCameraController.TransitionInProgress);
+            Assert.Equal((29, true), (sim.DaysPassed, sim.TimeMoving));
+            // The quarter ends on the way: its report shows aboard and its own buttons close it.
+            SimGameFront.PlayUntilTimeStops();
+            Assert.Equal((30, SimGameTravelStatus.TRANSIT_TO_JUMP), (sim.DaysPassed, sim.TravelState));
+            CloseTheQuarterlyReport(sim);
             SimGameFront.PlayUntilTimeStops();
             Assert.Same(gamma, sim.CurSystem);
-            Assert.Equal((10, SimGameTravelStatus.IN_SYSTEM), (sim.DaysPassed, sim.TravelState));
+            Assert.Equal((39, SimGameTravelStatus.IN_SYSTEM), (sim.DaysPassed, sim.TravelState));
             Assert.Contains("starsystemdef_Beta", sim.VisitedStarSystems);
+
+            // The queue goes on: the next quarter's report comes, and then an event.
+            SimGameFront.PlayUntilTimeStops();
+            Assert.Equal(60, sim.DaysPassed);
+            CloseTheQuarterlyReport(sim);
+            EventTests.PlayUntilThePatronCalls(sim);
             SimGameFront.AssertNoFaults();
         }
 

@@ -43,7 +43,8 @@ namespace BattleTech
         }
 
         /// <summary>
-        /// True when entering the ship room should finish a pending transfer.
+        /// True when entering the ship room finishes a pending transfer: a course set elsewhere is flown from here,
+        /// time running the journey.
         /// </summary>
         public bool CheckEnterRoomPendingTravelState()
         {
@@ -51,6 +52,7 @@ namespace BattleTech
             {
                 return false;
             }
+            sim.SetTimeMoving(true, true);
             ReturnFromTransferAnim();
             return true;
         }
@@ -236,7 +238,8 @@ namespace BattleTech
         }
 
         /// <summary>
-        /// Starts flying the route (first node is the current system); the jumps' cost is paid
+        /// Sets the route (first node is the current system) for the ship to fly once the player is back aboard (its
+        /// room's entry ends the transition, and time runs no day while the camera returns); the jumps' cost is paid
         /// now, refused when the funds do not cover it.
         /// </summary>
         public bool StartTravel(List<StarSystemNode> path)
@@ -252,15 +255,14 @@ namespace BattleTech
             TravelOrder = new WorkOrderEntry_TravelGeneric("Travel", "Travel to " + path[path.Count - 1].System.Name, Starmap != null ? Starmap.ProjectedTravelTime : 0);
             if (TravelState == SimGameTravelStatus.IN_SYSTEM)
             {
-                TravelState = SimGameTravelStatus.TRANSIT_TO_JUMP;
+                TravelManager.BeginTransition(SimGameTravelStatus.TRANSIT_TO_JUMP);
                 TravelTime = Constants.Travel.InSystemTravelTime;
             }
             else
             {
-                TravelState = SimGameTravelStatus.WARMING_ENGINES;
+                TravelManager.BeginTransition(SimGameTravelStatus.WARMING_ENGINES);
                 TravelTime = path.Count > 1 ? path[1].Cost : 0;
             }
-            SetTimeMoving(true, true);
             return true;
         }
 
