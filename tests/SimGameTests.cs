@@ -183,6 +183,13 @@ namespace Tests
             FrontEnd.Click(FrontEnd.Field<ZENVORIAButton>(FrontEnd.Field<SGBarracksDossierPanel>(details, "dossier"), "dismissButton"));
             SimGameFront.Accept();
             Assert.Empty(sim.PilotRoster);
+
+            // The patron's drills need a MechWarrior: a rich company without one is not called, and the quarter ends.
+            sim.AddFunds(10000000);
+            SimGameFront.GoTo(DropshipLocation.SHIP, DropshipMenuType.INVALID_UNSET);
+            SimGameFront.PlayUntilTimeStops();
+            Assert.Equal(30, sim.DaysPassed);
+            Assert.False(sim.InterruptQueue.ContainsPopupOfType(SimGameInterruptManager.InterruptType.EventPopup));
             SimGameFront.AssertNoFaults();
         }
 

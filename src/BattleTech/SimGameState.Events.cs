@@ -68,10 +68,17 @@ namespace BattleTech
         }
 
         /// <summary>
-        /// Rolls for an event; the first tracker that fires stops the clock and shows its event.
+        /// Rolls for an event; the first tracker that fires stops the clock and shows its event. None is rolled while
+        /// an event waits in the interrupt queue: a fired event's pilots and mech wait in the context until its popup
+        /// is dismissed, which clears the context, and a later one chosen meanwhile would take their place and lose
+        /// its own.
         /// </summary>
         public void AttemptEvents(bool forceEvent, bool incrementOnFailure)
         {
+            if (InterruptQueue.ContainsPopupOfType(SimGameInterruptManager.InterruptType.EventPopup))
+            {
+                return;
+            }
             foreach (SimGameEventTracker tracker in new[] { DeadEventTracker, MoraleEventTracker, MechWarriorEventTracker, CompanyEventTracker })
             {
                 if (tracker != null && (forceEvent ? tracker.ForceDebugEvent() : tracker.AttemptEvent(incrementOnFailure)))
