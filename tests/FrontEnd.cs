@@ -19,7 +19,7 @@ namespace Tests
         /// FreshProcess.ClearStore when it ends), and runs frames until the main menu that the start opens is up, the intro
         /// over and the messages that follow it (GDPR, first launch, minimum spec) closed with their own buttons.
         /// </summary>
-        /// <param name="again">A later start on the same machine, after a process that did not quit (see Start).</param>
+        /// <param name="again">A later start on the same machine, after a process that ended, by Quit or not (see Start).</param>
         public static MainMenu StartToMainMenu(bool again = false)
         {
             Start(again);

@@ -269,6 +269,17 @@ namespace Tests
                 if (toggle == "windowedToggle") video.ReceiveButtonPress("WindowedToggle");
                 if (toggle == "unsuportedResToggle") video.ToggleUnsupportedRes();
             }
+            // Saved, the game quit by the main menu's Quit, and the tab opened at the next process's start.
+            SettingsMenu SaveQuitAndStartAgain(SettingsMenu settings)
+            {
+                settings.ReceiveButtonPress("Save");
+                FrontEnd.RunUntilSaved();
+                FrontEnd.UI.GetFirstModule<MainMenu>().ReceiveButtonPress("Quit");
+                Click(FrontEnd.PopupButtons()[1]);
+                Assert.True(EngineLoop.QuitRequested);
+                FrontEnd.StartToMainMenu(again: true);
+                return Settings("Video");
+            }
             try
             {
                 FrontEnd.StartToMainMenu();
@@ -278,12 +289,13 @@ namespace Tests
                 Assert.Equal(was, toggles.Select(Checked));
                 foreach (var toggle in toggles) Press(toggle);
                 Assert.Equal(was.Select(c => !c), toggles.Select(Checked));
-                settings.ReceiveButtonPress("Save");
 
-                FrontEnd.RunUntilSaved();
-                FrontEnd.StartToMainMenu(again: true);
-                settings = Settings("Video");
+                settings = SaveQuitAndStartAgain(settings);
                 Assert.Equal(was.Select(c => !c), toggles.Select(Checked));
+                // The window's mode back the same way.
+                Press("windowedToggle");
+                settings = SaveQuitAndStartAgain(settings);
+                Assert.Equal(was[0], Checked("windowedToggle"));
                 settings.ReceiveButtonPress("Exit");
                 Assert.Null(FrontEnd.UI.GetFirstModule<GenericPopup>());
                 Assert.False(settings.Visible);
@@ -293,6 +305,7 @@ namespace Tests
             {
                 ActiveOrDefaultSettings.ResetSavedSettings();
                 FreshProcess.ClearStore();
+                FreshProcess.ClearQuit();
             }
         }
 

@@ -96,7 +96,14 @@ namespace UnityEngine
         public static int width { get; set; } = 1920;
         public static int height { get; set; } = 1080;
         public static float dpi => 96f;
-        public static bool fullScreen { get; set; }
+        // As the engine keeps it: a process starts in the mode that the player prefs hold, and a change is written there.
+        const string FullScreenKey = "Screenmanager Is Fullscreen mode";
+        static bool? s_FullScreen;
+        public static bool fullScreen
+        {
+            get => s_FullScreen ?? (s_FullScreen = PlayerPrefs.GetInt(FullScreenKey) == 1).Value;
+            set { if (value != fullScreen) PlayerPrefs.SetInt(FullScreenKey, value ? 1 : 0); s_FullScreen = value; }
+        }
         public static int sleepTimeout { get; set; }
         public static Resolution currentResolution => new Resolution { width = width, height = height, refreshRate = 60 };
         public static Resolution[] resolutions => new[] { currentResolution };
