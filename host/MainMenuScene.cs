@@ -15,7 +15,7 @@ namespace Host
         }
 
         /// <summary>
-        /// The prefabs of the main menu's screens whose lists reach four levels down (a screen's panel's list view's
+        /// The main menu's prefab, the prefabs of its screens whose lists reach four levels down (a screen's panel's list view's
         /// template row, and the parts that each copy of it fills), the video settings' option row, which the tab pools by its AdvQualityOptionEntry,
         /// and the key binding tab's row: its action's label and its two buttons (Keybind 1 and 2), each with the text that shows its binding.
         /// </summary>
@@ -26,6 +26,9 @@ namespace Host
                 var screen = typeof(BattleTech.UI.UIModule).Assembly.GetType("BattleTech.UI." + screenName);
                 DeepPrefab(BattleTech.UI.UIModule.GetPrefabName(screen), screen, assets, 4);
             }
+            // The main menu, its Campaign, Career and Skirmish submenus hidden until their buttons show them.
+            var menu = DeepPrefab(BattleTech.UI.UIModule.GetPrefabName(typeof(BattleTech.UI.MainMenu)), typeof(BattleTech.UI.MainMenu), assets, 2);
+            foreach (var submenu in new[] { "_campaignMenu", "_careerMenu", "_skirmishMenu" }) Get<GameObject>(menu.GetComponent<BattleTech.UI.MainMenu>(), submenu).SetActive(false);
             var video = BattleTech.UI.UIManager.BuildWithoutPrefab("uixPrfPanl_STG_videoModule", typeof(BattleTech.UI.VideoSettingsModule), assets);
             var row = BattleTech.UI.UIManager.BuildWithoutPrefab("advancedListEntryPrefab", typeof(BattleTech.UI.AdvQualityOptionEntry), video.transform);
             Set(video.GetComponent<BattleTech.UI.VideoSettingsModule>(), "advancedListEntryPrefab", row);

@@ -88,18 +88,19 @@ namespace Tests
         static GameObject Part(object owner, string name) => FrontEnd.Field<GameObject>(owner, name);
 
         /// <summary>
-        /// Each button pressed on the menu of a new start: its screen is up or its action done, with no exception then
-        /// or in the frames after.
+        /// Each button pressed on the menu of a new start, which shows no submenu until its button is pressed: its screen
+        /// is up or its action done, with no exception then or in the frames after.
         /// </summary>
         [Fact]
         public void EachMainMenuButtonOpensItsScreenOrDoesItsActionWithoutAnException()
         {
             bool Up<T>() where T : UIModule => FrontEnd.UI.GetFirstModule<T>() is T module && module.Visible;
+            string[] Submenus(MainMenu m) => new[] { "_campaignMenu", "_careerMenu", "_skirmishMenu" }.Where(s => Part(m, s).activeSelf).ToArray();
             var buttons = new (string, System.Func<MainMenu, bool>)[]
             {
-                ("Campaign", m => Part(m, "_campaignMenu").activeSelf),
-                ("Career", m => Part(m, "_careerMenu").activeSelf),
-                ("Skirmish", m => Part(m, "_skirmishMenu").activeSelf && !Part(m, "_campaignMenu").activeSelf),
+                ("Campaign", m => Submenus(m).SequenceEqual(new[] { "_campaignMenu" })),
+                ("Career", m => Submenus(m).SequenceEqual(new[] { "_careerMenu" })),
+                ("Skirmish", m => Submenus(m).SequenceEqual(new[] { "_skirmishMenu" })),
                 ("New_Campaign", m => Up<NewGamePopup>() && FrontEnd.UI.GetFirstModule<NewGamePopup>().MainMenuInstance == m),
                 ("Load_Campaign", m => Up<SGLoadSavedGameScreen>()),
                 ("Career_Load", m => Up<SGLoadSavedCareerScreen>()),
@@ -119,6 +120,7 @@ namespace Tests
                 try
                 {
                     var menu = FrontEnd.StartToMainMenu();
+                    Assert.Empty(Submenus(menu));
                     menu.ReceiveButtonPress(button);
                     EngineLoop.RunFrames(30);
                     Assert.True(done(menu), button);
