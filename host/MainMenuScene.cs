@@ -30,8 +30,7 @@ namespace Host
             var menu = DeepPrefab(BattleTech.UI.UIModule.GetPrefabName(typeof(BattleTech.UI.MainMenu)), typeof(BattleTech.UI.MainMenu), assets, 2);
             foreach (var submenu in new[] { "_campaignMenu", "_careerMenu", "_skirmishMenu" }) Get<GameObject>(menu.GetComponent<BattleTech.UI.MainMenu>(), submenu).SetActive(false);
             var video = BattleTech.UI.UIManager.BuildWithoutPrefab("uixPrfPanl_STG_videoModule", typeof(BattleTech.UI.VideoSettingsModule), assets);
-            var row = BattleTech.UI.UIManager.BuildWithoutPrefab("advancedListEntryPrefab", typeof(BattleTech.UI.AdvQualityOptionEntry), video.transform);
-            Set(video.GetComponent<BattleTech.UI.VideoSettingsModule>(), "advancedListEntryPrefab", row);
+            BattleTech.UI.UIManager.FillLookups(Get<GameObject>(video.GetComponent<BattleTech.UI.VideoSettingsModule>(), "advancedListEntryPrefab").AddComponent<BattleTech.UI.AdvQualityOptionEntry>(), 2);
             // The resolutions' list holds the prefab's placeholder entry until the tab fills it.
             Get<BattleTech.UI.TMProWrapper.ZENVORIA_Dropdown>(video.GetComponent<BattleTech.UI.VideoSettingsModule>(), "resolutionsDropdown").AddOptions(new System.Collections.Generic.List<string> { "" });
             Resources.Add(video.name, video);

@@ -104,7 +104,10 @@ namespace Tests
                 ("New_Campaign", m => Up<NewGamePopup>() && FrontEnd.UI.GetFirstModule<NewGamePopup>().MainMenuInstance == m),
                 ("Load_Campaign", m => Up<SGLoadSavedGameScreen>()),
                 ("Career_Load", m => Up<SGLoadSavedCareerScreen>()),
-                ("Career_New", m => Up<NewGameDifficultySettings>() && !LoadingCurtain.IsVisible),
+                // The difficulty screen shows a control for each of its settings and no other.
+                ("Career_New", m => Up<NewGameDifficultySettings>() && !LoadingCurtain.IsVisible && FrontEnd.UI.GetFirstModule<SimGameDifficultySettingsModule>()
+                    .GetComponentsInChildren<SGDifficultySettingObject>().Select(c => c.Setting?.ID).OrderBy(id => id)
+                    .SequenceEqual(UnityGameInstance.BattleTechGame.DifficultySettings.GetSettings().Where(s => s.Visible).Select(s => s.ID).OrderBy(id => id))),
                 ("Skirmish_Singleplayer", m => Up<SkirmishSettings_Beta>()),
                 // Offline (nothing answers the online services here) it says so; online it asks for a profile or opens the browser.
                 ("Skirmish_Multiplayer", m => Up<GenericPopup>() || Up<ProfileSwitchPopup>() || Up<GameBrowser>()),

@@ -1149,8 +1149,17 @@ namespace BattleTech.UI
             if (type.Assembly == typeof(UIManager).Assembly)
                 foreach (var prefab in Resources.LoadAll<GameObject>(""))
                     if (prefab.GetComponent(type) != null && (prefab.GetComponent<UIModule>() == null || typeof(UIModule).IsAssignableFrom(type))) return prefab.GetComponent(type);
+            // A template that the code copies (a …Prefab field) is no shown part: like a prefab asset it is active itself, so
+            // that its copies are, and lies out of sight, under a hidden holder of its own.
+            var holder = owner.transform;
+            if (name.EndsWith("Prefab"))
+            {
+                holder = new GameObject(name + "Holder", typeof(RectTransform)).transform;
+                holder.gameObject.SetActive(false);
+                holder.SetParent(owner.transform, false);
+            }
             var child = new GameObject(name, typeof(RectTransform));
-            child.transform.SetParent(owner.transform, false);
+            child.transform.SetParent(holder, false);
             Component part = type != typeof(GameObject) ? child.AddComponent(type)
                 // GenericPopup copies this object for each new button and gets the button from the copy.
                 : owner is GenericPopup && name == "_buttonDefaultItem" ? child.AddComponent<ZENVORIAButton>() : null;
