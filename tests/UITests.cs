@@ -88,22 +88,26 @@ namespace Tests
         static GameObject Part(object owner, string name) => FrontEnd.Field<GameObject>(owner, name);
 
         /// <summary>
-        /// Each button pressed on the menu of a new start: its screen is up or its action done, with no exception then
-        /// or in the frames after.
+        /// Each button pressed on the menu of a new start, which shows no submenu until its button is pressed: its screen
+        /// is up or its action done, with no exception then or in the frames after.
         /// </summary>
         [Fact]
         public void EachMainMenuButtonOpensItsScreenOrDoesItsActionWithoutAnException()
         {
             bool Up<T>() where T : UIModule => FrontEnd.UI.GetFirstModule<T>() is T module && module.Visible;
+            string[] Submenus(MainMenu m) => new[] { "_campaignMenu", "_careerMenu", "_skirmishMenu" }.Where(s => Part(m, s).activeSelf).ToArray();
             var buttons = new (string, System.Func<MainMenu, bool>)[]
             {
-                ("Campaign", m => Part(m, "_campaignMenu").activeSelf),
-                ("Career", m => Part(m, "_careerMenu").activeSelf),
-                ("Skirmish", m => Part(m, "_skirmishMenu").activeSelf && !Part(m, "_campaignMenu").activeSelf),
+                ("Campaign", m => Submenus(m).SequenceEqual(new[] { "_campaignMenu" })),
+                ("Career", m => Submenus(m).SequenceEqual(new[] { "_careerMenu" })),
+                ("Skirmish", m => Submenus(m).SequenceEqual(new[] { "_skirmishMenu" })),
                 ("New_Campaign", m => Up<NewGamePopup>() && FrontEnd.UI.GetFirstModule<NewGamePopup>().MainMenuInstance == m),
                 ("Load_Campaign", m => Up<SGLoadSavedGameScreen>()),
                 ("Career_Load", m => Up<SGLoadSavedCareerScreen>()),
-                ("Career_New", m => Up<NewGameDifficultySettings>() && !LoadingCurtain.IsVisible),
+                // The difficulty screen shows a control for each of its settings and no other.
+                ("Career_New", m => Up<NewGameDifficultySettings>() && !LoadingCurtain.IsVisible && FrontEnd.UI.GetFirstModule<SimGameDifficultySettingsModule>()
+                    .GetComponentsInChildren<SGDifficultySettingObject>().Select(c => c.Setting?.ID).OrderBy(id => id)
+                    .SequenceEqual(UnityGameInstance.BattleTechGame.DifficultySettings.GetSettings().Where(s => s.Visible).Select(s => s.ID).OrderBy(id => id))),
                 ("Skirmish_Singleplayer", m => Up<SkirmishSettings_Beta>()),
                 // Offline (nothing answers the online services here) it says so; online it asks for a profile or opens the browser.
                 ("Skirmish_Multiplayer", m => Up<GenericPopup>() || Up<ProfileSwitchPopup>() || Up<GameBrowser>()),
@@ -119,6 +123,7 @@ namespace Tests
                 try
                 {
                     var menu = FrontEnd.StartToMainMenu();
+                    Assert.Empty(Submenus(menu));
                     menu.ReceiveButtonPress(button);
                     EngineLoop.RunFrames(30);
                     Assert.True(done(menu), button);
@@ -269,6 +274,17 @@ namespace Tests
                 if (toggle == "windowedToggle") video.ReceiveButtonPress("WindowedToggle");
                 if (toggle == "unsuportedResToggle") video.ToggleUnsupportedRes();
             }
+            // Saved, the game quit by the main menu's Quit, and the tab opened at the next process's start.
+            SettingsMenu SaveQuitAndStartAgain(SettingsMenu settings)
+            {
+                settings.ReceiveButtonPress("Save");
+                FrontEnd.RunUntilSaved();
+                FrontEnd.UI.GetFirstModule<MainMenu>().ReceiveButtonPress("Quit");
+                Click(FrontEnd.PopupButtons()[1]);
+                Assert.True(EngineLoop.QuitRequested);
+                FrontEnd.StartToMainMenu(again: true);
+                return Settings("Video");
+            }
             try
             {
                 FrontEnd.StartToMainMenu();
@@ -278,12 +294,13 @@ namespace Tests
                 Assert.Equal(was, toggles.Select(Checked));
                 foreach (var toggle in toggles) Press(toggle);
                 Assert.Equal(was.Select(c => !c), toggles.Select(Checked));
-                settings.ReceiveButtonPress("Save");
 
-                FrontEnd.RunUntilSaved();
-                FrontEnd.StartToMainMenu(again: true);
-                settings = Settings("Video");
+                settings = SaveQuitAndStartAgain(settings);
                 Assert.Equal(was.Select(c => !c), toggles.Select(Checked));
+                // The window's mode back the same way.
+                Press("windowedToggle");
+                settings = SaveQuitAndStartAgain(settings);
+                Assert.Equal(was[0], Checked("windowedToggle"));
                 settings.ReceiveButtonPress("Exit");
                 Assert.Null(FrontEnd.UI.GetFirstModule<GenericPopup>());
                 Assert.False(settings.Visible);
@@ -293,6 +310,7 @@ namespace Tests
             {
                 ActiveOrDefaultSettings.ResetSavedSettings();
                 FreshProcess.ClearStore();
+                FreshProcess.ClearQuit();
             }
         }
 
