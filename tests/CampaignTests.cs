@@ -81,16 +81,10 @@ namespace Tests
 
             CareerSaveTests.Save(game);
             // Back to the main menu through the options menu, then its Continue, enabled by the save.
-            var menu = SimGameFront.QuitToMainMenu();
-            menu.ReceiveButtonPress(campaign ? "Campaign" : "Career");
-            var resume = FrontEnd.Field<BattleTech.UI.ZENVORIAButton>(menu, campaign ? "_continueButton" : "_careerContinueButton");
-            FrontEnd.RunUntil(() => resume.State == BattleTech.UI.ButtonState.Enabled);
-            menu.ReceiveButtonPress(campaign ? "Continue" : "Career_Continue");
-            for (int i = 0; i < 500 && (game.Simulation == sim || game.Simulation == null || !game.Simulation.UXAttached || BattleTech.UI.LoadingCurtain.IsVisible); i++) { EngineLoop.RunFrame(); System.Threading.Thread.Sleep(10); }
+            var loaded = SimGameFront.Continue(SimGameFront.QuitToMainMenu(), campaign);
 
             Assert.True(EngineLoop.ExceptionCount == failures, EngineLoop.LastException?.ToString());
             Assert.False(BattleTech.UI.LoadingCurtain.IsVisible);
-            var loaded = game.Simulation;
             Assert.NotSame(sim, loaded);
             Assert.Equal(sim.SimGameMode, loaded.SimGameMode);
             Assert.Equal(3, loaded.DaysPassed);

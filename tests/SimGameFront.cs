@@ -25,9 +25,9 @@ namespace Tests
                 faults.Add(message + "\n" + stack);
         }
 
-        public static MainMenu StartToMainMenu()
+        public static MainMenu StartToMainMenu(bool again = false)
         {
-            var menu = FrontEnd.StartToMainMenu();
+            var menu = FrontEnd.StartToMainMenu(again);
             faults.Clear();
             exceptionsAtMenu = EngineLoop.ExceptionCount;
             Application.logMessageReceived -= OnLog;
@@ -76,6 +76,18 @@ namespace Tests
             FrontEnd.Click(FrontEnd.PopupButtons()[1]);
             FrontEnd.RunUntil(() => Screen<MainMenu>() != null && UnityGameInstance.BattleTechGame.Simulation == null);
             return Screen<MainMenu>();
+        }
+
+        /// <summary>The main menu's Career → Continue (or Campaign's), once the newest save enables it; frames run until that save runs.</summary>
+        public static SimGameState Continue(MainMenu menu, bool campaign)
+        {
+            var game = UnityGameInstance.BattleTechGame;
+            menu.ReceiveButtonPress(campaign ? "Campaign" : "Career");
+            var resume = FrontEnd.Field<ZENVORIAButton>(menu, campaign ? "_continueButton" : "_careerContinueButton");
+            FrontEnd.RunUntil(() => resume.State == ButtonState.Enabled);
+            menu.ReceiveButtonPress(campaign ? "Continue" : "Career_Continue");
+            for (int i = 0; i < 500 && (game.Simulation == null || !game.Simulation.UXAttached || LoadingCurtain.IsVisible); i++) { EngineLoop.RunFrame(); System.Threading.Thread.Sleep(10); }
+            return game.Simulation;
         }
 
         public static SimGameState Sim => UnityGameInstance.BattleTechGame.Simulation;

@@ -73,6 +73,8 @@ namespace Tests
             Assert.Equal(funds - 75000, sim.Funds);
             Assert.False(SimGameFront.Screen<SGTimePlayPause>().TimeMoving);
             var report = FrontEnd.UI.GetComponentsInChildren<SGCaptainsQuartersStatusScreen>(true).Single(s => s.Visible);
+            // While it shows, a manual save is refused; its own autosave is queued behind it.
+            Assert.False(UnityGameInstance.BattleTechGame.CanSave(BattleTech.Save.SaveGameStructure.SaveReason.MANUAL, false));
 
             // Its next page sets the coming quarter's budget: spartan halves the costs and costs 5 morale.
             int morale = sim.Morale;
@@ -85,6 +87,13 @@ namespace Tests
             SimGameFront.PlayUntilTimeStops();
             Assert.Equal(60, sim.DaysPassed);
             Assert.Equal(funds - 75000 - 37500, sim.Funds);
+            SimGameFront.AssertNoFaults();
+
+            // The first report's autosave, written as it closed, is the newest save that a new process finds: its Continue resumes it.
+            SimGameFront.Leave();
+            var resumed = SimGameFront.Continue(SimGameFront.StartToMainMenu(again: true), campaign: false);
+            Assert.Equal(BattleTech.Save.SaveGameStructure.SaveReason.SIM_GAME_QUARTERLY_REPORT, UnityGameInstance.BattleTechGame.SaveManager.GameInstanceSaves.MostRecentCareerSave.SaveReason);
+            Assert.Equal((30, funds - 75000, EconomyScale.Spartan), (resumed.DaysPassed, resumed.Funds, resumed.ExpenditureLevel));
             SimGameFront.AssertNoFaults();
         }
 

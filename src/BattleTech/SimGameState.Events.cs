@@ -692,11 +692,12 @@ namespace BattleTech
         // ---------------------------------------------------------------- save and load
 
         /// <summary>
-        /// An Ironman career saves by itself: a manual save is refused.
+        /// An Ironman career saves by itself: a manual save is refused. An open popup refuses a save; the queue's own
+        /// autosave entry, open while it saves, does not.
         /// </summary>
         public bool CanSave(SaveReason reason, bool logDetails = false)
         {
-            bool ok = !Saving && !TravelManager.InTransition && !InterruptQueueOpen && !(IsIronmanCampaign && reason == SaveReason.MANUAL);
+            bool ok = !Saving && !TravelManager.InTransition && (!InterruptQueueOpen || InterruptQueue.SaveIsOpen) && !(IsIronmanCampaign && reason == SaveReason.MANUAL);
             if (!ok && logDetails)
             {
                 logger.Log("[CanSave] sim is busy");
