@@ -714,9 +714,13 @@ namespace BattleTech
         {
         }
 
+        /// <summary>
+        /// The queue holds its next entry while a save is written; it goes on once the save is done.
+        /// </summary>
         public void SaveComplete()
         {
             Saving = false;
+            InterruptQueue?.DisplayIfAvailable();
         }
 
         public void TriggerIronManSave()
