@@ -1,5 +1,6 @@
 // Stand-in for the AWS SDK's Amazon.S3 client (engine flavour, callback style): each bucket is a folder
-// under the folder named by the AWS_STANDIN_S3_ROOT setting (default: aws-s3-standin under the temp folder).
+// under the folder named by the AWS_STANDIN_S3_ROOT setting (default: aws-s3-standin beside the program, which the
+// processes of one build share and no other run on the machine sees).
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -47,7 +48,7 @@ namespace Amazon.S3
             get
             {
                 string root = Environment.GetEnvironmentVariable(RootSetting);
-                return string.IsNullOrEmpty(root) ? Path.Combine(Path.GetTempPath(), "aws-s3-standin") : root;
+                return string.IsNullOrEmpty(root) ? Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "aws-s3-standin") : root;
             }
         }
 
