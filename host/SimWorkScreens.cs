@@ -58,9 +58,9 @@ namespace Host
             Resources.Add(eventPopup.name, eventPopup);
             DeepPrefab("uixPrfBttn_SIM_responseButton", typeof(BattleTech.UI.SGEventOption), assets, 2);
             // A flashpoint's offer and its end screen, deep enough that their reputation bars and reward lists hold their parts.
-            foreach (var screen in new[] { typeof(BattleTech.UI.SG_FlashpointInfoPopup), typeof(BattleTech.UI.SGFlashpointEndScreen) }) SimScreen(screen, assets, 4);
+            var info = SimScreen(typeof(BattleTech.UI.SG_FlashpointInfoPopup), assets, 4).GetComponent<BattleTech.UI.SG_FlashpointInfoPopup>();
+            SimScreen(typeof(BattleTech.UI.SGFlashpointEndScreen), assets, 4);
             // The offer's state bars hold their texts, and its lower area's layouts their texts and buttons.
-            var info = Resources.Load<GameObject>(BattleTech.UI.UIModule.GetPrefabName(typeof(BattleTech.UI.SG_FlashpointInfoPopup))).GetComponent<BattleTech.UI.SG_FlashpointInfoPopup>();
             foreach (var (holder, parts) in new[] { ("FlashpointAvailableBar", new[] { "ExpirationTimeText" }), ("FlashpointActiveBar", new[] { "FlashpointIsActiveText" }),
                 ("FlashpointCampaignBar", new[] { "FlashpointCampaignText" }), ("AbortButtonObj", new[] { "AbortButton" }), ("NoActionAvailableObject", new[] { "cantTravelText" }),
                 ("travelNeededObject", new[] { "travelTimeText", "travelCostText", "NoFundsTravelButtonOverlay" }), ("actionAvailableObject", new[] { "ConfirmButton" }) })
@@ -107,9 +107,10 @@ namespace Host
         // Parts that the code shows and hides with the object that holds them (a list's each), moved under that holder.
         static void Under(Component owner, string holder, params string[] parts)
         {
-            foreach (var field in parts)
-                foreach (var part in Get<object>(owner, field) as System.Collections.IEnumerable ?? new[] { Get<object>(owner, field) })
-                    (part as GameObject ?? ((Component)part).gameObject).transform.SetParent(Get<GameObject>(owner, holder).transform, false);
+            var parent = Get<GameObject>(owner, holder).transform;
+            foreach (var value in parts.Select(field => Get<object>(owner, field)))
+                foreach (var part in value as System.Collections.IEnumerable ?? new[] { value })
+                    (part as GameObject ?? ((Component)part).gameObject).transform.SetParent(parent, false);
         }
     }
 }
