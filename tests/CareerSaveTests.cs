@@ -84,7 +84,7 @@ namespace Tests
         }
 
         [Fact]
-        public void ACareerSavedWithTheBrokersFlashpointTakenOnLoadsBackWithItAndItCanBeStartedAndCompleted()
+        public void ACareerSavedWithTheBrokersFlashpointTakenAndHimHeardAgainIsContinuedByANewStartWithItAndItCanBeStartedAndCompleted()
         {
             var sim = SimGameFront.NewCareer();
             var game = UnityGameInstance.BattleTechGame;
@@ -92,10 +92,16 @@ namespace Tests
             EventTests.ConfirmFlashpoint();
             var taken = sim.ActiveFlashpoint;
             Assert.NotNull(taken);
+            // Heard again while his job stands, he adds no second one of its kind, and the career still saves.
+            EventTests.Choose(EventTests.PlayUntilTheBrokerCalls(sim), "event_co_broker.hear");
+            Assert.Same(taken, Assert.Single(sim.FlashpointPool));
             Save(game);
+            SimGameFront.AssertNoFaults();
 
-            var loaded = LoadSelected(OpenLoadScreen(), sim);
-            Assert.NotSame(sim, loaded);
+            // A new start's Continue resumes that save, the newest.
+            SimGameFront.Leave();
+            var loaded = SimGameFront.Continue(SimGameFront.StartToMainMenu(again: true), campaign: false);
+            Assert.Equal(sim.DaysPassed, loaded.DaysPassed);
             var flashpoint = Assert.Single(loaded.FlashpointPool);
             Assert.Same(flashpoint, loaded.ActiveFlashpoint);
             Assert.Equal((taken.GUID, "flashpoint_convoy", Flashpoint.Status.AVAILABLE), (flashpoint.GUID, flashpoint.Def.Description.Id, flashpoint.CurStatus));

@@ -868,7 +868,8 @@ namespace BattleTech
 
         /// <summary>
         /// Adds the flashpoint to the pool at the named system, "local" (the current one) or
-        /// "random"; null when the def or the system is unknown.
+        /// "random"; null when the def or the system is unknown, or the pool holds that flashpoint
+        /// already (its GUID is its def's id).
         /// </summary>
         public Flashpoint GenerateFlashpointCommand(string flashpointDefID, string starSystemDefID)
         {
@@ -880,7 +881,7 @@ namespace BattleTech
                 system = StarSystems[NetworkRandom.Int(0, StarSystems.Count)];
             else
                 StarSystemDictionary.TryGetValue(starSystemDefID ?? string.Empty, out system);
-            if (system == null || !DataManager.FlashpointDefs.TryGet(flashpointDefID ?? string.Empty, out def))
+            if (system == null || FlashpointPool.Any(f => f.Def.Description.Id == flashpointDefID) || !DataManager.FlashpointDefs.TryGet(flashpointDefID ?? string.Empty, out def))
             {
                 return null;
             }
