@@ -149,8 +149,9 @@ namespace Tests
 
         /// <summary>
         /// A saved campaign, or a career, without the funds to pay the quarter's costs: at the quarter's end it has lost. The
-        /// outcome screen's Load Save opens the campaign's saves (its Cancel shows the outcome again; a career's saves are
-        /// no campaign's), its View Score shows a career's score, and its Main Menu leaves for the main menu.
+        /// outcome screen's Load Save opens the campaign's saves (its Cancel shows the outcome again) and loads the newest
+        /// aboard the ship; a career's saves are no campaign's, its View Score shows its score, and its Main Menu leaves for
+        /// the main menu.
         /// </summary>
         [Theory]
         [InlineData(true)]
@@ -170,6 +171,8 @@ namespace Tests
             var load = FrontEnd.Field<BattleTech.UI.ZENVORIAButton>(outcome, "btnPrimary");
             var score = FrontEnd.Field<BattleTech.UI.ZENVORIAButton>(outcome, "btnTertiary");
             Assert.Equal((campaign ? BattleTech.UI.ButtonState.Enabled : BattleTech.UI.ButtonState.Disabled, !campaign), (load.State, score.gameObject.activeSelf));
+            // The outcome read for half a second: its fade has hidden the screens behind it.
+            for (int i = 0; i < 50; i++) { EngineLoop.RunFrame(); System.Threading.Thread.Sleep(10); }
             if (campaign)
             {
                 FrontEnd.Click(load);
@@ -177,6 +180,12 @@ namespace Tests
                 Assert.True(saves.Visible && !outcome.Visible);
                 saves.ReceiveButtonPress("cancel");
                 Assert.True(outcome.Visible);
+                // Load Save again, and Enter loads the newest save: the loaded campaign runs aboard the ship, its curtain gone.
+                FrontEnd.Click(load);
+                var loaded = CareerSaveTests.LoadSelected(SimGameFront.Screen<BattleTech.UI.SGLoadSavedGameScreen>(), sim);
+                Assert.False(BattleTech.UI.LoadingCurtain.IsVisible);
+                Assert.Equal(DropshipLocation.SHIP, loaded.CurRoomState);
+                return;
             }
             else
             {

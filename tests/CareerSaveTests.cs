@@ -33,7 +33,7 @@ namespace Tests
         }
 
         /// <summary>Enter on the load screen loads the selected save: the running sim game's scene is left for the load, and the loaded one runs.</summary>
-        static SimGameState LoadSelected(SGLoadSavedCareerScreen screen, SimGameState running)
+        internal static SimGameState LoadSelected(SGLoadSavedGameScreen screen, SimGameState running)
         {
             var game = UnityGameInstance.BattleTechGame;
             screen.HandleEnterKeypress();

@@ -1527,6 +1527,12 @@ namespace BattleTech.UI
             {
                 node.group.interactable = true;
             }
+            // A fade toward a visible alpha shows the node from its start, so that what is built under it meanwhile is shown
+            // or hidden as it asks (a module's Visible changes nothing under an inactive node).
+            if (desiredAlpha > 0.01f)
+            {
+                node.gameObject.SetActive(true);
+            }
 
             while ((Time.realtimeSinceStartup - startTime) < duration)
             {
@@ -1538,8 +1544,8 @@ namespace BattleTech.UI
             }
 
             // The last frame inside the loop stops short of the target, so the exact target is set
-            // here. A target at or below 0.01 deactivates the node's GameObject; anything higher
-            // reactivates it.
+            // here. A target at or below 0.01 deactivates the node's GameObject once faded; anything
+            // higher reactivates it (another fade may have hidden it meanwhile).
             node.group.alpha = desiredAlpha;
             if (node.group.alpha <= 0.01)
             {
