@@ -148,19 +148,29 @@ namespace Tests
         }
 
         /// <summary>
-        /// A saved campaign, or a career, without the funds to pay the quarter's costs: at the quarter's end it has lost. The
-        /// outcome screen's Load Save opens the campaign's saves (its Cancel shows the outcome again) and loads the newest
-        /// aboard the ship; a career's saves are no campaign's, its View Score shows its score, and its Main Menu leaves for
-        /// the main menu.
+        /// A saved campaign, or a resumed Ironman career, without the funds to pay the quarter's costs: at the quarter's end it
+        /// has lost. The outcome screen's Load Save opens the campaign's saves (its Cancel shows the outcome again) and loads
+        /// the newest aboard the ship; an Ironman career can load none, its View Score shows its score, and its Main Menu
+        /// leaves for the main menu, where Career → Continue is disabled (the loss deleted its save).
         /// </summary>
         [Theory]
         [InlineData(true)]
         [InlineData(false)]
         public void ACompanyThatCannotPayItsQuartersCostsLosesAndItsOutcomeScreenOffersItsSavesOrItsScoreAndTheMainMenu(bool campaign)
         {
-            var sim = campaign ? SimGameFront.NewCampaign() : NewCareer();
+            var sim = campaign ? SimGameFront.NewCampaign() : SimGameFront.NewCareer(choose: SimGameTests.Ironman);
             var game = UnityGameInstance.BattleTechGame;
             if (campaign) CareerSaveTests.Save(game);
+            else
+            {
+                // The Ironman career quit to the main menu, which writes its save, and resumed by Career → Continue.
+                SimGameFront.Screen<BattleTech.UI.SGOptionsMenuWidget>().ReceiveButtonPress("Settings");
+                SimGameFront.Screen<BattleTech.UI.SimGameOptionsMenu>().ReceiveButtonPress("Main_Menu");
+                FrontEnd.Click(FrontEnd.PopupButtons()[1]);
+                SimGameFront.Accept();
+                FrontEnd.RunUntil(() => SimGameFront.Screen<BattleTech.UI.MainMenu>() != null && game.Simulation == null);
+                sim = SimGameFront.Continue(SimGameFront.Screen<BattleTech.UI.MainMenu>(), false);
+            }
             sim.AddFunds(-sim.Funds);
             SimGameFront.PlayUntilTimeStops();
 
@@ -196,6 +206,11 @@ namespace Tests
             }
             Button(outcome, "btnSecondary");
             FrontEnd.RunUntil(() => SimGameFront.Screen<BattleTech.UI.MainMenu>() != null && game.Simulation == null);
+            // The Ironman career's save went with its loss: the menu's Career → Continue is disabled.
+            var menu = SimGameFront.Screen<BattleTech.UI.MainMenu>();
+            menu.ReceiveButtonPress("Career");
+            Assert.Null(game.SaveManager.GameInstanceSaves.MostRecentCareerSave);
+            Assert.Equal(BattleTech.UI.ButtonState.Disabled, FrontEnd.Field<BattleTech.UI.ZENVORIAButton>(menu, "_careerContinueButton").State);
             SimGameFront.AssertNoFaults();
         }
 

@@ -33,12 +33,15 @@ namespace Tests
             }
         }
 
+        /// <summary>The difficulty screen's Ironman toggle clicked.</summary>
+        internal static void Ironman(SimGameDifficultySettingsModule settings) =>
+            FrontEnd.Click(FrontEnd.Field<HBSDOTweenToggle>(FrontEnd.Field<SGDSToggle>(settings, "ironManModeToggle"), "toggle"));
+
         [Fact]
         public void IronmanChosenOnTheDifficultyScreenLeavesTheCareerNoManualSave()
         {
             // The setting's option overrides the story constant that makes a campaign ironman.
-            var sim = SimGameFront.NewCareer(choose: settings =>
-                FrontEnd.Click(FrontEnd.Field<HBSDOTweenToggle>(FrontEnd.Field<SGDSToggle>(settings, "ironManModeToggle"), "toggle")));
+            var sim = SimGameFront.NewCareer(choose: Ironman);
             Assert.True(sim.IsIronmanCampaign);
             SimGameFront.Screen<SGOptionsMenuWidget>().ReceiveButtonPress("Settings");
             var options = SimGameFront.Screen<SimGameOptionsMenu>();
