@@ -106,6 +106,10 @@ namespace Tests
 
         static string Text(object screen, string field) => FrontEnd.Field<BattleTech.UI.TMProWrapper.LocalizableText>(screen, field).text;
 
+        /// <summary>The C-Bills score's points, those that the total counts, and its maximum, as a screen shows them.</summary>
+        static (string, string) CBillPoints(SimGameState sim) => (string.Format("{0:n0}", sim.GetModifiedCareerModeScore(SimGameState.CareerModeScoreTypes.CBillScore)),
+            string.Format("{0:n0}", sim.GetMaxModifiedCareerModeScore(SimGameState.CareerModeScoreTypes.CBillScore)));
+
         /// <summary>The header's career tracker pressed: its rows show each score's name, points, maximum and bar; Continue closes it.</summary>
         static void OpenTheCareerTracker(SimGameState sim, string days)
         {
@@ -116,9 +120,9 @@ namespace Tests
             var rows = tracker.GetComponentsInChildren<BattleTech.UI.SGCareerStatListItem>().ToDictionary(r => Text(r, "statNameText"));
             Assert.Equal(16, rows.Count);
             var cbills = rows["C-Bills"];
-            float max = sim.GetMaxModifiedCareerModeScore(SimGameState.CareerModeScoreTypes.CBillScore);
-            Assert.Equal((string.Format("{0:n0}", (float)sim.Funds), string.Format("{0:n0}", max)), (Text(cbills, "currentValueText"), Text(cbills, "maxValueText")));
-            Assert.Equal(Mathf.Clamp01(sim.Funds / max), FrontEnd.Field<UnityEngine.UI.Image>(cbills, "currentValueFillBar").fillAmount);
+            Assert.Equal(CBillPoints(sim), (Text(cbills, "currentValueText"), Text(cbills, "maxValueText")));
+            Assert.Equal(sim.GetModifiedCareerModeScore(SimGameState.CareerModeScoreTypes.CBillScore) / sim.GetMaxModifiedCareerModeScore(SimGameState.CareerModeScoreTypes.CBillScore),
+                FrontEnd.Field<UnityEngine.UI.Image>(cbills, "currentValueFillBar").fillAmount);
             tracker.ReceiveButtonPress("Continue");
             Assert.False(tracker.Visible);
         }
@@ -137,6 +141,7 @@ namespace Tests
             var end = SimGameFront.Screen<BattleTech.UI.SG_CareerModeEndScoreDisplay>();
             Assert.True(end.Visible);
             Assert.Equal(string.Format("{0:n0}", sim.GetCurrentCareerModeScore()), Text(end, "totalPointsValueText"));
+            Assert.Equal(CBillPoints(sim), (Text(end, "moneyValueTextTop"), Text(end, "moneyMaxValueTextTop")));
             // The first of the four ranks, with its icon.
             var rank = FrontEnd.Field<BattleTech.UI.SGCareerRankDisplay>(end, "rankDisplayWidget");
             Assert.Equal("Green", Text(rank, "rankNameText"));

@@ -940,9 +940,17 @@ namespace BattleTech
         }
 
         /// <summary>
-        /// Raw amount reached for a score type (C-Bills, contracts, systems...).
+        /// Points earned for a score type, counted as its maximum (GetMaxModifiedCareerModeScore) counts them.
         /// </summary>
         public float GetCareerModeScore(CareerModeScoreTypes type)
+        {
+            return GetModifiedCareerModeScore(type);
+        }
+
+        /// <summary>
+        /// Raw amount reached for a score type (C-Bills, contracts, systems...).
+        /// </summary>
+        private float GetCareerModeAmount(CareerModeScoreTypes type)
         {
             switch (type)
             {
@@ -992,7 +1000,7 @@ namespace BattleTech
         {
             float target, perUnit;
             GetScoreTarget(type, out target, out perUnit);
-            return Mathf.Min(GetCareerModeScore(type), target) * perUnit * GetClampedCareerModeDifficultyMod();
+            return Mathf.Min(GetCareerModeAmount(type), target) * perUnit * GetClampedCareerModeDifficultyMod();
         }
 
         public float GetMaxModifiedCareerModeScore(CareerModeScoreTypes type)
