@@ -106,11 +106,12 @@ namespace Host
         {
             var screen = UIManager.BuildWithoutPrefab(name, type, assets, depth);
             DifficultyPips(screen);
-            // A tag view lays its tags out on a grid.
+            // A tag view lays its tags out on a grid, each a copy of its tag's text.
             foreach (var tags in screen.GetComponentsInChildren<ZENVORIATagView>(true))
             {
                 UIManager.FillLookups(tags, 1);
                 Set(tags, "layoutGroup", RectChild(tags.gameObject, "grid", typeof(UnityEngine.UI.GridLayoutGroup)).GetComponent<UnityEngine.UI.GridLayoutGroup>());
+                Get<GameObject>(tags, "tagPrefab").AddComponent<BattleTech.UI.TMProWrapper.LocalizableText>();
             }
             // A pilot's four skills, ten pips each.
             foreach (var advancement in screen.GetComponentsInChildren<SGBarracksAdvancementPanel>(true))

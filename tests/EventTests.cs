@@ -171,7 +171,32 @@ namespace Tests
             FrontEnd.Click(FrontEnd.Field<ZENVORIAButton>(note, "PrimaryButton"));
             FrontEnd.RunUntil(() => sim.ConversationManager.IsOn && Line(sim.DialogPanel) != string.Empty);
             Assert.Equal("The bay is quiet today, boss.", Line(sim.DialogPanel));
+            // His dossier's service section in the barracks shows his tag, and again in the career that a new start's
+            // Continue loads from the event's autosave.
+            Assert.Equal(new[] { "Patron-Drilled" }, TagsInTheBarracks());
+            // The conversation ended, the event's autosave waiting behind it is written.
+            sim.DialogPanel.Responses[0].OnClick();
+            FrontEnd.RunUntil(() => Line(sim.DialogPanel).StartsWith("A crate of spares"));
+            sim.DialogPanel.ReceiveButtonPress("ContinueDialog");
+            FrontEnd.RunUntil(() => !sim.InterruptQueueOpen);
+            SimGameFront.Leave();
+            SimGameFront.Continue(SimGameFront.StartToMainMenu(again: true), campaign: false);
+            Assert.Equal(new[] { "Patron-Drilled" }, TagsInTheBarracks());
             SimGameFront.AssertNoFaults();
+        }
+
+        /// <summary>The barracks' rookie clicked, then his service section: the tags that it shows.</summary>
+        static string[] TagsInTheBarracks()
+        {
+            SimGameFront.GoTo(DropshipLocation.BARRACKS, DropshipMenuType.Mechwarrior);
+            var barracks = SimGameFront.Screen<SGBarracksWidget>();
+            SGBarracksRosterSlot Slot() => FrontEnd.UI.GetComponentsInChildren<SGBarracksRosterSlot>().FirstOrDefault(s => s.Pilot?.pilotDef.Description.Id == "pilot_sim_starter_rookie");
+            FrontEnd.RunUntil(() => Slot() != null);
+            barracks.PilotClicked(Slot());
+            var details = FrontEnd.Field<SGBarracksMWDetailPanel>(barracks, "mechWarriorDetails");
+            FrontEnd.Click(FrontEnd.Field<HBSDOTweenToggle>(details, "biographySectionButton"));
+            var tags = FrontEnd.Field<ZENVORIATagView>(FrontEnd.Field<SGBarracksServicePanel>(details, "servicePanel"), "tagViewer");
+            return tags.GetComponentsInChildren<BattleTech.UI.TMProWrapper.LocalizableText>().Select(t => t.text).ToArray();
         }
 
         [Fact]

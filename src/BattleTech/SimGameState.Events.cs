@@ -108,7 +108,8 @@ namespace BattleTech
 
         public void OnEventDismissed(SimGameInterruptManager.EventPopupEntry entry)
         {
-            Context.ClearContext();
+            // The event's objects go; the game's own (its data manager, its tag fetcher) stay.
+            Context = new SimGameContext(BattleTechGame.GlobalGameContext);
             InterruptQueue.PopupClosed(entry);
         }
 
@@ -834,6 +835,7 @@ namespace BattleTech
         {
             SimGameSave save = gameSave.SimGameSave;
             BattleTechGame = game;
+            Context = new SimGameContext(game.GlobalGameContext);
             SimGameMode = save.SimGameMode;
             InstanceGUID = save.InstanceGUID;
             IsIronmanCampaign = save.IsIronmanCampaign;

@@ -124,7 +124,6 @@ namespace BattleTech
         public SimGameState()
         {
             NetworkRandom = new NetworkRandom();
-            Context = new SimGameContext();
             InitCollections();
         }
 
@@ -135,6 +134,7 @@ namespace BattleTech
         public void Init(GameInstance game, SimGameType gameType, bool debug, SimGameDifficulty presetDifficulty)
         {
             BattleTechGame = game;
+            Context = new SimGameContext(game.GlobalGameContext);
             SimGameMode = gameType;
             DebugMode = debug;
             InstanceGUID = Guid.NewGuid().ToString();
