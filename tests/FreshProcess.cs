@@ -68,7 +68,7 @@ namespace Tests
 
         /// <summary>
         /// A new process holds none of the user's settings: it reads them from disk (the PlayerPrefs cache as the last quit
-        /// wrote it, then the settings files, the screen's mode among them), with the default key bindings and no strings until
+        /// wrote it, then the settings files, the screen's mode and the quality level among them), with the default key bindings and no strings until
         /// the start loads them.
         /// </summary>
         public static void ClearSettings()
@@ -76,6 +76,7 @@ namespace Tests
             typeof(ActiveOrDefaultSettings).GetField("userSettings", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
             PlayerPrefs.Reload();
             typeof(Screen).GetField("s_FullScreen", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
+            typeof(QualitySettings).GetField("s_Level", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
             BTInput.Instance.LoadDefaultBindings();
             Localize.Strings.Initialize(null, null);
         }

@@ -274,6 +274,18 @@ namespace Tests
                 if (toggle == "windowedToggle") video.ReceiveButtonPress("WindowedToggle");
                 if (toggle == "unsuportedResToggle") video.ToggleUnsupportedRes();
             }
+            // The overall quality's caption and the advanced options' choices, and a quality chosen from its list.
+            string[] Quality()
+            {
+                var video = FrontEnd.UI.GetFirstModule<VideoSettingsModule>();
+                return FrontEnd.Field<List<AdvQualityOptionEntry>>(video, "advancedOptionsSettings").Select(e => e.dropdown.selectedOption.text)
+                    .Prepend(FrontEnd.Field<ZENVORIA_Dropdown>(video, "qualityDropdown").selectedOption.text).ToArray();
+            }
+            void Choose(string quality)
+            {
+                var dropdown = FrontEnd.Field<ZENVORIA_Dropdown>(FrontEnd.UI.GetFirstModule<VideoSettingsModule>(), "qualityDropdown");
+                dropdown.value = dropdown.options.FindIndex(o => o.text == quality);
+            }
             // Saved, the game quit by the main menu's Quit, and the tab opened at the next process's start.
             SettingsMenu SaveQuitAndStartAgain(SettingsMenu settings)
             {
@@ -290,17 +302,25 @@ namespace Tests
                 FrontEnd.StartToMainMenu();
                 var settings = Settings("Video");
                 var was = toggles.Select(Checked).ToArray();
+                var wasQuality = Quality();
                 foreach (var toggle in toggles.Concat(toggles)) Press(toggle);
                 Assert.Equal(was, toggles.Select(Checked));
                 foreach (var toggle in toggles) Press(toggle);
                 Assert.Equal(was.Select(c => !c), toggles.Select(Checked));
+                // The overall quality, which the engine keeps: MEDIUM with MEDIUM's advanced options.
+                Choose("MEDIUM");
+                var medium = Quality();
+                Assert.Equal("MEDIUM", medium[0]);
 
                 settings = SaveQuitAndStartAgain(settings);
                 Assert.Equal(was.Select(c => !c), toggles.Select(Checked));
-                // The window's mode back the same way.
+                Assert.Equal(medium, Quality());
+                // The window's mode and the quality back the same way.
                 Press("windowedToggle");
+                Choose(wasQuality[0]);
                 settings = SaveQuitAndStartAgain(settings);
                 Assert.Equal(was[0], Checked("windowedToggle"));
+                Assert.Equal(wasQuality, Quality());
                 settings.ReceiveButtonPress("Exit");
                 Assert.Null(FrontEnd.UI.GetFirstModule<GenericPopup>());
                 Assert.False(settings.Visible);

@@ -136,10 +136,12 @@ namespace UnityEngine
     /// <summary>Keeps the values set; nothing is drawn.</summary>
     public static class QualitySettings
     {
-        static int s_Level = 3;
+        // As the engine keeps it: a process starts at the level that the player prefs hold (else 3), and a change is written there.
+        const string LevelKey = "UnityGraphicsQuality";
+        static int? s_Level;
         public static string[] names { get; } = { "Very Low", "Low", "Medium", "High", "Very High", "Ultra" };
-        public static int GetQualityLevel() => s_Level;
-        public static void SetQualityLevel(int index) => s_Level = Math.Max(0, Math.Min(index, names.Length - 1));
+        public static int GetQualityLevel() => s_Level ?? (s_Level = PlayerPrefs.GetInt(LevelKey, 3)).Value;
+        public static void SetQualityLevel(int index) => PlayerPrefs.SetInt(LevelKey, (s_Level = Math.Max(0, Math.Min(index, names.Length - 1))).Value);
         public static void SetQualityLevel(int index, bool applyExpensiveChanges) => SetQualityLevel(index);
         public static ShadowQuality shadows { get; set; } = ShadowQuality.All;
         public static ShadowResolution shadowResolution { get; set; } = ShadowResolution.High;
