@@ -72,11 +72,15 @@ namespace Host
             // The engineering screen's upgrade pips (purchased, available, unavailable) and the rows of an upgrade's benefits.
             foreach (var pip in new[] { "uixPrfIndc_SIM_argoUpgradePip-element", "uixPrfIndc_SIM_argoUpgradePipAvailable-element", "uixPrfIndc_SIM_argoUpgradePipUnavailable-element" })
                 DeepPrefab(pip, typeof(BattleTech.UI.SGEngineeringShipUpgradePip), assets, 2);
-            // An upgrade's window, the purchased and the buyable one, with its confirm and close buttons.
+            // An upgrade's window, the purchased and the buyable one, with its confirm and close buttons and a text for each
+            // of the upgrade's texts that it shows.
             foreach (var modal in new[] { "uixPrfWidget_Engineering_purchased_Modal", "uixPrfWidget_Engineering_upgrade_Modal" })
             {
                 var window = BattleTech.UI.UIManager.BuildWithoutPrefab(modal, typeof(BattleTech.UI.SGShipModuleUpgradeViewPopulator), assets);
                 foreach (var buttons in new[] { "ConfirmButtons", "CloseButtons" }) PartList(window.GetComponent<BattleTech.UI.SGShipModuleUpgradeViewPopulator>(), buttons, typeof(BattleTech.UI.ZENVORIAButton), 1, 1);
+                foreach (var texts in new[] { "NameFields", "LocationFields", "CategoryFields", "DetailsFields", "PurchaseCostFields", "TechCostFields",
+                    "RequirementList", "EffectsList", "AdditionalCostFields", "AssignedCastDescription", "UpgradeState" })
+                    PartList(window.GetComponent<BattleTech.UI.SGShipModuleUpgradeViewPopulator>(), texts, typeof(BattleTech.UI.TMProWrapper.LocalizableText), 1, 1);
                 Resources.Add(modal, window);
             }
             DeepPrefab("uixPrfPanl_SIM_upgradeBenefit-element", typeof(BattleTech.UI.SGKeyValueView), assets, 2);

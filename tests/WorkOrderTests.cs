@@ -184,13 +184,17 @@ namespace Tests
             SimGameFront.AssertNoFaults();
         }
 
-        /// <summary>The upgrade's pip on the engineering screen clicked, and its window's confirm button.</summary>
-        static void Buy(string upgrade)
+        /// <summary>The upgrade's pip on the engineering screen clicked, and its window's confirm button; the name, cost and days that the window showed.</summary>
+        static string[] Buy(string upgrade)
         {
             var screen = SimGameFront.Screen<SGEngineeringScreen>();
             screen.GetComponentsInChildren<SGEngineeringShipUpgradePip>(true).Single(p => p.UpgradeModule.Description.Id == upgrade).OnClick();
-            FrontEnd.Click(FrontEnd.Field<System.Collections.Generic.List<ZENVORIAButton>>(SimGameFront.Screen<SGShipModuleUpgradeViewPopulator>(), "ConfirmButtons")[0]);
+            var window = SimGameFront.Screen<SGShipModuleUpgradeViewPopulator>();
+            var shown = new[] { "NameFields", "PurchaseCostFields", "TechCostFields" }
+                .Select(texts => FrontEnd.Field<System.Collections.Generic.List<BattleTech.UI.TMProWrapper.LocalizableText>>(window, texts).Single().text).ToArray();
+            FrontEnd.Click(FrontEnd.Field<System.Collections.Generic.List<ZENVORIAButton>>(window, "ConfirmButtons")[0]);
             UnityEngine.EngineLoop.RunFrames(5);
+            return shown;
         }
 
         [Fact]
@@ -201,7 +205,7 @@ namespace Tests
 
             // The tech bench costs 100,000: the funds must be above it.
             sim.AddFunds(100000 - sim.Funds);
-            Buy("argoUpgrade_techBench");
+            Assert.Equal(new[] { "Tech Bench", "¢100,000", "2 Days" }, Buy("argoUpgrade_techBench"));
             var popup = SimGameFront.Screen<GenericPopup>();
             Assert.Equal("INSUFFICIENT FUNDS", FrontEnd.Field<BattleTech.UI.TMProWrapper.LocalizableText>(popup, "_titleText").text);
             Assert.Equal(100000, sim.Funds);
