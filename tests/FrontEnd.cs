@@ -66,11 +66,15 @@ namespace Tests
             Assert.True(done(), "not reached in " + frames + " frames; last exception: " + EngineLoop.LastException);
         }
 
-        /// <summary>Runs frames until the save system has done what it was asked: the files that it writes are on disk.</summary>
+        /// <summary>
+        /// Runs frames until the save system has done what it was asked: the files that it writes are on disk. The local files are
+        /// written on the runtime's thread pool, which a first launch's minimum-spec check (MainMenu.CPUKill) fills for a second
+        /// of real time, so the frames are paced, as the engine paces them.
+        /// </summary>
         public static void RunUntilSaved()
         {
             var saves = Field<BattleTech.Save.Core.SaveSystem>(UnityGameInstance.BattleTechGame.SaveManager, "saveSystem");
-            RunUntil(() => !saves.IsProcessingRequests);
+            RunUntil(() => { System.Threading.Thread.Sleep(10); return !saves.IsProcessingRequests; });
         }
 
         public static UIManager UI => LazySingletonBehavior<UIManager>.Instance;
