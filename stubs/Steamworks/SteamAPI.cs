@@ -231,7 +231,7 @@ namespace Steamworks
             var part = new byte[count];
             Array.Copy(data, nOffset, part, 0, count);
             var handle = CallResults.NextHandle();
-            pendingReads[handle.m_SteamAPICall] = part;
+            lock (sync) pendingReads[handle.m_SteamAPICall] = part;
             CallResults.Queue(handle, new RemoteStorageFileReadAsyncComplete_t { m_hFileReadAsync = handle, m_eResult = EResult.k_EResultOK, m_nOffset = nOffset, m_cubRead = count });
             return handle;
         }
@@ -239,8 +239,11 @@ namespace Steamworks
         public static bool FileReadAsyncComplete(SteamAPICall_t hReadCall, byte[] pvBuffer, uint cubToRead)
         {
             byte[] part;
-            if (!pendingReads.TryGetValue(hReadCall.m_SteamAPICall, out part) || pvBuffer == null) return false;
-            pendingReads.Remove(hReadCall.m_SteamAPICall);
+            lock (sync)
+            {
+                if (!pendingReads.TryGetValue(hReadCall.m_SteamAPICall, out part) || pvBuffer == null) return false;
+                pendingReads.Remove(hReadCall.m_SteamAPICall);
+            }
             Array.Copy(part, pvBuffer, Math.Min(Math.Min(cubToRead, (uint)part.Length), (uint)pvBuffer.Length));
             return true;
         }

@@ -92,23 +92,31 @@ namespace Steamworks
         static readonly List<KeyValuePair<ulong, object>> done = new List<KeyValuePair<ulong, object>>();
         internal static readonly Dictionary<ulong, Action<object>> Waiting = new Dictionary<ulong, Action<object>>();
 
-        internal static SteamAPICall_t NextHandle() { return new SteamAPICall_t(next++); }
+        // The save thread queues results and sets call results while the main thread dispatches them: all hold Waiting's lock.
+        internal static SteamAPICall_t NextHandle() { lock (Waiting) return new SteamAPICall_t(next++); }
 
         internal static SteamAPICall_t Queue(object result) { var h = NextHandle(); Queue(h, result); return h; }
 
-        internal static void Queue(SteamAPICall_t handle, object result) { done.Add(new KeyValuePair<ulong, object>(handle.m_SteamAPICall, result)); }
+        internal static void Queue(SteamAPICall_t handle, object result) { lock (Waiting) done.Add(new KeyValuePair<ulong, object>(handle.m_SteamAPICall, result)); }
 
-        internal static void Clear() { done.Clear(); Waiting.Clear(); }
+        internal static void Clear() { lock (Waiting) { done.Clear(); Waiting.Clear(); } }
 
+        /// <summary>Calls each result's handler, outside the lock, once its call result is set.</summary>
         internal static void Dispatch()
         {
-            for (int i = 0; i < done.Count; i++)
+            for (;;)
             {
                 Action<object> handler;
-                if (!Waiting.TryGetValue(done[i].Key, out handler)) continue;
-                var result = done[i].Value;
-                Waiting.Remove(done[i].Key);
-                done.RemoveAt(i--);
+                object result;
+                lock (Waiting)
+                {
+                    int i = done.FindIndex(d => Waiting.ContainsKey(d.Key));
+                    if (i < 0) return;
+                    handler = Waiting[done[i].Key];
+                    result = done[i].Value;
+                    Waiting.Remove(done[i].Key);
+                    done.RemoveAt(i);
+                }
                 handler(result);
             }
         }
@@ -131,7 +139,7 @@ namespace Steamworks
             Cancel();
             handle = hAPICall;
             if (hAPICall == SteamAPICall_t.Invalid) return;
-            CallResults.Waiting[hAPICall.m_SteamAPICall] = result =>
+            lock (CallResults.Waiting) CallResults.Waiting[hAPICall.m_SteamAPICall] = result =>
             {
                 handle = SteamAPICall_t.Invalid;
                 if (this.func != null) this.func((T)result, false);
@@ -140,7 +148,7 @@ namespace Steamworks
 
         public void Cancel()
         {
-            if (handle != SteamAPICall_t.Invalid) CallResults.Waiting.Remove(handle.m_SteamAPICall);
+            lock (CallResults.Waiting) if (handle != SteamAPICall_t.Invalid) CallResults.Waiting.Remove(handle.m_SteamAPICall);
             handle = SteamAPICall_t.Invalid;
         }
 
