@@ -77,10 +77,11 @@ namespace Host
             foreach (var modal in new[] { "uixPrfWidget_Engineering_purchased_Modal", "uixPrfWidget_Engineering_upgrade_Modal" })
             {
                 var window = BattleTech.UI.UIManager.BuildWithoutPrefab(modal, typeof(BattleTech.UI.SGShipModuleUpgradeViewPopulator), assets);
-                foreach (var buttons in new[] { "ConfirmButtons", "CloseButtons" }) PartList(window.GetComponent<BattleTech.UI.SGShipModuleUpgradeViewPopulator>(), buttons, typeof(BattleTech.UI.ZENVORIAButton), 1, 1);
+                var populator = window.GetComponent<BattleTech.UI.SGShipModuleUpgradeViewPopulator>();
+                foreach (var buttons in new[] { "ConfirmButtons", "CloseButtons" }) PartList(populator, buttons, typeof(BattleTech.UI.ZENVORIAButton), 1, 1);
                 foreach (var texts in new[] { "NameFields", "LocationFields", "CategoryFields", "DetailsFields", "PurchaseCostFields", "TechCostFields",
                     "RequirementList", "EffectsList", "AdditionalCostFields", "AssignedCastDescription", "UpgradeState" })
-                    PartList(window.GetComponent<BattleTech.UI.SGShipModuleUpgradeViewPopulator>(), texts, typeof(BattleTech.UI.TMProWrapper.LocalizableText), 1, 1);
+                    PartList(populator, texts, typeof(BattleTech.UI.TMProWrapper.LocalizableText), 1, 1);
                 Resources.Add(modal, window);
             }
             DeepPrefab("uixPrfPanl_SIM_upgradeBenefit-element", typeof(BattleTech.UI.SGKeyValueView), assets, 2);
