@@ -327,11 +327,12 @@ namespace Host
             }
         }
 
-        // A part that the code finds among an object's children: a child of its own, filled as UIManager fills a module.
+        // A part that the code finds among an object's children (a module's, under its representation): a child of its own,
+        // filled as UIManager fills a module.
         static Component Part(GameObject owner, string name, Type type, int depth, params Type[] with)
         {
             var child = new GameObject(name, with.Prepend(typeof(RectTransform)).ToArray());
-            child.transform.SetParent(owner.transform, false);
+            child.transform.SetParent(UIManager.PartsParent(owner.transform), false);
             var part = child.GetComponent(type) ?? child.AddComponent(type);
             if (depth > 0) UIManager.FillLookups(part, depth);
             return part;

@@ -145,7 +145,7 @@ namespace Host
                     for (int i = 0; i < count; i++)
                     {
                         var child = new GameObject(field + i, typeof(RectTransform));
-                        child.transform.SetParent(component.transform, false);
+                        child.transform.SetParent(BattleTech.UI.UIManager.PartsParent(component), false);
                         foreach (var beside in with) child.AddComponent(beside);
                         BattleTech.UI.UIManager.FillLookups(child.AddComponent(type), 1);
                         parts.SetValue(child.GetComponent(type), i);
@@ -157,7 +157,7 @@ namespace Host
             // to the main menu disabled it, and shown again disabled, it never closed.
             Prefab("uixPrfPanl_loadingScreen", typeof(BattleTech.UI.LoadingCurtain)).GetComponent<BattleTech.UI.LoadingCurtain>().Singleton = true;
             var lab = Prefab("uixPrfPanl_ML_main-Widget", typeof(BattleTech.UI.MechLabPanel),
-                "representation/BACKGROUND", "representation/OBJ_mech", "representation/OBJ_mechViewerControls", "DisabledOverlay");
+                "representation/BACKGROUND", "representation/OBJ_mech", "representation/OBJ_mechViewerControls", "representation/DisabledOverlay");
             Parts(lab, typeof(BattleTech.UI.MechLabStatBlockWidget), "mechStats", typeof(BattleTech.UI.LanceStatGraphic), 6);
             Parts(lab, typeof(BattleTech.UI.MechLabLocationWidget), "hardpoints", typeof(BattleTech.UI.MechLabHardpointElement), 4, typeof(CanvasGroup));
             Parts(lab, typeof(BattleTech.UI.MechLabMechInfoWidget), "hardpoints", typeof(BattleTech.UI.MechLabHardpointElement), 5, typeof(CanvasGroup));

@@ -23,7 +23,7 @@ namespace Host
         /// <summary>
         /// The Mods screen, the game browser and the skirmish lobby, each filled three levels deep as UIManager fills a module without a
         /// prefab (the browser's channel and game lists reach their template rows' texts). The lobby finds its panels
-        /// among its children, so each panel is a child of the lobby's own, filled the same way.
+        /// among its children, so each panel is a child of the lobby's own (under its representation), filled the same way.
         /// </summary>
         static void AddOnlinePrefabs(Transform assets)
         {
@@ -37,7 +37,7 @@ namespace Host
             DeepPrefab("uixPrfScrn_MP_joinGame-Screen", typeof(GameBrowser), assets, 3);
             var lobby = UIManager.BuildWithoutPrefab("uixPrfScrn_skirmish_lobby-screen", typeof(MultiplayerSkirmishLobby), assets, 3);
             foreach (var panel in new[] { typeof(SkirmishLobbyConfigurationPanel), typeof(SkirmishLobbyHeader), typeof(SkirmishLobbyTitle), typeof(LancePreviewPanel), typeof(LobbyChatModule) })
-                UIManager.BuildWithoutPrefab(panel.Name, panel, lobby.transform, 3);
+                UIManager.BuildWithoutPrefab(panel.Name, panel, UIManager.PartsParent(lobby.transform), 3);
             lobby.GetComponentInChildren<SkirmishLobbyConfigurationPanel>(true).gameObject.AddComponent<LobbySettingsCalls>();
             Resources.Add("uixPrfScrn_skirmish_lobby-screen", lobby);
         }

@@ -6,11 +6,11 @@ namespace Host
 {
     public static partial class MainScene
     {
-        // The salvage screen's chosen box: a placeholder slot for each priority pick that a contract can give.
+        // The salvage screen's chosen box: a placeholder slot for each priority pick that a contract can give, under its representation.
         static void SalvageSlots(UnityEngine.GameObject screen)
         {
             var chosen = screen.GetComponentInChildren<AAR_SalvageChosen>(true);
-            Set(chosen, "tempHoldingGridSpaces", Enumerable.Range(0, Contract.MAX_PRIORITY_SALVAGE_COUNT).Select(i => SceneChild(chosen.gameObject, "slot" + i)).ToList());
+            Set(chosen, "tempHoldingGridSpaces", Enumerable.Range(0, Contract.MAX_PRIORITY_SALVAGE_COUNT).Select(i => SceneChild(UIManager.PartsParent(chosen).gameObject, "slot" + i)).ToList());
         }
     }
 }

@@ -29,9 +29,9 @@ namespace Host
             // Each bay row holds its own mech cards (a lookup would lend the registered card prefab), as does the popup.
             foreach (var prefab in new[] { bay, placement })
                 foreach (var row in prefab.GetComponentsInChildren<BattleTech.UI.MechBayRowWidget>(true))
-                    Set(row, "mechList", Enumerable.Range(0, 4).Select(i => BattleTech.UI.UIManager.BuildWithoutPrefab("mechList" + i, typeof(BattleTech.UI.MechBayMechUnitElement), row.transform).GetComponent<BattleTech.UI.MechBayMechUnitElement>()).ToArray());
+                    Set(row, "mechList", Enumerable.Range(0, 4).Select(i => BattleTech.UI.UIManager.BuildWithoutPrefab("mechList" + i, typeof(BattleTech.UI.MechBayMechUnitElement), BattleTech.UI.UIManager.PartsParent(row)).GetComponent<BattleTech.UI.MechBayMechUnitElement>()).ToArray());
             foreach (var card in new[] { "purchasedUnitElement", "scrapUnitElement" })
-                Set(placement.GetComponent<BattleTech.UI.MechPlacementPopup>(), card, BattleTech.UI.UIManager.BuildWithoutPrefab(card, typeof(BattleTech.UI.MechBayMechUnitElement), placement.transform).GetComponent<BattleTech.UI.MechBayMechUnitElement>());
+                Set(placement.GetComponent<BattleTech.UI.MechPlacementPopup>(), card, BattleTech.UI.UIManager.BuildWithoutPrefab(card, typeof(BattleTech.UI.MechBayMechUnitElement), BattleTech.UI.UIManager.PartsParent(placement.transform)).GetComponent<BattleTech.UI.MechBayMechUnitElement>());
             Resources.Add(placement.name, placement);
             var panel = bay.GetComponent<BattleTech.UI.MechBayPanel>();
             // (Its lookup found the lab's registered prefab.)

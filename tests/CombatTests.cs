@@ -253,16 +253,23 @@ namespace Tests
                 SkirmishCombat.RunUntil(() => FrontEnd.UI.GetFirstModule<AAR_ContractResults_Screen>()?.Visible == true);
                 Assert.Equal(MissionResult.Victory, contract.TheMissionResult);
                 Assert.NotNull(FrontEnd.UI.GetFirstModule<MissionResults>());
+                // The salvage screen, hidden until its turn, shows none of its parts behind the results and units screens.
+                var salvage = FrontEnd.UI.GetFirstModule<AAR_SalvageScreen>();
+                var selection = FrontEnd.Field<AAR_SalvageSelection>(salvage, "salvageSelection");
+                var salvageParts = new GameObject[] { FrontEnd.Field<AAR_SalvageChosen>(salvage, "salvageChosen").gameObject, selection.gameObject,
+                    FrontEnd.Field<MechLabInventoryWidget>(selection, "inventoryWidget").gameObject };
+                Assert.DoesNotContain(salvageParts, p => p.activeInHierarchy);
                 FrontEnd.UI.GetFirstModule<AAR_ContractResults_Screen>().ReceiveButtonPress("Continue");
                 // The units screen stamps the kill in the pilot's widget.
                 var units = FrontEnd.UI.GetFirstModule<AAR_UnitsResult_Screen>();
                 EngineLoop.RunFrames(10);
+                Assert.DoesNotContain(salvageParts, p => p.activeInHierarchy);
                 var widget = FrontEnd.Field<List<AAR_UnitStatusWidget>>(units, "UnitWidgets")[0];
                 Assert.Equal("uixPrfIcon_AA_mechKillStamp(Clone)", Assert.Single(FrontEnd.Field<RectTransform>(widget, "KillGridParent").Cast<Transform>()).name);
                 units.ReceiveButtonPress("Continue");
                 EngineLoop.RunFrames(10);
-                var salvage = FrontEnd.UI.GetFirstModule<AAR_SalvageScreen>();
                 Assert.True(salvage.Visible);
+                Assert.All(salvageParts, p => Assert.True(p.activeInHierarchy));
                 // The enemy, its centre torso destroyed, offers a mech part and its laser: four picks, one of them priority,
                 // take both. The part double-clicked into the priority slot and confirmed; the laser is drawn.
                 var chosen = FrontEnd.Field<AAR_SalvageChosen>(salvage, "salvageChosen");

@@ -1109,35 +1109,43 @@ namespace BattleTech.UI
 
         public static void FillLookups(Component owner, int depth)
         {
+            var fields = new List<System.Reflection.FieldInfo>();
             for (Type t = owner.GetType(); t != typeof(MonoBehaviour) && t != null; t = t.BaseType)
+                fields.AddRange(t.GetFields(System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.DeclaredOnly));
+            // A module's representation is its first part: the others lie under it.
+            foreach (var field in fields.OrderBy(f => f.DeclaringType != typeof(UIModule) || f.Name != "representation"))
             {
-                foreach (var field in t.GetFields(System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.DeclaredOnly))
+                Type ft = field.FieldType, et = ft.IsArray ? ft.GetElementType() : ft;
+                bool serialized = (field.IsPublic || field.IsDefined(typeof(SerializeField), false)) && !field.IsNotSerialized;
+                object current = field.GetValue(owner);
+                // A field hidden from the inspector is set by code (e.g. the screen that opened this one), not by the prefab.
+                // A toggle is in a radio set only where the prefab or the code puts it into one: alone in a set of its own,
+                // a selected toggle could not be switched off.
+                bool parts = (et == typeof(GameObject) || typeof(Component).IsAssignableFrom(et) && !et.IsAbstract && et != typeof(Component))
+                    && !field.IsDefined(typeof(HideInInspector), false) && !(field.DeclaringType == typeof(ZENVORIAToggle) && field.Name == "parent");
+                // A serialized array or list that the prefab leaves empty is loaded empty, not null.
+                if (serialized && current == null && (ft.IsArray || ft.IsGenericType && ft.GetGenericTypeDefinition() == typeof(List<>)))
+                    field.SetValue(owner, current = ft.IsArray ? Array.CreateInstance(et, 0) : Activator.CreateInstance(ft));
+                if (!serialized || !parts || (ft.IsArray ? ((Array)current).Length > 0 : (UnityEngine.Object)current != null))
+                    continue;
+                if (!ft.IsArray)
                 {
-                    Type ft = field.FieldType, et = ft.IsArray ? ft.GetElementType() : ft;
-                    bool serialized = (field.IsPublic || field.IsDefined(typeof(SerializeField), false)) && !field.IsNotSerialized;
-                    object current = field.GetValue(owner);
-                    // A field hidden from the inspector is set by code (e.g. the screen that opened this one), not by the prefab.
-                    // A toggle is in a radio set only where the prefab or the code puts it into one: alone in a set of its own,
-                    // a selected toggle could not be switched off.
-                    bool parts = (et == typeof(GameObject) || typeof(Component).IsAssignableFrom(et) && !et.IsAbstract && et != typeof(Component))
-                        && !field.IsDefined(typeof(HideInInspector), false) && !(t == typeof(ZENVORIAToggle) && field.Name == "parent");
-                    // A serialized array or list that the prefab leaves empty is loaded empty, not null.
-                    if (serialized && current == null && (ft.IsArray || ft.IsGenericType && ft.GetGenericTypeDefinition() == typeof(List<>)))
-                        field.SetValue(owner, current = ft.IsArray ? Array.CreateInstance(et, 0) : Activator.CreateInstance(ft));
-                    if (!serialized || !parts || (ft.IsArray ? ((Array)current).Length > 0 : (UnityEngine.Object)current != null))
-                        continue;
-                    if (!ft.IsArray)
-                    {
-                        field.SetValue(owner, Part(owner, field.Name, ft, depth));
-                        continue;
-                    }
-                    // An array of parts gets four, a lance's worth: the screens index their slot arrays by lance position.
-                    var array = Array.CreateInstance(et, 4);
-                    for (int i = 0; i < array.Length; i++) array.SetValue(Part(owner, field.Name + i, et, depth), i);
-                    field.SetValue(owner, array);
+                    field.SetValue(owner, Part(owner, field.Name, ft, depth));
+                    continue;
                 }
+                // An array of parts gets four, a lance's worth: the screens index their slot arrays by lance position.
+                var array = Array.CreateInstance(et, 4);
+                for (int i = 0; i < array.Length; i++) array.SetValue(Part(owner, field.Name + i, et, depth), i);
+                field.SetValue(owner, array);
             }
         }
+
+        /// <summary>
+        /// Where a new part of the owner's object lies: a module's, under its representation, as every visual part of a
+        /// module is, so that hiding the module hides them; any other object's (or a module's before its representation
+        /// is made), on the object itself.
+        /// </summary>
+        public static Transform PartsParent(Component owner) => (owner.GetComponent<UIModule>()?.GetRepresentation() ?? owner.gameObject).transform;
 
         static object Part(Component owner, string name, Type type, int depth)
         {
@@ -1150,8 +1158,8 @@ namespace BattleTech.UI
                 foreach (var prefab in Resources.LoadAll<GameObject>(""))
                     if (prefab.GetComponent(type) != null && (prefab.GetComponent<UIModule>() == null || typeof(UIModule).IsAssignableFrom(type))) return prefab.GetComponent(type);
             // A template that the code copies (a …Prefab field) is no shown part: like a prefab asset it is active itself, so
-            // that its copies are, and lies out of sight, under a hidden holder of its own.
-            var holder = owner.transform;
+            // that its copies are, and lies out of sight, under a hidden holder of its own. Any other part lies where PartsParent says.
+            var holder = PartsParent(owner);
             if (name.EndsWith("Prefab"))
             {
                 holder = new GameObject(name + "Holder", typeof(RectTransform)).transform;
