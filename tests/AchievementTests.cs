@@ -81,19 +81,31 @@ namespace Tests
         }
 
         [Fact]
-        public void ASkirmishLostByEjectionCountsNoKill()
+        public void ASkirmishLostByEjectionsCountsEachEjectionAndNoKill()
         {
-            CombatTests.RunInTwoLanceCombat((combat, player, opponent) =>
+            try
             {
-                // The player's only unit ejects (Eject, then Confirm after a pause): the mission is lost.
-                var hud = SkirmishCombat.Select(combat, player);
-                SkirmishCombat.Click(hud.MechWarriorTray.EjectButton);
-                EngineLoop.RunFrames(30);
-                hud.AttackModeSelector.FireButton.OnClick();
+                // Each of the player's two units ejects in its turn (Eject, then Confirm after a pause): the mission is lost.
+                CombatGameState combat = OrdersTests.ToRoundOne("lancedef_skirmish_trainer");
+                var hud = FrontEnd.UI.GetFirstModule<CombatHUD>();
+                foreach (var unit in combat.LocalPlayerTeam.units.ToList())
+                {
+                    // The unit clicked until its turn has come (the AI's may come between) and the HUD selects it.
+                    SkirmishCombat.RunUntil(() => { SkirmishCombat.Click(unit); return hud.SelectedActor == unit; }, 3000);
+                    SkirmishCombat.Click(hud.MechWarriorTray.EjectButton);
+                    EngineLoop.RunFrames(30);
+                    hud.AttackModeSelector.FireButton.OnClick();
+                    SkirmishCombat.RunUntil(() => unit.IsDead, 300);
+                }
                 SkirmishCombat.RunUntil(() => FrontEnd.UI.GetFirstModule<CombatHUDMissionEnd>()?.Visible == true);
                 Assert.Equal(MissionResult.Defeat, combat.ActiveContract.TheMissionResult);
+                Assert.Equal(2, StoredStats["eject_count"]);
                 Assert.False(StoredStats.ContainsKey("mech_kill_count"));
-            });
+            }
+            finally
+            {
+                SkirmishCombat.Leave();
+            }
         }
 
         [Fact]

@@ -237,15 +237,7 @@ namespace Tests
 
                 // The player's unit fires at the enemy through the HUD, and the seeded shot destroys it: the mission ends.
                 Assert.Equal(new[] { TeamDefinition.Player1TeamDefinitionGuid, TeamDefinition.TargetsTeamDefinitionGuid }, combat.AllActors.Select(a => a.team.GUID));
-                var (player, enemy) = SkirmishCombat.Units(combat);
-                var hud = SkirmishCombat.Select(combat, player);
-                SkirmishCombat.Click(hud.FireButton);
-                SkirmishCombat.Click(enemy);
-                SkirmishCombat.RunUntil(() => hud.SelectedTarget == enemy, 60);
-                EngineLoop.RunFrames(30);
-                UnityEngine.Random.InitState(KillingSeed);
-                hud.AttackModeSelector.FireButton.OnClick();
-                SkirmishCombat.RunUntil(() => FrontEnd.UI.GetFirstModule<CombatHUDMissionEnd>()?.Visible == true);
+                var (player, enemy) = FireTheKillingShot(combat);
                 Assert.True(enemy.IsDead && enemy.IsLocationDestroyed(ChassisLocations.CenterTorso));
                 Assert.Equal(1, player.GetPilot().MechsKilled);
                 Assert.Equal(1, AchievementTests.StoredStats["mech_kill_count"]);
@@ -285,6 +277,26 @@ namespace Tests
                 // The salvage is in the company's storage.
                 Assert.Equal(1, sim.GetItemCount("mechdef_trainer_TRN-1", "MECHPART", SimGameState.ItemCountType.UNDAMAGED_ONLY));
                 Assert.Equal(lasers + 1, sim.GetItemCount("Weapon_Laser_SmallLaser", typeof(WeaponDef), SimGameState.ItemCountType.ALL));
+                // Back aboard, the kill is on the pilot's service record in the barracks.
+                Assert.Equal("1", MechKillsShown());
+
+                // The ship travels to Beta, whose contract is won the same way: two kills on his record, read back by a
+                // new start's Career → Continue from the save made then.
+                SimGameFront.GoTo(DropshipLocation.NAVIGATION, DropshipMenuType.Navigation);
+                FrontEnd.RunUntil(() => sim.RoomManager.NavRoom.navigationScreen.Visible);
+                sim.Starmap.SetSelectedSystem(sim.StarSystemDictionary["starsystemdef_Beta"]);
+                FrontEnd.Click(SimGameFront.Screen<SGNavigationTravelPopup>().BtnSetCourse);
+                SimGameFront.PlayUntilTimeStops();
+                Assert.Equal(("starsystemdef_Beta", SimGameTravelStatus.IN_SYSTEM), (sim.CurSystem.ID, sim.TravelState));
+                combat = SimGameFront.TakeContract(sim);
+                FireTheKillingShot(combat);
+                SimGameFront.ReturnFromContract(sim);
+                Assert.Equal("2", MechKillsShown());
+                CareerSaveTests.Save(UnityGameInstance.BattleTechGame);
+                SimGameFront.AssertNoFaults();
+                SimGameFront.Leave();
+                SimGameFront.Continue(SimGameFront.StartToMainMenu(again: true), campaign: false);
+                Assert.Equal("2", MechKillsShown());
             }
             finally
             {
@@ -322,6 +334,23 @@ namespace Tests
 
         // The seed whose rolls make the player's first shot in the career contract destroy the enemy.
         const int KillingSeed = 4;
+
+        /// <summary>The player's unit fires at the enemy through the HUD, and the seeded shot destroys it: the mission ends.</summary>
+        static (Mech player, Mech enemy) FireTheKillingShot(CombatGameState combat)
+        {
+            var (player, enemy) = SkirmishCombat.Units(combat);
+            var hud = SkirmishCombat.Select(combat, player);
+            SkirmishCombat.Click(hud.FireButton);
+            SkirmishCombat.Click(enemy);
+            SkirmishCombat.RunUntil(() => hud.SelectedTarget == enemy, 60);
+            EngineLoop.RunFrames(30);
+            UnityEngine.Random.InitState(KillingSeed);
+            hud.AttackModeSelector.FireButton.OnClick();
+            SkirmishCombat.RunUntil(() => FrontEnd.UI.GetFirstModule<CombatHUDMissionEnd>()?.Visible == true);
+            return (player, enemy);
+        }
+
+        static string MechKillsShown() => FrontEnd.Field<BattleTech.UI.TMProWrapper.LocalizableText>(SimGameFront.RookiesServiceRecord(), "mechKillsLabel").text;
 
         [Fact]
         public void AnAttackOrderWithAWeaponThatHasFiredThisRoundFiresNothing()

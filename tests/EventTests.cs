@@ -185,19 +185,9 @@ namespace Tests
             SimGameFront.AssertNoFaults();
         }
 
-        /// <summary>The barracks' rookie clicked, then his service section: the tags that it shows.</summary>
-        static string[] TagsInTheBarracks()
-        {
-            SimGameFront.GoTo(DropshipLocation.BARRACKS, DropshipMenuType.Mechwarrior);
-            var barracks = SimGameFront.Screen<SGBarracksWidget>();
-            SGBarracksRosterSlot Slot() => FrontEnd.UI.GetComponentsInChildren<SGBarracksRosterSlot>().FirstOrDefault(s => s.Pilot?.pilotDef.Description.Id == "pilot_sim_starter_rookie");
-            FrontEnd.RunUntil(() => Slot() != null);
-            barracks.PilotClicked(Slot());
-            var details = FrontEnd.Field<SGBarracksMWDetailPanel>(barracks, "mechWarriorDetails");
-            FrontEnd.Click(FrontEnd.Field<HBSDOTweenToggle>(details, "biographySectionButton"));
-            var tags = FrontEnd.Field<ZENVORIATagView>(FrontEnd.Field<SGBarracksServicePanel>(details, "servicePanel"), "tagViewer");
-            return tags.GetComponentsInChildren<BattleTech.UI.TMProWrapper.LocalizableText>().Select(t => t.text).ToArray();
-        }
+        /// <summary>The tags that the rookie's service record in the barracks shows.</summary>
+        static string[] TagsInTheBarracks() =>
+            FrontEnd.Field<ZENVORIATagView>(SimGameFront.RookiesServiceRecord(), "tagViewer").GetComponentsInChildren<BattleTech.UI.TMProWrapper.LocalizableText>().Select(t => t.text).ToArray();
 
         [Fact]
         public void ThePatronsFlashpointContractLostFailsTheFlashpoint()

@@ -122,6 +122,19 @@ namespace Tests
             FrontEnd.Click(FrontEnd.Field<HBSDOTweenButton>(hall, "hireButton"));
         }
 
+        /// <summary>The barracks' rookie clicked, then his service section: its panel, showing his record.</summary>
+        public static SGBarracksServicePanel RookiesServiceRecord()
+        {
+            GoTo(DropshipLocation.BARRACKS, DropshipMenuType.Mechwarrior);
+            var barracks = Screen<SGBarracksWidget>();
+            SGBarracksRosterSlot Slot() => FrontEnd.UI.GetComponentsInChildren<SGBarracksRosterSlot>().FirstOrDefault(s => s.Pilot?.pilotDef.Description.Id == "pilot_sim_starter_rookie");
+            FrontEnd.RunUntil(() => Slot() != null);
+            barracks.PilotClicked(Slot());
+            var details = FrontEnd.Field<SGBarracksMWDetailPanel>(barracks, "mechWarriorDetails");
+            FrontEnd.Click(FrontEnd.Field<HBSDOTweenToggle>(details, "biographySectionButton"));
+            return FrontEnd.Field<SGBarracksServicePanel>(details, "servicePanel");
+        }
+
         /// <summary>Days pass through the time control's play, a quarter of a second a frame, until the condition holds.</summary>
         static void Play(SimGameState sim, Func<bool> until, int frames)
         {

@@ -4209,6 +4209,7 @@ namespace BattleTech
             Pilot pilot = this.GetPilot();
             if (pilot != null)
             {
+                bool ejectedBefore = pilot.HasEjected;
                 if (!isSilent)
                 {
                     PilotableActorRepresentation pilotableRep = this.GameRep as PilotableActorRepresentation;
@@ -4220,6 +4221,12 @@ namespace BattleTech
                 pilot.EjectPilot(sourceID, stackItemID);
                 this.FlagForDeath("Ejection", deathMethod, DamageType.Unknown, 1, stackItemID, this.GUID, isSilent);
                 this.HandleDeath(this.GUID);
+                // The ejection has happened: reported once (a pilot already out, ejected again by a later
+                // message, reports nothing).
+                if (!ejectedBefore)
+                {
+                    this.Combat.MessageCenter.PublishMessage(new ActorEjectedMessage(sourceID, this.GUID));
+                }
             }
         }
 

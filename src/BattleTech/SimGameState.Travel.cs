@@ -725,8 +725,8 @@ namespace BattleTech
                     else AddItemStat(salvage.Description.Id, GetTypeFromComponent(salvage.ComponentType), salvage.Damaged);
                 }
             }
-            // Each deployed unit's result reaches the company: its pilot's experience and injuries (the med bay's heal
-            // orders follow), its mech's damage, and a mech lost in combat leaves its bay.
+            // Each deployed unit's result reaches the company: its pilot's experience, kills and injuries (the med bay's
+            // heal orders follow), its mech's damage, and a mech lost in combat leaves its bay.
             foreach (UnitResult result in contract.PlayerUnitResults ?? new List<UnitResult>())
             {
                 ApplyUnitResult(contract, result);
@@ -769,6 +769,13 @@ namespace BattleTech
             if (pilot != null && !contract.KilledPilots.Contains(result.pilot))
             {
                 pilot.AddExperience(0, "Contract", contract.ExperienceEarned);
+                // The combat copy's kills go on the pilot's record as ToPilotDef(true) records them (ForceRefreshDef),
+                // before the contract's injuries reach him; his kill stats are zeroed again, so that no later refresh,
+                // clone or advancement adds them a second time.
+                string[] kills = { Pilot.PILOTSTAT_MECHS_KILLED, Pilot.PILOTSTAT_OTHERS_KILLED };
+                foreach (string stat in kills) pilot.StatCollection.Set(stat, result.pilot.StatCollection.GetValue<int>(stat));
+                pilot.ForceRefreshDef();
+                foreach (string stat in kills) pilot.StatCollection.Set(stat, 0);
                 pilot.StatCollection.ModifyStat<int>("Contract", 0, Pilot.PILOTSTAT_INJURIES, StatCollection.StatOperation.Set, result.pilot.Injuries);
             }
             int bay = ActiveMechs.Where(m => m.Value.GUID == result.mech.GUID).Select(m => m.Key).DefaultIfEmpty(-1).First();
