@@ -25,13 +25,19 @@ namespace Tests
             Start(again);
             RunUntil(() => LazySingletonBehavior<UIManager>.HasInstance && UI.GetFirstModule<MainMenu>() != null && !IntroCinematicLauncher.HoldForIntroVideo);
             EngineLoop.RunFrames(5);
-            UI.GetFirstModule<GDPRFirstLaunchMessage>()?.ReceiveButtonPress("Close");
-            UI.GetFirstModule<FirstLaunchMessage>()?.ReceiveButtonPress("Close");
+            var gdpr = UI.GetFirstModule<GDPRFirstLaunchMessage>();
+            gdpr?.ReceiveButtonPress("Close");
+            var first = UI.GetFirstModule<FirstLaunchMessage>();
+            first?.ReceiveButtonPress("Close");
             var warning = UI.GetFirstModule<GenericPopup>();
+            FirstLaunchShown = gdpr != null || first != null || warning != null;
             if (warning != null) Click(PopupButtons(warning)[0]);
             EngineLoop.RunFrames(5);
             return UI.GetFirstModule<MainMenu>();
         }
+
+        /// <summary>Whether the last StartToMainMenu closed a first launch's messages.</summary>
+        public static bool FirstLaunchShown;
 
         /// <summary>
         /// Lays out the first scene as the host does, which wakes its objects (the game instance among them). A new user's

@@ -150,20 +150,42 @@ namespace Tests
                 Assert.Null(FrontEnd.UI.GetFirstModule<MechLabPanel>());
                 Assert.Equal(2, CachedSettings.Settings.CloudSettings.customUnitsAndLances.GetValidatedMechs(bay.dataManager, out _).Count);
 
+                // A lance of the named mech, then the trainer's and the Jumper's copies, saved.
                 bay.OnNewLanceClicked();
                 EngineLoop.RunFrames(10);
-                Assert.NotNull(FrontEnd.UI.GetFirstModule<LanceConfiguratorPanel>().mechListWidget.GetInventoryItem(stored.Description.Id));
+                var configurator = FrontEnd.UI.GetFirstModule<LanceConfiguratorPanel>();
+                configurator.OnButtonDoubleClicked(configurator.pilotListWidget.GetPilot("pilot_skirmish_lead"));
+                configurator.OnButtonDoubleClicked(configurator.mechListWidget.GetInventoryItem(stored.Description.Id));
+                configurator.OnConfirmClicked();
+                EngineLoop.RunFrames(10);
+                foreach (var mech in new[] { "mechdef_trainer_TRN-1", "mechdef_jumper_JMP-1" })
+                {
+                    CopyTrainerIntoLab(bay, mech).OnConfirmClicked();
+                    EngineLoop.RunFrames(5);
+                }
+                var mechs = Listed(storage).ToArray();
+                Assert.Equal(6, mechs.Length);
 
-                // A start after a process that ended without Quit (the PlayerPrefs cache unwritten) lists it from the store's cloud.
+                // Quit → YES writes the player's prefs, the settings' cache among them (past 64K characters): the next start
+                // shows no first launch's message and keeps the quality, with the mechs and the lance listed.
                 FrontEnd.RunUntilSaved();
+                bay.OnBackClicked();
+                int quality = QualitySettings.GetQualityLevel();
+                FrontEnd.UI.GetFirstModule<MainMenu>().ReceiveButtonPress("Quit");
+                FrontEnd.Click(FrontEnd.PopupButtons()[1]);
                 FrontEnd.StartToMainMenu(again: true).ReceiveButtonPress("MechBay");
+                Assert.False(FrontEnd.FirstLaunchShown);
+                Assert.Equal(quality, QualitySettings.GetQualityLevel());
                 EngineLoop.RunFrames(30);
-                Assert.Contains(stored.Description.Id, Listed(FrontEnd.Field<MechBayMechStorageWidget>(FrontEnd.UI.GetFirstModule<SkirmishMechBayPanel>(), "mechStorageWidget")));
+                bay = FrontEnd.UI.GetFirstModule<SkirmishMechBayPanel>();
+                Assert.Equal(mechs, Listed(FrontEnd.Field<MechBayMechStorageWidget>(bay, "mechStorageWidget")));
+                Assert.Contains("Custom Lance", FrontEnd.Field<List<SkirmishLanceElement>>(bay, "lanceElements").Select(e => e.lance.Description.Name));
             }
             finally
             {
                 ActiveOrDefaultSettings.ResetSavedSettings();
                 FreshProcess.ClearStore();
+                FreshProcess.ClearQuit();
             }
         }
 

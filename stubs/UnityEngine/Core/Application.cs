@@ -88,7 +88,8 @@ namespace UnityEngine
         public static bool CanStreamedLevelBeLoaded(string levelName) => true;
     }
 
-    /// <summary>Kept in memory and in the file PlayerPrefs.txt under Application.persistentDataPath.</summary>
+    /// <summary>Kept in memory and in the file PlayerPrefs.txt under Application.persistentDataPath (a line a key: its type, key and value,
+    /// tab-separated, with %, tabs and line ends escaped), which Save replaces whole.</summary>
     public static class PlayerPrefs
     {
         static Dictionary<string, object> s_Values;
@@ -133,12 +134,17 @@ namespace UnityEngine
             try
             {
                 Directory.CreateDirectory(Path.GetDirectoryName(FilePath));
-                File.WriteAllLines(FilePath, Values.Select(kv =>
-                    (kv.Value is int ? "i" : kv.Value is float ? "f" : "s") + "\t" + Uri.EscapeDataString(kv.Key) + "\t" +
-                    Uri.EscapeDataString(Convert.ToString(kv.Value, CultureInfo.InvariantCulture))));
+                // Written beside the file and moved over it, so that a failed write leaves the old file whole.
+                File.WriteAllLines(FilePath + ".tmp", Values.Select(kv =>
+                    (kv.Value is int ? "i" : kv.Value is float ? "f" : "s") + "\t" + Escape(kv.Key) + "\t" +
+                    Escape(Convert.ToString(kv.Value, CultureInfo.InvariantCulture))));
+                if (File.Exists(FilePath)) File.Replace(FilePath + ".tmp", FilePath, null);
+                else File.Move(FilePath + ".tmp", FilePath);
             }
             catch (Exception e) { Debug.LogWarning("PlayerPrefs: can't write " + FilePath + ": " + e.Message); }
         }
+        /// <summary>Escapes what would break a line's fields (%, tab, line ends) as Uri.UnescapeDataString reads it back, at any length.</summary>
+        static string Escape(string s) => s.Replace("%", "%25").Replace("\t", "%09").Replace("\r", "%0D").Replace("\n", "%0A");
         /// <summary>Forgets the values in memory so that the next call reads the file again (for tests).</summary>
         public static void Reload() { s_Values = null; }
     }
