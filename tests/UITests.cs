@@ -286,6 +286,13 @@ namespace Tests
                 var dropdown = FrontEnd.Field<ZENVORIA_Dropdown>(FrontEnd.UI.GetFirstModule<VideoSettingsModule>(), "qualityDropdown");
                 dropdown.value = dropdown.options.FindIndex(o => o.text == quality);
             }
+            // An advanced option's row set to one of its choices.
+            void ChooseOption(string option, string choice)
+            {
+                var dropdown = FrontEnd.Field<List<AdvQualityOptionEntry>>(FrontEnd.UI.GetFirstModule<VideoSettingsModule>(), "advancedOptionsSettings")
+                    .Single(e => e.titleText.OriginalText == option).dropdown;
+                dropdown.value = dropdown.options.FindIndex(o => o.text == choice);
+            }
             // Saved, the game quit by the main menu's Quit, and the tab opened at the next process's start.
             SettingsMenu SaveQuitAndStartAgain(SettingsMenu settings)
             {
@@ -302,7 +309,6 @@ namespace Tests
                 FrontEnd.StartToMainMenu();
                 var settings = Settings("Video");
                 var was = toggles.Select(Checked).ToArray();
-                var wasQuality = Quality();
                 foreach (var toggle in toggles.Concat(toggles)) Press(toggle);
                 Assert.Equal(was, toggles.Select(Checked));
                 foreach (var toggle in toggles) Press(toggle);
@@ -315,12 +321,20 @@ namespace Tests
                 settings = SaveQuitAndStartAgain(settings);
                 Assert.Equal(was.Select(c => !c), toggles.Select(Checked));
                 Assert.Equal(medium, Quality());
-                // The window's mode and the quality back the same way.
+                // The window's mode back the same way, and HIGH with HIGH's advanced options.
                 Press("windowedToggle");
-                Choose(wasQuality[0]);
+                Choose("HIGH");
+                var high = Quality();
+                Assert.Equal("HIGH", high[0]);
                 settings = SaveQuitAndStartAgain(settings);
                 Assert.Equal(was[0], Checked("windowedToggle"));
-                Assert.Equal(wasQuality, Quality());
+                Assert.Equal(high, Quality());
+                // On HIGH, options chosen one by one come back as chosen, the overall quality CUSTOM.
+                ChooseOption("SHADOW QUALITY", "LOW");
+                ChooseOption("MOTION BLUR", "DISABLED");
+                var custom = Quality().Skip(1).Prepend("CUSTOM").ToArray();
+                settings = SaveQuitAndStartAgain(settings);
+                Assert.Equal(custom, Quality());
                 settings.ReceiveButtonPress("Exit");
                 Assert.Null(FrontEnd.UI.GetFirstModule<GenericPopup>());
                 Assert.False(settings.Visible);

@@ -88,18 +88,21 @@ namespace BattleTech.Rendering
         }
 
         /// <summary>
-        /// Takes over the engine's quality level when it differs from a non-custom overall level.
-        /// True when the settings changed and need saving.
+        /// Sets the overall level, which the saved settings don't keep, from the loaded options, which stay as they are:
+        /// the engine's quality level where they are its preset, else CUSTOM. False: nothing saved changed.
         /// </summary>
         public bool SyncToUnityBuiltIn()
         {
             int level = QualitySettings.GetQualityLevel();
-            if (CurrentOverallQuality == OverallQuality.CUSTOM || level > (int)OverallQuality.ULTRA || level == (int)CurrentOverallQuality)
-            {
-                return false;
-            }
-            SetDefaultQuality(level);
-            return true;
+            AdvancedGraphicsSettings preset = new AdvancedGraphicsSettings();
+            preset.SetDefaultQuality(level);
+            bool isPreset = level <= (int)OverallQuality.ULTRA && TerrainQuality == preset.TerrainQuality && TreeQuality == preset.TreeQuality
+                && MeshQuality == preset.MeshQuality && LightingQuality == preset.LightingQuality && ShadowQuality == preset.ShadowQuality
+                && TextureQuality == preset.TextureQuality && EffectsQuality == preset.EffectsQuality && BloomQuality == preset.BloomQuality
+                && AmbientOcclusionEnabled == preset.AmbientOcclusionEnabled && HighQualityUIEnabled == preset.HighQualityUIEnabled
+                && AntialiasingEnabled == preset.AntialiasingEnabled && MotionBlurEnabled == preset.MotionBlurEnabled && ReflectionEnabled == preset.ReflectionEnabled;
+            CurrentOverallQuality = isPreset ? (OverallQuality)level : OverallQuality.CUSTOM;
+            return false;
         }
 
         public static string GetResolutionString(int width, int height)
