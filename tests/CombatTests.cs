@@ -170,7 +170,7 @@ namespace Tests
                 Assert.True(Vector3.Distance(attacker.CurrentPosition, destination) < 0.5f, attacker.CurrentPosition + " vs " + destination);
                 Assert.Equal(Vector3.Distance(start, destination), attacker.DistMovedThisRound, 1);
 
-                // Having moved, the unit may fire: the player clicks the enemy, then the fire button.
+                // Having moved, the unit may fire: the player clicks the enemy, then presses Return, the fire button's key.
                 Assert.IsType<BattleTech.UI.SelectionStateFire>(hud.SelectionHandler.ActiveState);
                 Weapon laser = attacker.Weapons[0];
                 float startArmor = target.SummaryArmorCurrent, startStructure = target.SummaryStructureCurrent;
@@ -179,8 +179,8 @@ namespace Tests
                 SkirmishCombat.Click(target);
                 SkirmishCombat.RunUntil(() => hud.SelectedTarget == target, 60);
                 Assert.Same(target, hud.SelectedTarget);
-                UnityEngine.Random.InitState(7);
-                hud.AttackModeSelector.FireButton.OnClick();
+                UnityEngine.Random.InitState(5);
+                Input.PressKey(KeyCode.Return);
                 int heatSeen = 0;
                 for (int i = 0; i < 120; i++)
                 {

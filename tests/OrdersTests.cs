@@ -25,10 +25,11 @@ namespace Tests
             var enemies = combat.AllActors.Where(a => a.team != combat.LocalPlayerTeam).ToList();
             int failures = EngineLoop.ExceptionCount;
 
-            // Jump away from the enemy: the ground clicked twice (the landing locked, then the jump); no weapon bears on the
-            // enemy behind it. Then Done With Mech, once the tray shows again, and it braces.
+            // Jump (its button's key, Ability 4: 4) away from the enemy: the ground clicked twice (the landing locked, then the
+            // jump); no weapon bears on the enemy behind it. Then Done With Mech, once the tray shows again, and it braces.
             var hud = SkirmishCombat.Select(combat, jumper);
-            SkirmishCombat.Click(hud.JumpButton);
+            Input.PressKey(KeyCode.Alpha4);
+            EngineLoop.RunFrame();
             Assert.IsType<SelectionStateJump>(hud.SelectionHandler.ActiveState);
             Vector3 start = jumper.CurrentPosition, ground = start + new Vector3(0f, 0f, -48f);
             SkirmishCombat.RunUntil(() => jumper.Pathing.ArePathGridsComplete);

@@ -349,11 +349,15 @@ namespace Tests
                     "https://www.publisher.example", "https://social.example/studio", "https://microblog.example/studio", "https://forum.publisher.example",
                     "https://game.studio.example", "https://store.example/season-pass" }, opened);
 
+                // Escape cancels the Quit popup (its NO), Enter takes its last button (YES).
                 menu.ReceiveButtonPress("Quit");
-                Click(FrontEnd.PopupButtons()[0]);
+                Input.PressKey(KeyCode.Escape);
+                EngineLoop.RunFrame();
+                Assert.Null(FrontEnd.UI.GetFirstModule<GenericPopup>());
                 Assert.False(EngineLoop.QuitRequested);
                 menu.ReceiveButtonPress("Quit");
-                Click(FrontEnd.PopupButtons()[1]);
+                Input.PressKey(KeyCode.Return);
+                EngineLoop.RunFrame();
                 Assert.True(EngineLoop.QuitRequested);
             }
             finally

@@ -1,6 +1,8 @@
 // Stand-in for the input library's player actions and action sets (namespace InControl): only the members that src calls.
 // Bindings are kept, changed, saved and loaded for real; an action that listens for a binding takes the key that goes down on the
-// keyboard (the engine's Input, read by InControlManager each frame). Actions themselves read released and 0.
+// keyboard (the engine's Input, read by InControlManager each frame). An action reads its bindings from the engine's Input when
+// asked: pressed (value 1) while one of them is held (a key combo: all its keys), while its set is enabled; a game pad's binding
+// stays at rest. A one-axis action is its positive action less its negative one, a two-axis action two of those. Nothing repeats.
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
@@ -9,29 +11,41 @@ using System.Text;
 
 namespace InControl
 {
+    /// <summary>When in the frame a control is read: as it stood at the frame's start, within it, or at its end.</summary>
+    internal enum FramePart { Start, During, End }
+
     public class OneAxisInputControl
     {
-        public float Value => 0f;
-        public float RawValue => 0f;
-        public bool IsPressed => false;
-        public bool WasPressed => false;
-        public bool WasReleased => false;
+        /// <summary>The value at that part of this frame (a key that went down and came up within the frame is held During it).</summary>
+        internal virtual float ValueAt(FramePart part) => 0f;
+
+        public float Value => ValueAt(FramePart.During);
+        public float RawValue => Value;
+        public bool IsPressed => Value != 0f;
+        public bool WasPressed => IsPressed && ValueAt(FramePart.Start) == 0f;
+        public bool WasReleased => (IsPressed || ValueAt(FramePart.Start) != 0f) && ValueAt(FramePart.End) == 0f;
         public bool WasRepeated => false;
-        public bool HasChanged => false;
+        public bool HasChanged => ValueAt(FramePart.Start) != Value || Value != ValueAt(FramePart.End);
     }
 
     public class PlayerOneAxisAction : OneAxisInputControl
     {
-        internal PlayerOneAxisAction() { }
+        readonly PlayerAction negative, positive;
+
+        internal PlayerOneAxisAction(PlayerAction negative, PlayerAction positive) { this.negative = negative; this.positive = positive; }
+
+        internal override float ValueAt(FramePart part) => positive.ValueAt(part) - negative.ValueAt(part);
     }
 
     public class PlayerTwoAxisAction
     {
-        public float X => 0f;
-        public float Y => 0f;
+        readonly PlayerOneAxisAction x, y;
+
+        public float X => x.Value;
+        public float Y => InvertYAxis ? -y.Value : y.Value;
         public bool InvertYAxis { get; set; }
 
-        internal PlayerTwoAxisAction() { }
+        internal PlayerTwoAxisAction(PlayerOneAxisAction x, PlayerOneAxisAction y) { this.x = x; this.y = y; }
     }
 
     public class PlayerAction : OneAxisInputControl
@@ -44,6 +58,8 @@ namespace InControl
         public ReadOnlyCollection<BindingSource> Bindings { get; }
 
         public bool IsListeningForBinding { get; private set; }
+
+        internal override float ValueAt(FramePart part) => Owner.Enabled && bindings.Any(b => b.IsHeld(part)) ? 1f : 0f;
 
         internal static readonly List<PlayerAction> Listening = new List<PlayerAction>();
         Func<BindingSource, BindingSource, bool> onBindingFound;
@@ -157,12 +173,12 @@ namespace InControl
 
         protected PlayerOneAxisAction CreateOneAxisPlayerAction(PlayerAction negativeAction, PlayerAction positiveAction)
         {
-            return new PlayerOneAxisAction();
+            return new PlayerOneAxisAction(negativeAction, positiveAction);
         }
 
         protected PlayerTwoAxisAction CreateTwoAxisPlayerAction(PlayerAction negativeXAction, PlayerAction positiveXAction, PlayerAction negativeYAction, PlayerAction positiveYAction)
         {
-            return new PlayerTwoAxisAction();
+            return new PlayerTwoAxisAction(new PlayerOneAxisAction(negativeXAction, positiveXAction), new PlayerOneAxisAction(negativeYAction, positiveYAction));
         }
 
         /// <summary>The first action of this set bound to the source, or null.</summary>

@@ -1,4 +1,5 @@
-// Stand-in for the input library's binding sources (namespace InControl): only the members that src calls. Bindings are kept for real; no device is read.
+// Stand-in for the input library's binding sources (namespace InControl): only the members that src calls. Bindings are kept for real;
+// a key or mouse button binding is held as the engine's Input says (its mouse buttons are always up); a game pad is not here, so its bindings stay at rest.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -31,6 +32,16 @@ namespace InControl
 
         /// <summary>Type letter and data, as kept in a saved binding string.</summary>
         internal abstract string Code { get; }
+
+        /// <summary>Held at that part of this frame (see HeldAt); a device that is not here never is.</summary>
+        internal virtual bool IsHeld(FramePart part) => false;
+
+        /// <summary>
+        /// A key or button at that part of the frame, from what the engine's Input says of it in this frame: held in it (gone
+        /// down and up within it included), gone down, come up.
+        /// </summary>
+        internal static bool HeldAt(FramePart part, bool held, bool down, bool up) =>
+            part == FramePart.Start ? (held || up) && !down : part == FramePart.During ? held : held && !up;
 
         public bool Equals(BindingSource other) { return (object)other != null && other.BindingSourceType == BindingSourceType && other.Code == Code; }
         public override bool Equals(object other) { return Equals(other as BindingSource); }
@@ -77,6 +88,10 @@ namespace InControl
         public override string DeviceName => "Keyboard";
         public override BindingSourceType BindingSourceType => BindingSourceType.KeyBindingSource;
         internal override string Code => "K:" + string.Join("+", Control.Keys.Select(k => k.ToString()).ToArray());
+
+        /// <summary>All the combo's keys held.</summary>
+        internal override bool IsHeld(FramePart part) => Control.Keys.Length > 0 && Control.Keys.All(k => KeyInfo.Is(k, code =>
+            HeldAt(part, UnityEngine.Input.GetKey(code), UnityEngine.Input.GetKeyDown(code), UnityEngine.Input.GetKeyUp(code))));
     }
 
     public class MouseBindingSource : BindingSource
@@ -89,6 +104,12 @@ namespace InControl
         public override string DeviceName => "Mouse";
         public override BindingSourceType BindingSourceType => BindingSourceType.MouseBindingSource;
         internal override string Code => "M:" + Control;
+
+        internal override bool IsHeld(FramePart part)
+        {
+            int button = (int)Control - 1;
+            return button >= 0 && HeldAt(part, UnityEngine.Input.GetMouseButton(button), UnityEngine.Input.GetMouseButtonDown(button), UnityEngine.Input.GetMouseButtonUp(button));
+        }
     }
 
     public class DeviceBindingSource : BindingSource

@@ -1,4 +1,4 @@
-// Stand-in for the input library's device and manager types (namespace InControl): only what src uses. No device but the engine's keyboard.
+// Stand-in for the input library's device and manager types (namespace InControl): only what src uses. No device but the engine's keyboard and mouse (its Input).
 namespace InControl
 {
     public class InputDevice

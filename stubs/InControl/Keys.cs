@@ -149,14 +149,17 @@ namespace InControl
         public static readonly KeyInfo[] KeyList = ((Key[])Enum.GetValues(typeof(Key))).OrderBy(k => (int)k).Select(k => new KeyInfo(k, NameOf(k))).ToArray();
 
         /// <summary>The key went down on the keyboard in this frame (the generic modifiers, either side's key, never do).</summary>
-        internal static bool IsDown(Key key)
+        internal static bool IsDown(Key key) => Is(key, UnityEngine.Input.GetKeyDown);
+
+        /// <summary>What read says of the key's key code on the engine's keyboard; false for a key without one (the generic modifiers).</summary>
+        internal static bool Is(Key key, Func<UnityEngine.KeyCode, bool> read)
         {
             var name = key.ToString();
             if (name.Length == 4 && name.StartsWith("Key")) name = "Alpha" + name.Substring(3);
             else if (name.StartsWith("Pad")) name = "Keypad" + name.Substring(3);
             else if (key == Key.Backquote) name = "BackQuote";
             UnityEngine.KeyCode code;
-            return key != Key.None && Enum.TryParse(name, out code) && UnityEngine.Input.GetKeyDown(code);
+            return key != Key.None && Enum.TryParse(name, out code) && read(code);
         }
 
         static string NameOf(Key key)
