@@ -94,6 +94,16 @@ namespace Host
                 swatch.paintLayer = new BattleTech.Rendering.MechCustomization.PaintLayer();
                 Resources.Add("Swatches/Default" + i, swatch);
             }
+            // The heraldry's colours: swatches tagged "Heraldry", each a colour of its own, under the names that the manifest gives them.
+            foreach (var (name, color) in new[] { ("Heraldry_Red", Color.red), ("Heraldry_Blue", Color.blue), ("Heraldry_Gold", new Color(1f, 0.8f, 0f)), ("Heraldry_Black", Color.black) })
+            {
+                var swatch = ScriptableObject.CreateInstance<BattleTech.Rendering.MechCustomization.ColorSwatch>();
+                (swatch.name, swatch.paintLayer) = (name, new BattleTech.Rendering.MechCustomization.PaintLayer(color, 0f, 0f));
+                swatch.swatchTags.Add("Heraldry");
+                Resources.Add("Swatches/" + name, swatch);
+            }
+            // The heraldry's crest picker lists each crest on an element of its own.
+            SimPrefab("uixPrfPanl_crestItem-Element", typeof(HeraldryCrestElement), assets, 2);
         }
 
         /// <summary>
@@ -120,7 +130,10 @@ namespace Host
             foreach (var selector in screen.GetComponentsInChildren<HorizontalScrollSelector>(true))
             {
                 if (selector.contentRoot == null) UIManager.FillLookups(selector, 1);
-                ScrollContent(selector.contentRoot.gameObject);
+                var content = ScrollContent(selector.contentRoot.gameObject);
+                // A colour selector recolours its five slots around the selected colour, each by its swatch's image.
+                if (selector is HorizontalScrollSelectorColor)
+                    for (int i = 0; i < 5; i++) RectChild(RectChild(content, "slot" + i), "swatch", typeof(UnityEngine.UI.Image), typeof(UIColorRefTracker));
             }
             Resources.Add(name, screen);
             return screen;
@@ -134,7 +147,7 @@ namespace Host
         }
 
         // The content that a scroll selector finds by path under its root.
-        static void ScrollContent(GameObject root, params Type[] with) => RectChild(RectChild(RectChild(root, "Scroll View"), "Viewport"), "Content", with);
+        static GameObject ScrollContent(GameObject root, params Type[] with) => RectChild(RectChild(RectChild(root, "Scroll View"), "Viewport"), "Content", with);
 
         // A serialized field, read as the scene holds it.
         static T Get<T>(object target, string field) =>

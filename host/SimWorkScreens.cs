@@ -37,15 +37,19 @@ namespace Host
             // (Its lookup found the lab's registered prefab.)
             panel.mechLab = null;
             Resources.Add(bay.name, bay);
-            // The bay's model of the trainer (the manifest's placeholder): a sim game representation with one paint pattern.
-            var model = Resources.Load<GameObject>("prefabs/chrPrfComp_trainer_simgame");
-            var representation = model.AddComponent<BattleTech.MechRepresentationSimGame>();
-            representation.rootTransform = model.transform;
-            representation.thisAnimator = model.AddComponent<Animator>();
-            representation.mechCustomization = model.AddComponent<BattleTech.Rendering.MechCustomization.MechCustomization>();
-            var pattern = new Texture2D(1, 1) { name = "paint_trainer_0" };
-            representation.mechCustomization.paintPatterns = new[] { pattern };
-            representation.mechCustomization.paintScheme = new BattleTech.Rendering.MechCustomization.MechPaintScheme(pattern, null, null, null);
+            // The sim game's models (the manifest's placeholders): the bay's trainer and the heraldry's preview atlas, each a sim
+            // game representation with one paint pattern.
+            foreach (var mech in new[] { "trainer", "atlas" })
+            {
+                var model = Resources.Load<GameObject>("prefabs/chrPrfComp_" + mech + "_simgame");
+                var representation = model.AddComponent<BattleTech.MechRepresentationSimGame>();
+                representation.rootTransform = model.transform;
+                representation.thisAnimator = model.AddComponent<Animator>();
+                representation.mechCustomization = model.AddComponent<BattleTech.Rendering.MechCustomization.MechCustomization>();
+                var pattern = new Texture2D(1, 1) { name = "paint_" + mech + "_0" };
+                representation.mechCustomization.paintPatterns = new[] { pattern };
+                representation.mechCustomization.paintScheme = new BattleTech.Rendering.MechCustomization.MechPaintScheme(pattern, null, null, null);
+            }
             // The storage list's chassis card.
             DeepPrefab(BattleTech.UI.MechBayPanel.CHASSIS_ELEMENT_PREFAB, typeof(BattleTech.UI.MechBayChassisUnitElement), assets, 2);
             // The rows of work orders: on the timeline and in the task list, and in the lab's receipt and the task details.

@@ -311,6 +311,82 @@ namespace Tests
             SimGameFront.AssertNoFaults();
         }
 
+        /// <summary>
+        /// The heraldry screen that a player opened (here the captain's quarters' Heraldry; the main menu's profile's in
+        /// UITests), once its pickers have reported and its colours are listed again: its colour selectors, its crests and
+        /// its name field.
+        /// </summary>
+        internal static (HeraldryCreatorPanel, HeraldryColorPickerWidget, HeraldryCrestElement[], BattleTech.UI.TMProWrapper.ZENVORIA_InputField) Heraldry(string nameWidget)
+        {
+            var panel = SimGameFront.Screen<HeraldryCreatorPanel>();
+            var colours = FrontEnd.Field<HeraldryColorPickerWidget>(panel, "colorPicker");
+            FrontEnd.RunUntil(() => FrontEnd.Field<bool>(panel, "crestPickerReady") && FrontEnd.Field<bool>(panel, "colorPickerReady")
+                && FrontEnd.Field<BattleTech.Rendering.MechCustomization.ColorSwatch[]>(FrontEnd.Field<HorizontalScrollSelectorColor>(colours, "accentColorPicker"), "colors") != null);
+            return (panel, colours, panel.GetComponentsInChildren<HeraldryCrestElement>(),
+                FrontEnd.Field<BattleTech.UI.TMProWrapper.ZENVORIA_InputField>(FrontEnd.Field<HeraldryNameWidget>(panel, nameWidget), "nameInput"));
+        }
+
+        /// <summary>A colour selector's slot clicked: the colour that it shows, as many places from the selected one as it lies from the middle slot.</summary>
+        internal static void ClickColour(HeraldryColorPickerWidget colours, string selector, int slot) =>
+            FrontEnd.Click(FrontEnd.Field<HorizontalScrollSelectorColor>(colours, selector).GetComponentsInChildren<ZENVORIAButton>()[slot]);
+
+        static (string, string, string, string, string) Kept(HeraldryDef heraldry) =>
+            (heraldry.Description.Name, heraldry.textureLogoID, heraldry.primaryMechColorID, heraldry.secondaryMechColorID, heraldry.tertiaryMechColorID);
+
+        [Fact]
+        public void TheCompanysHeraldryMadeInTheCaptainsQuartersIsShownInTheHeaderAndKeptThroughASaveThatANewStartContinues()
+        {
+            var sim = SimGameFront.NewCareer();
+            var header = SimGameFront.Screen<SGHeaderWidget>();
+            string Header() => FrontEnd.Field<BattleTech.UI.TMProWrapper.LocalizableText>(header, "companyName").text;
+            // A new company flies the company heraldry, named in the header.
+            Assert.Equal("Company", Header());
+
+            // Two colours changed (the selectors list red, gold, blue, black, each at red), a crest and the name: saved.
+            SimGameFront.GoTo(DropshipLocation.CPT_QUARTER, DropshipMenuType.CharCustomization);
+            var (panel, colours, crests, name) = Heraldry("nameWidget");
+            Assert.Equal(new[] { "envTxrHrld_set01_01", "envTxrHrld_set01_02", "envTxrHrld_set01_03" }, crests.Select(c => c.crestId));
+            ClickColour(colours, "primaryColorPicker", 3);
+            ClickColour(colours, "accentColorPicker", 1);
+            crests[1].OnClicked();
+            name.text = "Iron Wolves";
+            panel.OnSaveClicked();
+            FrontEnd.RunUntil(() => Header() == "Iron Wolves");
+            var made = sim.Player1sMercUnitHeraldryDef;
+            var expected = ("Iron Wolves", "envTxrHrld_set01_02", "Heraldry_Gold", "Heraldry_Red", "Heraldry_Black");
+            Assert.Equal(expected, Kept(made));
+            Assert.Equal(Color.black, made.TertiaryMechColor.paintLayer.paintColor);
+            Assert.False(panel.Visible);
+
+            // Opened again, a blank name is refused with its message.
+            SimGameFront.GoTo(DropshipLocation.CPT_QUARTER, DropshipMenuType.CharCustomization);
+            (panel, colours, crests, name) = Heraldry("nameWidget");
+            Assert.Equal("Iron Wolves", name.text);
+            name.text = " ";
+            panel.OnSaveClicked();
+            var refusal = SimGameFront.Screen<GenericPopup>();
+            Assert.Equal("Your company name cannot be blank.", refusal.TextContent);
+            FrontEnd.Click(FrontEnd.PopupButtons(refusal)[0]);
+            Assert.Same(made, sim.Player1sMercUnitHeraldryDef);
+            // A colour changed, and the screen left by Escape: the heraldry is as it was.
+            ClickColour(colours, "primaryColorPicker", 4);
+            Input.PressKey(KeyCode.Escape);
+            EngineLoop.RunFrames(5);
+            Assert.False(panel.Visible);
+            Assert.Same(made, sim.Player1sMercUnitHeraldryDef);
+            Assert.Equal(expected, Kept(made));
+
+            // Saved, the career is continued by a new start with its heraldry, named in the header.
+            CareerSaveTests.Save(UnityGameInstance.BattleTechGame);
+            SimGameFront.AssertNoFaults();
+            SimGameFront.Leave();
+            var loaded = SimGameFront.Continue(SimGameFront.StartToMainMenu(again: true), campaign: false);
+            Assert.Equal(expected, Kept(loaded.Player1sMercUnitHeraldryDef));
+            header = SimGameFront.Screen<SGHeaderWidget>();
+            FrontEnd.RunUntil(() => Header() == "Iron Wolves");
+            SimGameFront.AssertNoFaults();
+        }
+
         [Fact]
         public void AContractIsListedNegotiatedAndAcceptedIntoTheLanceConfiguratorAndItsSimulatedBattleResolves()
         {

@@ -410,13 +410,13 @@ namespace Tests
         }
 
         [Fact]
-        public void ProfileMadeAtTheLoginIsSavedToProfilesDatAndReadBackOnTheNextStart()
+        public void ProfileMadeAtTheLoginIsSavedToProfilesDatAndItsHeraldryMadeFromTheProfilesPopupToItsAccountBothReadBackOnTheNextStart()
         {
             using (Services.Server.StartFromSettings())
             {
                 try
                 {
-                    FrontEnd.StartToMainMenu();
+                    var menu = FrontEnd.StartToMainMenu();
                     FrontEnd.UI.GetFirstModule<ProfileBreadcrumb>().ReceiveButtonPress("Profiles");
                     SecondPlayer.LogIn("pilot@example.com", "secret");
                     var made = UnityGameInstance.BattleTechGame.ProfileManager.ActiveSession;
@@ -424,8 +424,27 @@ namespace Tests
                     SecondPlayer.RunUntil(() => FrontEnd.UI.GetFirstModule<ProfileLoginPopup>() == null);
                     Assert.True(made.IsOnline());
 
-                    FrontEnd.Start();
+                    // Signed in, Profiles → Heraldry opens the heraldry screen alone, under the profile's callsign: its accent
+                    // colour (red) and its crest changed and saved, the profile's popup and the main menu show again.
+                    FrontEnd.UI.GetFirstModule<ProfileBreadcrumb>().ReceiveButtonPress("Profiles");
+                    var info = FrontEnd.UI.GetFirstModule<ProfileInfoPopup>();
+                    info.ReceiveButtonPress("Heraldry");
+                    FrontEnd.RunUntil(() => FrontEnd.UI.GetFirstModule<HeraldryCreatorPanel>() != null);
+                    var (panel, colours, crests, name) = SimGameTests.Heraldry("profileNameWidget");
+                    Assert.Equal(("pilot", false, false), (name.text, info.Visible, menu.Visible));
+                    SimGameTests.ClickColour(colours, "accentColorPicker", 4);
+                    crests[2].OnClicked();
+                    panel.OnSaveClicked();
+                    SecondPlayer.RunUntil(() => FrontEnd.UI.GetFirstModule<HeraldryCreatorPanel>() == null);
+                    Assert.Equal(("pilot", true, true), (made.Callsign, info.Visible, menu.Visible));
+                    Assert.True(EngineLoop.ExceptionCount == 0, EngineLoop.LastException?.ToString());
+
+                    FrontEnd.StartToMainMenu(again: true);
                     var read = UnityGameInstance.BattleTechGame.ProfileManager.ActiveSession;
+                    // Signed in again, the profile reads its heraldry from its account.
+                    SecondPlayer.RunUntil(() => read.IsOnline() && read.MultiplayerHeraldry?.Description.Id == "customHeraldry_pilot");
+                    var heraldry = read.MultiplayerHeraldry;
+                    Assert.Equal(("pilot", "envTxrHrld_set01_03", "Heraldry_Red", "Heraldry_Blue"), (heraldry.Description.Name, heraldry.textureLogoID, heraldry.primaryMechColorID, heraldry.tertiaryMechColorID));
                     Assert.Equal("pilot@example.com", read.Email);
                     // The saved password is keyed on the creation time: read back, the two still give it.
                     Assert.Equal(BattleTech.Save.Profiles.LoginCrypto.ParadoxSHA256("secret"), BattleTech.Save.Profiles.LoginCrypto.DeobfuscateString(read.CreationDate, read.Pepper));

@@ -282,6 +282,16 @@ namespace BattleTech
                 Starmap.SetCurrentSystem(CurSystem);
             }
             RoomManager.OnSimGameReady();
+            // The header shows the company's name and crest, once its heraldry's resources are loaded.
+            HeraldryDef heraldry = Player1sMercUnitHeraldryDef;
+            if (heraldry != null)
+            {
+                heraldry.RequestResources(DataManager, () =>
+                {
+                    RoomManager.SetHeaderCompanyName(heraldry.Description.Name);
+                    RoomManager.SetHeaderCompanyCrest(heraldry.textureLogoID);
+                });
+            }
             UXAttached = true;
             MessageCenter.PublishMessage(new SimGameUXAttached(true));
             SetSimRoomState(DropshipLocation.SHIP);

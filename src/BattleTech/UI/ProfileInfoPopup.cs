@@ -137,6 +137,9 @@ namespace BattleTech.UI
 		/// </summary>
 		private void ShowHeraldryCreator(string id, HeraldryDef def)
 		{
+			// The profile's heraldry is edited under the profile's callsign, on a def of its own.
+			def = new HeraldryDef(new DescriptionDef(id, _profileManager.ActiveSession.Callsign, "", "", 0, 0f, false, "", "", ""),
+				def.textureLogoID, def.primaryMechColorID, def.secondaryMechColorID, def.tertiaryMechColorID);
 			this._heraldryPanel = UIManager.Instance.GetOrCreateUIModule<HeraldryCreatorPanel>("", true);
 			this._heraldryPanel.SetData(this._dataManager, def, new UnityAction<HeraldryDef>(this.SaveHeraldryCb));
 			Visible = false;

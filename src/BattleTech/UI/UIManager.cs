@@ -1116,6 +1116,8 @@ namespace BattleTech.UI
             foreach (var field in fields.OrderBy(f => f.DeclaringType != typeof(UIModule) || f.Name != "representation"))
             {
                 Type ft = field.FieldType, et = ft.IsArray ? ft.GetElementType() : ft;
+                // An input field's placeholder is a text of the game's, as it is in a prefab.
+                if (owner is ZENVORIA_InputField && field.Name == "m_Placeholder") ft = et = typeof(LocalizableText);
                 bool serialized = (field.IsPublic || field.IsDefined(typeof(SerializeField), false)) && !field.IsNotSerialized;
                 object current = field.GetValue(owner);
                 // A field hidden from the inspector is set by code (e.g. the screen that opened this one), not by the prefab.
