@@ -163,7 +163,9 @@ namespace Host
             Parts(lab, typeof(BattleTech.UI.MechLabMechInfoWidget), "hardpoints", typeof(BattleTech.UI.MechLabHardpointElement), 5, typeof(CanvasGroup));
             Prefab("uixPrfPanl_ML_component-Element", typeof(BattleTech.UI.MechLabItemSlotElement));
             Prefab(BattleTech.UI.ListElementController_BASE_NotListView.INVENTORY_ELEMENT_PREFAB_NotListView, typeof(BattleTech.UI.InventoryItemElement_NotListView));
-            Prefab("uixPrfPanl_SIM_Store-Screen_v2", typeof(BattleTech.UI.SG_Shop_Screen));
+            var shop = Prefab("uixPrfPanl_SIM_Store-Screen_v2", typeof(BattleTech.UI.SG_Shop_Screen)).GetComponent<BattleTech.UI.SG_Shop_Screen>();
+            // Each detail panel lies in the description object that the screen shows for its kind of item.
+            foreach (var kind in new[] { "FullMech", "MechPart", "Weapon", "Gear" }) Under(shop, kind + "DescriptionObject", kind + "DetailPanel");
             AddMechBayPrefabs(assets.transform);
             AddMainMenuPrefabs(assets.transform);
             AddCombatPrefabs(assets.transform);

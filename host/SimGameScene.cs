@@ -49,6 +49,11 @@ namespace Host
             foreach (var field in new[] { "ExpenditureLvlBtnMoraleFields", "ExpenditureLvlBtnCostFields" }) PartList(status, field, typeof(BattleTech.UI.TMProWrapper.LocalizableText), 5, 1);
             var budget = Get<ZENVORIARadioSet>(status, "BudgetingSelectionButtonSet");
             for (int i = 0; i < 5; i++) RectChild(budget.gameObject, "level" + i, typeof(ZENVORIAToggle)).GetComponent<ZENVORIAToggle>().SetParent(budget);
+            // The report's Next lies in its first page's summary, its Accept in the budget page's section.
+            Under(status, "FinancialSummary", "NextButton");
+            Under(status, "BudgetingSelectionSection", "AcceptButton");
+            // The reputation screen's faction widgets, deep enough that their icons hold their levels' images.
+            SimScreen(typeof(SGCaptainsQuartersReputationScreen), assets, 3);
             // Elements that the screens instantiate by prefab name.
             foreach (var element in new[] { ("uixPrfPanl_captainsQuarters_quarterlyReportLineItem-element", typeof(SGKeyValueView)), ("uixPrfPanl_SIM_contract-Element", typeof(SGContractsListItem)) })
                 SimPrefab(element.Item1, element.Item2, assets, 2);

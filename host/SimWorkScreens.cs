@@ -26,6 +26,12 @@ namespace Host
                 readout.ArmorBar = null;
                 readout.StructureBar = null;
             }
+            // The bay group fills three rows of bays, in the bay and in the popup.
+            foreach (var group in bay.GetComponentsInChildren<BattleTech.UI.MechBayRowGroupWidget>(true).Concat(placement.GetComponentsInChildren<BattleTech.UI.MechBayRowGroupWidget>(true)))
+            {
+                foreach (var extra in group.Bays.Skip(3)) Object.DestroyImmediate(extra.gameObject);
+                Set(group, "bays", group.Bays.Take(3).ToArray());
+            }
             // Each bay row holds its own mech cards (a lookup would lend the registered card prefab), as does the popup.
             foreach (var prefab in new[] { bay, placement })
                 foreach (var row in prefab.GetComponentsInChildren<BattleTech.UI.MechBayRowWidget>(true))

@@ -44,6 +44,9 @@ namespace Tests
             Assert.Equal(4, sim.GetRawReputation(FactionEnumeration.GetFactionByName("Locals")));
             // The review board's rating rose by the contract's difficulty, in full for a success.
             Assert.Equal(contract.Override.finalDifficulty, sim.GetRawReputation(FactionEnumeration.GetMercenaryReviewBoardFactionValue()));
+            // The captain's quarters' reputation screen shows the campaign's factions: the employer's score and level, and
+            // the pirates, who gain none.
+            Assert.Equal(new[] { "Locals|4|INDIFFERENT|0001000", "Pirates|||0000000" }, SimGameTests.ReputationScreen());
 
             // With a contract behind it, the broker calls as days pass; heard out, he founds the company and its ship comes.
             SimGameFront.PlayUntilTimeStops();

@@ -85,6 +85,9 @@ namespace Tests
             {
                 var lab = CopyTrainerIntoLab(OpenMechBay());
                 Assert.Equal(new[] { "Weapon_Laser_SmallLaser@RightArm" }, Fitted(lab));
+                // Storage's rows show their items' names.
+                Assert.Equal("Burner Laser", InStorage(lab, "Weapon_Laser_Burner").itemName.text);
+                Assert.Equal("Double Heat Sink", InStorage(lab, "Gear_HeatSink_Double").itemName.text);
                 Assert.False(lab.Modified);
 
                 // The left arm has a free energy hardpoint; the torso has room for two slots of heat sink.
@@ -117,6 +120,8 @@ namespace Tests
                 var bay = OpenMechBay();
                 var storage = FrontEnd.Field<MechBayMechStorageWidget>(bay, "mechStorageWidget");
                 Assert.Equal(new[] { "mechdef_trainer_TRN-1", "mechdef_jumper_JMP-1" }, Listed(storage));
+                // Each card shows its chassis's variant.
+                Assert.Equal(new[] { "TRN-1", "JMP-1" }, storage.inventory.Select(c => FrontEnd.Field<LocalizableText>(c, "mechNickname").text));
                 Assert.Equal(new[] { "lancedef_skirmish_trainer", "lancedef_skirmish_jumper" }, FrontEnd.Field<List<SkirmishLanceElement>>(bay, "lanceElements").Select(e => e.lance.Description.Id));
 
                 // The trainer weighs 19.6 of its 20 tons: a second laser makes it overweight, and the save is refused.

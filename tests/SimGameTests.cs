@@ -79,11 +79,12 @@ namespace Tests
             // While it shows, a manual save is refused; its own autosave is queued behind it.
             Assert.False(UnityGameInstance.BattleTechGame.CanSave(BattleTech.Save.SaveGameStructure.SaveReason.MANUAL, false));
 
-            // Its next page sets the coming quarter's budget: spartan halves the costs and costs 5 morale.
+            // Enter takes it to its next page, which sets the coming quarter's budget: spartan, accepted by Enter, halves the
+            // costs and costs 5 morale.
             int morale = sim.Morale;
-            FrontEnd.Click(FrontEnd.Field<ZENVORIAButton>(report, "NextButton"));
+            PressEnter();
             FrontEnd.Click(FrontEnd.Field<ZENVORIARadioSet>(report, "BudgetingSelectionButtonSet").RadioButtons[0]);
-            FrontEnd.Click(FrontEnd.Field<ZENVORIAButton>(report, "AcceptButton"));
+            PressEnter();
             Assert.Equal((EconomyScale.Spartan, morale - 5), (sim.ExpenditureLevel, sim.Morale));
             FrontEnd.RunUntil(() => !sim.InterruptQueueOpen);
 
@@ -100,12 +101,18 @@ namespace Tests
             SimGameFront.AssertNoFaults();
         }
 
-        /// <summary>The visible quarterly report, closed by its Next and Accept buttons (the budget kept).</summary>
+        /// <summary>Enter pressed, as the engine's keyboard gives it to the next frame.</summary>
+        static void PressEnter()
+        {
+            Input.PressKey(KeyCode.Return);
+            EngineLoop.RunFrame();
+        }
+
+        /// <summary>The visible quarterly report, closed by Enter on its two pages (Next, then Accept: the budget kept).</summary>
         static void CloseTheQuarterlyReport(SimGameState sim)
         {
-            var report = FrontEnd.UI.GetComponentsInChildren<SGCaptainsQuartersStatusScreen>(true).Single(s => s.Visible);
-            FrontEnd.Click(FrontEnd.Field<ZENVORIAButton>(report, "NextButton"));
-            FrontEnd.Click(FrontEnd.Field<ZENVORIAButton>(report, "AcceptButton"));
+            PressEnter();
+            PressEnter();
             FrontEnd.RunUntil(() => !sim.InterruptQueueOpen);
         }
 
@@ -212,6 +219,9 @@ namespace Tests
             int Lasers() => sim.GetItemCount("Weapon_Laser_SmallLaser", typeof(WeaponDef), SimGameState.ItemCountType.ALL);
             SimGameFront.GoTo(DropshipLocation.SHOP, DropshipMenuType.Shop);
             var shop = SimGameFront.Screen<SG_Shop_Screen>();
+            // The laser, selected first, shows the weapon's details alone.
+            Assert.Equal(new[] { "WeaponDetailPanel" }, new[] { "FullMechDetailPanel", "MechPartDetailPanel", "WeaponDetailPanel", "GearDetailPanel" }
+                .Where(panel => FrontEnd.Field<Component>(shop, panel).gameObject.activeInHierarchy));
 
             // The system store lists its laser first: bought for 10,000, sold back for half.
             shop.ReceiveButtonPress("Capitalism");
@@ -230,6 +240,23 @@ namespace Tests
             SimGameFront.Accept();
             Assert.Equal((9999, 0), (sim.Funds, Lasers()));
             SimGameFront.AssertNoFaults();
+        }
+
+        /// <summary>
+        /// The captain's quarters' reputation screen, opened through the left nav: each faction that it shows, with its
+        /// score, its standing and its icon's level; closed by Escape.
+        /// </summary>
+        internal static string[] ReputationScreen()
+        {
+            SimGameFront.GoTo(DropshipLocation.CPT_QUARTER, DropshipMenuType.Reputation);
+            var screen = SimGameFront.Screen<SGCaptainsQuartersReputationScreen>();
+            var shown = screen.GetComponentsInChildren<SGFactionReputationWidget>().Select(widget => string.Join("|",
+                new[] { "factionNameField", "factionScoreField", "factionScoreClassificationField" }.Select(f => FrontEnd.Field<BattleTech.UI.TMProWrapper.LocalizableText>(widget, f).text)
+                .Append(Levels(widget, "ReputationRatingWidget")))).ToArray();
+            Input.PressKey(KeyCode.Escape);
+            EngineLoop.RunFrame();
+            Assert.False(screen.Visible);
+            return shown;
         }
 
         /// <summary>Which of a reputation icon's seven level images show.</summary>
@@ -345,6 +372,8 @@ namespace Tests
             Assert.Equal(500000 + contract.MoneyResults, sim.Funds);
             Assert.Equal(80000, contract.MoneyResults);
             Assert.Empty(sim.CurSystem.SystemContracts);
+            // The reputation screen shows the career's factions: the employer's new standing, and the pirates, who gain none.
+            Assert.Equal(new[] { "Locals|4|INDIFFERENT|0001000", "Pirates|||0000000" }, ReputationScreen());
             SimGameFront.AssertNoFaults();
         }
     }

@@ -30,6 +30,10 @@ namespace Tests
             arm.CurrentInternalStructure = 3;
             int funds = sim.Funds;
             var (bay, lab) = OpenMechLab();
+            // The bay shows its three rows of bays, the trainer's card in the first named by its variant.
+            var rows = bay.GetComponentsInChildren<MechBayRowWidget>(true);
+            Assert.Equal(new[] { "Bay 1", "Bay 2", "Bay 3" }, rows.Select(r => FrontEnd.Field<BattleTech.UI.TMProWrapper.LocalizableText>(r, "bayLabel").text));
+            Assert.Equal("TRN-1", FrontEnd.Field<BattleTech.UI.TMProWrapper.LocalizableText>(rows[0].MechList[0], "mechNickname").text);
 
             // Repair all (5 structure: 5 tech points, 500) and the laser moved to the left arm (50 tech points, 1,000),
             // confirmed on the lab's receipt.

@@ -8,7 +8,7 @@ INSERT INTO FactionEnumeration (FactionEnumerationID, TravelContractFactionID, B
 INSERT INTO EnumValue (EnumType, EnumValueID, Name, FriendlyName) VALUES ('Faction', 0, 'INVALID_UNSET', 'Unset');
 INSERT INTO EnumValue (EnumType, EnumValueID, Name, FriendlyName) VALUES ('Faction', 1, 'Locals', 'Locals');
 INSERT INTO Faction (FactionID) VALUES (0);
-INSERT INTO Faction (FactionID, IsRealFaction, DoesGainReputation, IsProceduralContractFaction) VALUES (1, 1, 1, 1);
+INSERT INTO Faction (FactionID, IsRealFaction, DoesGainReputation, IsProceduralContractFaction, IsCareerStartingDisplayFaction, IsStoryStartingDisplayFaction) VALUES (1, 1, 1, 1, 1, 1);
 CREATE TABLE BiomeSkin (BiomeSkinID INTEGER PRIMARY KEY, Name TEXT NOT NULL, RequiredMoodTagSetID TEXT, IsWaterIce BOOLEAN NOT NULL DEFAULT 0);
 INSERT INTO BiomeSkin (BiomeSkinID, Name) VALUES (0, 'UNDEFINED');
 CREATE TABLE Tag (Name TEXT PRIMARY KEY COLLATE NOCASE, Important BOOLEAN NOT NULL DEFAULT 0, PlayerVisible BOOLEAN NOT NULL DEFAULT 0, FriendlyName TEXT, Description TEXT);
@@ -43,7 +43,7 @@ INSERT INTO EnumValue (EnumType, EnumValueID, Name, FriendlyName) VALUES ('Contr
 INSERT INTO ContractType (ContractTypeID, Version, IsMultiplayer, IsPublished) VALUES (4, 1, 1, 1);
 INSERT INTO EncounterLayer (EncounterLayerID, MapID, Name, FriendlyName, Description, BattleValue, ContractTypeID, EncounterLayerGUID, TagSetID, IncludeInBuild) VALUES ('mapGeneral_combatTest_Skirmish', 'mapGeneral_combatTest', 'Skirmish', 'Skirmish', 'Two lances meet.', 0, 4, 'c7e1d2b3-5a6f-4d8e-8b9c-2f3a4b5c6d7e', 'encounter_combatTest', 1);
 INSERT INTO EnumValue (EnumType, EnumValueID, Name, FriendlyName) VALUES ('Faction', 2, 'Pirates', 'Pirates');
-INSERT INTO Faction (FactionID, IsRealFaction, IsPirate, IsProceduralContractFaction) VALUES (2, 1, 1, 1);
+INSERT INTO Faction (FactionID, IsRealFaction, IsPirate, IsProceduralContractFaction, IsCareerStartingDisplayFaction, IsStoryStartingDisplayFaction) VALUES (2, 1, 1, 1, 1, 1);
 CREATE TABLE EventDef (EventDefID TEXT PRIMARY KEY, Name TEXT, EventScopeID INTEGER NOT NULL, RequirementListID TEXT, AllRequiredTagsTagSetID TEXT, AllExcludedTagsTagSetID TEXT, AllOptionRequiredTagsTagSetID TEXT, AllOptionExcludedTagsTagSetID TEXT, AllAwardedTagsTagSetID TEXT, AllRemovedTagsTagSetID TEXT, EventTypeID INTEGER NOT NULL, EventPublishStateID INTEGER NOT NULL);
 INSERT INTO EventDef (EventDefID, Name, EventScopeID, EventTypeID, EventPublishStateID) VALUES ('event_co_broker', 'A Broker Calls', 0, 0, 2);
 INSERT INTO EventDef (EventDefID, Name, EventScopeID, EventTypeID, EventPublishStateID) VALUES ('event_co_patron', 'A Patron Calls', 0, 0, 2);
