@@ -89,6 +89,7 @@ namespace Host
                     objective.lanceToDestroy = new LanceSpawnerRef(lance);
                     contractObjective.objectiveRefList.Add(new ObjectiveRef(objective));
                 }
+                if (identifier.name == "Tutorial") LayOutTutorial(layer, identifier);
             }
             new GameObject("BlipManager").AddComponent<BlipManager>();
             var camera = new GameObject("CameraControl", typeof(Camera));
@@ -100,6 +101,29 @@ namespace Host
                 UIManager.Instance.GetOrCreateUIModule<CombatHUD>().Init(combat);
                 return true;
             });
+        }
+
+        /// <summary>
+        /// What the map's Tutorial layer holds beside: a chunk with the dialogue of the tutorial's first slides, and the
+        /// layer's trigger that, as round one begins, shows the movement prompt and those slides and holds the player's
+        /// units to melee moves (the special tutorial).
+        /// </summary>
+        static void LayOutTutorial(EncounterLayerData layer, EncounterLayerIdentifier identifier)
+        {
+            var chunk = SceneChild(layer.gameObject, "Chunk_Tutorial").AddComponent<DialogueChunkGameLogic>();
+            chunk.encounterObjectGuid = ObjectGuid(identifier, "tutorial");
+            var slides = SceneChild(chunk.gameObject, "Dialogue_Slides1").AddComponent<DialogueGameLogic>();
+            slides.encounterObjectGuid = ObjectGuid(identifier, "slides1");
+            var prompt = ScriptableObject.CreateInstance<TutorialPromptResult>();
+            prompt.prompt = TutorialPromptIdentifier.Movement;
+            var dialog = ScriptableObject.CreateInstance<DialogResult>();
+            dialog.dialogueRef = new DialogueRef(slides);
+            var special = ScriptableObject.CreateInstance<TutorialSpecialResult>();
+            (special.id, special.action) = (SpecialTutorialIdentifier.ForceMeleeAttacks, SpecialTutorialAction.Activate);
+            var trigger = new SmartTriggerResponse { inputMessage = MessageCenterMessageType.OnRoundBegin };
+            trigger.conditionalbox = new DesignConditionalBox { CargoVTwo = ScriptableObject.CreateInstance<GenericCompoundConditional>() };
+            foreach (DesignResult result in new DesignResult[] { prompt, dialog, special }) trigger.resultList.contentsBox.Add(new DesignResultBox { CargoVTwo = result });
+            layer.responseGroup.triggerList.Add(trigger);
         }
 
         /// <summary>
@@ -200,6 +224,13 @@ namespace Host
                 foreach (MeshRenderer arc in Hold(indicator, arcs, typeof(MeshRenderer), 0))
                     arc.sharedMaterial = new Material(Shader.Find("UI/Default"));
             Prefab("FloatiePrefab", typeof(CombatHUDFloatie));
+            // The tutorial's prompt panel, with its own button's animation beside it, and the tutorial's slides, two on each popup.
+            Prefab(UIModule.GetPrefabName(typeof(CombatHUDTutorialPanel)), typeof(CombatHUDTutorialPanel), typeof(HBSDOTweenButton));
+            foreach (var slides in new[] { typeof(Story2TutorialPopup1), typeof(Story2TutorialPopup2), typeof(Story2TutorialPopup3), typeof(Story2TutorialPopup4) })
+            {
+                var popup = Prefab(UIModule.GetPrefabName(slides), slides);
+                Set(popup.GetComponent<SimpleMultiSlideTutorialPopup>(), "TutorialSlides", Enumerable.Range(0, 2).Select(i => Part(popup, "slide" + i, typeof(RectTransform), 0).gameObject).ToList());
+            }
             // The skirmish's after-action screen: a status widget for each unit of a lance, each listing its unit's loadout.
             Prefab("uixPrfPanl_LC_MechLoadoutItem", typeof(LanceMechEquipmentListItem));
             var skirmishResults = Prefab("uixPrfScrn_AA_SkirmishAAR-Screen", typeof(AAR_SkirmishResult_Screen));

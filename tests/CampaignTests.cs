@@ -28,10 +28,63 @@ namespace Tests
             Assert.Single(sim.CurSystem.SystemContracts);
         }
 
+        /// <summary>
+        /// Campaign → New with Skip Prologue off: the prologue's tutorial mission is chosen at once, its lance configured
+        /// now. In combat, as round one begins, its prompt shows (and moves on to its second stage once a unit is selected),
+        /// its slides show, and its special tutorial holds the player's units to melee moves. Won, the mission takes the
+        /// story on to the company's founding, where the commander is created; no summary shows for a mission fought.
+        /// </summary>
         [Fact]
-        public void ACampaignsFirstContractIsFoughtWithItsStartingLanceAndItsEventAndMilestonesFollow()
+        public void ACampaignsPrologueIsItsTutorialMissionWhosePromptSlidesAndSpecialTutorialShowInCombatAndOnceWonTheStoryGoesOn()
         {
-            var sim = SimGameFront.NewCampaign();
+            var sim = SimGameFront.NewCampaign(skipPrologue: false);
+            Assert.True(sim.SelectedContract.IsTutorial && sim.IsSelectedContractForced && sim.RoomManager.CmdCenterRoom.lanceConfigOpen);
+            Assert.Empty(sim.ConsumedMilestones);
+            SimGameFront.DeployStarterLance(sim);
+            var combat = SkirmishCombat.BeginMission();
+            // The trigger's messages reach the HUD one a frame, the special tutorial's last.
+            var mech = combat.LocalPlayerTeam.units.Single();
+            SkirmishCombat.RunUntil(() => mech.ForceMeleeMovesOnly, 60);
+            Assert.True(mech.ForceMeleeMovesOnly);
+
+            var ui = combat.Constants.CombatUIConstants;
+            var prompt = SimGameFront.Screen<BattleTech.UI.CombatHUDTutorialPanel>();
+            Assert.True(prompt.Visible);
+            Assert.Equal((ui.MovementTutorialDesc.Name, ui.MovementTutorialDesc.Details), (prompt.Title.text, prompt.Description.text));
+            var slides = SimGameFront.Screen<BattleTech.UI.Story2TutorialPopup1>();
+            var pages = (System.Collections.Generic.List<GameObject>)typeof(BattleTech.UI.SimpleMultiSlideTutorialPopup).GetField("TutorialSlides", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(slides);
+            Assert.True(slides.Visible && pages[0].activeSelf && !pages[1].activeSelf);
+            // Next shows the second slide; Done, on the last, closes them.
+            slides.ReceiveButtonPress("Continue");
+            Assert.True(!pages[0].activeSelf && pages[1].activeSelf);
+            slides.ReceiveButtonPress("Continue");
+            Assert.Null(SimGameFront.Screen<BattleTech.UI.Story2TutorialPopup1>());
+            SkirmishCombat.Select(combat, mech);
+            Assert.Equal(ui.MovementStageTwoTutorialDesc.Details, prompt.Description.text);
+
+            SkirmishCombat.DestroyTheEnemy();
+            SimGameFront.ReturnFromContract(sim);
+            Assert.Equal(1, sim.CompanyStats.GetValue<int>(SimGameState.STAT_CONTRACTS_COMPLETED));
+            Assert.Contains("story_character_creation", sim.ConsumedMilestones);
+            Assert.False(SimGameFront.Screen<BattleTech.UI.UISummaryScreenOverlay>().Visible);
+            Assert.DoesNotContain(sim.CurSystem.SystemContracts, c => c.IsTutorial);
+            SimGameFront.AssertNoFaults();
+        }
+
+        /// <summary>
+        /// Campaign → New with Skip Prologue: the campaign starts past its tutorial mission, with the summary of what was
+        /// skipped, and its story goes on to the company's founding, where the commander is created. Its first contract is
+        /// then fought, and its event and milestones follow.
+        /// </summary>
+        [Fact]
+        public void ACampaignPastItsPrologueShowsWhatWasSkippedThenItsFirstContractIsFoughtWithItsStartingLanceAndItsEventAndMilestonesFollow()
+        {
+            (string, string) summary = default;
+            var sim = SimGameFront.NewCampaign(summary: overlay => summary = (Text(overlay, "titleText"), Text(overlay, "bodyText")));
+            Assert.Equal("The Prologue", summary.Item1);
+            Assert.StartsWith("Raiders ambushed the convoy", summary.Item2);
+            Assert.Equal(new[] { "story_character_creation" }, sim.ConsumedMilestones);
+            Assert.Null(sim.SelectedContract);
             var combat = SimGameFront.TakeContract(sim);
             Contract contract = sim.SelectedContract;
             SkirmishCombat.DestroyTheEnemy();
@@ -45,7 +98,7 @@ namespace Tests
             // The review board's rating rose by the contract's difficulty, in full for a success.
             Assert.Equal(contract.Override.finalDifficulty, sim.GetRawReputation(FactionEnumeration.GetMercenaryReviewBoardFactionValue()));
 
-            // With a contract behind it, the broker calls as days pass; heard out, he founds the company and its ship comes.
+            // With a contract behind it, the broker calls as days pass; heard out, he brings the founded company its ship.
             SimGameFront.PlayUntilTimeStops();
             EventTests.Choose(SimGameFront.Screen<BattleTech.UI.SGEventPanel>(), "event_co_broker.hear");
             Assert.Equal(new[] { "story_argo_rising", "story_character_creation" }, sim.ConsumedMilestones.OrderBy(m => m));

@@ -47,7 +47,12 @@ namespace Tests
             return SaveDifficulty(choose);
         }
 
-        public static SimGameState NewCampaign()
+        /// <summary>
+        /// Campaign → New with custom settings, Skip Prologue chosen on the difficulty screen (confirmed on its popup), as a
+        /// player who wants the ship at once: the summary of what was skipped, handed to <paramref name="summary"/>, is
+        /// closed by its Complete. Without the skip, the campaign stands at its prologue.
+        /// </summary>
+        public static SimGameState NewCampaign(bool skipPrologue = true, Action<UISummaryScreenOverlay> summary = null)
         {
             var menu = StartToMainMenu();
             menu.ReceiveButtonPress("Campaign");
@@ -55,7 +60,18 @@ namespace Tests
             var popup = FrontEnd.UI.GetFirstModule<NewGamePopup>();
             popup.ReceiveButtonPress("Custom");
             popup.ReceiveButtonPress("Start");
-            return SaveDifficulty();
+            var sim = SaveDifficulty(settings =>
+            {
+                if (!skipPrologue) return;
+                FrontEnd.Click(FrontEnd.Field<HBSDOTweenToggle>(FrontEnd.Field<SGDSToggle>(settings, "skipPrologueToggle"), "toggle"));
+                Accept();
+            });
+            if (!skipPrologue) return sim;
+            var overlay = Screen<UISummaryScreenOverlay>();
+            Assert.True(overlay.Visible);
+            summary?.Invoke(overlay);
+            overlay.ReceiveButtonPress("Complete");
+            return sim;
         }
 
         public static SimGameState SaveDifficulty(Action<SimGameDifficultySettingsModule> choose = null)

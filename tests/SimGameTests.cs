@@ -16,7 +16,7 @@ namespace Tests
         [Fact]
         public void CareerNewAndCampaignNewReachTheDifficultyChoiceAndStartASimGameWithItsSceneRoomsAndCharacterCreation()
         {
-            foreach (var (start, mode) in new (Func<SimGameState>, SimGameState.SimGameType)[] { (() => SimGameFront.NewCareer(), SimGameState.SimGameType.CAREER), (SimGameFront.NewCampaign, SimGameState.SimGameType.KAMEA_CAMPAIGN) })
+            foreach (var (start, mode) in new (Func<SimGameState>, SimGameState.SimGameType)[] { (() => SimGameFront.NewCareer(), SimGameState.SimGameType.CAREER), (() => SimGameFront.NewCampaign(), SimGameState.SimGameType.KAMEA_CAMPAIGN) })
             {
                 var sim = start();
                 Assert.Equal(mode, sim.SimGameMode);

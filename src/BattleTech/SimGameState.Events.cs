@@ -559,8 +559,8 @@ namespace BattleTech
 
         /// <summary>
         /// A contract of the override that the action names, offered in the current system on a released map with an
-        /// encounter of its type; its additional values name its employer and its target (first and third; the system's
-        /// own where they are empty). Null when the override or a map is missing.
+        /// encounter of its type (a story's as well as a procedural one); its additional values name its employer and its
+        /// target (first and third; the system's own where they are empty). Null when the override or a map is missing.
         /// </summary>
         private Contract AddContract(SimGameResultAction action)
         {
@@ -570,7 +570,7 @@ namespace BattleTech
             {
                 return null;
             }
-            var offer = (from mapAndEncounters in MetadataDatabase.Instance.GetReleasedMapsAndEncountersBySinglePlayerProceduralContractTypeAndTags(system.Def.MapRequiredTags, system.Def.MapExcludedTags, system.Def.SupportedBiomes, true)
+            var offer = (from mapAndEncounters in MetadataDatabase.Instance.GetReleasedMapsAndEncountersByContractTypeAndOwnership(contractOverride.ContractTypeValue.ID, false)
                          from encounter in mapAndEncounters.Encounters
                          where encounter.ContractTypeID == contractOverride.ContractTypeValue.ID
                          select new { mapAndEncounters.Map, encounter }).FirstOrDefault();

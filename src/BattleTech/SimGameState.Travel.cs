@@ -560,6 +560,28 @@ namespace BattleTech
             }
         }
 
+        /// <summary>
+        /// A new campaign's prologue: its tutorial mission (the contract of the tutorial's type) is started at once, its
+        /// lance configured now, and its success results take the story on. With Skip Prologue (Story.SkipTutorial) the
+        /// campaign starts past that mission: its success results apply at once, the summary of what was skipped among them.
+        /// </summary>
+        private void StartPrologue()
+        {
+            var prologue = DataManager.ContractOverrides.FirstOrDefault(entry => entry.Value.ContractTypeValue.Name == ContractType.Story_1A_Retreat.ToString());
+            if (prologue.Value == null)
+            {
+                return;
+            }
+            if (Constants.Story.SkipTutorial)
+            {
+                // The data manager's override holds the members that a contract's offer reads until it is read in full.
+                prologue.Value.FullRehydrate();
+                ApplySimGameEventResult(prologue.Value.OnContractSuccessResults);
+                return;
+            }
+            ApplyResultAction(new SimGameResultAction { Type = SimGameResultAction.ActionType.System_StartContract, value = prologue.Key }, null);
+        }
+
         public void SetSelectedContractSimulated(bool simulated)
         {
             if (SelectedContract != null)
@@ -752,6 +774,12 @@ namespace BattleTech
             {
                 ActiveFlashpoint.CompleteActiveContract(contract.TheMissionResult == MissionResult.Victory);
             }
+            // The contract's own results, those that its results screen lists for its success or its failure, apply once the
+            // sim game's screens are up: their actions may show them.
+            List<SimGameEventResult> results = contract.State == Contract.ContractState.Complete ? contract.Override.OnContractSuccessResults
+                : contract.State == Contract.ContractState.Failed || contract.State == Contract.ContractState.Retreated ? contract.Override.OnContractFailureResults : null;
+            if (UXAttached) ApplySimGameEventResult(results);
+            else MessageCenter.AddFiniteSubscriber(MessageCenterMessageType.SimGameUXAttached, message => { ApplySimGameEventResult(results); return true; });
             MessageCenter.PublishMessage(new SimGameContractCompleteMessage(contract));
         }
 

@@ -201,6 +201,11 @@ namespace BattleTech
             InitRoster();
             // The starting system's first offer: the command center lists it without drawing another.
             CurSystem.GenerateInitialContracts(null);
+            if (IsCampaign)
+            {
+                // A new campaign opens with its prologue once its screens are up.
+                MessageCenter.AddFiniteSubscriber(MessageCenterMessageType.SimGameUXAttached, message => { StartPrologue(); return true; });
+            }
             MessageCenter.PublishMessage(new ReportSimGameInitMessage(false));
             MessageCenter.PublishMessage(new SimGameHeadless(true));
         }
@@ -283,8 +288,9 @@ namespace BattleTech
             }
             RoomManager.OnSimGameReady();
             UXAttached = true;
-            MessageCenter.PublishMessage(new SimGameUXAttached(true));
+            // Aboard first: what hears that the screens are up (a new campaign's prologue) may take the player elsewhere.
             SetSimRoomState(DropshipLocation.SHIP);
+            MessageCenter.PublishMessage(new SimGameUXAttached(true));
         }
 
         public void Destroy()

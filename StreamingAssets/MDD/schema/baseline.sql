@@ -55,3 +55,6 @@ INSERT INTO EnumValue (EnumType, EnumValueID, Name, FriendlyName) VALUES ('Facti
 INSERT INTO Faction (FactionID) VALUES (12);
 UPDATE Faction SET FactionDefID = 'faction_' || (SELECT Name FROM EnumValue WHERE EnumType = 'Faction' AND EnumValueID = FactionID) WHERE FactionDefID IS NULL;
 CREATE TABLE UpgradeDef (UpgradeDefID TEXT PRIMARY KEY, FriendlyName TEXT, ComponentTypeID INTEGER NOT NULL, ComponentSubTypeID INTEGER NOT NULL, Cost INTEGER NOT NULL DEFAULT 0, Rarity REAL NOT NULL DEFAULT 0);
+INSERT INTO EnumValue (EnumType, EnumValueID, Name, FriendlyName) VALUES ('ContractType', 17, 'Story_1A_Retreat', 'Prologue');
+INSERT INTO ContractType (ContractTypeID, Version, IsStory, IsPublished) VALUES (17, 1, 1, 1);
+INSERT INTO EncounterLayer (EncounterLayerID, MapID, Name, FriendlyName, Description, BattleValue, ContractTypeID, EncounterLayerGUID, TagSetID, IncludeInBuild) VALUES ('mapGeneral_combatTest_Tutorial', 'mapGeneral_combatTest', 'Tutorial', 'Tutorial', 'The prologue''s first fight.', 0, 17, 'e8f9a0b1-2c3d-4e5f-8a6b-7c8d9e0f1a2b', 'encounter_combatTest', 1);
