@@ -51,9 +51,9 @@ namespace Tests
                 Assert.Equal(new[] { "mechdef_trainer_TRN-1/pilot_skirmish_lead", "mechdef_trainer_TRN-1/pilot_skirmish_wing" }, Units(launched.Lances, player.playerGUID));
                 Assert.Equal(new[] { "mechdef_trainer_TRN-1/pilot_skirmish_lead" }, Units(launched.Lances, opponent.playerGUID));
 
-                // The map holds both of its layers; the level loader loaded the skirmish layer's data, and only that.
+                // The map holds each of its layers; the level loader loaded the skirmish layer's data, and only that.
                 var layers = UnityEngine.Object.FindObjectOfType<EncounterLayerParent>().GetComponentsInChildren<EncounterLayerData>(true);
-                Assert.Equal(new[] { "SimpleBattle/False", "Skirmish/True" }, layers.Select(l => l.name + "/" + (l.mapEncounterLayerDataCells != null)));
+                Assert.Equal(new[] { "SimpleBattle/False", "Skirmish/True", "Tutorial/False" }, layers.Select(l => l.name + "/" + (l.mapEncounterLayerDataCells != null)));
                 Assert.Equal(layers[1].encounterObjectGuid, launched.encounterObjectGuid);
                 Assert.Same(layers[1].mapEncounterLayerDataCells[0, 0], UnityGameInstance.BattleTechGame.Combat.MapMetaData.mapTerrainDataCells[0, 0].MapEncounterLayerDataCell);
             }
