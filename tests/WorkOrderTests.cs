@@ -36,7 +36,12 @@ namespace Tests
             lab.OnRepairAll();
             MechLabTests.Drag(MechLabTests.Mounted(lab.rightArmWidget, "Weapon_Laser_SmallLaser"), lab.leftArmWidget);
             lab.OnConfirmClicked();
-            SimGameFront.Screen<MechLabWorkReceiptWidget>().OnConfirm();
+            // Each row of the receipt says what its task does, the costliest first.
+            var receipt = SimGameFront.Screen<MechLabWorkReceiptWidget>();
+            string Shown(TaskDetailsElement row, string text) => FrontEnd.Field<BattleTech.UI.TMProWrapper.LocalizableText>(row, text).text.Trim();
+            Assert.Equal(new[] { ("Install", "Small Laser, LEFT ARM"), ("Repair structure", "LEFT ARM") },
+                FrontEnd.Field<UnityEngine.RectTransform>(receipt, "listParent").GetComponentsInChildren<TaskDetailsElement>().Select(r => (Shown(r, "workTitleText"), Shown(r, "workDetailsText"))));
+            receipt.OnConfirm();
 
             Assert.Null(bay.mechLab);
             Assert.Equal(funds - 1500, sim.Funds);

@@ -457,26 +457,26 @@ namespace BattleTech
             {
                 WorkOrderComponents.Add(component);
             }
-            return new WorkOrderEntry_InstallComponent(GenerateSimGameUID(), (uninstall ? "Uninstall " : "Install ") + component.ComponentDefID, mechSimGameUID, component, techCost, component.SimGameUID, newLocation, oldLocation, component.HardpointSlot, cbillCost, Constants.Story.GeneralMechWorkOrderCompletedText);
+            return new WorkOrderEntry_InstallComponent(GenerateSimGameUID(), (uninstall ? "Uninstall - " : "Install - ") + component.Def.Description.Name + ", " + Mech.GetLongChassisLocation(uninstall ? oldLocation : newLocation), mechSimGameUID, component, techCost, component.SimGameUID, newLocation, oldLocation, component.HardpointSlot, cbillCost, Constants.Story.GeneralMechWorkOrderCompletedText);
         }
 
         public WorkOrderEntry_RepairComponent CreateComponentRepairWorkOrder(MechComponentRef component, bool isOnMech)
         {
             MechLabConstantsDef lab = Constants.MechLab;
-            return new WorkOrderEntry_RepairComponent(GenerateSimGameUID(), "Repair " + component.ComponentDefID, lab.ComponentRepairTechPoints, component.ComponentDefID, component.ComponentDefType, component.SimGameUID, component.DamageLevel, lab.ComponentRepairCost, Constants.Story.GeneralMechWorkOrderCompletedText);
+            return new WorkOrderEntry_RepairComponent(GenerateSimGameUID(), "Repair - " + component.Def.Description.Name, lab.ComponentRepairTechPoints, component.ComponentDefID, component.ComponentDefType, component.SimGameUID, component.DamageLevel, lab.ComponentRepairCost, Constants.Story.GeneralMechWorkOrderCompletedText);
         }
 
         public WorkOrderEntry_ModifyMechArmor CreateMechArmorModifyWorkOrder(string mechSimGameUID, ChassisLocations location, int armorDiff, int frontArmor, int rearArmor)
         {
             MechLabConstantsDef lab = Constants.MechLab;
             int points = Mathf.Abs(armorDiff);
-            return new WorkOrderEntry_ModifyMechArmor(GenerateSimGameUID(), "Modify armor " + location, mechSimGameUID, points * lab.ArmorInstallTechPoints, location, frontArmor, rearArmor, points * lab.ArmorInstallCost, Constants.Story.GeneralMechWorkOrderCompletedText);
+            return new WorkOrderEntry_ModifyMechArmor(GenerateSimGameUID(), "Modify armor - " + Mech.GetLongChassisLocation(location), mechSimGameUID, points * lab.ArmorInstallTechPoints, location, frontArmor, rearArmor, points * lab.ArmorInstallCost, Constants.Story.GeneralMechWorkOrderCompletedText);
         }
 
         public WorkOrderEntry_RepairMechStructure CreateMechRepairWorkOrder(string mechSimGameUID, ChassisLocations location, int structureCount)
         {
             MechLabConstantsDef lab = Constants.MechLab;
-            return new WorkOrderEntry_RepairMechStructure(GenerateSimGameUID(), "Repair structure " + location, mechSimGameUID, Mathf.CeilToInt(structureCount * lab.StructureRepairTechPoints), location, structureCount, structureCount * lab.StructureRepairCost, Constants.Story.GeneralMechWorkOrderCompletedText);
+            return new WorkOrderEntry_RepairMechStructure(GenerateSimGameUID(), "Repair structure - " + Mech.GetLongChassisLocation(location), mechSimGameUID, Mathf.CeilToInt(structureCount * lab.StructureRepairTechPoints), location, structureCount, structureCount * lab.StructureRepairCost, Constants.Story.GeneralMechWorkOrderCompletedText);
         }
 
         /// <summary>
