@@ -284,11 +284,12 @@ namespace Tests
                 // The salvage is in the company's storage.
                 Assert.Equal(1, sim.GetItemCount("mechdef_trainer_TRN-1", "MECHPART", SimGameState.ItemCountType.UNDAMAGED_ONLY));
                 Assert.Equal(lasers + 1, sim.GetItemCount("Weapon_Laser_SmallLaser", typeof(WeaponDef), SimGameState.ItemCountType.ALL));
-                // Back aboard, the kill is on the pilot's service record in the barracks.
-                Assert.Equal("1", MechKillsShown());
+                // Back aboard, the deployment and the kill are on the pilot's service record in the barracks.
+                Assert.Equal(("1", "1", "0", "0"), SimGameFront.RookiesRecordShown());
 
-                // The ship travels to Beta, whose contract is won the same way: two kills on his record, read back by a
-                // new start's Career → Continue from the save made then.
+                // The ship travels to Beta, whose contract is lost: the pilot ejects (Eject, then Confirm). A second
+                // deployment, the one kill and an ejection on his record, read back by a new start's Career → Continue
+                // from the save made then.
                 SimGameFront.GoTo(DropshipLocation.NAVIGATION, DropshipMenuType.Navigation);
                 FrontEnd.RunUntil(() => sim.RoomManager.NavRoom.navigationScreen.Visible);
                 sim.Starmap.SetSelectedSystem(sim.StarSystemDictionary["starsystemdef_Beta"]);
@@ -296,14 +297,19 @@ namespace Tests
                 SimGameFront.PlayUntilTimeStops();
                 Assert.Equal(("starsystemdef_Beta", SimGameTravelStatus.IN_SYSTEM), (sim.CurSystem.ID, sim.TravelState));
                 combat = SimGameFront.TakeContract(sim);
-                FireTheKillingShot(combat);
+                contract = sim.SelectedContract;
+                var hud = SkirmishCombat.Select(combat, combat.LocalPlayerTeam.units.Single());
+                SkirmishCombat.Click(hud.MechWarriorTray.EjectButton);
+                EngineLoop.RunFrames(30);
+                hud.AttackModeSelector.FireButton.OnClick();
                 SimGameFront.ReturnFromContract(sim);
-                Assert.Equal("2", MechKillsShown());
+                Assert.Equal(MissionResult.Defeat, contract.TheMissionResult);
+                Assert.Equal(("2", "1", "0", "1"), SimGameFront.RookiesRecordShown());
                 CareerSaveTests.Save(UnityGameInstance.BattleTechGame);
                 SimGameFront.AssertNoFaults();
                 SimGameFront.Leave();
                 SimGameFront.Continue(SimGameFront.StartToMainMenu(again: true), campaign: false);
-                Assert.Equal("2", MechKillsShown());
+                Assert.Equal(("2", "1", "0", "1"), SimGameFront.RookiesRecordShown());
             }
             finally
             {
@@ -356,8 +362,6 @@ namespace Tests
             SkirmishCombat.RunUntil(() => FrontEnd.UI.GetFirstModule<CombatHUDMissionEnd>()?.Visible == true);
             return (player, enemy);
         }
-
-        static string MechKillsShown() => FrontEnd.Field<BattleTech.UI.TMProWrapper.LocalizableText>(SimGameFront.RookiesServiceRecord(), "mechKillsLabel").text;
 
         [Fact]
         public void AnAttackOrderWithAWeaponThatHasFiredThisRoundFiresNothing()

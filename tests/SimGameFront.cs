@@ -135,6 +135,14 @@ namespace Tests
             return FrontEnd.Field<SGBarracksServicePanel>(details, "servicePanel");
         }
 
+        /// <summary>The rookie's service record as the barracks shows it: deployments, mech kills, injuries and ejections.</summary>
+        public static (string, string, string, string) RookiesRecordShown()
+        {
+            var panel = RookiesServiceRecord();
+            string Shown(string label) => FrontEnd.Field<BattleTech.UI.TMProWrapper.LocalizableText>(panel, label).text;
+            return (Shown("deploymentsLabel"), Shown("mechKillsLabel"), Shown("injuriesLabel"), Shown("ejectionsLabel"));
+        }
+
         /// <summary>Days pass through the time control's play, a quarter of a second a frame, until the condition holds.</summary>
         static void Play(SimGameState sim, Func<bool> until, int frames)
         {

@@ -285,11 +285,22 @@ namespace Tests
                 Assert.Empty(sim.MechLabQueue);
                 Assert.All(Damage(mech), d => Assert.Equal((10f, 8f), d));
             }
-            // The med bay's 200 points a day heal his injuries in the days it shows.
+            // The med bay's 200 points a day heal his injuries in the days it shows; his service record keeps the
+            // deployment and the injuries that he took.
             SimGameFront.RunDays(sim, sim.GetInjuryTime(rookie));
             Assert.Equal(0, rookie.Injuries);
             Assert.Empty(sim.MedBayQueue.SubEntries);
+            Assert.Equal(("1", "0", result.pilot.Injuries.ToString(), "0"), SimGameFront.RookiesRecordShown());
             SimGameFront.AssertNoFaults();
+            if (lost)
+            {
+                // Career → New in the same process starts the rookie at his data's experience, not at this career's.
+                SimGameFront.QuitToMainMenu().ReceiveButtonPress("Career");
+                SimGameFront.Screen<MainMenu>().ReceiveButtonPress("Career_New");
+                sim = SimGameFront.SaveDifficulty();
+                Assert.Equal(1000, Assert.Single(sim.PilotRoster).UnspentXP);
+                Assert.Equal(1000, sim.DataManager.PilotDefs.Get("pilot_sim_starter_rookie").ExperienceUnspent);
+            }
         }
 
         [Fact]

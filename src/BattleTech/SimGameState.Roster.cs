@@ -49,7 +49,7 @@ namespace BattleTech
             PilotDef commanderDef;
             if (!string.IsNullOrEmpty(story.CommanderPilotDefID) && DataManager.PilotDefs.TryGet(story.CommanderPilotDefID, out commanderDef))
             {
-                Commander = new Pilot(commanderDef, "commander", true);
+                Commander = new Pilot(commanderDef.CopyToSim(), "commander", true);
             }
             string[] starting = story.StartingMechWarriors ?? new string[0];
             foreach (string id in starting)
@@ -126,7 +126,9 @@ namespace BattleTech
                 }
                 AddFunds(-cost, "Hiring", true);
             }
-            Pilot pilot = new Pilot(def, GenerateSimGameUID(), true);
+            // The company's pilot has a def of his own: his experience and record are written into it, not into the data's.
+            Pilot pilot = new Pilot(def.CopyToSim(), GenerateSimGameUID(), true);
+            pilot.pilotDef.SetDayOfHire(DaysPassed);
             PilotRoster.Add(pilot);
             if (def.IsRonin)
             {

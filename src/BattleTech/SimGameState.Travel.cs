@@ -766,17 +766,19 @@ namespace BattleTech
         private void ApplyUnitResult(Contract contract, UnitResult result)
         {
             Pilot pilot = GetCompanyPilot(result.pilot);
-            if (pilot != null && !contract.KilledPilots.Contains(result.pilot))
+            if (pilot != null)
             {
-                pilot.AddExperience(0, "Contract", contract.ExperienceEarned);
-                // The combat copy's kills go on the pilot's record as ToPilotDef(true) records them (ForceRefreshDef),
-                // before the contract's injuries reach him; his kill stats are zeroed again, so that no later refresh,
-                // clone or advancement adds them a second time.
+                if (!contract.KilledPilots.Contains(result.pilot)) pilot.AddExperience(0, "Contract", contract.ExperienceEarned);
+                // The combat copy's kills and injuries go on the pilot's record as ToPilotDef(true) records them
+                // (ForceRefreshDef); his kill stats are zeroed again, so that no later refresh, clone or advancement adds
+                // them a second time. A killed pilot's record goes to the memorial wall with them.
                 string[] kills = { Pilot.PILOTSTAT_MECHS_KILLED, Pilot.PILOTSTAT_OTHERS_KILLED };
                 foreach (string stat in kills) pilot.StatCollection.Set(stat, result.pilot.StatCollection.GetValue<int>(stat));
+                pilot.StatCollection.ModifyStat<int>("Contract", 0, Pilot.PILOTSTAT_INJURIES, StatCollection.StatOperation.Set, result.pilot.Injuries);
                 pilot.ForceRefreshDef();
                 foreach (string stat in kills) pilot.StatCollection.Set(stat, 0);
-                pilot.StatCollection.ModifyStat<int>("Contract", 0, Pilot.PILOTSTAT_INJURIES, StatCollection.StatOperation.Set, result.pilot.Injuries);
+                pilot.pilotDef.AddMissionsPilotedCount(1);
+                if (result.pilot.HasEjected) pilot.pilotDef.AddMissionsEjectedCount(1);
             }
             int bay = ActiveMechs.Where(m => m.Value.GUID == result.mech.GUID).Select(m => m.Key).DefaultIfEmpty(-1).First();
             if (bay < 0)
