@@ -43,6 +43,8 @@ namespace Host
                 PartList(button, "FlyoutButtonList", typeof(SGNavFlyoutButton), 4, 1);
             }
             foreach (var module in new[] { typeof(HeraldryCreatorPanel), typeof(SG_HiringHall_Screen), typeof(SGBarracksWidget) }) SimScreen(module, assets, 3);
+            // The memorial wall, deep enough that its list's row template holds the parts that a fallen pilot's row shows.
+            SimScreen(typeof(SGMemorialWallWidget), assets, 3);
 
             // The captain's quarters show the morale and cost of each expenditure level.
             var status = SimScreen(typeof(SGCaptainsQuartersStatusScreen), assets, 2).GetComponent<SGCaptainsQuartersStatusScreen>();

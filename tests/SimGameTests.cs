@@ -303,6 +303,41 @@ namespace Tests
             }
         }
 
+        /// <summary>
+        /// A pilot killed in a contract (the debug console's SetSimConstant makes an incapacitated pilot's death certain):
+        /// back aboard, his death is announced, and the notice's Memorial Wall opens the barracks' wall, which lists him
+        /// with his days of service (hired on day 0, killed on day 4) and the cause of his death and, selected, his record.
+        /// </summary>
+        [Fact]
+        public void APilotKilledInAContractIsAnnouncedAndTheNoticeOpensTheMemorialWallThatListsHimWithHisRecord()
+        {
+            var sim = SimGameFront.NewCareer();
+            SimGameState_Debug.SimDebug_SetSimGameConstant("Pilot", "IncapacitatedDeathChance", "1");
+            SimGameState_Debug.SimDebug_SetSimGameConstant("Pilot", "GutsDeathReduction", "0");
+            SimGameFront.RunDays(sim, 4);
+            var combat = SimGameFront.TakeContract(sim);
+            SimGameFront.StandUntilDestroyed(combat);
+            SimGameFront.ReturnFromContract(sim);
+            var rookie = Assert.Single(sim.Graveyard);
+            Assert.Empty(sim.PilotRoster);
+
+            var notice = SimGameFront.Screen<GenericPopup>();
+            Assert.True(notice.Visible);
+            Assert.Equal(("MECHWARRIOR KILLED", "Rookie was killed by Trainer TRN-1"), (notice.Title, notice.TextContent));
+            SimGameFront.Accept();
+            FrontEnd.RunUntil(() => sim.CurRoomState == DropshipLocation.BARRACKS && !SimGameCameraController.TransitionInProgress);
+            EngineLoop.RunFrames(10);
+            var wall = SimGameFront.Screen<SGMemorialWallWidget>();
+            Assert.True(wall.Visible);
+            string Text(Component owner, string field) => FrontEnd.Field<BattleTech.UI.TMProWrapper.LocalizableText>(owner, field).text;
+            var row = Assert.Single(wall.GetComponentsInChildren<SGMemorialWallListItem>());
+            Assert.Equal(("Rookie", "Days : 0 - 4", "killed by Trainer TRN-1"), (Text(row, "callsign"), Text(row, "TimeSpentInCompany"), Text(row, "CauseOfDeath")));
+            var details = FrontEnd.Field<SGMemorialWallDetailPanel>(wall, "detailPanel");
+            Assert.Equal(("1", rookie.pilotDef.LifetimeInjuries.ToString(), "0"), (Text(details, "deploymentsText"), Text(details, "injuriesText"), Text(details, "ejectionsText")));
+            Assert.True(rookie.pilotDef.LifetimeInjuries > 0);
+            SimGameFront.AssertNoFaults();
+        }
+
         [Fact]
         public void TheSystemStoreRestocksOnceItsRefreshDaysHavePassed()
         {

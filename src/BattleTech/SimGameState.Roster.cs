@@ -171,7 +171,10 @@ namespace BattleTech
             PilotRoster.Remove(pilot);
             if (!Graveyard.Contains(pilot))
             {
+                pilot.pilotDef.SetDayOfDeath(DaysPassed);
+                pilot.pilotDef.SetDiedInSystemID(CurSystem != null ? CurSystem.ID : null);
                 Graveyard.Add(pilot);
+                InterruptQueue.QueueMechwarriorDeathEntry(Localize.Strings.T("MechWarrior Killed"), Localize.Strings.T("{0} was {1}", pilot.Callsign, pilot.GetDeathString(CombatConstants)));
             }
         }
 

@@ -383,7 +383,7 @@ namespace BattleTech
 
         public void MemorialWallShortcut()
         {
-            SetSimRoomState(DropshipLocation.BARRACKS);
+            RoomManager.SetSubRoom(DropshipLocation.BARRACKS, DropshipMenuType.MemorialWall);
         }
 
         // ---------------------------------------------------------------- contracts

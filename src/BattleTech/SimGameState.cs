@@ -285,6 +285,8 @@ namespace BattleTech
             UXAttached = true;
             MessageCenter.PublishMessage(new SimGameUXAttached(true));
             SetSimRoomState(DropshipLocation.SHIP);
+            // What was queued while the screens were away (the notice of a death in the contract just fought) shows now.
+            InterruptQueue.DisplayIfAvailable();
         }
 
         public void Destroy()
