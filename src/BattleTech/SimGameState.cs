@@ -301,6 +301,8 @@ namespace BattleTech
             // Aboard first: what hears that the screens are up (a new campaign's prologue) may take the player elsewhere.
             SetSimRoomState(DropshipLocation.SHIP);
             MessageCenter.PublishMessage(new SimGameUXAttached(true));
+            // What was queued while the screens were away (the notice of a death in the contract just fought) shows now.
+            InterruptQueue.DisplayIfAvailable();
         }
 
         public void Destroy()
