@@ -175,11 +175,14 @@ namespace Tests
                 Assert.True(Lines(mine, "state ").Length >= 4, string.Join("\n", mine));
 
                 // The host's first unit, left to time out in round three, was braced by the penalty; the guest's pilots ejected,
-                // and the match ended in the host's victory and the guest's defeat.
+                // and the match ended in the host's victory and the guest's defeat. The two ejections count on the guest's store
+                // only.
                 var timedOut = combat.LocalPlayerTeam.units[0];
                 Assert.True(combat.TurnDirector.CurrentRound == 3 && timedOut.IsEntrenched && !timedOut.HasMovedThisRound);
                 Assert.Equal(new[] { "MISSION SUCCESSFUL" }, Lines(mine, "result "));
                 Assert.Equal(new[] { "MISSION FAILED" }, Lines(said, "result "));
+                Assert.Equal(new[] { "none" }, Lines(mine, "eject_count "));
+                Assert.Equal(new[] { "2" }, Lines(said, "eject_count "));
             }
             finally
             {

@@ -105,7 +105,8 @@ namespace Tests
         /// enemy from above and the first in melee. Then the host leaves each turn to time out, and the guest's pilots eject.
         /// Said: "sent TYPE" for each of the player's invocations and "saw TYPE" for each of the other's, "state N: UNITS"
         /// (each unit's place, armor and structure, stability, heat and phase, and whether it is braced, prone or dead) at
-        /// the start of each round N and at the end, and "result TEXT" (the mission end's title); then Enter leaves it.
+        /// the start of each round N and at the end, "result TEXT" (the mission end's title) and "eject_count N" (the
+        /// ejection stat on the player's store, "none" if it has none); then Enter leaves it.
         /// </summary>
         public static void Match(bool host, Action<string> say)
         {
@@ -201,6 +202,7 @@ namespace Tests
                 State();
                 RunUntil(() => FrontEnd.UI.GetFirstModule<CombatHUDMissionEnd>()?.Visible == true);
                 say("result " + FrontEnd.UI.GetFirstModule<CombatHUDMissionEnd>().Text.text);
+                say("eject_count " + (AchievementTests.StoredStats.TryGetValue("eject_count", out int ejections) ? ejections.ToString() : "none"));
                 // Enter goes on as the screen's Exit does, to the after-action screen.
                 Input.PressKey(KeyCode.Return);
                 RunUntil(() => FrontEnd.UI.GetFirstModule<AAR_SkirmishResult_Screen>()?.Visible == true);

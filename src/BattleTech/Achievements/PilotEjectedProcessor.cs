@@ -3,7 +3,7 @@ using System.Collections.Generic;
 namespace BattleTech.Achievements
 {
     /// <summary>
-    /// Counts ejections toward the eject achievements.
+    /// Counts ejections of the local player's own units toward the eject achievements.
     /// </summary>
     public class PilotEjectedProcessor : AchievementProcessor
     {
@@ -18,6 +18,12 @@ namespace BattleTech.Achievements
 
         protected override void OnMessageRecieved(MessageCenterMessage message)
         {
+            CombatGameState combat = UnityGameInstance.BattleTechGame.Combat;
+            AbstractActor ejected = combat?.FindActorByGUID(((ActorEjectedMessage)message).EjectedGuid);
+            if (ejected == null || ejected.team != combat.LocalPlayerTeam)
+            {
+                return;
+            }
             foreach (Achievement achievement in achievements.Values)
             {
                 if (achievement.Stat == StatID.eject_count)
