@@ -80,27 +80,59 @@ namespace Tests
             SimGameFront.AssertNoFaults();
         }
 
+        /// <summary>
+        /// The given number of the player's units eject, each in its turn (Eject, then Confirm after a pause); frames run
+        /// until the mission-end screen shows once none is left.
+        /// </summary>
+        static void Eject(CombatGameState combat, int count)
+        {
+            var hud = FrontEnd.UI.GetFirstModule<CombatHUD>();
+            foreach (var unit in combat.LocalPlayerTeam.units.Take(count).ToList())
+            {
+                // The unit clicked until its turn has come (the AI's may come between) and the HUD selects it.
+                SkirmishCombat.RunUntil(() => { SkirmishCombat.Click(unit); return hud.SelectedActor == unit; }, 3000);
+                SkirmishCombat.Click(hud.MechWarriorTray.EjectButton);
+                EngineLoop.RunFrames(30);
+                hud.AttackModeSelector.FireButton.OnClick();
+                SkirmishCombat.RunUntil(() => unit.IsDead, 300);
+            }
+            if (combat.LocalPlayerTeam.units.All(u => u.IsDead))
+                SkirmishCombat.RunUntil(() => FrontEnd.UI.GetFirstModule<CombatHUDMissionEnd>()?.Visible == true);
+        }
+
         [Fact]
-        public void ASkirmishLostByEjectionsCountsEachEjectionAndNoKill()
+        public void ThePlayersEjectionsCountAcrossStartsAndNoKillTowardTheirAchievement()
         {
             try
             {
-                // Each of the player's two units ejects in its turn (Eject, then Confirm after a pause): the mission is lost.
+                // A new user's skirmish lost by its two pilots' ejections: each counts, and no kill.
                 CombatGameState combat = OrdersTests.ToRoundOne("lancedef_skirmish_trainer");
-                var hud = FrontEnd.UI.GetFirstModule<CombatHUD>();
-                foreach (var unit in combat.LocalPlayerTeam.units.ToList())
-                {
-                    // The unit clicked until its turn has come (the AI's may come between) and the HUD selects it.
-                    SkirmishCombat.RunUntil(() => { SkirmishCombat.Click(unit); return hud.SelectedActor == unit; }, 3000);
-                    SkirmishCombat.Click(hud.MechWarriorTray.EjectButton);
-                    EngineLoop.RunFrames(30);
-                    hud.AttackModeSelector.FireButton.OnClick();
-                    SkirmishCombat.RunUntil(() => unit.IsDead, 300);
-                }
-                SkirmishCombat.RunUntil(() => FrontEnd.UI.GetFirstModule<CombatHUDMissionEnd>()?.Visible == true);
+                Eject(combat, 2);
                 Assert.Equal(MissionResult.Defeat, combat.ActiveContract.TheMissionResult);
                 Assert.Equal(2, StoredStats["eject_count"]);
                 Assert.False(StoredStats.ContainsKey("mech_kill_count"));
+
+                // Exit, and the after-action screen's Continue (once it is enabled) back to the main menu; a third pilot ejects
+                // in the next skirmish, and the process ends.
+                FrontEnd.UI.GetFirstModule<CombatHUDMissionEnd>().ReceiveButtonPress("Exit");
+                SkirmishCombat.RunUntil(() => FrontEnd.UI.GetFirstModule<AAR_SkirmishResult_Screen>()?.Visible == true);
+                var results = FrontEnd.UI.GetFirstModule<AAR_SkirmishResult_Screen>();
+                SkirmishCombat.RunUntil(() => FrontEnd.Field<HBSDOTweenButton>(results, "AcceptButton").State == ButtonState.Enabled);
+                results.ReceiveButtonPress("Continue");
+                combat = OrdersTests.ToRoundOne("lancedef_skirmish_trainer", () =>
+                {
+                    FrontEnd.RunUntil(() => FrontEnd.UI.GetFirstModule<MainMenu>()?.Visible == true);
+                    return FrontEnd.UI.GetFirstModule<MainMenu>();
+                });
+                Eject(combat, 1);
+                Assert.Equal(3, StoredStats["eject_count"]);
+                SkirmishCombat.Leave();
+
+                // The next process reads back the three: two more make five, and "Saved the Meat!" is achieved.
+                combat = OrdersTests.ToRoundOne("lancedef_skirmish_trainer", () => FrontEnd.StartToMainMenu(again: true));
+                Eject(combat, 2);
+                Assert.Equal(5, StoredStats["eject_count"]);
+                Assert.Contains("COMBAT_PILOT_EJECT", StoredAchievements);
             }
             finally
             {

@@ -16,18 +16,19 @@ namespace Tests
     {
         /// <param name="atMainMenu">What the player does at the main menu before Skirmish (a debug command, say).</param>
         /// <param name="atSetup">What the player changes in the skirmish setup before Play (the lances, say).</param>
-        public static CombatGameState ToRoundOne(System.Action atMainMenu = null, System.Action<SkirmishSettings_Beta> atSetup = null)
+        /// <param name="toMainMenu">How the main menu is reached (a new user's start, unless given).</param>
+        public static CombatGameState ToRoundOne(System.Action atMainMenu = null, System.Action<SkirmishSettings_Beta> atSetup = null, System.Func<MainMenu> toMainMenu = null)
         {
-            var setup = ToSetup(atMainMenu);
+            var setup = ToSetup(atMainMenu, toMainMenu);
             atSetup?.Invoke(setup);
             setup.ReceiveButtonPress("Play");
             return BeginMission();
         }
 
         /// <summary>The skirmish setup, opened from the main menu with no custom or last used lances saved.</summary>
-        public static SkirmishSettings_Beta ToSetup(System.Action atMainMenu = null)
+        public static SkirmishSettings_Beta ToSetup(System.Action atMainMenu = null, System.Func<MainMenu> toMainMenu = null)
         {
-            var menu = FrontEnd.StartToMainMenu();
+            var menu = toMainMenu == null ? FrontEnd.StartToMainMenu() : toMainMenu();
             // Custom and last used lances that an earlier run saved would change the lances the setup starts with.
             ActiveOrDefaultSettings.ResetSavedSettings();
             atMainMenu?.Invoke();

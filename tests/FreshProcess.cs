@@ -54,9 +54,10 @@ namespace Tests
                 ((System.Collections.IEnumerable)registry.GetValue(null)).GetType().GetMethod("Clear").Invoke(registry.GetValue(null), null);
         }
 
-        /// <summary>A new user's store holds no cloud files: those that earlier starts kept on disk are removed.</summary>
+        /// <summary>A new user's store holds no cloud files nor user stats: those that earlier starts kept on disk are removed.</summary>
         public static void ClearCloud()
         {
+            File.Delete(Path.Combine(Application.persistentDataPath, "userstats"));
             var remote = Path.Combine(Application.persistentDataPath, "remote");
             // The last start's settings may still be being written there by its save thread: the delete is tried again.
             for (int attempt = 0; Directory.Exists(remote); attempt++)

@@ -41,7 +41,8 @@ namespace Tests
 
         /// <summary>
         /// Lays out the first scene as the host does, which wakes its objects (the game instance among them). A new user's
-        /// cloud is empty; a start again reads what the last process left on disk, and nothing that it held in memory.
+        /// cloud and user stats are empty; a start again reads what the last process left on disk, and nothing that it held
+        /// in memory.
         /// </summary>
         public static void Start(bool again = false)
         {

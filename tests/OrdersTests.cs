@@ -343,7 +343,7 @@ namespace Tests
         /// A skirmish (SkirmishCombat.ToRoundOne) where the player picks the Jumper Lance for their side and the given
         /// lance for the opponent from each side's lance list in the setup.
         /// </summary>
-        internal static CombatGameState ToRoundOne(string opponentLance) => SkirmishCombat.ToRoundOne(atSetup: setup =>
+        internal static CombatGameState ToRoundOne(string opponentLance, System.Func<MainMenu> toMainMenu = null) => SkirmishCombat.ToRoundOne(toMainMenu: toMainMenu, atSetup: setup =>
         {
             foreach (var (side, lance) in new[] { ("playerLancePreview", "lancedef_skirmish_jumper"), ("opponentLancePreview", opponentLance) })
             {

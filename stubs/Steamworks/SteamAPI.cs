@@ -1,7 +1,7 @@
 // Stand-in for the store platform's client API (namespace Steamworks): only the members that src calls.
 // It answers as a client that is not running and owns nothing: RestartAppIfNecessary asks for a relaunch
 // through the platform, Init fails, no DLC is installed, remote storage holds nothing, stats and lobby calls fail.
-// A simulated client starts with no achievements or stats; its cloud files are those that earlier runs left on disk.
+// A simulated client's cloud files, achievements and stats are those that earlier runs left on disk.
 // SteamAPI.SimulateRunningClient(params uint[] ownedAppIds) is a test hook: ONLY tests call it, never src or host.
 using System;
 using System.Collections.Generic;
@@ -79,8 +79,10 @@ namespace Steamworks
         public static bool BIsDlcInstalled(AppId_t appID) { return SteamAPI.Ready && SteamAPI.Owned.Contains(appID.m_AppId); }
     }
 
-    /// <summary>Achievements and stats: nothing is set while no client runs. A running client keeps what it is told, and
-    /// StoreStats sends what was set since the last store to the platform's record (Achieved, Stats).</summary>
+    /// <summary>Achievements and stats: nothing is set or read while no client runs. A running client keeps what it is told,
+    /// and StoreStats sends what was set since the last store to the platform's record (Achieved, Stats). The record is
+    /// kept on disk, as the platform keeps it, in the file "userstats" under the persistent data folder (a line "NAME VALUE"
+    /// for each stat, "NAME" for each achievement), so it outlasts the process; RequestCurrentStats reads it back.</summary>
     public static class SteamUserStats
     {
         internal static readonly HashSet<string> Achieved = new HashSet<string>();
@@ -88,8 +90,40 @@ namespace Steamworks
         static readonly HashSet<string> achievedUnstored = new HashSet<string>();
         static readonly Dictionary<string, int> statsUnstored = new Dictionary<string, int>();
 
+        static string RecordPath => Path.Combine(UnityEngine.Application.persistentDataPath, "userstats");
+
         public static bool ResetAllStats(bool bAchievementsToo) { return false; }
-        public static bool RequestCurrentStats() { return false; }
+
+        /// <summary>The platform's record, as the last StoreStats left it on disk, read into Achieved and Stats.</summary>
+        public static bool RequestCurrentStats()
+        {
+            if (!SteamAPI.Ready) return false;
+            Achieved.Clear();
+            Stats.Clear();
+            if (File.Exists(RecordPath))
+            {
+                foreach (var fields in File.ReadAllLines(RecordPath).Select(line => line.Split(' ')))
+                {
+                    if (fields.Length == 2) Stats[fields[0]] = int.Parse(fields[1]);
+                    else if (fields[0].Length > 0) Achieved.Add(fields[0]);
+                }
+            }
+            return true;
+        }
+
+        public static bool GetStat(string pchName, out int pData)
+        {
+            pData = 0;
+            return SteamAPI.Ready && pchName != null && (statsUnstored.TryGetValue(pchName, out pData) || Stats.TryGetValue(pchName, out pData));
+        }
+
+        public static bool GetAchievement(string pchName, out bool pbAchieved)
+        {
+            pbAchieved = false;
+            if (!SteamAPI.Ready || string.IsNullOrEmpty(pchName)) return false;
+            pbAchieved = achievedUnstored.Contains(pchName) || Achieved.Contains(pchName);
+            return true;
+        }
 
         public static bool SetAchievement(string pchName)
         {
@@ -105,13 +139,16 @@ namespace Steamworks
             return true;
         }
 
+        /// <summary>What was set since the last store added to the record on disk, and the record read back.</summary>
         public static bool StoreStats()
         {
-            if (!SteamAPI.Ready) return false;
+            if (!RequestCurrentStats()) return false;
             Achieved.UnionWith(achievedUnstored);
             foreach (var stat in statsUnstored) Stats[stat.Key] = stat.Value;
             achievedUnstored.Clear();
             statsUnstored.Clear();
+            Directory.CreateDirectory(Path.GetDirectoryName(RecordPath));
+            File.WriteAllLines(RecordPath, Stats.Select(stat => stat.Key + " " + stat.Value).Concat(Achieved));
             return true;
         }
 
