@@ -92,6 +92,14 @@ namespace Tests
                 Assert.Equal(1, combat.TurnDirector.CurrentRound);
                 Assert.NotNull(FrontEnd.UI.GetFirstModule<BattleTech.UI.CombatHUD>());
                 Assert.NotNull(ZENVORIA.LazySingletonBehavior<FogOfWar.FogOfWarView>.Instance.FowSystem);
+                // Escape opens the escape menu; Escape again closes it, and it stays closed.
+                bool MenuUp() => FrontEnd.UI.GetFirstModule<SimGameOptionsMenu>()?.Visible == true;
+                Input.PressKey(KeyCode.Escape);
+                EngineLoop.RunFrames(5);
+                Assert.True(MenuUp());
+                Input.PressKey(KeyCode.Escape);
+                EngineLoop.RunFrames(5);
+                Assert.False(MenuUp());
             });
         }
 

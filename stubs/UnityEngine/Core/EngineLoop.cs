@@ -19,6 +19,7 @@ namespace UnityEngine
         sealed class InvokeEntry { public MonoBehaviour Target; public string Method; public float Time; public float Rate; }
         static readonly List<InvokeEntry> s_Invokes = new List<InvokeEntry>();
         internal static readonly List<Action> s_FrameStartActions = new List<Action>();
+        static readonly Dictionary<Type, int> s_ExecutionOrder = new Dictionary<Type, int>();
 
         /// <summary>Game time that one frame lasts (before Time.timeScale). Default 1/60 s.</summary>
         public static float FrameTime { get; set; } = 1f / 60f;
@@ -27,6 +28,12 @@ namespace UnityEngine
         /// <summary>Exceptions thrown by scripts during callbacks (logged, as the engine does).</summary>
         public static int ExceptionCount { get; private set; }
         public static Exception LastException { get; private set; }
+
+        /// <summary>
+        /// The project's script execution order: each frame, scripts of a type set to a higher order are called after
+        /// those of a lower one (0 unless set), and in the order that they woke within one order.
+        /// </summary>
+        public static void SetExecutionOrder(Type scriptType, int order) => s_ExecutionOrder[scriptType] = order;
 
         internal static void Register(MonoBehaviour mb) { if (!s_Behaviours.Contains(mb)) s_Behaviours.Add(mb); }
         internal static void Unregister(MonoBehaviour mb) => s_Behaviours.Remove(mb);
@@ -79,7 +86,8 @@ namespace UnityEngine
             Event.current = null;
         }
 
-        static MonoBehaviour[] Live() => s_Behaviours.Where(m => !m.m_Destroyed).ToArray();
+        static MonoBehaviour[] Live() => s_Behaviours.Where(m => !m.m_Destroyed)
+            .OrderBy(m => s_ExecutionOrder.TryGetValue(m.GetType(), out int order) ? order : 0).ToArray();
 
         static void RunCoroutines(LoopPhase phase)
         {
