@@ -150,6 +150,8 @@ namespace Tests
                     settings.ReceiveButtonPress(tab);
                     EngineLoop.RunFrames(5);
                     Assert.True(FrontEnd.UI.GetFirstModule(module)?.Visible == true, tab);
+                    // The key bindings' rows show on their own tab only.
+                    Assert.True(FrontEnd.UI.GetFirstModule<KeybindingMenu>()?.GetComponentsInChildren<KeyBindElement>().Length > 0 == (tab == "Keybindings"), tab);
                 }
                 Assert.Equal(ButtonState.Disabled, FrontEnd.Field<ZENVORIAButton>(settings, "difficultyButton").State);
                 Assert.True(EngineLoop.ExceptionCount == 0, EngineLoop.LastException?.ToString());

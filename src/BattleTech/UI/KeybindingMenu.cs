@@ -26,7 +26,8 @@ namespace BattleTech.UI
         }
 
         /// <summary>
-        /// The rows, made again for the actions that BTInput holds now (defaults replace them).
+        /// The rows, made again for the actions that BTInput holds now (defaults replace them), under the representation
+        /// that the tab shows and hides.
         /// </summary>
         private void ListActions()
         {
@@ -39,7 +40,7 @@ namespace BattleTech.UI
             rows.Clear();
             foreach (InControl.PlayerAction action in BTInput.Instance.DynamicActions.Actions)
             {
-                KeyBindElement row = dataManager.PooledInstantiate(prefabName, BattleTechResourceType.UIModulePrefabs, null, null, transform).GetComponent<KeyBindElement>();
+                KeyBindElement row = dataManager.PooledInstantiate(prefabName, BattleTechResourceType.UIModulePrefabs, null, null, UIManager.PartsParent(this)).GetComponent<KeyBindElement>();
                 row.Init(action);
                 rows.Add(row);
             }
