@@ -186,8 +186,6 @@ namespace Tests
             var load = FrontEnd.Field<BattleTech.UI.ZENVORIAButton>(outcome, "btnPrimary");
             var score = FrontEnd.Field<BattleTech.UI.ZENVORIAButton>(outcome, "btnTertiary");
             Assert.Equal((campaign ? BattleTech.UI.ButtonState.Enabled : BattleTech.UI.ButtonState.Disabled, !campaign), (load.State, score.gameObject.activeSelf));
-            // The outcome read for half a second: its fade has hidden the screens behind it.
-            for (int i = 0; i < 50; i++) { EngineLoop.RunFrame(); System.Threading.Thread.Sleep(10); }
             if (campaign)
             {
                 FrontEnd.Click(load);
@@ -211,8 +209,10 @@ namespace Tests
             }
             Button(outcome, "btnSecondary");
             FrontEnd.RunUntil(() => SimGameFront.Screen<BattleTech.UI.MainMenu>() != null && game.Simulation == null);
-            // The Ironman career's save went with its loss: the menu's Career → Continue is disabled.
+            // The menu shows (the outcome's fade-out, stopped, left the root as the menu's fade-in set it), and the Ironman
+            // career's save went with its loss: the menu's Career → Continue is disabled.
             var menu = SimGameFront.Screen<BattleTech.UI.MainMenu>();
+            Assert.True(menu.Visible);
             menu.ReceiveButtonPress("Career");
             Assert.Null(game.SaveManager.GameInstanceSaves.MostRecentCareerSave);
             Assert.Equal(BattleTech.UI.ButtonState.Disabled, FrontEnd.Field<BattleTech.UI.ZENVORIAButton>(menu, "_careerContinueButton").State);

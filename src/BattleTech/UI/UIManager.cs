@@ -1520,8 +1520,12 @@ namespace BattleTech.UI
             StartCoroutine(FadeRoutine(debugNode, this.debugRootCanvasGroup.alpha, Alpha, duration));
         }
 
+        // The fade running on each node: one at a time, a new fade stops the one that runs on the node (whose end would undo it).
+        readonly Dictionary<UINode, object> runningFades = new Dictionary<UINode, object>();
+
         private IEnumerator FadeRoutine(UINode node, float startingAlpha, float desiredAlpha, float duration) 
         {
+            var fade = runningFades[node] = new object();
             // Using realtimeSinceStartup keeps fades running at normal speed when Time.timeScale
             // is paused or changed.
             float startTime = Time.realtimeSinceStartup;
@@ -1549,11 +1553,15 @@ namespace BattleTech.UI
                 // 0.6. A duration of zero or less skips the loop entirely.
                 node.group.alpha = Mathf.Lerp(startingAlpha, desiredAlpha, Mathf.Clamp01(deltaTime / duration));
                 yield return new WaitForEndOfFrame();
+                if (runningFades[node] != fade)
+                {
+                    yield break;
+                }
             }
 
             // The last frame inside the loop stops short of the target, so the exact target is set
             // here. A target at or below 0.01 deactivates the node's GameObject once faded; anything
-            // higher reactivates it (another fade may have hidden it meanwhile).
+            // higher reactivates it (it may have been hidden meanwhile).
             node.group.alpha = desiredAlpha;
             if (node.group.alpha <= 0.01)
             {
