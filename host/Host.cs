@@ -159,6 +159,15 @@ namespace Host
             // The curtain is a singleton, so that (once shown, and so persistent) it stays enabled through a hide-all: a return
             // to the main menu disabled it, and shown again disabled, it never closed.
             Prefab("uixPrfPanl_loadingScreen", typeof(BattleTech.UI.LoadingCurtain)).GetComponent<BattleTech.UI.LoadingCurtain>().Singleton = true;
+            // The generic popup: its input field with its title and sample text inside their container, which is hidden, as the
+            // nested popup's screen fade is, until the popup turns it on (ShowInput, SetNestedPopupBuiltInFader).
+            var popup = BattleTech.UI.UIManager.BuildWithoutPrefab(BattleTech.UI.UIModule.GetPrefabName(typeof(BattleTech.UI.GenericPopup)), typeof(BattleTech.UI.GenericPopup), assets.transform);
+            var input = Get<GameObject>(popup.GetComponent<BattleTech.UI.GenericPopup>(), "_contentInputContainer");
+            foreach (var part in new[] { "_inputField", "_inputTitleText", "_inputFieldSampleText" })
+                Get<Component>(popup.GetComponent<BattleTech.UI.GenericPopup>(), part).transform.SetParent(input.transform, false);
+            input.SetActive(false);
+            Get<GameObject>(popup.GetComponent<BattleTech.UI.GenericPopup>(), "_nestedPopupBuiltInScreenFade").SetActive(false);
+            Resources.Add(popup.name, popup);
             var lab = Prefab("uixPrfPanl_ML_main-Widget", typeof(BattleTech.UI.MechLabPanel),
                 "representation/BACKGROUND", "representation/OBJ_mech", "representation/OBJ_mechViewerControls", "representation/DisabledOverlay");
             Parts(lab, typeof(BattleTech.UI.MechLabStatBlockWidget), "mechStats", typeof(BattleTech.UI.LanceStatGraphic), 6);

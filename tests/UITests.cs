@@ -365,8 +365,12 @@ namespace Tests
                     "https://www.publisher.example", "https://social.example/studio", "https://microblog.example/studio", "https://forum.publisher.example",
                     "https://game.studio.example", "https://store.example/season-pass" }, opened);
 
-                // Escape cancels the Quit popup (its NO), Enter takes its last button (YES).
+                // The Quit popup shows its two buttons and no input field. Escape cancels it (its NO), Enter takes its last
+                // button (YES).
                 menu.ReceiveButtonPress("Quit");
+                var popup = FrontEnd.UI.GetFirstModule<GenericPopup>();
+                Assert.Equal(new[] { "NO", "YES" }, popup.GetComponentsInChildren<ZENVORIAButton>().Select(b => b.GetText()));
+                Assert.Empty(popup.GetComponentsInChildren<ZENVORIA_InputField>());
                 Input.PressKey(KeyCode.Escape);
                 EngineLoop.RunFrame();
                 Assert.Null(FrontEnd.UI.GetFirstModule<GenericPopup>());

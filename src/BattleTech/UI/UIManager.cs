@@ -1157,10 +1157,11 @@ namespace BattleTech.UI
             if (type.Assembly == typeof(UIManager).Assembly)
                 foreach (var prefab in Resources.LoadAll<GameObject>(""))
                     if (prefab.GetComponent(type) != null && (prefab.GetComponent<UIModule>() == null || typeof(UIModule).IsAssignableFrom(type))) return prefab.GetComponent(type);
-            // A template that the code copies (a …Prefab field) is no shown part: like a prefab asset it is active itself, so
-            // that its copies are, and lies out of sight, under a hidden holder of its own. Any other part lies where PartsParent says.
+            // A template that the code copies (a …Prefab or …DefaultItem field) is no shown part: like a prefab asset it is active
+            // itself, so that its copies are, and lies out of sight, under a hidden holder of its own. Any other part lies where
+            // PartsParent says.
             var holder = PartsParent(owner);
-            if (name.EndsWith("Prefab"))
+            if (name.EndsWith("Prefab") || name.EndsWith("DefaultItem", StringComparison.OrdinalIgnoreCase))
             {
                 holder = new GameObject(name + "Holder", typeof(RectTransform)).transform;
                 holder.gameObject.SetActive(false);
