@@ -150,6 +150,8 @@ namespace Tests
                     settings.ReceiveButtonPress(tab);
                     EngineLoop.RunFrames(5);
                     Assert.True(FrontEnd.UI.GetFirstModule(module)?.Visible == true, tab);
+                    // The key bindings' rows show on their own tab only.
+                    Assert.True(FrontEnd.UI.GetFirstModule<KeybindingMenu>()?.GetComponentsInChildren<KeyBindElement>().Length > 0 == (tab == "Keybindings"), tab);
                 }
                 Assert.Equal(ButtonState.Disabled, FrontEnd.Field<ZENVORIAButton>(settings, "difficultyButton").State);
                 Assert.True(EngineLoop.ExceptionCount == 0, EngineLoop.LastException?.ToString());
@@ -363,8 +365,12 @@ namespace Tests
                     "https://www.publisher.example", "https://social.example/studio", "https://microblog.example/studio", "https://forum.publisher.example",
                     "https://game.studio.example", "https://store.example/season-pass" }, opened);
 
-                // Escape cancels the Quit popup (its NO), Enter takes its last button (YES).
+                // The Quit popup shows its two buttons and no input field. Escape cancels it (its NO), Enter takes its last
+                // button (YES).
                 menu.ReceiveButtonPress("Quit");
+                var popup = FrontEnd.UI.GetFirstModule<GenericPopup>();
+                Assert.Equal(new[] { "NO", "YES" }, popup.GetComponentsInChildren<ZENVORIAButton>().Select(b => b.GetText()));
+                Assert.Empty(popup.GetComponentsInChildren<ZENVORIA_InputField>());
                 Input.PressKey(KeyCode.Escape);
                 EngineLoop.RunFrame();
                 Assert.Null(FrontEnd.UI.GetFirstModule<GenericPopup>());
