@@ -171,6 +171,7 @@ namespace Host
             AddOnlinePrefabs(assets.transform);
             AddSimGamePrefabs(assets.transform);
             AddSimWorkPrefabs(assets.transform);
+            JoinButtons(assets.transform);
             // A faction's reputation icon shows the image of one of its seven levels. As a prefab holds them, its images
             // (the levels, allied, enemy) are hidden until a screen sets the icon's level.
             foreach (var icon in assets.GetComponentsInChildren<BattleTech.UI.SGReputationRatingIcon>(true))

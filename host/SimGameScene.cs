@@ -22,7 +22,11 @@ namespace Host
             // The negotiation's pay and salvage sliders share a budget of a hundred points.
             var contracts = Resources.Load<GameObject>(UIModule.GetPrefabName(typeof(SGContractsWidget))).GetComponent<SGContractsWidget>();
             foreach (var slider in new[] { "NegPaymentSlider", "NegSalvageSlider" }) Set(Get<ZENVORIASliderInput>(contracts, slider), "valueMax", 100f);
-            SimScreen(typeof(LanceConfiguratorPanel), assets, 2);
+            // The lance configurator's confirm button holds its label, by which the panel finds it; it deploys (or saves) the lance.
+            var lance = SimScreen(typeof(LanceConfiguratorPanel), assets, 2).GetComponent<LanceConfiguratorPanel>();
+            var confirm = RectChild(UIManager.PartsParent(lance).gameObject, "confirmButton", typeof(ZENVORIAButton)).GetComponent<ZENVORIAButton>();
+            Get<Component>(lance, "confirmBtnText").transform.SetParent(confirm.transform, false);
+            PrefabCalls.Join(confirm, lance, "OnConfirmClicked");
             // The left nav's room buttons: the room each leads to, and the menus that its flyouts open there.
             var rooms = Resources.Load<GameObject>(UIModule.GetPrefabName(typeof(SGLeftNavDrawer))).GetComponentInChildren<SGNavigationList>(true);
             foreach (var (field, room, menus) in new (string, DropshipLocation, (DropshipMenuType, string)[])[]
@@ -74,8 +78,24 @@ namespace Host
             PartList(time, "DayPips", typeof(DG.Tweening.DOTweenAnimation), 7, 1, typeof(CanvasGroup));
             foreach (var pip in Get<System.Collections.Generic.List<DG.Tweening.DOTweenAnimation>>(time, "DayPips"))
                 (pip.id, pip.target, pip.animationType, pip.endValueFloat, pip.autoPlay) = ("fadeIn", pip.GetComponent<CanvasGroup>(), DG.Tweening.Core.DOTweenAnimationType.Fade, 1f, false);
+            // Its Launch Contract holds the button that Enter clicks.
+            RectChild(Get<GameObject>(time, "LaunchContractButton"), "button", typeof(ZENVORIAButton));
             // Its toasts (a work order done, say): three items that its floaty stack recycles.
             for (int i = 0; i < 3; i++) Part(Get<SGTimeFloatyStack>(time, "eventFloatyToasts").gameObject, "toast" + i, typeof(CombatHUDStatusStackItem), 1);
+            // A notification shows and hides by its activation button's state (Enabled, Disabled), each with its tween: the
+            // hide's end dismisses it, so that it is pooled and the next one shows.
+            var note = SimScreen(typeof(PauseNotification), assets, 2).GetComponent<PauseNotification>();
+            var activation = Get<ZENVORIAButton>(note, "activationButton").gameObject;
+            UnityEngine.Object.DestroyImmediate(activation.GetComponent<ZENVORIAButton>());
+            var states = activation.AddComponent<HBSDOTweenButton>();
+            Set(note, "activationButton", states);
+            Set(states, "tweenObjects", new System.Collections.Generic.List<GameObject> { activation });
+            foreach (var state in new[] { ButtonState.Enabled, ButtonState.Disabled })
+            {
+                var tween = activation.AddComponent<DG.Tweening.DOTweenAnimation>();
+                (tween.isZENVORIAButton, tween.buttonState, tween.duration, tween.onComplete) = (true, state, 0.3f, new UnityEngine.Events.UnityEvent());
+                if (state == ButtonState.Disabled) PrefabCalls.Join(tween, note, "OnNotificationDismissed");
+            }
             // The save toast's states, each a tween that it finds by id.
             var toast = SimScreen(typeof(SGSaveToast), assets, 2);
             var group = toast.AddComponent<CanvasGroup>();

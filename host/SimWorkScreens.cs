@@ -59,7 +59,11 @@ namespace Host
             DeepPrefab("uixPrfBttn_SIM_responseButton", typeof(BattleTech.UI.SGEventOption), assets, 2);
             // A flashpoint's offer and its end screen, deep enough that their reputation bars and reward lists hold their parts.
             var info = SimScreen(typeof(BattleTech.UI.SG_FlashpointInfoPopup), assets, 4).GetComponent<BattleTech.UI.SG_FlashpointInfoPopup>();
-            SimScreen(typeof(BattleTech.UI.SGFlashpointEndScreen), assets, 4);
+            var end = SimScreen(typeof(BattleTech.UI.SGFlashpointEndScreen), assets, 4).GetComponent<BattleTech.UI.SGFlashpointEndScreen>();
+            // The end screen's reveal: its rewards' show animation, at whose end its Accept is enabled.
+            var reveal = Get<DG.Tweening.DOTweenAnimation>(Get<BattleTech.UI.RewardsPopup>(end, "rewardsPopup"), "popupAnimator").gameObject.AddComponent<DG.Tweening.DOTweenAnimation>();
+            (reveal.id, reveal.autoPlay, reveal.onComplete) = ("showAll-Start", false, new UnityEngine.Events.UnityEvent());
+            PrefabCalls.Join(reveal, end, "SetAcceptButtonEnabled", true);
             // The offer's state bars hold their texts, and its lower area's layouts their texts and buttons.
             foreach (var (holder, parts) in new[] { ("FlashpointAvailableBar", new[] { "ExpirationTimeText" }), ("FlashpointActiveBar", new[] { "FlashpointIsActiveText" }),
                 ("FlashpointCampaignBar", new[] { "FlashpointCampaignText" }), ("AbortButtonObj", new[] { "AbortButton" }), ("NoActionAvailableObject", new[] { "cantTravelText" }),

@@ -9,7 +9,7 @@ namespace Tests
 {
     /// <summary>
     /// A skirmish reached as a player reaches it: the main menu that the start opened, Skirmish, Skirmish_Singleplayer
-    /// and Play with the lances that the setup starts with (a trainer on each side), then the briefing's Begin Mission.
+    /// and Play (Enter) with the lances that the setup starts with (a trainer on each side), then the briefing's Begin Mission.
     /// The host lays out the scenes on the way; the game spawns both lances and begins round one by itself.
     /// </summary>
     static class SkirmishCombat
@@ -20,7 +20,7 @@ namespace Tests
         {
             var setup = ToSetup(atMainMenu);
             atSetup?.Invoke(setup);
-            setup.ReceiveButtonPress("Play");
+            FrontEnd.Enter();
             return BeginMission();
         }
 

@@ -199,7 +199,7 @@ namespace Tests
         }
 
         [Fact]
-        public void DestroyingTheOtherLanceFulfilsTheObjectiveAndTheMissionEndsOnTheSkirmishAfterActionScreen()
+        public void DestroyingTheOtherLanceFulfilsTheObjectiveAndTheMissionEndsOnTheSkirmishAfterActionScreenWhichEnterLeaves()
         {
             RunInTwoLanceCombat((combat, player, opponent) =>
             {
@@ -212,7 +212,7 @@ namespace Tests
                 Assert.True(end != null && end.Visible);
 
                 end.ReceiveButtonPress("Exit");
-                SkirmishCombat.RunUntil(() => FrontEnd.UI.GetFirstModule<BattleTech.UI.AAR_SkirmishResult_Screen>()?.Visible == true);
+                SkirmishCombat.RunUntil(() => FrontEnd.UI.GetFirstModule<BattleTech.UI.AAR_SkirmishResult_Screen>()?.Visible == true && !LoadingCurtain.IsVisible);
                 Assert.True(EngineLoop.ExceptionCount == failures, EngineLoop.LastException?.ToString());
                 Assert.Equal("MissionResultLauncher", UnityEngine.SceneManagement.SceneManager.GetActiveScene().name);
                 Assert.NotNull(FrontEnd.UI.GetFirstModule<BattleTech.UI.MissionResults>());
@@ -220,6 +220,11 @@ namespace Tests
                 // The after-action screen sets the skirmish win's achievement and stat on the store.
                 Assert.Equal(new[] { "SKIRMISH_CLASH_WIN" }, AchievementTests.StoredAchievements);
                 Assert.Equal(1, AchievementTests.StoredStats["skirmish_win_count"]);
+                // Enter leaves it, as its Accept does, for the main menu.
+                FrontEnd.Enter();
+                SkirmishCombat.RunUntil(() => UnityEngine.SceneManagement.SceneManager.GetActiveScene().name == "MainMenu" && FrontEnd.UI.GetFirstModule<MainMenu>()?.Visible == true);
+                Assert.Equal("MainMenu", UnityEngine.SceneManagement.SceneManager.GetActiveScene().name);
+                Assert.True(EngineLoop.ExceptionCount == failures, EngineLoop.LastException?.ToString());
             });
         }
 
@@ -242,7 +247,7 @@ namespace Tests
                 Assert.Equal(1, player.GetPilot().MechsKilled);
                 Assert.Equal(1, AchievementTests.StoredStats["mech_kill_count"]);
                 FrontEnd.UI.GetFirstModule<CombatHUDMissionEnd>().ReceiveButtonPress("Exit");
-                SkirmishCombat.RunUntil(() => FrontEnd.UI.GetFirstModule<AAR_ContractResults_Screen>()?.Visible == true);
+                SkirmishCombat.RunUntil(() => FrontEnd.UI.GetFirstModule<AAR_ContractResults_Screen>()?.Visible == true && !LoadingCurtain.IsVisible);
                 Assert.Equal(MissionResult.Victory, contract.TheMissionResult);
                 Assert.NotNull(FrontEnd.UI.GetFirstModule<MissionResults>());
                 // The salvage screen, hidden until its turn, shows none of its parts behind the results and units screens.
@@ -251,31 +256,31 @@ namespace Tests
                 var salvageParts = new GameObject[] { FrontEnd.Field<AAR_SalvageChosen>(salvage, "salvageChosen").gameObject, selection.gameObject,
                     FrontEnd.Field<MechLabInventoryWidget>(selection, "inventoryWidget").gameObject };
                 Assert.DoesNotContain(salvageParts, p => p.activeInHierarchy);
-                FrontEnd.UI.GetFirstModule<AAR_ContractResults_Screen>().ReceiveButtonPress("Continue");
+                FrontEnd.Enter();
                 // The units screen stamps the kill in the pilot's widget.
                 var units = FrontEnd.UI.GetFirstModule<AAR_UnitsResult_Screen>();
                 EngineLoop.RunFrames(10);
                 Assert.DoesNotContain(salvageParts, p => p.activeInHierarchy);
                 var widget = FrontEnd.Field<List<AAR_UnitStatusWidget>>(units, "UnitWidgets")[0];
                 Assert.Equal("uixPrfIcon_AA_mechKillStamp(Clone)", Assert.Single(FrontEnd.Field<RectTransform>(widget, "KillGridParent").Cast<Transform>()).name);
-                units.ReceiveButtonPress("Continue");
+                FrontEnd.Enter();
                 EngineLoop.RunFrames(10);
                 Assert.True(salvage.Visible);
                 Assert.All(salvageParts, p => Assert.True(p.activeInHierarchy));
                 // The enemy, its centre torso destroyed, offers a mech part and its laser: four picks, one of them priority,
-                // take both. The part double-clicked into the priority slot and confirmed; the laser is drawn.
+                // take both. The part double-clicked into the priority slot and confirmed by Enter; the laser is drawn.
                 var chosen = FrontEnd.Field<AAR_SalvageChosen>(salvage, "salvageChosen");
                 var offered = FrontEnd.Field<AAR_SalvageSelection>(salvage, "salvageSelection").GetSalvageInventory();
                 Assert.Equal((4, 1, 2), (contract.FinalSalvageCount, contract.FinalPrioritySalvageCount, offered.Count));
                 var part = offered.First(i => i.controller.salvageDef.Type == SalvageDef.SalvageType.MECH_PART);
                 part.OnButtonDoubleClicked();
                 Assert.Same(part, Assert.Single(chosen.PriorityInventory));
-                chosen.ReceiveButtonPress("ConfirmSalvage");
+                FrontEnd.Enter();
                 Assert.Equal(2, chosen.LeftoverInventory.Count);
                 int lasers = sim.GetItemCount("Weapon_Laser_SmallLaser", typeof(WeaponDef), SimGameState.ItemCountType.ALL);
 
-                // The salvage confirmed, the sim game comes back with the contract paid, and days pass again.
-                salvage.ReceiveButtonPress("Continue");
+                // The salvage confirmed, Enter leaves the screen: the sim game comes back with the contract paid, and days pass again.
+                FrontEnd.Enter();
                 FrontEnd.RunUntil(() => sim.UXAttached && !LoadingCurtain.IsVisible);
                 SimGameFront.Screen<SGTimePlayPause>().ReceiveButtonPress("ToggleTime");
                 FrontEnd.RunUntil(() => sim.DaysPassed > 0);

@@ -81,7 +81,7 @@ namespace Tests
             FrontEnd.Field<BattleTech.UI.TMProWrapper.LocalizableText>(FrontEnd.Field<System.Collections.Generic.List<ConvDialogEntry>>(dialog, "DialogEntries")[0], "dialogText").text;
 
         [Fact]
-        public void TheMechBaysChiefClickedStartsHisConversationWhoseChosenResponseLeadsToItsLineAndDoneEndsIt()
+        public void TheMechBaysChiefClickedStartsHisConversationWhoseChosenResponseLeadsToItsLineAndEnterEndsIt()
         {
             var sim = SimGameFront.NewCareer();
             SimGameFront.GoTo(DropshipLocation.MECH_BAY, DropshipMenuType.INVALID_UNSET);
@@ -95,8 +95,9 @@ namespace Tests
             // "Anything I should know?": after the button's second of animation, its line, the last.
             dialog.Responses[0].OnClick();
             FrontEnd.RunUntil(() => Line(dialog).StartsWith("A crate of spares"));
+            // Enter, its Done, ends it.
             Assert.Equal("Done", FrontEnd.Field<BattleTech.UI.TMProWrapper.LocalizableText>(dialog, "ContinueButtonText").text);
-            dialog.ReceiveButtonPress("ContinueDialog");
+            FrontEnd.Enter();
             FrontEnd.RunUntil(() => !sim.ConversationManager.IsOn);
             SimGameFront.AssertNoFaults();
         }
@@ -128,9 +129,13 @@ namespace Tests
             Assert.Equal(new[] { "flashpoint_convoy" }, sim.CompletedFlashpoints);
             Assert.Empty(sim.FlashpointPool);
             Assert.Null(sim.ActiveFlashpoint);
-            // The reward milestone pays 50,000 as the end screen opens; its continue hands out the collection's heat sink.
+            // The reward milestone pays 50,000 as the end screen opens; its Accept, enabled once the rewards have shown, hands
+            // out the collection's heat sink (Enter).
             Assert.Equal(funds - 5000 + 50000, sim.Funds);
-            SimGameFront.Screen<SGFlashpointEndScreen>().ReceiveButtonPress("Continue");
+            var accept = FrontEnd.Field<HBSDOTweenButton>(SimGameFront.Screen<SGFlashpointEndScreen>(), "AcceptButton");
+            Assert.Equal(ButtonState.Disabled, accept.State);
+            FrontEnd.RunUntil(() => accept.State == ButtonState.Enabled);
+            FrontEnd.Enter();
             UnityEngine.EngineLoop.RunFrames(5);
             Assert.Equal(1, sim.GetItemCount("Gear_HeatSink_Double", typeof(HeatSinkDef), SimGameState.ItemCountType.ALL));
 
@@ -177,7 +182,7 @@ namespace Tests
             // The conversation ended, the event's autosave waiting behind it is written.
             sim.DialogPanel.Responses[0].OnClick();
             FrontEnd.RunUntil(() => Line(sim.DialogPanel).StartsWith("A crate of spares"));
-            sim.DialogPanel.ReceiveButtonPress("ContinueDialog");
+            FrontEnd.Enter();
             FrontEnd.RunUntil(() => !sim.InterruptQueueOpen);
             SimGameFront.Leave();
             SimGameFront.Continue(SimGameFront.StartToMainMenu(again: true), campaign: false);

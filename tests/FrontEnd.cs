@@ -94,6 +94,13 @@ namespace Tests
             button.OnPointerExit(null);
         }
 
+        /// <summary>Enter pressed through the engine's input, and the frame that reads it run.</summary>
+        public static void Enter()
+        {
+            Input.PressKey(KeyCode.Return);
+            EngineLoop.RunFrame();
+        }
+
         /// <summary>The popup's buttons, in order (the popup showing, unless one is given).</summary>
         public static List<ZENVORIAButton> PopupButtons(GenericPopup popup = null) => Field<List<ZENVORIAButton>>(popup ?? UI.GetFirstModule<GenericPopup>(), "buttons");
 

@@ -156,7 +156,7 @@ namespace Tests
                 var configurator = FrontEnd.UI.GetFirstModule<LanceConfiguratorPanel>();
                 configurator.OnButtonDoubleClicked(configurator.pilotListWidget.GetPilot("pilot_skirmish_lead"));
                 configurator.OnButtonDoubleClicked(configurator.mechListWidget.GetInventoryItem(stored.Description.Id));
-                configurator.OnConfirmClicked();
+                FrontEnd.Enter();
                 EngineLoop.RunFrames(10);
                 foreach (var mech in new[] { "mechdef_trainer_TRN-1", "mechdef_jumper_JMP-1" })
                 {

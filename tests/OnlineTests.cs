@@ -160,8 +160,9 @@ namespace Tests
 
                 // Both play the match (SecondPlayer.Match) to its end.
                 var mine = new List<string>();
+                var timedOut = combat.LocalPlayerTeam.units[0];
                 SecondPlayer.Match(true, mine.Add);
-                SecondPlayer.RunUntil(() => { lock (said) return said.Exists(l => l.StartsWith("result")) || peer.HasExited; });
+                SecondPlayer.RunUntil(() => { lock (said) return said.Exists(l => l.StartsWith("left")) || peer.HasExited; });
                 string[] Lines(List<string> lines, string kind) { lock (lines) return lines.Where(l => l.StartsWith(kind)).Select(l => l.Substring(kind.Length)).ToArray(); }
 
                 // Each player's orders are carried out in the other's process: each invocation is seen there, and the units stand
@@ -176,10 +177,11 @@ namespace Tests
 
                 // The host's first unit, left to time out in round three, was braced by the penalty; the guest's pilots ejected,
                 // and the match ended in the host's victory and the guest's defeat.
-                var timedOut = combat.LocalPlayerTeam.units[0];
-                Assert.True(combat.TurnDirector.CurrentRound == 3 && timedOut.IsEntrenched && !timedOut.HasMovedThisRound);
+                Assert.True(Lines(mine, "state ").Last().StartsWith("3:") && timedOut.IsEntrenched && !timedOut.HasMovedThisRound);
                 Assert.Equal(new[] { "MISSION SUCCESSFUL" }, Lines(mine, "result "));
                 Assert.Equal(new[] { "MISSION FAILED" }, Lines(said, "result "));
+                // Each left the result and the after-action screen by Enter, for the main menu.
+                Assert.Equal(new[] { "for the main menu", "for the main menu" }, Lines(mine, "left ").Concat(Lines(said, "left ")));
             }
             finally
             {

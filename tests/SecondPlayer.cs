@@ -105,7 +105,8 @@ namespace Tests
         /// enemy from above and the first in melee. Then the host leaves each turn to time out, and the guest's pilots eject.
         /// Said: "sent TYPE" for each of the player's invocations and "saw TYPE" for each of the other's, "state N: UNITS"
         /// (each unit's place, armor and structure, stability, heat and phase, and whether it is braced, prone or dead) at
-        /// the start of each round N and at the end, and "result TEXT" (the mission end's title); then Enter leaves it.
+        /// the start of each round N and at the end, "result TEXT" (the mission end's title), then, Enter having left the mission
+        /// end and its after-action screen, "left for the main menu".
         /// </summary>
         public static void Match(bool host, Action<string> say)
         {
@@ -201,15 +202,19 @@ namespace Tests
                 State();
                 RunUntil(() => FrontEnd.UI.GetFirstModule<CombatHUDMissionEnd>()?.Visible == true);
                 say("result " + FrontEnd.UI.GetFirstModule<CombatHUDMissionEnd>().Text.text);
-                // Enter goes on as the screen's Exit does, to the after-action screen.
+                // Enter goes on as the screen's Exit does, to the after-action screen, and (below) leaves that as its Accept
+                // does, for the main menu (its multiplayer screen while the network game is on).
                 Input.PressKey(KeyCode.Return);
-                RunUntil(() => FrontEnd.UI.GetFirstModule<AAR_SkirmishResult_Screen>()?.Visible == true);
+                RunUntil(() => FrontEnd.UI.GetFirstModule<AAR_SkirmishResult_Screen>()?.Visible == true && !LoadingCurtain.IsVisible);
             }
             finally
             {
                 combat.MessageCenter.RemoveSubscriber(MessageCenterMessageType.AllMessages, invocations);
                 combat.MessageCenter.RemoveSubscriber(MessageCenterMessageType.OnRoundBegin, rounds);
             }
+            FrontEnd.Enter();
+            RunUntil(() => UnityEngine.SceneManagement.SceneManager.GetActiveScene().name == "MainMenu" && (FrontEnd.UI.GetFirstModule<MainMenu>()?.Visible == true || FrontEnd.UI.GetFirstModule<GameBrowser>()?.Visible == true));
+            say("left for the main menu");
         }
 
         static void Click(AbstractActor unit)

@@ -167,14 +167,14 @@ namespace Tests
             FrontEnd.Click(FrontEnd.Field<ZENVORIAButton>(contracts, acceptButton));
         }
 
-        /// <summary>The starting pilot and trainer deployed from the lance configurator that the accepted contract opened.</summary>
+        /// <summary>The starting pilot and trainer deployed (Enter) from the lance configurator that the accepted contract opened.</summary>
         public static void DeployStarterLance(SimGameState sim)
         {
             var lance = sim.RoomManager.CmdCenterRoom.lanceConfigBG.LC;
             FrontEnd.RunUntil(() => lance.Initialized);
             lance.OnButtonDoubleClicked(lance.pilotListWidget.GetPilot("pilot_sim_starter_rookie"));
             lance.OnButtonDoubleClicked(lance.mechListWidget.GetInventoryItem("mechdef_trainer_TRN-1"));
-            lance.OnConfirmClicked();
+            FrontEnd.Enter();
         }
 
         /// <summary>
@@ -202,24 +202,28 @@ namespace Tests
         }
 
         /// <summary>
-        /// The mission's end, its after-action screens and its salvage as offered continued through, back to the sim game;
-        /// returns the experience that the units screen showed for the first unit (the contract's results screen given
-        /// to <paramref name="results"/> first).
+        /// The mission's end, then its after-action screens continued through by Enter, back to the sim game, the salvage
+        /// confirmed with the priority picks (if the contract gives any) taken from the top of the offer; returns the
+        /// experience that the units screen showed for the first unit (the contract's results screen given to
+        /// <paramref name="results"/> first).
         /// </summary>
         public static string ReturnFromContract(SimGameState sim, Action<AAR_ContractResults_Screen> results = null)
         {
             SkirmishCombat.RunUntil(() => FrontEnd.UI.GetFirstModule<CombatHUDMissionEnd>()?.Visible == true);
             FrontEnd.UI.GetFirstModule<CombatHUDMissionEnd>().ReceiveButtonPress("Exit");
-            SkirmishCombat.RunUntil(() => FrontEnd.UI.GetFirstModule<AAR_ContractResults_Screen>()?.Visible == true);
+            SkirmishCombat.RunUntil(() => FrontEnd.UI.GetFirstModule<AAR_ContractResults_Screen>()?.Visible == true && !LoadingCurtain.IsVisible);
             results?.Invoke(FrontEnd.UI.GetFirstModule<AAR_ContractResults_Screen>());
-            FrontEnd.UI.GetFirstModule<AAR_ContractResults_Screen>().ReceiveButtonPress("Continue");
+            FrontEnd.Enter();
             var units = FrontEnd.UI.GetFirstModule<AAR_UnitsResult_Screen>();
             string experience = FrontEnd.Field<BattleTech.UI.TMProWrapper.LocalizableText>(FrontEnd.Field<List<AAR_UnitStatusWidget>>(units, "UnitWidgets")[0], "XPText").text;
-            units.ReceiveButtonPress("Continue");
+            FrontEnd.Enter();
             EngineLoop.RunFrames(10);
             var salvage = FrontEnd.UI.GetFirstModule<AAR_SalvageScreen>();
-            FrontEnd.Field<AAR_SalvageChosen>(salvage, "salvageChosen").ReceiveButtonPress("ConfirmSalvage");
-            salvage.ReceiveButtonPress("Continue");
+            var chosen = FrontEnd.Field<AAR_SalvageChosen>(salvage, "salvageChosen");
+            for (int i = 0; i < 4 && !chosen.HasAllPriority(); i++)
+                FrontEnd.Field<AAR_SalvageSelection>(salvage, "salvageSelection").GetSalvageInventory()[0].OnButtonDoubleClicked();
+            FrontEnd.Enter();
+            FrontEnd.Enter();
             FrontEnd.RunUntil(() => sim.UXAttached && !LoadingCurtain.IsVisible);
             return experience;
         }
@@ -229,6 +233,17 @@ namespace Tests
         {
             var saves = UnityGameInstance.BattleTechGame?.SaveManager?.GameInstanceSaves;
             for (int i = 0; i < 500 && saves != null && saves.Saving; i++) { EngineLoop.RunFrame(); System.Threading.Thread.Sleep(10); }
+        }
+
+        /// <summary>
+        /// The shop's selection bought or sold by Enter, its Buy button (after a player's pause: the screen takes two presses
+        /// within 0.35 s for a double press), and the popup that asks accepted.
+        /// </summary>
+        public static void Buy()
+        {
+            EngineLoop.RunFrames(30);
+            FrontEnd.Enter();
+            Accept();
         }
 
         /// <summary>The popup's last button (Accept, Confirm), clicked.</summary>

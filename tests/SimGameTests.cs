@@ -213,21 +213,20 @@ namespace Tests
             SimGameFront.GoTo(DropshipLocation.SHOP, DropshipMenuType.Shop);
             var shop = SimGameFront.Screen<SG_Shop_Screen>();
 
-            // The system store lists its laser first: bought for 10,000, sold back for half.
-            shop.ReceiveButtonPress("Capitalism");
-            SimGameFront.Accept();
+            // The system store lists its laser first: bought (Enter, the Buy button) for 10,000, sold back for half.
+            SimGameFront.Buy();
             Assert.Equal((490000, 1), (sim.Funds, Lasers()));
             shop.ReceiveButtonPress("SELL");
-            EngineLoop.RunFrames(5);
-            shop.ReceiveButtonPress("Capitalism");
-            SimGameFront.Accept();
+            SimGameFront.Buy();
             Assert.Equal((495000, 0), (sim.Funds, Lasers()));
 
+            // Short of its price, the Buy button is disabled: Enter buys nothing and asks nothing.
             shop.ReceiveButtonPress("BUY");
-            EngineLoop.RunFrames(5);
             sim.AddFunds(9999 - sim.Funds);
-            shop.ReceiveButtonPress("Capitalism");
-            SimGameFront.Accept();
+            EngineLoop.RunFrames(30);
+            FrontEnd.Enter();
+            Assert.Equal(ButtonState.Disabled, FrontEnd.Field<HBSDOTweenButton>(shop, "BuyButton").State);
+            Assert.Null(FrontEnd.UI.GetFirstModule<GenericPopup>());
             Assert.Equal((9999, 0), (sim.Funds, Lasers()));
             SimGameFront.AssertNoFaults();
         }
@@ -280,6 +279,8 @@ namespace Tests
                 lab.OnRepairAll();
                 lab.OnMaxArmor();
                 lab.OnConfirmClicked();
+                // Its laser was shot off: the lab warns that it can't be fielded, and is confirmed past the warning.
+                SimGameFront.Accept();
                 SimGameFront.Screen<MechLabWorkReceiptWidget>().OnConfirm();
                 SimGameFront.RunDays(sim, 1);
                 Assert.Empty(sim.MechLabQueue);
@@ -299,8 +300,7 @@ namespace Tests
             int Stocked() => sim.CurSystem.SystemShop.ActiveInventory.Where(i => i.ID == "Weapon_Laser_SmallLaser").Sum(i => i.Count);
             SimGameFront.GoTo(DropshipLocation.SHOP, DropshipMenuType.Shop);
             Assert.Equal(3, Stocked());
-            SimGameFront.Screen<SG_Shop_Screen>().ReceiveButtonPress("Capitalism");
-            SimGameFront.Accept();
+            SimGameFront.Buy();
             Assert.Equal(2, Stocked());
 
             // The default refresh rate is ten days.
@@ -336,6 +336,9 @@ namespace Tests
             Assert.Equal("0000000", Levels(details, "EmployerFactionRepIndicator"));
             FrontEnd.Field<LanceHeaderWidget>(lance, "headerWidget").OnContractDetailsClicked();
             Assert.Equal("0001000", Levels(details, "EmployerFactionRepIndicator"));
+            // Enter closes the contract details; then it deploys the lance.
+            FrontEnd.Enter();
+            Assert.False(details.gameObject.activeSelf);
             SimGameFront.DeployStarterLance(sim);
             FrontEnd.RunUntil(() => sim.BattleSimPanel.Visible);
 

@@ -39,12 +39,12 @@ namespace Tests
                 var configurator = manager.GetFirstModule<LanceConfiguratorPanel>();
                 configurator.OnButtonDoubleClicked(configurator.pilotListWidget.GetPilot("pilot_skirmish_wing"));
                 configurator.OnButtonDoubleClicked(configurator.mechListWidget.GetInventoryItem("mechdef_trainer_TRN-1"));
-                configurator.OnConfirmClicked();
+                FrontEnd.Enter();
                 Assert.Null(manager.GetFirstModule<LanceConfiguratorPanel>());
                 Assert.Equal(new[] { "pilot_skirmish_lead", "pilot_skirmish_wing", null, null },
                     player.loadoutSlots.Select(s => s.SelectedPilot?.Pilot.pilotDef.Description.Id).ToArray());
 
-                setup.ReceiveButtonPress("Play");
+                FrontEnd.Enter();
                 EngineLoop.RunFrames(60);
                 var launched = UnityGameInstance.BattleTechGame.Combat.ActiveContract;
                 Assert.Equal("mapGeneral_combatTest", launched.mapName);

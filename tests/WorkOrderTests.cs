@@ -59,8 +59,7 @@ namespace Tests
             int Lasers() => sim.GetItemCount("Weapon_Laser_SmallLaser", typeof(WeaponDef), SimGameState.ItemCountType.ALL);
             // A laser bought in the system store is in storage.
             SimGameFront.GoTo(DropshipLocation.SHOP, DropshipMenuType.Shop);
-            SimGameFront.Screen<SG_Shop_Screen>().ReceiveButtonPress("Capitalism");
-            SimGameFront.Accept();
+            SimGameFront.Buy();
             Assert.Equal(1, Lasers());
             int funds = sim.Funds;
             var (bay, lab) = OpenMechLab();
