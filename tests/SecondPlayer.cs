@@ -106,7 +106,8 @@ namespace Tests
         /// Said: "sent TYPE" for each of the player's invocations and "saw TYPE" for each of the other's, "state N: UNITS"
         /// (each unit's place, armor and structure, stability, heat and phase, and whether it is braced, prone or dead) at
         /// the start of each round N and at the end, "result TEXT" (the mission end's title) and "eject_count N" (the
-        /// ejection stat on the player's store, "none" if it has none); then Enter leaves it.
+        /// ejection stat on the player's store, "none" if it has none), then, Enter having left the mission end and its
+        /// after-action screen, "left for the main menu".
         /// </summary>
         public static void Match(bool host, Action<string> say)
         {
@@ -203,15 +204,19 @@ namespace Tests
                 RunUntil(() => FrontEnd.UI.GetFirstModule<CombatHUDMissionEnd>()?.Visible == true);
                 say("result " + FrontEnd.UI.GetFirstModule<CombatHUDMissionEnd>().Text.text);
                 say("eject_count " + (AchievementTests.StoredStats.TryGetValue("eject_count", out int ejections) ? ejections.ToString() : "none"));
-                // Enter goes on as the screen's Exit does, to the after-action screen.
+                // Enter goes on as the screen's Exit does, to the after-action screen, and (below) leaves that as its Accept
+                // does, for the main menu (its multiplayer screen while the network game is on).
                 Input.PressKey(KeyCode.Return);
-                RunUntil(() => FrontEnd.UI.GetFirstModule<AAR_SkirmishResult_Screen>()?.Visible == true);
+                RunUntil(() => FrontEnd.UI.GetFirstModule<AAR_SkirmishResult_Screen>()?.Visible == true && !LoadingCurtain.IsVisible);
             }
             finally
             {
                 combat.MessageCenter.RemoveSubscriber(MessageCenterMessageType.AllMessages, invocations);
                 combat.MessageCenter.RemoveSubscriber(MessageCenterMessageType.OnRoundBegin, rounds);
             }
+            FrontEnd.Enter();
+            RunUntil(() => UnityEngine.SceneManagement.SceneManager.GetActiveScene().name == "MainMenu" && (FrontEnd.UI.GetFirstModule<MainMenu>()?.Visible == true || FrontEnd.UI.GetFirstModule<GameBrowser>()?.Visible == true));
+            say("left for the main menu");
         }
 
         static void Click(AbstractActor unit)
