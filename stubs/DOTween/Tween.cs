@@ -61,7 +61,14 @@ namespace DG.Tweening
             if (loops >= 0 && loop >= loops) { loop = loops - 1; local = duration; }
             float t = duration > 0f ? local / duration : 1f;
             if (loopType == LoopType.Yoyo && loop % 2 == 1) t = 1f - t;
-            Apply(Evaluate(t));
+            // As the plug-in's safe mode does, a tween whose target is gone (destroyed with its scene) is killed.
+            try { Apply(Evaluate(t)); }
+            catch (NullReferenceException)
+            {
+                Debug.LogWarning("DOTween safe mode: a tween whose target is gone was killed");
+                Kill();
+                return;
+            }
             onUpdate?.Invoke();
             int done = atEnd ? loops : loop;
             if (done > completedLoops) { completedLoops = done; onStepComplete?.Invoke(); }
