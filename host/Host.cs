@@ -58,7 +58,7 @@ namespace Host
             caches.AddComponent<SVGCache>();
             Add(caches, "BattleTech.Data.ComputeShaderCache");
             caches.AddComponent<PrefabCache>();
-            Add(caches, "BattleTech.Portraits.PortraitManager");
+            AddPortraitRig((BattleTech.Portraits.PortraitManager)Add(caches, "BattleTech.Portraits.PortraitManager"));
 
             var debugBridge = Root("DebugBridge");
             AddDebugConsole(debugBridge);
@@ -170,6 +170,7 @@ namespace Host
             AddCombatOrderPrefabs(assets.transform);
             AddOnlinePrefabs(assets.transform);
             AddSimGamePrefabs(assets.transform);
+            AddCharacterCreationPrefabs(assets.transform);
             AddSimWorkPrefabs(assets.transform);
             // A faction's reputation icon shows the image of one of its seven levels. As a prefab holds them, its images
             // (the levels, allied, enemy) are hidden until a screen sets the icon's level.

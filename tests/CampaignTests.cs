@@ -52,14 +52,29 @@ namespace Tests
             SimGameFront.AssertNoFaults();
         }
 
+        /// <summary>
+        /// A new career left from its character creation: Back asks "Quit to main menu", Yes goes there; Career → New
+        /// starts again, with the creation again, and its loading curtain closes.
+        /// </summary>
         [Fact]
-        public void ACareerQuitToTheMainMenuIsStartedAgainByCareerNewAndItsLoadingCurtainCloses()
+        public void ACareerQuitToTheMainMenuFromItsCreationIsStartedAgainByCareerNewAndItsLoadingCurtainCloses()
         {
-            NewCareer();
-            var menu = SimGameFront.QuitToMainMenu();
+            var menu = SimGameFront.StartToMainMenu();
             menu.ReceiveButtonPress("Career");
             menu.ReceiveButtonPress("Career_New");
-            Assert.Equal(SimGameState.SimGameType.CAREER, SimGameFront.SaveDifficulty().SimGameMode);
+            SimGameFront.SaveDifficulty(createCommander: false);
+            FrontEnd.RunUntil(() => SimGameFront.Screen<BattleTech.UI.SGCharacterCreationCareerBackgroundSelectionPanel>()?.Visible == true);
+            SimGameFront.Screen<BattleTech.UI.SGCharacterCreationCareerBackgroundSelectionPanel>().ReceiveButtonPress("prev");
+            var popup = FrontEnd.UI.GetFirstModule<BattleTech.UI.GenericPopup>();
+            Assert.Equal("Quit to main menu", FrontEnd.Field<BattleTech.UI.TMProWrapper.LocalizableText>(popup, "_titleText").text, ignoreCase: true);
+            FrontEnd.Click(FrontEnd.PopupButtons()[1]);
+            FrontEnd.RunUntil(() => SimGameFront.Screen<BattleTech.UI.MainMenu>() != null && UnityGameInstance.BattleTechGame.Simulation == null && !BattleTech.UI.LoadingCurtain.IsVisible);
+            menu = SimGameFront.Screen<BattleTech.UI.MainMenu>();
+            menu.ReceiveButtonPress("Career");
+            menu.ReceiveButtonPress("Career_New");
+            var sim = SimGameFront.SaveDifficulty();
+            Assert.Equal(SimGameState.SimGameType.CAREER, sim.SimGameMode);
+            Assert.True(sim.Commander.pilotDef.PilotTags.Contains("commander_player"));
         }
 
         /// <summary>
@@ -92,7 +107,7 @@ namespace Tests
             Assert.Equal("starsystemdef_Alpha", loaded.CurSystem.ID);
             Assert.Equal(roster, loaded.PilotRoster.Select(p => p.pilotDef.Description.Id));
             Assert.Contains("pilot_campaign_veteran", roster);
-            Assert.Equal("pilot_campaign_commander", loaded.Commander.pilotDef.Description.Id);
+            Assert.Equal(sim.Commander.Callsign, loaded.Commander.Callsign);
             Assert.Equal(sim.ActiveMechs.Select(m => m.Key + m.Value.Description.Id), loaded.ActiveMechs.Select(m => m.Key + m.Value.Description.Id));
             // The hall no longer offers the hired pilot; the system's contract is offered again, and taken into the lance configurator.
             Assert.Empty(loaded.CurSystem.AvailablePilots);

@@ -62,7 +62,7 @@ namespace Tests
             var screen = OpenLoadScreen();
             var slot = FrontEnd.Field<SGSaveGameSlotsPanel>(screen, "selectedInstanceSlotsPanel").SelectedSlot;
             Assert.Equal(sim.InstanceGUID, slot.InstanceGUID);
-            Assert.Equal("Commander's Career", slot.CompanyName);
+            Assert.Equal(sim.Commander.Callsign + "'s Career", slot.CompanyName);
             // Enter loads the selected save: the running sim game's scene is left for the load.
             var loaded = LoadSelected(screen, sim);
             Assert.NotSame(sim, loaded);

@@ -46,6 +46,13 @@ namespace Tests
             EngineLoop.RunFrame();
         }
 
+        /// <summary>The console's debug commands unlocked by their code, typed as the console asks for it.</summary>
+        internal static void Unlock()
+        {
+            AskForTheCode();
+            Type(UnlockCode);
+        }
+
         /// <summary>
         /// The game started to its main menu on a machine where the console was never unlocked; the console unlocked with
         /// its code, opened with Ctrl+backquote (to its icon, then its one-line view) and Return put into its input box.

@@ -84,6 +84,18 @@ namespace Tests
         /// <summary>The named object pools of a process (a screen's rows) are gone with the objects that they pooled.</summary>
         public static void ClearPools() => ZENVORIA.Pooling.GlobalGameObjectPoolManager.globalPools.Clear();
 
+        /// <summary>
+        /// The portrait list's elements keep the data manager and the portrait manager of the process's game, and portraits
+        /// the colour swatches that its start registered.
+        /// </summary>
+        public static void ClearPortraits()
+        {
+            foreach (var field in new[] { "_dataManager", "_portraitManager" })
+                typeof(PortraitSelectorElement).GetField(field, BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
+            foreach (var field in new[] { "_skinSwatches", "_eyeSwatches", "_hairSwatches", "_tattooSwatches", "_lipSwatches" })
+                typeof(BattleTech.Portraits.PortraitSettings).GetField(field, BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
+        }
+
         /// <summary>The intro plays once a process: a new one starts with it not yet played.</summary>
         public static void ClearIntro()
         {

@@ -55,6 +55,7 @@ namespace Tests
             FreshProcess.ClearQuit();
             FreshProcess.ClearIntro();
             FreshProcess.ClearPools();
+            FreshProcess.ClearPortraits();
             FreshProcess.ClearServices();
             FreshProcess.ClearProfileManager();
             FreshProcess.ClearStore();

@@ -58,14 +58,60 @@ namespace Tests
             return SaveDifficulty();
         }
 
-        public static SimGameState SaveDifficulty(Action<SimGameDifficultySettingsModule> choose = null)
+        /// <summary>The difficulty saved, and the commander that the new game begins with made (unless the test makes it).</summary>
+        public static SimGameState SaveDifficulty(Action<SimGameDifficultySettingsModule> choose = null, bool createCommander = true)
         {
             FrontEnd.RunUntil(() => FrontEnd.UI.GetFirstModule<NewGameDifficultySettings>() != null);
             choose?.Invoke(FrontEnd.UI.GetFirstModule<SimGameDifficultySettingsModule>());
             FrontEnd.UI.GetFirstModule<NewGameDifficultySettings>().ReceiveButtonPress("Save");
             FrontEnd.RunUntil(() => Sim != null && Sim.UXAttached && !LoadingCurtain.IsVisible);
+            if (createCommander) CreateCommander();
             AssertNoFaults();
             return Sim;
+        }
+
+        /// <summary>
+        /// The character creation that a new game begins with, taken as it comes: a career's choices, name and portrait as
+        /// drawn, Done; a campaign's questions skipped to the last by Shift+Enter, its answers as they stand, Enter, the
+        /// names typed ("Jane" "Doe" "Hawk"), Enter on Next and on the summary.
+        /// </summary>
+        public static void CreateCommander()
+        {
+            if (Sim.IsCareerMode())
+            {
+                FrontEnd.RunUntil(() => Screen<SGCharacterCreationCareerBackgroundSelectionPanel>()?.Visible == true && Screen<SGCharacterCreationCareerBackgroundSelectionPanel>().summary.pilotDescription.callsign.text != "");
+                Screen<SGCharacterCreationCareerBackgroundSelectionPanel>().ReceiveButtonPress("done");
+            }
+            else
+            {
+                FrontEnd.RunUntil(() => Screen<SGCharacterCreationCampaignBackgroundSelectionPanel>()?.Visible == true);
+                Press(KeyCode.Return, KeyCode.LeftShift);
+                Press(KeyCode.Return);
+                var names = Screen<SGCharacterCreationNameAndAppearanceScreen>();
+                FrontEnd.RunUntil(() => names.Visible && !names.portraitRenderPanel.showingDefaultPortrait);
+                TypeNames(names, "Jane", "Doe", "Hawk");
+                Press(KeyCode.Return);
+                Press(KeyCode.Return);
+            }
+            FrontEnd.RunUntil(() => !Sim.CharacterCreation.isActiveAndEnabled);
+        }
+
+        /// <summary>The names typed into their fields on the name and appearance screen.</summary>
+        public static void TypeNames(SGCharacterCreationNameAndAppearanceScreen names, string first, string last, string callsign)
+        {
+            names.Name.firstName.SetText(first);
+            names.Name.lastName.SetText(last);
+            names.Name.callsign.SetText(callsign);
+        }
+
+        /// <summary>A key pressed (with the others held) through the engine's keyboard, and the frames that handle it.</summary>
+        public static void Press(KeyCode key, params KeyCode[] held)
+        {
+            foreach (var modifier in held) Input.HoldKey(modifier);
+            Input.PressKey(key);
+            EngineLoop.RunFrames(2);
+            foreach (var modifier in held) Input.ReleaseKey(modifier);
+            EngineLoop.RunFrames(2);
         }
 
         /// <summary>Back to the main menu through the options menu's Main Menu, confirmed on its popup.</summary>

@@ -25,7 +25,9 @@ namespace Tests
                 Assert.NotNull(SimGameFront.Screen<SGLeftNavDrawer>());
                 Assert.NotNull(SimGameFront.Screen<SGTimePlayPause>());
                 Assert.NotNull(sim.Starmap);
-                Assert.Same(SimGameFront.Screen<SGCharacterCreationWidget>(), sim.CharacterCreation);
+                // The commander that the character creation made, the creation done.
+                Assert.True(sim.Commander.pilotDef.PilotTags.Contains("commander_player"));
+                Assert.False(sim.CharacterCreation.isActiveAndEnabled);
                 Assert.Equal((500000, "starsystemdef_Alpha"), (sim.Funds, sim.CurSystem.ID));
                 Assert.Equal(DropshipType.Argo, sim.SpaceController.currentShip);
                 Assert.Equal("mechdef_trainer_TRN-1", Assert.Single(sim.ActiveMechs).Value.Description.Id);

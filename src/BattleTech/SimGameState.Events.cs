@@ -944,6 +944,8 @@ namespace BattleTech
                 travelPath = null;
             }
             Commander = save.MetaDataCommander;
+            // Its def takes the game's data back: the portrait preset that the save names, its abilities.
+            Commander?.SimGameInitFromSave();
             if (save.Heraldry != null)
             {
                 // The saved heraldry resolves its logo and colours through this game's data.

@@ -6,6 +6,7 @@ using BattleTech.Framework;
 using BattleTech.UI;
 using SVGImporter;
 using UnityEngine;
+using ZENVORIA;
 
 namespace BattleTech
 {
@@ -373,11 +374,37 @@ namespace BattleTech
             return !characterStatus.TryGetValue(character, out visible) || visible;
         }
 
+        /// <summary>
+        /// Runs the character creation; once it is done, the pilot created there commands the company.
+        /// </summary>
         public void StartCharacterCreation()
         {
             if (CharacterCreation != null)
             {
-                CharacterCreation.gameObject.SetActive(true);
+                CharacterCreation.CreateCharacter(OnCommanderCreated, this);
+            }
+        }
+
+        /// <summary>
+        /// The created pilot takes the place of the commander that the company started with; the results of the
+        /// backgrounds chosen apply to the company, each by its scope. The creation has closed (its screens pooled); the
+        /// sim game's display (the header's funds, the nav, the timeline, the room) and an open barracks show the new commander.
+        /// </summary>
+        private void OnCommanderCreated(Pilot pilot)
+        {
+            // Made by the creation rather than loaded, its def takes the game's data (its portrait, its abilities) now.
+            pilot.pilotDef.DataManager = DataManager;
+            pilot.pilotDef.ForceRefreshAbilityDefs();
+            Commander = pilot;
+            ApplySimGameEventResult(CharacterCreation.Results);
+            if (UXAttached)
+            {
+                RoomManager.RefreshDisplay();
+                SGBarracksWidget barracks = LazySingletonBehavior<UIManager>.Instance.GetFirstModule<SGBarracksWidget>();
+                if (barracks != null && barracks.Visible)
+                {
+                    barracks.Reset(Commander);
+                }
             }
         }
 

@@ -97,6 +97,8 @@ namespace BattleTech
         public bool VideoPlayerActive { get; set; }
         public bool CampaignFailed { get; private set; }
         private uint uidCount;
+        // A new game, not a loaded one, whose start comes once its screens are up.
+        private bool startPending;
 
         public DataManager DataManager { get { return BattleTechGame.DataManager; } }
         public MessageCenter MessageCenter { get { return BattleTechGame.MessageCenter; } }
@@ -151,7 +153,7 @@ namespace BattleTech
         }
 
         /// <summary>
-        /// Loads the defs a campaign reads (star systems, factions, pilots, contracts, the cast, the audio events, the descriptions that its tooltips show, the stats' descriptions that results show, the company's heraldry, the starting lance),
+        /// Loads the defs a campaign reads (star systems, factions, pilots, contracts, the cast, the audio events, the descriptions that its tooltips show, the stats' descriptions that results show, the company's heraldry, the character creation's, the starting lance),
         /// then goes on; the DataManager's Update finishes the load.
         /// </summary>
         private void LoadCampaignData(Action onLoaded)
@@ -171,6 +173,11 @@ namespace BattleTech
             request.AddAllOfTypeBlindLoadRequest(BattleTechResourceType.SimGameStatDescDef, false);
             request.AddBlindLoadRequest(BattleTechResourceType.HeraldryDef, HeraldryDef.HeraldyrDef_Company, false);
             request.AddAllOfTypeBlindLoadRequest(BattleTechResourceType.SimGameMilestoneDef, false);
+            // What the character creation reads: the backgrounds that its questions offer, the commander's portrait
+            // presets and the lists that its names are drawn from.
+            request.AddAllOfTypeBlindLoadRequest(BattleTechResourceType.BackgroundDef, false);
+            request.AddAllOfTypeBlindLoadRequest(BattleTechResourceType.PortraitSettings, false);
+            request.AddAllOfTypeBlindLoadRequest(BattleTechResourceType.SimGameStringList, false);
             foreach (string id in (IsCareerMode() ? Constants.CareerMode.StartingLance : null) ?? Constants.Story.StartingLance ?? new string[0])
             {
                 request.AddBlindLoadRequest(BattleTechResourceType.MechDef, id, false);
@@ -199,6 +206,7 @@ namespace BattleTech
                 SetSimShip((DropshipType)Enum.Parse(typeof(DropshipType), Constants.Story.StartingDropShip, true));
             }
             InitRoster();
+            startPending = true;
             // The starting system's first offer: the command center lists it without drawing another.
             CurSystem.GenerateInitialContracts(null);
             MessageCenter.PublishMessage(new ReportSimGameInitMessage(false));
@@ -223,11 +231,16 @@ namespace BattleTech
         }
 
         /// <summary>
-        /// Per-frame work: time passes while the clock runs, one day every DayElapseTimeNormal
-        /// seconds.
+        /// Per-frame work: the debug keys, and time passing while the clock runs, one day every
+        /// DayElapseTimeNormal seconds.
         /// </summary>
         public void Update()
         {
+            // The debug keys, while the console's debug commands are unlocked.
+            if (UXAttached && ZENVORIA.DebugConsole.DebugConsole.DebugCommandsUnlocked)
+            {
+                SimGameState_Debug.SimDebugUpdate();
+            }
             if (!TimeMoving || Constants == null)
             {
                 return;
@@ -285,6 +298,20 @@ namespace BattleTech
             UXAttached = true;
             MessageCenter.PublishMessage(new SimGameUXAttached(true));
             SetSimRoomState(DropshipLocation.SHIP);
+            // A new career begins with the creation of its commander; a new campaign with its story's milestones, the
+            // founding one of which brings the creation up.
+            if (startPending)
+            {
+                startPending = false;
+                if (IsCareerMode())
+                {
+                    StartCharacterCreation();
+                }
+                else
+                {
+                    UpdateMilestones();
+                }
+            }
         }
 
         public void Destroy()

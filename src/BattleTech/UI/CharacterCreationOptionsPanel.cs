@@ -26,8 +26,9 @@ namespace BattleTech.UI
             {
                 get
                 {
+                    // Found also while the button is hidden, as ClearOptions hides it before clearing its text.
                     if (!_text)
-                        _text = button.GetComponentInChildren<LocalizableText>();
+                        _text = button.GetComponentInChildren<LocalizableText>(true);
                     return _text;
                 }
             }

@@ -1,4 +1,5 @@
 using System;
+using System.Collections;
 using System.Collections.Generic;
 using BattleTech.Data;
 using UnityEngine;
@@ -8,8 +9,10 @@ namespace BattleTech.UI
     /// <summary>
     /// Career mode background page: every choice question is on one page, each with its current
     /// option, and the summary beside them shows the pilot those choices make. Options start at
-    /// random; "cycleN" steps question N, "random" rerolls all, "done" finishes.
+    /// random, and so do the commander's name and appearance; "cycleN" steps question N, "random" rerolls all,
+    /// "name" opens the name and appearance screen, "done" finishes.
     /// </summary>
+    [UIModule.PrefabNameAttr("uixPrfScrn_characterCreation-CareerScreen")]
     public class SGCharacterCreationCareerBackgroundSelectionPanel : SGCharacterCreationBackgroundSelectionPanel
     {
         public SGCharacterCreationSummaryScreen summary;
@@ -26,6 +29,26 @@ namespace BattleTech.UI
             base.SetupQuestions(dataManager);
             SetupBackground();
             ClearPlayerSelections();
+            StartCoroutine(creation.RandomlyGenerateNameAndAppearanceAndThen(() => StartCoroutine(SummarizeOnceRendered())));
+        }
+
+        /// <summary>
+        /// The summary renders the commander's portrait itself, which cancels a render still running: the name and
+        /// appearance screen's own render of it comes first.
+        /// </summary>
+        private IEnumerator SummarizeOnceRendered()
+        {
+            PortraitRenderPanel shown = ZENVORIA.LazySingletonBehavior<UIManager>.Instance.GetFirstModule<SGCharacterCreationNameAndAppearanceScreen>().portraitRenderPanel;
+            while (shown.showingDefaultPortrait)
+            {
+                yield return null;
+            }
+            RefreshSelections();
+        }
+
+        private static SGCharacterCreationWidget creation
+        {
+            get { return ZENVORIA.LazySingletonBehavior<UnityGameInstance>.Instance.Game.Simulation.CharacterCreation; }
         }
 
         public override void ClearPlayerSelections()
@@ -80,6 +103,10 @@ namespace BattleTech.UI
             else if (button == "random")
             {
                 RandomizeChoices();
+            }
+            else if (button == "name")
+            {
+                creation.GoToPortraitCustomization();
             }
             else if (button == "done")
             {

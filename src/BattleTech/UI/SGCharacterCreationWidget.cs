@@ -19,6 +19,8 @@ namespace BattleTech.UI
 		private SimGameState SimGame;
 		private int CurrentSlideIndex;
 		private List<SimGameEventResult> results;
+		/// <summary>The results of the backgrounds chosen, as the selection collected them when the creation was done.</summary>
+		public List<SimGameEventResult> Results => results;
 		private Pilot createdPilot;
 		private UnityEngine.Events.UnityAction<Pilot> OnComplete;
 		private SGCharacterCreationSummaryScreen summaryScreen;
@@ -177,6 +179,7 @@ namespace BattleTech.UI
 		private void AllDone()
 		{
 			EndMusic();
+			results = backgroundSelection.results;
 			// Cleanup
 			if (summaryScreen) {
                 summaryScreen.Pool(false);
@@ -396,7 +399,7 @@ namespace BattleTech.UI
 			// so earlier attempts leave no residue.
 			foreach (BackgroundDef bg in backgroundSelection.playerBackground)
 			{
-				SimGameState.ApplySimGameResult((IEnumerable<SimGameEventResult>)bg.Results, statCollection, tags);
+				SimGameState.ApplySimGameResult(bg.Results, statCollection, tags);
 			}
 			// Marks this pilot as the player commander.
 			tags.Add("commander_player");

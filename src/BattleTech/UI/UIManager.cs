@@ -1126,6 +1126,9 @@ namespace BattleTech.UI
                 // A serialized array or list that the prefab leaves empty is loaded empty, not null.
                 if (serialized && current == null && (ft.IsArray || ft.IsGenericType && ft.GetGenericTypeDefinition() == typeof(List<>)))
                     field.SetValue(owner, current = ft.IsArray ? Array.CreateInstance(et, 0) : Activator.CreateInstance(ft));
+                // So is a serialized event: loaded with no listeners.
+                if (serialized && current == null && typeof(UnityEngine.Events.UnityEventBase).IsAssignableFrom(ft) && !ft.IsAbstract)
+                    field.SetValue(owner, current = Activator.CreateInstance(ft));
                 if (!serialized || !parts || (ft.IsArray ? ((Array)current).Length > 0 : (UnityEngine.Object)current != null))
                     continue;
                 if (!ft.IsArray)

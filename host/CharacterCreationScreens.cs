@@ -1,0 +1,135 @@
+// The host's part for the character creation: the portrait rig that the first scene's portrait manager renders with,
+// the swatches of the commander's portrait presets, and the creation's screens in their plainest form.
+using System.Linq;
+using BattleTech.Portraits;
+using BattleTech.UI;
+using BattleTech.UI.TMProWrapper;
+using UnityEngine;
+using UnityEngine.UI;
+
+namespace Host
+{
+    public static partial class MainScene
+    {
+        /// <summary>
+        /// What the portrait manager renders a portrait with: a camera at the one camera position, a head (a skinned mesh
+        /// with its skin material) and a blank texture for each of the skin's, hair's and decorations' looks that a preset
+        /// names (each preset names the first). It renders nothing to see: the stand-in draws nothing.
+        /// </summary>
+        static void AddPortraitRig(PortraitManager portraits)
+        {
+            var rig = new GameObject("PortraitRig");
+            rig.transform.SetParent(portraits.transform, false);
+            portraits.rendering = rig;
+            var camera = new GameObject("Camera_Portrait", typeof(Camera), typeof(BattleTech.Rendering.BTPostProcess));
+            camera.transform.SetParent(rig.transform, false);
+            portraits.portraitCam = camera.GetComponent<Camera>();
+            portraits.cameraPositions = new[] { camera.transform };
+            var head = new GameObject("head", typeof(SkinnedMeshRenderer));
+            head.transform.SetParent(rig.transform, false);
+            portraits.portraitRenderer = head.GetComponent<SkinnedMeshRenderer>();
+            portraits.portraitRenderer.sharedMaterials = new[] { new Material((Shader)null) };
+            portraits.skinMaterialPrototype0 = new Material((Shader)null);
+            var blank = new[] { new Texture2D(1, 1) };
+            portraits.complexionAlbedos = portraits.complexionNormals = portraits.complexionSmoothness = blank;
+            portraits.eyebrowMasks = portraits.tattooMasks = portraits.hairtex = portraits.faceStubble = blank;
+            (portraits.suit, portraits.lightRigs, portraits.scarSets, portraits.tattooSets) = (new GameObject[0], new GameObject[0], new GameObject[0], new GameObject[0]);
+            (portraits.hair, portraits.facialHair, portraits.headAnimation) = (new SkinnedMeshRenderer[0], new SkinnedMeshRenderer[0], new Animation[0]);
+            // The colours that the presets name, loaded by name from their sets.
+            foreach (var (set, name) in new[] { ("SkinSwatches", "skin_0"), ("EyeSwatches", "eye_0"), ("HairSwatches", "hair_0") })
+            {
+                var swatch = ScriptableObject.CreateInstance<BattleTech.Rendering.MechCustomization.ColorSwatch>();
+                swatch.name = name;
+                swatch.paintLayer = new BattleTech.Rendering.MechCustomization.PaintLayer();
+                Resources.Add("Swatches/PortraitSwatches/" + set + "/" + name, swatch);
+            }
+        }
+
+        /// <summary>
+        /// The creation's screens: the campaign's questions (each description panel's title, logo and text, three answer
+        /// buttons with their texts), the career's choices with the summary beside them (a screen of its own inside it), name and
+        /// appearance (its buttons in the menu of each mode, the portrait list's radio set, the pronoun selector's options on
+        /// its grid), the summary, and the portrait list's element. The buttons that the screens'
+        /// code clicks itself are joined to their handlers (CharacterCreationCalls).
+        /// </summary>
+        static void AddCharacterCreationPrefabs(Transform assets)
+        {
+            var questions = SimScreen(typeof(SGCharacterCreationCampaignBackgroundSelectionPanel), assets, 3).GetComponent<SGCharacterCreationCampaignBackgroundSelectionPanel>();
+            foreach (var panel in new[] { questions.leftDescriptionPanelRootObj, questions.choiceDescription })
+            {
+                RectChild(panel.headerPanel, "title", typeof(LocalizableText));
+                RectChild(panel.logoPanel, panel.logoImageObjName, typeof(Image));
+                RectChild(panel.textPanel, "text", typeof(LocalizableText));
+            }
+            questions.optionsPanel.buttons = Enumerable.Range(0, 3).Select(i =>
+            {
+                var button = (ZENVORIAButton)Part(questions.optionsPanel.gameObject, "option" + i, typeof(ZENVORIAButton), 1);
+                RectChild(button.gameObject, "text", typeof(LocalizableText));
+                return new CharacterCreationOptionsPanel.OptionButton { button = button };
+            }).ToArray();
+            questions.gameObject.AddComponent<CharacterCreationCalls>();
+
+            var summary = SimScreen(typeof(SGCharacterCreationSummaryScreen), assets, 3);
+            // The career's choices: the lookup lent the summary's registered prefab, but its summary is its own.
+            var career = SimScreen(typeof(SGCharacterCreationCareerBackgroundSelectionPanel), assets, 2).GetComponent<SGCharacterCreationCareerBackgroundSelectionPanel>();
+            career.summary = UIManager.BuildWithoutPrefab("summary", typeof(SGCharacterCreationSummaryScreen), UIManager.PartsParent(career), 3).GetComponent<SGCharacterCreationSummaryScreen>();
+
+            var names = SimScreen(typeof(SGCharacterCreationNameAndAppearanceScreen), assets, 3).GetComponent<SGCharacterCreationNameAndAppearanceScreen>();
+            foreach (var button in new[] { names.prevButton, names.nextButton }) button.transform.SetParent(names.campaignMenuPanel.transform, false);
+            foreach (var button in new[] { names.saveButton, names.cancelButton }) button.transform.SetParent(names.careerMenuPanel.transform, false);
+            // The list's choice renders into the screen's own portrait.
+            Set(names.PortraitSelection, "portraitRenderPanel", names.portraitRenderPanel);
+            var pronouns = names.Name.pronounSelector;
+            pronouns.contentRoot.Find("Scroll View/Viewport/Content").gameObject.AddComponent<GridLayoutGroup>();
+            pronouns.optionPrototype.AddComponent<LocalizableText>();
+            names.gameObject.AddComponent<CharacterCreationCalls>();
+
+            var element = UIManager.BuildWithoutPrefab("uixPrfPanl_portraitSelector-Element", typeof(PortraitSelectorElement), assets, 2);
+            var selector = element.GetComponent<PortraitSelectorElement>();
+            Object.DestroyImmediate(selector.selectorBtn.gameObject);
+            selector.selectorBtn = null;
+            element.AddComponent<PortraitElementToggle>();
+            Resources.Add(element.name, element);
+        }
+
+        /// <summary>
+        /// A portrait list element's toggle lies on the element itself, where the list finds it. Each copy adds its own as
+        /// it wakes: on the registered element, a toggle would be lent to every other screen's lookup of a button.
+        /// </summary>
+        public class PortraitElementToggle : MonoBehaviour
+        {
+            void Awake()
+            {
+                var element = GetComponent<PortraitSelectorElement>();
+                element.selectorBtn = GetComponent<HBSDOTweenToggle>() ?? gameObject.AddComponent<HBSDOTweenToggle>();
+            }
+        }
+
+        /// <summary>
+        /// What the creation's buttons call as the prefabs wire them (listeners that the code adds are not copied with a
+        /// prefab, so each copy wires its own): the question screen's Next and Back, name and appearance's Next and Back
+        /// (the campaign's), Save and Cancel (the career's) and Customize, each pressing its name on its screen; a name
+        /// field's change tells the name panel, which checks the names.
+        /// </summary>
+        public class CharacterCreationCalls : MonoBehaviour
+        {
+            void Awake()
+            {
+                var questions = GetComponent<SGCharacterCreationCampaignBackgroundSelectionPanel>();
+                if (questions != null)
+                {
+                    questions.nextButton.OnClicked.AddListener(() => questions.ReceiveButtonPress("next"));
+                    questions.prevButton.OnClicked.AddListener(() => questions.ReceiveButtonPress("prev"));
+                }
+                var names = GetComponent<SGCharacterCreationNameAndAppearanceScreen>();
+                if (names != null)
+                {
+                    foreach (var (button, press) in new[] { (names.nextButton, "next"), (names.saveButton, "next"), (names.prevButton, "prev"), (names.cancelButton, "prev"), (names.portraitCustomizationButton, "customize") })
+                        button.OnClicked.AddListener(() => names.ReceiveButtonPress(press));
+                    foreach (var field in new[] { names.Name.firstName, names.Name.lastName, names.Name.callsign })
+                        field.onValueChanged.AddListener(text => names.Name.OnInputFieldsUpdated());
+                }
+            }
+        }
+    }
+}

@@ -1,0 +1,149 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using BattleTech;
+using BattleTech.UI;
+using UnityEngine;
+using Xunit;
+
+namespace Tests
+{
+    /// <summary>The commander made as a new career and a new campaign begin, through the character creation's screens.</summary>
+    public class CharacterCreationTests : IDisposable
+    {
+        public void Dispose() => SimGameFront.Leave();
+
+        // The skills (gunnery, piloting, guts, tactics) that each shipped background's results give.
+        static readonly Dictionary<string, int[]> Skills = new Dictionary<string, int[]>
+        {
+            ["Frontier"] = new[] { 2, 3, 3, 2 }, ["Core World"] = new[] { 2, 2, 2, 4 }, ["Academy"] = new[] { 3, 2, 1, 2 }, ["Pirates"] = new[] { 2, 1, 3, 2 },
+        };
+
+        static int[] SkillsOf(IEnumerable<string> backgrounds) => Enumerable.Range(0, 4).Select(i => backgrounds.Sum(b => Skills[b][i])).ToArray();
+
+        static int[] SkillsOf(Pilot pilot) => new[] { pilot.Gunnery, pilot.Piloting, pilot.Guts, pilot.Tactics };
+
+        static BackgroundDef Background(SimGameState sim, string option) => sim.DataManager.BackgroundDefs.First(b => b.Value.OptionName == option).Value;
+
+        static bool Refused(SGCharacterCreationNameAndAppearanceScreen names) =>
+            names.nextButton.State == ButtonState.Disabled && FrontEnd.Field<GameObject>(names, "InvalidNamesMessage").activeInHierarchy;
+
+        [Fact]
+        public void CareerNewBeginsWithTheCreationWhoseNamedCommanderWithTheChosenBackgroundsSkillsIsKeptAcrossASaveAndANewProcess()
+        {
+            var menu = SimGameFront.StartToMainMenu();
+            menu.ReceiveButtonPress("Career");
+            menu.ReceiveButtonPress("Career_New");
+            var sim = SimGameFront.SaveDifficulty(createCommander: false);
+            // Before the ship, the career's background choices, each drawn at random, with the commander that they make beside them.
+            var career = SimGameFront.Screen<SGCharacterCreationCareerBackgroundSelectionPanel>();
+            FrontEnd.RunUntil(() => career.Visible && career.summary.pilotDescription.callsign.text != "");
+            string[] Chosen() => career.choiceLabels.Take(2).Select(l => l.text).ToArray();
+            var drawn = Chosen();
+            career.ReceiveButtonPress("cycle0");
+            career.ReceiveButtonPress("cycle1");
+            var chosen = Chosen();
+            Assert.True(drawn[0] != chosen[0] && drawn[1] != chosen[1]);
+
+            // Name and appearance: another portrait, the names typed; an empty callsign is refused with the screen's message.
+            career.ReceiveButtonPress("name");
+            var names = SimGameFront.Screen<SGCharacterCreationNameAndAppearanceScreen>();
+            FrontEnd.RunUntil(() => names.Visible);
+            var portrait = names.GetComponentsInChildren<PortraitSelectorElement>().First(e => !e.IsSelected);
+            FrontEnd.Click(portrait.selectorBtn);
+            FrontEnd.RunUntil(() => !names.portraitRenderPanel.showingDefaultPortrait && names.portraitSettings == portrait.portraitSettings);
+            SimGameFront.TypeNames(names, "Jane", "Doe", "");
+            Assert.True(Refused(names));
+            SimGameFront.Press(KeyCode.Return);
+            Assert.True(names.Visible);
+            names.Name.callsign.SetText("Hawk");
+            Assert.False(Refused(names));
+            SimGameFront.Press(KeyCode.Return);
+            Assert.False(names.Visible);
+            Assert.Equal(("Hawk", SkillsOf(chosen)[0].ToString()), (career.summary.pilotDescription.callsign.text, career.summary.pilotDescription.gunnerySkillValue.text));
+
+            // Done: the ship, with Hawk in command.
+            career.summary.ReceiveButtonPress("confirm");
+            FrontEnd.RunUntil(() => !sim.CharacterCreation.isActiveAndEnabled);
+            Assert.Equal(("Jane", "Doe", "Hawk"), (sim.Commander.FirstName, sim.Commander.LastName, sim.Commander.Callsign));
+            Assert.Equal(SkillsOf(chosen), SkillsOf(sim.Commander));
+            Assert.Equal(portrait.portraitSettings.ID, sim.Commander.pilotDef.PortraitSettings.ID);
+            Assert.True(sim.Commander.pilotDef.PilotTags.Contains("commander_player"));
+            // The chosen backgrounds' results reached the company.
+            Assert.All(chosen, c => Assert.Contains(Background(sim, c).Description.Id, sim.CompanyTags));
+            SimGameFront.GoTo(DropshipLocation.BARRACKS, DropshipMenuType.Mechwarrior);
+            FrontEnd.RunUntil(() => FrontEnd.UI.GetComponentsInChildren<SGBarracksRosterSlot>().Any(s => s.Pilot == sim.Commander && s.Pilot.Callsign == "Hawk"));
+            SimGameFront.AssertNoFaults();
+
+            // Kept by a save and read back by a new process's Continue.
+            CareerSaveTests.Save(UnityGameInstance.BattleTechGame);
+            var loaded = SimGameFront.Continue(SimGameFront.StartToMainMenu(again: true), campaign: false);
+            Assert.Equal(("Hawk", "Jane", "Doe"), (loaded.Commander.Callsign, loaded.Commander.FirstName, loaded.Commander.LastName));
+            Assert.Equal(SkillsOf(chosen), SkillsOf(loaded.Commander));
+            Assert.Equal(portrait.portraitSettings.ID, loaded.Commander.pilotDef.PortraitSettings.ID);
+
+            // The sim game's debug keys: F9 does nothing while the console's commands are locked, and once they are
+            // unlocked it brings the creation up.
+            SimGameFront.Press(KeyCode.F9);
+            Assert.False(loaded.CharacterCreation.isActiveAndEnabled);
+            try
+            {
+                ConsoleTests.Unlock();
+                SimGameFront.Press(KeyCode.F9);
+                FrontEnd.RunUntil(() => SimGameFront.Screen<SGCharacterCreationCareerBackgroundSelectionPanel>()?.Visible == true);
+            }
+            finally { ZENVORIA.DebugConsole.DebugConsole.Lock(); }
+            SimGameFront.AssertNoFaults();
+        }
+
+        [Fact]
+        public void CampaignNewBringsTheCreationUpByItsFoundingMilestoneAndTheConfirmedSummaryMakesTheCommander()
+        {
+            var menu = SimGameFront.StartToMainMenu();
+            menu.ReceiveButtonPress("Campaign");
+            menu.ReceiveButtonPress("New_Campaign");
+            var popup = FrontEnd.UI.GetFirstModule<NewGamePopup>();
+            popup.ReceiveButtonPress("Custom");
+            popup.ReceiveButtonPress("Start");
+            var sim = SimGameFront.SaveDifficulty(createCommander: false);
+            // The founding milestone, checked as the campaign starts, brings up the background questions.
+            var questions = SimGameFront.Screen<SGCharacterCreationCampaignBackgroundSelectionPanel>();
+            FrontEnd.RunUntil(() => questions.Visible);
+            Assert.Contains("story_character_creation", sim.ConsumedMilestones);
+            string Answer() => questions.optionsPanel.buttons.Single(b => b.button.gameObject.activeSelf && b.button.State == ButtonState.Enabled).text.text;
+            var answers = new List<string>();
+            foreach (var question in new[] { "Where did you grow up?", "The road to the cockpit", "Who taught you to fight?", "A company of your own" })
+            {
+                Assert.Equal(question, questions.backgroundQuestion.text);
+                if (questions.optionsPanel.gameObject.activeSelf)
+                {
+                    // Two answers: S steps to the other.
+                    string first = Answer();
+                    SimGameFront.Press(KeyCode.S);
+                    Assert.NotEqual(first, Answer());
+                    answers.Add(Answer());
+                }
+                SimGameFront.Press(KeyCode.Return);
+            }
+
+            // Name and appearance: Next waits for the names.
+            var names = SimGameFront.Screen<SGCharacterCreationNameAndAppearanceScreen>();
+            FrontEnd.RunUntil(() => names.Visible && !names.portraitRenderPanel.showingDefaultPortrait);
+            Assert.True(Refused(names));
+            SimGameFront.TypeNames(names, "Jane", "Doe", "Hawk");
+            SimGameFront.Press(KeyCode.Return);
+
+            // The summary shows the commander and the backgrounds; confirmed, the ship.
+            var summary = SimGameFront.Screen<SGCharacterCreationSummaryScreen>();
+            Assert.True(summary.Visible);
+            Assert.Equal(("Hawk", SkillsOf(answers)[3].ToString()), (summary.pilotDescription.callsign.text, summary.pilotDescription.tacticsSkillValue.text));
+            for (int i = 0; i < answers.Count; i++) Assert.StartsWith(Background(sim, answers[i]).Description.Details, summary.backgroundPanels[i].descriptionText.text);
+            SimGameFront.Press(KeyCode.Return);
+            FrontEnd.RunUntil(() => !sim.CharacterCreation.isActiveAndEnabled);
+            Assert.Equal(("Jane", "Doe", "Hawk"), (sim.Commander.FirstName, sim.Commander.LastName, sim.Commander.Callsign));
+            Assert.Equal(SkillsOf(answers), SkillsOf(sim.Commander));
+            Assert.Equal(DropshipLocation.SHIP, sim.CurRoomState);
+            SimGameFront.AssertNoFaults();
+        }
+    }
+}
