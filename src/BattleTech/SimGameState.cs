@@ -151,7 +151,7 @@ namespace BattleTech
         }
 
         /// <summary>
-        /// Loads the defs a campaign reads (star systems, factions, pilots, contracts, the cast, the audio events, the descriptions that its tooltips show, the stats' descriptions that results show, the company's heraldry, the starting lance),
+        /// Loads the defs a campaign reads (star systems, factions, pilots, contracts, the cast, the audio events, the descriptions that its tooltips show, the stats' descriptions that results show, the company's heraldry, the character creation's, the starting lance),
         /// then goes on; the DataManager's Update finishes the load.
         /// </summary>
         private void LoadCampaignData(Action onLoaded)
@@ -171,6 +171,11 @@ namespace BattleTech
             request.AddAllOfTypeBlindLoadRequest(BattleTechResourceType.SimGameStatDescDef, false);
             request.AddBlindLoadRequest(BattleTechResourceType.HeraldryDef, HeraldryDef.HeraldyrDef_Company, false);
             request.AddAllOfTypeBlindLoadRequest(BattleTechResourceType.SimGameMilestoneDef, false);
+            // What the character creation reads: the backgrounds that its questions offer, the commander's portrait
+            // presets and the lists that its names are drawn from.
+            request.AddAllOfTypeBlindLoadRequest(BattleTechResourceType.BackgroundDef, false);
+            request.AddAllOfTypeBlindLoadRequest(BattleTechResourceType.PortraitSettings, false);
+            request.AddAllOfTypeBlindLoadRequest(BattleTechResourceType.SimGameStringList, false);
             foreach (string id in (IsCareerMode() ? Constants.CareerMode.StartingLance : null) ?? Constants.Story.StartingLance ?? new string[0])
             {
                 request.AddBlindLoadRequest(BattleTechResourceType.MechDef, id, false);
@@ -201,11 +206,14 @@ namespace BattleTech
             InitRoster();
             // The starting system's first offer: the command center lists it without drawing another.
             CurSystem.GenerateInitialContracts(null);
-            if (IsCampaign)
+            // A new game begins once its screens are up: a campaign with its prologue (whose story goes on to the founding
+            // milestone, which brings the character creation up), a career with the creation of its commander.
+            MessageCenter.AddFiniteSubscriber(MessageCenterMessageType.SimGameUXAttached, message =>
             {
-                // A new campaign opens with its prologue once its screens are up.
-                MessageCenter.AddFiniteSubscriber(MessageCenterMessageType.SimGameUXAttached, message => { StartPrologue(); return true; });
-            }
+                if (IsCampaign) StartPrologue();
+                else StartCharacterCreation();
+                return true;
+            });
             MessageCenter.PublishMessage(new ReportSimGameInitMessage(false));
             MessageCenter.PublishMessage(new SimGameHeadless(true));
         }
@@ -228,11 +236,16 @@ namespace BattleTech
         }
 
         /// <summary>
-        /// Per-frame work: time passes while the clock runs, one day every DayElapseTimeNormal
-        /// seconds.
+        /// Per-frame work: the debug keys, and time passing while the clock runs, one day every
+        /// DayElapseTimeNormal seconds.
         /// </summary>
         public void Update()
         {
+            // The debug keys, while the console's debug commands are unlocked.
+            if (UXAttached && ZENVORIA.DebugConsole.DebugConsole.DebugCommandsUnlocked)
+            {
+                SimGameState_Debug.SimDebugUpdate();
+            }
             if (!TimeMoving || Constants == null)
             {
                 return;
