@@ -50,7 +50,7 @@ namespace Host
         /// buttons with their texts), the career's choices with the summary beside them (a screen of its own inside it), name and
         /// appearance (its buttons in the menu of each mode, the portrait list's radio set, the pronoun selector's options on
         /// its grid), the summary, and the portrait list's element. The buttons that the screens'
-        /// code clicks itself are joined to their handlers (CharacterCreationCalls).
+        /// code clicks itself and the name fields are joined to their handlers (PrefabCalls).
         /// </summary>
         static void AddCharacterCreationPrefabs(Transform assets)
         {
@@ -67,7 +67,8 @@ namespace Host
                 RectChild(button.gameObject, "text", typeof(LocalizableText));
                 return new CharacterCreationOptionsPanel.OptionButton { button = button };
             }).ToArray();
-            questions.gameObject.AddComponent<CharacterCreationCalls>();
+            PrefabCalls.Join(questions.nextButton, questions, nameof(UIModule.ReceiveButtonPress), "next");
+            PrefabCalls.Join(questions.prevButton, questions, nameof(UIModule.ReceiveButtonPress), "prev");
 
             var summary = SimScreen(typeof(SGCharacterCreationSummaryScreen), assets, 3);
             // The career's choices: the lookup lent the summary's registered prefab, but its summary is its own.
@@ -82,7 +83,12 @@ namespace Host
             var pronouns = names.Name.pronounSelector;
             pronouns.contentRoot.Find("Scroll View/Viewport/Content").gameObject.AddComponent<GridLayoutGroup>();
             pronouns.optionPrototype.AddComponent<LocalizableText>();
-            names.gameObject.AddComponent<CharacterCreationCalls>();
+            // The buttons that the code clicks itself: Next and Back (the campaign's), Save and Cancel (the career's) and
+            // Customize, each pressing its name on the screen; a name field's change tells the name panel, which checks the names.
+            foreach (var (button, press) in new[] { (names.nextButton, "next"), (names.saveButton, "next"), (names.prevButton, "prev"), (names.cancelButton, "prev"), (names.portraitCustomizationButton, "customize") })
+                PrefabCalls.Join(button, names, nameof(UIModule.ReceiveButtonPress), press);
+            foreach (var field in new[] { names.Name.firstName, names.Name.lastName, names.Name.callsign })
+                PrefabCalls.Join(field, names.Name, nameof(SGCharacterCreationNamePanel.OnInputFieldsUpdated));
 
             var element = UIManager.BuildWithoutPrefab("uixPrfPanl_portraitSelector-Element", typeof(PortraitSelectorElement), assets, 2);
             var selector = element.GetComponent<PortraitSelectorElement>();
@@ -102,33 +108,6 @@ namespace Host
             {
                 var element = GetComponent<PortraitSelectorElement>();
                 element.selectorBtn = GetComponent<HBSDOTweenToggle>() ?? gameObject.AddComponent<HBSDOTweenToggle>();
-            }
-        }
-
-        /// <summary>
-        /// What the creation's buttons call as the prefabs wire them (listeners that the code adds are not copied with a
-        /// prefab, so each copy wires its own): the question screen's Next and Back, name and appearance's Next and Back
-        /// (the campaign's), Save and Cancel (the career's) and Customize, each pressing its name on its screen; a name
-        /// field's change tells the name panel, which checks the names.
-        /// </summary>
-        public class CharacterCreationCalls : MonoBehaviour
-        {
-            void Awake()
-            {
-                var questions = GetComponent<SGCharacterCreationCampaignBackgroundSelectionPanel>();
-                if (questions != null)
-                {
-                    questions.nextButton.OnClicked.AddListener(() => questions.ReceiveButtonPress("next"));
-                    questions.prevButton.OnClicked.AddListener(() => questions.ReceiveButtonPress("prev"));
-                }
-                var names = GetComponent<SGCharacterCreationNameAndAppearanceScreen>();
-                if (names != null)
-                {
-                    foreach (var (button, press) in new[] { (names.nextButton, "next"), (names.saveButton, "next"), (names.prevButton, "prev"), (names.cancelButton, "prev"), (names.portraitCustomizationButton, "customize") })
-                        button.OnClicked.AddListener(() => names.ReceiveButtonPress(press));
-                    foreach (var field in new[] { names.Name.firstName, names.Name.lastName, names.Name.callsign })
-                        field.onValueChanged.AddListener(text => names.Name.OnInputFieldsUpdated());
-                }
             }
         }
     }

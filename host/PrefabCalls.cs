@@ -46,9 +46,9 @@ namespace Host
     }
 
     /// <summary>
-    /// The calls that a prefab holds for a part of its own: a button's click (OnClicked) or a tween's end (onComplete) calls a
-    /// public method of a screen, with its argument where it takes one. Listeners that code adds are not copied with a
-    /// prefab, so each copy joins its own as its part wakes.
+    /// The calls that a prefab holds for a part of its own: a button's click (OnClicked), a tween's end (onComplete) or an
+    /// input field's change (onValueChanged) calls a public method of a screen, with its argument where it takes one.
+    /// Listeners that code adds are not copied with a prefab, so each copy joins its own as its part wakes.
     /// </summary>
     public class PrefabCalls : MonoBehaviour
     {
@@ -72,7 +72,8 @@ namespace Host
                 var action = call.argument == null ? (UnityAction)Delegate.CreateDelegate(typeof(UnityAction), call.target, call.method)
                     : (UnityAction)typeof(PrefabCalls).GetMethod(nameof(With), BindingFlags.NonPublic | BindingFlags.Static)
                         .MakeGenericMethod(call.argument.GetType()).Invoke(null, new[] { call.target, call.method, call.argument });
-                (call.part is ZENVORIAButtonBase button ? button.OnClicked : ((DG.Tweening.DOTweenAnimation)call.part).onComplete).AddListener(action);
+                if (call.part is BattleTech.UI.TMProWrapper.ZENVORIA_InputField field) field.onValueChanged.AddListener(text => action());
+                else (call.part is ZENVORIAButtonBase button ? button.OnClicked : ((DG.Tweening.DOTweenAnimation)call.part).onComplete).AddListener(action);
             }
         }
 
