@@ -30,16 +30,19 @@ namespace Tests
 
         /// <summary>
         /// Campaign → New with Skip Prologue off: the prologue's tutorial mission is chosen at once, its lance configured
-        /// now. In combat, as round one begins, its prompt shows (and moves on to its second stage once a unit is selected),
-        /// its slides show, and its special tutorial holds the player's units to melee moves. Won, the mission takes the
-        /// story on to the company's founding, where the commander is created; no summary shows for a mission fought.
+        /// now, the commander not yet made. In combat, as round one begins, its prompt shows (and moves on to its second
+        /// stage once a unit is selected), its slides show, and its special tutorial holds the player's units to melee moves.
+        /// Won, the mission takes the story on to the company's founding (no summary shows for a mission fought), which
+        /// brings up the character creation: its background questions of two answers each, name and appearance, the
+        /// summary, confirmed → the ship, with that commander.
         /// </summary>
         [Fact]
-        public void ACampaignsPrologueIsItsTutorialMissionWhosePromptSlidesAndSpecialTutorialShowInCombatAndOnceWonTheStoryGoesOn()
+        public void ACampaignsPrologueIsItsTutorialMissionWhosePromptSlidesAndSpecialTutorialShowInCombatAndOnceWonItsFoundingMakesTheCommanderInTheCreation()
         {
             var sim = SimGameFront.NewCampaign(skipPrologue: false);
             Assert.True(sim.SelectedContract.IsTutorial && sim.IsSelectedContractForced && sim.RoomManager.CmdCenterRoom.lanceConfigOpen);
             Assert.Empty(sim.ConsumedMilestones);
+            Assert.False(sim.CharacterCreation.isActiveAndEnabled);
             SimGameFront.DeployStarterLance(sim);
             var combat = SkirmishCombat.BeginMission();
             // The trigger's messages reach the HUD one a frame, the special tutorial's last.
@@ -68,13 +71,50 @@ namespace Tests
             Assert.Contains("story_character_creation", sim.ConsumedMilestones);
             Assert.False(SimGameFront.Screen<BattleTech.UI.UISummaryScreenOverlay>().Visible);
             Assert.DoesNotContain(sim.CurSystem.SystemContracts, c => c.IsTutorial);
+
+            // The founding brings up the creation's background questions.
+            var questions = SimGameFront.Screen<BattleTech.UI.SGCharacterCreationCampaignBackgroundSelectionPanel>();
+            FrontEnd.RunUntil(() => questions.Visible);
+            string Answer() => questions.optionsPanel.buttons.Single(b => b.button.gameObject.activeSelf && b.button.State == BattleTech.UI.ButtonState.Enabled).text.text;
+            var answers = new System.Collections.Generic.List<string>();
+            foreach (var question in new[] { "Where did you grow up?", "The road to the cockpit", "Who taught you to fight?", "A company of your own" })
+            {
+                Assert.Equal(question, questions.backgroundQuestion.text);
+                if (questions.optionsPanel.gameObject.activeSelf)
+                {
+                    // Two answers: S steps to the other.
+                    string first = Answer();
+                    SimGameFront.Press(KeyCode.S);
+                    Assert.NotEqual(first, Answer());
+                    answers.Add(Answer());
+                }
+                SimGameFront.Press(KeyCode.Return);
+            }
+
+            // Name and appearance: Next waits for the names.
+            var names = SimGameFront.Screen<BattleTech.UI.SGCharacterCreationNameAndAppearanceScreen>();
+            FrontEnd.RunUntil(() => names.Visible && !names.portraitRenderPanel.showingDefaultPortrait);
+            Assert.True(CharacterCreationTests.Refused(names));
+            SimGameFront.TypeNames(names, "Jane", "Doe", "Hawk");
+            SimGameFront.Press(KeyCode.Return);
+
+            // The summary shows the commander and the backgrounds; confirmed, the ship.
+            var summary = SimGameFront.Screen<BattleTech.UI.SGCharacterCreationSummaryScreen>();
+            Assert.True(summary.Visible);
+            Assert.Equal(("Hawk", CharacterCreationTests.SkillsOf(answers)[3].ToString()), (summary.pilotDescription.callsign.text, summary.pilotDescription.tacticsSkillValue.text));
+            for (int i = 0; i < answers.Count; i++) Assert.StartsWith(CharacterCreationTests.Background(sim, answers[i]).Description.Details, summary.backgroundPanels[i].descriptionText.text);
+            SimGameFront.Press(KeyCode.Return);
+            FrontEnd.RunUntil(() => !sim.CharacterCreation.isActiveAndEnabled);
+            Assert.Equal(("Jane", "Doe", "Hawk"), (sim.Commander.FirstName, sim.Commander.LastName, sim.Commander.Callsign));
+            Assert.Equal(CharacterCreationTests.SkillsOf(answers), CharacterCreationTests.SkillsOf(sim.Commander));
+            Assert.Equal(DropshipLocation.SHIP, sim.CurRoomState);
             SimGameFront.AssertNoFaults();
         }
 
         /// <summary>
         /// Campaign → New with Skip Prologue: the campaign starts past its tutorial mission, with the summary of what was
-        /// skipped, and its story goes on to the company's founding, where the commander is created. Its first contract is
-        /// then fought, and its event and milestones follow.
+        /// skipped, and its story goes on to the company's founding: closed, the summary leaves the character creation,
+        /// where the commander is made. Its first contract is then fought, and its event and milestones follow.
         /// </summary>
         [Fact]
         public void ACampaignPastItsPrologueShowsWhatWasSkippedThenItsFirstContractIsFoughtWithItsStartingLanceAndItsEventAndMilestonesFollow()
@@ -84,6 +124,7 @@ namespace Tests
             Assert.Equal("The Prologue", summary.Item1);
             Assert.StartsWith("Raiders ambushed the convoy", summary.Item2);
             Assert.Equal(new[] { "story_character_creation" }, sim.ConsumedMilestones);
+            Assert.Equal("Hawk", sim.Commander.Callsign);
             Assert.Null(sim.SelectedContract);
             var combat = SimGameFront.TakeContract(sim);
             Contract contract = sim.SelectedContract;

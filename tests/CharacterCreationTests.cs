@@ -8,7 +8,7 @@ using Xunit;
 
 namespace Tests
 {
-    /// <summary>The commander made as a new career and a new campaign begin, through the character creation's screens.</summary>
+    /// <summary>The commander made as a new career begins, through the character creation's screens (a campaign's: CampaignTests).</summary>
     public class CharacterCreationTests : IDisposable
     {
         public void Dispose() => SimGameFront.Leave();
@@ -19,13 +19,13 @@ namespace Tests
             ["Frontier"] = new[] { 2, 3, 3, 2 }, ["Core World"] = new[] { 2, 2, 2, 4 }, ["Academy"] = new[] { 3, 2, 1, 2 }, ["Pirates"] = new[] { 2, 1, 3, 2 },
         };
 
-        static int[] SkillsOf(IEnumerable<string> backgrounds) => Enumerable.Range(0, 4).Select(i => backgrounds.Sum(b => Skills[b][i])).ToArray();
+        internal static int[] SkillsOf(IEnumerable<string> backgrounds) => Enumerable.Range(0, 4).Select(i => backgrounds.Sum(b => Skills[b][i])).ToArray();
 
-        static int[] SkillsOf(Pilot pilot) => new[] { pilot.Gunnery, pilot.Piloting, pilot.Guts, pilot.Tactics };
+        internal static int[] SkillsOf(Pilot pilot) => new[] { pilot.Gunnery, pilot.Piloting, pilot.Guts, pilot.Tactics };
 
-        static BackgroundDef Background(SimGameState sim, string option) => sim.DataManager.BackgroundDefs.First(b => b.Value.OptionName == option).Value;
+        internal static BackgroundDef Background(SimGameState sim, string option) => sim.DataManager.BackgroundDefs.First(b => b.Value.OptionName == option).Value;
 
-        static bool Refused(SGCharacterCreationNameAndAppearanceScreen names) =>
+        internal static bool Refused(SGCharacterCreationNameAndAppearanceScreen names) =>
             names.nextButton.State == ButtonState.Disabled && FrontEnd.Field<GameObject>(names, "InvalidNamesMessage").activeInHierarchy;
 
         [Fact]
@@ -93,56 +93,6 @@ namespace Tests
                 FrontEnd.RunUntil(() => SimGameFront.Screen<SGCharacterCreationCareerBackgroundSelectionPanel>()?.Visible == true);
             }
             finally { ZENVORIA.DebugConsole.DebugConsole.Lock(); }
-            SimGameFront.AssertNoFaults();
-        }
-
-        [Fact]
-        public void CampaignNewBringsTheCreationUpByItsFoundingMilestoneAndTheConfirmedSummaryMakesTheCommander()
-        {
-            var menu = SimGameFront.StartToMainMenu();
-            menu.ReceiveButtonPress("Campaign");
-            menu.ReceiveButtonPress("New_Campaign");
-            var popup = FrontEnd.UI.GetFirstModule<NewGamePopup>();
-            popup.ReceiveButtonPress("Custom");
-            popup.ReceiveButtonPress("Start");
-            var sim = SimGameFront.SaveDifficulty(createCommander: false);
-            // The founding milestone, checked as the campaign starts, brings up the background questions.
-            var questions = SimGameFront.Screen<SGCharacterCreationCampaignBackgroundSelectionPanel>();
-            FrontEnd.RunUntil(() => questions.Visible);
-            Assert.Contains("story_character_creation", sim.ConsumedMilestones);
-            string Answer() => questions.optionsPanel.buttons.Single(b => b.button.gameObject.activeSelf && b.button.State == ButtonState.Enabled).text.text;
-            var answers = new List<string>();
-            foreach (var question in new[] { "Where did you grow up?", "The road to the cockpit", "Who taught you to fight?", "A company of your own" })
-            {
-                Assert.Equal(question, questions.backgroundQuestion.text);
-                if (questions.optionsPanel.gameObject.activeSelf)
-                {
-                    // Two answers: S steps to the other.
-                    string first = Answer();
-                    SimGameFront.Press(KeyCode.S);
-                    Assert.NotEqual(first, Answer());
-                    answers.Add(Answer());
-                }
-                SimGameFront.Press(KeyCode.Return);
-            }
-
-            // Name and appearance: Next waits for the names.
-            var names = SimGameFront.Screen<SGCharacterCreationNameAndAppearanceScreen>();
-            FrontEnd.RunUntil(() => names.Visible && !names.portraitRenderPanel.showingDefaultPortrait);
-            Assert.True(Refused(names));
-            SimGameFront.TypeNames(names, "Jane", "Doe", "Hawk");
-            SimGameFront.Press(KeyCode.Return);
-
-            // The summary shows the commander and the backgrounds; confirmed, the ship.
-            var summary = SimGameFront.Screen<SGCharacterCreationSummaryScreen>();
-            Assert.True(summary.Visible);
-            Assert.Equal(("Hawk", SkillsOf(answers)[3].ToString()), (summary.pilotDescription.callsign.text, summary.pilotDescription.tacticsSkillValue.text));
-            for (int i = 0; i < answers.Count; i++) Assert.StartsWith(Background(sim, answers[i]).Description.Details, summary.backgroundPanels[i].descriptionText.text);
-            SimGameFront.Press(KeyCode.Return);
-            FrontEnd.RunUntil(() => !sim.CharacterCreation.isActiveAndEnabled);
-            Assert.Equal(("Jane", "Doe", "Hawk"), (sim.Commander.FirstName, sim.Commander.LastName, sim.Commander.Callsign));
-            Assert.Equal(SkillsOf(answers), SkillsOf(sim.Commander));
-            Assert.Equal(DropshipLocation.SHIP, sim.CurRoomState);
             SimGameFront.AssertNoFaults();
         }
     }

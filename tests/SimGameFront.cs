@@ -50,7 +50,8 @@ namespace Tests
         /// <summary>
         /// Campaign → New with custom settings, Skip Prologue chosen on the difficulty screen (confirmed on its popup), as a
         /// player who wants the ship at once: the summary of what was skipped, handed to <paramref name="summary"/>, is
-        /// closed by its Complete. Without the skip, the campaign stands at its prologue.
+        /// closed by its Complete, and the commander made in the character creation that it uncovers. Without the skip, the
+        /// campaign stands at its prologue, its commander not yet made.
         /// </summary>
         public static SimGameState NewCampaign(bool skipPrologue = true, Action<UISummaryScreenOverlay> summary = null)
         {
@@ -65,12 +66,13 @@ namespace Tests
                 if (!skipPrologue) return;
                 FrontEnd.Click(FrontEnd.Field<HBSDOTweenToggle>(FrontEnd.Field<SGDSToggle>(settings, "skipPrologueToggle"), "toggle"));
                 Accept();
-            });
+            }, createCommander: false);
             if (!skipPrologue) return sim;
             var overlay = Screen<UISummaryScreenOverlay>();
             Assert.True(overlay.Visible);
             summary?.Invoke(overlay);
             overlay.ReceiveButtonPress("Complete");
+            CreateCommander();
             return sim;
         }
 
