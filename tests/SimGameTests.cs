@@ -308,8 +308,9 @@ namespace Tests
                 lab.OnRepairAll();
                 lab.OnMaxArmor();
                 lab.OnConfirmClicked();
-                // Its laser was shot off: the lab warns that it can't be fielded, and is confirmed past the warning.
-                SimGameFront.Accept();
+                // Where the fight's rolls shot its laser off, the lab warns that it can't be fielded, and is confirmed past
+                // the warning.
+                if (FrontEnd.UI.GetFirstModule<GenericPopup>() != null) SimGameFront.Accept();
                 SimGameFront.Screen<MechLabWorkReceiptWidget>().OnConfirm();
                 SimGameFront.RunDays(sim, 1);
                 Assert.Empty(sim.MechLabQueue);
