@@ -71,10 +71,10 @@ namespace Host
             wwise.AddComponent(Type.GetType("AkInitializer, Wwise"));
 
             var ui = Root("UIManager");
-            var manager = Add(ui, "BattleTech.UI.UIManager");
             // The project's script execution order: the UI manager handles a frame's Escape and Enter after the other
             // scripts have read it (the combat's selection handler takes an Escape that closes its menu for no new one).
             EngineLoop.SetExecutionOrder(typeof(BattleTech.UI.UIManager), 100);
+            var manager = Add(ui, "BattleTech.UI.UIManager");
             Add(ui, "BattleTech.UI.UIColorRefs");
             Add(ui, "BattleTech.UI.UILookAndColorConstants");
             ui.AddComponent<BattleTech.UI.CombatHUDWeaponSlotColors>(); // beside the look-and-colour constants, which read the weapon slots' colours from it

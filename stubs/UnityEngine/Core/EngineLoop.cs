@@ -30,12 +30,20 @@ namespace UnityEngine
         public static Exception LastException { get; private set; }
 
         /// <summary>
-        /// The project's script execution order: each frame, scripts of a type set to a higher order are called after
-        /// those of a lower one (0 unless set), and in the order that they woke within one order.
+        /// The project's script execution order, set before its scripts wake: each frame, scripts of a type set to a higher
+        /// order are called after those of a lower one (0 unless set), and in the order that they woke within one order.
         /// </summary>
         public static void SetExecutionOrder(Type scriptType, int order) => s_ExecutionOrder[scriptType] = order;
 
-        internal static void Register(MonoBehaviour mb) { if (!s_Behaviours.Contains(mb)) s_Behaviours.Add(mb); }
+        static int Order(MonoBehaviour mb) => s_ExecutionOrder.TryGetValue(mb.GetType(), out int order) ? order : 0;
+
+        // The scripts are kept in their execution order: each after those of its own or a lower order.
+        internal static void Register(MonoBehaviour mb)
+        {
+            if (s_Behaviours.Contains(mb)) return;
+            int order = Order(mb), at = s_Behaviours.FindIndex(other => Order(other) > order);
+            s_Behaviours.Insert(at < 0 ? s_Behaviours.Count : at, mb);
+        }
         internal static void Unregister(MonoBehaviour mb) => s_Behaviours.Remove(mb);
         internal static void QueueDestroy(Object o, float time) => s_DestroyQueue.Add((o, time));
         internal static void AddCoroutine(Coroutine c) => s_Coroutines.Add(c);
@@ -86,8 +94,7 @@ namespace UnityEngine
             Event.current = null;
         }
 
-        static MonoBehaviour[] Live() => s_Behaviours.Where(m => !m.m_Destroyed)
-            .OrderBy(m => s_ExecutionOrder.TryGetValue(m.GetType(), out int order) ? order : 0).ToArray();
+        static MonoBehaviour[] Live() => s_Behaviours.Where(m => !m.m_Destroyed).ToArray();
 
         static void RunCoroutines(LoopPhase phase)
         {
