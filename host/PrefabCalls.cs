@@ -21,6 +21,7 @@ namespace Host
         {
             foreach (var screen in new[] { typeof(SkirmishSettings_Beta), typeof(AAR_ContractResults_Screen), typeof(PagedModal) })
                 DeepPrefab(UIModule.GetPrefabName(screen), screen, assets, 2);
+            var prefabs = Resources.LoadAll<GameObject>("");
             foreach (var (screen, button, name) in new[]
             {
                 (typeof(SkirmishSettings_Beta), "playButton", "Play"),
@@ -35,7 +36,7 @@ namespace Host
                 (typeof(SGTimePlayPause), "LaunchContractButton", "LaunchContract"),
                 (typeof(PagedModal), "BtnNext", "Next"),
             })
-                foreach (var prefab in Resources.LoadAll<GameObject>(""))
+                foreach (var prefab in prefabs)
                     foreach (var module in prefab.GetComponentsInChildren(screen, true))
                     {
                         // The button, or the object that holds it (the time control's Launch Contract).
