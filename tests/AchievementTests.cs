@@ -84,7 +84,7 @@ namespace Tests
         /// The given number of the player's units eject, each in its turn (Eject, then Confirm after a pause); frames run
         /// until the mission-end screen shows once none is left.
         /// </summary>
-        static void Eject(CombatGameState combat, int count)
+        internal static void Eject(CombatGameState combat, int count)
         {
             var hud = FrontEnd.UI.GetFirstModule<CombatHUD>();
             foreach (var unit in combat.LocalPlayerTeam.units.Take(count).ToList())

@@ -150,6 +150,31 @@ namespace Tests
         }
 
         /// <summary>
+        /// The prologue lost by its pilot's ejection: the story mission's failure offers Restart Mission, which starts the
+        /// prologue's combat again with the Rookie and the trainer.
+        /// </summary>
+        [Fact]
+        public void ALostPrologueShowsRestartMissionWhichStartsItsCombatAgain()
+        {
+            var sim = SimGameFront.NewCampaign(skipPrologue: false);
+            SimGameFront.DeployStarterLance(sim);
+            var combat = SkirmishCombat.BeginMission();
+            AchievementTests.Eject(combat, 1);
+            var end = SimGameFront.Screen<BattleTech.UI.CombatHUDMissionEnd>();
+            var restart = FrontEnd.Field<BattleTech.UI.HBSDOTweenButton>(end, "restartMissionButton");
+            Assert.True(restart.gameObject.activeInHierarchy && restart.State == BattleTech.UI.ButtonState.Enabled);
+            end.ReceiveButtonPress("RestartMission");
+            FrontEnd.RunUntil(() => UnityGameInstance.BattleTechGame.Combat != combat && SimGameFront.Screen<BattleTech.UI.Briefing>()?.Visible == true);
+            // The prologue's combat anew: the Rookie, unhurt, in the trainer, held to melee moves by its tutorial again.
+            var again = SkirmishCombat.BeginMission();
+            var mech = (Mech)again.LocalPlayerTeam.units.Single();
+            SkirmishCombat.RunUntil(() => mech.ForceMeleeMovesOnly, 60);
+            Assert.Equal(("pilot_sim_starter_rookie", "mechdef_trainer_TRN-1", 0, false, true), (mech.GetPilot().pilotDef.Description.Id, mech.MechDef.Description.Id, mech.GetPilot().Injuries, mech.IsDead, mech.ForceMeleeMovesOnly));
+            Assert.Same(sim, UnityGameInstance.BattleTechGame.Simulation);
+            SimGameFront.AssertNoFaults();
+        }
+
+        /// <summary>
         /// A new career left from its character creation: Back asks "Quit to main menu", Yes goes there; Career → New
         /// starts again, with the creation again, and its loading curtain closes.
         /// </summary>
