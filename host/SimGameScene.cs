@@ -47,8 +47,11 @@ namespace Host
                 PartList(button, "FlyoutButtonList", typeof(SGNavFlyoutButton), 4, 1);
             }
             foreach (var module in new[] { typeof(HeraldryCreatorPanel), typeof(SG_HiringHall_Screen), typeof(SGBarracksWidget) }) SimScreen(module, assets, 3);
-            // The memorial wall, deep enough that its list's row template holds the parts that a fallen pilot's row shows.
-            SimScreen(typeof(SGMemorialWallWidget), assets, 3);
+            // The memorial wall, deep enough that its list's row template holds the parts that a fallen pilot's row shows; its
+            // detail panel's Details opens the popup of the pilot's full record, whose tag view has its grid.
+            var wall = SimScreen(typeof(SGMemorialWallWidget), assets, 3).GetComponent<SGMemorialWallWidget>();
+            PrefabCalls.Join(Get<HBSDOTweenButton>(Get<SGMemorialWallDetailPanel>(wall, "detailPanel"), "detailsButton"), wall, "GenerateButtonEvent", "Details");
+            SimScreen(typeof(SGMemorialWallAdditionalDetailsPanel), assets, 2);
 
             // The captain's quarters show the morale and cost of each expenditure level.
             var status = SimScreen(typeof(SGCaptainsQuartersStatusScreen), assets, 2).GetComponent<SGCaptainsQuartersStatusScreen>();

@@ -366,6 +366,18 @@ namespace Tests
             var details = FrontEnd.Field<SGMemorialWallDetailPanel>(wall, "detailPanel");
             Assert.Equal(("1", rookie.pilotDef.LifetimeInjuries.ToString(), "0"), (Text(details, "deploymentsText"), Text(details, "injuriesText"), Text(details, "ejectionsText")));
             Assert.True(rookie.pilotDef.LifetimeInjuries > 0);
+            // His Details opens his memorial: his biography, closed by the day of his death.
+            FrontEnd.Click(FrontEnd.Field<HBSDOTweenButton>(details, "detailsButton"));
+            var memorial = SimGameFront.Screen<SGMemorialWallAdditionalDetailsPanel>();
+            Assert.True(memorial.Visible);
+            Assert.EndsWith("On day 4, Rookie was killed by Trainer TRN-1", Text(memorial, "biographyText"));
+            // Escape closes it, then the wall; his injuries' healing left the med bay with him, days later too.
+            SimGameFront.Press(KeyCode.Escape);
+            Assert.False(memorial.Visible);
+            SimGameFront.Press(KeyCode.Escape);
+            SimGameFront.RunDays(sim, 1);
+            Assert.DoesNotContain(SimGameFront.Screen<TaskTimelineWidget>().GetComponentsInChildren<TaskManagementElement>(true), e => e.Entry is WorkOrderEntry_MedBayHeal);
+            Assert.Empty(sim.MedBayQueue.SubEntries);
             SimGameFront.AssertNoFaults();
         }
 

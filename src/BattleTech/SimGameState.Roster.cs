@@ -164,11 +164,16 @@ namespace BattleTech
         }
 
         /// <summary>
-        /// Moves a dead pilot from the roster to the memorial.
+        /// Moves a dead pilot from the roster to the memorial; his healing order leaves the med bay and its timeline.
         /// </summary>
         public void KillPilot(Pilot pilot)
         {
             PilotRoster.Remove(pilot);
+            MedBayQueue.RemoveSubEntry(MedBayQueue.SubEntries.FirstOrDefault(e => e is WorkOrderEntry_MedBayHeal heal && heal.Pilot == pilot));
+            if (UXAttached)
+            {
+                RoomManager.RefreshTimeline();
+            }
             if (!Graveyard.Contains(pilot))
             {
                 pilot.pilotDef.SetDayOfDeath(DaysPassed);
