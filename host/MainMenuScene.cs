@@ -16,7 +16,7 @@ namespace Host
 
         /// <summary>
         /// The main menu's prefab, the prefabs of its screens whose lists reach four levels down (a screen's panel's list view's
-        /// template row, and the parts that each copy of it fills), the video settings' option row, which the tab pools by its AdvQualityOptionEntry,
+        /// template row, and the parts that each copy of it fills), the video settings' option row, which the tab pools by its AdvQualityOptionEntry, and the tab's advanced rows in a scroll view,
         /// and the key binding tab's row: its action's label and its two buttons (Keybind 1 and 2), each with the text that shows its binding.
         /// </summary>
         static void AddMainMenuPrefabs(Transform assets)
@@ -33,6 +33,11 @@ namespace Host
             BattleTech.UI.UIManager.FillLookups(Get<GameObject>(video.GetComponent<BattleTech.UI.VideoSettingsModule>(), "advancedListEntryPrefab").AddComponent<BattleTech.UI.AdvQualityOptionEntry>(), 2);
             // The resolutions' list holds the prefab's placeholder entry until the tab fills it.
             Get<BattleTech.UI.TMProWrapper.ZENVORIA_Dropdown>(video.GetComponent<BattleTech.UI.VideoSettingsModule>(), "resolutionsDropdown").AddOptions(new System.Collections.Generic.List<string> { "" });
+            // The advanced options' rows lie in a scroll view in their container, which is hidden until Advanced shows it.
+            var advanced = Get<GameObject>(video.GetComponent<BattleTech.UI.VideoSettingsModule>(), "advancedSettingsContainer");
+            var scroll = RectChild(advanced, "Scroll View", typeof(UnityEngine.UI.ScrollRect));
+            Get<Transform>(video.GetComponent<BattleTech.UI.VideoSettingsModule>(), "advancedSettingsContentRoot").SetParent(RectChild(scroll, "Viewport").transform, false);
+            advanced.SetActive(false);
             Resources.Add(video.name, video);
             var keyBind = DeepPrefab(BattleTech.UI.UIModule.GetPrefabName(typeof(BattleTech.UI.KeyBindElement)), typeof(BattleTech.UI.KeyBindElement), assets, 2).GetComponent<BattleTech.UI.KeyBindElement>();
             for (int i = 2; i < keyBind.actionKeyBindButtons.Length; i++) Object.DestroyImmediate(keyBind.actionKeyBindButtons[i].gameObject);

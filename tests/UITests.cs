@@ -331,9 +331,16 @@ namespace Tests
                 settings = SaveQuitAndStartAgain(settings);
                 Assert.Equal(was[0], Checked("windowedToggle"));
                 Assert.Equal(high, Quality());
-                // On HIGH, options chosen one by one come back as chosen, the overall quality CUSTOM.
+                // On HIGH, options chosen one by one in the Advanced view (which Basic hides again) come back as chosen, the overall quality CUSTOM.
+                var video = FrontEnd.UI.GetFirstModule<VideoSettingsModule>();
+                var rows = FrontEnd.Field<List<AdvQualityOptionEntry>>(video, "advancedOptionsSettings");
+                Assert.DoesNotContain(rows, r => r.gameObject.activeInHierarchy);
+                video.ReceiveButtonPress("Advanced");
+                Assert.All(rows, r => Assert.True(r.gameObject.activeInHierarchy));
                 ChooseOption("SHADOW QUALITY", "LOW");
                 ChooseOption("MOTION BLUR", "DISABLED");
+                video.ReceiveButtonPress("Basic");
+                Assert.DoesNotContain(rows, r => r.gameObject.activeInHierarchy);
                 var custom = Quality().Skip(1).Prepend("CUSTOM").ToArray();
                 settings = SaveQuitAndStartAgain(settings);
                 Assert.Equal(custom, Quality());
