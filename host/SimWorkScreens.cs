@@ -1,4 +1,4 @@
-// The host's plainest prefabs of the sim game's mech bay, its placement popup, the rows of work orders, the event
+// The host's plainest prefabs of the sim game's mech bay, its placement popup, the rows of work orders and the lab's receipt, the event
 // popup, the conversation panel, the flashpoint screens, the engineering screen's upgrade elements and the career's end
 // score and tracker, and what the mech lab's prefab needs in the sim game.
 using System.Linq;
@@ -61,6 +61,8 @@ namespace Host
             // The rows of work orders: on the timeline and in the task list, and in the lab's receipt and the task details.
             foreach (var row in new[] { ("uixPrfPanl_SIM_task-Element", typeof(BattleTech.UI.TaskManagementElement)), ("uixPrfPanl_SIM_WIP-Element", typeof(BattleTech.UI.TaskDetailsElement)), ("uixPrfPanl_SIM_workReceipt-Element", typeof(BattleTech.UI.TaskDetailsElement)) })
                 DeepPrefab(row.Item1, row.Item2, assets, 2);
+            // The lab's receipt: its "no tasks" text in the object that it shows only when there are none.
+            Under(SimScreen(typeof(BattleTech.UI.MechLabWorkReceiptWidget), assets, 2).GetComponent<BattleTech.UI.MechLabWorkReceiptWidget>(), "noWorkObj", "noWorkText");
             // The event popup, with the lines of its result, and the button of each of its options.
             var eventPopup = BattleTech.UI.UIManager.BuildWithoutPrefab("uixPrfPanl_SIM_eventPopup-Widget", typeof(BattleTech.UI.SGEventPanel), assets);
             PartList(eventPopup.GetComponent<BattleTech.UI.SGEventPanel>(), "resultTagList", typeof(BattleTech.UI.TMProWrapper.LocalizableText), 4, 1);

@@ -73,13 +73,22 @@ namespace Tests
             int funds = sim.Funds;
             var (bay, lab) = OpenMechLab();
 
-            // The stored laser dropped on the left leg, which has no energy hardpoint: refused. Then the head's front armor
-            // taken down by two clicks of 5: 10 points, at 50 each and a tech point each.
+            // The stored laser dropped on the left leg, which has no energy hardpoint: refused, so the receipt (cancelled)
+            // says that no tasks are scheduled.
             MechLabTests.Drag(MechLabTests.InStorage(lab, "Weapon_Laser_SmallLaser"), lab.leftLegWidget);
+            lab.OnConfirmClicked();
+            var receipt = SimGameFront.Screen<MechLabWorkReceiptWidget>();
+            var noWork = FrontEnd.Field<BattleTech.UI.TMProWrapper.LocalizableText>(receipt, "noWorkText");
+            Assert.True(noWork.gameObject.activeInHierarchy && noWork.text == "NO TASKS SCHEDULED");
+            receipt.OnCancel();
+            // Then the head's front armor taken down by two clicks of 5: 10 points, at 50 each and a tech point each; the
+            // receipt with its row no longer says so.
             lab.headWidget.OnFrontArmorSubtract();
             lab.headWidget.OnFrontArmorSubtract();
             lab.OnConfirmClicked();
-            SimGameFront.Screen<MechLabWorkReceiptWidget>().OnConfirm();
+            receipt = SimGameFront.Screen<MechLabWorkReceiptWidget>();
+            Assert.False(FrontEnd.Field<BattleTech.UI.TMProWrapper.LocalizableText>(receipt, "noWorkText").gameObject.activeInHierarchy);
+            receipt.OnConfirm();
 
             Assert.Equal(funds - 500, sim.Funds);
             var order = Assert.IsType<WorkOrderEntry_MechLab>(Assert.Single(sim.MechLabQueue));
