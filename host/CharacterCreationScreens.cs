@@ -47,7 +47,7 @@ namespace Host
 
         /// <summary>
         /// The creation's screens: the campaign's questions (each description panel's title, logo and text, three answer
-        /// buttons with their texts), the career's choices with the summary beside them (a screen of its own inside it), name and
+        /// buttons with their texts), the career's choices with the summary beside them (a screen of its own, whose look lies in theirs), name and
         /// appearance (its buttons in the menu of each mode, the portrait list's radio set, the pronoun selector's options on
         /// its grid), the summary, and the portrait list's element. The buttons that the screens'
         /// code clicks itself and the name fields are joined to their handlers (PrefabCalls).
@@ -70,10 +70,13 @@ namespace Host
             PrefabCalls.Join(questions.nextButton, questions, nameof(UIModule.ReceiveButtonPress), "next");
             PrefabCalls.Join(questions.prevButton, questions, nameof(UIModule.ReceiveButtonPress), "prev");
 
-            var summary = SimScreen(typeof(SGCharacterCreationSummaryScreen), assets, 3);
-            // The career's choices: the lookup lent the summary's registered prefab, but its summary is its own.
+            SimScreen(typeof(SGCharacterCreationSummaryScreen), assets, 3);
+            // The career's choices: the lookup lent the summary's registered prefab, but its summary is its own. Its look lies
+            // in the choices' own, so that it shows and hides with them; the summary itself goes beside them (SummaryBeneath).
             var career = SimScreen(typeof(SGCharacterCreationCareerBackgroundSelectionPanel), assets, 2).GetComponent<SGCharacterCreationCareerBackgroundSelectionPanel>();
-            career.summary = UIManager.BuildWithoutPrefab("summary", typeof(SGCharacterCreationSummaryScreen), UIManager.PartsParent(career), 3).GetComponent<SGCharacterCreationSummaryScreen>();
+            career.summary = UIManager.BuildWithoutPrefab("summary", typeof(SGCharacterCreationSummaryScreen), career.transform, 3).GetComponent<SGCharacterCreationSummaryScreen>();
+            career.summary.GetRepresentation().transform.SetParent(UIManager.PartsParent(career), false);
+            career.gameObject.AddComponent<SummaryBeneath>();
 
             var names = SimScreen(typeof(SGCharacterCreationNameAndAppearanceScreen), assets, 3).GetComponent<SGCharacterCreationNameAndAppearanceScreen>();
             foreach (var button in new[] { names.prevButton, names.nextButton }) button.transform.SetParent(names.campaignMenuPanel.transform, false);
@@ -96,6 +99,31 @@ namespace Host
             selector.selectorBtn = null;
             element.AddComponent<PortraitElementToggle>();
             Resources.Add(element.name, element);
+        }
+
+        /// <summary>
+        /// UIManager asks the screens that are a canvas's children for Escape and Enter, the top one first. While the career's
+        /// choices lie on a canvas, their summary lies there just beneath them: their own Escape is asked first, and Enter,
+        /// which they leave, reaches the summary's. Pooled, the choices take their summary back.
+        /// </summary>
+        public class SummaryBeneath : MonoBehaviour
+        {
+            Transform summary;
+
+            void Awake() => summary = GetComponent<SGCharacterCreationCareerBackgroundSelectionPanel>().summary.transform;
+
+            void Update()
+            {
+                if (transform.parent == null || summary.parent == transform.parent && summary.GetSiblingIndex() == transform.GetSiblingIndex() - 1) return;
+                summary.SetParent(transform.parent, false);
+                summary.SetAsLastSibling();
+                summary.SetSiblingIndex(transform.GetSiblingIndex());
+            }
+
+            void OnDisable()
+            {
+                if (summary) summary.SetParent(transform, false);
+            }
         }
 
         /// <summary>

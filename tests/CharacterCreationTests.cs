@@ -62,8 +62,11 @@ namespace Tests
             Assert.False(names.Visible);
             Assert.Equal(("Hawk", SkillsOf(chosen)[0].ToString()), (career.summary.pilotDescription.callsign.text, career.summary.pilotDescription.gunnerySkillValue.text));
 
-            // Done: the ship, with Hawk in command.
-            career.summary.ReceiveButtonPress("confirm");
+            // Escape asks the choices whether to quit (No, and they stay); Enter is the summary's: done, the ship, with Hawk in command.
+            SimGameFront.Press(KeyCode.Escape);
+            FrontEnd.Click(FrontEnd.PopupButtons()[0]);
+            Assert.True(career.Visible);
+            SimGameFront.Press(KeyCode.Return);
             FrontEnd.RunUntil(() => !sim.CharacterCreation.isActiveAndEnabled);
             Assert.Equal(("Jane", "Doe", "Hawk"), (sim.Commander.FirstName, sim.Commander.LastName, sim.Commander.Callsign));
             Assert.Equal(SkillsOf(chosen), SkillsOf(sim.Commander));
