@@ -106,7 +106,7 @@ namespace Host
         /// <summary>
         /// What the map's Tutorial layer holds beside: a chunk with the dialogue of the tutorial's first slides, and the
         /// layer's trigger that, as round one begins, shows the movement prompt and those slides and holds the player's
-        /// units to melee moves (the special tutorial).
+        /// units to melee moves (the special tutorial), and the one that, as round one ends, lets them go.
         /// </summary>
         static void LayOutTutorial(EncounterLayerData layer, EncounterLayerIdentifier identifier)
         {
@@ -124,6 +124,11 @@ namespace Host
             trigger.conditionalbox = new DesignConditionalBox { CargoVTwo = ScriptableObject.CreateInstance<GenericCompoundConditional>() };
             foreach (DesignResult result in new DesignResult[] { prompt, dialog, special }) trigger.resultList.contentsBox.Add(new DesignResultBox { CargoVTwo = result });
             layer.responseGroup.triggerList.Add(trigger);
+            var release = ScriptableObject.CreateInstance<TutorialSpecialResult>();
+            (release.id, release.action) = (SpecialTutorialIdentifier.ForceMeleeAttacks, SpecialTutorialAction.Deactivate);
+            var roundEnd = new SmartTriggerResponse { inputMessage = MessageCenterMessageType.OnRoundEnd, conditionalbox = new DesignConditionalBox { CargoVTwo = ScriptableObject.CreateInstance<GenericCompoundConditional>() } };
+            roundEnd.resultList.contentsBox.Add(new DesignResultBox { CargoVTwo = release });
+            layer.responseGroup.triggerList.Add(roundEnd);
         }
 
         /// <summary>

@@ -31,8 +31,9 @@ namespace Tests
         /// <summary>
         /// Campaign → New with Skip Prologue off: the prologue's tutorial mission is chosen at once, its lance configured
         /// now, the commander not yet made. In combat, as round one begins, its prompt shows (and moves on to its second
-        /// stage once a unit is selected), its slides show, and its special tutorial holds the player's units to melee moves.
-        /// Won, the mission takes the story on to the company's founding (no summary shows for a mission fought), which
+        /// stage once a unit is selected), its slides show, and its special tutorial holds the player's units to melee moves
+        /// for that round; the trainer's blow deals damage. From round two the unit moves and fires freely, and its shot wins
+        /// the mission, which takes the story on to the company's founding (no summary shows for a mission fought), which
         /// brings up the character creation: its background questions of two answers each, name and appearance, the
         /// summary, confirmed → the ship, with that commander.
         /// </summary>
@@ -46,7 +47,7 @@ namespace Tests
             SimGameFront.DeployStarterLance(sim);
             var combat = SkirmishCombat.BeginMission();
             // The trigger's messages reach the HUD one a frame, the special tutorial's last.
-            var mech = combat.LocalPlayerTeam.units.Single();
+            var mech = (Mech)combat.LocalPlayerTeam.units.Single();
             SkirmishCombat.RunUntil(() => mech.ForceMeleeMovesOnly, 60);
             Assert.True(mech.ForceMeleeMovesOnly);
 
@@ -62,11 +63,40 @@ namespace Tests
             Assert.True(!pages[0].activeSelf && pages[1].activeSelf);
             slides.ReceiveButtonPress("Continue");
             Assert.Null(SimGameFront.Screen<BattleTech.UI.Story2TutorialPopup1>());
-            SkirmishCombat.Select(combat, mech);
+            var hud = SkirmishCombat.Select(combat, mech);
             Assert.Equal(ui.MovementStageTwoTutorialDesc.Details, prompt.Description.text);
 
-            SkirmishCombat.DestroyTheEnemy();
+            // Round one: a move to open ground is refused. The enemy clicked from Move, the unit walks beside it and strikes
+            // (the roll seeded): the blow deals the trainer's melee damage.
+            var enemy = (Mech)combat.AllActors.Single(a => a.team != combat.LocalPlayerTeam);
+            var move = Assert.IsType<BattleTech.UI.SelectionStateMove>(hud.SelectionHandler.ActiveState);
+            SkirmishCombat.RunUntil(() => mech.Pathing.ArePathGridsComplete);
+            Vector3 aside = mech.CurrentPosition + new Vector3(-24f, 0f, 0f);
+            SkirmishCombat.ClickGround(hud, aside);
+            SkirmishCombat.ClickGround(hud, aside);
+            EngineLoop.RunFrames(30);
+            Assert.False(mech.HasMovedThisRound);
+            move.ProcessMousePos(enemy.CurrentPosition);
+            OrdersTests.ClickUnit(enemy);
+            float health = OrdersTests.Health(enemy);
+            OrdersTests.Fire(hud, 4);
+            SkirmishCombat.RunUntil(() => mech.HasActivatedThisRound);
+            Assert.True(health - OrdersTests.Health(enemy) == mech.MeleeWeapon.DamagePerShot && mech.MeleeWeapon.DamagePerShot > 0, "the blow took " + (health - OrdersTests.Health(enemy)));
+
+            // From round two the unit moves freely: it walks aside, turned toward the enemy as the ground is clicked again,
+            // then fires (the roll seeded), and the shot destroys the enemy.
+            SkirmishCombat.RunUntil(() => combat.TurnDirector.CurrentRound == 2);
+            hud = SkirmishCombat.Select(combat, mech);
+            SkirmishCombat.RunUntil(() => mech.Pathing.ArePathGridsComplete);
+            aside = mech.CurrentPosition + Vector3.Cross(enemy.CurrentPosition - mech.CurrentPosition, Vector3.up).normalized * 24f;
+            SkirmishCombat.ClickGround(hud, aside);
+            SkirmishCombat.ClickGround(hud, enemy.CurrentPosition);
+            SkirmishCombat.RunUntil(() => hud.SelectionHandler.ActiveState is BattleTech.UI.SelectionStateFire);
+            Assert.True(mech.HasMovedThisRound);
+            OrdersTests.ClickUnit(enemy);
+            OrdersTests.Fire(hud, 4);
             SimGameFront.ReturnFromContract(sim);
+            Assert.True(enemy.IsDead);
             Assert.Equal(1, sim.CompanyStats.GetValue<int>(SimGameState.STAT_CONTRACTS_COMPLETED));
             Assert.Contains("story_character_creation", sim.ConsumedMilestones);
             Assert.False(SimGameFront.Screen<BattleTech.UI.UISummaryScreenOverlay>().Visible);

@@ -307,7 +307,7 @@ namespace Tests
         }
 
         // What a blow takes off a unit, its armor and its structure.
-        static float Health(Mech unit) => unit.SummaryArmorCurrent + unit.SummaryStructureCurrent;
+        internal static float Health(Mech unit) => unit.SummaryArmorCurrent + unit.SummaryStructureCurrent;
 
         static CombatHUDActionButton AbilityButton(CombatHUD hud, AbilityDef.TargetingType targeting) =>
             hud.MechWarriorTray.ActionButtons.Single(b => b.Ability?.Def.Targeting == targeting);
@@ -324,7 +324,7 @@ namespace Tests
             SkirmishCombat.RunUntil(() => unit.HasActivatedThisRound);
         }
 
-        static void ClickUnit(AbstractActor unit)
+        internal static void ClickUnit(AbstractActor unit)
         {
             SkirmishCombat.Click(unit);
             EngineLoop.RunFrames(2);
@@ -332,7 +332,7 @@ namespace Tests
 
         // The fire button clicked after a player's pause (the HUD takes two clicks within 0.35 s for a double click), with
         // the rolls seeded.
-        static void Fire(CombatHUD hud, int seed)
+        internal static void Fire(CombatHUD hud, int seed)
         {
             EngineLoop.RunFrames(30);
             UnityEngine.Random.InitState(seed);
