@@ -265,19 +265,20 @@ namespace Tests
         }
 
         /// <summary>
-        /// A saved campaign, or a resumed Ironman career, without the funds to pay the quarter's costs: at the quarter's end it
-        /// has lost. The outcome screen's Load Save opens the campaign's saves (its Cancel shows the outcome again) and loads
-        /// the newest aboard the ship; an Ironman career can load none, its View Score shows its score, and its Main Menu
-        /// leaves for the main menu, where Career → Continue is disabled (the loss deleted its save).
+        /// A saved campaign or career, or a resumed Ironman career, without the funds to pay the quarter's costs: at the quarter's
+        /// end it has lost. The outcome screen's Load Save opens the campaign's (or the career's) saves (its Cancel shows the
+        /// outcome again) and loads the newest aboard the ship; an Ironman career can load none, its View Score shows its score,
+        /// and its Main Menu leaves for the main menu, where Career → Continue is disabled (the loss deleted its save).
         /// </summary>
         [Theory]
-        [InlineData(true)]
-        [InlineData(false)]
-        public void ACompanyThatCannotPayItsQuartersCostsLosesAndItsOutcomeScreenOffersItsSavesOrItsScoreAndTheMainMenu(bool campaign)
+        [InlineData(true, false)]
+        [InlineData(false, false)]
+        [InlineData(false, true)]
+        public void ACompanyThatCannotPayItsQuartersCostsLosesAndItsOutcomeScreenOffersItsSavesOrItsScoreAndTheMainMenu(bool campaign, bool ironman)
         {
-            var sim = campaign ? SimGameFront.NewCampaign() : SimGameFront.NewCareer(choose: SimGameTests.Ironman);
+            var sim = campaign ? SimGameFront.NewCampaign() : SimGameFront.NewCareer(choose: ironman ? SimGameTests.Ironman : null);
             var game = UnityGameInstance.BattleTechGame;
-            if (campaign) CareerSaveTests.Save(game);
+            if (!ironman) CareerSaveTests.Save(game);
             else
             {
                 // The Ironman career quit to the main menu, which writes its save, and resumed by Career → Continue.
@@ -297,19 +298,20 @@ namespace Tests
             Assert.True(sim.Funds < 0);
             var load = FrontEnd.Field<BattleTech.UI.ZENVORIAButton>(outcome, "btnPrimary");
             var score = FrontEnd.Field<BattleTech.UI.ZENVORIAButton>(outcome, "btnTertiary");
-            Assert.Equal((campaign ? BattleTech.UI.ButtonState.Enabled : BattleTech.UI.ButtonState.Disabled, !campaign), (load.State, score.gameObject.activeSelf));
-            if (campaign)
+            Assert.Equal((ironman ? BattleTech.UI.ButtonState.Disabled : BattleTech.UI.ButtonState.Enabled, !campaign), (load.State, score.gameObject.activeSelf));
+            if (!ironman)
             {
+                // A career's Load Save opens the career's load screen.
+                BattleTech.UI.SGLoadSavedGameScreen Saves() => campaign ? SimGameFront.Screen<BattleTech.UI.SGLoadSavedGameScreen>() : SimGameFront.Screen<BattleTech.UI.SGLoadSavedCareerScreen>();
                 FrontEnd.Click(load);
-                var saves = SimGameFront.Screen<BattleTech.UI.SGLoadSavedGameScreen>();
-                Assert.True(saves.Visible && !outcome.Visible);
-                saves.ReceiveButtonPress("cancel");
+                Assert.True(Saves().Visible && !outcome.Visible);
+                Saves().ReceiveButtonPress("cancel");
                 Assert.True(outcome.Visible);
-                // Load Save again, and Enter loads the newest save: the loaded campaign runs aboard the ship, its curtain gone.
+                // Load Save again, and Enter loads the newest save: the loaded campaign or career runs aboard the ship, its curtain gone.
                 FrontEnd.Click(load);
-                var loaded = CareerSaveTests.LoadSelected(SimGameFront.Screen<BattleTech.UI.SGLoadSavedGameScreen>(), sim);
+                var loaded = CareerSaveTests.LoadSelected(Saves(), sim);
                 Assert.False(BattleTech.UI.LoadingCurtain.IsVisible);
-                Assert.Equal(DropshipLocation.SHIP, loaded.CurRoomState);
+                Assert.Equal((sim.SimGameMode, DropshipLocation.SHIP), (loaded.SimGameMode, loaded.CurRoomState));
                 return;
             }
             else

@@ -136,8 +136,8 @@ namespace BattleTech.UI
                     // stack handlers.
                     this.btnPrimary.SetText("Load Save");
                     this.btnPrimary.OnClicked.RemoveAllListeners();
-                    var saveCount = LazySingletonBehavior<UnityGameInstance>.Instance.Game.SaveManager.
-                        GameInstanceSaves.GetAllCampaignSlots().Count;
+                    var saves = LazySingletonBehavior<UnityGameInstance>.Instance.Game.SaveManager.GameInstanceSaves;
+                    var saveCount = (this.simState.IsCareerMode() ? saves.GetAllCareerSlots() : saves.GetAllCampaignSlots()).Count;
 
 
                     // Ironman is checked before the save count, so its tooltip wins when both
