@@ -277,9 +277,9 @@ namespace Tests
         /// The mission's end, then its after-action screens continued through by Enter, back to the sim game, the salvage
         /// confirmed with the priority picks (if the contract gives any) taken from the top of the offer; returns the
         /// experience that the units screen showed for the first unit (the contract's results screen given to
-        /// <paramref name="results"/> first).
+        /// <paramref name="results"/> first, and the salvage's chosen box, once confirmed, to <paramref name="confirmed"/>).
         /// </summary>
-        public static string ReturnFromContract(SimGameState sim, Action<AAR_ContractResults_Screen> results = null)
+        public static string ReturnFromContract(SimGameState sim, Action<AAR_ContractResults_Screen> results = null, Action<AAR_SalvageChosen> confirmed = null)
         {
             SkirmishCombat.RunUntil(() => FrontEnd.UI.GetFirstModule<CombatHUDMissionEnd>()?.Visible == true);
             FrontEnd.UI.GetFirstModule<CombatHUDMissionEnd>().ReceiveButtonPress("Exit");
@@ -294,7 +294,9 @@ namespace Tests
             var chosen = FrontEnd.Field<AAR_SalvageChosen>(salvage, "salvageChosen");
             for (int i = 0; i < 4 && !chosen.HasAllPriority(); i++)
                 FrontEnd.Field<AAR_SalvageSelection>(salvage, "salvageSelection").GetSalvageInventory()[0].OnButtonDoubleClicked();
-            FrontEnd.Enter();
+            // Enter confirms while the chosen box shows its Confirm (a salvage with no picks to make is confirmed as it opens), then completes.
+            if (FrontEnd.Field<GameObject>(chosen, "ConfirmButtonHoldingArea").activeInHierarchy) FrontEnd.Enter();
+            confirmed?.Invoke(chosen);
             FrontEnd.Enter();
             FrontEnd.RunUntil(() => sim.UXAttached && !LoadingCurtain.IsVisible);
             return experience;

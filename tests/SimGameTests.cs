@@ -282,7 +282,9 @@ namespace Tests
             var combat = SimGameFront.TakeContract(sim);
             Contract contract = sim.SelectedContract;
             SimGameFront.StandUntilDestroyed(combat);
-            string experienceShown = SimGameFront.ReturnFromContract(sim);
+            // The salvage screen, confirmed, lists each part received once (the lost mech's intact parts are received).
+            string experienceShown = SimGameFront.ReturnFromContract(sim, confirmed: chosen => Assert.Equal(contract.SalvageResults.Select(s => s.RewardID).OrderBy(id => id),
+                chosen.LeftoverInventory.Select(row => row.controller.salvageDef.RewardID).OrderBy(id => id)));
             UnitResult result = Assert.Single(contract.PlayerUnitResults);
             Assert.Equal((MissionResult.Defeat, lost), (contract.TheMissionResult, result.mechLost));
 
