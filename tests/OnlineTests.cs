@@ -78,19 +78,21 @@ namespace Tests
                 Assert.Equal(MultiplayerSkirmishLobby.SkirmishLobbyState.WaitingForOpponent, lobby.LobbyState);
                 Assert.Equal(1, net.ActiveSession.PlayerSlot);
 
-                // The second player's process, started with the LAN guest's settings, browses the local network and joins with a
-                // wrong password, then the right one, under its own name.
+                // The second player's process, started with the LAN guest's settings, browses the local network and joins with no
+                // password and a wrong one, each refused with its message and the lobby listed again on Refresh, then with the
+                // right one, under its own name.
                 var said = new List<string>();
-                peer = StartSecondPlayer("lan wrong secret", said);
+                peer = StartSecondPlayer("lan \"\" wrong secret", said);
                 SecondPlayer.RunUntil(() => { lock (said) return lobby.LobbyState == MultiplayerSkirmishLobby.SkirmishLobbyState.HaveOpponent && said.Exists(l => l.StartsWith("joined")) || peer.HasExited; });
-                Assert.Equal(new[] { "listed Friday", "refused: ComStar connection has been rejected: Password authentication failed.", "joined 2" }, said);
+                Assert.Equal(new[] { "listed Friday", "refused: A password is required for private lobbies.", "listed Friday",
+                    "refused: ComStar connection has been rejected: Password authentication failed.", "listed Friday", "joined 2" }, said);
                 Assert.Equal(MultiplayerSkirmishLobby.SkirmishLobbyState.HaveOpponent, lobby.LobbyState);
                 Assert.Equal(2, net.GameServer.GetGameInfo().PlayerCount);
                 Assert.Equal("LanGuest", FrontEnd.Field<LocalizableText>(FrontEnd.Field<SkirmishLobbyHeader>(lobby, "_lobbyHeader"), "_guestNameText").text);
 
                 // The guest is shown the host's settings, picks a lance under them and goes ready; then the host does.
                 SecondPlayer.RunUntil(() => { lock (said) return said.Exists(l => l.StartsWith("ready")) || peer.HasExited; });
-                Assert.Equal(new[] { "settings LOBBY: Friday / " + panel.SelectedMap.Map.FriendlyName + " / " + panel.MaxLanceSize.DisplayName + " / private", "lance 1 units", "ready" }, said.Skip(3));
+                Assert.Equal(new[] { "settings LOBBY: Friday / " + panel.SelectedMap.Map.FriendlyName + " / " + panel.MaxLanceSize.DisplayName + " / private", "lance 1 units", "ready" }, said.Skip(6));
                 SecondPlayer.PickLance(lobby, "lancedef_skirmish_trainer");
                 var ready = FrontEnd.Field<ZENVORIAButton>(lobby, "_bottomButton");
                 SecondPlayer.RunUntil(() => FrontEnd.Field<LancePreviewPanel>(lobby, "_lancePreview").LanceValid && ready.State == ButtonState.Enabled);
@@ -185,6 +187,21 @@ namespace Tests
                 Assert.Equal(new[] { "2" }, Lines(said, "eject_count "));
                 // Each left the result and the after-action screen by Enter, for the main menu.
                 Assert.Equal(new[] { "for the main menu", "for the main menu" }, Lines(mine, "left ").Concat(Lines(said, "left ")));
+
+                // Back in their game browsers, the host refreshes its own and hosts its next lobby, which the guest's Refresh
+                // lists; neither Refresh throws.
+                int failures = EngineLoop.ExceptionCount;
+                var browser = SecondPlayer.Browser();
+                browser.ReceiveButtonPress("Refresh");
+                browser.ReceiveButtonPress("Host");
+                lobby = FrontEnd.UI.GetFirstModule<MultiplayerSkirmishLobby>();
+                FrontEnd.Field<SkirmishLobbyConfigurationPanel>(lobby, "_lobbyConfigurationPanel").LobbyName = "Saturday";
+                lobby.ReceiveButtonPress("Bottom Button");
+                Assert.Equal(MultiplayerSkirmishLobby.SkirmishLobbyState.WaitingForOpponent, lobby.LobbyState);
+                peer.StandardInput.WriteLine();
+                SecondPlayer.RunUntil(() => { lock (said) return said.Last().StartsWith("listed") || peer.HasExited; });
+                Assert.Equal("listed Saturday", said.Last());
+                Assert.True(EngineLoop.ExceptionCount == failures, EngineLoop.LastException?.ToString());
             }
             finally
             {

@@ -15,9 +15,10 @@ namespace Tests
     /// "lan" makes the shipped LAN guest settings its default (the console's SetDefaultSettingsFile languest, as the README
     /// starts a second player), while an email logs in through the profile popups with that email; "lanmatch" starts as
     /// "lan" does and plays the match of the Jumper Lances (Match). It browses from the main
-    /// menu's multiplayer screen and joins the first game listed with each password given in turn. It prints "PEER listed
-    /// NAME", then "PEER refused: MESSAGE" or "PEER joined SLOT" for each join, plays the lobby that it joined (Lobby), and
-    /// keeps its game running until its input closes.
+    /// menu's multiplayer screen and joins the first game listed with each password given in turn. It prints the games listed
+    /// (Listed), then "PEER refused: MESSAGE" and the games listed on Refresh, or "PEER joined SLOT", for each join, plays the
+    /// lobby that it joined (Lobby), and keeps its game running until its input closes, each line of input a Refresh of its
+    /// browser (Browser) whose games it prints.
     /// </summary>
     public static class SecondPlayer
     {
@@ -33,8 +34,7 @@ namespace Tests
             RunUntil(() => FrontEnd.UI.GetFirstModule<GameBrowser>() != null);
             var browser = FrontEnd.UI.GetFirstModule<GameBrowser>();
             var games = FrontEnd.Field<ServerListView>(browser, "_gameListView");
-            RunUntil(() => games.Count > 0);
-            Console.WriteLine("PEER listed " + games.DataSource[0].Name);
+            Listed(false);
 
             foreach (string password in args.Skip(1))
             {
@@ -53,11 +53,45 @@ namespace Tests
                 }
                 Console.WriteLine("PEER refused: " + refusal.TextContent.Replace(Environment.NewLine, " "));
                 refusal.Pool(false);
+                Listed(true);
             }
-            var end = System.Threading.Tasks.Task.Run(() => Console.In.ReadLine());
-            RunUntil(() => end.IsCompleted, int.MaxValue);
-            return 0;
+            while (true)
+            {
+                var line = System.Threading.Tasks.Task.Run(() => Console.In.ReadLine());
+                RunUntil(() => line.IsCompleted, int.MaxValue);
+                if (line.Result == null)
+                    return 0;
+                Browser();
+                Listed(true);
+            }
         }
+
+        /// <summary>The game browser, opened by the main menu's multiplayer button where the match's end left the player there.</summary>
+        public static GameBrowser Browser()
+        {
+            if (FrontEnd.UI.GetFirstModule<GameBrowser>()?.Visible != true)
+                FrontEnd.UI.GetFirstModule<MainMenu>().ReceiveButtonPress("Skirmish_Multiplayer");
+            RunUntil(() => FrontEnd.UI.GetFirstModule<GameBrowser>()?.Visible == true);
+            return FrontEnd.UI.GetFirstModule<GameBrowser>();
+        }
+
+        /// <summary>
+        /// The games that the browser lists, after its Refresh if asked, once the first has come and half a second more:
+        /// "PEER listed NAME, ..." and the last frame's exception since the previous listing, if any.
+        /// </summary>
+        static void Listed(bool refresh)
+        {
+            var browser = FrontEnd.UI.GetFirstModule<GameBrowser>();
+            var games = FrontEnd.Field<ServerListView>(browser, "_gameListView");
+            if (refresh)
+                browser.ReceiveButtonPress("Refresh");
+            RunUntil(() => games.Count > 0);
+            Wait(30);
+            Console.WriteLine("PEER listed " + string.Join(", ", games.DataSource.Select(g => g.Name)) + (EngineLoop.ExceptionCount > listedExceptions ? " after " + EngineLoop.LastException : ""));
+            listedExceptions = EngineLoop.ExceptionCount;
+        }
+
+        static int listedExceptions;
 
         /// <summary>
         /// In the lobby that it joined: once the host's settings are shown, their name, map and lance budget are printed,

@@ -212,6 +212,9 @@ namespace BattleTech.Network
     /// <inheritdoc />
     public void DiscoverGames()
     {
+      // A client's reset shuts the peer down, so discovery starts it again, as a connect does.
+      if (!IsRunning)
+        Start();
       NetPeer peer = GetNetPeer();
       // Sends a local discovery request to port 16052; only peers listening on that port answer.
       peer.DiscoverLocalPeers(16052);

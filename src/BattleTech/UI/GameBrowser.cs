@@ -208,6 +208,10 @@ namespace BattleTech.UI
         private void LocalServerDiscovered(MessageCenterMessage message)
         {
             ServerDiscoveredMessage serverDiscoveredMessage = (ServerDiscoveredMessage)message;
+            // Each refresh in flight is answered (the channels' answer and the first auto-refresh start two in one frame):
+            // a game already listed is not added again.
+            if (_gameListView.DataSource.Any(g => g.LobbyId == serverDiscoveredMessage.GameInfo.LobbyId))
+                return;
             _gameListView.Add(serverDiscoveredMessage.GameInfo);
             RefreshJoinGameButton();
             ChannelRefreshInfo();
