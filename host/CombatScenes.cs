@@ -118,17 +118,25 @@ namespace Host
             prompt.prompt = TutorialPromptIdentifier.Movement;
             var dialog = ScriptableObject.CreateInstance<DialogResult>();
             dialog.dialogueRef = new DialogueRef(slides);
+            Trigger(layer, MessageCenterMessageType.OnRoundBegin, prompt, dialog, MeleeOnly(SpecialTutorialAction.Activate));
+            Trigger(layer, MessageCenterMessageType.OnRoundEnd, MeleeOnly(SpecialTutorialAction.Deactivate));
+        }
+
+        // The special tutorial that holds the player's units to melee moves, switched on or off.
+        static TutorialSpecialResult MeleeOnly(SpecialTutorialAction action)
+        {
             var special = ScriptableObject.CreateInstance<TutorialSpecialResult>();
-            (special.id, special.action) = (SpecialTutorialIdentifier.ForceMeleeAttacks, SpecialTutorialAction.Activate);
-            var trigger = new SmartTriggerResponse { inputMessage = MessageCenterMessageType.OnRoundBegin };
+            (special.id, special.action) = (SpecialTutorialIdentifier.ForceMeleeAttacks, action);
+            return special;
+        }
+
+        // A layer's trigger: at the message, with no condition, its results in turn.
+        static void Trigger(EncounterLayerData layer, MessageCenterMessageType message, params DesignResult[] results)
+        {
+            var trigger = new SmartTriggerResponse { inputMessage = message };
             trigger.conditionalbox = new DesignConditionalBox { CargoVTwo = ScriptableObject.CreateInstance<GenericCompoundConditional>() };
-            foreach (DesignResult result in new DesignResult[] { prompt, dialog, special }) trigger.resultList.contentsBox.Add(new DesignResultBox { CargoVTwo = result });
+            foreach (DesignResult result in results) trigger.resultList.contentsBox.Add(new DesignResultBox { CargoVTwo = result });
             layer.responseGroup.triggerList.Add(trigger);
-            var release = ScriptableObject.CreateInstance<TutorialSpecialResult>();
-            (release.id, release.action) = (SpecialTutorialIdentifier.ForceMeleeAttacks, SpecialTutorialAction.Deactivate);
-            var roundEnd = new SmartTriggerResponse { inputMessage = MessageCenterMessageType.OnRoundEnd, conditionalbox = new DesignConditionalBox { CargoVTwo = ScriptableObject.CreateInstance<GenericCompoundConditional>() } };
-            roundEnd.resultList.contentsBox.Add(new DesignResultBox { CargoVTwo = release });
-            layer.responseGroup.triggerList.Add(roundEnd);
         }
 
         /// <summary>
