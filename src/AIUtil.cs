@@ -50,7 +50,7 @@ public class AIUtil
         {
             return false;
         }
-        Vector3 facing = targetUnit.CurrentRotation * Vector3.forward;
+        Vector3 facing = targetRotation * Vector3.forward;
         float walkDistance = hostileUnit.MaxWalkDistance;
         float maxWeaponRange = 0f;
         for (int i = 0; i < hostileUnit.Weapons.Count; i++)
@@ -63,13 +63,13 @@ public class AIUtil
         }
         float flankDistance = maxWeaponRange * Mathf.Sqrt(2f) / 2f;
         float reach = walkDistance + flankDistance;
-        Vector3 behindPoint = targetUnit.CurrentPosition - facing * flankDistance;
+        Vector3 behindPoint = targetPosition - facing * flankDistance;
         if ((hostileUnit.CurrentPosition - behindPoint).magnitude <= reach)
         {
             return true;
         }
         // Any hostile within walk distance of the target also counts as able to get behind it.
-        if ((targetUnit.CurrentPosition - hostileUnit.CurrentPosition).magnitude < hostileUnit.MaxWalkDistance)
+        if ((targetPosition - hostileUnit.CurrentPosition).magnitude < hostileUnit.MaxWalkDistance)
         {
             return true;
         }
@@ -414,7 +414,7 @@ public class AIUtil
 
     public static bool UnitHasDetectionToTargetFromCurrentPosition(AbstractActor attacker, ICombatant target)
     {
-        return attacker.VisibilityToTargetUnit(target) == VisibilityLevel.LOSFull;
+        return (int)attacker.VisibilityToTargetUnit(target) >= BlipVisibilityThreshold;
     }
 
     /// <summary>
@@ -1268,7 +1268,7 @@ public class AIUtil
         float requiredTargetDamage = attackingUnit.BehaviorTree.GetBehaviorVariableValue(BehaviorVariableName.Float_ExistingTargetDamageForDFAAttack).FloatVal;
         float maxOwnLegDamage = attackingUnit.BehaviorTree.GetBehaviorVariableValue(BehaviorVariableName.Float_OwnMaxLegDamageForDFAAttack).FloatVal;
         float targetDamageLevel = AttackEvaluator.MaxDamageLevel(attackingUnit, targetActor);
-        return attackingUnit.CanDFATargetFromPosition(targetActor, attackingUnit.CurrentPosition) && targetDamageLevel >= requiredTargetDamage && legDamageLevel >= maxOwnLegDamage;
+        return attackingUnit.CanDFATargetFromPosition(targetActor, attackingUnit.CurrentPosition) && targetDamageLevel >= requiredTargetDamage && legDamageLevel <= maxOwnLegDamage;
     }
 
     /// <summary>

@@ -247,10 +247,12 @@ namespace Tests
         [Fact]
         public void ACalledShotAtAShutDownEnemyFiresAtTheLocationPickedInItsPopupAndTheRoundGoesOn()
         {
-            // The AI's Jumpers overheat by their own fire and shut down; the player's units stand until one has.
+            // The AI's Jumpers overheat by their own fire and shut down; the player's units stand until one has. Their team
+            // lets them strike from above whatever their own legs' damage, so they go on jumping after the first.
             CombatGameState combat = ToRoundOne("lancedef_skirmish_jumper");
             var hud = FrontEnd.UI.GetFirstModule<CombatHUD>();
             var enemies = combat.AllActors.Where(a => a.team != combat.LocalPlayerTeam).Cast<Mech>().ToArray();
+            enemies[0].team.IssueAIOrder(new SetBehaviorVariableAIOrder(BehaviorVariableName.Float_OwnMaxLegDamageForDFAAttack, 1f));
             StandUntil(combat, () => Next(combat) != null && enemies.Any(e => e.IsShutDown));
             var (unit, target) = (Next(combat), enemies.First(e => e.IsShutDown));
             int failures = EngineLoop.ExceptionCount;
