@@ -114,6 +114,7 @@ namespace BattleTech
             // stays spent.
             NumUsesLeft = LoadedState.NumUsesLeft;
             CurrentCooldown = LoadedState.CurrentCooldown;
+            ActivationsSinceActivated = 999;
         }
 
         public void Init(CombatGameState Combat, MechComponent parentComponent)
