@@ -46,6 +46,7 @@ namespace BattleTech.Achievements
         /// </summary>
         private void ProcessCombatGameCreated(MessageCenterMessage message)
         {
+            playerMechStats = null;
             messageCenter.AddSubscriber(MessageCenterMessageType.OnAttackComplete, OnMessageRecieved);
             messageCenter.AddSubscriber(MessageCenterMessageType.OnRoundBegin, ProcessRoundBegin);
         }
