@@ -136,7 +136,7 @@ namespace BattleTech
             string text = Localize.Strings.T("{0} EXPLOSION", (object)this.Name);
             this.parent.Combat.MessageCenter.PublishMessage(new FloatieMessage(this.parent.GUID, this.parent.GUID, text, FloatieMessage.MessageNature.CriticalHit));
             // Injury depends on a combat constant and on the parent having a pilot.
-            if (this.combat.Constants.PilotingConstants.InjuryFromAmmoExplosion)
+            if (this.parent.Combat.Constants.PilotingConstants.InjuryFromAmmoExplosion)
                 this.parent.GetPilot()?.SetNeedsInjury(InjuryReason.AmmoExplosion);
             // Only a mech loses its mounting location. Vehicles and turrets still get the message
             // and the injury.
