@@ -25,7 +25,7 @@ namespace BattleTech
         public AmmunitionBoxDef(DescriptionDef description, string BonusValueA, string BonusValueB, int inventorySize, float tonnage, ChassisLocations allowedLocations, ChassisLocations disallowedLocations, AmmunitionDef Ammo, int Capacity, EffectData[] effectData, TagSet componentTags) 
             : base(ComponentType.AmmunitionBox, MechComponentType.Ammunition, effectData, componentTags, description, BonusValueA, BonusValueB, "", inventorySize, tonnage, allowedLocations, disallowedLocations, false)
         {
-            this.AmmoID = this.AmmoID;
+            this.AmmoID = (Ammo == null ? null : Ammo.Description.Id);
             this.Capacity = Capacity;
             this.ComponentSubType = MechComponentType.Ammunition;
         }
