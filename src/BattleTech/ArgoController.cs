@@ -225,6 +225,8 @@ namespace BattleTech
                 else
                 {
                     // StartupCore starts RotateCore itself when it finishes.
+                    if (activeCoroutine != null)
+                        StopCoroutine(activeCoroutine);
                     activeCoroutine = StartupCore();
                     StartCoroutine(activeCoroutine);
                 }
