@@ -129,7 +129,7 @@ namespace BattleTech
 			CameraControl.Instance.AddCameraShake(10f * (this.ArtilleryWeapon.DamagePerShot * (float)this.ArtilleryWeapon.ShotsWhenFired) * this.Combat.Constants.CombatUIConstants.ScreenShakeRangedDamageRelativeMod + this.Combat.Constants.CombatUIConstants.ScreenShakeRangedDamageAbsoluteMod, 2f, this.TargetPos);
 			this.timeSinceLastSound = 0f;
 			this.timeBetweenSounds = UnityEngine.Random.Range(this.minTimeBetweenExplosions, this.maxTimeBetweenExplosions);
-			GameObject gameObject = this.osd.spawnedObject;
+			GameObject gameObject = (this.osd != null) ? this.osd.spawnedObject : null;
 			if (gameObject != null)
 			{
 				// The Wwise event needs an AkGameObj on the emitter, so one is added when missing.
