@@ -250,6 +250,8 @@ namespace BattleTech.Assetbundles
             bundleTracker = null;
             if (EditorFastLoad)
                 return true;
+            if (manifest == null)
+                return false;
 
             bool bundleLoaded = false;
             if (loadedBundles.TryGetValue(name, out bundleTracker))
