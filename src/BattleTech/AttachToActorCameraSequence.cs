@@ -27,9 +27,9 @@ namespace BattleTech {
 
     protected override void UpdateTransform(float timeLeft, float rotLerp) {
         // The lerp factor is drawn from 0.98 to 1.0 each frame, so the camera lands almost on the
-        // attach point. The offset is turned by the camera's current Rotation, not by the target's
-        // rotation.
-        this.Position = Vector3.Lerp(this.Position, attachTarget.position + (Rotation * offset), Random.Range(0.98f, 1.0f));
+        // attach point. The offset is turned by the target's rotation, not by the camera's current
+        // Rotation.
+        this.Position = Vector3.Lerp(this.Position, attachTarget.position + (attachTarget.rotation * offset), Random.Range(0.98f, 1.0f));
         this.Rotation = attachTarget.rotation * this.rotation;
       }
   }
