@@ -330,7 +330,7 @@ namespace BattleTech {
         /// Copies the enum arrays into int lists so the save-game serializer can store them.
         /// </summary>
         public void Dehydrate() {
-            if (this.hitQualities == null) {
+            if (this.hitQualities == null || this.attackDirections == null) {
                 Debug.LogError("HitInfo failed to dehydrate, hitQualities or attackDirections was null!");
                 return;
             }
