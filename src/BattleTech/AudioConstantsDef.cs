@@ -131,7 +131,10 @@ namespace BattleTech
         {
             VOEntryData returnData = VOEntryData.Default();
 
-            VOEventData.TryGetValue(voEvent, out returnData);
+            if (!VOEventData.TryGetValue(voEvent, out returnData))
+            {
+                returnData = VOEntryData.Default();
+            }
 
             return returnData;
         }
@@ -139,7 +142,10 @@ namespace BattleTech
         {
             ComputerVOEntryData returnData = ComputerVOEntryData.Default();
 
-            ComputerVOEventData.TryGetValue(voEvent, out returnData);
+            if (!ComputerVOEventData.TryGetValue(voEvent, out returnData))
+            {
+                returnData = ComputerVOEntryData.Default();
+            }
 
             return returnData;
         }
