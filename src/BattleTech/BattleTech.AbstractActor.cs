@@ -4372,6 +4372,7 @@ namespace BattleTech
             return 0 + (this.encounterTags.Size()) + ZENVORIA.Util.Serialization.StorageSpaceString(this.internalUid) +
                 this.statCollection.Size() + ZENVORIA.Util.Serialization.STORAGE_SPACE_INT + ZENVORIA.Util.Serialization.STORAGE_SPACE_BOOL +
                 ZENVORIA.Util.Serialization.STORAGE_SPACE_BOOL + ZENVORIA.Util.Serialization.STORAGE_SPACE_BOOL +
+                ZENVORIA.Util.Serialization.STORAGE_SPACE_BOOL +
                 ZENVORIA.Util.Serialization.StorageSpaceString(this._teamId) + ZENVORIA.Util.Serialization.STORAGE_SPACE_VECTOR3 + ZENVORIA.Util.Serialization.STORAGE_SPACE_QUATERNION +
                 ZENVORIA.Util.Serialization.STORAGE_SPACE_VECTOR3 + ZENVORIA.Util.Serialization.STORAGE_SPACE_QUATERNION + ZENVORIA.Util.Serialization.STORAGE_SPACE_BOOL;
         }
@@ -4405,6 +4406,7 @@ namespace BattleTech
             this.internalUid = stream.GetString();
             this.statCollection.Load(stream);
             this.Initiative = stream.GetInt();
+            this.IsInterruptActor = stream.GetBool();
             this.HasActivatedThisRound = stream.GetBool();
             this._flaggedForDeath = stream.GetBool();
             this._hasHandledDeath = stream.GetBool();
