@@ -313,6 +313,7 @@ namespace BattleTech.BinkMedia
             if (cr == null)
             {
                 cr = StartCoroutine("EndOfFrame"); 
+                crOwner = this;
             }
             cr_num ++;
         }
@@ -510,6 +511,7 @@ namespace BattleTech.BinkMedia
         #region coroutine
         private static Coroutine cr = null;
         private static int cr_num = 0;
+        private static BinkMediaPlayer crOwner = null;
         private IEnumerator EndOfFrame()
         {
             while (true)
@@ -554,7 +556,11 @@ namespace BattleTech.BinkMedia
             // The plugin is told to finish closing only when the last open player shuts down.
             if (cr_num == 0)
             {
-                StopCoroutine("EndOfFrame");
+                if (crOwner != null)
+                {
+                    crOwner.StopCoroutine("EndOfFrame");
+                }
+                crOwner = null;
                 cr = null;
                 GL.IssuePluginEvent(Bink.GetUnityEventFunc(), (int)UnityPluginCommands.ProcessCloses);
             }
