@@ -541,6 +541,14 @@ public class CameraFadeManager : MonoBehaviour
             buildingCullingGroup = null;
         }
 
+        for (Int32 i = 0; i < buildingFadeGroups.Length; i++)
+        {
+            if (buildingFadeGroups[i] != null)
+            {
+                buildingFadeGroups[i].SetFade(1f);
+            }
+        }
+
         buildingCount = 0;
         if (groupList != null)
         {
