@@ -58,8 +58,8 @@ namespace BattleTech
 
 		public override String GenerateJSONTemplate()
 		{
-			// The template is a ServerDiscoveredMessage, not a ChatMessage.
-			return JSONSerializationUtility.ToJSON(new ServerDiscoveredMessage());
+			// The template is an empty ChatMessage.
+			return JSONSerializationUtility.ToJSON(new ChatMessage());
 		}
 	}
 }
