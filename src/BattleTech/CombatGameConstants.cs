@@ -280,8 +280,8 @@ namespace BattleTech
 
         private void OnDataLoaded(string id, string json)
         {
-            // State moves to LoadingIcons before parsing. It reaches Ready only when an icon
-            // request completes.
+            // State moves to LoadingIcons before parsing. It reaches Ready when the icon
+            // request completes, or at once when no icon needs loading.
             singletonState = SingletonState.LoadingIcons;
             FromJSON(json);
             RequestSVGAssets();
@@ -340,10 +340,14 @@ namespace BattleTech
                 }
             }
             // When every icon is empty or already cached, no request is made. OnSVGsLoaded then
-            // does not run for this pass.
+            // runs directly for this pass.
             if (svgLoadRequest != null)
             {
                 svgLoadRequest.ProcessRequests(10u);
+            }
+            else
+            {
+                OnSVGsLoaded(null);
             }
         }
 
