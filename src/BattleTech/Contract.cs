@@ -868,7 +868,7 @@ namespace BattleTech
                 if (DataManager.Exists(BattleTechResourceType.ContractOverride, Override.ID)) {
                     // The override is reloaded from the data manager by ID so changes made during
                     // the mission are dropped. An override with no ID is kept as it is.
-                    Override = (BattleTech.Framework.ContractOverride)DataManager.Get(BattleTechResourceType.ContractOverride,Override.ID);
+                    Override = ((BattleTech.Framework.ContractOverride)DataManager.Get(BattleTechResourceType.ContractOverride,Override.ID))?.Copy();
                     if (Override != null)
                     {
                         Override.SetupContract(this);
@@ -1134,12 +1134,12 @@ namespace BattleTech
                 throw new Exception( $"No provided contract override found, and no default contract named {defaultContractName}");
             }
 
-            Override = contractOverride;
+            Override = contractOverride?.Copy();
             SetupContext();
             PopulateContext();
             // Begin is re-entered now that an override exists. It returns at once unless the
             // contract is accepted.
-            if (!Accepted) {
+            if (Accepted) {
                 Begin();
                 
             }
@@ -1889,7 +1889,7 @@ namespace BattleTech
                     // result before the company requirements are checked.
                     if ( comparison.obj.Contains( ContractTagHeader ) && GameContextEnumTagToDesignerTag.designerToEnumMap.ContainsKey( comparison.obj ) ) {
                         GameContextObjectTagEnum enumTag = GameContextEnumTagToDesignerTag.designerToEnumMap[comparison.obj];
-                        float val = (float)this.GameContext.GetObject( enumTag );
+                        float val = System.Convert.ToSingle( this.GameContext.GetObject( enumTag ) );
                         if ( !comparison.Compare( val ) ) {
                             return false;
                         }
