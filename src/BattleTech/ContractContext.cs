@@ -10,7 +10,7 @@ namespace BattleTech
     /// </summary>
     public class ContractContext : GameContext, IGuid
     {
-        bool initialized = false;
+        bool initialized = true;
         private SimGameContext.StarSystemHandler starSystems = new SimGameContext.StarSystemHandler();
         public string GUID { get; private set; }
 
