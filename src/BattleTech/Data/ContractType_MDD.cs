@@ -102,7 +102,7 @@ namespace BattleTech.Data {
         }
 
         public override int GetHashCode() {
-            return base.GetHashCode();
+            return this.ContractTypeID.GetHashCode();
         }
     }
 }
