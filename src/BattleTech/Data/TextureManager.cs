@@ -153,8 +153,11 @@ namespace BattleTech.Data {
         /// </summary>
         private void Update() {
             if (this.activeLoads.Count > 0 && this.activeLoads[0].loadRequest.Update()) {
-                this.ProcessCompletedRequest(this.activeLoads[0]);
-                this.activeLoads.RemoveAt(0);
+                try {
+                    this.ProcessCompletedRequest(this.activeLoads[0]);
+                } finally {
+                    this.activeLoads.RemoveAt(0);
+                }
             }
         }
 
