@@ -387,6 +387,8 @@ namespace BattleTech
 			AddDynamicNotFactionTagForPilots = settings.addDynamicNotFactionTagForPilots;
 
 			SimulatedContentPacks = settings.simulatedContentPacks;
+
+			Logger.SetLoggerLevel(logger.Name, defLogLevel);
 		}
 
 		private static void LoadAdditionalSettings()
@@ -1631,6 +1633,7 @@ namespace BattleTech
 			}
 
 			List<Mech> mechs = new List<Mech>(game.AllMechs);
+			mechs.Sort(MechSort);
 			for(int i = 0; i < mechs.Count; ++i)
 			{
 				Mech mech = mechs[i];
