@@ -37,7 +37,7 @@ namespace BattleTech.Designed
 
             DropshipLandingSpotGameLogic dropshipLandingSpotGL = dropshipLandingSpot.GetEncounterObject(combat.ItemRegistry);
             // A destroyed dropship is not animated; only a warning is logged.
-            if(!dropshipLandingSpotGL.IsDropshipAlive())
+            if(dropshipLandingSpotGL != null && !dropshipLandingSpotGL.IsDropshipAlive())
             {
                 dropshipLandingSpotGL.LogWarning("Tried to animate a dead dropship. Aborting animation.");
                 return;
