@@ -89,7 +89,7 @@ namespace BattleTech.Designed
 
             // The focus is queued as a load-aware message through the encounter layer rather than
             // applied to the camera directly.
-            TriggerCameraFocus triggerCameraFocus = new TriggerCameraFocus(cameraFocus.EncounterObjectGuid, cameraDistance, cameraHeight, GetCameraFocusTime(), GetCameraFocusTime(), isInterrupt);
+            TriggerCameraFocus triggerCameraFocus = new TriggerCameraFocus(cameraFocus.EncounterObjectGuid, cameraDistance, cameraHeight, GetCameraFocusTime(), GetCameraFocusRadius(), isInterrupt);
             EncounterLayerParent.EnqueueLoadAwareMessage(triggerCameraFocus);
         }
 
