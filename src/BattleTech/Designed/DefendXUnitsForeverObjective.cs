@@ -191,6 +191,7 @@ namespace BattleTech.Designed
             base.Save(stream);
 
             requiredTagsOnUnit.Save(stream);
+            stream.PutInt(numberOfUnitsToDefend);
         }
 
         public override void Load(SerializationStream stream)
@@ -201,6 +202,7 @@ namespace BattleTech.Designed
             // carry over.
             requiredTagsOnUnit = new TagSet();
             requiredTagsOnUnit.Load(stream);
+            numberOfUnitsToDefend = stream.GetInt();
         }
         
         // extra encounter layer data
