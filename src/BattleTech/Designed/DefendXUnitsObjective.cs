@@ -322,7 +322,7 @@ namespace BattleTech.Designed
         {
             base.Save(stream);
             this.requiredTagsOnUnit.Save(stream);
-            stream.PutInt(this.durationToOccupy);
+            stream.PutInt(this.numberOfUnitsToDefend);
             stream.PutInt(this.durationToOccupy);
             stream.PutInt(this.durationRemaining);
         }
@@ -334,7 +334,7 @@ namespace BattleTech.Designed
             // held before.
             this.requiredTagsOnUnit = new TagSet();
             this.requiredTagsOnUnit.Load(stream);
-            this.durationToOccupy = stream.GetInt();
+            this.numberOfUnitsToDefend = stream.GetInt();
             this.durationToOccupy = stream.GetInt();
             this.durationRemaining = stream.GetInt();
         }
