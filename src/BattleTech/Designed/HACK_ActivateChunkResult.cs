@@ -44,6 +44,7 @@ namespace BattleTech.Designed
 
         public override void Load( ZENVORIA.Util.SerializationStream stream )
         {
+            base.Load(stream);
             encounterChunk.Load(stream);
         }
     }
