@@ -146,6 +146,7 @@ namespace BattleTech.Designed
             // progress and spawn a second dropship.
             if (Combat.IsLoadingFromSave)
             {
+                this.AttachRegionToObjective(this.occupyTargetRegion);
                 return;
             }
 
@@ -169,8 +170,8 @@ namespace BattleTech.Designed
                     this.dropshipAnimationStyle);
             }
 
-            // Runs on load as well as on a fresh start, because it sits after the early return
-            // only for duration setup.
+            // Runs on a fresh start here. The load branch above makes the same call before it
+            // returns.
             this.AttachRegionToObjective(this.occupyTargetRegion);
         }
 
