@@ -98,6 +98,7 @@ namespace BattleTech.Designed
             messageMemory.Subscribe(MessageCenterMessageType.OnRegionEntered, OnRegionEnter, shouldAdd);
             messageMemory.Subscribe(MessageCenterMessageType.OnActorDestroyed, OnADudeHathDied, shouldAdd);
             messageMemory.Subscribe(MessageCenterMessageType.OnRegionEntered, OnRegionEnter_Intersection, shouldAdd);
+            messageMemory.Subscribe(MessageCenterMessageType.OnRegionEntered, OnRegionEnter_Intersection_DoCanyonWave1, shouldAdd);
 
             base.SubscribeToMessages(shouldAdd);
         }
