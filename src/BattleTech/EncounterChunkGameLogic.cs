@@ -103,9 +103,9 @@ namespace BattleTech
 
             var result = base.Validate(encounterObjectDict);
 
-            // Only Nothing, Inactive and ControlledByContract pass this check. Any other value
+            // Only Active, Inactive and ControlledByContract pass this check. Any other value
             // adds one entry for this chunk.
-            if (startingStatus != EncounterObjectStatus.Nothing &&
+            if (startingStatus != EncounterObjectStatus.Active &&
                 startingStatus != EncounterObjectStatus.Inactive &&
                 startingStatus != EncounterObjectStatus.ControlledByContract)
             {
