@@ -1019,8 +1019,9 @@ namespace BattleTech
             for (int i = 0; i < contractOverride.extractionOverrideList.Count; i++)
             {
                 ExtractionOverride extractionOverride = contractOverride.extractionOverrideList[i];
-                DropshipExtractionChunkGameLogic extractionChunk = encounterObjectDictionary[extractionOverride.GUID] as DropshipExtractionChunkGameLogic;
-                OccupyRegionObjective occupyRegionObjective = encounterObjectDictionary[extractionOverride.GUID] as OccupyRegionObjective;
+                encounterObjectDictionary.TryGetValue(extractionOverride.GUID, out EncounterObjectGameLogic extractionObject);
+                DropshipExtractionChunkGameLogic extractionChunk = extractionObject as DropshipExtractionChunkGameLogic;
+                OccupyRegionObjective occupyRegionObjective = extractionObject as OccupyRegionObjective;
                 if (extractionChunk != null)
                 {
                     extractionChunk.ApplyExtractionOverride(extractionOverride);
