@@ -90,6 +90,7 @@ namespace BattleTech.Framework
         name = this.name,
         encounterChunk = new EncounterChunkRef(this.encounterChunk),
         enableChunkFromContract = this.enableChunkFromContract,
+        controlledByContractChunkGroupList = new List<string>(this.controlledByContractChunkGroupList),
         requirementList = Utilities.Cloner.DeepCopy<List<RequirementDef>>(requirementList)
       };
     }
