@@ -27,6 +27,7 @@ namespace BattleTech.Framework
     public List<String> objectiveGuids = new List<String>();
 
     [NonSerialized] private Contract contract;
+    [NonSerialized] private ReceiveMessageCenterMessage languageHandler;
 
 
     public void ExportContractFromEditor() { }
@@ -38,28 +39,55 @@ namespace BattleTech.Framework
     /// </summary>
     public ContractObjectiveOverride()
     {
-      if (ZENVORIA.LazySingletonBehavior<UnityGameInstance>.HasInstance)
-      {
-        ZENVORIA.LazySingletonBehavior<UnityGameInstance>.Instance.Game.MessageCenter.AddSubscriber(MessageCenterMessageType.OnLanguageChanged, new ReceiveMessageCenterMessage(this.OnLanguageChanged));
-      }
+      languageHandler = SubscribeToLanguageChanges(this);
     }
 
     public ContractObjectiveOverride(ContractObjectiveGameLogic contractObjectiveGameLogic)
     {
       this.contractObjective = new ContractObjectiveRef(contractObjectiveGameLogic);
 
-      if (ZENVORIA.LazySingletonBehavior<UnityGameInstance>.HasInstance)
+      languageHandler = SubscribeToLanguageChanges(this);
+    }
+
+    /// <summary>
+    /// The finalizer runs on the collector's thread, and the message center is not thread-safe, so
+    /// it only queues its handler; the next subscription removes the queued handlers on the main
+    /// thread.
+    /// </summary>
+    ~ContractObjectiveOverride()
+    {
+      if (languageHandler != null)
       {
-        ZENVORIA.LazySingletonBehavior<UnityGameInstance>.Instance.Game.MessageCenter.AddSubscriber(MessageCenterMessageType.OnLanguageChanged, new ReceiveMessageCenterMessage(this.OnLanguageChanged));
+        releasedLanguageHandlers.Enqueue(languageHandler);
       }
     }
 
-    ~ContractObjectiveOverride()
+    private static readonly System.Collections.Concurrent.ConcurrentQueue<ReceiveMessageCenterMessage> releasedLanguageHandlers = new System.Collections.Concurrent.ConcurrentQueue<ReceiveMessageCenterMessage>();
+
+    /// <summary>
+    /// The handler holds its override weakly, so the message center does not keep the override
+    /// alive. Returns null without a game instance.
+    /// </summary>
+    private static ReceiveMessageCenterMessage SubscribeToLanguageChanges(ContractObjectiveOverride target)
     {
-      if (ZENVORIA.LazySingletonBehavior<UnityGameInstance>.HasInstance)
+      if (!ZENVORIA.LazySingletonBehavior<UnityGameInstance>.HasInstance)
       {
-        ZENVORIA.LazySingletonBehavior<UnityGameInstance>.Instance.Game.MessageCenter.RemoveSubscriber(MessageCenterMessageType.OnLanguageChanged, new ReceiveMessageCenterMessage(this.OnLanguageChanged));
+        return null;
       }
+      MessageCenter messageCenter = ZENVORIA.LazySingletonBehavior<UnityGameInstance>.Instance.Game.MessageCenter;
+      ReceiveMessageCenterMessage released;
+      while (releasedLanguageHandlers.TryDequeue(out released))
+      {
+        messageCenter.RemoveSubscriber(MessageCenterMessageType.OnLanguageChanged, released);
+      }
+      WeakReference weakTarget = new WeakReference(target);
+      ReceiveMessageCenterMessage handler = msg =>
+      {
+        ContractObjectiveOverride owner = weakTarget.Target as ContractObjectiveOverride;
+        if (owner != null) { owner.OnLanguageChanged(msg); }
+      };
+      messageCenter.AddSubscriber(MessageCenterMessageType.OnLanguageChanged, handler);
+      return handler;
     }
 
 
