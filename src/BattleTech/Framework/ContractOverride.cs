@@ -555,7 +555,7 @@ namespace BattleTech.Framework
             // No clamping is applied here. A difficulty of 5 with an adjustment of -2 gives 3, and
             // a large negative adjustment can go below 1. Only GetUIDifficulty clamps the value.
             finalDifficulty = difficulty + difficultyAdjustment;
-            RunMadLibs(combat.DataManager);            
+            RunMadLibs(combat != null ? combat.DataManager : this.dataManager);            
         }
         public void SetupTestContract(int difficultyAdjustment, Contract contract, BattleTech.Data.DataManager dataManager, Dictionary<string, int> teamFactions)
         {
