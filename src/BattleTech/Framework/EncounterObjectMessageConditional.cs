@@ -114,8 +114,15 @@ namespace BattleTech.Framework
         {
             var errors = base.Validate(encounterObjectDict, containingObject, containingObjectName);
 
-            this.actingObject.Validate(encounterObjectDict, containingObject, containingObjectName, "EncounterObjectMessageConditional.ActingObject");
-            this.affectedObject.Validate(encounterObjectDict, containingObject, containingObjectName, "EncounterObjectMessageConditional.ActingObject");
+            // Either reference may be left unset, so only a set one reports what its check finds.
+            if (this.actingObject.HasGuid)
+            {
+                errors.AddRange(this.actingObject.Validate(encounterObjectDict, containingObject, containingObjectName, "EncounterObjectMessageConditional.ActingObject"));
+            }
+            if (this.affectedObject.HasGuid)
+            {
+                errors.AddRange(this.affectedObject.Validate(encounterObjectDict, containingObject, containingObjectName, "EncounterObjectMessageConditional.AffectedObject"));
+            }
 
             // With all four filters empty, every EncounterObjectMessage would pass, so at least
             // one must be set.
