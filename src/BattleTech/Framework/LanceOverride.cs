@@ -148,7 +148,8 @@ namespace BattleTech.Framework
                 // Stored so the selection report can show how the tagged lance was picked.
                 // Requires lanceSpawner to be set.
                 this.selectTaggedLanceResult = SelectTaggedLanceDef(mdd, this.lanceTagSet, this.lanceExcludedTagSet, this.name, this.lanceSpawner.EncounterObjectGuid, lance.adjustedDifficulty);
-                selectedId = this.selectTaggedLanceResult.selectedLanceDef_MDD.LanceDefID;
+                LanceDef_MDD selectedRow = this.selectTaggedLanceResult.selectedLanceDef_MDD;
+                selectedId = selectedRow == null ? null : selectedRow.LanceDefID;
             }
             else
             {
@@ -156,7 +157,7 @@ namespace BattleTech.Framework
             }
 
             // A manual lance has no lance def to load, so selectedLanceDef stays null.
-            if (this.lanceDefId != LanceSpawnerGameLogic.LanceDef_Manual)
+            if (this.lanceDefId != LanceSpawnerGameLogic.LanceDef_Manual && !(this.IsTaggedLance && selectedId == null))
             {
                 String selectedLanceDefPath = string.Format(lanceDefPathFormat, selectedId);
                 lance.selectedLanceDef = BattleTechResourceLoader.LoadDefFromPath<LanceDef>(selectedLanceDefPath);
@@ -354,6 +355,7 @@ namespace BattleTech.Framework
          
 
             int adjustedDifficulty = requestedDifficulty + lanceDifficultyAdjustment;
+            this.selectedLanceDifficulty = adjustedDifficulty;
 
             if (string.IsNullOrEmpty(this.lanceDefId))
             {
@@ -366,7 +368,11 @@ namespace BattleTech.Framework
             {
                 this.selectTaggedLanceResult = SelectTaggedLanceDef(mdd, this.lanceTagSet, this.lanceExcludedTagSet, this.name, this.lanceSpawner.EncounterObjectGuid, adjustedDifficulty);
                 LanceDef_MDD selectedLanceDefRow = this.selectTaggedLanceResult.selectedLanceDef_MDD;
-                this.selectedLanceDefId = selectedLanceDefRow.LanceDefID;
+                this.selectedLanceDefId = selectedLanceDefRow == null ? null : selectedLanceDefRow.LanceDefID;
+                if (selectedLanceDefRow != null)
+                {
+                    this.selectedLanceDifficulty = (int)this.selectTaggedLanceResult.selectedDifficulty;
+                }
             }
             else
             {
@@ -374,7 +380,7 @@ namespace BattleTech.Framework
             }
 
             
-            if (this.lanceDefId != LanceSpawnerGameLogic.LanceDef_Manual)
+            if (this.lanceDefId != LanceSpawnerGameLogic.LanceDef_Manual && this.selectedLanceDefId != null)
             {
 
               
