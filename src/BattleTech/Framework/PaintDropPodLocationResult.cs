@@ -73,17 +73,33 @@ namespace BattleTech.Framework
             List<EncounterObjectValidationEntry> entries =
                 base.Validate(encounterObjectDict, containingObject, containingObjectName);
 
-            // Validate Lance Spawners
-            this.lanceSpawnerOne.Validate(
-                encounterObjectDict, containingObject, containingObjectName, "SpawnLanceResult.LanceSpawnerOne");
-            this.lanceSpawnerTwo.Validate(
-                encounterObjectDict, containingObject, containingObjectName, "SpawnLanceResult.LanceSpawnerTwo");
-            this.lanceSpawnerThree.Validate(
-                encounterObjectDict, containingObject, containingObjectName, "SpawnLanceResult.LanceSpawnerThree");
-            this.lanceSpawnerFour.Validate(
-                encounterObjectDict, containingObject, containingObjectName, "SpawnLanceResult.LanceSpawnerFour");
-            this.lanceSpawnerFive.Validate(
-                encounterObjectDict, containingObject, containingObjectName, "SpawnLanceResult.LanceSpawnerFive");
+            // Validate Lance Spawners. Any of the five may be left unset, so only a set one
+            // reports what its check finds.
+            if (this.lanceSpawnerOne.HasGuid)
+            {
+                entries.AddRange(this.lanceSpawnerOne.Validate(
+                    encounterObjectDict, containingObject, containingObjectName, "SpawnLanceResult.LanceSpawnerOne"));
+            }
+            if (this.lanceSpawnerTwo.HasGuid)
+            {
+                entries.AddRange(this.lanceSpawnerTwo.Validate(
+                    encounterObjectDict, containingObject, containingObjectName, "SpawnLanceResult.LanceSpawnerTwo"));
+            }
+            if (this.lanceSpawnerThree.HasGuid)
+            {
+                entries.AddRange(this.lanceSpawnerThree.Validate(
+                    encounterObjectDict, containingObject, containingObjectName, "SpawnLanceResult.LanceSpawnerThree"));
+            }
+            if (this.lanceSpawnerFour.HasGuid)
+            {
+                entries.AddRange(this.lanceSpawnerFour.Validate(
+                    encounterObjectDict, containingObject, containingObjectName, "SpawnLanceResult.LanceSpawnerFour"));
+            }
+            if (this.lanceSpawnerFive.HasGuid)
+            {
+                entries.AddRange(this.lanceSpawnerFive.Validate(
+                    encounterObjectDict, containingObject, containingObjectName, "SpawnLanceResult.LanceSpawnerFive"));
+            }
 
             // Make sure at least one spawner is set
             if (!this.lanceSpawnerOne.HasGuid && !this.lanceSpawnerTwo.HasGuid && !this.lanceSpawnerThree.HasGuid &&
