@@ -54,7 +54,15 @@ namespace BattleTech.Framework {
         public virtual void Load(SerializationStream stream) {
             int @int = stream.GetInt();
             for (int i = 0; i < @int; i++) {
-                new SignalResult().Load(stream);
+                // An entry the list already holds loads in place and keeps its combat, as the
+                // response group loads its responses; a saved entry past the list's end is added.
+                if (i < this.contents.Count) {
+                    this.contents[i].Load(stream);
+                } else {
+                    SignalResult signalResult = new SignalResult();
+                    signalResult.Load(stream);
+                    this.contents.Add(signalResult);
+                }
             }
         }
 
