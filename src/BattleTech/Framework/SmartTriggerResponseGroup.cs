@@ -109,7 +109,11 @@ namespace BattleTech.Framework {
             // Each entry is read in full so the stream stays aligned for whatever is read after
             // the group.
             for (int i = 0; i < @int; i++) {
-                new SmartTriggerResponse().Load(stream);
+                if (i < this.triggerList.Count) {
+                    this.triggerList[i].Load(stream);
+                } else {
+                    new SmartTriggerResponse().Load(stream);
+                }
             }
         }
 
