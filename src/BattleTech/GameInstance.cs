@@ -636,7 +636,7 @@ namespace BattleTech
 
         private void OnSaveComplete_Quit(MessageCenterMessage message)
         {
-            this.MessageCenter.RemoveSubscriber(MessageCenterMessageType.SaveGameStructure_StructureSaveComplete, OnSaveComplete_NoQuit); //we still use NoQuit here because we don't want ds to listen for it to resolve the save
+            this.MessageCenter.RemoveSubscriber(MessageCenterMessageType.SaveGameStructure_StructureSaveComplete, OnSaveComplete_Quit);
             var saveMessage = message as Save.SaveGameStructure.Messages.StructureSaveComplete;
             SaveComplete(saveMessage, true);
         }
