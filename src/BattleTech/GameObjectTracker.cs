@@ -66,7 +66,7 @@ namespace BattleTech
                     // The Log methods treat 0 as meaning new.
                     ++trackedGameObject.numUpadtesInContainer;
                     // Check hash code
-                    int currentHashCode = gameObject.GetHashCode();
+                    int currentHashCode = ComputeStateHash(gameObject);
                     // This reflects only the latest pass. A change is cleared on the next Update
                     // if the hash stays the same.
                     trackedGameObject.hashChanged = currentHashCode != trackedGameObject.previousHashCode;
@@ -78,7 +78,7 @@ namespace BattleTech
                     {
                         ++numAdded;
                     }
-                    trackedGameObject = new TrackedGameObject {nameOfObject = gameObject.name, fullNameOfObject = GetFullName(gameObject), previousHashCode = gameObject.GetHashCode()};
+                    trackedGameObject = new TrackedGameObject {nameOfObject = gameObject.name, fullNameOfObject = GetFullName(gameObject), previousHashCode = ComputeStateHash(gameObject)};
                     trackedGameObjects[instanceId] = trackedGameObject;
                 }
 
@@ -203,6 +203,22 @@ namespace BattleTech
             for(int i = 0; i < dcs.Length; i++)
             {
                 logger.Log(GetFullName(dcs[i].gameObject));
+            }
+        }
+
+        private static int ComputeStateHash(GameObject gameObject)
+        {
+            unchecked
+            {
+                Transform t = gameObject.transform;
+                int hash = gameObject.name.GetHashCode();
+                hash = hash * 31 + gameObject.activeSelf.GetHashCode();
+                hash = hash * 31 + (t.parent != null ? t.parent.GetInstanceID() : 0);
+                hash = hash * 31 + t.localPosition.GetHashCode();
+                hash = hash * 31 + t.localRotation.GetHashCode();
+                hash = hash * 31 + t.localScale.GetHashCode();
+                hash = hash * 31 + gameObject.GetComponents<Component>().Length;
+                return hash;
             }
         }
 
