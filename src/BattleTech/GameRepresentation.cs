@@ -260,6 +260,7 @@ namespace BattleTech
 				{
 					initLogger.LogError("ENGAGING SAFETY TELEPORT", this);
 					Combat.ItemRegistry.GetItemByGUID<UnitSpawnPointGameLogic>(_parentActor.spawnerGUID).TeleportUnitToSpawnPoint(_parentActor);
+					timePlacedOffScreen = 0.0f;
 				}
 			}
 		}
