@@ -225,14 +225,15 @@ namespace BattleTech
 			this.FirstName = stream.GetString();
             this.LastName = stream.GetString();
             this.Callsign = stream.GetString();
+            string genderName = stream.GetString();
             try
             {
                 // Gender is stored by its enum name and parsed back, so renaming a Gender member
                 // affects reading older saves.
-                this.Gender = (Gender)System.Enum.Parse(typeof(Gender), stream.GetString());
-				this.factionID = stream.GetString();
+                this.Gender = (Gender)System.Enum.Parse(typeof(Gender), genderName);
             }
             catch { }
+			this.factionID = stream.GetString();
             this.Age = stream.GetInt();
 			// An empty or default faction id read from an older save is upgraded from the legacy
 			// enum.
