@@ -88,7 +88,7 @@ namespace BattleTech
                             Mech mech2 = Target as Mech;
                             if (mech2 != null)
                             {
-                                mech2.AdjustHeatDirectly(1f / this.EffectData.instantModData.floatMod, 0, mech2.GUID);
+                                mech2.AdjustHeatDirectly(-1f * this.EffectData.instantModData.floatMod, 0, mech2.GUID);
                             }
                         }
                         break;
