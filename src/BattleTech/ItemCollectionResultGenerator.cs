@@ -238,6 +238,7 @@ namespace BattleTech
                 return;
             }
             System.Collections.Generic.List<System.Collections.Generic.KeyValuePair<ItemCollectionDef.Entry, string>> list = this._pendingGenerateRequests[def.ID];
+            this._pendingGenerateRequests.Remove(def.ID);
             for (int i = 0; i < list.Count; i++)
             {
                 System.Collections.Generic.KeyValuePair<ItemCollectionDef.Entry, string> keyValuePair = list[i];
