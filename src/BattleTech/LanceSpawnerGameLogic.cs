@@ -965,7 +965,7 @@ namespace BattleTech
             }
             else
             {
-                difficultyAdjustment = lanceOverride.selectedLanceDifficulty;
+                lanceDifficulty = lanceOverride.selectedLanceDifficulty;
                 lanceDefId = lanceOverride.selectedLanceDefId;
             }
 
