@@ -46,7 +46,10 @@ namespace BattleTech
 			{
 				UpdateCells();
 				// Entry 0 is the cell under the marker, the yellow sphere.
-				terrainMaskAtYellowDot = mapTerrainDataCellList[0].mapMetaData.GetPriorityTerrainMaskFlags(newPosition);
+				if(mapTerrainDataCellList[0] != null)
+				{
+					terrainMaskAtYellowDot = mapTerrainDataCellList[0].mapMetaData.GetPriorityTerrainMaskFlags(newPosition);
+				}
 			}
 		}
 
@@ -70,7 +73,7 @@ namespace BattleTech
 
 		private void UpdateCells()
 		{
-			newPosition = oldPosition;
+			oldPosition = newPosition;
 			if(mapMetaDataExporter == null)
 			{
 				mapMetaDataExporter = FindObjectOfType<MapMetaDataExporter>();
@@ -100,7 +103,7 @@ namespace BattleTech
 
 		public void OnDrawGizmos()
 		{
-			if(mapTerrainDataCellList == null) { return; }
+			if(mapTerrainDataCellList == null || mapMetaDataExporter == null || mapMetaDataExporter.mapMetaData == null) { return; }
 			// Multiplying a colour by 2 pushes it past 1 so the spheres draw brighter.
 			Gizmos.color = Color.yellow * 2;
 			for(int index = 0; index < worldPositionList.Count; index++)
