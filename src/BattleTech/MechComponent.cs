@@ -280,9 +280,9 @@ namespace BattleTech {
         public virtual void DamageComponent(WeaponHitInfo hitInfo, ComponentDamageLevel damageLevel, bool applyEffects) {
             this.StatCollection.ModifyStat<ComponentDamageLevel>(hitInfo.attackerId, hitInfo.stackItemUID, "DamageLevel", StatCollection.StatOperation.Set, damageLevel, -1, true);
             // Every passive effect this component created is cancelled once the new level is
-            // Functional or higher in enum order. RestartPassiveEffects will not reapply them
-            // above Functional.
-            if (damageLevel >= ComponentDamageLevel.Functional)
+            // NonFunctional or higher in enum order. RestartPassiveEffects will not reapply them
+            // at those levels.
+            if (damageLevel >= ComponentDamageLevel.NonFunctional)
                 this.CancelCreatedEffects(true);
             // Ammunition boxes are excluded from this explosion path even when CanExplode is set.
             // The blast also needs applyEffects and the Destroyed level.
@@ -335,7 +335,7 @@ namespace BattleTech {
         /// already in createdEffectIDs.
         /// </summary>
         public virtual void RestartPassiveEffects(bool performAuraRefresh = true) {
-            if (this.DamageLevel > ComponentDamageLevel.Functional)
+            if (this.DamageLevel >= ComponentDamageLevel.NonFunctional)
                 return;
             if (this.componentDef.statusEffects != null) {
                 for (int index = 0; index < this.componentDef.statusEffects.Length; ++index) {
