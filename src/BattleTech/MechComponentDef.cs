@@ -103,6 +103,9 @@ namespace BattleTech
             this.DisallowedLocations = other.DisallowedLocations;
             this.ComponentSubType = other.ComponentSubType;
             this.CriticalComponent = other.CriticalComponent;
+            this.CanExplode = other.CanExplode;
+            this.BattleValue = other.BattleValue;
+            this.additionalData = other.additionalData;
             if (AbilityDefs == null)
             {
                 AbilityDefs = new List<AbilityDef>();
