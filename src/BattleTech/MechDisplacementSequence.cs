@@ -105,6 +105,7 @@ namespace BattleTech
             {
                 // Default to our current heading (ignoring vertical axis since we don't want to point into the ground)
                 direction = moveOrder.Destination - mech.CurrentPosition;
+                direction.y = 0f;
                 orientation = Quaternion.LookRotation(direction, Vector3.up);
             }
             Init(moveOrder.Destination, orientation, mech.GUID);
