@@ -474,7 +474,7 @@ namespace BattleTech
 					}
 					if (this.referenceWeapon.Instability() > 0f)
 					{
-						DamageOrderUtility.ApplyStabilityDamage(this.SequenceGUID, combatant, this.referenceWeapon.StructureDamagePerShot);
+						DamageOrderUtility.ApplyStabilityDamage(this.SequenceGUID, combatant, this.referenceWeapon.Instability());
 					}
 				}
 				this.timeSinceLastAttack = 0f;
