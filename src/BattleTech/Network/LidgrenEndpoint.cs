@@ -713,7 +713,7 @@ namespace BattleTech.Network
         // If so, is the ID 0?  If so, update with the newly available ID.
         if (connection == null)
         {
-          connection = _connectionPool.GetConnections().FirstOrDefault(c => c.IPEndPoint == message.SenderEndPoint);
+          connection = _connectionPool.GetConnections().FirstOrDefault(c => object.Equals(c.IPEndPoint, message.SenderEndPoint));
           if (connection != null && connection.ID == 0)
           {
             connection.ID = message.SenderConnection.RemoteUniqueIdentifier;
