@@ -79,7 +79,7 @@ namespace BattleTech.Network
 			logger.LogError("Re-authorization attempts failed /w PlayByPost. Shutting Down.");
 			foreach (LongPollerListener listener in _listeners)
 			{
-				if (listener.SocketID == currentPost.SenderSocketToken && listener.ErrorCallback != null)
+				if (currentPost != null && listener.SocketID == currentPost.SenderSocketToken && listener.ErrorCallback != null)
 				{
 					listener.ErrorCallback.Invoke(new LongPollerError { Error = response.Message });
 				}
@@ -258,7 +258,7 @@ namespace BattleTech.Network
 						LongPollerListener listener = listeners[i];
 						if ( listener.ErrorCallback != null )
 						{
-							listener.ErrorCallback.Invoke( new LongPollerError() { Error = response.Errors.FirstOrDefault() } );
+							listener.ErrorCallback.Invoke( new LongPollerError() { Error = response.Errors != null ? response.Errors.FirstOrDefault() : "Errors is null" } );
 						}
 					}
 
