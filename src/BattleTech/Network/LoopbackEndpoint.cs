@@ -146,12 +146,15 @@ namespace BattleTech.Network
             // Every incoming message is tagged with the first connection the pool holds for this
             // endpoint, so each loopback endpoint carries one peer.
             SocketConnection connection = _connectionPool.GetConnections(this).FirstOrDefault();
-            _messageQueue.Enqueue(new SocketMessage(SocketMessageType.Data)
+            lock (_messageQueue)
             {
-                AssociatedConnection = connection,
-                Payload = message,
-                Socket = this
-            });
+                _messageQueue.Enqueue(new SocketMessage(SocketMessageType.Data)
+                {
+                    AssociatedConnection = connection,
+                    Payload = message,
+                    Socket = this
+                });
+            }
         }
 
         public SocketMessage ReadMessage()
