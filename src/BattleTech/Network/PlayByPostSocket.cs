@@ -216,12 +216,12 @@ namespace BattleTech.Network
         }
 
         /// <summary>
-        /// Expects _listener to be set. The poller listener is removed only when the connection's
-        /// endpoint is the listener's own socket ID, but the pool entry is always removed.
+        /// The poller listener, if one is set, is removed only when the connection's endpoint is
+        /// the listener's own socket ID, but the pool entry is always removed.
         /// </summary>
         public void Disconnect(SocketConnection connection)
         {
-            if (connection.EndPoint == _listener.SocketID)
+            if (_listener != null && connection.EndPoint == _listener.SocketID)
             {
                 _poller.RemoveListener(_listener.SocketID);
             }
