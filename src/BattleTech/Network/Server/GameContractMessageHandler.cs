@@ -83,7 +83,7 @@ namespace BattleTech.Network.Server
                     logger.Log($"Lance Update from Player {senderSession.PlayerInfo.PlayerSlot}. Using MechDefs: [{string.Join(", ", mechDefIds)}]...");
 
                     senderSession.PlayerLance.Clear();
-                    foreach (var unit in m.LanceConfiguration.GetLanceUnits(""))
+                    foreach (var unit in m.LanceConfiguration.GetLanceUnits(lanceId))
                     {
                         senderSession.PlayerLance.Add(unit);
                     }
