@@ -61,13 +61,20 @@ namespace BattleTech.Network.Server.Sessions
 											 select s).FirstOrDefault<NetworkSession>();
 			if (networkSession != null)
 			{
+				networkSession.Connection = connection;
+				networkSession.Socket = connection.Socket;
 				return networkSession;
 			}
 			NetworkSession networkSession2 = new NetworkSession(playerId, NetworkSessionType.Player, serverToken, this.GenerateClientToken(), this._messageResolver);
 			this._sessions.Add(networkSession2);
-			// The slot is set after the Add, so it is 1-based: the first session gets slot 1, the
+			// The slot is the lowest free 1-based number: the first session gets slot 1, the
 			// second gets slot 2.
-			networkSession2.PlayerInfo.PlayerSlot = this._sessions.Count;
+			int slot = 1;
+			while (this._sessions.Any((NetworkSession s) => s != networkSession2 && s.PlayerInfo.PlayerSlot == slot))
+			{
+				slot++;
+			}
+			networkSession2.PlayerInfo.PlayerSlot = slot;
 			networkSession2.PlayerInfo.HeraldryDefJson = mpHeraldryJson;
 			networkSession2.PlayerInfo.MPUnlockJson = mpUnlockJson;
 			networkSession2.PlayerInfo.Handle = playerHandle;
