@@ -219,7 +219,7 @@ namespace BattleTech
             return buildingDefId == buildingDef_None || buildingDefId == buildingDef_INVALID || buildingDefId == buildingDef_Template ||
                    buildingDefId == buildingDef_SolidObstruction || buildingDefId == buildingDef_SolidFoundation ||
                    buildingDefId == buildingdef_Road || buildingDefId == buildingDef_SolidGroundPlate ||
-                   !buildingDefId.StartsWith(buildingDef_SolidDesignMask, System.StringComparison.OrdinalIgnoreCase);
+                   buildingDefId.StartsWith(buildingDef_SolidDesignMask, System.StringComparison.OrdinalIgnoreCase);
         }
 
         public bool IsBuildingHitAddWorthy
