@@ -237,6 +237,7 @@ namespace BattleTech
 
 				OneXUnit = PathNodeSize;
 				OneZUnit = PathNodeSize;
+				oneUnitDiag = Mathf.Sqrt(OneXUnit * OneXUnit + OneZUnit * OneZUnit);
 			}
 
 			ClearAllPathNodes();
@@ -763,7 +764,7 @@ namespace BattleTech
 				float backwardAngleAvailable = owningActor.Pathing.GetAngleAvailable(maxCost - endNode.CostToThisNode);
 
 				// Build the full path from the end node back to the start
-				List<PathNode> path = BuildPathFromEnd(endNode, maxCost, resultPos, lookTarget, meleeTarget, out costLeft, out resultPos, out resultAngle);
+				List<PathNode> path = BuildPathFromEnd(endNode, maxCost, pos, lookTarget, meleeTarget, out costLeft, out resultPos, out resultAngle);
 
 				if (preservePosition)
 				{
