@@ -452,7 +452,7 @@ namespace BattleTech
 
 
         /// <summary>
-        /// Needs a target with at least one melee spot, since lastNode is dereferenced.
+        /// With no melee spot for the target, the path is cleared.
         /// BuildPathFromEnd overwrites the destination and angle that GetMeleeDestination set.
         /// </summary>
         public void UpdateMeleePath(bool calledFromUI)
@@ -462,7 +462,11 @@ namespace BattleTech
             allActors.Remove(CurrentMeleeTarget);
 
             PathNode lastNode;
-            GetMeleeDestination(CurrentMeleeTarget, allActors, out lastNode, out ResultDestination, out ResultAngle);
+            if (!GetMeleeDestination(CurrentMeleeTarget, allActors, out lastNode, out ResultDestination, out ResultAngle))
+            {
+                CurrentPath = new List<PathNode>();
+                return;
+            }
 
             CurrentPath = CurrentGrid.BuildPathFromEnd(lastNode, MaxCost, lastNode.Position, CurrentMeleeTarget.CurrentPosition, CurrentMeleeTarget, out costLeft, out ResultDestination, out ResultAngle);
         }
