@@ -1279,7 +1279,7 @@ namespace BattleTech
                     }
                     else
                     {
-                        text2 = constants.CombatUIConstants.InjuryStringDFASelf;
+                        text2 = constants.CombatUIConstants.InjuryStringKnockedDownBy;
                     }
                     break;
                 case DamageType.KnockdownSelf:
