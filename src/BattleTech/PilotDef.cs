@@ -574,7 +574,10 @@ namespace BattleTech
                 if (PortraitSettings != null && DataManager.PortraitManager != null && DataManager.PortraitManager.ContainsKey(PortraitSettings.Description.Id))
                 {
                     Texture2D portraitTexture = DataManager.PortraitManager[PortraitSettings.Description.Id][PortraitManager.PortraitSizes.VERYSMALL];
-                    cachedSpriteThumb = Sprite.Create(portraitTexture, new Rect(0f, 0f, (float)portraitTexture.width, (float)portraitTexture.height), new Vector2(0.5f, 0.5f), 100f, 0u, SpriteMeshType.FullRect, Vector4.zero);
+                    if (portraitTexture != null)
+                    {
+                        cachedSpriteThumb = Sprite.Create(portraitTexture, new Rect(0f, 0f, (float)portraitTexture.width, (float)portraitTexture.height), new Vector2(0.5f, 0.5f), 100f, 0u, SpriteMeshType.FullRect, Vector4.zero);
+                    }
                 }
                 else if (!string.IsNullOrEmpty(Description.Icon) && DependenciesLoaded(10u))
                 {
