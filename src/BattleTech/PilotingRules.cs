@@ -38,7 +38,7 @@ namespace BattleTech
         public float GetPilotingMultiplier(Mech mech, Pilot pilot, PilotingCheckContext context)
         {
             // An incapacitated pilot always fails, whatever the base chance.
-            if (pilot.IsIncapacitated)
+            if (pilot != null && pilot.IsIncapacitated)
             {
                 return 0.0f;
             }
