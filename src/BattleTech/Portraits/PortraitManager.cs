@@ -925,7 +925,8 @@ namespace BattleTech.Portraits
                 }
             }
 
-            renderRequests.Enqueue(request);
+            if (!renderRequests.Contains(request))
+                renderRequests.Enqueue(request);
         }
 
         /// <summary>
@@ -1064,7 +1065,8 @@ namespace BattleTech.Portraits
             {
                 if (state == RequestState.Complete)
                 {
-                    loaded(renderedResult);
+                    if (loaded != null)
+                        loaded(renderedResult);
                 }
             }
 
