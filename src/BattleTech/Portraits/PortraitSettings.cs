@@ -195,8 +195,8 @@ namespace BattleTech.Portraits
         [JsonIgnore]
         public BattleTech.Rendering.MechCustomization.ColorSwatch skinTone;
         /// <summary>
-        /// These name fields are filled by ToJSON, read back by FromJSON, and cleared once
-        /// LoadColorSwatchesById resolves them.
+        /// These name fields are filled by ToJSON only while it serialises, read back by FromJSON,
+        /// and cleared once LoadColorSwatchesById resolves them.
         /// </summary>
         [JsonSerialized]
         private string skinToneId;
@@ -589,10 +589,12 @@ namespace BattleTech.Portraits
 
         /// <summary>
         /// Fills only the names that are still empty, so a name left from FromJSON takes priority
-        /// over the current swatch. This call changes the object it serialises.
+        /// over the current swatch. Names are restored to their earlier values after serialising.
         /// </summary>
         public string ToJSON()
         {
+            string[] previousIds = { skinToneId, eyeColorId, hairRootId, hairTipId, tattooColorId, lipColorId };
+
             if (string.IsNullOrEmpty(skinToneId))
             {
                 skinToneId = skinTone == null ? "" : skinTone.name;
@@ -624,7 +626,16 @@ namespace BattleTech.Portraits
                 lipColorId = lipColor == null ? "" : lipColor.name;
             }
 
-            return JSONSerializationUtility.ToJSON(this);
+            string json = JSONSerializationUtility.ToJSON(this);
+
+            skinToneId = previousIds[0];
+            eyeColorId = previousIds[1];
+            hairRootId = previousIds[2];
+            hairTipId = previousIds[3];
+            tattooColorId = previousIds[4];
+            lipColorId = previousIds[5];
+
+            return json;
         }
 
         public void FromJSON(string json)
