@@ -33,7 +33,7 @@ namespace BattleTech
                 // Registry objects that are not combatants have no position and are skipped.
                 if (list[i] is ICombatant combatant)
                 {
-                    float dist = (unit.CurrentPosition - combatant.CurrentPosition).magnitude;
+                    float dist = (position - combatant.CurrentPosition).magnitude;
                     minDist = Mathf.Min(minDist, dist);
                 }    
             }
