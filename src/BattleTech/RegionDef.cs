@@ -77,6 +77,8 @@ namespace BattleTech
             regionDef.ActiveColorHex = ActiveColorHex;
             regionDef.FutureLabel = FutureLabel;
             regionDef.ActiveLabel = ActiveLabel;
+            regionDef.UseRegionLabels = UseRegionLabels;
+            regionDef.ActiveUsesStripedTexture = ActiveUsesStripedTexture;
             // The copy shares this region's DataManager rather than getting its own.
             regionDef.dataManager = dataManager;
             regionDef.Refresh();
