@@ -757,6 +757,7 @@ namespace BattleTech.Rendering
 									{
 										if (material.GetFloat("_NightLight") == 1)
 										{
+											instanceCount = 0;
 											continue;
 										}
 									}
