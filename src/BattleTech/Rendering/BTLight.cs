@@ -689,7 +689,7 @@ namespace BattleTech.Rendering {
 
 				// Centred on the transform, matching the segment centring used in
 				// RefreshLightSettings.
-				return new Vector4(position.x, position.y, position.z, (this.length + this.radius) * 0.5f);
+				return new Vector4(position.x, position.y, position.z, (this.length * 0.5f) + this.radius);
 			}
 
 			Vector3 pos = worldToCamera.MultiplyPoint3x4(this.lightTransform.position);
