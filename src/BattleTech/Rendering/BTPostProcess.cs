@@ -894,9 +894,8 @@ namespace BattleTech.Rendering
 			}
 
 
-			// The comparison binds after the multiply, so this is 1 when bloomRadius *
-			// BloomQuality > 0 and 0.5 otherwise. It is not the radius itself.
-			var desiredRadius = bloom.bloomRadius * BTCustomRenderer.BloomQuality > 0 ? 1f : 0.5f;
+			// The configured radius, halved when BloomQuality is 0 or below.
+			var desiredRadius = bloom.bloomRadius * (BTCustomRenderer.BloomQuality > 0 ? 1f : 0.5f);
 			
 
 			var rtFormat = RenderTextureFormat.RGB111110Float;
