@@ -272,6 +272,7 @@ namespace BattleTech.Rendering
 			sunLight.RemoveAllCommandBuffers ();
 			sunLight.AddCommandBuffer (LightEvent.AfterShadowMap, sunlightCommandBuffer);
 			ConstructCommandBuffer ();
+			ConstructScreenSpaceBuffer ();
 			sunLight.AddCommandBuffer (LightEvent.AfterScreenspaceMask, screenSpaceBuffer);
 		}
 
@@ -457,6 +458,7 @@ namespace BattleTech.Rendering
 				// finalColor is only its base tint.
 				sunLight.color = finalColor;
 				TransmittanceColor ();
+				finalIntensity = sunLight.intensity;
 				sunLight.shadows = sunSettings.castShadows ? LightShadows.Soft : LightShadows.None;
 				Shader.SetGlobalColor(Uniforms._BT_SunlightFlare, sunSettings.flareTint);
 			}
