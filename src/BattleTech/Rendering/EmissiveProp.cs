@@ -15,6 +15,10 @@ namespace BattleTech.Rendering {
 
         public Transform target;
 
+        private void OnEnable() {
+            OnValidate();
+        }
+
         /// <summary>
         /// Runs when inspector values change, so the emission color shows right away without a new
         /// material instance.
