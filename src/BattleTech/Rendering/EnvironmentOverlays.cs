@@ -339,13 +339,15 @@ namespace BattleTech.Rendering
 
             if (terrainAlbedoTex != null)
             {
-                DestroyImmediate(terrainAlbedoTex);
+                if (edge == null || terrainAlbedoTex != edge.terrainAlbedo)
+                    DestroyImmediate(terrainAlbedoTex);
                 terrainAlbedoTex = null;
             }
 
             if (terrainNormalTex != null)
             {
-                DestroyImmediate(terrainNormalTex);
+                if (edge == null || terrainNormalTex != edge.terrainNormal)
+                    DestroyImmediate(terrainNormalTex);
                 terrainNormalTex = null;
             }
 
@@ -465,7 +467,7 @@ namespace BattleTech.Rendering
             Matrix4x4 views = terrainCamera.worldToCameraMatrix;
             // Converts the projection to the clip-space conventions of the current graphics API.
             Matrix4x4 proj = GL.GetGPUProjectionMatrix(terrainCamera.projectionMatrix, false);
-            terrainVP = views * proj;
+            terrainVP = proj * views;
 
             Shader.SetGlobalMatrix("_BT_TerrainVP", terrainVP);
 
@@ -512,13 +514,15 @@ namespace BattleTech.Rendering
 
             if (terrainAlbedoTex != null)
             {
-                DestroyImmediate(terrainAlbedoTex);
+                if (edge == null || terrainAlbedoTex != edge.terrainAlbedo)
+                    DestroyImmediate(terrainAlbedoTex);
                 terrainAlbedoTex = null;
             }
 
             if (terrainNormalTex != null)
             {
-                DestroyImmediate(terrainNormalTex);
+                if (edge == null || terrainNormalTex != edge.terrainNormal)
+                    DestroyImmediate(terrainNormalTex);
                 terrainNormalTex = null;
             }
 
