@@ -167,6 +167,10 @@ namespace BattleTech.Rendering
                 }
             }
 
+            if (probeGroup == null)
+                probeGroup = GetComponent<LightProbeGroup>();
+            probeGroup.probePositions = probes.ToArray();
+
             UnityEngine.Debug.Log("Generated " + probes.Count + " lightprobes");
 
             return true;
