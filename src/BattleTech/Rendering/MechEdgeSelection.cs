@@ -20,6 +20,7 @@ namespace BattleTech.Rendering
         static float[] teamIDValues = new float[] { 0f, 0.25f, 0.5f, 0.75f };
         Bounds mechBounds; 
         float intensity = 0.2f, alpha = 1f, salt = -1f;
+        int teamIndex = -1;
         const float lightScale = 3f;
         static bool globalHighlight = false;
 
@@ -96,6 +97,7 @@ namespace BattleTech.Rendering
             // with a salt of 0.1 gives 0.35, still below team 2's base of 0.5. val must be 0 to 3
             // or the lookup throws.
             propertySettingID.PropertyFloat = teamIDValues[val] + salt;
+            teamIndex = val;
             propertyManager.UpdateProperties();
         }
 
@@ -151,7 +153,7 @@ namespace BattleTech.Rendering
  
             // The settings are rebuilt on every enable, before any AddProperty call that takes
             // them by ref.
-            propertySettingID = new PropertyBlockManager.PropertySetting("_SelectedID", 0);
+            propertySettingID = new PropertyBlockManager.PropertySetting("_SelectedID", teamIndex >= 0 ? teamIDValues[teamIndex] + salt : 0);
             propertySettingIntensity = new PropertyBlockManager.PropertySetting("_SelectedIntensity", intensity);
             propertySettingAlpha = new PropertyBlockManager.PropertySetting("_Alpha", alpha);
             
