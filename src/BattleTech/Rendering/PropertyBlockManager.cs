@@ -186,6 +186,8 @@ namespace BattleTech.Rendering
         MeshRenderer[] meshRendererCache;
         public GameObject rootObject;
         public MaterialPropertyBlock propertyBlock { get; private set; }
+        int fadeGeneration;
+        Dictionary<Renderer, Material[]> fadeOriginals = new Dictionary<Renderer, Material[]>();
 
         public MeshRenderer[] MeshRendererCache
         {
@@ -422,10 +424,18 @@ namespace BattleTech.Rendering
             var meshDict = new Dictionary<MeshRenderer, Material[]>();
             var skinDict = new Dictionary<SkinnedMeshRenderer, Material[]>();
             var faderMaterial = new List<Material>();
+            int generation = ++fadeGeneration;
 
             foreach (var mr in MeshRendererCache)
             {
-                var originalMats = mr.sharedMaterials;
+                if (mr == null)
+                    continue;
+                Material[] originalMats;
+                if (!fadeOriginals.TryGetValue(mr, out originalMats))
+                {
+                    originalMats = mr.sharedMaterials;
+                    fadeOriginals[mr] = originalMats;
+                }
                 var fadingMats = new Material[originalMats.Length];
                 meshDict.Add(mr, originalMats);
 
@@ -444,7 +454,12 @@ namespace BattleTech.Rendering
 
             foreach (var mr in SkinnedRendererCache)
             {
-                var originalMats = mr.sharedMaterials;
+                Material[] originalMats;
+                if (!fadeOriginals.TryGetValue(mr, out originalMats))
+                {
+                    originalMats = mr.sharedMaterials;
+                    fadeOriginals[mr] = originalMats;
+                }
                 var fadingMats = new Material[originalMats.Length];
                 skinDict.Add(mr, originalMats);
                 
@@ -491,27 +506,29 @@ namespace BattleTech.Rendering
             {
                 foreach (var mr in MeshRendererCache)
                 {
-                    mr.enabled = false;
+                    if (mr != null)
+                        mr.enabled = false;
                 }
 
                 foreach (var mr in SkinnedRendererCache)
                 {
-                    mr.enabled = false;
+                    if (mr != null)
+                        mr.enabled = false;
                 }
             }
 
             RemoveProperty(ref fadeProp);
 
-            // Looks up renderers from the current caches. If UpdateCache runs during a fade, a new
-            // renderer is missing from the dictionary and the lookup throws.
-            foreach (var mr in MeshRendererCache)
+            // Restores the renderers swapped by fades. A fade taken over by a later fade leaves
+            // restoring to that later fade.
+            if (generation == fadeGeneration)
             {
-                mr.sharedMaterials = meshDict[mr];
-            }
-
-            foreach (var mr in SkinnedRendererCache)
-            {
-                mr.sharedMaterials = skinDict[mr];
+                foreach (var pair in fadeOriginals)
+                {
+                    if (pair.Key != null)
+                        pair.Key.sharedMaterials = pair.Value;
+                }
+                fadeOriginals.Clear();
             }
 
             for (int i = 0; i < faderMaterial.Count; i++)
