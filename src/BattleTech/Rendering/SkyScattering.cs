@@ -480,13 +480,13 @@ namespace BattleTech.Rendering {
                     farPoint = outsideHit2;
                 }
                 Vector2 coreHit1, coreHit2;
-                FindLineCircleIntersections(0f, 0f, planetRadius, start_pos, farPoint, out coreHit1, out coreHit2);
+                int numCoreHits = FindLineCircleIntersections(0f, 0f, planetRadius, start_pos, farPoint, out coreHit1, out coreHit2);
                 // If the ground lies between the camera and the exit, the march stops at the
                 // ground instead.
-                if (PointBetweenPoints(start_pos, farPoint, coreHit1)) {
+                if (numCoreHits >= 1 && PointBetweenPoints(start_pos, farPoint, coreHit1)) {
                     farPoint = coreHit1;
                 }
-                if (PointBetweenPoints(start_pos, farPoint, coreHit2)) {
+                if (numCoreHits == 2 && PointBetweenPoints(start_pos, farPoint, coreHit2)) {
                     farPoint = coreHit2;
                 }
             }
