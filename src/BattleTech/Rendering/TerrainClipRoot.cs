@@ -487,17 +487,19 @@ namespace BattleTech.Rendering
 				if (terrainTextures != null)
 				{
 					terrainTextures.Init();
+					Debug.Log(terrainTextures.lowPoint + ", " + terrainTextures.highPoint);
 				}
-
-				Debug.Log(terrainTextures.lowPoint + ", " + terrainTextures.highPoint);
 
 				Terrain.activeTerrain.drawHeightmap = false;
 
 				var meshFilters = GetComponentsInChildren<MeshFilter>();
 
 				// The height range is padded by one unit on each side.
-				lowPoint = terrainTextures.lowPoint - 1;
-				highPoint = terrainTextures.highPoint + 1;
+				if (terrainTextures != null)
+				{
+					lowPoint = terrainTextures.lowPoint - 1;
+					highPoint = terrainTextures.highPoint + 1;
+				}
 
 				foreach (var meshFilter in meshFilters)
 				{
