@@ -165,9 +165,9 @@ namespace BattleTech.Rendering
 
         public void SetTerrainShader(int quality)
         {
-            // The keyword follows the stored terrainQuality and is set on every call, even when
+            // The keyword follows the requested quality and is set on every call, even when
             // the early return below skips the shader swap.
-            if(terrainQuality == 0)
+            if(quality == 0)
                 Shader.EnableKeyword("_TERRAIN_LOWQUAL");
             else
                 Shader.DisableKeyword("_TERRAIN_LOWQUAL");
@@ -905,11 +905,10 @@ namespace BattleTech.Rendering
                 _heightTexArray = null;
             }
 
-            // terrainAlbedo[0], terrainNormal[0] and terrainHeights[0] must be non-null here, or
-            // these reads throw.
+            // terrainAlbedo[0] must be non-null here, or this read throws.
             int mipsCount = terrainAlbedo[0].mipmapCount;
-            int normalMipsCount = terrainNormal[0].mipmapCount;
-            int heightMipsCount = terrainHeights[0].mipmapCount;
+            int normalMipsCount = terrainNormal[0] != null ? terrainNormal[0].mipmapCount : 0;
+            int heightMipsCount = terrainHeights[0] != null ? terrainHeights[0].mipmapCount : 0;
 
             for (int i = 0; i < maxSplats; i++)
             {
@@ -1003,7 +1002,10 @@ namespace BattleTech.Rendering
 
         void SafeDestroy(UnityEngine.Object obj)
         {
-            Destroy(obj);
+            if (Application.isPlaying)
+                Destroy(obj);
+            else
+                DestroyImmediate(obj);
         }
 
         void OnDisable()
