@@ -545,6 +545,8 @@ namespace BattleTech.Rendering
         {
             // skyConstantUpdate rebuilds and recomputes the texture every frame. Otherwise this
             // runs only when the texture is missing or skySize has changed.
+            // Skipped until Init has produced the height and normal textures.
+            if (terrainHeight == null || terrainNormalTex == null) return;
             if(terrainSkyVisibilty == null || terrainSkyVisibilty.width != skySize || terrainSkyVisibilty.height != skySize || skyConstantUpdate)
             {
                 DestroyImmediate(terrainSkyVisibilty);
