@@ -434,7 +434,7 @@ namespace BattleTech.Rendering.UrbanWarfare
             {
                 for (int i = 0; i < particleRenderers.Length; i++)
                 {
-                    if (WipeList.Contains(particleRenderers[i]))
+                    while (WipeList.Contains(particleRenderers[i]))
                     {
                         WipeList.Remove(particleRenderers[i]);
                     }
@@ -445,7 +445,7 @@ namespace BattleTech.Rendering.UrbanWarfare
             {
                 for (int i = 0; i < maskRenderers.Length; i++)
                 {
-                    if (WipeList.Contains(maskRenderers[i]))
+                    while (WipeList.Contains(maskRenderers[i]))
                     {
                         WipeList.Remove(maskRenderers[i]);
                     }
@@ -837,7 +837,7 @@ namespace BattleTech.Rendering.UrbanWarfare
             }
 
             //make sure player can not fool the check by scaling flimsy + aligning it to building center
-            Vector3 overlapSphereCenter = collider.bounds.center;
+            Vector3 overlapSphereCenter = collider.transform.TransformPoint(collider.sharedMesh.bounds.center);
             overlapSphereCenter.y = transform.position.y;
 
             StartCoroutine(DestroyFlimsysInRadius
@@ -1296,6 +1296,11 @@ namespace BattleTech.Rendering.UrbanWarfare
 
         private void ToggleColliders(bool shouldShow)
         {
+            if (buildingColliders == null)
+            {
+                return;
+            }
+
             foreach (Collider c in buildingColliders)
             {
                 // This toggles collider objects, not collider components, using the array cached
