@@ -101,6 +101,7 @@ namespace BattleTech.Rendering.UrbanWarfare
 
             Shader.SetGlobalInt("_Pass", debugPass);
             Graphics.Blit(source, destination, material, 0);
+            DestroyImmediate(material);
         }
 
         private void OnPostRender()
