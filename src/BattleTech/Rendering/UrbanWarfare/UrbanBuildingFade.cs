@@ -38,7 +38,7 @@ namespace BattleTech.Rendering.UrbanWarfare
 
         private void Awake()
         {
-            if (buildingGroup != null)
+            if (buildingGroup == null)
             {
                 buildingGroup = GetComponent<UrbanBuildingGroup>();
             }
