@@ -115,6 +115,7 @@ namespace BattleTech.Rendering.UrbanWarfare
             if (groundCullingGroup != null) groundCullingGroup.Dispose();
 
             cachedCars = null;
+            cachedUrbanBuildings = null;
             buildingCullingGroup = null;
             groundCullingGroup = null;
 
