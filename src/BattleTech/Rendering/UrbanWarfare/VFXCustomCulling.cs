@@ -49,7 +49,7 @@ namespace BattleTech.Rendering.UrbanWarfare
 
 		public void SetBuildingGroup( UrbanBuildingGroup group )
 		{
-			buildingGroup = GetComponentInChildren< UrbanBuildingGroup >();
+			buildingGroup = group;
 		}
 
 		public void RefreshCullingGroup()
