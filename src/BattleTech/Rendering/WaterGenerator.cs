@@ -440,7 +440,10 @@ namespace BattleTech.Rendering
 			// Reparents the plane first so destroying this object does not take the plane with it.
 			waterPlane.transform.SetParent(this.transform.parent);
 			waterPlane.GetComponent<MeshRenderer>().enabled = true;
-			Destroy(this.gameObject);
+			if (Application.isPlaying)
+				Destroy(this.gameObject);
+			else
+				DestroyImmediate(this.gameObject);
 		}
 
 		Camera mainCamera
