@@ -34,8 +34,8 @@ namespace BattleTech
         private AWSCredentials _credentials;
 
         /// <summary>
-        /// This is resolved on every read, but Client is created once with the region current at
-        /// that time. For that reason, posts also pass Region on each request.
+        /// This is resolved on every read, and Client is created again when the region changes.
+        /// Posts also pass Region on each request.
         /// </summary>
         private RegionEndpoint S3Region { get { return RegionEndpoint.GetBySystemName(activeBucketRegion); } }
 
@@ -97,13 +97,18 @@ namespace BattleTech
         /// </summary>
         public void SetActiveBucket(string bucket, string region)
         {
-            activeBucketRegion = string.IsNullOrEmpty(region) ? baseBucketRegion : region;
+            var newRegion = string.IsNullOrEmpty(region) ? baseBucketRegion : region;
+            if (newRegion != activeBucketRegion)
+                _s3Client = null;
+            activeBucketRegion = newRegion;
             activeBucket = string.IsNullOrEmpty(bucket) ? baseBucket : bucket;
         }
 
         public void ResetActiveBucket()
         {
             activeBucket = baseBucket;
+            if (activeBucketRegion != baseBucketRegion)
+                _s3Client = null;
             activeBucketRegion = baseBucketRegion;
         }
 
@@ -273,6 +278,7 @@ namespace BattleTech
                 ListObjects(new ListObjectsRequest
                 {
                     BucketName = activeBucket, 
+                    Prefix = response.Request.Prefix,
                     Marker = response.Response.NextMarker
                 });
             }
