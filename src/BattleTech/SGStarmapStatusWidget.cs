@@ -120,14 +120,13 @@ namespace BattleTech
 
                 if (Sim.ActiveTravelContract != null)
                 {
-                    // If a path is also active, the next block replaces this warning instead of
-                    // appending to it.
+                    // If a path is also active, the next block appends its warning to this one.
                     extraText = Strings.T("WARNING: Breaking route to {0} will result in a breach of current contract.  \n", Sim.Starmap.Destination.System.Def.Description.Name);
                 }
 
                 if (Sim.Starmap.ActivePath != null)
                 {
-                    extraText = Strings.T("WARNING: Currently enroute to {0}. \n", Sim.Starmap.Destination.System.Def.Description.Name);
+                    extraText += Strings.T("WARNING: Currently enroute to {0}. \n", Sim.Starmap.Destination.System.Def.Description.Name);
                 }
 
                 // {1:n0} adds group separators and drops decimals, so a cost of 125000 shows as
