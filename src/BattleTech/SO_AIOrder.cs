@@ -189,11 +189,15 @@ namespace BattleTech
         public virtual void Load(SerializationStream stream)
         {
             // Reads the count written by Save, then reads that many boxes in sequence, so the
-            // stream position stays in step with the saved layout.
+            // stream position stays in step with the saved layout. The saved boxes replace the
+            // authored ones.
             int @int = stream.GetInt();
+            this.contentsBox.Clear();
             for (int i = 0; i < @int; i++)
             {
-                new AIOrderBox().Load(stream);
+                AIOrderBox aiOrderBox = new AIOrderBox();
+                aiOrderBox.Load(stream);
+                this.contentsBox.Add(aiOrderBox);
             }
         }
 
