@@ -29,6 +29,7 @@ namespace BattleTech.Save.Core
             if (IsMarkedForCancellation())
             {
                 CompleteTask();
+                return;
             }
 
             StartTask();
@@ -77,13 +78,13 @@ namespace BattleTech.Save.Core
                     AddErrorMessage(string.Format("Error getting file size: {0}", e));
                 }
 
-                // A file whose size can't be read is skipped, and the loop moves on to the next
-                // file.
+                // A file whose size can't be read stops the whole migration, and the cleanup below
+                // runs.
                 if (size == -1)
                 {
                     reader.Dispose();
                     writer.Dispose();
-                    continue;
+                    break;
                 }
 
                 byte[] bytes = new byte[size];
