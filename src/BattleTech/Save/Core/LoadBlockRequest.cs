@@ -219,6 +219,7 @@ namespace BattleTech.Save.Core
                 asyncFile.BeginRead(serialized, 0, length);
                 while (asyncFile.IOActive())
                 {
+                    asyncFile.RunCallbacks();
                     LoopSleep();
                 }
 
