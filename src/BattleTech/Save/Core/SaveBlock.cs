@@ -82,7 +82,7 @@ namespace BattleTech.Save.Core
 
         /// <summary>
         /// Second half of AheadOfTimeSerialize. It takes that method's uncompressed output and
-        /// compresses both arrays before building the block.
+        /// compresses each non-empty array, as the normal save path does, before building the block.
         /// </summary>
         public byte[] FinishAheadOfTimeSerialize(byte[] metaDataBytes, byte[] targetBytes)
         {
@@ -93,8 +93,10 @@ namespace BattleTech.Save.Core
         {
             if (needsCompression)
             {
-                metaDataBytes = CompressBytes(metaDataBytes);
-                targetBytes = CompressBytes(targetBytes);
+                if (metaDataBytes != null && metaDataBytes.Length > 0)
+                    metaDataBytes = CompressBytes(metaDataBytes);
+                if (targetBytes != null && targetBytes.Length > 0)
+                    targetBytes = CompressBytes(targetBytes);
             }
 
             // The type hash is the MD5 of typeof(T).ToString(). Renaming or moving T makes
