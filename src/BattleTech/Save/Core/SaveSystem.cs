@@ -573,6 +573,11 @@ namespace BattleTech.Save.Core
                     }
                 }
             }
+
+            if (activeDataMigrationTask == null && threadedRequsts.Count == 0 && queuedDataMigrationRequests.Count > 0)
+            {
+                AddDataMigrationRequest(queuedDataMigrationRequests.Dequeue());
+            }
         }
 
         private bool ProcessRequest(ThreadedSaveManagerRequest request)
