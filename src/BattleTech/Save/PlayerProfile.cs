@@ -110,15 +110,30 @@ namespace BattleTech.Save
             this.CreationDate = DateTime.UtcNow;
             this.ProfileType = ProfileType.Local;
             this.Status = ProfileStatus.Offline;
-
-            // Every instance registers for blob-read responses. Responses are routed by FilePath,
-            // matching the blob names "unlock", "heraldry" and "bans".
-            Callback<ReadFileParadoxResponse>.Create(OnReadFileParadox);
         }
+
+        private Callback<ReadFileParadoxResponse> readFileCallback;
 
         public void SetProfileManager(ProfileManager manager)
         {
             Manager = manager;
+
+            // An instance registers for blob-read responses once it has a manager, until the manager
+            // unloads it. Responses are routed by FilePath, matching the blob names "unlock",
+            // "heraldry" and "bans".
+            if (manager != null && readFileCallback == null)
+            {
+                readFileCallback = Callback<ReadFileParadoxResponse>.Create(OnReadFileParadox);
+            }
+        }
+
+        public void ReleaseReadFileCallback()
+        {
+            if (readFileCallback != null)
+            {
+                readFileCallback.Destroy();
+                readFileCallback = null;
+            }
         }
 
         /// <summary>
