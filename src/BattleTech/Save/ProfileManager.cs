@@ -148,8 +148,9 @@ namespace BattleTech.Save
 
             this.RemoveProfileManifest();
 
-            this.activeSession = null;
+            this.activeSession.ReleaseReadFileCallback();
             this._messageCenter.PublishMessage(ProfileSwitchedMessage.CreateLogoutMessage(ActiveSession));
+            this.activeSession = null;
 
             this.Save();
         }
@@ -332,6 +333,7 @@ namespace BattleTech.Save
                 this._gameInstance.DataManager.ResourceLocator.RemoveMemoryStore(this.profileManifest);
                 this.profileManifest.Clear();
                 this._heraldryResources.Clear();
+                this.profileManifest = null;
             }
         }
 
