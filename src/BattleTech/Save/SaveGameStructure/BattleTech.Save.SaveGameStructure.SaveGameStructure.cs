@@ -1599,6 +1599,11 @@ namespace BattleTech.Save.SaveGameStructure
                     string line = $"{fileID} was in a processing state when multi load started";
                     WriteFile(processedFilesPath, fileID, FileMode.Append);
                     WriteFile(failedFilePath, line, FileMode.Append);
+                    if (this.slotsToSkip == null)
+                    {
+                        this.slotsToSkip = new List<string>();
+                    }
+                    this.slotsToSkip.Add(fileID);
                 }
 
                 activeSlot = null;
@@ -1820,7 +1825,7 @@ namespace BattleTech.Save.SaveGameStructure
                     return;
                 }
 
-                UnityGameInstance.BattleTechGame.MessageCenter.RemoveFiniteSubscriber(MessageCenterMessageType.OnEncounterBegin, OnInitiailizeContractComplete);
+                UnityGameInstance.BattleTechGame.MessageCenter.RemoveFiniteSubscriber(MessageCenterMessageType.OnInitializeContractComplete, OnInitiailizeContractComplete);
                 string slotID = activeSlot.FileID;
                 string line = $"{slotID} - was stuck loading for longer than {perLoadTimeoutMinutes} minutes";
                 WriteFile(failedFilePath, line, FileMode.Append);
