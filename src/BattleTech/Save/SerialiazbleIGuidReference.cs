@@ -56,7 +56,13 @@ namespace BattleTech.Save
             {
                 string.IsNullOrEmpty(this.GUID);
                 // Example: with GUID "C1" and the counter at 5, this yields "SGI<C1>_AG_5".
-                return string.Format("SGI<{0}>_AG_{1}", this.GUID, NextID);
+                string generated;
+                do
+                {
+                    generated = string.Format("SGI<{0}>_AG_{1}", this.GUID, NextID);
+                }
+                while (this.sourceObjects.ContainsKey(generated));
+                return generated;
             }
         }
 
