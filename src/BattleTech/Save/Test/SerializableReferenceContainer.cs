@@ -678,7 +678,7 @@ namespace BattleTech.Save.Test
             foreach (var kvp in this.listReferences)
             {
                 size += Serialization.StorageSpaceString(kvp.Key);
-                foreach (var item in kvp.Value)
+                foreach (var item in kvp.Value ?? new List<string>())
                 {
                     size += Serialization.StorageSpaceString(item);
                 }
@@ -693,7 +693,7 @@ namespace BattleTech.Save.Test
             foreach (var kvp in this.dictionaryReferences)
             {
                 size += Serialization.StorageSpaceString(kvp.Key); // Write the key for the dictionary (e.g. "apples")
-                var dict = kvp.Value;
+                var dict = kvp.Value ?? new Dictionary<object, string>();
 
                 // The entry count Save writes for this dictionary.
                 size += Serialization.STORAGE_SPACE_INT; // StorageSpaceDictionary(dict) for each entry in the dictionaryReferences
@@ -783,7 +783,7 @@ namespace BattleTech.Save.Test
             stream.PutInt(this.listReferences.Count);
             foreach (var kvp in this.listReferences)
             {
-                var reference = kvp.Value;
+                var reference = kvp.Value ?? new List<string>();
 
                 // Write the list name
                 stream.PutString(kvp.Key);
@@ -792,7 +792,7 @@ namespace BattleTech.Save.Test
                 stream.PutInt(reference.Count);
 
                 // For each of the entries in the list
-                foreach (var item in kvp.Value)
+                foreach (var item in reference)
                 {
                     // Serialize the reference by GUID
                     stream.PutString(item);
@@ -805,7 +805,7 @@ namespace BattleTech.Save.Test
             // key and a GUID string per entry.
             foreach (var kvp in this.dictionaryReferences)
             {
-                var dict = kvp.Value;
+                var dict = kvp.Value ?? new Dictionary<object, string>();
                 var dictType = DictionaryKey.EMPTY_CANT_DEDUCE_KEY;
 
                 stream.PutString(kvp.Key);
