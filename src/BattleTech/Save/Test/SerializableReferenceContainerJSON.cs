@@ -292,8 +292,8 @@ namespace BattleTech.Save.Test
         /// </summary>
         public void OperateOnAllSourceObjects<T>(Action<T> operationFunction)
         {
-            // Keys that have already been passed to the action. A key is only recorded when its
-            // object is a T.
+            // Keys that have already been visited. A key is recorded whether or not its object
+            // is a T.
             HashSet<string> operatedObjects = new HashSet<string>();
             foreach (string key in operatedObjects)
             {
@@ -316,10 +316,8 @@ namespace BattleTech.Save.Test
                     if (operatedObjects.Contains(key) == false)
                     {
                         loopAgain = true;
-                        if (OperateOnKey(key, operationFunction))
-                        {
-                            operatedObjects.Add(key);
-                        }
+                        operatedObjects.Add(key);
+                        OperateOnKey(key, operationFunction);
                     }
                 }
             }
