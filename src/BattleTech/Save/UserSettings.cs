@@ -84,8 +84,8 @@ namespace BattleTech.Save
 
             if (localFound)
             {
-                // The callback is stored only when a load is started. Whether it is stored decides
-                // whether it is run directly at the end of Load.
+                // The callback is stored only when a load is started, and the last load to finish
+                // runs it; the end of Load runs it directly only when no file was found.
                 this.loadComplete = loadComplete;
                 this.saveManager.LoadBytes(LocalSettingsFileName, delegate (byte[] bytes)
                 {
@@ -152,7 +152,7 @@ namespace BattleTech.Save
                 });
             }
             // When neither file exists no load is started, so the callback runs here.
-            if (this.loadComplete == null && loadComplete != null)
+            if (!localFound && !cloudFound && loadComplete != null)
             {
                 loadComplete();
             }
