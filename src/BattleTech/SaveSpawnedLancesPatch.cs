@@ -474,7 +474,10 @@ namespace BattleTech
             var lanceConfig = new LanceConfiguration();
             foreach (var playerKey in playerKeys)
             foreach (var unit in units.FindAll(x => x.PlayerKey == playerKey))
-                lanceConfig.AddUnit(playerKey, (PilotableActorDef) unit.Unit.Unit, unit.Unit.Pilot);
+                lanceConfig.AddUnit(playerKey,
+                    unit.Unit.unitType == UnitType.Vehicle ? (PilotableActorDef) unit.Unit.VUnit :
+                    unit.Unit.unitType == UnitType.Turret ? (PilotableActorDef) unit.Unit.TUnit :
+                    (PilotableActorDef) unit.Unit.Unit, unit.Unit.Pilot);
 
             return lanceConfig;
         }
