@@ -82,9 +82,9 @@ namespace BattleTech.Serialization {
         /// <exception cref="Exception">If the class has attempted to expose an abstract class's default costructor, which is impossible.</exception>
         /// <returns>Instance with data deserilized into it.</returns>
         public static T Deserialize<T>(byte[] data, SerializationTarget target = SerializationTarget.All, TargetMaskOperation maskOperation = TargetMaskOperation.HAS_ANY, object instance = null) where T : class {
-            // This holds when T is MonoBehaviour or one of the types it derives from. Such a T
+            // This holds when T is MonoBehaviour or a type derived from it. Such a T
             // needs a caller-supplied instance, because one cannot be constructed here.
-            if (typeof(T).IsAssignableFrom(typeof(UnityEngine.MonoBehaviour))) {
+            if (typeof(UnityEngine.MonoBehaviour).IsAssignableFrom(typeof(T))) {
                 if (instance == null) {
                     logger.LogError("Serializer cannot create MonoBehaviours.");
                     return null;
