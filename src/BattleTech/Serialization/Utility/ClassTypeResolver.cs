@@ -39,7 +39,7 @@ namespace BattleTech.Serialization.Utility {
         public uint RegisterEnum(Type type, SerializableEnumAttribute attribute) {
             var registeredEnum = ClassMappingTable.FirstOrDefault(c => c.ClassName == attribute.ContractName);
             if (registeredEnum != null) {
-                if (ClassMappingTable.Any(c => c.ClassName == attribute.ContractName && c.ClassType == type)) {
+                if (ClassMappingTable.Any(c => c.ClassName == attribute.ContractName && c.ClassType != type)) {
                     logger.LogError($"Super bad!! Duplicate Contract Name Detected. Duplicate name was {registeredEnum.ClassName} registered by {registeredEnum.ClassType.Name} and attempted again by {type.Name}.");
                     return 0;
                 }
@@ -64,11 +64,12 @@ namespace BattleTech.Serialization.Utility {
             return hashedValue;
         }
         /// <summary>
-        /// Keyed by type. A type not yet in the table gets the hash of its contract name as its ID.
+        /// Keyed by contract name. A new name gets its hash as the ID; a name already taken by
+        /// another type is logged as a duplicate and gets 0.
         /// </summary>
         public uint RegisterClass(Type type, SerializableContractAttribute attribute) {
             var contractGroup = ClassMappingTable.FirstOrDefault(c => c.ClassName == attribute.ContractName);
-            if (ClassMappingTable.Any(c => c.ClassType == type)) {
+            if (contractGroup != null) {
                 if (contractGroup.ClassType != type) {
                     logger.LogError($"Super bad!! Duplicate Contract Name Detected. Duplicate name was {contractGroup.ClassName} registered by {contractGroup.ClassType.Name} and attempted again by {type.Name}.");
                     return 0;
