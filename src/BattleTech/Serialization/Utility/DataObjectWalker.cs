@@ -28,11 +28,11 @@ namespace BattleTech.Serialization.Utility {
 
         public MemberGetter<object, object> GetDataObjectGetter(uint tag) {
             var tagProperty = dataObjectType.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.FlattenHierarchy)
-                                            .Where(f => f.IsLiteral && f.IsInitOnly)
-                                            .FirstOrDefault(f => (uint) f.GetRawConstantValue() == tag);
+                                            .Where(f => f.IsLiteral && !f.IsInitOnly)
+                                            .FirstOrDefault(f => (uint) (int) f.GetRawConstantValue() == tag);
             if (tagProperty == null) return null;
             int fieldNumberIndex = tagProperty.Name.LastIndexOf("FieldNumber", StringComparison.InvariantCultureIgnoreCase);
-            var propertyName = tagProperty.Name.Substring(0, tagProperty.Name.Length - fieldNumberIndex);
+            var propertyName = tagProperty.Name.Substring(0, fieldNumberIndex);
             return GetDataObjectGetter(propertyName);
         }
 
