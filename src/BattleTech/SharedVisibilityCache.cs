@@ -79,14 +79,14 @@ namespace BattleTech
                             AbstractActor spottingUnit = Combat.FindActorByGUID(visLevelValueToTarget.SpottingUnitGUID);
                             if (spottingUnit.TeamId == Combat.LocalPlayerTeamGuid || Combat.HostilityMatrix.IsLocalPlayerFriendly(visLevelValueToTarget.SpottingTeamGUID))
                             {
-                                if (!Combat.HostilityMatrix.IsFriendly(visLevelValueToTarget.SpottingTeamGUID, combatant.team.GUID))
+                                if (combatant.team == null || !Combat.HostilityMatrix.IsFriendly(visLevelValueToTarget.SpottingTeamGUID, combatant.team.GUID))
                                 {
                                     isDeterminingContact = true;
                                 }
                             }
                             else // If it's not the player or a player-friendly, anything that is targeting the building thinks it's an enemy
                             {
-                                if (spottingUnit.BehaviorTree.GetPriorityTargets().Contains(combatant) && !Combat.HostilityMatrix.IsFriendly(visLevelValueToTarget.SpottingTeamGUID, combatant.team.GUID))
+                                if (spottingUnit.BehaviorTree.GetPriorityTargets().Contains(combatant) && (combatant.team == null || !Combat.HostilityMatrix.IsFriendly(visLevelValueToTarget.SpottingTeamGUID, combatant.team.GUID)))
                                 {
                                     isDeterminingContact = true;
                                 }
