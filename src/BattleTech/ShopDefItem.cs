@@ -154,10 +154,10 @@ namespace BattleTech
                         {
                             mechDef = dataManager.MechDefs.Get(id);
                         }
-                        MechDef chassisOnly = new MechDef(mechDef, null, true);
-                        chassisOnly.Refresh();
-                        if (chassisOnly != null)
+                        if (mechDef != null)
                         {
+                            MechDef chassisOnly = new MechDef(mechDef, null, true);
+                            chassisOnly.Refresh();
                             // Mech parts and chassis carry no component def. Their MechPart
                             // ComponentType is what GetSalvageSortVal ranks.
                             salvageDef.MechComponentDef = null;
@@ -178,10 +178,10 @@ namespace BattleTech
                         {
                             mechDef = dataManager.MechDefs.Get(id);
                         }
-                        MechDef chassisOnly = new MechDef(mechDef, null, true);
-                        chassisOnly.Refresh();
-                        if (chassisOnly != null)
+                        if (mechDef != null)
                         {
+                            MechDef chassisOnly = new MechDef(mechDef, null, true);
+                            chassisOnly.Refresh();
                             salvageDef.MechComponentDef = null;
                             salvageDef.Description = mechDef.Description;
                             // The ComponentType is the same as for MECH_PART, so only Type tells a
