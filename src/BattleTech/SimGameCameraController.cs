@@ -298,7 +298,7 @@ namespace BattleTech
                     Texture2D newPaintTex = null;
                     if(newPreview.paintPatterns != null && newPreview.paintPatterns.Length > 0)
                     {
-                        int i = 3;
+                        int i = Mathf.Min(3, newPreview.paintPatterns.Length - 1);
                         newPaintTex = newPreview.paintPatterns[i];
                     }
                     else if(newPreview.paintScheme != null && newPreview.paintScheme.paintSchemeTex != null)
