@@ -180,6 +180,7 @@ namespace BattleTech {
 			// Evaluate might have evaluated to true - check to see if there are any valid go-tos
 			if ( autoFollow && choiceMade ) {
 				this.EndConversation();
+				return;
 			}
 
 			// A group conversation with an empty header skips the briefing fade and starts
