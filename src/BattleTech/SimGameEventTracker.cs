@@ -407,10 +407,11 @@ namespace BattleTech
     {
       goodEvent = (SimGameEventTracker.PotentialEvent) null;
       int num = 0;
-      // Number of targets to try: 1 for Company, one per living pilot for MechWarrior, one per
+      // Number of targets to try: 1 for Company or Commander, one per living pilot for MechWarrior, one per
       // dead pilot for DeadMechWarrior.
       switch (scope)
       {
+        case EventScope.Commander:
         case EventScope.Company:
           num = 1;
           break;
@@ -931,8 +932,7 @@ namespace BattleTech
           }
           if (index1 < 0)
           {
-            simGameEventDef = (SimGameEventDef) null;
-            break;
+            return false;
           }
           if (additionalObject.Scope == EventScope.SecondaryMech)
             this.sim.Context.SetObject(GameContextObjectTagEnum.SecondaryUnit, (object) source[index1]);
