@@ -147,12 +147,12 @@ namespace BattleTech {
                 argo.transform.localPosition = Vector3.zero;
                 leopard.transform.localPosition = Vector3.zero;
             } else {
-                // PerlinNoise gives roughly 0..1, and the -1 is applied after scaling. With
+                // PerlinNoise gives roughly 0..1, which is mapped to -1..1 before scaling. With
                 // intensity 1 the offset spans about -1..1. With intensity 0.5 and noise 0.5 it is
-                // 0.5*0.5*2-1 = -0.5. Both ships get the same offset.
+                // (0.5*2-1)*0.5 = 0. Both ships get the same offset.
                 Vector3 pos = new Vector3(
-                        (Mathf.PerlinNoise(0f, Time.time * rumbleSpeed) * rumbleIntensity * 2f) - 1f,
-                        (Mathf.PerlinNoise(Time.time * rumbleSpeed, 0f) * rumbleIntensity * 2f) - 1f,
+                        ((Mathf.PerlinNoise(0f, Time.time * rumbleSpeed) * 2f) - 1f) * rumbleIntensity,
+                        ((Mathf.PerlinNoise(Time.time * rumbleSpeed, 0f) * 2f) - 1f) * rumbleIntensity,
                     0
                 );
                 argo.transform.localPosition = pos;
