@@ -155,7 +155,7 @@ namespace BattleTech
             this.name = _name;
             this.type = typeof(float);
             this.typeString = this.type.ToString();
-            this.value = _value.ToString();
+            this.value = _value.ToString(NumberFormatInfo.InvariantInfo);
             this.valueConstant = string.Empty;
             this.set = _set;
             this.triedParse = false;
@@ -207,11 +207,11 @@ namespace BattleTech
         
         /// <summary>
         /// Format is name|typeString|value, e.g. "Funds|System.Int32|500". valueConstant is shown
-        /// instead of value whenever it is non-null.
+        /// instead of value whenever it is non-empty.
         /// </summary>
         public string ToEditorString()
         {
-            string parsingValue = valueConstant == null ? value : valueConstant;
+            string parsingValue = string.IsNullOrEmpty(valueConstant) ? value : valueConstant;
             object outputValue = parsingValue == null ? string.Empty : parsingValue.ToString();
             return $"{name}|{typeString}|{outputValue}";
         }
@@ -298,9 +298,9 @@ namespace BattleTech
                         if (value.Contains("."))
                         {
                             float singleValue = 0f;
-                            if (float.TryParse(value, out singleValue))
+                            if (float.TryParse(value, NumberStyles.Float | NumberStyles.AllowThousands, NumberFormatInfo.InvariantInfo, out singleValue))
                             {
-                                simGameStat.value = singleValue.ToString();
+                                simGameStat.value = singleValue.ToString(NumberFormatInfo.InvariantInfo);
                             }
                             else
                             {
