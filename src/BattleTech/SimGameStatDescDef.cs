@@ -28,8 +28,8 @@ namespace BattleTech
         [JsonSerialized]
         protected string infinitiveNegativeResult;
         /// <summary>
-        /// The two End fields are not set in the constructor, so they stay null until JSON supplies
-        /// them and GetResultString can return null for TemporalEnd.
+        /// The two End fields are set to empty in the constructor, like the other text fields, until
+        /// JSON supplies them.
         /// </summary>
         [JsonSerialized]
         protected string temporalPositiveResultEnd;
@@ -41,7 +41,7 @@ namespace BattleTech
         [fastJSON.JsonSerialized] public bool hidden { get; protected set; }
 
         /// <summary>
-        /// Every other text field starts empty so a missing JSON entry yields an empty string, and
+        /// Every text field starts empty so a missing JSON entry yields an empty string, and
         /// the template lists each field.
         /// </summary>
         public SimGameStatDescDef()
@@ -56,6 +56,8 @@ namespace BattleTech
             this.infinitiveSetResult = string.Empty;
             this.infinitivePositiveResult = string.Empty;
             this.infinitiveNegativeResult = string.Empty;
+            this.temporalPositiveResultEnd = string.Empty;
+            this.temporalNegativeResultEnd = string.Empty;
         }
 
         /// <summary>
