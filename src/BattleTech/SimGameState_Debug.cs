@@ -578,6 +578,7 @@ namespace BattleTech
             {
                 LoadRequest roninPilotRequest = sim.DataManager.CreateLoadRequest((request) => SimDebug_OnPilotLoaded(roninID), true);
                 roninPilotRequest.AddBlindLoadRequest(BattleTechResourceType.PilotDef, roninID, false);
+                roninPilotRequest.ProcessRequests(10u);
 
                 return;
             }
