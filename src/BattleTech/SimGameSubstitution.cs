@@ -27,9 +27,9 @@ namespace BattleTech
                 return null;
             }
 
-            if (this.value.Contains(".") && float.TryParse(this.value, out floatResult))
+            if (this.value.Contains(".") && float.TryParse(this.value, NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out floatResult))
             {
-                objectValue = floatResult.ToString();
+                objectValue = floatResult.ToString(CultureInfo.InvariantCulture);
                 return typeof(float);
             }
             else if (int.TryParse(this.value, out intResult))
