@@ -54,10 +54,10 @@ namespace BattleTech
                     if (!string.IsNullOrEmpty(translation))
                     {
                         // A non-empty translation on a line with no stored key, such as a blank
-                        // key line or past the end of the list, throws KeyNotFoundException.
-                        string key = keyIndex[index];
+                        // key line or past the end of the list, is skipped.
+                        string key;
                         // If a key appears more than once, the first translation read is kept.
-                        if (!activeStrings.ContainsKey(key))
+                        if (keyIndex.TryGetValue(index, out key) && !activeStrings.ContainsKey(key))
                         {
                             activeStrings.Add(key, translation);
                         }
