@@ -15,11 +15,11 @@ namespace BattleTech
 			new Vector3(xDimension, 0, zDimension) * -3.5f;
 		private Vector3 oldPosition;
 		/// <summary>
-		/// The indices are returned as x and z with y at 0.
+		/// The indices are scaled by the slot size on x and z and offset from slot (0,0), with y at 0.
 		/// </summary>
 		public static Vector3 GetGroundPlateSlotPosition(int xIndex, int yIndex)
 		{
-			return new Vector3(xIndex, 0, yIndex);
+			return slotZeroZeroPosition + new Vector3(xIndex * xDimension, 0, yIndex * zDimension);
 		}
 
 		private Transform cachedTransform;
