@@ -340,7 +340,7 @@ namespace BattleTech
 
         public override int GetHashCode()
         {
-            return base.GetHashCode();
+            return unchecked(((UnitId != null ? UnitId.GetHashCode() : 0) * 397 ^ (PilotId != null ? PilotId.GetHashCode() : 0)) * 397 ^ unitType.GetHashCode());
         }
 
         public static bool operator ==(SpawnableUnit a, SpawnableUnit b)
