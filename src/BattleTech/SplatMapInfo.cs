@@ -281,6 +281,11 @@ namespace BattleTech
                 logger.LogWarning("roadMask has a different height than the waterMask");
                 isAllPixelPainted = false;
             }
+            if (impassableMask.height != waterMaskHeight)
+            {
+                logger.LogWarning("impassableMask has a different height than the waterMask");
+                isAllPixelPainted = false;
+            }
             
             var waterMaskWidth = waterMask.width;
             if (deepWaterMask.width != waterMaskWidth)
@@ -306,6 +311,11 @@ namespace BattleTech
             if (roadMask.width != waterMaskWidth)
             {
                 logger.LogWarning("roadMask has a different width than the waterMask");
+                isAllPixelPainted = false;
+            }
+            if (impassableMask.width != waterMaskWidth)
+            {
+                logger.LogWarning("impassableMask has a different width than the waterMask");
                 isAllPixelPainted = false;
             }
             return isAllPixelPainted;
