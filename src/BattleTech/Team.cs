@@ -69,7 +69,7 @@ namespace BattleTech
 
 		protected void InitStats(int? morale)
 		{
-			int morale2 = this.Combat.Constants.GetActiveMoraleDef(this.Combat).MoraleInitialDefault;
+			int morale2 = (morale != null) ? morale.Value : this.Combat.Constants.GetActiveMoraleDef(this.Combat).MoraleInitialDefault;
 			this.statCollection.AddStatistic<int>("Morale", morale2);
 			this.statCollection.AddStatistic<bool>("MoraleSuppression", false);
 			this.InitStatValidators();
@@ -99,7 +99,7 @@ namespace BattleTech
 			{
 				this.statCollection.RemoveStatistic("Morale");
 			}
-			int num = activeMoraleDef.MoraleInitialDefault;
+			int num = (morale != null) ? morale.Value : activeMoraleDef.MoraleInitialDefault;
 			this.statCollection.AddStatistic<int>("Morale", num);
 			this.InitStatValidators();
 		}
