@@ -40,7 +40,19 @@ namespace BattleTech
                     return;
                 }
                 SynchronizedAction action = _callbacks.Peek();
-                if(action.IsReady())
+                bool ready;
+                try
+                {
+                    ready = action.IsReady();
+                }
+                catch(Exception exception)
+                {
+                    // A condition that throws drops its callback, as a throwing callback does.
+                    _callbacks.Dequeue();
+                    logger.LogException("Thread Callback Condition Failed", exception);
+                    return;
+                }
+                if(ready)
                 {
                     try
                     {
