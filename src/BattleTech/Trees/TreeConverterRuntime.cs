@@ -89,6 +89,9 @@ namespace BattleTech.Trees {
                 tiScale.z = instance.widthScale;
                     
                 // instantiate the prefab
+                if (proxyTreeInstances[ treeIndex ] == null) {
+                    continue;
+                }
                 GameObject prefabInstance = Instantiate(proxyTreeInstances[ treeIndex ]) as GameObject;
                     
                 // place & parent it
