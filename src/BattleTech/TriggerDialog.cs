@@ -52,7 +52,6 @@ namespace BattleTech
         public override int Size()
         {
             int theSize = base.Size();
-            theSize += ZENVORIA.Util.Serialization.StorageSpaceString(DialogID);
             // Counts the Async bool that Save writes after the base data.
             theSize += ZENVORIA.Util.Serialization.STORAGE_SPACE_BOOL;
             return theSize;
