@@ -95,11 +95,12 @@ namespace BattleTech
 
 		public virtual List<IStackSequence> OnRoundBegin(int round)
 		{
+			this.CurrentRound = round;
 			return new List<IStackSequence>();
 		}
 
 		/// <summary>
-		/// Of the round and phase hooks, only this one updates the saved counter.
+		/// Of the phase hooks, only this one updates the saved phase counter.
 		/// </summary>
 		public virtual List<IStackSequence> OnPhaseBegin(int phase)
 		{
