@@ -10,8 +10,8 @@ namespace BattleTech
 {
     /// <summary>
     /// Static turret chassis data. Movement, pathing and hardpoint data are held by ID and resolved
-    /// through the DataManager. Only the hardpoint data is refreshed by Refresh and counted as a
-    /// dependency.
+    /// through the DataManager. All three are refreshed by Refresh; only the hardpoint data is
+    /// counted as a dependency.
     /// </summary>
     public class TurretChassisDef : IJsonTemplated, ISaveable, DataManager.ILoadDependencies
     {
@@ -145,10 +145,11 @@ namespace BattleTech
         }
 
         /// <summary>
-        /// Movement and pathing defs are not refreshed here; they resolve only when their IDs are
-        /// set.
+        /// Movement and pathing defs are refreshed here too, as well as when their IDs are set.
         /// </summary>
         public void Refresh() {
+            this.RefreshMovementCaps();
+            this.RefreshPathingCaps();
             this.RefreshHardpointData();
         }
 
