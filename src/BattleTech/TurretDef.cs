@@ -63,7 +63,7 @@ namespace BattleTech
                 this.Chassis = this.dataManager.TurretChassisDefs.Get(this.ChassisID);
             }
         }
-        public TurretDef(DescriptionDef description, string chassisID, int currentArmor, int currentStructure, int assignedArmor, LocationDamageLevel damageLevel, TurretComponentRef[] inventory)
+        public TurretDef(DescriptionDef description, string chassisID, int currentArmor, int currentStructure, int assignedArmor, LocationDamageLevel damageLevel, TurretComponentRef[] inventory) : this()
         {
             this.Description = description;
             this.ChassisID = chassisID;
@@ -235,7 +235,7 @@ namespace BattleTech
         }
         private void RequestInventoryPrefabs(DataManager.DependencyLoadRequest dependencyLoad, uint activeRequestWeight)
         {
-            if (activeRequestWeight <= 10U)
+            if (activeRequestWeight <= 10U || this.Chassis == null)
             {
                 return;
             }
