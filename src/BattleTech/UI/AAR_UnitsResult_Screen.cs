@@ -39,8 +39,8 @@ namespace BattleTech.UI {
             InitializeWidgets();
         }
         public void InitializeWidgets() {
-            // Loops to numUnits, so more than four results would index past UnitResults.
-            for (int index = 0; index < numUnits; index++) {
+            // Loops over UnitResults, so results beyond the fourth are never indexed.
+            for (int index = 0; index < UnitResults.Count; index++) {
                 if (UnitResults[index] != null) {
                     UnitWidgets[index].InitData(UnitResults[index], simState, simState.DataManager, theContract);
                 }
