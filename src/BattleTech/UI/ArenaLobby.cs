@@ -296,6 +296,7 @@ namespace BattleTech.UI
                 {
                     var firstRemote = _networkGameInstance.ActiveSession.RemotePlayers.FirstOrDefault();
                     this._opponentStatusModule.SetPlayerInfo(firstRemote);
+                    this.OpponentReady = firstRemote.IsReady;
 
                     if (firstRemote.IsReady)
                     {
@@ -524,6 +525,7 @@ namespace BattleTech.UI
                 {
                     this._opponentStatusModule.SetWaiting("WAITING FOR ENEMY");
                 }
+                this.OpponentReady = false;
                 // Unreadies through the button path so the change is broadcast and a newly joining
                 // opponent finds this player not ready.
                 if (Ready)
