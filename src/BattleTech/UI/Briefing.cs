@@ -162,6 +162,7 @@ namespace BattleTech.UI
             dem.AddSubscriber(MessageCenterMessageType.PlayerDisconnected,  OnUserDisconnected);
 
             battleTechGame = LazySingletonBehavior<UnityGameInstance>.Instance.Game;
+            isNetworkGame = battleTechGame.NetworkGameInstance.IsNetworkGameActive();
 
             // A reused instance may still hold an error message or a running watchdog from an
             // earlier load. Both must be cleared before loading again.
