@@ -1036,7 +1036,7 @@ namespace BattleTech.UI
             DialogueGameLogic dialogLogic = this.Combat.ItemRegistry.GetItemByGUID<DialogueGameLogic>(dialogMessage.DialogID);
 
             //if a actor guid has been provided - override the assumed guid here
-            if (dialogLogic != null && !string.IsNullOrEmpty(dialogMessage.actingObjectGuid))
+            if (dialogLogic != null && !string.IsNullOrEmpty(dialogMessage.actingObjectGuid) && dialogLogic.conversationContent.contents.Length > 0)
             {
                 // Only the first conversation entry gets the new actor. The registry's dialogue
                 // object is changed in place, so the new actor stays on it after this trigger.
