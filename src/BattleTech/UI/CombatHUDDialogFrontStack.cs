@@ -128,7 +128,7 @@ namespace BattleTech.UI
 		public void HideAll()
 		{
 			// Deactivates items directly rather than calling Hide, so no after-hide callback runs
-			// and the blocker keeps its state.
+			// and the blocker is closed here instead.
 			for (int i = 0; i < this.dialogUIItems.Count; i++)
 			{
 				this.dialogUIItems[i].hideTimer.Pause(true);
@@ -137,6 +137,7 @@ namespace BattleTech.UI
 			}
 			this.portraitContainer.SetActive(false);
 			this.PanelFrame.gameObject.SetActive(false);
+			this.Blocker.SetActive(false);
 		}
 		private List<CombatHUDDialogItem> dialogUIItems = new List<CombatHUDDialogItem>();
 
