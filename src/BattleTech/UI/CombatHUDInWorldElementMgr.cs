@@ -401,6 +401,7 @@ namespace BattleTech.UI {
             // A failed instantiation is logged here.
             if (gameObject == null) {
                 uiLogger.LogError("============ ERROR CREATING ATTACKDIRECTIONINDICATOR!!!! ==============");
+                return;
             }
             AttackDirectionIndicator component = gameObject.GetComponent<AttackDirectionIndicator>();
             component.Init(actor, HUD);
