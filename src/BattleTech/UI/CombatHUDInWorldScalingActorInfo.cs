@@ -242,8 +242,8 @@ namespace BattleTech.UI
                 if (!this.HostilityMatrix.IsLocalPlayerFriendly(this.DisplayedCombatant.team) && !displayedCombatant.IsForcedVisible)
                 {
                     visLevel = this.Combat.LocalPlayerTeam.VisibilityToTarget(this.DisplayedCombatant);
-                    // A detected enemy loses detection once its level drops below LOSFull.
-                    if (visLevel < VisibilityLevel.LOSFull || this.DisplayedActor != null && visLevel < VisibilityLevel.Blip0Minimum && this.DisplayedActor.IsGhosted && this.DisplayedActor.Combat.Constants.Visibility.GhostStateHidesBlips)
+                    // A detected enemy loses detection once its level drops below Blip0Minimum.
+                    if (visLevel < VisibilityLevel.Blip0Minimum || this.DisplayedActor != null && visLevel < VisibilityLevel.LOSFull && this.DisplayedActor.IsGhosted && this.DisplayedActor.Combat.Constants.Visibility.GhostStateHidesBlips)
                         this.actorIsDetected = false;
                 }
             }
@@ -254,8 +254,9 @@ namespace BattleTech.UI
             else
             {
                 visLevel = this.Combat.LocalPlayerTeam.VisibilityToTarget(this.DisplayedCombatant);
-                // An undetected enemy becomes detected at Blip0Minimum or above.
-                if (visLevel >= VisibilityLevel.Blip0Minimum || this.DisplayedActor != null && visLevel >= VisibilityLevel.LOSFull && (!this.DisplayedActor.IsGhosted || !this.DisplayedActor.Combat.Constants.Visibility.GhostStateHidesBlips))
+                // An undetected enemy becomes detected at LOSFull, or at Blip0Minimum or above
+                // when ghost state does not hide its blip.
+                if (visLevel >= VisibilityLevel.LOSFull || this.DisplayedActor != null && visLevel >= VisibilityLevel.Blip0Minimum && (!this.DisplayedActor.IsGhosted || !this.DisplayedActor.Combat.Constants.Visibility.GhostStateHidesBlips))
                     this.actorIsDetected = true;
             }
             if (this.actorIsVisible)
