@@ -336,11 +336,19 @@ public class CombatHUDMechTray : MonoBehaviour
 			{
 				HUD.SelectionHandler.DeselectActor(HUD.SelectedActor);
 			}
-			// A non-mech target becomes null here, which sends the tray down.
+			// A non-mech target becomes null here, which sends the tray down. The tray then
+			// deactivates and no OnAttackEnd can decrement, so the count restarts from 0.
 			DisplayedActor = attackSequence.chosenTarget as Mech;
 			// Counts overlapping attack sequences. Each OnAttackEnd decrements after a delay, and
 			// the tray clears only when the count returns to 0.
-			shownAttacks++;
+			if (DisplayedActor != null)
+			{
+				shownAttacks++;
+			}
+			else
+			{
+				shownAttacks = 0;
+			}
 			shownAttackDirection = HUD.Combat.HitLocation.GetAttackDirection(attackSequence.attacker, attackSequence.chosenTarget);
 		}
 	}
