@@ -131,7 +131,8 @@ namespace BattleTech.UI
         public void SetFailedObjective(string description)
         {
             FailedObjectiveText.SetText(description);
-            FailedObjectiveHolder.SetActive(false);
+            // A hidden objective or an unknown GUID gives no name, so nothing is shown for it.
+            FailedObjectiveHolder.SetActive(!string.IsNullOrEmpty(description));
         }
 
         /// <summary>
