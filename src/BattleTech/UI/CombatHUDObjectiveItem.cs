@@ -128,6 +128,9 @@ namespace BattleTech.UI
             // point.
             highlightAnims = this.GetComponentInChildren<HBSDOTweenButton>(true);
             
+            // The hex keeps the UI gold as its base colour, not whatever colour the outline had in
+            // the prefab. SetObjectiveText tints the outline with it.
+            hexColorOrig = ZENVORIA.LazySingletonBehavior<UIManager>.Instance.UIColorRefs.gold;
             this.SetObjectiveText();
             // Hidden or already finished objectives start inactive. When a HUD is present, they
             // wait for their own activation message before they are shown.
@@ -182,9 +185,6 @@ namespace BattleTech.UI
             {
                 SVGColorsOrig[i] = SVGsToFade[i].color;
             }
-            // The hex keeps the UI gold as its base colour, not whatever colour the outline had in
-            // the prefab.
-            hexColorOrig = ZENVORIA.LazySingletonBehavior<UIManager>.Instance.UIColorRefs.gold;
             TextColorsOrig = new Color[TextsToFade.Length];
             for (int i = 0; i < TextColorsOrig.Length; i++)
             {
@@ -529,7 +529,7 @@ namespace BattleTech.UI
         }
 
         private GameObject MarkCombatantWithBeacons(ICombatant combatant) {
-            GameObject gameObject = this.dataManager.PooledInstantiate(this.BeaconName, BattleTechResourceType.UIModulePrefabs, null, null, null);
+            GameObject gameObject = this.dataManager.PooledInstantiate(CombatUXCreator.Instance.MiniObjectiveBeaconName, BattleTechResourceType.UIModulePrefabs, null, null, null);
             ObjectiveBeacon inWorldMarker = gameObject.GetComponent<ObjectiveBeacon>();
             inWorldMarker.SetObjectiveMarker(this.Objective, combatant, this.HUD);
             this.inWorldMarkers.Add(inWorldMarker);
