@@ -147,7 +147,10 @@ namespace BattleTech.UI
             }
 
             // Removed again in OnCombatGameDestroyed through RemoveAllListeners.
-            this.phaseTimeClock.TimerExpired.AddListener(OnTimerExpired);
+            if (this.phaseTimeClock != null)
+            {
+                this.phaseTimeClock.TimerExpired.AddListener(OnTimerExpired);
+            }
         }
 
         public void SetRoundFromLoad(int LoadedRound)
@@ -919,6 +922,6 @@ namespace BattleTech.UI
         /// While this is true, SetInterleaved activates the track whenever it gets past its early
         /// return, and RefreshPhaseColors always colours the bars.
         /// </summary>
-        public bool DEBUG_ShowNonInterleavedPhases = true;
+        public bool DEBUG_ShowNonInterleavedPhases = false;
     }
 }
