@@ -755,7 +755,7 @@ namespace BattleTech.UI
                 {
                     CameraControl.Instance.ForceMovingToGroundPos(this.DisplayedActor.CurrentPosition, 0.95f);
                 }
-                else if (!this.HUD.SelectionHandler.TrySelectActor(this.displayedActor, true))
+                else if (this.HUD.SelectionHandler.TrySelectActor(this.displayedActor, true))
                 {
                     if (BattleTech.Save.ActiveOrDefaultSettings.CloudSettings.autoCenterOnSelection)
                     {
