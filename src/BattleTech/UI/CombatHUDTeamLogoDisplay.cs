@@ -58,7 +58,7 @@ namespace BattleTech.UI
         public void RefreshInfo()
         {
             // No team or blank heraldry hides both images.
-            if (displayedTeam == null || displayedTeam.HeraldryDef.IsHeraldryDefBlank)
+            if (displayedTeam == null || (displayedTeam.HeraldryDef != null && displayedTeam.HeraldryDef.IsHeraldryDefBlank))
             {
                 DisableImages();
                 return;
