@@ -176,7 +176,7 @@ namespace BattleTech.UI{
             // Row parents are hidden here; ShowExtraElements reveals the rows once expansion
             // starts.
             numBuffsToShow = Buffs.Count;
-            for (var i = 0; i < this.Buffs.Count - 1; i++){
+            for (var i = 0; i < this.Buffs.Count; i++){
                 if (i >= numBuffsToShow){
                     this.Buffs[i].SetText("");
                 } else{
@@ -193,7 +193,7 @@ namespace BattleTech.UI{
             }
 
             numDebuffsToShow = Debuffs.Count;
-            for (var i = 0; i < this.Debuffs.Count - 1; i++){
+            for (var i = 0; i < this.Debuffs.Count; i++){
                 if (i >= numDebuffsToShow){
                     this.Debuffs[i].SetText("");
                 } else{
