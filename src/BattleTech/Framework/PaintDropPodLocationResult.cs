@@ -75,31 +75,11 @@ namespace BattleTech.Framework
 
             // Validate Lance Spawners. Any of the five may be left unset, so only a set one
             // reports what its check finds.
-            if (this.lanceSpawnerOne.HasGuid)
-            {
-                entries.AddRange(this.lanceSpawnerOne.Validate(
-                    encounterObjectDict, containingObject, containingObjectName, "SpawnLanceResult.LanceSpawnerOne"));
-            }
-            if (this.lanceSpawnerTwo.HasGuid)
-            {
-                entries.AddRange(this.lanceSpawnerTwo.Validate(
-                    encounterObjectDict, containingObject, containingObjectName, "SpawnLanceResult.LanceSpawnerTwo"));
-            }
-            if (this.lanceSpawnerThree.HasGuid)
-            {
-                entries.AddRange(this.lanceSpawnerThree.Validate(
-                    encounterObjectDict, containingObject, containingObjectName, "SpawnLanceResult.LanceSpawnerThree"));
-            }
-            if (this.lanceSpawnerFour.HasGuid)
-            {
-                entries.AddRange(this.lanceSpawnerFour.Validate(
-                    encounterObjectDict, containingObject, containingObjectName, "SpawnLanceResult.LanceSpawnerFour"));
-            }
-            if (this.lanceSpawnerFive.HasGuid)
-            {
-                entries.AddRange(this.lanceSpawnerFive.Validate(
-                    encounterObjectDict, containingObject, containingObjectName, "SpawnLanceResult.LanceSpawnerFive"));
-            }
+            ValidateLanceSpawner(this.lanceSpawnerOne, "SpawnLanceResult.LanceSpawnerOne", encounterObjectDict, containingObject, containingObjectName, entries);
+            ValidateLanceSpawner(this.lanceSpawnerTwo, "SpawnLanceResult.LanceSpawnerTwo", encounterObjectDict, containingObject, containingObjectName, entries);
+            ValidateLanceSpawner(this.lanceSpawnerThree, "SpawnLanceResult.LanceSpawnerThree", encounterObjectDict, containingObject, containingObjectName, entries);
+            ValidateLanceSpawner(this.lanceSpawnerFour, "SpawnLanceResult.LanceSpawnerFour", encounterObjectDict, containingObject, containingObjectName, entries);
+            ValidateLanceSpawner(this.lanceSpawnerFive, "SpawnLanceResult.LanceSpawnerFive", encounterObjectDict, containingObject, containingObjectName, entries);
 
             // Make sure at least one spawner is set
             if (!this.lanceSpawnerOne.HasGuid && !this.lanceSpawnerTwo.HasGuid && !this.lanceSpawnerThree.HasGuid &&
@@ -114,6 +94,16 @@ namespace BattleTech.Framework
 
 
             return entries;
+        }
+
+        private static void ValidateLanceSpawner(LanceSpawnerRef lanceSpawner, string fieldName,
+            Dictionary<string, EncounterObjectGameLogic> encounterObjectDict, EncounterObjectGameLogic containingObject,
+            string containingObjectName, List<EncounterObjectValidationEntry> entries)
+        {
+            if (lanceSpawner.HasGuid)
+            {
+                entries.AddRange(lanceSpawner.Validate(encounterObjectDict, containingObject, containingObjectName, fieldName));
+            }
         }
 
         public override int Size()
