@@ -421,8 +421,6 @@ namespace BattleTech.Rendering
         /// </summary>
         IEnumerator FadeRoutine(bool fadeOut, float time)
         {
-            var meshDict = new Dictionary<MeshRenderer, Material[]>();
-            var skinDict = new Dictionary<SkinnedMeshRenderer, Material[]>();
             var faderMaterial = new List<Material>();
             int generation = ++fadeGeneration;
 
@@ -430,14 +428,8 @@ namespace BattleTech.Rendering
             {
                 if (mr == null)
                     continue;
-                Material[] originalMats;
-                if (!fadeOriginals.TryGetValue(mr, out originalMats))
-                {
-                    originalMats = mr.sharedMaterials;
-                    fadeOriginals[mr] = originalMats;
-                }
+                Material[] originalMats = FadeOriginals(mr);
                 var fadingMats = new Material[originalMats.Length];
-                meshDict.Add(mr, originalMats);
 
                 for (int i = 0; i < originalMats.Length; i++)
                 {
@@ -454,14 +446,8 @@ namespace BattleTech.Rendering
 
             foreach (var mr in SkinnedRendererCache)
             {
-                Material[] originalMats;
-                if (!fadeOriginals.TryGetValue(mr, out originalMats))
-                {
-                    originalMats = mr.sharedMaterials;
-                    fadeOriginals[mr] = originalMats;
-                }
+                Material[] originalMats = FadeOriginals(mr);
                 var fadingMats = new Material[originalMats.Length];
-                skinDict.Add(mr, originalMats);
                 
                 for (int i = 0; i < originalMats.Length; i++)
                 {
@@ -536,8 +522,22 @@ namespace BattleTech.Rendering
                 Destroy(faderMaterial[i]);
             }
 
-            meshDict.Clear();
             faderMaterial.Clear();
+        }
+
+        /// <summary>
+        /// The renderer's materials from before any running fade swapped them, recorded at the
+        /// first fade that swaps them.
+        /// </summary>
+        Material[] FadeOriginals(Renderer mr)
+        {
+            Material[] originalMats;
+            if (!fadeOriginals.TryGetValue(mr, out originalMats))
+            {
+                originalMats = mr.sharedMaterials;
+                fadeOriginals[mr] = originalMats;
+            }
+            return originalMats;
         }
     }
 }
