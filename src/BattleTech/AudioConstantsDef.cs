@@ -129,7 +129,7 @@ namespace BattleTech
 
         public VOEntryData GetVOEntryData(VOEvents voEvent)
         {
-            VOEntryData returnData = VOEntryData.Default();
+            VOEntryData returnData;
 
             if (!VOEventData.TryGetValue(voEvent, out returnData))
             {
@@ -140,7 +140,7 @@ namespace BattleTech
         }
         public ComputerVOEntryData GetComputerVOEntryData(ComputerVOEvents voEvent)
         {
-            ComputerVOEntryData returnData = ComputerVOEntryData.Default();
+            ComputerVOEntryData returnData;
 
             if (!ComputerVOEventData.TryGetValue(voEvent, out returnData))
             {

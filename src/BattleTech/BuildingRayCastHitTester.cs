@@ -73,7 +73,6 @@ namespace BattleTech
                     raycasthitInfo[idx].buildingSteepness = 0;
                     raycasthitInfo[idx].buildingGuid = String.Empty;
                     for(int i = 0;i < raycastHits.Length;++i) {
-                        
                         // Also checks the hit object itself, and the first match is the nearest in
                         // the hierarchy.
                         var oglis = raycastHits [i].transform.GetComponentsInParent<ObstructionGameLogic>();

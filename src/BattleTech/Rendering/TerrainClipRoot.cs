@@ -488,18 +488,15 @@ namespace BattleTech.Rendering
 				{
 					terrainTextures.Init();
 					Debug.Log(terrainTextures.lowPoint + ", " + terrainTextures.highPoint);
+
+					// The height range is padded by one unit on each side.
+					lowPoint = terrainTextures.lowPoint - 1;
+					highPoint = terrainTextures.highPoint + 1;
 				}
 
 				Terrain.activeTerrain.drawHeightmap = false;
 
 				var meshFilters = GetComponentsInChildren<MeshFilter>();
-
-				// The height range is padded by one unit on each side.
-				if (terrainTextures != null)
-				{
-					lowPoint = terrainTextures.lowPoint - 1;
-					highPoint = terrainTextures.highPoint + 1;
-				}
 
 				foreach (var meshFilter in meshFilters)
 				{
