@@ -113,7 +113,7 @@ namespace BattleTech.UI {
             }
 
 
-            if (!UIManager.Instance.ToggleUINode || !gameObject.activeInHierarchy) {
+            if (ToolTip == null || !UIManager.Instance.ToggleUINode || !gameObject.activeInHierarchy) {
                 return;
             }
 
@@ -152,7 +152,7 @@ namespace BattleTech.UI {
             }
 
             // Only a right-click forces the tooltip, and it picks this up on its next Update.
-            if (eventData.button == PointerEventData.InputButton.Right) {
+            if (eventData.button == PointerEventData.InputButton.Right && ToolTip != null) {
                 ToolTip.ShowImmediately();
             }
         }
