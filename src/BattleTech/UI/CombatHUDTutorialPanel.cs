@@ -34,6 +34,8 @@ namespace BattleTech.UI
 
         private bool isHiding;
 
+        private Coroutine dismissRoutine;
+
         /// <summary>
         /// Creates the panel module if it does not exist yet, so the first prompt of a battle also
         /// sets up its message subscriptions.
@@ -293,6 +295,11 @@ namespace BattleTech.UI
         /// </summary>
         public void ShowTutorial(string title, string description, string warningText)
         {
+            if (this.dismissRoutine != null)
+            {
+                StopCoroutine(this.dismissRoutine);
+                this.dismissRoutine = null;
+            }
             this.Visible = true;
             this.isHiding = false;
 
@@ -305,7 +312,11 @@ namespace BattleTech.UI
             // Set before disabling so that a click during the fade-out cannot re-enable the panel.
             this.isHiding = true;
             this.mainAnim.SetState(ButtonState.Disabled, true);
-            StartCoroutine(this.DismissTutorialVisibility());
+            if (this.dismissRoutine != null)
+            {
+                StopCoroutine(this.dismissRoutine);
+            }
+            this.dismissRoutine = StartCoroutine(this.DismissTutorialVisibility());
         }
 
         private IEnumerator DismissTutorialVisibility()
