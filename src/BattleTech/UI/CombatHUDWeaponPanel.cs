@@ -755,7 +755,7 @@ namespace BattleTech.UI
                 // Every button is forced inactive once the actor has activated, while it is
                 // moving, or while an order is on the stack during interleaved play.
                 bool flag = actor.HasActivatedThisRound || actor.MovingToPosition != null || (Combat.StackManager.IsAnyOrderActive && Combat.TurnDirector.IsInterleaved);
-                List<Ability> componentAbilities = new List<Ability>(actor.ComponentAbilities);
+                List<Ability> componentAbilities = new List<Ability>(sortedEquipmentAbilityList);
                 for (int i = 0; i < EquipmentSlots.Count; i++)
                 {
                     if (i < componentAbilities.Count)
