@@ -20,7 +20,7 @@ namespace BattleTech.UI
         {
             base.Init();
 
-            _blockButton.gameObject.SetActive(!UnityGameInstance.BattleTechGame.NetworkGameInstance.IsNetworkGameActive());
+            _blockButton.gameObject.SetActive(UnityGameInstance.BattleTechGame.NetworkGameInstance.IsNetworkGameActive());
         }
 
         protected override void Update()
