@@ -15,6 +15,7 @@ public class ConvDialogEntry : MonoBehaviour
 	public void SetData(string text, CastDef portrait, CastMemberEmote emote)
 	{
         dialogText.SetText(text);
+        SpeakerDisplay(portrait, emote);
     }
 
     /// <summary>
