@@ -297,6 +297,7 @@ namespace BattleTech.UI
 
         private void UpdateMoodText()
         {
+            if (contractDropdown.SelectedItem == null) { return; }
             Contract_MDD contract = contractDropdown.SelectedItem.Data as Contract_MDD;
             Framework.ContractOverride contractOverride = UnityGameInstance.BattleTechGame.DataManager.ContractOverrides.Get(contract.ContractID).Copy();
             moodText.text = contractOverride.mapMood;
