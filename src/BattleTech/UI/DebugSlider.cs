@@ -20,6 +20,7 @@ namespace BattleTech.UI
 
         [SerializeField] public UnityEvent<float> onValueChanged = new FloatEvent();
         float sliderValue;
+        bool updatingFromText;
         public float Value
         {
             get
@@ -48,6 +49,11 @@ namespace BattleTech.UI
 
         public void OnSliderValueChanged(float newValue)
         {
+            if (updatingFromText)
+            {
+                return;
+            }
+
             sliderValue = newValue;
             DisplayValues(sliderValue);
 
@@ -60,15 +66,16 @@ namespace BattleTech.UI
         public void OnTextValueChanged(string newValue)
         {
             float value;
-            // Invalid text puts the last good value back on display without raising the event.
+            // Invalid or partial text is left as typed without raising the event.
             if (!float.TryParse(newValue, out value))
             {
-                DisplayValues(sliderValue);
                 return;
             }
 
             sliderValue = value;
-            DisplayValues(sliderValue);
+            updatingFromText = true;
+            inputSlider.value = sliderValue;
+            updatingFromText = false;
 
             if (onValueChanged != null)
             {
