@@ -33,6 +33,7 @@ namespace BattleTech.UI
             List<DOTweenAnimation> tweens = new List<DOTweenAnimation>();
             for (int i = 0; i < tweenObjects.Count; i++)
             {
+                if (tweenObjects[i] == null) continue;
                 tweens.AddRange(tweenObjects[i].GetComponents<DOTweenAnimation>());
             }
 
