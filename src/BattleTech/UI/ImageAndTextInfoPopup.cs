@@ -33,8 +33,8 @@ namespace BattleTech.UI {
 								UnityAction onClose = null) {
 			LazySingletonBehavior<UIManager>.Instance.SetFaderColor(LazySingletonBehavior<UIManager>.Instance.UILookAndColorConstants.PopupOnPopupBackfill, UIManagerFader.FadePosition.FadeInBack, UIManagerRootType.PopupRoot, true);
 
-			// A null onClose keeps any callback already stored.
-			if(onClose != null) CloseCB = onClose;
+			// A null onClose clears any callback already stored.
+			CloseCB = onClose;
 			LargeImage.sprite = upperImage;
 			titleText.SetText(new Localize.Text(title));
 			descriptionText.SetText(new Localize.Text(desc));
