@@ -87,20 +87,20 @@ namespace BattleTech.UI
             // With a chassis, the variant field shows the chassis UI name and the name field shows
             // the variant name. Without one, the mech's own UI name goes in the name field and the
             // variant field is blanked.
-            if (mechDef.Chassis != null)
+            if (mechDef != null && mechDef.Chassis != null)
             {
                 theWidget.mechVariantText.SetText(mechDef.Chassis.Description.UIName);
                 theWidget.mechNameText.SetText(mechDef.Chassis.VariantName);
             }
             else
             {
-                theWidget.mechNameText.SetText(mechDef.Description.UIName);
+                theWidget.mechNameText.SetText(mechDef != null ? mechDef.Description.UIName : salvageDef.Description.UIName);
                 theWidget.mechVariantText.SetText("");
             }
             // The maker field shows the story constant for full mechs, not a manufacturer from the
             // salvage description.
             theWidget.manufacturerName.SetText("{0}", simState.Constants.Story.DefaultFullMechName);
-            if (mechDef != null)
+            if (mechDef != null && mechDef.Chassis != null)
             {
                 theWidget.mechTonText.SetText("{0}T", mechDef.Chassis.Tonnage);
             }
