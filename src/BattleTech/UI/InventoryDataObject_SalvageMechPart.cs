@@ -92,7 +92,7 @@ namespace BattleTech.UI
             }
             // The maker field shows the story constant for mech parts.
             theWidget.manufacturerName.SetText(simState.Constants.Story.DefaultMechPartName);
-            if (mechDef != null)
+            if (mechDef != null && mechDef.Chassis != null)
             {
                 theWidget.mechTonText.SetText("{0}T", mechDef.Chassis.Tonnage);
             }
@@ -100,7 +100,7 @@ namespace BattleTech.UI
             {
                 theWidget.mechTonText.SetText("??");
             }
-            string id = mechDef.Description.Id;
+            string id = salvageDef.Description.Id;
             // The count reads held / needed. For example, 2 undamaged parts with a part max of 3
             // shows "2 / 3". Damaged parts are not counted.
             int defaultMechPartMax = simState.Constants.Story.DefaultMechPartMax;
