@@ -84,7 +84,7 @@ namespace BattleTech.UI
                 theWidget.mechVariantText.SetText("");
             }
             theWidget.manufacturerName.SetText("{0}", simState.Constants.Story.DefaultFullMechName);
-            if (mechDef != null)
+            if (mechDef != null && mechDef.Chassis != null)
             {
                 theWidget.mechTonText.SetText("{0}T", mechDef.Chassis.Tonnage);
             }
