@@ -70,7 +70,7 @@ namespace BattleTech.UI {
 			}
 			// Every part shows the same maker name, taken from the story constants.
 			theWidget.manufacturerName.SetText(this.simState.Constants.Story.DefaultMechPartName);
-			if (this.mechDef != null) {
+			if (this.mechDef != null && this.mechDef.Chassis != null) {
 				// Tonnage gets a "T" suffix, so 55 shows as "55T".
 				theWidget.mechTonText.SetText("{0}T", new object[]{mechDef.Chassis.Tonnage});
 			} else {
