@@ -70,6 +70,10 @@ namespace BattleTech.UI
                 return;
             }
             this.parent = radioSet;
+            if (this.parent == null)
+            {
+                return;
+            }
             // The Contains check stops the element from being added to the same set twice.
             if (!this.parent.RadioButtons.Contains(this))
             {
