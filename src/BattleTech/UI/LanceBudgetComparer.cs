@@ -19,8 +19,12 @@ public class LanceBudgetComparer : IComparer<EnhancedNetworkGameInfo>
         {
             return x.LanceBudgetDef.MaxCBills.CompareTo(y.LanceBudgetDef.MaxCBills);
         }
-        // If either definition is null, both sides fall back to the plain LanceBudget value, so
-        // the two scales are never mixed in one comparison.
+        // A game without a definition sorts before one with a definition; when neither has one, the
+        // plain LanceBudget values are compared, so the two scales are never mixed in one comparison.
+        if (x.LanceBudgetDef != null || y.LanceBudgetDef != null)
+        {
+            return x.LanceBudgetDef == null ? -1 : 1;
+        }
         return ((NetworkGameSettings)x).LanceBudget.CompareTo(((NetworkGameSettings)y).LanceBudget);
     }
 }
