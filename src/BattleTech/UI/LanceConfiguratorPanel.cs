@@ -227,11 +227,12 @@ namespace BattleTech.UI
 					// the pilot id. It is added and then read back under that id.
 					if (pilot == null && unit.Pilot != null)
 					{
-                        Pilot tempPilot = new Pilot(null, $"Override_{unit.PilotId}", false);
+                        Pilot tempPilot = new Pilot(unit.Pilot, $"Override_{unit.PilotId}", false);
                         this.pilotListWidget.AddPilot(tempPilot, null, false);
                         pilot = this.pilotListWidget.GetPilot(unit.PilotId);
 
-                        this.pilotListWidget.RemovePilot(this.availablePilots.Find((Pilot x) => x.Description.Id == unit.PilotId));
+                        Pilot rosterPilot = this.availablePilots.Find((Pilot x) => x.Description.Id == unit.PilotId);
+                        if (rosterPilot != null) this.pilotListWidget.RemovePilot(rosterPilot);
                     }
 					// true locks the slot to this override mech and pilot.
 					loadoutSlot.SetLockedData(mech, pilot, true);
@@ -865,8 +866,8 @@ namespace BattleTech.UI
 			// popup Confirm button, and the flags keep each warning to one showing per click.
 			this.difficultyCheckResolved = false;
 			this.mechWarningsCheckResolved = false;
-			// lanceValid holds the budget and slot checks only, not tonnage.
-			if (!this.lanceValid)
+			// lanceValid holds the budget and slot checks only; ValidateLance adds tonnage.
+			if (!this.ValidateLance())
 			{
 				GenericPopupBuilder.Create("Lance Cannot Be Deployed", this.lanceErrorText.ToString(true)).AddFader(new UIColorRef?(LazySingletonBehavior<UIManager>.Instance.UILookAndColorConstants.PopupBackfill), 0f, true).Render();
 				return;
