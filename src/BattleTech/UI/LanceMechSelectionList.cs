@@ -51,6 +51,7 @@ namespace BattleTech.UI
             this.onConfirmCB = onConfirm;
             this.onCancelCB = onCancel;
             this.Clear();
+            this.curMech = null;
 
             // The selected mech's cost is taken out of the lance value so prices are judged as if
             // it were swapped out. With maxCBills 10M, a 8M lance and a 3M selected mech,
