@@ -46,6 +46,7 @@ namespace BattleTech.UI
             this.onConfirmCB = onConfirm;
             this.onCancelCB = onCancel;
             this.Clear();
+            this.curPilot = null;
 
             this.Initialize();
             
