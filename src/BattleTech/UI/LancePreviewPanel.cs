@@ -174,7 +174,7 @@ namespace BattleTech.UI
                 // A custom lance is dropped if its cost is over the cap, if it fails skirmish
                 // validation under the current uneven-lance setting, or if it has non-stock mechs
                 // in stock-only mode.
-                if (lanceDef.Description.Cost > this.maxLanceValue
+                if ((this.maxLanceValue >= 0 && lanceDef.Description.Cost > this.maxLanceValue)
                     || !MechValidationRules.LanceIsValidForSkirmish(lanceDef, !allowUnevenLances, true)
                     || (stockMechsOnly && !MechValidationRules.LanceHasStockMechs(lanceDef)))
                 {
@@ -287,7 +287,7 @@ namespace BattleTech.UI
             for (int i = customLances.Count - 1; i >= 0; i--)
             {
                 LanceDef lanceDef = customLances[i];
-                if (lanceDef.Description.Cost > this.maxLanceValue
+                if ((this.maxLanceValue >= 0 && lanceDef.Description.Cost > this.maxLanceValue)
                     || !MechValidationRules.LanceIsValidForSkirmish(lanceDef, !allowUnevenLances, true)
                     || (stockMechsOnly && !MechValidationRules.LanceHasStockMechs(lanceDef)))
                 {
@@ -534,7 +534,11 @@ namespace BattleTech.UI
                     {
                         // we couldn't find *anything*, something's very strange!
                         Debug.LogError("Random lance couldn't find any valid entries in the entire list! Picking one without constraints.");
-                        newIndex = UnityEngine.Random.Range(0, allLanceDefs.Count);
+                        newIndex = UnityEngine.Random.Range(0, allLanceDefs.Count - 1);
+                        if (newIndex >= randomIndex)
+                        {
+                            newIndex++;
+                        }
                         break;
                     }
                 }
