@@ -234,7 +234,7 @@ namespace BattleTech.UI
         {
             // Matches on weaponDef Id plus widget ItemType. A controller with no weaponDef is
             // never a duplicate.
-            if (otherController.weaponDef != null)
+            if (otherController.weaponDef != null && weaponDef != null)
             {
                 if (weaponDef.Description.Id ==
                     otherController.weaponDef.Description.Id &&
