@@ -91,22 +91,22 @@ namespace BattleTech.UI {
 
 		public override void RefreshInfoOnWidget(InventoryItemElement_NotListView theWidget) {
 
-			if (mechDef.Chassis != null) {
+			if (mechDef != null && mechDef.Chassis != null) {
 				theWidget.mechVariantText.SetText(mechDef.Chassis.Description.UIName);
 				theWidget.mechNameText.SetText(mechDef.Chassis.VariantName);
 			} else {
-				theWidget.mechNameText.SetText(mechDef.Description.UIName);
+				theWidget.mechNameText.SetText(mechDef != null ? mechDef.Description.UIName : salvageDef.Description.UIName);
 				theWidget.mechVariantText.SetText("");
 			}
 			theWidget.manufacturerName.SetText(simState.Constants.Story.DefaultFullMechName);
-			if (mechDef != null) {
+			if (mechDef != null && mechDef.Chassis != null) {
 				theWidget.mechTonText.SetText("{0}T", mechDef.Chassis.Tonnage);
 			} else {
 				theWidget.mechTonText.SetText("??");
 			}
 
 
-			string theID = mechDef.Description.Id;
+			string theID = salvageDef.Description.Id;
 
 			// 当前部队数量
 			int activeCount = 0;
@@ -127,7 +127,7 @@ namespace BattleTech.UI {
 
 			// Stored units are counted by chassis ID under the "MechDef" kind, undamaged only. For
 			// example, 2 active, 1 readying and 1 stored shows "4".
-			int itemCount = simState.GetItemCount(mechDef.ChassisID, "MechDef", SimGameState.ItemCountType.UNDAMAGED_ONLY);
+			int itemCount = mechDef != null ? simState.GetItemCount(mechDef.ChassisID, "MechDef", SimGameState.ItemCountType.UNDAMAGED_ONLY) : 0;
 
 			theWidget.mechPartsNumbersText.SetText("{0}", activeCount + itemCount);
 
