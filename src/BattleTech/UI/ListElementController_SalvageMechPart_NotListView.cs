@@ -96,7 +96,7 @@ namespace BattleTech.UI {
 			}
 			// The maker line shows a fixed story constant, not a real manufacturer.
 			theWidget.manufacturerName.SetText(simState.Constants.Story.DefaultMechPartName);
-			if (mechDef != null) {
+			if (mechDef != null && mechDef.Chassis != null) {
 				theWidget.mechTonText.SetText("{0}T", mechDef.Chassis.Tonnage);
 			} else {
 				theWidget.mechTonText.SetText("??");
@@ -104,7 +104,7 @@ namespace BattleTech.UI {
 			
 		
 
-			string theID = mechDef.Description.Id;
+			string theID = mechDef != null ? mechDef.Description.Id : salvageDef.Description.Id;
 			int max = simState.Constants.Story.DefaultMechPartMax;
 
             // Stored parts are counted by machine ID under the "MECHPART" kind, undamaged only.
