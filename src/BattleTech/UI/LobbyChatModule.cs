@@ -233,7 +233,7 @@ namespace BattleTech.UI
             _activeChatList.SortOrder = SortOrder.Ascending;
             SetMute(muted: false);
             RefreshUnread();
-            RefreshInvitePanel(_networkGameInstance.ActiveSession != null && _networkGameInstance.ActiveSession.RemotePlayers.Count > 0);
+            RefreshInvitePanel(_networkGameInstance.ActiveSession != null && _networkGameInstance.ActiveSession.RemotePlayers != null && _networkGameInstance.ActiveSession.RemotePlayers.Count > 0);
             RefreshBlockButton();
             RefreshPlayerHeraldry();
             // Zeroed so the first message after the panel reopens is not held back by a delay left
