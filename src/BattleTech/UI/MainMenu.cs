@@ -588,11 +588,14 @@ namespace BattleTech.UI
 				this.DisplayFirstLaunchMessage();
 			}
 			// Reporting is switched on if it is off, and then graphics settings are reported.
-			if (BattleTech.Network.Services.BattleTechAPI.Analytics != null && !BattleTech.Network.Services.BattleTechAPI.Analytics.ReportingEnabled)
+			if (BattleTech.Network.Services.BattleTechAPI.Analytics != null)
 			{
-				BattleTech.Network.Services.BattleTechAPI.Analytics.ReportingEnabled = true;
+				if (!BattleTech.Network.Services.BattleTechAPI.Analytics.ReportingEnabled)
+				{
+					BattleTech.Network.Services.BattleTechAPI.Analytics.ReportingEnabled = true;
+				}
+				BattleTech.Network.Services.BattleTechAPI.Analytics.ReportGraphicsSettings();
 			}
-			BattleTech.Network.Services.BattleTechAPI.Analytics.ReportGraphicsSettings();
 		}
 
 		public void DisplayFirstLaunchMessage()
