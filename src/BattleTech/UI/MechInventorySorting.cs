@@ -79,7 +79,7 @@ namespace BattleTech.UI
 
             int idx = 0;
             // Returns at the first part that differs.
-            while (true)
+            while (idx < arr1.Length && idx < arr2.Length)
             {
                 int result = NaturalStringComparer.PartCompare(arr1[idx], arr2[idx]);
                 if ( result != 0 )
@@ -89,6 +89,7 @@ namespace BattleTech.UI
                 
                 idx++;
             }
+            return s1.CompareTo(s2);
         }
 
         /// <summary>
