@@ -877,7 +877,7 @@ namespace BattleTech.UI
                         if (item.ComponentRef.ComponentDefType == ComponentType.JumpJet && this.filteringEquipment && this.filterEnabledJumpjet) { isVisible = true; }
                         if (item.ComponentRef.ComponentDefType == ComponentType.HeatSink && this.filteringEquipment && this.filterEnabledHeatsink) { isVisible = true; }
                         if (item.ComponentRef.ComponentDefType == ComponentType.Upgrade && this.filteringEquipment && this.filterEnabledUpgrade) { isVisible = true; }
-                        if (this.filteringWeapons) { isVisible = false; }
+                        if (this.filteringWeapons && !this.filteringEquipment) { isVisible = false; }
                     }
 
                     item.gameObject.SetActive(isVisible);
@@ -1181,12 +1181,14 @@ namespace BattleTech.UI
             var partsOfY = _re.Split(y);
 
             var partIndex = 0;
-            while (true)
+            while (partIndex < partsOfX.Length && partIndex < partsOfY.Length)
             {
                 var partResult = PartCompare(partsOfX[partIndex], partsOfY[partIndex]);
                 if (partResult != 0) { return partResult; }
                 partIndex++;
             }
+            if (partsOfX.Length != partsOfY.Length) { return partsOfX.Length.CompareTo(partsOfY.Length); }
+            return string.CompareOrdinal(x, y);
         }
 
         /// <summary>
