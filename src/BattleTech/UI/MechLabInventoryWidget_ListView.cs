@@ -1354,21 +1354,25 @@ namespace BattleTech.UI
 			}
 			else if (text == "Slots")
 			{
+				currentListItemSorter = new SlotsCompare();
 				currentSort = SortBy_Slots;
 				invertSort = false;
 			}
 			else if (text == "Range")
 			{
+				currentListItemSorter = new RangeComparer();
 				currentSort = SortBy_Range;
 				invertSort = false;
 			}
 			else if (text == "Heat")
 			{
+				currentListItemSorter = new HeatGeneratedComparer();
 				currentSort = SortBy_HeatGenerated;
 				invertSort = false;
 			}
 			else if (text == "Cost")
 			{
+				currentListItemSorter = new CostComparer();
 				currentSort = SortBy_Cost;
 				invertSort = false;
 			}
