@@ -138,7 +138,7 @@ namespace BattleTech.UI
             this.dropParent = dropParent;
             // Fixed components can never be dragged, because every drag handler returns early
             // while AllowDrag is false.
-            SetDraggable(!componentRef.IsFixed);
+            SetDraggable(componentRef != null && !componentRef.IsFixed);
             ItemThatISpawnedFrom = null;
             if (dropParent != null)
             {
@@ -151,8 +151,8 @@ namespace BattleTech.UI
             this.thisRectTransform = gameObject.GetComponent<RectTransform>();
             // Each cast gives null unless the def is of that type, so at most one of these two
             // fields is set.
-            weaponDef = componentRef.Def as WeaponDef;
-            ammoBoxDef = componentRef.Def as AmmunitionBoxDef;
+            weaponDef = componentRef?.Def as WeaponDef;
+            ammoBoxDef = componentRef?.Def as AmmunitionBoxDef;
             if (ammoBoxDef != null)
             {
                 ammoBoxDef.refreshAmmo(dataManager);
@@ -286,7 +286,7 @@ namespace BattleTech.UI
         {
             UIColor uIColor = MechComponentRef.GetUIColor(componentRef);
             backgroundColor.SetUIColor(uIColor);
-            fixedEquipmentOverlay.SetActive(ComponentRef.IsFixed);
+            fixedEquipmentOverlay.SetActive(ComponentRef != null && ComponentRef.IsFixed);
         }
 
         public void SetSpacers()
