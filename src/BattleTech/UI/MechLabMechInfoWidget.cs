@@ -314,6 +314,11 @@ namespace BattleTech.UI
         private void GetTotalHardpoints()
         {
             int currentJumpjets = 0;
+            this.totalBallisticHardpoints = 0;
+            this.totalEnergyHardpoints = 0;
+            this.totalMissileHardpoints = 0;
+            this.totalSmallHardpoints = 0;
+            this.totalJumpjets = 0;
             if (this.mechLab.activeMechDef != null)
             {
                 // Each total sums the same eight location widgets. A location left out of these
