@@ -71,8 +71,8 @@ namespace BattleTech.UI
 				return;
 			}
 
-			// For the same def, the options and selection are left untouched.
-			if (def == ActiveDef)
+			// For the same def and customization while shown, the options and selection are left untouched.
+			if (def == ActiveDef && customization == ActiveCustomization && gameObject.activeSelf)
 			{
 				return;
 			}
