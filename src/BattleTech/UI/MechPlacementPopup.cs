@@ -334,7 +334,7 @@ namespace BattleTech.UI
 			if ((UnityEngine.Object)this.selectedUnit == (UnityEngine.Object)null)
 				return;
 			string stringValue = SimGameState.GetCBillString(this.selectedUnitScrapValue);
-			GenericPopupBuilder.Create(Localize.Strings.T("Scrap 'Mech - {0}", (object)this.selectedUnit.MechDef.Description.Name), Localize.Strings.T("Are you sure you want to scrap this 'Mech?\n\nThis 'Mech's components will be stored and its chassis removed permanently from your inventory.\n\nSCRAP VALUE: <color=#F79B26FF>{0}</color>", (object)stringValue)).AddButton("Cancel", new Action(this.CancelScrapMech), true, null).AddButton("Scrap", new Action(this.ConfirmScrapMech), true, null).IsNestedPopupWithBuiltInFader().Render();
+			GenericPopupBuilder.Create(Localize.Strings.T("Scrap 'Mech - {0}", (object)(this.selectedUnit.MechDef != null ? this.selectedUnit.MechDef.Description.Name : this.selectedUnit.ChassisDef.Description.Name)), Localize.Strings.T("Are you sure you want to scrap this 'Mech?\n\nThis 'Mech's components will be stored and its chassis removed permanently from your inventory.\n\nSCRAP VALUE: <color=#F79B26FF>{0}</color>", (object)stringValue)).AddButton("Cancel", new Action(this.CancelScrapMech), true, null).AddButton("Scrap", new Action(this.ConfirmScrapMech), true, null).IsNestedPopupWithBuiltInFader().Render();
 		}
 
 		private void CancelScrapMech()
