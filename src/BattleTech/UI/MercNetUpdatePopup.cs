@@ -35,8 +35,8 @@ namespace BattleTech.UI
 		public void Initialize(string title, string subtitle, string desc, Sprite upperImage, CastDef thePerson, UnityAction onClose = null)
 		{
 			LazySingletonBehavior<UIManager>.Instance.SetFaderColor(LazySingletonBehavior<UIManager>.Instance.UILookAndColorConstants.PopupOnPopupBackfill, UIManagerFader.FadePosition.FadeInBack, UIManagerRootType.PopupRoot, true);
-			// A null onClose leaves any earlier callback in place, because Close does not clear
-			// it.
+			// A null onClose leaves the popup with no close callback.
+			CloseCB = null;
 			if (onClose != null)
 			{
 				CloseCB = onClose;
