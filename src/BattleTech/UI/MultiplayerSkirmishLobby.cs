@@ -960,10 +960,10 @@ namespace BattleTech.UI
             MultiplayerLobbySettings settings = _state.LobbySettings;
             bool requireFullLance = settings.RequireFullLance;
             
-            // Walks backwards so RemoveAt does not skip the next entry. Pruning edits lanceList in
-            // place, so later calls only see lances that passed the filters of every earlier call
-            // until the lists are reloaded.
-            for (int i = lanceList.Count - 1; i >= 0 ;i--)
+            // Walks backwards so RemoveAt does not skip the next entry. Pruning edits a copy, so
+            // lanceList keeps every loaded lance for later calls.
+            List<LanceDef> validLances = new List<LanceDef>(lanceList);
+            for (int i = validLances.Count - 1; i >= 0 ;i--)
             {
                 LanceDef lance = lanceList[i];
                 var isNullCheck = lance == null;
@@ -973,7 +973,7 @@ namespace BattleTech.UI
                     !_lobbyConfigurationPanel.StockMechsOnly || MechValidationRules.LanceHasStockMechs(lance);
                 if (isNullCheck || !isValidForSkirmish || !isValidForStockOnlyCheck)
                 {
-                    lanceList.RemoveAt(i);
+                    validLances.RemoveAt(i);
                     continue;
                 }
             }
@@ -984,7 +984,7 @@ namespace BattleTech.UI
                     MechValidationRules.GetTagsForCBillValue(lanceSize.MaxCBills);
                 // Each budget maps to the lances tagged for that cost band; a lance with no
                 // matching tag is in no group.
-                lanceGroupList.Add(lanceSize.MaxCBills, lanceList.FindAll(x => x.LanceTags
+                lanceGroupList.Add(lanceSize.MaxCBills, validLances.FindAll(x => x.LanceTags
                     .ContainsAny(cBillTags)));
             }
         }
