@@ -81,7 +81,6 @@ namespace BattleTech.UI
 				_profileBreadcrumb = uiManager.GetFirstModule<ProfileBreadcrumb>();
 				_profileBreadcrumb.Visible = false;
 
-				_currentHeraldryDef = new HeraldryDef();
 				TryLaunchCreator();
 			});
 
