@@ -52,6 +52,7 @@ namespace BattleTech.UI
         public void StartTimer(int lengthSeconds = 5)
         {
             _timerObject.SetActive(true);
+            _timerSecondsDuration = lengthSeconds;
             SetTimerText();
             _secondsSinceStart = 0;
             _timerRunning = true;
