@@ -212,7 +212,7 @@ namespace BattleTech.UI
                     }
                 }
             }
-            else
+            else if (SpecializationReference != null)
             {
                 SpecializationReference.ClearObjects();
             }
