@@ -149,8 +149,11 @@ namespace BattleTech.UI
             // The display name is always set to the callsign.
             this.pilot.pilotDef.Description.SetName(this.namePanel.callsign.text);
             this.pilot.pilotDef.Description.SetGender(this.namePanel.gender);
-            string newVoiceId = GetVoiceId(voiceSelector.selectionIdx);
-            pilot.pilotDef.SetVoice(newVoiceId);
+            if (voiceSelectorPanelObject.activeSelf)
+            {
+                string newVoiceId = GetVoiceId(voiceSelector.selectionIdx);
+                pilot.pilotDef.SetVoice(newVoiceId);
+            }
             // A copy is stored, so later edits in the popup do not reach the pilot.
             this.pilot.pilotDef.PortraitSettings = this.portraitSettings.Copy();
             this.pilot.pilotDef.Description.InlineInterpolate(LazySingletonBehavior<UnityGameInstance>.Instance.Game.Simulation.Context);
