@@ -316,6 +316,10 @@ namespace BattleTech.UI
             slot.RemoveFromRadioSet(listRadioSet);
             currentRoster.Remove(pilot.GUID);
             CacheSlot(slot);
+            if (SelectedSlot == slot)
+            {
+                SelectedSlot = null;
+            }
         }
 
         public void RefreshAllSlots()
