@@ -343,7 +343,7 @@ namespace BattleTech.UI
             }
             if (this.showCost && this.simState != null)
             {
-                this.AbilitiesObject.SetActive(true);
+                this.AbilitiesObject.SetActive(false);
                 this.ShowCostObject.SetActive(true);
                 this.RefreshCostColorAndAvailability();
             }
