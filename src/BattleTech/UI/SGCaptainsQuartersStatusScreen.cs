@@ -160,6 +160,7 @@ namespace BattleTech.UI
 
     public void RefreshData(EconomyScale expenditureLevel, bool showMoraleChange = false)
     {
+      this.selectedExpenditureLevel = expenditureLevel;
       var mechCostModifier = this.simState.GetExpenditureCostModifier(expenditureLevel);
       // The 1..5 index is doubled to 2..10. An unlisted level falls back to 3, giving 6.
       this.ExpenditureLevelIndicatorWidget.SetDifficulty(this.GetExpendetureLevelIndexNormalized(expenditureLevel) * 2);
