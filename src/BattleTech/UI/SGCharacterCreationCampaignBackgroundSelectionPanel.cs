@@ -237,7 +237,8 @@ namespace BattleTech.UI
                 // keeps being laid out.
                 backgroundQuestionLayout.enabled = false;
                 backgroundQuestionLayout.enabled = true;
-                if (BTInput.Instance.DynamicActions["Camera Pan Back"].WasReleased)
+                bool onChoiceQuestion = FindChoiceQuestion(questionIdx) >= 0;
+                if (onChoiceQuestion && BTInput.Instance.DynamicActions["Camera Pan Back"].WasReleased)
                 {
                     int num = choices[choiceQuestionIdx];
                     int count = questions[choiceQuestions[choiceQuestionIdx]].choices.Count;
@@ -245,7 +246,7 @@ namespace BattleTech.UI
                     num = (num + 1) % count;
                     SelectOption(num);
                 }
-                else if (BTInput.Instance.DynamicActions["Camera Pan Forward"].WasReleased)
+                else if (onChoiceQuestion && BTInput.Instance.DynamicActions["Camera Pan Forward"].WasReleased)
                 {
                     int num2 = choices[choiceQuestionIdx];
                     int count2 = questions[choiceQuestions[choiceQuestionIdx]].choices.Count;
