@@ -721,7 +721,7 @@ namespace BattleTech.UI
             }
             else
             {
-                castDef = faction.DefaultFactionRepresentative;
+                castDef = faction != null ? faction.DefaultFactionRepresentative : null;
             }
 
             if (castDef != null)
@@ -982,8 +982,10 @@ namespace BattleTech.UI
                 newSalvagePercent = (float)this.NegSalvageSlider.Value / (float)this.NegSalvageSlider.ValueMax;
             }
 
+            Contract acceptedContract = this.SelectedContract;
             Sim.OnBreadcrumbCancelledByUser();
             RefreshContractListWithAvailableContractsAfterTravelContractBreak();
+            Sim.SetSelectedContract(acceptedContract, acceptedContract.Override.travelOnly);
 
             this.SelectedContract.SetNegotiatedValues(newSalaryPercent, newSalvagePercent);
             this.contractAccepted(skipCombat);
