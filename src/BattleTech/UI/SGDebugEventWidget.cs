@@ -377,10 +377,10 @@ namespace BattleTech.UI
             //the first selection is "<Select Scope>"
             if (i == 0)
             {
-                if (scopeIdx > 0)
+                if (scopeSet)
                 {
                     //reset selection if there was one
-                    scopeDropdown.value = (int)this.activeScopeList[this.scopeIdx];
+                    scopeDropdown.value = this.scopeIdx + 1;
                 }
                 return;
             }
@@ -631,6 +631,7 @@ namespace BattleTech.UI
             // from the previous list.
             Reset(Phase.Set_Scope);
             this.activeScopeList = scopeList;
+            scopeSet = false;
             scopeDropdown.value = 0;
         }
 
