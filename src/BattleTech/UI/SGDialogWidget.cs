@@ -352,8 +352,8 @@ namespace BattleTech.UI
 					this.ResponseOptions[i].SetActive(true);
 
 					bool hasBeenClicked = false;
-					// Needs Sim set; response nodes reached with a null Sim throw here.
-					if (Sim.AlreadyClickedConversationResponses.Contains(rd.link.idRef.id))
+					// With a null Sim (combat), no response counts as clicked before.
+					if (Sim != null && Sim.AlreadyClickedConversationResponses.Contains(rd.link.idRef.id))
 					{
 						hasBeenClicked = true;
 					}
@@ -448,7 +448,7 @@ namespace BattleTech.UI
 			// already chosen.
 			this.CloseContainer();
 
-			if (linkIDRef != null)
+			if (linkIDRef != null && Sim != null)
 			{
 				Sim.AlreadyClickedConversationResponses.Add(linkIDRef.id);
 			}
