@@ -48,6 +48,7 @@ namespace BattleTech.UI {
 		private SimGameInterruptManager.EventPopupEntry thisEntry;
 
 		private CurPanelState curState;
+		private bool resultPending;
 
 		private const string EVENT_OPTION = "uixPrfBttn_SIM_responseButton";
 
@@ -146,6 +147,7 @@ namespace BattleTech.UI {
 				if (reportEntry != null) reportEntry.Pop();
 			}
 			curState = CurPanelState.EVENT;
+			resultPending = false;
 
 			WwiseManager.PostEvent(AudioEventList_ui.ui_sim_event_popup, WwiseManager.GlobalAudioObject, null, null);
 
@@ -246,6 +248,8 @@ namespace BattleTech.UI {
 
 		public void OnOptionSelected(SimGameEventOption option) {
 			if (curState == CurPanelState.EVENT) {
+				if (resultPending) return;
+				resultPending = true;
 				List<TagSet> newTags;
 				SimGameEventResultSet set = Sim.OnEventOptionSelected(option, tracker, out newTags);
 				SetResult(option, set, newTags);
