@@ -61,7 +61,7 @@ public class SGFlashpointEndScreen : UIModule
 		simState = sim;
 		theFlashpoint = flashpoint;
 		this.rewardCollection = rewardCollection;
-		this.eventResults = eventResults;
+		this.eventResults = eventResults ?? new SimGameEventResult[0];
 		this.closeAction = closeAction;
 		// Results are applied before the widgets are built, so the raw reputation read in
 		// InitializeWidgets already includes them.
