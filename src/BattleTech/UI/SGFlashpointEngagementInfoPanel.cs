@@ -142,7 +142,7 @@ public class SGFlashpointEngagementInfoPanel : MonoBehaviour
 			dropWeightWidget.DisplayIconsForWeightValues_Flashpoint(simState, def.UnitDropTonnageHint, def.LanceDropTonnageHint);
 		}
 		engagementLengthText.SetText(simState.GetFlashpointLengthString((int)def.FlashpointLength));
-		if (!def.AllowRefitTime)
+		if (def.AllowRefitTime)
 		{
 			refitText.SetText(simState.Constants.Flashpoints.AbleToRefitString);
 		}
