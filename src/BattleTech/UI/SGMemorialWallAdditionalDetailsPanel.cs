@@ -212,12 +212,20 @@ namespace BattleTech.UI
             gutsText.SetText(pilot.Guts.ToString());
             tacticsText.SetText(pilot.Tactics.ToString());
 
-            tagViewer.Initialize(pilot.pilotDef.PilotTags, sim.Context, sim.DebugMode, 4);
+            if (sim != null)
+            {
+                tagViewer.Initialize(pilot.pilotDef.PilotTags, sim.Context, sim.DebugMode, 4);
+            }
 
             string diedString = "";
             // A death day before the hire day, or day 0 with no system, gives a line without a
             // day. Otherwise the day is named, e.g. death 120 gives "On day 120, ...".
-            if (pilot.pilotDef.DateOfDeath < pilot.pilotDef.DateOfHire)
+            if (sim == null)
+            {
+                // Without the simulation no death line is built.
+                diedString = "";
+            }
+            else if (pilot.pilotDef.DateOfDeath < pilot.pilotDef.DateOfHire)
             {
                 diedString = Strings.T("{0} was {1}", pilot.Callsign, pilot.GetDeathString(UnityGameInstance.BattleTechGame.Simulation.CombatConstants));
             }
