@@ -38,6 +38,7 @@ namespace BattleTech.UI
         /// </summary>
         public void SetupView(Pilot pilot)
         {
+            this.pilot = pilot;
             SimGameState sim = UnityGameInstance.BattleTechGame.Simulation;
             DataManager dataManager = sim.DataManager;
 
