@@ -83,7 +83,7 @@ namespace BattleTech.UI
       if (RemoveAllFromSearchFilter(bannedChars)) // remove brackets since they break the filtering
         return;
       // An empty filter over a list that already shows every slot needs no rebuild.
-      if (string.IsNullOrEmpty(filter) && slotsList.Count == slots.Count)
+      if (string.IsNullOrEmpty(filter) && slots != null && slotsList.Count == slots.Count)
         return;
 
       ClearList();
