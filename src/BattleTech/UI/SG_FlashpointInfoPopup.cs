@@ -478,14 +478,17 @@ namespace BattleTech.UI
 		}
 
 		/// <summary>
-		/// Enter confirms only while the confirm button is active in the hierarchy; otherwise it
-		/// cancels. Enter is always consumed.
+		/// Enter confirms only while the confirm button is active in the hierarchy and travel is
+		/// affordable; when inactive it cancels. Enter is always consumed.
 		/// </summary>
 		public override bool HandleEnterKeypress()
 		{
 			if (this.ConfirmButton.gameObject.activeInHierarchy)
 			{
-				this.OnConfirm();
+				if (!this.NoFundsTravelButtonOverlay.activeSelf)
+				{
+					this.ReceiveButtonPress("Confirm");
+				}
 			}
 			else
 			{
