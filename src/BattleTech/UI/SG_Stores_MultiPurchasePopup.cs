@@ -22,6 +22,7 @@ namespace BattleTech.UI
             builtInFadeObj.SetActive(true);
             this.costPerUnit = costPerUnit;
             this.OnConfirmCB = OnConfirmCB;
+            this.OnCancelCB = OnCancelCB;
             Refresh();
         }
 
@@ -125,6 +126,11 @@ namespace BattleTech.UI
 
         public void OnCancel()
         {
+            if (OnCancelCB != null)
+            {
+                OnCancelCB();
+            }
+
             builtInFadeObj.SetActive(false);
             Pool(false);
         }
@@ -183,6 +189,8 @@ namespace BattleTech.UI
         private string itemName = "";
 
         private UnityAction<int> OnConfirmCB;
+
+        private UnityAction OnCancelCB;
 
         protected ShopDefItem currItem;
 
