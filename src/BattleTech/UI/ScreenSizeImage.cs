@@ -27,7 +27,7 @@ namespace BattleTech.UI
         {
             // Needs a UIColorRefTracker on the image object; without one, GetComponent returns
             // null and this assignment throws.
-            theImage.GetComponent<UIColorRefTracker>().colorRef = LazySingletonBehavior<UIManager>.Instance.UILookAndColorConstants.PopupBackfill;
+            theImage.GetComponent<UIColorRefTracker>().colorRef = colorRef;
         }
     }
 }
