@@ -172,6 +172,7 @@ namespace BattleTech.UI
                 CreationTime = message.CreationTime;
             }
 
+            IsPasswordProtected = message.PasswordLocked;
             if (lockIcon != null)
             {
                 lockIcon.SetActive(message.PasswordLocked);
