@@ -81,10 +81,11 @@ namespace BattleTech.UI
 				// tweens. Fade-in takes 0.25 s, fade-out 1 s.
 				if (_messageEnabled != value)
 				{
+					DOTween.Kill(this);
 					DOTween.To(() => text.color.a,
 						a => text.color = SetAlpha(text.color, a),
 						value ? 1 : 0,
-						value ? tweenOnDuration : tweenOffDuration);
+						value ? tweenOnDuration : tweenOffDuration).SetTarget(this);
 				}
 
 				_messageEnabled = value;
