@@ -129,7 +129,7 @@ namespace BattleTech.UI
             }
             // This keeps the current mood selection when switching between maps that share a
             // biome. Without it, every map change would pick a new random mood.
-            if (currentBiomeSkin == bIOMESKIN)
+            if (currentBiomeSkin == bIOMESKIN && mapMoodDropdown != null && mapMoodDropdown.options.Count > 0)
             {
                 return;
             }

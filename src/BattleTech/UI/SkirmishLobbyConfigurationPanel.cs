@@ -425,7 +425,7 @@ namespace BattleTech.UI
                 selectedBiomeSkin = selectedMap.Map.BiomeSkinEntry.BiomeSkin;
             }
 
-            if (currentBiomeSkin == selectedBiomeSkin)
+            if (currentBiomeSkin == selectedBiomeSkin && _moodDropdown != null && _moodDropdown.Count > 0)
             {
                 return;
             }
