@@ -150,6 +150,10 @@ namespace BattleTech.UI
         public void DisplayContract(Contract contract)
         {
             int index = mapOptions.IndexOf(contract.mapName);
+            if (index < 0)
+            {
+                return;
+            }
             OnMapSelected(index);
             // Setting value after the explicit call also fires onValueChanged if the index
             // changed. Both paths lead to the same OnMapSelected work.
