@@ -103,7 +103,7 @@ namespace BattleTech.UI
                     if (status == EntryStatus.Filled && def != null)
                     {
                         mechName.SetText(def.Description.Name);
-                        chassisText.SetText(def.Chassis.Description.Icon);
+                        chassisText.SetText(def.Chassis.Description.Name);
                         mechWeightText.SetText(def.Chassis.weightClass.ToString());
                         // As a .NET format, each comma before the point divides by 1,000, so a
                         // cost of 4350000 reads "4.35M".
