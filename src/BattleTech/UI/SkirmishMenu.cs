@@ -252,6 +252,7 @@ namespace BattleTech.UI
 				break;
 			case "UnReady":
 				readyBtn.SetState(ButtonState.Enabled);
+				SetState(UIState.Enabled);
 				listView.SetState(UIState.Enabled);
 				break;
 			case "Start Skirmish":
