@@ -68,7 +68,7 @@ namespace BattleTech.UI
 			// The two commas scale by one million, so a cost of 4,250,000 shows as "4.25M".
 			mechValue.SetText("{0:0,,.00}M", def.Description.Cost);
 			mechName.SetText(def.Description.Name);
-			chassisName.SetText(def.Chassis.Description.Icon);
+			chassisName.SetText(def.Chassis.Description.Name);
 			weight.SetText("{0} [{1}]", def.Chassis.weightClass, def.Chassis.Tonnage);
 			// All slots are hidden first. Weapons with a non-empty id then fill the slots in
 			// inventory order, and any weapons beyond the slot count are not shown.
