@@ -66,6 +66,8 @@ public class TaskDetailsWidget : UIModule
                     continue;
                 }
 
+                totalSimCost += mechLabOrder.GetCBillCost();
+
                 var taskDetailsElement = CreateWorkItemElement(mechLabOrder);
                 taskDetailsElement.transform.SetParent(listParent, false);
                 allWorkItems.Add(taskDetailsElement);
