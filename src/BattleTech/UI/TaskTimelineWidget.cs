@@ -151,6 +151,12 @@ namespace BattleTech.UI
                 if (ActiveItems.TryGetValue(item, out ele)) ele.UpdateItem(0);
             }
 
+            if (Sim.TravelOrder != null)
+            {
+                TaskManagementElement ele = null;
+                if (ActiveItems.TryGetValue(Sim.TravelOrder, out ele)) ele.UpdateItem(0);
+            }
+
             // The financial report row is created here if it is missing. The upgrade row is only
             // updated if it already exists.
             if (Sim.FinancialReportNotification != null)
