@@ -164,7 +164,7 @@ namespace BattleTech.UI.Tooltips
                 {
                     openTokenIndex.Add(nextTokenStartIndex);
                 }
-                else
+                else if (openTokenIndex.Count > 0)
                 {
                     closeTokenIndex.Add(nextTokenStartIndex);
                 }
@@ -172,7 +172,7 @@ namespace BattleTech.UI.Tooltips
                 searchStartIndex = nextTokenStartIndex + 2; //skip passed the token we just found, its length is 2
 
                 //if we have a complete set of open and close tokens, make the data and reset trackers
-                if (openTokenIndex.Count == closeTokenIndex.Count)
+                if (openTokenIndex.Count > 0 && openTokenIndex.Count == closeTokenIndex.Count)
                 {
                     int startOfToken = openTokenIndex[0];
                     int tokenLength = closeTokenIndex[closeTokenIndex.Count - 1] - startOfToken + CLOSE_TOKEN.Length;
