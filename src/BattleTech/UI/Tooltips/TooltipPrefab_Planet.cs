@@ -49,11 +49,11 @@ namespace BattleTech.UI.Tooltips
             var displayString = GetPlanetPop(starSystem);
             // Stripping assumes the tag starts with the prefix. For example, "planet_pop_large"
             // becomes "large".
-            displayString = displayString.Remove(0, POPULATION_TAG_IDENTIFIER.Length);
+            displayString = displayString == null ? "" : displayString.Remove(0, POPULATION_TAG_IDENTIFIER.Length);
             Population.SetText(displayString);
 
             displayString = GetClimateId(starSystem);
-            displayString = displayString.Remove(0, CLIMATE_TAG_IDENTIFIER.Length);
+            displayString = displayString == null ? "" : displayString.Remove(0, CLIMATE_TAG_IDENTIFIER.Length);
             Climate.SetText(displayString);
 
             Description.SetText(starSystem.Def.Description.Details);
