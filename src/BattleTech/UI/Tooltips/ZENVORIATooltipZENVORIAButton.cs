@@ -105,6 +105,11 @@ namespace BattleTech.UI.Tooltips
             }
 
 
+            if(this.runtimeTooltipData.Count == 0)
+            {
+                return base.GetPrefabOverride();
+            }
+
             ZENVORIATooltipStateData stateData = null;
             if (this.runtimeTooltipData.TryGetValue(this.zenvoriaButton.State, out stateData))
             {
