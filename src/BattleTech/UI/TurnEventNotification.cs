@@ -378,7 +378,7 @@ namespace BattleTech.UI {
         // A deferring AI team gets no banner outside interleaved mode. Non-AI enemy teams always
         // get one.
         if (aiTeam == null || Combat.TurnDirector.IsInterleaved || !aiTeam.IsDeferringTurn) {
-          ShowTeamNotification(team, this.FriendlyHexColor, "ENEMY TURN", AudioEventList_ui.ui_phase_turn_you);
+          ShowTeamNotification(team, this.EnemyHexColor, "ENEMY TURN", AudioEventList_ui.ui_phase_turn_you);
           AudioEventManager.PlayAudioEvent("audioeventdef_musictriggers_combat", "enemy_turn", null, null);
         }
       }
