@@ -1229,10 +1229,10 @@ namespace BattleTech.UI
 
         void InitializeSubModules(UIModule root)
         {
-            // The true argument includes inactive objects, and modules at every depth are
-            // collected, not only direct children.
+            // The true argument includes inactive objects. Only modules whose nearest parent
+            // module is root are collected; deeper ones are collected by the recursion below.
             UIModule[] uIModules = 
-                root.GetComponentsInChildren<UIModule>(true).Where(r => r != root).ToArray();
+                root.GetComponentsInChildren<UIModule>(true).Where(r => r != root && NearestParentModule(r) == root).ToArray();
             root.ManagedSubModules.Clear();
             if (uIModules.Length == 0)
                 return;
@@ -1247,6 +1247,19 @@ namespace BattleTech.UI
                 InitializeSubModules(module);
                 module.Init();
             }
+        }
+
+        private static UIModule NearestParentModule(UIModule module)
+        {
+            Transform t = module.transform.parent;
+            while (t != null)
+            {
+                UIModule found = t.GetComponent<UIModule>();
+                if (found != null)
+                    return found;
+                t = t.parent;
+            }
+            return null;
         }
 
         /// <summary>
