@@ -57,9 +57,9 @@ namespace BattleTech.UI
                 else PutAtFront();
                 currentFadePosition = fadePosition;
             }
-            // Any target whose red, green and blue are all zero never blocks input, whatever its
-            // alpha or the blockInput argument.
-            if (targetColor.color.r == 0 && targetColor.color.g == 0 && targetColor.color.b == 0)
+            // Any fully transparent target never blocks input, whatever the blockInput
+            // argument.
+            if (targetColor.color.a == 0)
                 blockInput = false;
 
             SetBlocking(blockInput);
