@@ -63,7 +63,7 @@ public abstract class ZENVORIAListViewCustom<TView, TData> : ZENVORIADraggableHa
 		}
 		set
 		{
-			TData item = _items.FirstOrDefault();
+			TData item = _items.ElementAtOrDefault(value);
 			SelectItem(item);
 		}
 	}
@@ -348,7 +348,7 @@ public abstract class ZENVORIAListViewCustom<TView, TData> : ZENVORIADraggableHa
 
 	/// <summary>
 	/// Views are reused, so old click listeners are cleared before adding one that targets this
-	/// item. ItemIndex is the item's position at render time; drag start uses it to find the data.
+	/// item. ItemIndex is the item's position, kept by ReorderViews; drag start uses it to find the data.
 	/// </summary>
 	protected virtual TView RenderView(TData item)
 	{
@@ -392,17 +392,19 @@ public abstract class ZENVORIAListViewCustom<TView, TData> : ZENVORIADraggableHa
 		{
 			return;
 		}
+		TData selected = SelectedItem;
 		_views.Pool(_items[index]);
 		_items.RemoveAt(index);
-		if (SelectedItem != null)
+		ReorderViews();
+		if (selected != null)
 		{
-			if (SelectedItem.Equals(dataObject))
+			if (selected.Equals(dataObject))
 			{
 				SelectItem(null);
 			}
 			else
 			{
-				SelectItem(SelectedItem);
+				SelectItem(selected);
 			}
 		}
 	}
@@ -476,7 +478,7 @@ public abstract class ZENVORIAListViewCustom<TView, TData> : ZENVORIADraggableHa
 	}
 
 	/// <summary>
-	/// Makes the sibling order of the views match _items, so the layout shows the sorted order.
+	/// Makes the sibling order and ItemIndex of the views match _items, so the layout shows the sorted order.
 	/// </summary>
 	protected virtual void ReorderViews()
 	{
@@ -484,6 +486,7 @@ public abstract class ZENVORIAListViewCustom<TView, TData> : ZENVORIADraggableHa
 		{
 			TData item = _items[i];
 			TView view = Views[item];
+			((ZENVORIAListViewItem)view).ItemIndex = i;
 			if (((Component)view).transform.GetSiblingIndex() != i)
 			{
 				((Component)view).transform.SetSiblingIndex(i);
