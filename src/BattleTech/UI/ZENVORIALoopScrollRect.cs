@@ -207,13 +207,14 @@ namespace BattleTech.UI
 			if (realIndex < 0)
 				return;
 
+			var selectedItem = _selectedIndex != displayIndex ? SelectedItem : default(TData);
 			Items.RemoveAt(realIndex);
+			if (_pivotedItemsCache != null && _pivotedItemsCache.Contains(dataObject))
+				_pivotedItemsCache = _pivotedItemsCache.Remove(dataObject);
 			RemeasureScrollbars();
 			// Removing the selected row clears the selection. Otherwise the same item is
 			// reselected so its index is recomputed after the shift.
-			SelectItem(_selectedIndex != displayIndex ? SelectedItem : default(TData));
-			if (_pivotedItemsCache != null && _pivotedItemsCache.Contains(dataObject))
-				_pivotedItemsCache.Remove(dataObject);
+			SelectItem(selectedItem);
 
 			Refresh();
 		}
@@ -297,7 +298,7 @@ namespace BattleTech.UI
 				return default(TView);
 
 			// Positions outside the drawn window have no view, because views are reused.
-			if (index < _viewOffset || index > _viewOffset + _viewCount)
+			if (index < _viewOffset || index >= _viewOffset + _viewCount)
 				return default(TView);
 			return OrderedViews[index - _viewOffset];
 		}
