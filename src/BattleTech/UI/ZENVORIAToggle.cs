@@ -18,8 +18,10 @@ namespace BattleTech.UI
         }
 
         public void SetParent(ZENVORIARadioSet radioSet) {
-            if (radioSet == null && parent != null) {
-                parent.RemoveButtonFromRadioSet(this);
+            if (radioSet == null) {
+                if (parent != null) {
+                    parent.RemoveButtonFromRadioSet(this);
+                }
                 parent = null;
                 return;
             }
