@@ -1231,7 +1231,7 @@ namespace BattleTech
 				}
 			}
 			
-			this.Combat.MessageCenter.PublishMessage(new TakeDamageMessage(hitInfo.targetId, this.GUID, totalArmorDamage, vLoc));
+			this.Combat.MessageCenter.PublishMessage(new TakeDamageMessage(hitInfo.attackerId, this.GUID, totalArmorDamage, vLoc));
 			return true;
 		}
 
