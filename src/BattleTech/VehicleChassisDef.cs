@@ -243,13 +243,15 @@ namespace BattleTech {
             int localSize = ZENVORIA.Util.Serialization.STORAGE_SPACE_INT;
             if (Locations != null && Locations.Length > 0) {
                 // All locations are counted at the size of the first. For example, five entries
-                // whose first measures 40 count as 200. A null or empty array counts as one int.
-                localSize = Locations[0].Size() * Locations.Length;
+                // whose first measures 40 count as 200, plus one int for the count. A null or empty
+                // array counts as one int.
+                localSize += Locations[0].Size() * Locations.Length;
             }
             return this.Description.Size() + ZENVORIA.Util.Serialization.StorageSpaceString(this.PrefabIdentifier) +
                 ZENVORIA.Util.Serialization.StorageSpaceString(this.PrefabBase) + ZENVORIA.Util.Serialization.STORAGE_SPACE_FLOAT + 
                 ZENVORIA.Util.Serialization.StorageSpaceString(this.weightClass.ToString()) + 
                 ZENVORIA.Util.Serialization.STORAGE_SPACE_INT + ZENVORIA.Util.Serialization.STORAGE_SPACE_INT + ZENVORIA.Util.Serialization.STORAGE_SPACE_INT + 
+                ZENVORIA.Util.Serialization.StorageSpaceString(this.movementType.ToString()) + 
                 ZENVORIA.Util.Serialization.STORAGE_SPACE_FLOAT + 
                 ZENVORIA.Util.Serialization.STORAGE_SPACE_FLOAT + ZENVORIA.Util.Serialization.STORAGE_SPACE_FLOAT + 
                 ZENVORIA.Util.Serialization.STORAGE_SPACE_FLOAT + ZENVORIA.Util.Serialization.StorageSpaceString(this.movementCapDefID) + 
