@@ -130,7 +130,7 @@ namespace BattleTech {
             this.ChassisID = chassisID;
             this.inventory = inventory;
             this.imaginaryLaserWeaponRef = new VehicleComponentRef("Weapon_Laser_AI_Imaginary", "", ComponentType.Weapon, VehicleChassisLocations.Front);
-            this.RefreshBattleValue();
+            if (this.RefreshComplete) this.RefreshBattleValue();
         }
 
         private bool RefreshComplete {
@@ -305,7 +305,7 @@ namespace BattleTech {
             int result = base.Size();
             int localSize = ZENVORIA.Util.Serialization.STORAGE_SPACE_INT;
             if (Locations != null && Locations.Length > 0) {
-                localSize = Locations[0].Size() * Locations.Length;
+                localSize += Locations[0].Size() * Locations.Length;
             }
             result += localSize;
             // Inventory size is one int for the count plus each ref's own size. A null inventory
@@ -365,7 +365,7 @@ namespace BattleTech {
             }
             this.VehicleTags = new TagSet();
             this.VehicleTags.Load(stream);
-            this.RefreshBattleValue();
+            if (this.RefreshComplete) this.RefreshBattleValue();
         }
         public override void LoadComplete() {
             base.LoadComplete();
