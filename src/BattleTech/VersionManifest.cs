@@ -97,7 +97,7 @@ namespace BattleTech
 
         private void ConcatenateAddendums()
         {
-            // The cache is rebuilt only when its size differs from base plus addendum counts. For
+            // The cache is rebuilt when cleared or when its size differs from base plus addendum counts. For
             // example, 10 base entries and addendums of 3 and 2 give 15; a cache already holding
             // 15 is reused as is.
             if(allEntries == null || allEntries.Count != (entries.Count + AddendumEntryCount))
@@ -111,16 +111,19 @@ namespace BattleTech
 
         public void ApplyAddendum(VersionManifestAddendum addendum)
         {
+            allEntries = null;
             addendums.Add(addendum);
         }
 
         public bool RemoveAddendum(VersionManifestAddendum addendum)
         {
+            allEntries = null;
             return addendums.Remove(addendum);
         }
 
         public void ClearAddendums()
         {
+            allEntries = null;
             addendums.Clear();
         }
 
@@ -151,8 +154,8 @@ namespace BattleTech
             
             // TryGet searches the combined list, so the match may belong to an addendum rather
             // than to entries.
-            if (TryGet(id, type, out found))
-                entries.Remove(found);
+            if (TryGet(id, type, out found) && !entries.Remove(found))
+                found = null;
 
             if(found == null)
             {
@@ -163,12 +166,14 @@ namespace BattleTech
                 if (foundInAddendum == null)
                     return;
 
-                // These are removed only from the cache; the addendum keeps them, so the next
-                // rebuild brings them back.
+                // These are removed from the addendum and from the cache.
                 var allEntries = foundInAddendum.GetAll(id, type);
 
                 foreach (var entry in allEntries)
+                {
+                    foundInAddendum.Remove(entry.Id, entry.Type);
                     this.allEntries.Remove(entry);
+                }
             }
         }
 
@@ -200,9 +205,8 @@ namespace BattleTech
                     if(entry.GetRawPath() == path)
                     {
                         result = entry;
-                        // The addendum removes by id and type, which drops its first entry with
-                        // that pair.
-                        addendum.Remove(result.Id, result.Type);
+                        // The addendum removes the entry matching this path.
+                        addendum.RemoveByPath(result.Id, result.Type, path);
 
                         break;
                     }
