@@ -111,8 +111,9 @@ namespace BattleTech {
             else this.uses.Add(0);
 
             if ((this.Type & WeightedListType.WeightedRandom) != 0) {
-                this.rootWeights.Add(elementWeight);
-                this.activeWeights.Add(elementWeight);
+                this.rootWeights.Insert(idx, elementWeight);
+                if (idx < this.activeWeights.Count) this.activeWeights.Insert(idx, elementWeight);
+                else this.activeWeights.Add(elementWeight);
             }
         }
 
@@ -210,6 +211,7 @@ namespace BattleTech {
                 // UseOnce, Sequential and PingPong drop an item after one draw. UseMultipleTimes
                 // drops it once uses exceed maxUses, so maxUses 2 allows three draws.
                 activeList.RemoveAt(idx);
+                uses.RemoveAt(idx);
                 if ((this._type & WeightedListType.WeightedRandom) != 0) activeWeights.RemoveAt(idx);
             }
 
