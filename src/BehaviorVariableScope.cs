@@ -208,9 +208,7 @@ public class BehaviorVariableScope : IJsonTemplated, IGuid
     }
     public void RemoveMagicKnowledge(TagSet targetTagSet, bool mustMatchAll)
     {
-        TagSetAndMatchAllFlag magicKnowledge = new TagSetAndMatchAllFlag(targetTagSet, mustMatchAll);
-        if (MagicKnowledgeTagSets.Contains(magicKnowledge))
-            MagicKnowledgeTagSets.Remove(magicKnowledge);
+        MagicKnowledgeTagSets.RemoveAll(m => m.MustMatchAll == mustMatchAll && Equals(m.TagSet, targetTagSet));
     }
 
     /// <summary>
