@@ -33,7 +33,7 @@ public class Biome : ScriptableObject
   [Tooltip("Should be the string of the design mask in the rough slot like DesignMaskRough. This design mask is brownish when painting terrain design masks.")]
   public string roughDesignMaskName = "DesignMaskRough";
   [Tooltip("Should be the string of the design mask in the custom slot like DesignMaskMarsh. This design mask is red when painting terrain design masks.")]
-  public string customDesignMaskName = "DeisgnMaskMasrh";
+  public string customDesignMaskName = "DesignMaskMarsh";
   [Tooltip("Should be the string of the design mask in the road slot like DesignMaskRoad. This design mask is magenta when painting terrain design masks. It can also be applied automatically by the road spline tool.")]
   public string roadDesignMaskName = "DesignMaskRoad";
 
@@ -243,7 +243,7 @@ public class Biome : ScriptableObject
           // The detail name is the second '_'-separated part of the object name, e.g.
           // "Detail_Fern_A" gives "Fern".
           var path = detail.detailObject.name.Split('_');
-          temp = path[1];
+          temp = path.Length > 1 ? path[1] : detail.name;
           detail.name = temp;
         }
 
