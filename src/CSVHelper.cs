@@ -126,7 +126,7 @@ public static class CSVHelper
 	/// <summary>
 	/// After stripping one pair of surrounding quotes, each pattern is applied in turn. Every match
 	/// is replaced one at a time, and the search restarts from the beginning of the changed string
-	/// until nothing matches.
+	/// (or just past a match already equal to its replacement) until nothing matches.
 	/// </summary>
 	public static string PostProcessValue(string value)
 	{
@@ -145,7 +145,7 @@ public static class CSVHelper
 				{
 					value = value.Remove(m.Index, m.Length);
 					value = value.Insert(m.Index, r.Value);
-					m = r.Key.Match(value);
+					m = r.Key.Match(value, m.Value == r.Value ? m.Index + m.Length : 0);
 				}
 				while (m.Success);
 			}
