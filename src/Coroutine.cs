@@ -80,6 +80,7 @@ public class Coroutine<T>
                 // Allow other coroutines to continue running
                 yield return null; 
             }
+            if (state == RunState.Cancel) continue;
 
             // Check if completed/cancelled/error 
             try
