@@ -53,7 +53,7 @@ namespace CustomUnits
                         UnityEngine.Object.Destroy(animator.AnimController.gameObject);
                     }
                 }
-                else FxAnimators.Remove(animator.AnimController.name);
+                else FxAnimators.Remove(FxAnimators.First(kv => ReferenceEquals(kv.Value, animator)).Key);
         }
 
         /// <summary>
