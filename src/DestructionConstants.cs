@@ -806,7 +806,7 @@ public class DestructionConstants : MonoBehaviour
 			particleSystem.gameObject.transform.position = position;
 			particleSystem.Play();
 			AudioEventManager.SpawnAudioEmitter(list, position, false);
-			this.vfxStartTimes[poolID][num2] = Time.time;
+			this.vfxStartTimes[poolID][num2] = Time.timeSinceLevelLoad;
 			return true;
 		}
 		// No particle system was available, so the cursor moves back to where this call found it.
