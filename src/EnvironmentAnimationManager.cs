@@ -49,7 +49,10 @@ public class EnvironmentAnimationManager : MonoBehaviour
 
 	private void OnDestroy()
 	{
-		_instance = null;
+		if (_instance == this)
+		{
+			_instance = null;
+		}
 	}
 
 	public bool ExistsInList(EnvironmentAnimation _anim)
@@ -76,8 +79,11 @@ public class EnvironmentAnimationManager : MonoBehaviour
 			AnimationCurve value = new AnimationCurve();
 			value = envAnim.easeType;
 			envAnims.Add(envAnim, value);
-			// An easeType with no keys throws here, because the last key is read.
-			UnityEngine.Debug.Log(value.keys[value.length - 1].time + ", " + value.keys[value.length - 1].value);
+			// The last key is logged only when easeType has any keys.
+			if (value.length > 0)
+			{
+				UnityEngine.Debug.Log(value.keys[value.length - 1].time + ", " + value.keys[value.length - 1].value);
+			}
 		}
 	}
 
@@ -87,6 +93,10 @@ public class EnvironmentAnimationManager : MonoBehaviour
 		{
 			AnimationCurve animationCurve = new AnimationCurve();
 			animationCurve = envAnims[key];
+			if (animationCurve.length == 0)
+			{
+				continue;
+			}
 			// The cycle length is the curve's last key time scaled by animTime. For example, a
 			// last key at 1 and an animTime of 3 gives 3 seconds.
 			float num = animationCurve.keys[animationCurve.length - 1].time * key.animTime;
@@ -139,7 +149,7 @@ public class EnvironmentAnimationManager : MonoBehaviour
 				break;
 			}
 			case EnvironmentAnimation.animationType.rotate:
-				key.transform.Rotate(new Vector3(Convert.ToSingle(key.animAxisX) * key.animValue, Convert.ToSingle(key.animAxisY) * key.animValue, Convert.ToSingle(key.animAxisZ)) * key.animValue);
+				key.transform.Rotate(new Vector3(Convert.ToSingle(key.animAxisX) * key.animValue, Convert.ToSingle(key.animAxisY) * key.animValue, Convert.ToSingle(key.animAxisZ) * key.animValue));
 				break;
 			}
 		}
