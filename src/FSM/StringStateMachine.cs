@@ -126,7 +126,7 @@ namespace FSM {
 		}
 		
 		public void QueueState(string name) {
-			this.ActivateState(this.GetState(name));
+			this.QueueState(this.GetState(name));
 		}
 
 		private void ActivateState(SMState state) {
