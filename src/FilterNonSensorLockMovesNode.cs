@@ -35,8 +35,8 @@ internal class FilterNonSensorLockMovesNode : LeafBehaviorNode
 		for (int i = 0; i < this.tree.movementCandidateLocations.Count; i++)
 		{
 			MoveDestination moveDestination = this.tree.movementCandidateLocations[i];
-			float magnitude = (moveDestination.PathNode.Position - this.unit.CurrentPosition).magnitude;
-			// Distance is measured from the unit's current position. The bound is inclusive.
+			float magnitude = (moveDestination.PathNode.Position - abstractActor.CurrentPosition).magnitude;
+			// Distance is measured from the target's current position. The bound is inclusive.
 			if (magnitude <= adjustedSensorRange)
 			{
 				list.Add(moveDestination);
