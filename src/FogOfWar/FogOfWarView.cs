@@ -32,7 +32,9 @@ namespace FogOfWar {
     }
 
     public void ShutdownCombat() {
-      FowSystem.Reset();
+      if (FowSystem != null) {
+        FowSystem.Reset();
+      }
       FowSystem = null;
     }
 
