@@ -38,7 +38,7 @@ internal class GenerateSprintMoveTowardTeammatesCandidatesNode : LeafBehaviorNod
                 }
                 else {
                     unit.Pathing.SetWalking();
-                    moveType = MoveType.Sprinting;
+                    moveType = MoveType.Walking;
                 }
             }
             // The path length budget is the larger of sprint and walk distance, whichever mode was
