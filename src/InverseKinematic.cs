@@ -261,7 +261,7 @@ public class InverseKinematic : MonoBehaviour {
     }
 
     /// <summary>
-    /// Returns the hit with the lowest point among colliders not named like this object, or null
+    /// Returns the hit with the highest point among colliders not named like this object, or null
     /// when there are none. A later hit at equal height replaces an earlier one.
     /// </summary>
     RaycastHit? GetTopMostRaycastHit(Vector3 source)
@@ -275,7 +275,7 @@ public class InverseKinematic : MonoBehaviour {
             {
                 if(topMostHit != null)
                 {
-                    if(((RaycastHit)topMostHit).point.y < hits[i].point.y)
+                    if(((RaycastHit)topMostHit).point.y > hits[i].point.y)
                     {
                         continue;
                     }
