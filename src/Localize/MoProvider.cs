@@ -32,7 +32,8 @@ namespace Localize
         private void Initialize()
         {
             BuildSupportedCultures();
-            LoadCulture(Strings.Culture.CULTURE_EN_US);
+            if (catalog == null)
+                LoadCulture(Strings.Culture.CULTURE_EN_US);
             Initialized = true;
         }
 
@@ -53,14 +54,11 @@ namespace Localize
 
             SupportedCultures = new List<Strings.Culture>();
 
-            var moFiles = Resources.LoadAll(RESOURCES_PATH) as TextAsset[];
-            if (moFiles != null)
+            foreach (Strings.Culture c in System.Enum.GetValues(typeof(Strings.Culture)))
             {
-                for (int i = 0; i < moFiles.Length; i++)
-                {
-                    // Each asset's name under Loc/ is read as a culture name.
-                    SupportedCultures.Add(Strings.CultureFromString(moFiles[i].name));
-                }
+                // A culture is supported when Loc/<culture name>/code exists.
+                if (Resources.Load<TextAsset>(RESOURCES_PATH + Strings.CultureToString(c) + "/code") != null)
+                    SupportedCultures.Add(c);
             }
         }
 
