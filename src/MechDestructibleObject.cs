@@ -100,7 +100,7 @@ public class MechDestructibleObject : MonoBehaviour
 	public bool CheckCollisionWithTerrain(Collider col)
 	{
 		bool result = false;
-		Vector3 vector = col.gameObject.transform.position + col.bounds.center;
+		Vector3 vector = col.bounds.center;
 		Vector3 b = col.bounds.size * 0.5f;
 		Vector3 vector2 = new Vector3(vector.x - b.x, vector.y - b.y, vector.z - b.z);
 		Vector3 vector3 = new Vector3(vector.x - b.x, vector.y - b.y, vector.z + b.z);
