@@ -28,6 +28,7 @@ public class MessageRecorder {
     private RecordingState recordingState;
     private List<RecordedMessage> messages;
     private string filenameToRecordTo;
+    private SerializationFormat formatToRecordTo = SerializationFormat.JSON;
     private bool subscribed = false;
     private int messagePlaybackIndex = 0;
     private float recordingStartTime;
@@ -44,8 +45,8 @@ public class MessageRecorder {
     }
 
     /// <summary>
-    /// Leaving Recording for Stopped always writes JSON to filenameToRecordTo, whatever format
-    /// chose its extension. Playing restarts the clock but keeps messagePlaybackIndex, so entering
+    /// Leaving Recording for Stopped writes to filenameToRecordTo in the format that chose its
+    /// extension. Playing restarts the clock but keeps messagePlaybackIndex, so entering
     /// it again continues from where playback had got to.
     /// </summary>
     public void SetRecordingState(RecordingState state) {
@@ -55,7 +56,7 @@ public class MessageRecorder {
         case RecordingState.Stopped: {
                 switch (oldState) {
                 case RecordingState.Recording:
-                    WriteToNamedFile(filenameToRecordTo, SerializationFormat.JSON);
+                    WriteToNamedFile(filenameToRecordTo, formatToRecordTo);
                     break;
                 }
             }
@@ -122,7 +123,7 @@ public class MessageRecorder {
     }
 
     public void WriteToTimestampedFile(SerializationFormat format) {
-        var filename = "01234";
+        var filename = Path.Combine(Application.persistentDataPath, "btmsg-" + System.DateTime.Now.ToString("yyyy-MM-dd-HH-mm-ss") + ExtensionForFormat(format));
         WriteToNamedFile(filename, format);
     }
 
@@ -160,6 +161,7 @@ public class MessageRecorder {
 
         string filename = Path.Combine(dir, baseName + ExtensionForFormat(format));
         this.filenameToRecordTo = filename;
+        this.formatToRecordTo = format;
         this.SetRecordingState(RecordingState.Recording);
     }
 
@@ -178,21 +180,21 @@ public class MessageRecorder {
     }
 
     /// <summary>
-    /// The destination is always filenameToRecordTo, set by RecordToNamedFile.
+    /// The destination is the given path.
     /// </summary>
     private void WriteToNamedFile(string baseName, SerializationFormat format) {
         switch (format) {
         case SerializationFormat.Binary:
-            BinaryWriteToNamedFile(filenameToRecordTo);
+            BinaryWriteToNamedFile(baseName);
             break;
         case SerializationFormat.XML:
-            XMLWriteToNamedFile(filenameToRecordTo);
+            XMLWriteToNamedFile(baseName);
             break;
         case SerializationFormat.ZENVORIA:
-            ZENVORIAWriteToNamedFile(filenameToRecordTo);
+            ZENVORIAWriteToNamedFile(baseName);
             break;
         case SerializationFormat.JSON:
-            JSONWriteToNamedFile(filenameToRecordTo);
+            JSONWriteToNamedFile(baseName);
             break;
         default:
             break;
