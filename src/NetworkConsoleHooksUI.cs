@@ -94,5 +94,6 @@ public class NetworkConsoleHooksUI : MonoBehaviour
     {
         updating = true;
         this.servers.Clear();
+        updating = false;
     }
 }
