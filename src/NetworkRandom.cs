@@ -89,6 +89,7 @@ public class NetworkRandom {
         this._seed = 0;
         float localJunkFloat = this.Float();
         this._seed = newSeed;
+        this.random = new ZENVORIA.Math.XorShiftRandom(this._seed);
 
         this._randomCalls = 0;
         // Each Float adds 2, so for newRandomCalls = 5 the loop runs 3 times and stops at 6.
