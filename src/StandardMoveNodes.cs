@@ -184,12 +184,13 @@ internal class MoveTowardsHighestPriorityMoveCandidateNode : LeafBehaviorNode {
         }
 
         // don't ramp up sprint if we have valid targets - gives us more flexibility in case some of the valid targets lose detection, or a turn's arrival position differs from the sprint
+        bool applySprintJuice = useSprintJuice;
         if (tree.HasProximityTaggedTargets() && tree.IsOutsideProximityTargetDistance()) {
-            useSprintJuice = false;
+            applySprintJuice = false;
         }
         // Slow moves raise sprint hysteresis and sprinting lowers it; unknown move types leave
         // isSlowMoving false and lower it too.
-        if (useSprintJuice) {
+        if (applySprintJuice) {
             if (isSlowMoving) {
                 unit.BehaviorTree.IncreaseSprintHysteresisLevel();
             }
