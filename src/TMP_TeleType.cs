@@ -20,6 +20,7 @@ public class TMP_TeleType : MonoBehaviour
         m_textMeshPro = gameObject.GetComponent<LocalizableText>() ?? gameObject.AddComponent<LocalizableText>();
 
         // Read once here, so later text changes keep the old count.
+        m_textMeshPro.ForceMeshUpdate();
         int totalVisibleCharacters = m_textMeshPro.textInfo.characterCount; // Get # of Visible Character in text object
         int counter = 0;
 
