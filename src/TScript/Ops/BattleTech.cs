@@ -3586,6 +3586,7 @@ namespace TScript.Ops
 					if (Utilities.WildcardRegex(tagPattern, true).IsMatch(tag))
 					{
 						list.Add(actor);
+						break;
 					}
 				}
 			}
@@ -3598,12 +3599,13 @@ namespace TScript.Ops
 		{
 			List<Pilot> list = new List<Pilot>();
 			PilotList baseList = ToPilotList(env, inputs[1]);
+			PilotList excludeList = ToPilotList(env, inputs[2]);
 
 			SimGameState sim = BattleTechGame.Simulation;
-			for (int i = 0; i < sim.PilotRoster.Count; i++)
+			for (int i = 0; i < baseList.actorList.Count; i++)
 			{
-				Pilot actor = sim.PilotRoster[i];
-				if (!baseList.actorList.Contains(actor))
+				Pilot actor = baseList.actorList[i];
+				if (!excludeList.actorList.Contains(actor))
 				{
 					list.Add(actor);
 				}
@@ -3616,12 +3618,13 @@ namespace TScript.Ops
 		{
 			List<Pilot> list = new List<Pilot>();
 			PilotList baseList = ToPilotList(env, inputs[1]);
+			PilotList overlapList = ToPilotList(env, inputs[2]);
 
 			SimGameState sim = BattleTechGame.Simulation;
-			for (int i = 0; i < sim.PilotRoster.Count; i++)
+			for (int i = 0; i < baseList.actorList.Count; i++)
 			{
-				Pilot actor = sim.PilotRoster[i];
-				if (baseList.actorList.Contains(actor))
+				Pilot actor = baseList.actorList[i];
+				if (overlapList.actorList.Contains(actor))
 				{
 					list.Add(actor);
 				}
