@@ -29,7 +29,7 @@ public enum TaggedObjectType
 	Dialogue,
 	EncounterBoundaryRect,
 	AudioEvent,
-	DropshipLandingSpot = 21,
+	DropshipLandingSpot = 22,
 	/// <summary>
 	/// Explicit 23. AutoComplete, VisualEffects and DialogueSequence follow as 24, 25 and 26.
 	/// </summary>
