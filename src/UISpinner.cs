@@ -55,6 +55,7 @@ public class UISpinner : MonoBehaviour
     {
         if (this.state == SpinnerState.Enabled)
         {
+            this.spinDotsVelocity = new Vector3(0f, 0f, this.LoadSpinDotsAngVelocity);
             if (this.fillFlipped)
             {
                 this.SpinnerFill.fillAmount = this.SpinnerFill.fillAmount + ((this.LoadSpinnerFillVelocity));
