@@ -8,7 +8,7 @@ public class VersionInfo
 {
 	private const string CURRENT_VERSION_NUMBER = "1.8.1";
 	private const string UNKNOWN = "UNKNOWN";
-	private static string ResourceFile = "version.json";
+	private static string ResourceFile = "version";
 
 	public static string ProductName { get; private set; }
 
