@@ -16,8 +16,8 @@ public class WebRequestData : RawDataLoadRequest {
 	}
 
 	public override bool Update() {
-		// Only true once a non-empty body has arrived; an empty response never reports done here.
-		return this.op != null && this.op.isDone && this.webRequest != null && this.webRequest.isDone && this.downloadHandler != null && this.downloadHandler.data != null && this.downloadHandler.data.Length > 0;
+		// True once the request has finished, whether or not a body arrived.
+		return this.op != null && this.op.isDone && this.webRequest != null && this.webRequest.isDone;
 	}
 
 	public override byte[] GetBytes() {
@@ -35,7 +35,7 @@ public class WebRequestData : RawDataLoadRequest {
 		}
 
 		message = this.webRequest.error;
-		// Only network errors count. message may hold other error text while this returns false.
-		return this.webRequest.isNetworkError;
+		// Network errors and HTTP error statuses both count.
+		return this.webRequest.isNetworkError || this.webRequest.isHttpError;
 	}
 }
