@@ -183,11 +183,13 @@ namespace ZENVORIA.Collections {
 			// calculate size
 			//
 			int totalSize = 0;
-			foreach (KeyValuePair<string, byte[]> pair in store) {
-				totalSize += 4;
-				totalSize += pair.Value.Length;
-				totalSize += 4;
-				totalSize += pair.Key.Length;
+			lock (store) {
+				foreach (KeyValuePair<string, byte[]> pair in store) {
+					totalSize += 4;
+					totalSize += pair.Value.Length;
+					totalSize += 4;
+					totalSize += pair.Key.Length;
+				}
 			}
 			totalSize += totalSize / 10; // add 10% overhead, guestimate ourselves out of an exception on resize when outside
 
@@ -277,8 +279,8 @@ namespace ZENVORIA.Collections {
 				int valuesize = BytesToInt (bytes, offset);
 				offset += 4;
 
-				if (valuesize <= 0) {
-					throw new DictionaryStoreException ("Value size <= 0");
+				if (valuesize < 0) {
+					throw new DictionaryStoreException ("Value size < 0");
 				}
 				if (valuesize > bytes.Length - offset) {
 					throw new DictionaryStoreException ("Value too large to fit in remaining data");
