@@ -67,7 +67,7 @@ namespace ZENVORIA.Collections.Generic
 			get
 			{
 				if (tail < head)
-					return bufferSize - head + tail - 1;
+					return bufferSize - head + tail;
 				
 				return tail-head;
 			}
@@ -80,7 +80,7 @@ namespace ZENVORIA.Collections.Generic
 			
 			if (tail < head)
 			{
-				int offset = bufferSize - head + tail - 1;
+				int offset = bufferSize - head + tail;
 
 				if (index >= offset)
 					throw new IndexOutOfRangeException("index out of range: " + index);
