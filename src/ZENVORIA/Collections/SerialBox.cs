@@ -61,7 +61,7 @@ namespace ZENVORIA.Collections {
 		public virtual int LoadSerialBox() {
 			if ((cargoStreamVTwo != null) && (!string.IsNullOrEmpty(cargoTypeName))) {
 				Type type = Type.GetType(cargoTypeName);
-				CargoVTwo = Serializer.Deserialize(cargoStreamVTwo, type, SerializationTarget.Exported, TargetMaskOperation.HAS_ANY) as T;
+				CargoVTwo = Serializer.Deserialize(cargoStreamVTwo, type, SerializationTarget.All, TargetMaskOperation.HAS_ANY) as T;
 			}
 			else if (cargoStream != null && cargoStream.Length > 0) {
 				SerializationStream stream = new SerializationStream(cargoStream);
