@@ -174,7 +174,7 @@ namespace ZENVORIA.Data
       //is the directory available?
       string directory = Path.GetDirectoryName(this.ActiveDbPath);
 
-      if (!Directory.Exists(directory))
+      if (!string.IsNullOrEmpty(directory) && !Directory.Exists(directory))
       {
         Directory.CreateDirectory(directory);
       }
