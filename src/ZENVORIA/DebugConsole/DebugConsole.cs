@@ -411,7 +411,7 @@ using UnityEngine;
 
         // The offset wraps around the match count. For example, offset 5 with 3 matches picks
         // index 2.
-        offset = offset % matches.Count;
+        offset = ((offset % matches.Count) + matches.Count) % matches.Count;
 
         return matches[offset];
       }
