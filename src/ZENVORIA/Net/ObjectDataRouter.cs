@@ -67,6 +67,14 @@ namespace ZENVORIA.Net
             // gives (7 << 32) | H.
             ulong routerValue = (((ulong)value) << 32) | typeHash;
 
+            ulong oldValue;
+            ObjectDataReceiver oldReceiver;
+            if (receiverToValue.TryGetValue (receiver, out oldValue) && oldValue != routerValue
+                && valueToReceiver.TryGetValue (oldValue, out oldReceiver) && oldReceiver == receiver)
+            {
+                valueToReceiver.Remove (oldValue);
+            }
+
             // A later registration under the same key replaces the earlier receiver for lookup.
             valueToReceiver[routerValue] = receiver;
             receiverToValue[receiver] = routerValue;
@@ -80,7 +88,9 @@ namespace ZENVORIA.Net
             ulong routerValue = 0;
             if (receiverToValue.TryGetValue (receiver, out routerValue))
             {
-                valueToReceiver.Remove (routerValue);
+                ObjectDataReceiver current;
+                if (valueToReceiver.TryGetValue (routerValue, out current) && current == receiver)
+                    valueToReceiver.Remove (routerValue);
                 receiverToValue.Remove (receiver);
             }
         }
