@@ -47,9 +47,9 @@ namespace ZENVORIA.Net
 					{
 						status = resp.StatusCode;
 						Encoding encoding;
-						if (!string.IsNullOrEmpty(resp.ContentEncoding))
+						if (!string.IsNullOrEmpty(resp.ContentType) && resp.ContentType.IndexOf("charset=", StringComparison.OrdinalIgnoreCase) >= 0)
 						{
-							encoding = Encoding.GetEncoding(resp.ContentEncoding);
+							encoding = Encoding.GetEncoding(resp.CharacterSet);
 						}
 						else
 						{
@@ -65,6 +65,18 @@ namespace ZENVORIA.Net
 							return true;
 						}
 					}
+				}
+				catch (WebException ex)
+				{
+					HttpWebResponse errResp = ex.Response as HttpWebResponse;
+					if (errResp != null)
+					{
+						status = errResp.StatusCode;
+						errResp.Close();
+						UnityEngine.Debug.LogWarning("Error fetching from URL [Status=" + status + "]: " + url + ": " + ex.Message);
+						return false;
+					}
+					UnityEngine.Debug.LogWarning("Error fetching from URL [Status=" + status + "] (retries left: " + maxRetries + "): " + url + ": " + ex.Message);
 				}
 				catch (Exception ex)
 				{
