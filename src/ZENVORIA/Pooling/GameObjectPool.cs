@@ -72,6 +72,10 @@ namespace ZENVORIA.Pooling
 					// We are OK to continue with this pool tho. Hopefully there are other things pooled.
 					// Don't reset because this may have been caused by manual destruction!
 				}
+				else if (parent != null)
+				{
+					obj.transform.SetParent(parent, false);
+				}
 			}
 
 			if (obj == null)
