@@ -23,6 +23,8 @@ namespace ZENVORIA.Pooling
 
 		List<PrefabPool> pools = new List<PrefabPool>();
 
+		Dictionary<GameObject, object> despawnTickets = new Dictionary<GameObject, object>();
+
 		protected override void Awake()
 		{
 			base.Awake();
@@ -431,6 +433,11 @@ namespace ZENVORIA.Pooling
 				return;
 			}
 
+			if (HasInstance)
+			{
+				Instance.despawnTickets.Remove(obj);
+			}
+
 			// Only objects carrying ParentPrefabPool go back to a pool. All others are destroyed.
 			var poolParent = obj.GetComponent<ParentPrefabPool>();
 
@@ -451,11 +458,23 @@ namespace ZENVORIA.Pooling
 
 		/// <summary>
 		/// If the object is destroyed during the wait it compares equal to null and Despawn
-		/// returns. If it was despawned and spawned again meanwhile, the new spawn is despawned.
+		/// returns. If it was despawned by other code meanwhile, the timer does nothing.
 		/// </summary>
 		static IEnumerator DespawnInSeconds(GameObject obj, float delaySeconds)
 		{
+			object ticket;
+			if (!Instance.despawnTickets.TryGetValue(obj, out ticket))
+			{
+				ticket = new object();
+				Instance.despawnTickets.Add(obj, ticket);
+			}
 			yield return new WaitForSeconds(delaySeconds);
+			object current;
+			if (!Instance.despawnTickets.TryGetValue(obj, out current) || current != ticket)
+			{
+				yield break;
+			}
+			Instance.despawnTickets.Remove(obj);
 			PoolManager.Despawn(obj);
 		}
 
