@@ -265,7 +265,7 @@ namespace ZENVORIA.Pooling
 			if (availableCount > cullAbove && cullRate > 0) {
 				cullAccum += deltaTime;
 
-				int count = Mathf.FloorToInt(cullAccum * cullRate);
+				int count = Mathf.FloorToInt(cullAccum / cullRate);
 				if (count > 0) {
 					// Destroy prefabs that are not being spawned anymore every X seconds.
 					for (int index = 0; index < count; ++index) {
@@ -282,7 +282,7 @@ namespace ZENVORIA.Pooling
 				// building spares on top of them.
 				spawnAccum += deltaTime;
 
-				int count = Mathf.FloorToInt(spawnAccum * spawnRate);
+				int count = Mathf.FloorToInt(spawnAccum / spawnRate);
 				if (count > 0) {
 					// Allocate missed instances up to spawnBelow every X seconds.
 					Allocate (count);
