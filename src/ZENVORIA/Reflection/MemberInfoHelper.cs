@@ -21,6 +21,8 @@ namespace ZENVORIA.Reflection {
         private readonly MemberSetter<object, object> propertySetter;
         private Type memberType;
         private object[] attributes;
+        private Type attributesType;
+        private bool attributesInherit;
 
         public bool Initalized {
             get {
@@ -103,7 +105,9 @@ namespace ZENVORIA.Reflection {
         }
 
         public object[] GetCustomAttributes(Type attributeType, bool inherit) {
-            if (attributes == null) {
+            if (attributes == null || attributesType != attributeType || attributesInherit != inherit) {
+                attributesType = attributeType;
+                attributesInherit = inherit;
                 if (field != null) {
                     attributes = field.GetCustomAttributes(attributeType, inherit);
                 }
