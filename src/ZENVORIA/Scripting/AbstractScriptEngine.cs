@@ -39,8 +39,8 @@ namespace ZENVORIA.Scripting
 		}
 
 		/// <summary>
-		/// Installs bindings as the engine scope of the shared context for this run. When
-		/// evaluation throws, the earlier bindings are put back before rethrowing.
+		/// Installs bindings as the engine scope of the shared context for this run. The earlier
+		/// bindings are put back once evaluation returns or throws.
 		/// </summary>
 		public object Eval (TextReader reader, IBindings bindings)
 		{
@@ -57,6 +57,7 @@ namespace ZENVORIA.Scripting
 				throw e;
 			}
 			
+			this.context.SetBindings(save, ScriptContext.ENGINE_SCOPE);
 			return result;
 		}
 
