@@ -22,7 +22,7 @@ namespace ZENVORIA.Scripting
 		{
 			IScriptContext context = Engine.Context;
 			// Same swap as the engine's Eval with bindings: the engine scope is replaced, and the
-			// saved bindings are put back when Eval throws.
+			// saved bindings are put back once Eval returns or throws.
 			IBindings save = context.GetBindings(ScriptContext.ENGINE_SCOPE);
 			context.SetBindings(bindings, ScriptContext.ENGINE_SCOPE);
 			
@@ -33,6 +33,7 @@ namespace ZENVORIA.Scripting
 				context.SetBindings(save, ScriptContext.ENGINE_SCOPE);
 				throw e;
 			}
+			context.SetBindings(save, ScriptContext.ENGINE_SCOPE);
 
 			return result;
 		}
