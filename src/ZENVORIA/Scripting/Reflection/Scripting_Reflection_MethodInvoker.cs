@@ -57,6 +57,7 @@ namespace ZENVORIA.Scripting.Reflection {
 			}
 
 			paramsCollector = null;
+			paramIndex = 0;
 		}
 
 		public void Arg(object arg) {
@@ -83,8 +84,13 @@ namespace ZENVORIA.Scripting.Reflection {
 
 		public object Invoke() {
 			if(paramsCollector != null) {
-				// Collected params values become an object[].
-				parameterValues[paramIndex] = paramsCollector.ToArray();
+				// Collected params values become an array of the params element type.
+				Type elemType = parameters[paramIndex].ParameterType.GetElementType();
+				Array values = Array.CreateInstance(elemType, paramsCollector.Count);
+				for(int ix = 0; ix < paramsCollector.Count; ix++) {
+					values.SetValue(elemType == typeof(object) ? paramsCollector[ix] : Convert.ChangeType(paramsCollector[ix], elemType), ix);
+				}
+				parameterValues[paramIndex] = values;
 				paramsCollector = null;
 			}
 
