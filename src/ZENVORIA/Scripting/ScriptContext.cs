@@ -53,7 +53,7 @@ namespace ZENVORIA.Scripting
 		{
 			for (int i = 0; i < this.scopedBindings.Length; i++) {
 				Binding b;
-				if (this.scopedBindings[i].bindings.TryGetValue(name, out b)) {
+				if (this.scopedBindings[i].bindings != null && this.scopedBindings[i].bindings.TryGetValue(name, out b)) {
 					return b.BoundObject;
 				}
 			}
@@ -65,7 +65,7 @@ namespace ZENVORIA.Scripting
 		{
 			for (int i = 0; i < this.scopedBindings.Length; i++) {
 				Binding b;
-				if (this.scopedBindings[i].scope == scope && this.scopedBindings[i].bindings.TryGetValue(name, out b)) {
+				if (this.scopedBindings[i].scope == scope && this.scopedBindings[i].bindings != null && this.scopedBindings[i].bindings.TryGetValue(name, out b)) {
 					return b.BoundObject;
 				}
 			}
@@ -75,7 +75,7 @@ namespace ZENVORIA.Scripting
 		public int GetAttributesScope (string name)
 		{
 			for (int i = 0; i < this.scopedBindings.Length; i++) {
-				if (this.scopedBindings[i].bindings.ContainsKey(name)) {
+				if (this.scopedBindings[i].bindings != null && this.scopedBindings[i].bindings.ContainsKey(name)) {
 					return this.scopedBindings[i].scope;
 				}
 			}
