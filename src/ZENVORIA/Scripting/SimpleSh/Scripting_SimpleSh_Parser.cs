@@ -133,7 +133,10 @@ namespace ZENVORIA.Scripting.SimpleSh {
 								index = ix + 1;
 							}
 							else {
-								index++;
+								if(index < ix - 1) {
+									result.parts.Add(new LiteralValue(str.Substring(index, ix - 1 - index)));
+								}
+								index = ix;
 							}
 						}
 						break;
@@ -157,9 +160,10 @@ namespace ZENVORIA.Scripting.SimpleSh {
 						if(Char.IsWhiteSpace(current) || ix == lastChar) {
 							// At the end of the string the last character is part of the name:
 							// "$ab" reads variable "ab".
-							result.parts.Add(new VariableGet(str.Substring(index, ix - index + 1)));
+							int end = Char.IsWhiteSpace(current) ? ix : ix + 1;
+							result.parts.Add(new VariableGet(str.Substring(index, end - index)));
 							state = ExpansionState.Default;
-							index = ix + 1;
+							index = end;
 
 						}
 						break;
@@ -174,6 +178,12 @@ namespace ZENVORIA.Scripting.SimpleSh {
 						}
 						break;
 				}
+			}
+
+			if(state == ExpansionState.Unbracketed) {
+				result.parts.Add(new VariableGet(str.Substring(index)));
+				state = ExpansionState.Default;
+				index = lastChar + 1;
 			}
 
 			// A trailing '$' stays literal: "a$" gives "a" and "$".
@@ -249,8 +259,11 @@ namespace ZENVORIA.Scripting.SimpleSh {
 					case State.Comment:
 						if(current == '\n') {
 							this.state = State.Whitespace;
-							this.lineTokens = 0;
 							this.lineNum++;
+							if(this.lineTokens > 0) {
+								this.lineTokens = 0;
+								return String.Empty;
+							}
 						}
 						break;
 
