@@ -28,7 +28,7 @@ namespace ZENVORIA.Scripting.SimpleSh
 			try {
 				// Any FormatException raised while compiling or evaluating is rethrown as a
 				// ScriptingException that keeps only the original message.
-				return Compile (reader).Eval (Context);
+				return Compile (reader).Eval (context);
 			} catch (System.FormatException e) {
 				throw new ScriptingException ("Error parsing script: " + e.Message);
 			}
