@@ -292,12 +292,14 @@ namespace ZENVORIA.Text {
                 } else {
                     items.Add(line.Substring(lastStart, i - lastStart));
                 }
-            } else if ( '"' == state ) {
+            } else if ( '"' == state || '\'' == state ) {
                 if ( trim ) {
                     items.Add(sbQuotedField.ToString().Trim());
                 } else {
                     items.Add(sbQuotedField.ToString());
                 }
+            } else if ( ',' == state && c > 0 ) {
+                items.Add(string.Empty);
             }
         }
 
