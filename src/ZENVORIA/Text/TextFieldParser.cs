@@ -587,7 +587,12 @@ namespace ZENVORIA.Text {
 
                 }
 
-                if ((matchingRows == 0) && insertIfNotFound) {
+                if (colHeaders == null) {
+                    // header-only file: no data row was returned, but the header row was read
+                    colHeaders = reader.HeaderFields;
+                }
+
+                if ((matchingRows == 0) && insertIfNotFound && (values != null)) {
                     // add the values after all
                     matchingRows += 1;
 
