@@ -40,16 +40,18 @@ namespace ZENVORIA.Threading {
         }
 
         private void BlockingStopThreads() {
-            // Dispose blocks while lockObj is held, so concurrent QueueTask calls wait until
-            // running tasks finish. A later QueueTask starts a new pool. A second stop does
+            // Dispose runs after lockObj is released, so a running task that calls QueueTask
+            // does not wait on the stop. A later QueueTask starts a new pool. A second stop does
             // nothing, because threadPool is null by then.
+            SimpleThreadPool pool;
             lock (lockObj) {
-                if (threadPool != null) {
-                    Debug.Log("Stopping ThreadPool", this);
-                    threadPool.Dispose();
-                    threadPool = null;
-                    Debug.Log("Threadpool stopped");
-                }
+                pool = threadPool;
+                threadPool = null;
+            }
+            if (pool != null) {
+                Debug.Log("Stopping ThreadPool", this);
+                pool.Dispose();
+                Debug.Log("Threadpool stopped");
             }
         }
 
