@@ -123,9 +123,9 @@ namespace ZENVORIA.Util {
                 }
 
                 // An empty cell gives the type default: 0 for int, false for bool, null for
-                // strings and references. Other text goes through Convert.ChangeType under the
-                // current culture.
-                object val = string.IsNullOrEmpty(fieldValue) ? GetDefaultValueForType(fieldRef.FieldType) : Convert.ChangeType(fieldValue, fieldRef.FieldType);
+                // strings and references. Other text is parsed as an enum name or goes through
+                // Convert.ChangeType under the current culture.
+                object val = string.IsNullOrEmpty(fieldValue) ? GetDefaultValueForType(fieldRef.FieldType) : ConvertText(fieldValue, fieldRef.FieldType);
                 fieldRef.SetValue(target, val);
             }
         }
@@ -139,6 +139,17 @@ namespace ZENVORIA.Util {
                 return Activator.CreateInstance(type);
             }
             return null;
+        }
+
+        private static object ConvertText(string text, Type type) {
+            Type targetType = Nullable.GetUnderlyingType(type) ?? type;
+            if (targetType != type && string.IsNullOrEmpty(text)) {
+                return null;
+            }
+            if (targetType.IsEnum) {
+                return Enum.Parse(targetType, text);
+            }
+            return Convert.ChangeType(text, targetType);
         }
 
         /// <summary>
@@ -160,7 +171,7 @@ namespace ZENVORIA.Util {
                     continue;
                 }
 
-                propertyRef.SetValue(target, Convert.ChangeType(fieldValue, propertyRef.PropertyType), index);
+                propertyRef.SetValue(target, ConvertText(fieldValue, propertyRef.PropertyType), index);
             }
         }
     }
