@@ -292,7 +292,7 @@ namespace ZENVORIA.Util {
                             newArray.SetValue(Enum.Parse(elementType, (string)values[index]), index);
                         }
                         else if (elementType.IsPrimitive || elementType == typeof(string)) {
-                            newArray.SetValue(Convert.ChangeType(values[index], elementType), index);
+                            newArray.SetValue(Convert.ChangeType(values[index], elementType, NumberFormatInfo.InvariantInfo), index);
                         }
                         else if (elementType.IsArray) {
                             newArray.SetValue(ConvertValue(elementType, values[index]), index);
@@ -335,7 +335,7 @@ namespace ZENVORIA.Util {
                     else if (elementType.IsPrimitive || elementType == typeof(string)) {
                         IList list = (IList)Activator.CreateInstance(targetType);
                         for (int index = 0; index < values.Count; index++) {
-                            list.Add(Convert.ChangeType(values[index], elementType));
+                            list.Add(Convert.ChangeType(values[index], elementType, NumberFormatInfo.InvariantInfo));
                         }
                         return list;
                     }
