@@ -5,15 +5,16 @@ namespace ZENVORIA.Util
 {
 	public static class ReflectionExtensions {
 		/// <summary>
-		/// Never returns null: when GetTypes throws, the error is logged and an empty array comes
-		/// back.
+		/// Never returns null: when GetTypes throws, the error is logged and the types that did load
+		/// (or an empty array) come back.
 		/// </summary>
 		public static Type[] GetTypesSafe(this Assembly assembly) {
 			Type[] types = new Type[0];
 			try {
 				types = assembly.GetTypes();
 			} catch (ReflectionTypeLoadException e) {
-				// Types that did load are not returned either.
+				// Only the types that did load are returned.
+				types = Array.FindAll(e.Types, t => t != null);
 				UnityEngine.Debug.Log("Error getting types in assembly (this is probably safe to ignore): " + assembly.FullName + ": " + e.Message);
 			} catch (Exception e) {
 				UnityEngine.Debug.Log("Error getting types in assembly: " + assembly.FullName + ": " + e.Message);
