@@ -18,14 +18,14 @@ namespace ZENVORIA.Util
 	    
 	    public static string After(this string input, string delimiter)
 	    {
-		    // The whole input is also returned when the delimiter is absent. The result starts one
-		    // character past the match, so "key=val".After("=") gives "val".
+		    // The whole input is also returned when the delimiter is absent. The result starts just
+		    // past the match, so "key=val".After("=") gives "val".
 		    int index = input.IndexOf(delimiter);
 		    if (index == -1) // not found
 		    {
 			    return input;
 		    }
-		    return input.Substring(index + 1, input.Length - (index + 1));
+		    return input.Substring(index + delimiter.Length, input.Length - (index + delimiter.Length));
 	    }
 
 	    /// <summary>
@@ -43,7 +43,7 @@ namespace ZENVORIA.Util
 			    return false;
 		    }
 
-		    for (int i = 0; i < length; i++)
+		    for (int i = 0; i < s1length; i++)
 		    {
 			    if (s1[start + i] != s2[start2 + i])
 			    {
