@@ -107,10 +107,16 @@ namespace Tests
                     Type("echo Hello");
                     Type("help echo");
                     Type("nosuchcommand");
+                    // A variable set on one line and read, alone or followed by text, on the next.
+                    Type("g=Hi");
+                    Type("echo $g");
+                    Type("echo \"$g there\"");
                 });
                 Assert.Contains(logged, m => m.EndsWith(" Hello"));
                 Assert.Contains(logged, m => m.Contains("'echo text' displays text in the console."));
                 Assert.Contains(logged, m => m.Contains("Error invoking command: nosuchcommand"));
+                Assert.Contains(logged, m => m.EndsWith(" Hi"));
+                Assert.Contains(logged, m => m.EndsWith(" Hi there"));
                 Assert.Contains(TheConsole.messages, m => m.fullText == "] echo Hello");
             }
             finally
