@@ -146,6 +146,17 @@ namespace Tests
                 Assert.Contains(logged, m => m.Contains("Echo [text]"));
                 Assert.DoesNotContain(logged, m => m.Contains("echoEcho"));
                 Assert.Contains("dbg.SetDefaultSettingsFile", DebugBridge.Commands("dbg.setdefault"));
+
+                // Shift+Tab at the first of a command's completions steps back to the last, which Down takes and Return runs.
+                Input.TypeText("usersettings.clear");
+                EngineLoop.RunFrame();
+                Input.HoldKey(KeyCode.LeftShift);
+                Input.PressKey(KeyCode.Tab);
+                EngineLoop.RunFrames(2);
+                Input.ReleaseKey(KeyCode.LeftShift);
+                Press(KeyCode.DownArrow);
+                Press(KeyCode.Return);
+                Assert.Contains(TheConsole.messages, m => m.fullText == "] usersettings.clearcustomunits");
             }
             finally
             {
