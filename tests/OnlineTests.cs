@@ -59,6 +59,15 @@ namespace Tests
                     return popup.TextContent;
                 }
 
+                // A lobby made live and left: hosting again reuses the screen, which offers the map's moods again.
+                panel.LobbyName = "Thursday";
+                lobby.ReceiveButtonPress("Bottom Button");
+                Assert.Equal(MultiplayerSkirmishLobby.SkirmishLobbyState.WaitingForOpponent, lobby.LobbyState);
+                lobby.ReceiveButtonPress("Back");
+                FrontEnd.UI.GetFirstModule<GameBrowser>().ReceiveButtonPress("Host");
+                Assert.Same(lobby, FrontEnd.UI.GetFirstModule<MultiplayerSkirmishLobby>());
+                Assert.NotNull(panel.SelectedMood);
+
                 // An empty name, and a private lobby without a password, are refused as the screen codes it.
                 panel.LobbyName = "";
                 lobby.ReceiveButtonPress("Bottom Button");
@@ -77,6 +86,15 @@ namespace Tests
                 var net = UnityGameInstance.BattleTechGame.NetworkGameInstance;
                 Assert.Equal(MultiplayerSkirmishLobby.SkirmishLobbyState.WaitingForOpponent, lobby.LobbyState);
                 Assert.Equal(1, net.ActiveSession.PlayerSlot);
+
+                // In the live lobby the host asks for full lances and then no longer does: the one-mech lances are offered again.
+                var fullLance = FrontEnd.Field<ZENVORIAToggle>(panel, "_fullLanceToggle");
+                bool Offered() => FrontEnd.Field<List<LanceDef>>(FrontEnd.Field<LancePreviewPanel>(lobby, "_lancePreview"), "allLanceDefs")?.Exists(l => l.Description.Id == "lancedef_skirmish_trainer") == true;
+                SecondPlayer.RunUntil(Offered);
+                FrontEnd.Click(fullLance);
+                SecondPlayer.RunUntil(() => !Offered());
+                FrontEnd.Click(fullLance);
+                SecondPlayer.RunUntil(Offered);
 
                 // The second player's process, started with the LAN guest's settings, browses the local network and joins with no
                 // password and a wrong one, each refused with its message and the lobby listed again on Refresh, then with the
