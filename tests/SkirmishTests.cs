@@ -63,5 +63,31 @@ namespace Tests
                 FreshProcess.ClearLevelLoader();
             }
         }
+
+        [Fact]
+        public void RandomLanceAtABudgetThatNoLanceIsTaggedForFillsTheSlotsWithALanceOfTheList()
+        {
+            try
+            {
+                // At Battle (20M) neither stock lance carries the budget's tag, so Random takes any entry of the list but
+                // itself: each time the player picks it, one of the lances fills the slots.
+                var setup = SkirmishCombat.ToSetup();
+                var player = Field<LancePreviewPanel>(setup, "playerLancePreview");
+                setup.OnBattleValueChanged(1);
+                FrontEnd.RunUntil(() => player.maxLanceValue == 20000000 && !LoadingCurtain.IsVisible);
+                var lances = Field<ZENVORIADropdown>(player, "lanceDropdown");
+                for (int i = 0; i < 20; i++)
+                {
+                    lances.SetSelectedItem(1);
+                    lances.SetSelectedItem(0);
+                    Assert.Contains(player.loadoutSlots, s => s.SelectedMech != null);
+                }
+            }
+            finally
+            {
+                FreshProcess.ClearStore();
+                FreshProcess.ClearLevelLoader();
+            }
+        }
     }
 }
