@@ -64,7 +64,8 @@ namespace Tests
             var popup = PlayUntilTheBrokerCalls(sim);
             int morale = sim.Morale;
 
-            // The result names the stat's change by its description's text.
+            // The result names the stat's change by its description's text. A double click on the option applies it once.
+            FrontEnd.Click(FrontEnd.Field<HBSDOTweenButton>(popup.GetComponentsInChildren<SGEventOption>().Single(o => o.Option.Description.Id == "event_co_broker.refuse"), "button"));
             Assert.Equal(new[] { "• Morale fell by 1" }, Choose(popup, "event_co_broker.refuse"));
             Assert.Equal(morale - 1, sim.Morale);
             Assert.False(popup.gameObject.activeInHierarchy);
