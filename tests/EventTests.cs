@@ -125,6 +125,8 @@ namespace Tests
             Assert.Same(flashpoint, sim.ActiveFlashpoint);
             var active = ConfirmFlashpoint();
             Assert.Equal((true, false), (offered.Contains("FLASHPOINT : EXPIRES IN 30 DAYS"), offered.Contains("CURRENTLY ACTIVE FLASHPOINT")));
+            // Its def allows no refit time, which the offer tells.
+            Assert.Contains("No refits until the flashpoint ends.", offered);
             Assert.Equal((false, true), (active.Any(t => t.Contains("EXPIRES")), active.Contains("CURRENTLY ACTIVE FLASHPOINT")));
             UnityEngine.EngineLoop.RunFrames(5);
             Assert.Equal(new[] { "flashpoint_convoy" }, sim.CompletedFlashpoints);
