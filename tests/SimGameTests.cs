@@ -100,6 +100,11 @@ namespace Tests
             var resumed = SimGameFront.Continue(SimGameFront.StartToMainMenu(again: true), campaign: false);
             Assert.Equal(BattleTech.Save.SaveGameStructure.SaveReason.SIM_GAME_QUARTERLY_REPORT, UnityGameInstance.BattleTechGame.SaveManager.GameInstanceSaves.MostRecentCareerSave.SaveReason);
             Assert.Equal((30, funds - 75000, EconomyScale.Spartan), (resumed.DaysPassed, resumed.Funds, resumed.ExpenditureLevel));
+            // Its next report, taken through by Enter with no level chosen, keeps the budget.
+            SimGameFront.PlayUntilTimeStops();
+            PressEnter();
+            PressEnter();
+            Assert.Equal((60, EconomyScale.Spartan), (resumed.DaysPassed, resumed.ExpenditureLevel));
             SimGameFront.AssertNoFaults();
         }
 
