@@ -118,6 +118,8 @@ namespace Tests
                     Assert.NotEqual(first, Answer());
                     answers.Add(Answer());
                 }
+                // On a question without answers, S changes nothing.
+                else SimGameFront.Press(KeyCode.S);
                 SimGameFront.Press(KeyCode.Return);
             }
 
