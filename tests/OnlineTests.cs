@@ -141,6 +141,8 @@ namespace Tests
             {
                 if (peer != null && !peer.HasExited) peer.Kill();
                 DebugBridge.SetDefaultSettingsFile();
+                // The prefs may have reached the disk meanwhile, where the next start would read the LAN settings' choice again.
+                PlayerPrefs.Save();
                 UnityGameInstance.BattleTechGame?.NetworkGameInstance.Reset();
                 UnityGameInstance.BattleTechGame?.NetworkServerManager.StopAllServers();
                 SkirmishCombat.Leave();
@@ -225,6 +227,8 @@ namespace Tests
             {
                 if (peer != null && !peer.HasExited) peer.Kill();
                 DebugBridge.SetDefaultSettingsFile();
+                // The prefs may have reached the disk meanwhile, where the next start would read the LAN settings' choice again.
+                PlayerPrefs.Save();
                 UnityGameInstance.BattleTechGame?.NetworkGameInstance.Reset();
                 UnityGameInstance.BattleTechGame?.NetworkServerManager.StopAllServers();
                 SkirmishCombat.Leave();
