@@ -107,10 +107,16 @@ namespace Tests
                     Type("echo Hello");
                     Type("help echo");
                     Type("nosuchcommand");
+                    // A variable set on one line and read, alone or followed by text, on the next.
+                    Type("g=Hi");
+                    Type("echo $g");
+                    Type("echo \"$g there\"");
                 });
                 Assert.Contains(logged, m => m.EndsWith(" Hello"));
                 Assert.Contains(logged, m => m.Contains("'echo text' displays text in the console."));
                 Assert.Contains(logged, m => m.Contains("Error invoking command: nosuchcommand"));
+                Assert.Contains(logged, m => m.EndsWith(" Hi"));
+                Assert.Contains(logged, m => m.EndsWith(" Hi there"));
                 Assert.Contains(TheConsole.messages, m => m.fullText == "] echo Hello");
             }
             finally
@@ -140,6 +146,17 @@ namespace Tests
                 Assert.Contains(logged, m => m.Contains("Echo [text]"));
                 Assert.DoesNotContain(logged, m => m.Contains("echoEcho"));
                 Assert.Contains("dbg.SetDefaultSettingsFile", DebugBridge.Commands("dbg.setdefault"));
+
+                // Shift+Tab at the first of a command's completions steps back to the last, which Down takes and Return runs.
+                Input.TypeText("usersettings.clear");
+                EngineLoop.RunFrame();
+                Input.HoldKey(KeyCode.LeftShift);
+                Input.PressKey(KeyCode.Tab);
+                EngineLoop.RunFrames(2);
+                Input.ReleaseKey(KeyCode.LeftShift);
+                Press(KeyCode.DownArrow);
+                Press(KeyCode.Return);
+                Assert.Contains(TheConsole.messages, m => m.fullText == "] usersettings.clearcustomunits");
             }
             finally
             {
