@@ -1232,7 +1232,7 @@ namespace BattleTech.UI
             // The true argument includes inactive objects. Only modules whose nearest parent
             // module is root are collected; deeper ones are collected by the recursion below.
             UIModule[] uIModules = 
-                root.GetComponentsInChildren<UIModule>(true).Where(r => r != root && NearestParentModule(r) == root).ToArray();
+                root.GetComponentsInChildren<UIModule>(true).Where(r => r != root && r.transform.parent.GetComponentsInParent<UIModule>(true).FirstOrDefault() == root).ToArray();
             root.ManagedSubModules.Clear();
             if (uIModules.Length == 0)
                 return;
@@ -1247,19 +1247,6 @@ namespace BattleTech.UI
                 InitializeSubModules(module);
                 module.Init();
             }
-        }
-
-        private static UIModule NearestParentModule(UIModule module)
-        {
-            Transform t = module.transform.parent;
-            while (t != null)
-            {
-                UIModule found = t.GetComponent<UIModule>();
-                if (found != null)
-                    return found;
-                t = t.parent;
-            }
-            return null;
         }
 
         /// <summary>
