@@ -222,8 +222,7 @@ namespace BattleTech.UI
             // day. Otherwise the day is named, e.g. death 120 gives "On day 120, ...".
             if (sim == null)
             {
-                // Without the simulation no death line is built.
-                diedString = "";
+                // Without the simulation no death line is built: diedString stays empty.
             }
             else if (pilot.pilotDef.DateOfDeath < pilot.pilotDef.DateOfHire)
             {
