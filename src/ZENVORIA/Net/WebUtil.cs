@@ -66,17 +66,14 @@ namespace ZENVORIA.Net
 						}
 					}
 				}
-				catch (WebException ex)
+				catch (WebException ex) when (ex.Response is HttpWebResponse)
 				{
-					HttpWebResponse errResp = ex.Response as HttpWebResponse;
-					if (errResp != null)
-					{
-						status = errResp.StatusCode;
-						errResp.Close();
-						UnityEngine.Debug.LogWarning("Error fetching from URL [Status=" + status + "]: " + url + ": " + ex.Message);
-						return false;
-					}
-					UnityEngine.Debug.LogWarning("Error fetching from URL [Status=" + status + "] (retries left: " + maxRetries + "): " + url + ": " + ex.Message);
+					// The server answered with an error status: it is returned, and not retried.
+					HttpWebResponse errResp = (HttpWebResponse)ex.Response;
+					status = errResp.StatusCode;
+					errResp.Close();
+					UnityEngine.Debug.LogWarning("Error fetching from URL [Status=" + status + "]: " + url + ": " + ex.Message);
+					return false;
 				}
 				catch (Exception ex)
 				{
