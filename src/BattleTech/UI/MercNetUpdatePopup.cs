@@ -35,12 +35,8 @@ namespace BattleTech.UI
 		public void Initialize(string title, string subtitle, string desc, Sprite upperImage, CastDef thePerson, UnityAction onClose = null)
 		{
 			LazySingletonBehavior<UIManager>.Instance.SetFaderColor(LazySingletonBehavior<UIManager>.Instance.UILookAndColorConstants.PopupOnPopupBackfill, UIManagerFader.FadePosition.FadeInBack, UIManagerRootType.PopupRoot, true);
-			// A null onClose leaves the popup with no close callback.
-			CloseCB = null;
-			if (onClose != null)
-			{
-				CloseCB = onClose;
-			}
+			// A null onClose clears any callback already stored.
+			CloseCB = onClose;
 			LargeImage.sprite = upperImage;
 			titleText.SetText(new Localize.Text(title));
 			subtitleText.SetText(new Localize.Text(subtitle));
