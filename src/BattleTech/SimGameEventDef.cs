@@ -1,1353 +1,459 @@
-using ZENVORIA.Collections;
-using ZENVORIA.Logging;
-using ZENVORIA.Math;
 using System;
 using System.Collections.Generic;
-using System.Runtime.CompilerServices;
 using System.Text;
-using BattleTech;
+using ZENVORIA.Collections;
+using ZENVORIA.Util;
 using BattleTech.Data;
 using BattleTech.Serialization;
-using BattleTech.Common;
 using fastJSON;
-using fastJSON.Reflection;
-using ZENVORIA;
-using ZENVORIA.Util;
-
 
 namespace BattleTech
 {
-	/// <summary>
-	/// Scope plus optional requirements for a sim game object. It is valid only with a Scope other
-	/// than None; a null Requirements counts as no requirement and passes.
-	/// </summary>
-	public struct SimGameEventObject : IValidator
-	{
-		public bool Validate()
-		{
-			if (Scope == EventScope.None)
-			{
-				return false;
-			}
-			RequirementDef requirements = Requirements;
-			return requirements == null || requirements.Validate();
-		}
-
-		/// <summary>
-		/// Returns an empty string when valid, so callers can append reports and treat empty as no
-		/// problems. A missing scope is the only line reported in that case, even if the
-		/// requirement would also fail.
-		/// </summary>
-		public string ReportValidation(string prefix = "", string tabs = "")
-		{
-			bool flag = Validate();
-			string result;
-			if (flag)
-			{
-				result = "";
-			}
-			else
-			{
-				StringBuilder stringBuilder = new StringBuilder();
-				if (Scope == EventScope.None)
-				{
-					stringBuilder.AppendLine("" + tabs + prefix + " Sim Game Object has no scope set");
-				}
-				else
-				{
-					// Reaching this branch means Scope is set and Validate failed, which can only
-					// happen with a non-null Requirements that failed, so the dereference below
-					// has an object.
-					stringBuilder.AppendLine("" + string.Concat(new object[]
-					{
-						tabs,
-						prefix,
-						" Sim Game Object is has a bad requirement."
-					}));
-					stringBuilder.AppendLine(Requirements.ReportValidation(prefix, tabs + "\t"));
-				}
-				result = stringBuilder.ToString();
-			}
-			return result;
-		}
-
-		public EventScope Scope;
-
-		public RequirementDef Requirements;
-	}
-
-	/// <summary>
-	/// One player choice: description, requirement list and the result sets that may follow from
-	/// picking it.
-	/// </summary>
-	public class SimGameEventOption : IValidator
-	{
-		/// <summary>
-		/// Deep-copies requirements and result sets through their own MakeCopy. Description is
-		/// shared by reference with the original. Null RequirementList or ResultSets stay null in
-		/// the copy rather than becoming empty arrays.
-		/// </summary>
-		public static SimGameEventOption MakeCopy(SimGameEventOption originalOption)
-		{
-			SimGameEventOption simGameEventOption = new SimGameEventOption();
-			simGameEventOption.Description = originalOption.Description;
-			simGameEventOption.Requirements = RequirementDef.MakeCopy(originalOption.Requirements);
-			bool flag = originalOption.RequirementList != null;
-			if (flag)
-			{
-				List<RequirementDef> list = new List<RequirementDef>();
-				RequirementDef[] requirementList = originalOption.RequirementList;
-				for (int i = 0; i < requirementList.Length; i++)
-				{
-					RequirementDef item = RequirementDef.MakeCopy(requirementList[i]);
-					list.Add(item);
-				}
-				simGameEventOption.RequirementList = list.ToArray();
-			}
-			bool flag2 = originalOption.ResultSets != null;
-			if (flag2)
-			{
-				List<SimGameEventResultSet> list2 = new List<SimGameEventResultSet>();
-				SimGameEventResultSet[] resultSets = originalOption.ResultSets;
-				for (int j = 0; j < resultSets.Length; j++)
-				{
-					SimGameEventResultSet item2 = SimGameEventResultSet.MakeCopy(resultSets[j]);
-					list2.Add(item2);
-				}
-				simGameEventOption.ResultSets = list2.ToArray();
-			}
-			return simGameEventOption;
-		}
-
-		/// <summary>
-		/// Valid only with a Description whose Id is non-empty, a non-null RequirementList, the
-		/// obsolete Requirements unset, a non-null ResultSets, and every element passing its own
-		/// Validate. Empty arrays pass.
-		/// </summary>
-		public bool Validate()
-		{
-			bool flag = this.Description != null;
-			if (flag)
-			{
-				bool flag2 = string.IsNullOrEmpty(this.Description.Id);
-				if (flag2)
-				{
-					return false;
-				}
-			}
-			else
-			{
-				return false;
-			}
-			bool flag4 = this.RequirementList == null;
-			bool result;
-			if (flag4)
-			{
-				result = false;
-			}
-			else
-			{
-				// Data that still fills the obsolete single Requirements field fails, even when
-				// RequirementList is fine.
-				bool flag5 = this.Requirements != null;
-				if (flag5)
-				{
-					result = false;
-				}
-				else
-				{
-					bool flag6 = this.ResultSets == null;
-					if (flag6)
-					{
-						result = false;
-					}
-					else
-					{
-						RequirementDef[] requirementList = this.RequirementList;
-						for (int i = 0; i < requirementList.Length; i++)
-						{
-							bool flag7 = !requirementList[i].Validate();
-							if (flag7)
-							{
-								result = false;
-								return result;
-							}
-						}
-						SimGameEventResultSet[] resultSets = this.ResultSets;
-						for (int j = 0; j < resultSets.Length; j++)
-						{
-							bool flag8 = !resultSets[j].Validate();
-							if (flag8)
-							{
-								result = false;
-								return result;
-							}
-						}
-						result = true;
-					}
-				}
-			}
-			return result;
-		}
-
-		/// <summary>
-		/// Unlike Validate, description problems do not stop the report. A missing RequirementList
-		/// or ResultSets ends it before any elements are checked. Indices count every element, so
-		/// "[REQ: 2]" is the third entry whether or not earlier ones failed. Nested reports get one
-		/// more tab.
-		/// </summary>
-		public string ReportValidation(string prefix = "", string tabs = "")
-		{
-			StringBuilder stringBuilder = new StringBuilder();
-			int num = 0;
-			bool flag = this.Description != null;
-			if (flag)
-			{
-				bool flag2 = string.IsNullOrEmpty(this.Description.Id);
-				if (flag2)
-				{
-					stringBuilder.AppendLine("" + string.Concat(new object[]
-					{
-						tabs,
-						prefix,
-						" Sim Game Option needs an Id"
-					}));
-				}
-			}
-			else
-			{
-				stringBuilder.AppendLine("" + string.Concat(new object[]
-				{
-					tabs,
-					prefix,
-					" Sim Game Option has no Description Def"
-				}));
-			}
-			bool flag3 = this.RequirementList == null;
-			string result;
-			if (flag3)
-			{
-				stringBuilder.AppendLine("" + string.Concat(new object[]
-				{
-					tabs,
-					prefix,
-					" Sim Game Option has no Requirement List"
-				}));
-				result = stringBuilder.ToString();
-			}
-			else
-			{
-				bool flag4 = this.Requirements != null;
-				if (flag4)
-				{
-					stringBuilder.AppendLine("" + string.Concat(new object[]
-					{
-						tabs,
-						prefix,
-						" Sim Game Option contains deprecated Requirements field"
-					}));
-				}
-				bool flag5 = this.ResultSets == null;
-				if (flag5)
-				{
-					stringBuilder.AppendLine("" + string.Concat(new object[]
-					{
-						tabs,
-						prefix,
-						" Sim Game Option has no Result Set Array"
-					}));
-					result = stringBuilder.ToString();
-				}
-				else
-				{
-					foreach(RequirementDef requirementDef in this.RequirementList)
-					{
-						bool flag6 = !requirementDef.Validate();
-						if (flag6)
-						{
-							stringBuilder.AppendLine(requirementDef.ReportValidation(prefix + "[REQ: " + num + "]", tabs + "\t"));
-						}
-						num++;
-					}
-					// Restarts the counter so result set indices begin at 0 regardless of how many
-					// requirements there were.
-					num = 0;
-					foreach(SimGameEventResultSet simGameEventResultSet in this.ResultSets)
-					{
-						bool flag7 = !simGameEventResultSet.Validate();
-						if (flag7)
-						{
-							stringBuilder.AppendLine(simGameEventResultSet.ReportValidation(prefix + "[SET: " + num + "]", tabs + "\t"));
-						}
-						num++;
-					}
-					result = stringBuilder.ToString();
-				}
-			}
-			return result;
-		}
-
-		/// <summary>
-		/// Format is "(result set count)-name": three sets and name "Ambush" give "(3)-Ambush". A
-		/// null ResultSets counts as 0.
-		/// </summary>
-		public override string ToString()
-		{
-			int num = 0;
-			bool flag = this.ResultSets != null;
-			if (flag)
-			{
-				num = this.ResultSets.Length;
-			}
-			return string.Format("({0})-{1}", num, this.Description.Name);
-		}
-
-		public BaseDescriptionDef Description;
-
-		/// <summary>
-		/// Still read from JSON, so data carrying it loads and is then flagged by Validate and
-		/// ReportValidation.
-		/// </summary>
-		[JsonSerialized]
-		[Obsolete("Use RequirementList")]
-		private RequirementDef Requirements;
-
-		public RequirementDef[] RequirementList;
-
-		public SimGameEventResultSet[] ResultSets;
-
-		/// <summary>
-		/// Appends an indented block to the summary. "\line" is the RTF line-break control word,
-		/// and each result set is followed by one. Description and ResultSets must be non-null
-		/// here.
-		/// </summary>
-		public void ToEditorSummaryString(StringBuilder editorSummary, int indentLevel)
-		{
-			string indentionText = SimGameEventDef.GetIndentionText(indentLevel);
-			string indentionText2 = SimGameEventDef.GetIndentionText(indentLevel + 1);
-			editorSummary.Append(SimGameEventDef.GetHeaderLine(indentionText, "Option"));
-			// A null or empty list prints one NONE line. Inside a list, each null entry or entry
-			// without a requirement prints its own NONE line.
-			bool flag = this.RequirementList != null && this.RequirementList.Length != 0;
-			if (flag)
-			{
-				foreach(RequirementDef requirementDef in this.RequirementList)
-				{
-					bool flag2 = requirementDef != null && requirementDef.HasRequirement();
-					if (flag2)
-					{
-						requirementDef.ToEditorSummaryString(editorSummary, indentLevel + 1, false);
-					}
-					else
-					{
-						editorSummary.Append(SimGameEventDef.GetFieldLine(indentionText2, "Requirement", "NONE"));
-					}
-				}
-			}
-			else
-			{
-				editorSummary.Append(SimGameEventDef.GetFieldLine(indentionText2, "Requirement", "NONE"));
-			}
-			this.Description.ToEditorSummaryString(editorSummary, indentLevel + 1);
-			editorSummary.Append("\\line ");
-			foreach(SimGameEventResultSet simGameEventResultSet in this.ResultSets)
-			{
-				simGameEventResultSet.ToEditorSummaryString(editorSummary, indentLevel + 1);
-				editorSummary.Append("\\line ");
-			}
-		}
-
-		/// <summary>
-		/// Interpolates the option description and each result set's description. ResultSets must
-		/// be non-null.
-		/// </summary>
-		public void InlineInterpolate(SimGameContext simGameContext)
-		{
-			this.Description.InlineInterpolate(simGameContext, true);
-			foreach(SimGameEventResultSet simGameEventResultSet in this.ResultSets)
-			{
-				simGameEventResultSet.InlineInterpolate(simGameContext);
-			}
-		}
-	}
-
-	/// <summary>
-	/// One weighted outcome of an option: a description, a weight and the results applied together.
-	/// </summary>
-	public class SimGameEventResultSet : IValidator
-	{
-		/// <summary>
-		/// Description is shared by reference and each result is duplicated with Copy. A null
-		/// Results becomes an empty array here, whereas the option copy keeps null arrays null.
-		/// </summary>
-		public static SimGameEventResultSet MakeCopy(SimGameEventResultSet originalResultSet)
-		{
-			SimGameEventResultSet simGameEventResultSet = new SimGameEventResultSet();
-			simGameEventResultSet.Description = originalResultSet.Description;
-			simGameEventResultSet.Weight = originalResultSet.Weight;
-			List<SimGameEventResult> list = new List<SimGameEventResult>();
-			bool flag = originalResultSet.Results != null;
-			if (flag)
-			{
-				SimGameEventResult[] results = originalResultSet.Results;
-				for (int i = 0; i < results.Length; i++)
-				{
-					SimGameEventResult item = results[i].Copy();
-					list.Add(item);
-				}
-			}
-			simGameEventResultSet.Results = list.ToArray();
-			return simGameEventResultSet;
-		}
-
-		/// <summary>
-		/// Valid with a non-null Description, a non-null Results array and a Weight of at least 1.
-		/// An empty Results array passes, and the individual results are not validated here.
-		/// </summary>
-		public bool Validate()
-		{
-			bool flag = this.Description == null;
-			bool result;
-			if (flag)
-			{
-				result = false;
-			}
-			else
-			{
-				bool flag2 = this.Results == null;
-				if (flag2)
-				{
-					result = false;
-				}
-				else
-				{
-					bool flag3 = this.Weight <= 0;
-					if (flag3)
-					{
-						result = false;
-					}
-					else
-					{
-						result = true;
-					}
-				}
-			}
-			return result;
-		}
-
-		/// <summary>
-		/// Each failing condition adds its own line, so one report can list weight, description and
-		/// array problems together.
-		/// </summary>
-		public string ReportValidation(string prefix = "", string tabs = "")
-		{
-			StringBuilder stringBuilder = new StringBuilder();
-			bool flag = this.Validate();
-			string result;
-			if (flag)
-			{
-				result = "";
-			}
-			else
-			{
-				bool flag2 = this.Weight == 0;
-				if (flag2)
-				{
-					stringBuilder.AppendLine("" + string.Concat(new object[]
-					{
-						tabs,
-						prefix,
-						" Weight of 0 will never occur"
-					}));
-				}
-				bool flag3 = this.Description == null;
-				if (flag3)
-				{
-					stringBuilder.AppendLine("" + string.Concat(new object[]
-					{
-						tabs,
-						prefix,
-						" Set has no description"
-					}));
-				}
-				bool flag4 = this.Results == null;
-				if (flag4)
-				{
-					stringBuilder.AppendLine("" + string.Concat(new object[]
-					{
-						tabs,
-						prefix,
-						" Set has no result array"
-					}));
-				}
-				int num = 0;
-				if (this.Results != null)
-				{
-					foreach(SimGameEventResult simGameEventResult in this.Results)
-					{
-						bool flag5 = !simGameEventResult.Validate();
-						if (flag5)
-						{
-							stringBuilder.AppendLine(simGameEventResult.ReportValidation(prefix + "[RESULT: " + num + "]", tabs + "\t"));
-							num++;
-						}
-					}
-				}
-				result = stringBuilder.ToString();
-			}
-			return result;
-		}
-
-		/// <summary>
-		/// Format is "(weight)-name": weight 25 and name "Salvage" give "(25)-Salvage".
-		/// </summary>
-		public override string ToString()
-		{
-			return string.Format("({0})-{1}", this.Weight, this.Description.Name);
-		}
-
-		public BaseDescriptionDef Description;
-
-		public int Weight;
-
-		public SimGameEventResult[] Results;
-
-		/// <summary>
-		/// The header line shows the description Id. Weight, Name and Text sit one level deeper,
-		/// and every result is followed by an RTF line break. Results must be non-null.
-		/// </summary>
-		public void ToEditorSummaryString(StringBuilder editorSummary, int indentLevel)
-		{
-			string indentionText = SimGameEventDef.GetIndentionText(indentLevel);
-			string indentionText2 = SimGameEventDef.GetIndentionText(indentLevel + 1);
-			editorSummary.Append(SimGameEventDef.GetFieldLine(indentionText, "ResultSet", this.Description.Id));
-			editorSummary.Append(SimGameEventDef.GetFieldLine(indentionText2, "Weight", this.Weight));
-			editorSummary.Append(SimGameEventDef.GetFieldLine(indentionText2, "Name", this.Description.Name));
-			editorSummary.Append(SimGameEventDef.GetFieldLine(indentionText2, "Text", this.Description.Details));
-			editorSummary.Append("\\line ");
-			foreach(SimGameEventResult simGameEventResult in this.Results)
-			{
-				simGameEventResult.ToEditorSummaryString(editorSummary, indentLevel + 1);
-				editorSummary.Append("\\line ");
-			}
-		}
-
-		/// <summary>
-		/// Only the set's description is interpolated; the results are left unchanged.
-		/// </summary>
-		public void InlineInterpolate(SimGameContext simGameContext)
-		{
-			this.Description.InlineInterpolate(simGameContext, true);
-		}
-	}
-
-	/// <summary>
-	/// A typed action stored in save games. Its value is kept as a string, with an optional
-	/// bracketed constant name and extra positional arguments.
-	/// </summary>
-	[SerializableContract("SimGameResultAction")]
-	[Serializable]
-	public class SimGameResultAction : ICopyable<SimGameResultAction>
-	{
-		[SerializableMember(SerializationTarget.SaveGame)]
-		public SimGameResultAction.ActionType Type;
-
-		[SerializableMember(SerializationTarget.SaveGame)]
-		public string value;
-
-		[SerializableMember(SerializationTarget.SaveGame)]
-		public string valueConstant;
-
-		[SerializableMember(SerializationTarget.SaveGame)]
-		public string[] additionalValues;
-
-		/// <summary>
-		/// Parses with the invariant culture, so "1.5" reads the same in every locale. A null or
-		/// malformed value throws.
-		/// </summary>
-		public float GetFloatValue()
-		{
-			return float.Parse(this.value, System.Globalization.NumberFormatInfo.InvariantInfo);
-		}
-
-		public int GetIntValue()
-		{
-			return int.Parse(this.value);
-		}
-
-		public SimGameResultAction Copy()
-		{
-			return new SimGameResultAction
-			{
-				Type = this.Type,
-				value = this.value,
-				valueConstant = this.valueConstant,
-				additionalValues = Utilities.CopyUtils.CopyArrayByReference<string>(this.additionalValues)
-			};
-		}
-
-		public override string ToString()
-		{
-			return string.Format("{0}-{1}", this.Type, this.value);
-		}
-
-		/// <summary>
-		/// Editor form is "Type|value|extra1|extra2...". A bracketed constant name is written in
-		/// place of its resolved value, so re-parsing looks the constant up again. Value "3" with
-		/// extras {"a","b"} gives "Type|3|a|b".
-		/// </summary>
-		public string ToEditorString()
-		{
-			string text = string.Empty;
-			string str = string.IsNullOrEmpty(this.value) ? string.Empty : this.value.ToString();
-			string str2 = string.IsNullOrEmpty(this.valueConstant) ? str : this.valueConstant;
-			text = string.Format("{0}|{1}", this.Type, str2);
-			bool flag = this.additionalValues != null;
-			if (flag)
-			{
-				for (int i = 0; i < this.additionalValues.Length; i++)
-				{
-					text += string.Format("|{0}", this.additionalValues[i]);
-				}
-			}
-			return text;
-		}
-
-		/// <summary>
-		/// Returns null for a blank line, fewer than two fields, or any error; warnings alone still
-		/// yield an action. Messages are collected locally first so that HasErrors looks only at
-		/// this line, not at errors already held by the caller's results.
-		/// </summary>
-		public static SimGameResultAction FromEditorString(string line, EventEditorValidationResults validationResults)
-		{
-			SimGameResultAction simGameResultAction = null;
-			EventEditorValidationResults eventEditorValidationResults = new EventEditorValidationResults();
-			line = line.Trim();
-			bool flag = !string.IsNullOrEmpty(line);
-			if (flag)
-			{
-				string[] array = line.Split(new char[]
-				{
-					'|'
-				});
-				bool flag2 = array.Length >= 2;
-				if (flag2)
-				{
-					SimGameResultAction simGameResultAction2 = new SimGameResultAction();
-					string value = array[0].Trim();
-					string text = array[1].Trim();
-					SimGameResultAction.ActionType type;
-					bool flag3 = Utilities.EnumTryParse<SimGameResultAction.ActionType>(value, out type);
-					if (flag3)
-					{
-						simGameResultAction2.Type = type;
-					}
-					else
-					{
-						string message = string.Format("Action.Type Unable to parse enum[{0}]", value);
-						eventEditorValidationResults.AddValidationMessage(EventEditorValidationMessageType.Error, message);
-					}
-					int num = 0;
-					// A bracketed value names a sim game constant. value receives the constant's
-					// resolved value, and valueConstant keeps the bracketed text for writing back.
-					// "[X]" looks up "X".
-					bool flag4 = text.StartsWith("[") && text.EndsWith("]");
-					if (flag4)
-					{
-						string text2 = text.Substring(1, text.Length - 2).Trim();
-						SimGameSubstitution constant = SimGameEventDef.simGameConstants.GetConstant(text2);
-						bool flag5 = constant == null;
-						if (flag5)
-						{
-							string message2 = string.Format("Comparison.Value - Constant not found [{0}].", text2);
-							eventEditorValidationResults.AddValidationMessage(EventEditorValidationMessageType.Error, message2);
-						}
-						else
-						{
-							simGameResultAction2.value = constant.value;
-						}
-						simGameResultAction2.valueConstant = text;
-					}
-					else
-					{
-						// Text containing a dot must parse as a float or it is an error. Without a
-						// dot, any non-empty text is stored as the value. Only a blank value
-						// produces a warning, and a warning does not block the action.
-						bool flag6 = text.Contains(".");
-						if (flag6)
-						{
-							float num2 = 0f;
-							bool flag7 = float.TryParse(text, out num2);
-							if (flag7)
-							{
-								simGameResultAction2.value = text;
-							}
-							else
-							{
-								string message3 = string.Format("Action.Value Unable to parse float[{0}]", text);
-								eventEditorValidationResults.AddValidationMessage(EventEditorValidationMessageType.Error, message3);
-							}
-						}
-						else
-						{
-							bool flag8 = int.TryParse(text, out num);
-							if (flag8)
-							{
-								simGameResultAction2.value = text;
-							}
-							else
-							{
-								bool flag9 = !string.IsNullOrEmpty(text);
-								if (flag9)
-								{
-									simGameResultAction2.value = text;
-								}
-								else
-								{
-									string message4 = string.Format("Action.Value can not be blank.", text);
-									eventEditorValidationResults.AddValidationMessage(EventEditorValidationMessageType.Warning, message4);
-								}
-							}
-						}
-					}
-					bool flag10 = !eventEditorValidationResults.HasErrors();
-					if (flag10)
-					{
-						simGameResultAction = simGameResultAction2;
-					}
-					validationResults.AddRange(eventEditorValidationResults);
-					// Fields after the second become additionalValues, each trimmed: "A|1|x| y"
-					// gives {"x","y"}. With no extra fields additionalValues stays null, not an
-					// empty array.
-					if (simGameResultAction != null)
-					{
-						simGameResultAction.additionalValues = null;
-						List<string> list = new List<string>();
-						for (int i = 2; i < array.Length; i++)
-						{
-							list.Add(array[i].Trim());
-						}
-						bool flag11 = list.Count > 0;
-						if (flag11)
-						{
-							simGameResultAction.additionalValues = list.ToArray();
-						}
-					}
-				}
-				else
-				{
-					string message5 = string.Format("Action must have at least two fields [{0}]", line);
-					validationResults.AddValidationMessage(EventEditorValidationMessageType.Error, message5);
-				}
-			}
-			return simGameResultAction;
-		}
-
-		public void ToEditorSummaryString(StringBuilder editorSummary, int indentLevel)
-		{
-			string indentionText = SimGameEventDef.GetIndentionText(indentLevel);
-			editorSummary.Append(SimGameEventDef.GetFieldLine(indentionText, "Action", this.ToEditorString()));
-		}
-
-		/// <summary>
-		/// Editor text refers to these by name, while each numeric value follows declaration order.
-		/// Adding members at the end keeps existing numbers unchanged.
-		/// </summary>
-		[SerializableEnum("ActionType")]
-		public enum ActionType
-		{
-			MechWarrior_AddRoster,
-			MechWarrior_AddHiring,
-			MechWarrior_Kill,
-			MechWarrior_Fire,
-			MechWarrior_Callsign,
-			MechWarrior_HealAll,
-			MechWarrior_SetTimeout,
-			Mech_RepairAll,
-			Mech_Damage_Location,
-			Mech_AddRoster,
-			Contract_IgnoreMissionResults,
-			Company_TravelTime,
-			Company_TravelTo,
-			Equipment_AddRandom_POSTLAUNCH,
-			Ship_SetRepairState,
-			StarSystem_SetActiveDef,
-			System_PlayVideo,
-			System_StartContract,
-			System_AddContract,
-			System_StartNonProceduralContract,
-			System_CreateCommander,
-			System_SimGameCharacterVisible,
-			System_UpdateMilestones,
-			System_SetContractScope,
-			System_SetDropship,
-			System_SetTargetBreadcrumbSystem,
-			System_SetObjective,
-			System_StartConversation,
-			System_AddStartingRoster,
-			System_PauseNotification,
-			System_StartCredits,
-			System_ResetContracts,
-			System_ShowCampaignResults,
-			System_ShowTitleCard,
-			StarSystem_SetCurBreadcrumbOverride,
-			Ship_AddUpgrade,
-			System_ToggleIgnoredContractTargets,
-			System_ToggleIgnoredContractEmployers,
-			System_AddDisplayedFaction,
-			System_RemoveDisplayedFaction,
-			System_ShowSummaryOverlay,
-			Flashpoint_SetNextMilestone,
-			Flashpoint_StartContract,
-			Flashpoint_AddContract,
-			Flashpoint_FailFlashpoint,
-			Flashpoint_CompleteFlashpoint,
-			System_WhitelistRonin,
-			System_CmdCenter_HoldForNewContract,
-			System_ShowRewards,
-			System_SetFactionAlly,
-			System_ForceDropshipRoom,
-			MechWarrior_Heal,
-			MechWarrior_AddInjuries,
-			MechWarrior_SubtractInjuries,
-			MechWarrior_AddInjury,
-			MechWarrior_SubtractInjury,
-			System_AddFlashpoint
-		}
-	}
-
-	/// <summary>
-	/// Effects applied when a result set is chosen: tag changes, stat changes, actions and forced
-	/// follow-up events, optionally temporary.
-	/// </summary>
-	[Serializable]
-	[SerializableContract("SimGameEventResult")]
-	public class SimGameEventResult : IValidator, ICopyable<SimGameEventResult>
-	{
-		/// <summary>
-		/// Fields come from a fresh Copy of the source rather than from the source itself, so this
-		/// instance gets new TagSet instances and copied requirements.
-		/// </summary>
-		protected void CopySourceIntoMe(SimGameEventResult copySource)
-		{
-			SimGameEventResult simGameEventResult = copySource.Copy();
-			this.Scope = simGameEventResult.Scope;
-			this.Requirements = simGameEventResult.Requirements;
-			this.AddedTags = simGameEventResult.AddedTags;
-			this.RemovedTags = simGameEventResult.RemovedTags;
-			this.Stats = simGameEventResult.Stats;
-			this.Actions = simGameEventResult.Actions;
-			this.ForceEvents = simGameEventResult.ForceEvents;
-			this.TemporaryResult = simGameEventResult.TemporaryResult;
-			this.ResultDuration = simGameEventResult.ResultDuration;
-		}
-
-		/// <summary>
-		/// Requirements are copied only when present, and TagSets are rebuilt through the TagSet
-		/// constructor. Stats go through the by-reference array helper, while Actions and
-		/// ForceEvents go through CopyArray.
-		/// </summary>
-		public SimGameEventResult Copy()
-		{
-			return new SimGameEventResult
-			{
-				Scope = this.Scope,
-				Requirements = ((this.Requirements == null) ? null : this.Requirements.Copy()),
-				AddedTags = new TagSet(this.AddedTags),
-				RemovedTags = new TagSet(this.RemovedTags),
-				Stats = Utilities.CopyUtils.CopyArrayByReference<SimGameStat>(this.Stats),
-				Actions = Utilities.CopyUtils.CopyArray<SimGameResultAction>(this.Actions),
-				ForceEvents = Utilities.CopyUtils.CopyArray<SimGameForcedEvent>(this.ForceEvents),
-				TemporaryResult = this.TemporaryResult,
-				ResultDuration = this.ResultDuration
-			};
-		}
-
-		/// <summary>
-		/// Valid when the requirements validate, every stat validates, and a temporary result has a
-		/// duration of at least 1. Requirements must be non-null when this is called.
-		/// </summary>
-		public bool Validate()
-		{
-			bool flag = !this.Requirements.Validate();
-			bool result;
-			if (flag)
-			{
-				result = false;
-			}
-			else
-			{
-				bool flag2 = this.Stats != null;
-				if (flag2)
-				{
-					SimGameStat[] stats = this.Stats;
-					for (int i = 0; i < stats.Length; i++)
-					{
-						bool flag3 = !stats[i].Validate();
-						if (flag3)
-						{
-							result = false;
-							return result;
-						}
-					}
-				}
-				// Duration is checked only for temporary results; a permanent result may carry any
-				// duration.
-				bool flag4 = this.TemporaryResult && this.ResultDuration <= 0;
-				if (flag4)
-				{
-					result = false;
-				}
-				else
-				{
-					result = true;
-				}
-			}
-			return result;
-		}
-
-		public string ReportValidation(string prefix = "", string tabs = "")
-		{
-			bool flag = this.Validate();
-			string result;
-			if (flag)
-			{
-				result = "";
-			}
-			else
-			{
-				StringBuilder stringBuilder = new StringBuilder();
-				bool flag2 = !this.Requirements.Validate();
-				if (flag2)
-				{
-					stringBuilder.AppendLine("" + string.Concat(new object[]
-					{
-						tabs,
-						prefix,
-						" Sim Game Event Result has a bad requirement"
-					}));
-					stringBuilder.AppendLine(this.Requirements.ReportValidation(prefix, tabs + "\t"));
-				}
-				bool flag3 = this.Stats != null;
-				if (flag3)
-				{
-					int num = 0;
-					SimGameStat[] stats = this.Stats;
-					for (int i = 0; i < stats.Length; i++)
-					{
-						bool flag4 = !stats[i].Validate();
-						if (flag4)
-						{
-							stringBuilder.AppendLine(stats[i].ReportValidation(prefix + "[Stat: " + num + "]", tabs + "\t"));
-						}
-						num++;
-					}
-				}
-				bool flag5 = this.TemporaryResult && this.ResultDuration <= 0;
-				if (flag5)
-				{
-					stringBuilder.AppendLine("" + string.Concat(new object[]
-					{
-						tabs,
-						prefix,
-						" A temporary Sim Game Event Result requires a duration"
-					}));
-				}
-				result = stringBuilder.ToString();
-			}
-			return result;
-		}
-
-		/// <summary>
-		/// A temporary result is prefixed, as in "(Temp) " followed by the scope name; otherwise
-		/// only the scope name is shown.
-		/// </summary>
-		public override string ToString()
-		{
-			string result;
-			if (this.TemporaryResult)
-			{
-				result = string.Format("(Temp) {0}", this.Scope);
-			}
-			else
-			{
-				result = this.Scope.ToString();
-			}
-			return result;
-		}
-
-		/// <summary>
-		/// Requirements appear only for the RandomMech scope; other scopes omit them entirely.
-		/// Temporary and Duration lines appear only for temporary results. Null or empty stat,
-		/// forced event and action arrays each print a NONE line.
-		/// </summary>
-		public void ToEditorSummaryString(StringBuilder editorSummary, int indentLevel)
-		{
-			string indentionText = SimGameEventDef.GetIndentionText(indentLevel);
-			string indentionText2 = SimGameEventDef.GetIndentionText(indentLevel + 1);
-			editorSummary.Append(SimGameEventDef.GetFieldLine(indentionText, "Result", this.Scope));
-			bool flag = this.Scope == EventScope.RandomMech;
-			if (flag)
-			{
-				bool flag2 = this.Requirements != null && this.Requirements.HasRequirement();
-				if (flag2)
-				{
-					this.Requirements.ToEditorSummaryString(editorSummary, indentLevel + 1, false);
-				}
-				else
-				{
-					editorSummary.Append(SimGameEventDef.GetFieldLine(indentionText2, "Requirement", "NONE"));
-				}
-			}
-			bool temporaryResult = this.TemporaryResult;
-			if (temporaryResult)
-			{
-				editorSummary.Append(SimGameEventDef.GetFieldLine(indentionText2, "Temporary", this.TemporaryResult));
-				editorSummary.Append(SimGameEventDef.GetFieldLine(indentionText2, "Duration", this.ResultDuration));
-			}
-			editorSummary.Append(SimGameEventDef.GetFieldLine(indentionText2, "Added Tags", this.AddedTags));
-			editorSummary.Append(SimGameEventDef.GetFieldLine(indentionText2, "Removed Tags", this.RemovedTags));
-			bool flag3 = this.Stats != null && this.Stats.Length != 0;
-			if (flag3)
-			{
-				SimGameStat[] stats = this.Stats;
-				for (int i = 0; i < stats.Length; i++)
-				{
-					stats[i].ToEditorSummaryString(editorSummary, indentLevel + 1);
-				}
-			}
-			else
-			{
-				editorSummary.Append(SimGameEventDef.GetFieldLine(indentionText2, "Stats", "NONE"));
-			}
-			bool flag4 = this.ForceEvents != null && this.ForceEvents.Length != 0;
-			if (flag4)
-			{
-				SimGameForcedEvent[] forceEvents = this.ForceEvents;
-				for (int i = 0; i < forceEvents.Length; i++)
-				{
-					forceEvents[i].ToEditorSummaryString(editorSummary, indentLevel + 1);
-				}
-			}
-			else
-			{
-				editorSummary.Append(SimGameEventDef.GetFieldLine(indentionText2, "ForceEvents", "NONE"));
-			}
-			bool flag5 = this.Actions != null && this.Actions.Length != 0;
-			if (flag5)
-			{
-				SimGameResultAction[] actions = this.Actions;
-				for (int i = 0; i < actions.Length; i++)
-				{
-					actions[i].ToEditorSummaryString(editorSummary, indentLevel + 1);
-				}
-			}
-			else
-			{
-				editorSummary.Append(SimGameEventDef.GetFieldLine(indentionText2, "Actions", "NONE"));
-			}
-		}
-
-		/// <summary>
-		/// Returns a new list each call. It is empty when Actions is null.
-		/// </summary>
-		public List<SimGameResultAction> GetSetNextMilestoneActionList()
-		{
-			List<SimGameResultAction> list = new List<SimGameResultAction>();
-			bool flag = this.Actions != null;
-			if (flag)
-			{
-				SimGameResultAction[] actions = this.Actions;
-				for (int i = 0; i < actions.Length; i++)
-				{
-					SimGameResultAction simGameResultAction = actions[i];
-					bool flag2 = simGameResultAction.Type == SimGameResultAction.ActionType.Flashpoint_SetNextMilestone;
-					if (flag2)
-					{
-						list.Add(simGameResultAction);
-					}
-				}
-			}
-			return list;
-		}
-
-		internal bool HasSetNextMilestoneAction()
-		{
-			List<SimGameResultAction> setNextMilestoneActionList = this.GetSetNextMilestoneActionList();
-			return setNextMilestoneActionList.Count > 0;
-		}
-
-		/// <summary>
-		/// Collects milestone ids from several action types. SetNextMilestone uses value,
-		/// AddContract and StartContract use the seventh additional value, and CompleteFlashpoint
-		/// uses value only when it is non-empty. Those contract actions must carry at least seven
-		/// additional values.
-		/// </summary>
-		public List<string> GetSetNextMilestoneIdList()
-		{
-			List<string> list = new List<string>();
-			bool flag = this.Actions != null;
-			if (flag)
-			{
-				SimGameResultAction[] actions = this.Actions;
-				for (int i = 0; i < actions.Length; i++)
-				{
-					SimGameResultAction simGameResultAction = actions[i];
-					bool flag2 = simGameResultAction.Type == SimGameResultAction.ActionType.Flashpoint_SetNextMilestone;
-					if (flag2)
-					{
-						list.Add(simGameResultAction.value);
-					}
-					else
-					{
-						bool flag3 = simGameResultAction.Type == SimGameResultAction.ActionType.Flashpoint_AddContract;
-						if (flag3)
-						{
-							list.Add(simGameResultAction.additionalValues[6]);
-						}
-						else
-						{
-							bool flag4 = simGameResultAction.Type == SimGameResultAction.ActionType.Flashpoint_StartContract;
-							if (flag4)
-							{
-								list.Add(simGameResultAction.additionalValues[6]);
-							}
-							else
-							{
-								bool flag5 = simGameResultAction.Type == SimGameResultAction.ActionType.Flashpoint_CompleteFlashpoint && !string.IsNullOrEmpty(simGameResultAction.value);
-								if (flag5)
-								{
-									list.Add(simGameResultAction.value);
-								}
-							}
-						}
-					}
-				}
-			}
-			return list;
-		}
-
-		public bool HasSetNextMilestoneId()
-		{
-			List<string> setNextMilestoneIdList = this.GetSetNextMilestoneIdList();
-			return setNextMilestoneIdList.Count > 0;
-		}
-
-		public bool HasActionType(SimGameResultAction.ActionType actionType)
-		{
-			bool flag = this.Actions != null;
-			if (flag)
-			{
-				SimGameResultAction[] actions = this.Actions;
-				for (int i = 0; i < actions.Length; i++)
-				{
-					SimGameResultAction simGameResultAction = actions[i];
-					bool flag2 = simGameResultAction.Type == actionType;
-					if (flag2)
-					{
-						return true;
-					}
-				}
-			}
-			return false;
-		}
-
-		[SerializableMember(SerializationTarget.SaveGame)]
-		public EventScope Scope;
-
-		[SerializableMember(SerializationTarget.SaveGame)]
-		public RequirementDef Requirements;
-
-		[SerializableMember(SerializationTarget.SaveGame)]
-		public TagSet AddedTags;
-
-		[SerializableMember(SerializationTarget.SaveGame)]
-		public TagSet RemovedTags;
-
-		[SerializableMember(SerializationTarget.SaveGame)]
-		public SimGameStat[] Stats;
-
-		[SerializableMember(SerializationTarget.SaveGame)]
-		public SimGameResultAction[] Actions;
-
-		[SerializableMember(SerializationTarget.SaveGame)]
-		public SimGameForcedEvent[] ForceEvents;
-
-		[SerializableMember(SerializationTarget.SaveGame)]
-		public bool TemporaryResult;
-
-		[SerializableMember(SerializationTarget.SaveGame)]
-		public int ResultDuration;
-	}
-
-	/// <summary>
-	/// Schedules a follow-up event within a day range and with a probability.
-	/// </summary>
-	[Serializable]
-	[SerializableContract("SimGameForcedEvent")]
-	public class SimGameForcedEvent : ICopyable<SimGameForcedEvent>
-	{
-		public SimGameForcedEvent Copy()
-		{
-			return new SimGameForcedEvent
-			{
-				Scope = this.Scope,
-				EventID = this.EventID,
-				MinDaysWait = this.MinDaysWait,
-				MaxDaysWait = this.MaxDaysWait,
-				Probability = this.Probability,
-				RetainPilot = this.RetainPilot
-			};
-		}
-
-		/// <summary>
-		/// Editor form is "Scope|EventID|MinDays|MaxDays|Probability", for example "S|evt|2|5|50".
-		/// RetainPilot is not part of this text, so parsing it back leaves RetainPilot false.
-		/// </summary>
-		public string ToEditorString()
-		{
-			return string.Format("{0}|{1}|{2}|{3}|{4}", new object[]
-			{
-				this.Scope,
-				this.EventID,
-				this.MinDaysWait,
-				this.MaxDaysWait,
-				this.Probability
-			});
-		}
-
-		/// <summary>
-		/// Requires exactly five fields. The scope must parse, EventID must be non-empty and listed
-		/// in eventDefList, and the last three fields must be integers. Any error returns null.
-		/// Messages are gathered locally so HasErrors judges only this line.
-		/// </summary>
-		public static SimGameForcedEvent FromEditorString(string line, EventEditorValidationResults validationResults)
-		{
-			SimGameForcedEvent simGameForcedEvent = null;
-			EventEditorValidationResults eventEditorValidationResults = new EventEditorValidationResults();
-			line = line.Trim();
-			bool flag = !string.IsNullOrEmpty(line);
-			if (flag)
-			{
-				string[] array = line.Split(new char[]
-				{
-					'|'
-				});
-				// A pipe inside any field changes the count and rejects the whole line.
-				bool flag2 = array.Length == 5;
-				if (flag2)
-				{
-					SimGameForcedEvent simGameForcedEvent2 = new SimGameForcedEvent();
-					EventScope eventScope = EventScope.None;
-					string value = array[0].Trim();
-					bool flag3 = Utilities.EnumTryParse<EventScope>(value, out eventScope);
-					if (flag3)
-					{
-						simGameForcedEvent2.Scope = eventScope;
-					}
-					else
-					{
-						string message = string.Format("ForcedEvent.Scope - unable to parse scope [{0}]", value);
-						eventEditorValidationResults.AddValidationMessage(EventEditorValidationMessageType.Error, message);
-					}
-					simGameForcedEvent2.EventID = array[1].Trim();
-					bool flag4 = string.IsNullOrEmpty(simGameForcedEvent2.EventID);
-					if (flag4)
-					{
-						eventEditorValidationResults.AddRequiredFieldMessage("EventID", EventEditorValidationMessageType.Error);
-					}
-					else
-					{
-						// eventDefList is static and starts empty, so it must be filled before
-						// parsing or every EventID is reported as missing.
-						bool flag5 = !SimGameForcedEvent.eventDefList.Contains(simGameForcedEvent2.EventID);
-						if (flag5)
-						{
-							string message2 = string.Format("ForcedEvent.EventID - [{0}] does not seem to exist in the events folder.", simGameForcedEvent2.EventID);
-							eventEditorValidationResults.AddValidationMessage(EventEditorValidationMessageType.Error, message2);
-						}
-					}
-					int minDaysWait = 0;
-					string value2 = array[2].Trim();
-					bool flag6 = int.TryParse(value2, out minDaysWait);
-					if (flag6)
-					{
-						simGameForcedEvent2.MinDaysWait = minDaysWait;
-					}
-					else
-					{
-						string message3 = string.Format("ForcedEvent.MinDays - unable to parse int [{0}]", value2);
-						eventEditorValidationResults.AddValidationMessage(EventEditorValidationMessageType.Error, message3);
-					}
-					int maxDaysWait = 0;
-					string value3 = array[3].Trim();
-					bool flag7 = int.TryParse(value3, out maxDaysWait);
-					if (flag7)
-					{
-						simGameForcedEvent2.MaxDaysWait = maxDaysWait;
-					}
-					else
-					{
-						string message4 = string.Format("ForcedEvent.MaxDays - unable to parse int [{0}]", value3);
-						eventEditorValidationResults.AddValidationMessage(EventEditorValidationMessageType.Error, message4);
-					}
-					int probability = 0;
-					string value4 = array[4].Trim();
-					bool flag8 = int.TryParse(value4, out probability);
-					if (flag8)
-					{
-						simGameForcedEvent2.Probability = probability;
-					}
-					else
-					{
-						string message5 = string.Format("ForcedEvent.Probability - unable to parse int [{0}]", value4);
-						eventEditorValidationResults.AddValidationMessage(EventEditorValidationMessageType.Error, message5);
-					}
-					bool flag9 = !eventEditorValidationResults.HasErrors();
-					if (flag9)
-					{
-						simGameForcedEvent = simGameForcedEvent2;
-					}
-					validationResults.AddRange(eventEditorValidationResults);
-				}
-				else
-				{
-					string message6 = string.Format("ForcedEvent must have 5 fields. [{0}]", line);
-					validationResults.AddValidationMessage(EventEditorValidationMessageType.Error, message6);
-				}
-			}
-			return simGameForcedEvent;
-		}
-
-		public void ToEditorSummaryString(StringBuilder editorSummary, int indentLevel)
-		{
-			string indentionText = SimGameEventDef.GetIndentionText(indentLevel);
-			editorSummary.Append(SimGameEventDef.GetFieldLine(indentionText, "ForcedEvent", this.ToEditorString()));
-		}
-
-		[SerializableMember(SerializationTarget.SaveGame)]
-		public EventScope Scope;
-
-		[SerializableMember(SerializationTarget.SaveGame)]
-		public string EventID;
-
-		[SerializableMember(SerializationTarget.SaveGame)]
-		public int MinDaysWait;
-
-		[SerializableMember(SerializationTarget.SaveGame)]
-		public int MaxDaysWait;
-
-		[SerializableMember(SerializationTarget.SaveGame)]
-		public int Probability;
-
-		[SerializableMember(SerializationTarget.SaveGame)]
-		public bool RetainPilot;
-
-		/// <summary>
-		/// Kept out of JSON and shared by all instances; it only serves the editor lookup in
-		/// FromEditorString.
-		/// </summary>
-		[JsonIgnore]
-		public static List<string> eventDefList = new List<string>();
-	}
+    // Contract for designers to setup events to send players on
+    public partial class SimGameEventDef : IJsonTemplated, ZENVORIA.Util.ISaveable, IValidator
+    {
+        public enum EventPublishState
+        {
+            UNPUBLISHED,
+            READY_FOR_REVIEW,
+            PUBLISHED
+        }
+
+        public enum EventValidationState
+        {
+            UNTESTED,
+            FAILED_VALIDATION,
+            PASSED_VALDATION
+        }
+
+        [SerializableEnum("SimGameEventDefSimEventType")]
+        public enum SimEventType
+        {
+            NORMAL,
+            MORALE,
+            UNSELECTABLE,
+            FUNERAL
+        }
+
+        #region Variables/Properties
+        
+        /// <summary>
+        /// Any event whose Description.Id begins with this prefix counts as a campaign event
+        /// through isFPCampaignEvent. The match is a case-sensitive prefix test.
+        /// </summary>
+        private const string HEAVY_METAL_EVENT_IDENTIFIER = "forcedevent_co_HM";
+        public BaseDescriptionDef Description { get; private set; }
+        [JsonSerialized]
+        public EventScope Scope { get; private set; }
+        [JsonSerialized]
+        public int Weight { get; private set; }
+        public RequirementDef Requirements { get; private set; }
+        public RequirementDef[] AdditionalRequirements { get; private set; }
+        public SimGameEventObject[] AdditionalObjects { get; private set; }
+        public SimGameEventOption[] Options { get; private set; }
+        public EventPublishState PublishState { get; private set; }
+        public EventValidationState ValidationState { get; private set; }
+        public SimEventType EventType { get; private set; }
+        public bool OneTimeEvent { get; private set; }
+        /// <summary>
+        /// Reads Description.Id, so Description and its Id must be non-null when this is read.
+        /// </summary>
+        public bool isFPCampaignEvent
+        {
+            get
+            {
+                return this.Description.Id.StartsWith(HEAVY_METAL_EVENT_IDENTIFIER);
+            }
+        }
+
+        // Tags
+        public TagSet Tags = new TagSet(BattletechConstants.EventTags);
+        #endregion
+        
+        /// <summary>
+        /// Default weight is 1 and Options stays null, so a freshly built def fails Validate until
+        /// options are added.
+        /// </summary>
+        public SimGameEventDef()
+        {
+            Description = new BaseDescriptionDef();
+            Weight = 1;
+        }
+
+        /// <summary>
+        /// Requirements and each option go through MakeCopy. The additional requirement and object
+        /// arrays and the description are stored as passed, so the caller's arrays are shared with
+        /// this def.
+        /// </summary>
+        public SimGameEventDef(EventPublishState publishState, SimEventType eventType, EventScope scope, BaseDescriptionDef description, RequirementDef reqs, RequirementDef[] additionalReqs, SimGameEventObject[] objects, SimGameEventOption[] options, int weight, bool oneTimeEvent, TagSet tags)
+        {
+            this.PublishState = publishState;
+            this.EventType = eventType;
+            this.Scope = scope;
+            this.Description = description;
+            Requirements = RequirementDef.MakeCopy(reqs);
+            AdditionalRequirements = additionalReqs;
+            AdditionalObjects = objects;
+            this.Weight = weight;
+            this.OneTimeEvent = oneTimeEvent;
+            // A null options array stays null, which makes Validate fail.
+            if (options != null)
+            {
+                List<SimGameEventOption> copies = new List<SimGameEventOption>();
+                foreach (SimGameEventOption option in options)
+                {
+                    SimGameEventOption copy = SimGameEventOption.MakeCopy(option);
+                    copies.Add(copy);
+                }
+
+                this.Options = copies.ToArray();
+            }
+            else
+            {
+                Options = null;
+            }
+
+            if (tags != null)
+            {
+                this.Tags = new TagSet(tags);
+            }
+            else
+            {
+                this.Tags = new TagSet(BattletechConstants.EventTags);
+            }
+            // Set after either branch so the tag set is always tied to the event tag source.
+            this.Tags.SetTagSetSourceFile(BattletechConstants.EventTags);
+        }
+
+        public void FromJSON(string json)
+        {
+            JSONSerializationUtility.FromJSON<SimGameEventDef>(this, json);
+        }
+
+        /// <summary>
+        /// Static and shared by every event. SimGameStat.FromEditorString resolves bracketed
+        /// constants against this list, so it must be filled before editor lines are parsed.
+        /// </summary>
+        [JsonIgnore]
+        public static SimGameSubstitutionListDef simGameConstants = new SimGameSubstitutionListDef();
+
+        [JsonIgnore]
+        public static readonly int indentCount = 1;
+        [JsonIgnore]
+        public static readonly char indentChar = '\t';
+
+        // Returns a JSON Template for the given class
+        public string GenerateJSONTemplate()
+        {
+            // Builds one of each nested element so the emitted JSON shows every field a designer
+            // may fill in.
+            SimGameEventDef simGameEventDef = new SimGameEventDef();
+            simGameEventDef.Description = new BaseDescriptionDef();
+
+            simGameEventDef.Options = new SimGameEventOption[1];
+            simGameEventDef.Options[0] = new SimGameEventOption();
+
+            simGameEventDef.Options[0].Description = new BaseDescriptionDef();
+            simGameEventDef.Options[0].RequirementList = new RequirementDef[1];
+            simGameEventDef.Options[0].RequirementList[0] = new RequirementDef();
+
+            simGameEventDef.Options[0].ResultSets = new SimGameEventResultSet[1];
+            simGameEventDef.Options[0].ResultSets[0] = new SimGameEventResultSet();
+            simGameEventDef.Options[0].ResultSets[0].Description = new BaseDescriptionDef();
+            simGameEventDef.Options[0].ResultSets[0].Results = new SimGameEventResult[1];
+            simGameEventDef.Options[0].ResultSets[0].Results[0] = new SimGameEventResult();
+            simGameEventDef.Options[0].ResultSets[0].Results[0].Requirements = new RequirementDef();
+            // One slot but no element is assigned; since SimGameStat is a struct, the slot holds a
+            // default stat.
+            simGameEventDef.Options[0].ResultSets[0].Results[0].Stats = new SimGameStat[1];
+
+            simGameEventDef.Options[0].ResultSets[0].Results[0].AddedTags = new TagSet();
+            simGameEventDef.Options[0].ResultSets[0].Results[0].RemovedTags = new TagSet();
+
+            simGameEventDef.AdditionalObjects = new SimGameEventObject[1];
+            simGameEventDef.AdditionalObjects[0].Requirements = new RequirementDef();
+
+            simGameEventDef.AdditionalRequirements = new RequirementDef[1];
+            simGameEventDef.AdditionalRequirements[0] = new RequirementDef();
+
+            simGameEventDef.Requirements = new RequirementDef();
+
+            return simGameEventDef.ToJSON();
+        }
+
+        // Saves the class to JSON
+        public string ToJSON()
+        {
+            return JSONSerializationUtility.ToJSON<SimGameEventDef>(this);
+        }
+
+        /// <summary>
+        /// Stops at the first failure. Description must be set and Scope must not be None. Every
+        /// requirement, object and option must be valid. Each additional object must use a
+        /// secondary mech, secondary mechwarrior or tertiary mechwarrior scope.
+        /// </summary>
+        public bool Validate()
+        {
+            if (Description == null)
+            {
+                return false;
+            }
+
+            if (Scope == EventScope.None)
+            {
+                return false;
+            }
+
+            if (Requirements != null)
+            {
+                if (!Requirements.Validate())
+                {
+                    return false;
+                }
+            }
+
+            if (AdditionalRequirements != null)
+            {
+                foreach (RequirementDef additionalReq in AdditionalRequirements)
+                {
+                    if (!additionalReq.Validate())
+                    {
+                        return false;
+                    }
+                }
+            }
+
+            if (AdditionalObjects != null)
+            {
+                foreach (SimGameEventObject eventObject in AdditionalObjects)
+                {
+                    if (!eventObject.Validate())
+                    {
+                        return false;
+                    }
+
+                    // NOTE: This is the primary scope only
+                    // The other structs in AdditionalObjects[i] have their own scopes.
+                    if (eventObject.Scope != EventScope.SecondaryMech &&
+                        eventObject.Scope != EventScope.SecondaryMechWarrior &&
+                        eventObject.Scope != EventScope.TertiaryMechWarrior)
+                    {
+                        return false;
+                    }
+                }
+            }
+
+            // A null Options fails, but an empty array passes.
+            if (Options != null)
+            {
+                foreach (SimGameEventOption option in Options)
+                {
+                    if (!option.Validate())
+                    {
+                        return false;
+                    }
+                }
+            }
+            else
+            {
+                return false;
+            }
+
+            return true;
+        }
+
+        /// <summary>
+        /// Returns an empty string when valid. Otherwise it repeats Validate's checks in the same
+        /// order and lists every failure instead of stopping at the first. Nested reports are
+        /// indented one tab deeper.
+        /// </summary>
+        public string ReportValidation(string prefix = "", string tabs = "")
+        {
+            if (Validate())
+            {
+                return "";
+            }
+
+            StringBuilder sb = new StringBuilder();
+
+            if (Description == null)
+            {
+                prefix = "[NO DESCRIPTIONDEF]";
+            }
+            else
+            {
+                prefix += $"[{Description.Id}]";
+            }
+
+            sb.Append($"{tabs}{prefix} Event has failed validation \n");
+
+            if (Scope == EventScope.None)
+            {
+                sb.AppendLine($"{tabs}{prefix} Sim Game Event has no set scope");
+            }
+
+            if (Requirements != null)
+            {
+                if (!Requirements.Validate())
+                {
+                    sb.AppendLine(Requirements.ReportValidation($"{prefix}[Primary Requirement]", tabs + "\t"));
+                }
+            }
+
+            // Reused as the element index for each list so messages name the failing position,
+            // e.g. "[Option: 2]".
+            int i = 0;
+            if (AdditionalRequirements != null)
+            {
+                i = 0;
+                foreach (RequirementDef additionalReq in AdditionalRequirements)
+                {
+                    if (!additionalReq.Validate())
+                    {
+                        sb.AppendLine(additionalReq.ReportValidation($"{prefix}[Additional Requirement: {i}]", tabs + "\t"));
+                    }
+
+                    i++;
+                }
+            }
+
+            if (AdditionalObjects != null)
+            {
+                i = 0;
+                foreach (SimGameEventObject eventObject in AdditionalObjects)
+                {
+                    if (!eventObject.Validate())
+                    {
+                        sb.AppendLine(eventObject.ReportValidation($"{prefix}[Additional Object: {i}]", tabs + "\t"));
+                    }
+
+                    // NOTE: This is the primary scope only
+                    // The other structs in AdditionalObjects[i] have their own scopes.
+                    if (eventObject.Scope != EventScope.SecondaryMech &&
+                        eventObject.Scope != EventScope.SecondaryMechWarrior &&
+                        eventObject.Scope != EventScope.TertiaryMechWarrior)
+                    {
+                        sb.AppendLine($"{tabs}{prefix}[Additional Object: {i}] has an invalid scope.");
+                    }
+
+                    i++;
+                }
+            }
+
+            if (Options != null)
+            {
+                i = 0;
+                foreach (SimGameEventOption option in Options)
+                {
+                    if (!option.Validate())
+                    {
+                        sb.AppendLine(option.ReportValidation($"{prefix}[Option: {i}]", tabs + "\t"));
+                    }
+
+                    i++;
+                }
+            }
+            else
+            {
+                sb.AppendLine($"{tabs}{prefix} No options at all.");
+            }
+
+            return sb.ToString();
+        }
+
+        public void EDITOR_SetPublishState(EventPublishState state)
+        {
+            this.PublishState = state;
+        }
+
+        public void EDITOR_SetValidationState(EventValidationState state)
+        {
+            this.ValidationState = state;
+        }
+
+        
+        /// <summary>
+        /// indentCount characters per level; with the defaults, level 3 gives three tabs.
+        /// </summary>
+        public static string GetIndentionText(int indentLevel)
+        {
+            return new string(indentChar, indentCount*indentLevel);
+        }
+
+        public static string GetHeaderLine(string indentText, string fieldName)
+        {
+            return $"{indentText}\\b \\ul [{fieldName}]\\ul0 \\b0 \\line ";
+        }
+
+        public static string GetFieldLine(string indentText, string fieldName, object data)
+        {
+            // Null or empty values produce no line, so unset fields are left out of summaries.
+            if (data == null || String.IsNullOrEmpty(data.ToString()))
+            {
+                return String.Empty;
+            }
+
+            // NOTE: Apparently \r\n line endings don't show up in Unity text fields. So we need to decode
+            // NOTE: { and } are special characters for text fields, need to escape them too or they won't be rendered
+            data = data.ToString().Replace("{", "\\{").Replace("}", "\\}").Replace("\r","").Replace("\n","\\line ");
+
+            // Example: data "x{1}\r\ny" becomes "x\{1\}\line y".
+            return $"{indentText}\\b \\ul [{fieldName}]\\ul0 \\b0  {data}\\line ";
+        }
+        
+        /// <summary>
+        /// Description, Requirements, AdditionalRequirements and Options must be non-null, or this
+        /// throws. The primary requirement prints even when empty. Additional requirements pass
+        /// true in that position, so empty ones can be skipped.
+        /// </summary>
+        public void ToEditorSummaryString(StringBuilder editorSummary, int indentLevel)
+        {
+            string indentText = GetIndentionText(indentLevel);
+
+            editorSummary.Append(GetFieldLine(indentText, "Scope", Scope));
+            editorSummary.Append(GetFieldLine(indentText, "Weight", Weight));
+
+            Description.ToEditorSummaryString(editorSummary, indentLevel);
+            editorSummary.Append("\\line ");
+
+            Requirements.ToEditorSummaryString(editorSummary, indentLevel, false);
+            editorSummary.Append("\\line ");
+
+            foreach (RequirementDef def in AdditionalRequirements)
+            {
+                def.ToEditorSummaryString(editorSummary, indentLevel, true);
+                editorSummary.Append("\\line ");
+            }
+
+            foreach (SimGameEventOption option in Options)
+            {
+                option.ToEditorSummaryString(editorSummary, indentLevel);
+                editorSummary.Append("\\line ");
+            }
+        }
+
+        /// <summary>
+        /// Rewrites description and option text in place from the context; Options must be
+        /// non-null.
+        /// </summary>
+        public void InlineInterpolate(SimGameContext simGameContext)
+        {
+            this.Description.InlineInterpolate(simGameContext, true);
+            foreach (SimGameEventOption option in Options)
+            {
+                option.InlineInterpolate(simGameContext);
+            }
+        }
+
+        // Saved as its own JSON text and read back with FromJSON.
+        public int Size() { return ZENVORIA.Util.Serialization.StorageSpaceString(ToJSON()); }
+
+        public bool ShouldSave() { return true; }
+
+        public void Save(ZENVORIA.Util.SerializationStream stream) { stream.PutString(ToJSON()); }
+
+        public void Load(ZENVORIA.Util.SerializationStream stream) { FromJSON(stream.GetString()); }
+
+        public void LoadComplete() { }
+    }
 }
