@@ -1,11 +1,14 @@
-using BattleTech.Common.Models;
-using BattleTech.Network.Models;
 using System.Collections.Generic;
+using BattleTech.Common.Events.Types;
+using BattleTech.Common.Models;
+using BattleTech.Network.Client;
+using BattleTech.Network.Models;
 
 namespace BattleTech.Network.Server
 {
     /// <summary>
     /// Represents the API for a game server isntance.
+    /// One hosted game session, set up through Initialize before anything else uses it.
     /// </summary>
     public interface IGameServer
     {
@@ -34,6 +37,7 @@ namespace BattleTech.Network.Server
 
         /// <summary>
         /// Initializes the server with the specified game configuration and any initial settings.
+        /// The initial lobby settings are optional and default to null.
         /// </summary>
         /// <param name="configuration">The server configuration.</param>
         /// <param name="initialSettings">Optional initial settings to assign to the server.</param>
@@ -41,11 +45,17 @@ namespace BattleTech.Network.Server
 
         /// <summary>
         /// Handles a collection of messages from the specified session connection.
+        /// A whole batch of messages from one sender is handled in a single call.
         /// </summary>
         void HandleMessages(SocketConnection sender, List<SocketMessage> messages);
 
+        void Update(float deltaTime);
+
+        void SetHostPlayer(string playerId);
+
         /// <summary>
         /// Shuts down the server and any open sessions.
+        /// Without an argument, peers receive the default shutdown text.
         /// </summary>
         /// <param name="message">A message that can be displayed to all connected clients in the session.</param>
         void Shutdown(string message = "Server is shutting down NOW!!");
