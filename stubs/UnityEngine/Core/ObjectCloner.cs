@@ -21,8 +21,8 @@ namespace UnityEngine
             if (srcGo == null)
             {
                 // A copy constructor (e.g. new Material(Material)) makes the copy when the type has one.
-                var cc = original.GetType().GetConstructor(new[] { original.GetType() });
-                var copy = cc != null ? (Object)cc.Invoke(new object[] { original }) : (Object)CopyPlain(original, new Dictionary<object, object>(), 0, true);
+                var copyConstructor = original.GetType().GetConstructor(new[] { original.GetType() });
+                var copy = copyConstructor != null ? (Object)copyConstructor.Invoke(new object[] { original }) : (Object)CopyPlain(original, new Dictionary<object, object>(), 0, true);
                 copy.name = original.name + "(Clone)";
                 if (copy is ScriptableObject so) so.Created();
                 return copy;
@@ -35,12 +35,12 @@ namespace UnityEngine
             {
                 root = CloneTree(srcGo, map);
                 foreach (var pair in map.ToArray())
-                    if (pair.Key is Component sc && !(sc is Transform && sc.GetType() == typeof(Transform)))
-                        CopyFields(sc, pair.Value, map);
+                    if (pair.Key is Component sourceComponent && !(sourceComponent is Transform && sourceComponent.GetType() == typeof(Transform)))
+                        CopyFields(sourceComponent, pair.Value, map);
                 root.name = srcGo.name + "(Clone)";
-                var rt = root.transform;
-                if (parent != null) rt.SetParent(parent, worldSpace);
-                if (pos.HasValue) { rt.position = pos.Value; rt.rotation = rot.Value; }
+                var rootTransform = root.transform;
+                if (parent != null) rootTransform.SetParent(parent, worldSpace);
+                if (pos.HasValue) { rootTransform.position = pos.Value; rootTransform.rotation = rot.Value; }
             }
             finally { s_Suspend--; }
             root.RefreshHierarchyState();
@@ -53,21 +53,21 @@ namespace UnityEngine
             map[src] = go;
             go.tag = src.tag; go.layer = src.layer; go.hideFlags = src.hideFlags; go.isStatic = src.isStatic;
             if (!src.activeSelf) go.SetActive(false);
-            var t = go.transform; var st = src.transform;
-            t.localPosition = st.localPosition; t.localRotation = st.localRotation; t.localScale = st.localScale;
-            map[st] = t;
+            var copyTransform = go.transform; var srcTransform = src.transform;
+            copyTransform.localPosition = srcTransform.localPosition; copyTransform.localRotation = srcTransform.localRotation; copyTransform.localScale = srcTransform.localScale;
+            map[srcTransform] = copyTransform;
             foreach (var c in src.m_Components)
             {
                 if (c is Transform || c.m_Destroyed) continue;
-                var nc = (Component)Activator.CreateInstance(c.GetType(), true);
-                go.AttachComponent(nc);
-                if (c is Behaviour b) ((Behaviour)nc).enabled = b.enabled;
-                map[c] = nc;
+                var componentCopy = (Component)Activator.CreateInstance(c.GetType(), true);
+                go.AttachComponent(componentCopy);
+                if (c is Behaviour b) ((Behaviour)componentCopy).enabled = b.enabled;
+                map[c] = componentCopy;
             }
-            foreach (var ch in st.m_Children)
+            foreach (var child in srcTransform.m_Children)
             {
-                var cg = CloneTree(ch.gameObject, map);
-                cg.transform.SetParent(t, false);
+                var childCopy = CloneTree(child.gameObject, map);
+                childCopy.transform.SetParent(copyTransform, false);
             }
             return go;
         }
@@ -75,7 +75,7 @@ namespace UnityEngine
         // Engine stand-in types copy all their fields; script types copy what the engine would serialize.
         static FieldInfo[] Fields(Type type)
         {
-            if (s_Fields.TryGetValue(type, out var fs)) return fs;
+            if (s_Fields.TryGetValue(type, out var fields)) return fields;
             var list = new List<FieldInfo>();
             for (var t = type; t != null && t != typeof(Object) && t != typeof(Component) && t != typeof(Behaviour)
                  && t != typeof(MonoBehaviour) && t != typeof(Transform) && t != typeof(ScriptableObject) && t != typeof(object); t = t.BaseType)
@@ -97,22 +97,22 @@ namespace UnityEngine
         static object CopyValue(object v, Dictionary<object, object> map, int depth)
         {
             if (v == null || v is string || v.GetType().IsPrimitive || v.GetType().IsEnum) return v;
-            if (v is Object o) return map.TryGetValue(o, out var m) ? m : o;
+            if (v is Object o) return map.TryGetValue(o, out var mapped) ? mapped : o;
             if (v.GetType().IsValueType) return v;
             if (depth > 8 || v is Delegate) return v;
             if (v is Events.UnityEventBase) return Activator.CreateInstance(v.GetType(), true); // listeners added by code are not copied
             if (v is Array arr)
             {
-                var na = Array.CreateInstance(arr.GetType().GetElementType(), arr.Length);
-                for (int i = 0; i < arr.Length; i++) na.SetValue(CopyValue(arr.GetValue(i), map, depth + 1), i);
-                return na;
+                var arrayCopy = Array.CreateInstance(arr.GetType().GetElementType(), arr.Length);
+                for (int i = 0; i < arr.Length; i++) arrayCopy.SetValue(CopyValue(arr.GetValue(i), map, depth + 1), i);
+                return arrayCopy;
             }
             var type = v.GetType();
             if (type.IsGenericType && type.GetGenericTypeDefinition() == typeof(List<>))
             {
-                var nl = (IList)Activator.CreateInstance(type);
-                foreach (var e in (IList)v) nl.Add(CopyValue(e, map, depth + 1));
-                return nl;
+                var listCopy = (IList)Activator.CreateInstance(type);
+                foreach (var item in (IList)v) listCopy.Add(CopyValue(item, map, depth + 1));
+                return listCopy;
             }
             if (type.IsSerializable && type.GetConstructor(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null) != null)
                 return CopyPlain(v, map, depth + 1, false);
