@@ -76,8 +76,8 @@ namespace UnityEngine
         {
             get
             {
-                var en = CultureInfo.CurrentCulture.EnglishName.Split(' ')[0];
-                return Enum.TryParse(en, out SystemLanguage l) ? l : SystemLanguage.English;
+                var languageName = CultureInfo.CurrentCulture.EnglishName.Split(' ')[0];
+                return Enum.TryParse(languageName, out SystemLanguage language) ? language : SystemLanguage.English;
             }
         }
 
@@ -106,12 +106,12 @@ namespace UnityEngine
                     if (File.Exists(FilePath))
                         foreach (var line in File.ReadAllLines(FilePath))
                         {
-                            var p = line.Split(new[] { '\t' }, 3);
-                            if (p.Length < 3) continue;
-                            var key = Uri.UnescapeDataString(p[1]); var val = Uri.UnescapeDataString(p[2]);
-                            if (p[0] == "i") s_Values[key] = int.Parse(val, CultureInfo.InvariantCulture);
-                            else if (p[0] == "f") s_Values[key] = float.Parse(val, CultureInfo.InvariantCulture);
-                            else s_Values[key] = val;
+                            var fields = line.Split(new[] { '\t' }, 3);
+                            if (fields.Length < 3) continue;
+                            var key = Uri.UnescapeDataString(fields[1]); var value = Uri.UnescapeDataString(fields[2]);
+                            if (fields[0] == "i") s_Values[key] = int.Parse(value, CultureInfo.InvariantCulture);
+                            else if (fields[0] == "f") s_Values[key] = float.Parse(value, CultureInfo.InvariantCulture);
+                            else s_Values[key] = value;
                         }
                 }
                 catch (Exception e) { Debug.LogWarning("PlayerPrefs: can't read " + FilePath + ": " + e.Message); }

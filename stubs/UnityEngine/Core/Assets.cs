@@ -61,8 +61,8 @@ namespace UnityEngine
             var file = Directory.GetFiles(dir).FirstOrDefault(f => Path.GetFileNameWithoutExtension(f) == name && !f.EndsWith(".meta"))
                        ?? Directory.GetFiles(dir).FirstOrDefault(f => Path.GetFileName(f) == name);
             if (file == null) return null;
-            var ta = new TextAsset(File.ReadAllBytes(file)) { name = name };
-            return s_Cache[path] = ta;
+            var asset = new TextAsset(File.ReadAllBytes(file)) { name = name };
+            return s_Cache[path] = asset;
         }
 
         public static T[] LoadAll<T>(string path) where T : Object => LoadAll(path, typeof(T)).Cast<T>().ToArray();
@@ -70,7 +70,7 @@ namespace UnityEngine
         public static Object[] LoadAll(string path, Type type)
         {
             path = Norm(path);
-            var res = s_Registered.Where(kv => (path.Length == 0 || kv.Key.StartsWith(path + "/", StringComparison.OrdinalIgnoreCase) || kv.Key.Equals(path, StringComparison.OrdinalIgnoreCase))
+            var found = s_Registered.Where(kv => (path.Length == 0 || kv.Key.StartsWith(path + "/", StringComparison.OrdinalIgnoreCase) || kv.Key.Equals(path, StringComparison.OrdinalIgnoreCase))
                                               && type.IsInstanceOfType(kv.Value) && kv.Value).Select(kv => kv.Value).ToList();
             var dir = Path.Combine(Root, path);
             if (type.IsAssignableFrom(typeof(TextAsset)) && Directory.Exists(dir))
@@ -78,10 +78,10 @@ namespace UnityEngine
                 {
                     var rel = f.Substring(Root.Length).Replace('\\', '/').Trim('/');
                     var noExt = rel.Substring(0, rel.Length - Path.GetExtension(rel).Length);
-                    var ta = LoadFile(noExt);
-                    if (ta != null) res.Add(ta);
+                    var asset = LoadFile(noExt);
+                    if (asset != null) found.Add(asset);
                 }
-            return res.ToArray();
+            return found.ToArray();
         }
 
         public static T[] FindObjectsOfTypeAll<T>() where T : Object => FindObjectsOfTypeAll(typeof(T)).Cast<T>().ToArray();

@@ -24,8 +24,8 @@ namespace UnityEngine
         {
             this.name = name;
             m_Scene = SceneManager.GetActiveScene();
-            var tt = components?.FirstOrDefault(t => typeof(Transform).IsAssignableFrom(t)) ?? typeof(Transform);
-            AttachComponent((Component)Activator.CreateInstance(tt, true));
+            var transformType = components?.FirstOrDefault(t => typeof(Transform).IsAssignableFrom(t)) ?? typeof(Transform);
+            AttachComponent((Component)Activator.CreateInstance(transformType, true));
             s_All.Add(this);
             if (components != null)
                 foreach (var t in components)
@@ -85,8 +85,8 @@ namespace UnityEngine
             var c = (Component)Activator.CreateInstance(type, true);
             AttachComponent(c);
             if (c is MonoBehaviour) SerializedDefaults.Fill(c);
-            foreach (RequireComponent rc in type.GetCustomAttributes(typeof(RequireComponent), true))
-                foreach (var t in new[] { rc.m_Type0, rc.m_Type1, rc.m_Type2 })
+            foreach (RequireComponent requirement in type.GetCustomAttributes(typeof(RequireComponent), true))
+                foreach (var t in new[] { requirement.m_Type0, requirement.m_Type1, requirement.m_Type2 })
                     if (t != null && GetComponent(t) == null) AddComponent(t);
             if (c is Behaviour b && !ObjectCloner.Suspended) b.RefreshState();
             return c;
@@ -146,10 +146,10 @@ namespace UnityEngine
 
         public Component[] GetComponentsInParent(Type type, bool includeInactive = false)
         {
-            var res = new List<Component>();
+            var found = new List<Component>();
             for (var t = transform; t != null; t = t.parent)
-                if (includeInactive || t.gameObject.activeInHierarchy) res.AddRange(t.gameObject.GetComponents(type));
-            return res.ToArray();
+                if (includeInactive || t.gameObject.activeInHierarchy) found.AddRange(t.gameObject.GetComponents(type));
+            return found.ToArray();
         }
         public T[] GetComponentsInParent<T>() => GetComponentsInParent<T>(false);
         public T[] GetComponentsInParent<T>(bool includeInactive) => GetComponentsInParent(typeof(T), includeInactive).Cast<T>().ToArray();

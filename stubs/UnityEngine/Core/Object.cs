@@ -37,8 +37,8 @@ namespace UnityEngine
         static bool IsNull(Object o) => (object)o == null || o.m_Destroyed;
         public static bool operator ==(Object a, Object b)
         {
-            bool an = IsNull(a), bn = IsNull(b);
-            if (an || bn) return an && bn;
+            bool aIsNull = IsNull(a), bIsNull = IsNull(b);
+            if (aIsNull || bIsNull) return aIsNull && bIsNull;
             return ReferenceEquals(a, b);
         }
         public static bool operator !=(Object a, Object b) => !(a == b);
