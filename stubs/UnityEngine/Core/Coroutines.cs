@@ -41,15 +41,15 @@ namespace UnityEngine
     }
     public sealed class WaitUntil : CustomYieldInstruction
     {
-        readonly Func<bool> m_P;
-        public WaitUntil(Func<bool> predicate) { m_P = predicate; }
-        public override bool keepWaiting => !m_P();
+        readonly Func<bool> m_Predicate;
+        public WaitUntil(Func<bool> predicate) { m_Predicate = predicate; }
+        public override bool keepWaiting => !m_Predicate();
     }
     public sealed class WaitWhile : CustomYieldInstruction
     {
-        readonly Func<bool> m_P;
-        public WaitWhile(Func<bool> predicate) { m_P = predicate; }
-        public override bool keepWaiting => m_P();
+        readonly Func<bool> m_Predicate;
+        public WaitWhile(Func<bool> predicate) { m_Predicate = predicate; }
+        public override bool keepWaiting => m_Predicate();
     }
 
     public class AsyncOperation : YieldInstruction

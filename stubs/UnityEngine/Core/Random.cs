@@ -8,7 +8,7 @@ namespace UnityEngine
         [Serializable]
         public struct State { internal uint s0, s1, s2, s3; }
 
-        static State st = Seeded(Environment.TickCount);
+        static State s_State = Seeded(Environment.TickCount);
 
         static State Seeded(int seed)
         {
@@ -18,16 +18,16 @@ namespace UnityEngine
             s.s3 = s.s2 * 1812433253u + 1u;
             return s;
         }
-        public static void InitState(int seed) { st = Seeded(seed); }
+        public static void InitState(int seed) { s_State = Seeded(seed); }
         [Obsolete] public static int seed { set { InitState(value); } }
-        public static State state { get => st; set => st = value; }
+        public static State state { get => s_State; set => s_State = value; }
 
         static uint Next()
         {
-            uint t = st.s0 ^ (st.s0 << 11);
-            st.s0 = st.s1; st.s1 = st.s2; st.s2 = st.s3;
-            st.s3 = st.s3 ^ (st.s3 >> 19) ^ t ^ (t >> 8);
-            return st.s3;
+            uint t = s_State.s0 ^ (s_State.s0 << 11);
+            s_State.s0 = s_State.s1; s_State.s1 = s_State.s2; s_State.s2 = s_State.s3;
+            s_State.s3 = s_State.s3 ^ (s_State.s3 >> 19) ^ t ^ (t >> 8);
+            return s_State.s3;
         }
         static float Next01() => (Next() & 0x7FFFFF) / (float)0x7FFFFF;
 
