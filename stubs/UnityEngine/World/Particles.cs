@@ -49,7 +49,7 @@ namespace UnityEngine
             public Mesh shapeMesh;
             public float shapeRadius = 1f;
         }
-        Settings s = new Settings();
+        Settings settings = new Settings();
         bool playing, paused;
         float playStart;
 
@@ -65,55 +65,55 @@ namespace UnityEngine
 
         public struct MainModule
         {
-            readonly Settings s;
-            internal MainModule(Settings s) { this.s = s; }
-            public float duration { get => s.duration; set => s.duration = value; }
-            public bool loop { get => s.loop; set => s.loop = value; }
-            public bool playOnAwake { get => s.playOnAwake; set => s.playOnAwake = value; }
-            public float simulationSpeed { get => s.simulationSpeed; set => s.simulationSpeed = value; }
-            public MinMaxCurve startDelay { get => s.startDelayC; set => s.startDelayC = value; }
-            public MinMaxCurve startLifetime { get => s.startLifetimeC; set => s.startLifetimeC = value; }
-            public MinMaxCurve startSpeed { get => s.startSpeedC; set => s.startSpeedC = value; }
-            public MinMaxCurve startSize { get => s.startSizeC; set => s.startSizeC = value; }
-            public MinMaxGradient startColor { get => s.startColor; set => s.startColor = value; }
-            public ParticleSystemSimulationSpace simulationSpace { get => s.simulationSpace; set => s.simulationSpace = value; }
+            readonly Settings settings;
+            internal MainModule(Settings s) { settings = s; }
+            public float duration { get => settings.duration; set => settings.duration = value; }
+            public bool loop { get => settings.loop; set => settings.loop = value; }
+            public bool playOnAwake { get => settings.playOnAwake; set => settings.playOnAwake = value; }
+            public float simulationSpeed { get => settings.simulationSpeed; set => settings.simulationSpeed = value; }
+            public MinMaxCurve startDelay { get => settings.startDelayC; set => settings.startDelayC = value; }
+            public MinMaxCurve startLifetime { get => settings.startLifetimeC; set => settings.startLifetimeC = value; }
+            public MinMaxCurve startSpeed { get => settings.startSpeedC; set => settings.startSpeedC = value; }
+            public MinMaxCurve startSize { get => settings.startSizeC; set => settings.startSizeC = value; }
+            public MinMaxGradient startColor { get => settings.startColor; set => settings.startColor = value; }
+            public ParticleSystemSimulationSpace simulationSpace { get => settings.simulationSpace; set => settings.simulationSpace = value; }
         }
 
         public struct EmissionModule
         {
-            readonly Settings s;
-            internal EmissionModule(Settings s) { this.s = s; }
-            public bool enabled { get => s.emissionEnabled; set => s.emissionEnabled = value; }
-            public float rateOverTimeMultiplier { get => s.rateOverTime.constantMax; set => s.rateOverTime.constantMax = value; }
-            public float rateOverDistanceMultiplier { get => s.rateOverDistance.constantMax; set => s.rateOverDistance.constantMax = value; }
-            public int burstCount { get => s.bursts.Length; set => Array.Resize(ref s.bursts, Math.Max(0, value)); }
-            public int GetBursts(Burst[] bursts) { int n = Math.Min(bursts.Length, s.bursts.Length); Array.Copy(s.bursts, bursts, n); return n; }
-            public void SetBursts(Burst[] bursts) { s.bursts = (Burst[])(bursts ?? new Burst[0]).Clone(); }
-            public void SetBursts(Burst[] bursts, int size) { s.bursts = new Burst[size]; Array.Copy(bursts, s.bursts, size); }
+            readonly Settings settings;
+            internal EmissionModule(Settings s) { settings = s; }
+            public bool enabled { get => settings.emissionEnabled; set => settings.emissionEnabled = value; }
+            public float rateOverTimeMultiplier { get => settings.rateOverTime.constantMax; set => settings.rateOverTime.constantMax = value; }
+            public float rateOverDistanceMultiplier { get => settings.rateOverDistance.constantMax; set => settings.rateOverDistance.constantMax = value; }
+            public int burstCount { get => settings.bursts.Length; set => Array.Resize(ref settings.bursts, Math.Max(0, value)); }
+            public int GetBursts(Burst[] bursts) { int n = Math.Min(bursts.Length, settings.bursts.Length); Array.Copy(settings.bursts, bursts, n); return n; }
+            public void SetBursts(Burst[] bursts) { settings.bursts = (Burst[])(bursts ?? new Burst[0]).Clone(); }
+            public void SetBursts(Burst[] bursts, int size) { settings.bursts = new Burst[size]; Array.Copy(bursts, settings.bursts, size); }
         }
 
         public struct ShapeModule
         {
-            readonly Settings s;
-            internal ShapeModule(Settings s) { this.s = s; }
-            public bool enabled { get => s.shapeEnabled; set => s.shapeEnabled = value; }
-            public ParticleSystemShapeType shapeType { get => s.shapeType; set => s.shapeType = value; }
-            public Mesh mesh { get => s.shapeMesh; set => s.shapeMesh = value; }
-            public float radius { get => s.shapeRadius; set => s.shapeRadius = value; }
+            readonly Settings settings;
+            internal ShapeModule(Settings s) { settings = s; }
+            public bool enabled { get => settings.shapeEnabled; set => settings.shapeEnabled = value; }
+            public ParticleSystemShapeType shapeType { get => settings.shapeType; set => settings.shapeType = value; }
+            public Mesh mesh { get => settings.shapeMesh; set => settings.shapeMesh = value; }
+            public float radius { get => settings.shapeRadius; set => settings.shapeRadius = value; }
         }
 
-        public MainModule main => new MainModule(s);
-        public EmissionModule emission => new EmissionModule(s);
-        public ShapeModule shape => new ShapeModule(s);
+        public MainModule main => new MainModule(settings);
+        public EmissionModule emission => new EmissionModule(settings);
+        public ShapeModule shape => new ShapeModule(settings);
 
         // A system that does not loop stops by itself once its duration has passed.
-        bool Running { get { if (playing && !paused && !s.loop && Time.time - playStart >= s.duration + s.startDelayC.constantMax) playing = false; return playing; } }
+        bool Running { get { if (playing && !paused && !settings.loop && Time.time - playStart >= settings.duration + settings.startDelayC.constantMax) playing = false; return playing; } }
         public bool isPlaying => Running && !paused;
         public bool isPaused => playing && paused;
         public bool isStopped => !Running && !paused;
         public int particleCount => 0;
         public float time { get => playing ? Time.time - playStart : 0f; set => playStart = Time.time - value; }
-        public float duration => s.duration;
+        public float duration => settings.duration;
 
         ParticleSystem[] Targets(bool withChildren) => withChildren ? GetComponentsInChildren<ParticleSystem>() : new[] { this };
         public void Play() => Play(true);
