@@ -231,20 +231,20 @@ namespace UnityEngine
             get
             {
                 var ms = new MemoryStream();
-                void W(string s) { var b = Encoding.UTF8.GetBytes(s); ms.Write(b, 0, b.Length); }
+                void Write(string s) { var b = Encoding.UTF8.GetBytes(s); ms.Write(b, 0, b.Length); }
                 if (!binary)
                 {
                     for (int i = 0; i < fields.Count; i++)
-                        W((i > 0 ? "&" : "") + Uri.EscapeDataString(fields[i].name) + "=" + Uri.EscapeDataString(Encoding.UTF8.GetString(fields[i].value)));
+                        Write((i > 0 ? "&" : "") + Uri.EscapeDataString(fields[i].name) + "=" + Uri.EscapeDataString(Encoding.UTF8.GetString(fields[i].value)));
                     return ms.ToArray();
                 }
                 foreach (var f in fields)
                 {
-                    W("--" + boundary + "\r\nContent-Disposition: form-data; name=\"" + f.name + "\"" + (f.file != null ? "; filename=\"" + f.file + "\"" : "") + "\r\n");
-                    W((f.mime != null ? "Content-Type: " + f.mime + "\r\n" : "") + "\r\n");
-                    ms.Write(f.value, 0, f.value.Length); W("\r\n");
+                    Write("--" + boundary + "\r\nContent-Disposition: form-data; name=\"" + f.name + "\"" + (f.file != null ? "; filename=\"" + f.file + "\"" : "") + "\r\n");
+                    Write((f.mime != null ? "Content-Type: " + f.mime + "\r\n" : "") + "\r\n");
+                    ms.Write(f.value, 0, f.value.Length); Write("\r\n");
                 }
-                W("--" + boundary + "--\r\n");
+                Write("--" + boundary + "--\r\n");
                 return ms.ToArray();
             }
         }
