@@ -78,9 +78,9 @@ public static class AkCallbackManager
     internal static void PostCallbacks()
     {
         if (pending.Count == 0) return;
-        var now = pending;
+        var due = pending;
         pending = new List<Pending>();
-        foreach (var p in now) p.Callback(p.Cookie, AkCallbackType.AK_EndOfEvent, null);
+        foreach (var p in due) p.Callback(p.Cookie, AkCallbackType.AK_EndOfEvent, null);
     }
 }
 
