@@ -53,9 +53,9 @@ namespace Host
             foreach (var module in new[] { "IntroCinematicLauncher", "MainMenu" })
             {
                 var launcher = Root(module + "Launcher");
-                var component = launcher.AddComponent<BattleTech.UI.ModuleAutoLauncher>();
-                Set(component, "spawnType", module);
-                Set(component, "spawnImmediately", true);
+                var autoLauncher = launcher.AddComponent<BattleTech.UI.ModuleAutoLauncher>();
+                Set(autoLauncher, "spawnType", module);
+                Set(autoLauncher, "spawnImmediately", true);
                 launcher.SetActive(true);
             }
             var marketing = Root("MarketingPopupController");

@@ -227,7 +227,7 @@ namespace Host
             // A room for each place aboard, the camera's stand in each: the same rooms on either ship.
             var rooms = Root("Rooms");
             var places = new System.Collections.Generic.List<DropshipLocation>();
-            var props = new System.Collections.Generic.List<BattleTech.SimGameRoom>();
+            var roomComponents = new System.Collections.Generic.List<BattleTech.SimGameRoom>();
             foreach (DropshipLocation place in Enum.GetValues(typeof(DropshipLocation)))
             {
                 if (place == DropshipLocation.UNKNOWN || (place & (place - 1)) != 0) continue;
@@ -239,9 +239,9 @@ namespace Host
                 foreach (var screen in RoomScreens.Where(r => r.Item1 == place))
                     RectChild(room.gameObject, screen.Item2.ToString(), typeof(SimGameCharacter)).GetComponent<SimGameCharacter>().character = screen.Item2;
                 places.Add(place);
-                props.Add(room);
+                roomComponents.Add(room);
             }
-            cameraController.simGameRoomPrefabs = cameraController.leopardRoomPrefabs = props.ToArray();
+            cameraController.simGameRoomPrefabs = cameraController.leopardRoomPrefabs = roomComponents.ToArray();
             Set(cameraController, "simGameRooms", places);
             Set(cameraController, "simGameLeopardRooms", places);
             UIManager.FillLookups(cameraController, 3);
