@@ -1,4 +1,4 @@
-// What the combat's orders instantiate or read that the host's combat layout does not hold yet, in its plainest form:
+// What the combat's orders instantiate or read beyond the host's combat layout (CombatScenes.cs), in its plainest form:
 // the jump jets' motion curves that a jump, a death from above and a fall follow; the targeting computer's multi-target tabs,
 // which show the targets of a multi-target attack, and its status panel, which shows the target's statuses; and on the
 // HUD, the stealth pips of its status panel (refreshed as a unit ends a move), the status panels' indicators, the weapon

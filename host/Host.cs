@@ -229,8 +229,8 @@ namespace Host
             return go;
         }
 
-        // The game's start-up classes that are not in the build yet are added by type name, and left out with a note
-        // while absent, so that the host builds with whatever src holds; each comes in by itself once it compiles.
+        // The game's start-up classes are added by type name, so that the host builds with whatever src holds; a class
+        // that the build lacks is left out of the scene with a note.
         static Component Add(GameObject go, string typeName)
         {
             var type = Type.GetType(typeName + ", Assembly-CSharp");
