@@ -18,16 +18,16 @@ namespace Tests
         [Fact]
         public void ActivateAfterInitBringsUpItsSetOnTheFirstUpdateAndRemovesItself()
         {
-            var gameObjects = new GameObject("Game");
-            gameObjects.SetActive(false);
+            var game = new GameObject("Game");
+            game.SetActive(false);
             var gate = new GameObject("Gate").AddComponent<ActivateAfterInit>();
             SetField(gate, "activateAfter", ActivateAfterInit.ActivateAfter.FirstUpdate);
-            SetField(gate, "activationSet", new[] { gameObjects });
+            SetField(gate, "activationSet", new[] { game });
 
-            Assert.False(gameObjects.activeSelf);
+            Assert.False(game.activeSelf);
             EngineLoop.RunFrame();
 
-            Assert.True(gameObjects.activeSelf);
+            Assert.True(game.activeSelf);
             EngineLoop.RunFrame();
             Assert.Null(gate.GetComponent<ActivateAfterInit>());
         }
