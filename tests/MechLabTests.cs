@@ -30,7 +30,7 @@ namespace Tests
         static IEnumerable<string> Listed(MechBayMechStorageWidget storage) => storage.inventory.Select(i => i.MechDef.Description.Id);
 
         // A stock mech (the trainer unless named) picked in the bay's mech list and copied into the lab, as its Copy button does.
-        static MechLabPanel CopyTrainerIntoLab(SkirmishMechBayPanel bay, string mech = "mechdef_trainer_TRN-1")
+        static MechLabPanel CopyIntoLab(SkirmishMechBayPanel bay, string mech = "mechdef_trainer_TRN-1")
         {
             var storage = FrontEnd.Field<MechBayMechStorageWidget>(bay, "mechStorageWidget");
             ((MechBayMechUnitElement)storage.GetInventoryItem(mech)).OnButtonClicked();
@@ -83,7 +83,7 @@ namespace Tests
         {
             try
             {
-                var lab = CopyTrainerIntoLab(OpenMechBay());
+                var lab = CopyIntoLab(OpenMechBay());
                 Assert.Equal(new[] { "Weapon_Laser_SmallLaser@RightArm" }, Fitted(lab));
                 // Storage's rows show their items' names.
                 Assert.Equal("Burner Laser", InStorage(lab, "Weapon_Laser_Burner").itemName.text);
@@ -125,7 +125,7 @@ namespace Tests
                 Assert.Equal(new[] { "lancedef_skirmish_trainer", "lancedef_skirmish_jumper" }, FrontEnd.Field<List<SkirmishLanceElement>>(bay, "lanceElements").Select(e => e.lance.Description.Id));
 
                 // The trainer weighs 19.6 of its 20 tons: a second laser makes it overweight, and the save is refused.
-                var lab = CopyTrainerIntoLab(bay);
+                var lab = CopyIntoLab(bay);
                 Drag(InStorage(lab, "Weapon_Laser_SmallLaser"), lab.leftArmWidget);
                 lab.OnConfirmClicked();
                 Assert.Contains("OVERWEIGHT: 'Mech weight exceeds maximum tonnage", PopupClosed());
@@ -150,7 +150,7 @@ namespace Tests
                 Assert.Equal(new[] { "mechdef_trainer_TRN-1", stored.Description.Id, "mechdef_jumper_JMP-1" }, Listed(storage));
 
                 // The stock Jumper's copy, confirmed as it is, is saved too: the stock mech is within its tonnage.
-                CopyTrainerIntoLab(bay, "mechdef_jumper_JMP-1").OnConfirmClicked();
+                CopyIntoLab(bay, "mechdef_jumper_JMP-1").OnConfirmClicked();
                 EngineLoop.RunFrames(5);
                 Assert.Null(FrontEnd.UI.GetFirstModule<MechLabPanel>());
                 Assert.Equal(2, CachedSettings.Settings.CloudSettings.customUnitsAndLances.GetValidatedMechs(bay.dataManager, out _).Count);
@@ -165,7 +165,7 @@ namespace Tests
                 EngineLoop.RunFrames(10);
                 foreach (var mech in new[] { "mechdef_trainer_TRN-1", "mechdef_jumper_JMP-1" })
                 {
-                    CopyTrainerIntoLab(bay, mech).OnConfirmClicked();
+                    CopyIntoLab(bay, mech).OnConfirmClicked();
                     EngineLoop.RunFrames(5);
                 }
                 var mechs = Listed(storage).ToArray();
