@@ -241,8 +241,8 @@ namespace BattleTech.Framework
         {
             get
             {
-                int num;
-                if (string.IsNullOrEmpty(this.contractTypeID) || int.TryParse(this.contractTypeID, out num))
+                int parsedNumber;
+                if (string.IsNullOrEmpty(this.contractTypeID) || int.TryParse(this.contractTypeID, out parsedNumber))
                 {
                     this.contractTypeID = this.contractType.ToString();
                 }
@@ -277,19 +277,19 @@ namespace BattleTech.Framework
             madLibReport.Append(SimGameEventDef.GetFieldLine(indentText, "Short Desc", this.shortDescription));
             madLibReport.Append(SimGameEventDef.GetFieldLine(indentText, "Long Desc", this.longDescription));
             madLibReport.Append(SimGameEventDef.GetHeaderLine(indentText, "Contract Objective List"));
-            foreach (ContractObjectiveOverride current in this.contractObjectiveList)
+            foreach (ContractObjectiveOverride contractObjective in this.contractObjectiveList)
             {
-                current.ToMadLibReport(madLibReport, indentLevel + 1);
+                contractObjective.ToMadLibReport(madLibReport, indentLevel + 1);
             }
             madLibReport.Append(SimGameEventDef.GetHeaderLine(indentText, "Combat Objective List"));
-            foreach (ObjectiveOverride current2 in this.objectiveList)
+            foreach (ObjectiveOverride objective in this.objectiveList)
             {
-                current2.ToMadLibReport(madLibReport, indentLevel + 1);
+                objective.ToMadLibReport(madLibReport, indentLevel + 1);
             }
             madLibReport.Append(SimGameEventDef.GetHeaderLine(indentText, "Dialogue List"));
-            foreach (DialogueOverride current3 in this.dialogueList)
+            foreach (DialogueOverride dialogue in this.dialogueList)
             {
-                current3.ToMadLibReport(madLibReport, indentLevel + 1);
+                dialogue.ToMadLibReport(madLibReport, indentLevel + 1);
             }
         }
 
@@ -332,10 +332,10 @@ namespace BattleTech.Framework
         {
             TeamOverrideValidationResult teamOverrideValidationResult = new TeamOverrideValidationResult();
             teamOverrideValidationResult.teamName = team.teamName;
-            foreach (LanceOverride current in team.lanceOverrideList)
+            foreach (LanceOverride lance in team.lanceOverrideList)
             {
-                LanceOverrideValidationResult item = current.ValidateLancesAndUnits(mdd, requestedDifficulty);
-                teamOverrideValidationResult.lanceResultList.Add(item);
+                LanceOverrideValidationResult lanceResult = lance.ValidateLancesAndUnits(mdd, requestedDifficulty);
+                teamOverrideValidationResult.lanceResultList.Add(lanceResult);
             }
             return teamOverrideValidationResult;
         }
@@ -359,13 +359,13 @@ namespace BattleTech.Framework
             List<UnitSpawnPointOverride> list = new List<UnitSpawnPointOverride>();
             if (team != null)
             {
-                foreach (LanceOverride current in team.lanceOverrideList)
+                foreach (LanceOverride lance in team.lanceOverrideList)
                 {
-                    foreach (UnitSpawnPointOverride current2 in current.unitSpawnPointOverrideList)
+                    foreach (UnitSpawnPointOverride spawnPoint in lance.unitSpawnPointOverrideList)
                     {
-                        if (!current2.IsUnitDefNone)
+                        if (!spawnPoint.IsUnitDefNone)
                         {
-                            list.Add(current2);
+                            list.Add(spawnPoint);
                         }
                     }
                 }
@@ -424,11 +424,11 @@ namespace BattleTech.Framework
         /// </summary>
         public CameraFocusPoint FindCameraFocusPointByName(string objectName)
         {
-            foreach (CameraFocusPoint current in this.cameraFocusHelperList)
+            foreach (CameraFocusPoint focusPoint in this.cameraFocusHelperList)
             {
-                if (string.Compare(current.name, objectName, true) == 0)
+                if (string.Compare(focusPoint.name, objectName, true) == 0)
                 {
-                    return current;
+                    return focusPoint;
                 }
             }
             return null;
@@ -731,18 +731,18 @@ namespace BattleTech.Framework
         /// </summary>
         public string ToJSON()
         {
-            foreach (SimGameEventResult current in OnContractSuccessResults)
+            foreach (SimGameEventResult successResult in OnContractSuccessResults)
             {
-                if( current.Requirements != null && !current.Requirements.HasRequirement() )
+                if( successResult.Requirements != null && !successResult.Requirements.HasRequirement() )
                 {
-                    current.Requirements = null;
+                    successResult.Requirements = null;
                 }
             }
-            foreach (SimGameEventResult current2 in OnContractFailureResults)
+            foreach (SimGameEventResult failureResult in OnContractFailureResults)
             {
-                if( current2.Requirements != null && !current2.Requirements.HasRequirement() )
+                if( failureResult.Requirements != null && !failureResult.Requirements.HasRequirement() )
                 {
-                    current2.Requirements = null;
+                    failureResult.Requirements = null;
                 }
             }
 
