@@ -64,10 +64,10 @@ namespace BattleTech.Framework {
         /// Must count the same fields that Save writes.
         /// </summary>
         public int Size() {
-            int num = 0;
-            num += objective.Size();
-            num += ZENVORIA.Util.Serialization.StorageSpaceEnum<ObjectiveStatusEvaluationType>(objectiveStatus);
-            return num;
+            int size = 0;
+            size += objective.Size();
+            size += ZENVORIA.Util.Serialization.StorageSpaceEnum<ObjectiveStatusEvaluationType>(objectiveStatus);
+            return size;
         }
 
 

@@ -36,12 +36,12 @@ namespace BattleTech.Framework {
         /// One int for the count plus each entry's own size. An empty list takes just the int.
         /// </summary>
         public virtual int Size() {
-            int num = 0;
-            num += ZENVORIA.Util.Serialization.STORAGE_SPACE_INT;
+            int size = 0;
+            size += ZENVORIA.Util.Serialization.STORAGE_SPACE_INT;
             for (int i = 0; i < this.Count; i++) {
-                num += this[i].Size();
+                size += this[i].Size();
             }
-            return num;
+            return size;
         }
 
         public virtual void Save(SerializationStream stream) {

@@ -136,15 +136,15 @@ namespace BattleTech.Framework {
         /// flag), the input message enum, then the box if one is present.
         /// </summary>
         public override int Size() {
-            int num = base.Size();
-            num += ZENVORIA.Util.Serialization.STORAGE_SPACE_BOOL;
-            num += ZENVORIA.Util.Serialization.STORAGE_SPACE_BOOL;
-            num += ZENVORIA.Util.Serialization.StorageSpaceEnum<MessageCenterMessageType>(this.inputMessage);
-            num += ZENVORIA.Util.Serialization.STORAGE_SPACE_BOOL;
+            int size = base.Size();
+            size += ZENVORIA.Util.Serialization.STORAGE_SPACE_BOOL;
+            size += ZENVORIA.Util.Serialization.STORAGE_SPACE_BOOL;
+            size += ZENVORIA.Util.Serialization.StorageSpaceEnum<MessageCenterMessageType>(this.inputMessage);
+            size += ZENVORIA.Util.Serialization.STORAGE_SPACE_BOOL;
             if (this.conditionalbox != null) {
-                num += this.conditionalbox.Size();
+                size += this.conditionalbox.Size();
             }
-            return num;
+            return size;
         }
 
         public override void Save(SerializationStream stream) {

@@ -86,12 +86,12 @@ namespace BattleTech.Framework {
         /// One int for the count plus each response's size, matching the layout Save writes.
         /// </summary>
         public int Size() {
-            int num = 0;
-            num += ZENVORIA.Util.Serialization.STORAGE_SPACE_INT;
+            int size = 0;
+            size += ZENVORIA.Util.Serialization.STORAGE_SPACE_INT;
             for (int i = 0; i < this.triggerList.Count; i++) {
-                num += this.triggerList[i].Size();
+                size += this.triggerList[i].Size();
             }
-            return num;
+            return size;
         }
 
         /// <summary>
