@@ -54,12 +54,12 @@ namespace BattleTech.Designed
             ret.Replace("[lanceActorsAlive]", this.lanceActorsAlive.ToString());
             // With no lance members this is 0 / 0, which is NaN in float. It is shown as 0 percent
             // instead. Example: 3 of 4 dead shows 75 percent.
-            float num = (float)this.lanceActorsDead / this.lanceActorsTotal;
-            if (float.IsNaN(num))
+            float fractionDead = (float)this.lanceActorsDead / this.lanceActorsTotal;
+            if (float.IsNaN(fractionDead))
             {
-                num = 0f;
+                fractionDead = 0f;
             }
-            ret.Replace("[percentageComplete]", (num).ToString("P0", CultureInfo.InvariantCulture));
+            ret.Replace("[percentageComplete]", (fractionDead).ToString("P0", CultureInfo.InvariantCulture));
 
             return ret;
         }

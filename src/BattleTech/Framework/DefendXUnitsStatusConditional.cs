@@ -41,17 +41,17 @@ namespace BattleTech.Framework
             bool evaluationResult = MathUtils.EvaluateComparison(defendXUnitsObjective.numberOfUnitsToDefendRemaining, this.comparisonOperator, comparisonValue);
 
             // The value labelled numberOfUnitsToDefend in this log is the remaining count.
-            string message2 = string.Format("numberOfUnitsToDefend[{0}] {1} comparisonValue[{2}]",
+            string evaluationMessage = string.Format("numberOfUnitsToDefend[{0}] {1} comparisonValue[{2}]",
                                              defendXUnitsObjective.numberOfUnitsToDefendRemaining,
                                              MathUtils.GetSymbolText(this.comparisonOperator),
                                              comparisonValue);
             if (evaluationResult)
             {
-                this.LogEvaluationPassed(message2, responseName);
+                this.LogEvaluationPassed(evaluationMessage, responseName);
             }
             else
             {
-                this.LogEvaluationFailed(message2, responseName);
+                this.LogEvaluationFailed(evaluationMessage, responseName);
             }
 
             return evaluationResult;

@@ -72,9 +72,9 @@ namespace BattleTech.Framework {
             // A Relay keeps its incoming type, so it passes through a chain unchanged. Any other
             // incoming type is replaced by this result's own signalType. For example, an incoming
             // Activate goes out as whatever signalType is set here.
-            var num = originalSignalType;
-            if (num != SignalType.Relay) {
-                num = this.signalType;
+            var outgoingSignalType = originalSignalType;
+            if (outgoingSignalType != SignalType.Relay) {
+                outgoingSignalType = this.signalType;
             }
 
             // The count goes up before the combat check, so an uninitialized result still records
@@ -87,7 +87,7 @@ namespace BattleTech.Framework {
             
             // The signal is queued through the encounter layer, not delivered to the destination
             // here.
-            EncounterLayerParent.EnqueueLoadAwareMessage(new SignalGameLogic(this.destinationGuid, num));
+            EncounterLayerParent.EnqueueLoadAwareMessage(new SignalGameLogic(this.destinationGuid, outgoingSignalType));
         }
 
         public static void LogMessage(string name, string message) {

@@ -333,8 +333,8 @@ namespace BattleTech.Framework
                         string msg = $"Unit spawner {lanceName}.[{unitIndex}] had to adjust difficulty by +/- [{timesAdjusted}]";
                         logger.LogWarning(msg);
                     }
-                    string msg2 = $"Unit spawner {lanceName}.[{unitIndex}] selected this unit: [{unitDef.UnitDefID}] match these tags: [{unitTagSet}] and these excluded tags [{unitExcludedTagSet}]";
-                    logger.Log(msg2);
+                    string selectedMsg = $"Unit spawner {lanceName}.[{unitIndex}] selected this unit: [{unitDef.UnitDefID}] match these tags: [{unitTagSet}] and these excluded tags [{unitExcludedTagSet}]";
+                    logger.Log(selectedMsg);
                 }
             }
 
