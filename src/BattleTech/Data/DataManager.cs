@@ -258,7 +258,7 @@ namespace BattleTech.Data
                     templated.FromJSON((string)text);
                     return def;
                 }),
-                add = (id, obj) => store.Add(id, (T)obj),
+                add = (id, resource) => store.Add(id, (T)resource),
                 remove = id => store.Remove(id)
             };
             return store;
@@ -392,11 +392,11 @@ namespace BattleTech.Data
                 PrewarmRequest current = prewarm;
                 if (current.PrewarmAllOfType)
                 {
-                    request.AddAllOfTypeLoadRequest<object>(current.ResourceType, (id, obj) => this.Prewarm(current.ResourceType, id, current.CacheCount), false);
+                    request.AddAllOfTypeLoadRequest<object>(current.ResourceType, (id, resource) => this.Prewarm(current.ResourceType, id, current.CacheCount), false);
                 }
                 else
                 {
-                    request.AddLoadRequest<object>(current.ResourceType, current.ResourceID, (id, obj) => this.Prewarm(current.ResourceType, id, current.CacheCount), false);
+                    request.AddLoadRequest<object>(current.ResourceType, current.ResourceID, (id, resource) => this.Prewarm(current.ResourceType, id, current.CacheCount), false);
                 }
             }
             request.ProcessRequests(1000u);

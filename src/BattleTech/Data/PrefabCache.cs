@@ -26,11 +26,11 @@ namespace BattleTech.Data
 
         private void Awake()
         {
-            var obj = new GameObject("PooledGameObjects");
+            var poolRoot = new GameObject("PooledGameObjects");
 
-            inactivePooledGameObjectRoot = obj.transform;
+            inactivePooledGameObjectRoot = poolRoot.transform;
             inactivePooledGameObjectRoot.SetParent(transform);
-            obj.SetActive(false);
+            poolRoot.SetActive(false);
         }
 
         /// <summary>
@@ -201,12 +201,12 @@ namespace BattleTech.Data
         /// </summary>
         public bool PrecachePrefab(string id, int count)
         {
-            var obj = this.PooledInstantiate(id);
-            if (obj != null)
+            var firstInstance = this.PooledInstantiate(id);
+            if (firstInstance != null)
             {
                 for (var i = 0; i < count; i++)
                 {
-                    var instance = i == 0 ? obj : this.PooledInstantiate(id, forceInstantiate: true);
+                    var instance = i == 0 ? firstInstance : this.PooledInstantiate(id, forceInstantiate: true);
                     this.PoolGameObject(id, instance);
                 }
 
@@ -218,11 +218,11 @@ namespace BattleTech.Data
             }
         }
 
-        private void CreateObjectRST(string id, GameObject obj)
+        private void CreateObjectRST(string id, GameObject instance)
         {            
             if (!gameObjectRST.ContainsKey(id))
             {
-                var rst = new RST(obj);
+                var rst = new RST(instance);
                 gameObjectRST.Add(id, rst);    
             }
         }
