@@ -555,11 +555,11 @@ namespace BattleTech.StringInterpolation
                 }
 
                 TextInfo textInfo = Thread.CurrentThread.CurrentCulture.TextInfo;
-                string substring = stringObj.Substring(0, 1);
-                string substring2 = stringObj.Substring(1);
-                substring = textInfo.ToUpper(substring);
+                string firstChar = stringObj.Substring(0, 1);
+                string rest = stringObj.Substring(1);
+                firstChar = textInfo.ToUpper(firstChar);
 
-                return substring + substring2;
+                return firstChar + rest;
             }
 
             /// <summary>
@@ -575,11 +575,11 @@ namespace BattleTech.StringInterpolation
                 }
 
                 TextInfo textInfo = Thread.CurrentThread.CurrentCulture.TextInfo;
-                string substring = stringObj.Substring(0, 1);
-                string substring2 = stringObj.Substring(1);
-                substring = textInfo.ToLower(substring);
+                string firstChar = stringObj.Substring(0, 1);
+                string rest = stringObj.Substring(1);
+                firstChar = textInfo.ToLower(firstChar);
 
-                return substring + substring2;
+                return firstChar + rest;
             }
 
             /// <summary>
@@ -670,8 +670,8 @@ namespace BattleTech.StringInterpolation
         public static void TestTitleCase() {
             Debug.Log("Testing Title Case");
             GameContext context = new GameContext();
-            TestEmployer testEmployer1 = new TestEmployer("the locals");
-            context.SetObject(GameContextObjectTagEnum.TeamEmployer, testEmployer1);
+            TestEmployer employer = new TestEmployer("the locals");
+            context.SetObject(GameContextObjectTagEnum.TeamEmployer, employer);
 
             var template = "{TEAM_EMP.Name.TitleCase} is title case!";
             string result = Interpolate(template, context);
