@@ -374,11 +374,11 @@ namespace BattleTech.Rendering.Trees
             // A TreeContainer supplies precomputed transforms, including one per mirror in
             // distantTrs, and takes precedence over the terrain's instances. Its treeInstance
             // field is used as a prototype index.
-            TreeContainer component = terrain.GetComponent<TreeContainer>();
-            if (component != null)
+            TreeContainer treeContainer = terrain.GetComponent<TreeContainer>();
+            if (treeContainer != null)
             {
-                List<TreeContainer.TreeContainerObject> treeList = component.treeList;
-                for (int j = 0; j < component.treeList.Count; j++)
+                List<TreeContainer.TreeContainerObject> treeList = treeContainer.treeList;
+                for (int j = 0; j < treeContainer.treeList.Count; j++)
                 {
                     TreeContainer.TreeContainerObject treeContainerObject = treeList[j];
                     QuadTreePrototype prototype = quadTreePrototypes[treeContainerObject.treeInstance];
@@ -407,10 +407,10 @@ namespace BattleTech.Rendering.Trees
                         QuadTreePrototype quadTreePrototype = quadTreePrototypes[treeInstance.prototypeIndex];
                         // Tree rotation is stored in radians; 57.29578 is degrees per radian.
                         Quaternion rotation = Quaternion.Euler(0f, treeInstance.rotation * 57.29578f, 0f);
-                        Vector3 vector = new Vector3(treeInstance.widthScale, treeInstance.heightScale,
+                        Vector3 scale = new Vector3(treeInstance.widthScale, treeInstance.heightScale,
                             treeInstance.widthScale);
-                        Matrix4x4 matrix4x = Matrix4x4.TRS(position, rotation, vector);
-                        _quadTree.Insert(quadTreePrototype, matrix4x, position, rotation, vector);
+                        Matrix4x4 trs = Matrix4x4.TRS(position, rotation, scale);
+                        _quadTree.Insert(quadTreePrototype, trs, position, rotation, scale);
                         // Urban maps get no mirrored copies.
                         if (isUrban)
                         {
@@ -419,16 +419,16 @@ namespace BattleTech.Rendering.Trees
 
                         for (int m = 0; m < 8; m++)
                         {
-                            matrix4x = Matrix4x4.TRS(fakeTrs[m].MultiplyPoint(position), rotation, vector);
-                            fakeNode[m].Insert(quadTreePrototype, matrix4x, fakeTrs[m].MultiplyPoint(position),
-                                rotation, vector);
+                            trs = Matrix4x4.TRS(fakeTrs[m].MultiplyPoint(position), rotation, scale);
+                            fakeNode[m].Insert(quadTreePrototype, trs, fakeTrs[m].MultiplyPoint(position),
+                                rotation, scale);
                         }
                     }
                 }
             }
 
-            GameObject gameObject = null;
-            GameObject gameObject2 = GameObject.Find("Parent_Placed_Trees");
+            GameObject stampDecoRoot = null;
+            GameObject placedTreesRoot = GameObject.Find("Parent_Placed_Trees");
             // Gaia-stamped decoration is found through its StampParent. Failing that, it is the
             // child named Parent_Stamp_Deco under GAME.
             if (captureGaia)
@@ -436,17 +436,17 @@ namespace BattleTech.Rendering.Trees
                 StampParent stampParent = UnityEngine.Object.FindObjectOfType<StampParent>();
                 if (stampParent != null)
                 {
-                    gameObject = stampParent.gameObject;
+                    stampDecoRoot = stampParent.gameObject;
                 }
                 else
                 {
-                    GameObject gameObject3 = GameObject.Find("GAME");
-                    for (int n = 0; n < gameObject3.transform.childCount; n++)
+                    GameObject gameRoot = GameObject.Find("GAME");
+                    for (int n = 0; n < gameRoot.transform.childCount; n++)
                     {
-                        GameObject gameObject4 = gameObject3.transform.GetChild(n).gameObject;
-                        if (gameObject4.name == "Parent_Stamp_Deco")
+                        GameObject child = gameRoot.transform.GetChild(n).gameObject;
+                        if (child.name == "Parent_Stamp_Deco")
                         {
-                            gameObject = gameObject4;
+                            stampDecoRoot = child;
                             break;
                         }
                     }
@@ -455,29 +455,28 @@ namespace BattleTech.Rendering.Trees
 
             // When neither root is active, this returns before masterTreeList and the imposters
             // are set up.
-            if (gameObject == null || !gameObject.activeInHierarchy)
+            if (stampDecoRoot == null || !stampDecoRoot.activeInHierarchy)
             {
-                if (gameObject2 == null || !gameObject2.activeInHierarchy)
+                if (placedTreesRoot == null || !placedTreesRoot.activeInHierarchy)
                 {
                     return;
                 }
             }
 
-            List<LODGroup> list = new List<LODGroup>();
-            if (gameObject != null)
+            List<LODGroup> lodGroups = new List<LODGroup>();
+            if (stampDecoRoot != null)
             {
-                list.AddRange(gameObject.GetComponentsInChildren<LODGroup>());
+                lodGroups.AddRange(stampDecoRoot.GetComponentsInChildren<LODGroup>());
             }
 
-            if (gameObject2 != null)
+            if (placedTreesRoot != null)
             {
-                list.AddRange(gameObject2.GetComponentsInChildren<LODGroup>());
+                lodGroups.AddRange(placedTreesRoot.GetComponentsInChildren<LODGroup>());
             }
 
-            LODGroup[] array2 = list.ToArray();
-            foreach (LODGroup lODGroup in array2)
+            foreach (LODGroup lodGroup in lodGroups.ToArray())
             {
-                string name = lODGroup.gameObject.name;
+                string name = lodGroup.gameObject.name;
                 // Only objects whose name contains Tree or Bush are absorbed.
                 if (!name.Contains("Tree") && !name.Contains("Bush"))
                 {
@@ -485,48 +484,48 @@ namespace BattleTech.Rendering.Trees
                 }
 
                 Mesh sharedMesh =
-                    lODGroup.GetLODs()[0].renderers[0].GetComponentInChildren<MeshFilter>().sharedMesh;
-                QuadTreePrototype quadTreePrototype2 = null;
+                    lodGroup.GetLODs()[0].renderers[0].GetComponentInChildren<MeshFilter>().sharedMesh;
+                QuadTreePrototype matchingPrototype = null;
                 // A placed object reuses the prototype whose LOD0 mesh is the same shared mesh.
                 // Otherwise a new prototype is appended to the array.
-                for (int num = 0; num < quadTreePrototypes.Length; num++)
+                for (int prototypeIndex = 0; prototypeIndex < quadTreePrototypes.Length; prototypeIndex++)
                 {
-                    if (quadTreePrototypes[num] != null && quadTreePrototypes[num].meshes != null &&
-                        quadTreePrototypes[num].meshes[0] == sharedMesh)
+                    if (quadTreePrototypes[prototypeIndex] != null && quadTreePrototypes[prototypeIndex].meshes != null &&
+                        quadTreePrototypes[prototypeIndex].meshes[0] == sharedMesh)
                     {
-                        quadTreePrototype2 = quadTreePrototypes[num];
+                        matchingPrototype = quadTreePrototypes[prototypeIndex];
                         break;
                     }
                 }
 
-                if (quadTreePrototype2 == null)
+                if (matchingPrototype == null)
                 {
                     Array.Resize(ref quadTreePrototypes, quadTreePrototypes.Length + 1);
-                    quadTreePrototype2 = new QuadTreePrototype(lODGroup);
-                    quadTreePrototypes[quadTreePrototypes.Length - 1] = quadTreePrototype2;
+                    matchingPrototype = new QuadTreePrototype(lodGroup);
+                    quadTreePrototypes[quadTreePrototypes.Length - 1] = matchingPrototype;
                 }
 
-                Matrix4x4 tRS = Matrix4x4.TRS(lODGroup.gameObject.transform.position,
-                    lODGroup.gameObject.transform.rotation, lODGroup.gameObject.transform.lossyScale);
-                _quadTree.Insert(quadTreePrototype2, tRS, lODGroup.gameObject.transform.position,
-                    lODGroup.gameObject.transform.rotation, lODGroup.gameObject.transform.lossyScale);
+                Matrix4x4 trs = Matrix4x4.TRS(lodGroup.gameObject.transform.position,
+                    lodGroup.gameObject.transform.rotation, lodGroup.gameObject.transform.lossyScale);
+                _quadTree.Insert(matchingPrototype, trs, lodGroup.gameObject.transform.position,
+                    lodGroup.gameObject.transform.rotation, lodGroup.gameObject.transform.lossyScale);
                 // The source objects are hidden so the quadtree draw is the only one.
-                lODGroup.transform.parent.gameObject.SetActive(false);
+                lodGroup.transform.parent.gameObject.SetActive(false);
             }
 
             masterTreeList = new Dictionary<QuadTreePrototype, List<Matrix4x4>>();
-            if (gameObject2 != null)
+            if (placedTreesRoot != null)
             {
-                gameObject2.SetActive(false);
+                placedTreesRoot.SetActive(false);
             }
 
             // Imposter textures are baked before the quadtree and mirror nodes set up their
             // imposters. Static batching runs last so it covers every imposter under ImposterRoot.
             RebakeImposters();
             _quadTree.InitializeImposters();
-            for (int num2 = 0; num2 < fakeNode.Length; num2++)
+            for (int nodeIndex = 0; nodeIndex < fakeNode.Length; nodeIndex++)
             {
-                fakeNode[num2].SetupImposters();
+                fakeNode[nodeIndex].SetupImposters();
             }
 
             StaticBatchingUtility.Combine(ImposterRoot.gameObject);

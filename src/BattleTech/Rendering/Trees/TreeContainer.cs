@@ -80,25 +80,25 @@ namespace BattleTech.Rendering.Trees {
                 Vector3 scale = new Vector3(terrainTrees[i].widthScale, terrainTrees[i].heightScale, terrainTrees[i].widthScale);
                 Matrix4x4 trs = Matrix4x4.TRS(pos, rot, scale);
 
-                TreeContainerObject obj = new TreeContainerObject();
+                TreeContainerObject treeObject = new TreeContainerObject();
                 // This holds the prototype index, not the tree's own index.
-                obj.treeInstance = terrainTrees[i].prototypeIndex;
-                obj.position = pos;
-                obj.rotation = rot;
-                obj.lossyScale = scale;
-                obj.trs = trs;
+                treeObject.treeInstance = terrainTrees[i].prototypeIndex;
+                treeObject.position = pos;
+                treeObject.rotation = rot;
+                treeObject.lossyScale = scale;
+                treeObject.trs = trs;
 
                 // Setup the distant copies.
-                obj.distantPosition = new Vector3[8];
-                obj.distantTrs = new Matrix4x4[8];
+                treeObject.distantPosition = new Vector3[8];
+                treeObject.distantTrs = new Matrix4x4[8];
                 for (int j = 0; j < 8; ++j) {
-                    obj.distantPosition[j] = fakeTrs[j].MultiplyPoint(pos);
+                    treeObject.distantPosition[j] = fakeTrs[j].MultiplyPoint(pos);
                     // Only the position is mirrored; each copy keeps the tree's own rotation and
                     // scale.
-                    obj.distantTrs[j] = Matrix4x4.TRS(obj.distantPosition[j], rot, scale);
+                    treeObject.distantTrs[j] = Matrix4x4.TRS(treeObject.distantPosition[j], rot, scale);
                 }
 
-                treeList.Add(obj);
+                treeList.Add(treeObject);
             }
         }
 
