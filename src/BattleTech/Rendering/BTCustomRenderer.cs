@@ -1671,24 +1671,24 @@ namespace BattleTech.Rendering
 
             for (int i = 0; i < debugArray.Length; i++)
             {
-                Vector3 temp = debugArray[i].center - debugArray[i].extents;
-                Vector3 temp2 = debugArray[i].center + debugArray[i].extents;
+                Vector3 minCorner = debugArray[i].center - debugArray[i].extents;
+                Vector3 maxCorner = debugArray[i].center + debugArray[i].extents;
 
                 // Z is flipped before cameraToWorldMatrix, which expects view space looking down
                 // -z.
-                temp.z *= -1;
-                temp2.z *= -1;
+                minCorner.z *= -1;
+                maxCorner.z *= -1;
 
-                // The six remaining box corners, built from the opposite corners temp and temp2.
-                Vector3 A1 = new Vector3(temp.x, temp.y, temp2.z);
-                Vector3 A2 = new Vector3(temp.x, temp2.y, temp.z);
-                Vector3 A3 = new Vector3(temp2.x, temp.y, temp.z);
-                Vector3 A4 = new Vector3(temp.x, temp2.y, temp2.z);
-                Vector3 A5 = new Vector3(temp2.x, temp.y, temp2.z);
-                Vector3 A6 = new Vector3(temp2.x, temp2.y, temp.z);
+                // The six remaining box corners, built from the opposite corners minCorner and maxCorner.
+                Vector3 A1 = new Vector3(minCorner.x, minCorner.y, maxCorner.z);
+                Vector3 A2 = new Vector3(minCorner.x, maxCorner.y, minCorner.z);
+                Vector3 A3 = new Vector3(maxCorner.x, minCorner.y, minCorner.z);
+                Vector3 A4 = new Vector3(minCorner.x, maxCorner.y, maxCorner.z);
+                Vector3 A5 = new Vector3(maxCorner.x, minCorner.y, maxCorner.z);
+                Vector3 A6 = new Vector3(maxCorner.x, maxCorner.y, minCorner.z);
 
-                temp = sceneCam.cameraToWorldMatrix.MultiplyPoint3x4(temp);
-                temp2 = sceneCam.cameraToWorldMatrix.MultiplyPoint3x4(temp2);
+                minCorner = sceneCam.cameraToWorldMatrix.MultiplyPoint3x4(minCorner);
+                maxCorner = sceneCam.cameraToWorldMatrix.MultiplyPoint3x4(maxCorner);
                 A1 = sceneCam.cameraToWorldMatrix.MultiplyPoint3x4(A1);
                 A2 = sceneCam.cameraToWorldMatrix.MultiplyPoint3x4(A2);
                 A3 = sceneCam.cameraToWorldMatrix.MultiplyPoint3x4(A3);
@@ -1703,7 +1703,7 @@ namespace BattleTech.Rendering
                 }
 
                 Mesh debugBox = new Mesh();
-                debugBox.vertices = new Vector3[] { temp, temp2, A1, A2, A3, A4, A5, A6 };
+                debugBox.vertices = new Vector3[] { minCorner, maxCorner, A1, A2, A3, A4, A5, A6 };
                 debugBox.triangles = new int[] {0, 7, 4, 0, 3, 7, 5, 1, 3, 3, 1, 7, 7, 1, 4, 4, 1, 6, 5, 3, 2, 2, 3, 0, 0, 4, 2, 2, 4, 6, 1, 5, 2, 6, 1, 2};
                 debugBox.RecalculateNormals();
                 Gizmos.color = Color.white;

@@ -192,9 +192,7 @@ namespace BattleTech.Rendering
         {
             yield return new WaitForEndOfFrame();
 
-            int width2 = width;
-            int height2 = height;
-            RenderTexture rt = RenderTexture.GetTemporary(width2, height2, 24, RenderTextureFormat.ARGB32, RenderTextureReadWrite.sRGB);
+            RenderTexture rt = RenderTexture.GetTemporary(width, height, 24, RenderTextureFormat.ARGB32, RenderTextureReadWrite.sRGB);
             rt.autoGenerateMips = false;
             TakeScreenshot(this.thisCamera, rt, alpha);
             SaveScreenshot();

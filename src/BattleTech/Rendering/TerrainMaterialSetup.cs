@@ -554,14 +554,14 @@ namespace BattleTech.Rendering
         {
             int width = tex[0].width;
             int height = tex[0].height;
-            int num = tex.Length;
+            int layerCount = tex.Length;
 
             int mips = tex[0].mipmapCount;
 
             // The array is created with a mip chain even though only level 0 is filled here.
-            Texture2DArray texarray = new Texture2DArray(width, height, num, format, true, linear);
+            Texture2DArray texarray = new Texture2DArray(width, height, layerCount, format, true, linear);
 
-            for (int i = 0; i < num; i++)
+            for (int i = 0; i < layerCount; i++)
             {
                 for (int m = 0; m < 1; m++)
                 {
@@ -605,7 +605,7 @@ namespace BattleTech.Rendering
             int width = tex[0].width;
             int height = tex[0].height;
 
-            int num = tex.Length;
+            int layerCount = tex.Length;
 
             int mips = tex[0].mipmapCount;
 
@@ -668,7 +668,7 @@ namespace BattleTech.Rendering
             int width = tex[0].width;
             int height = tex[0].height;
 
-            int num = tex.Length;
+            int layerCount = tex.Length;
 
             int mips = tex[0].mipmapCount;
 

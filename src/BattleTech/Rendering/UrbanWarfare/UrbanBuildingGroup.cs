@@ -365,8 +365,8 @@ namespace BattleTech.Rendering.UrbanWarfare {
 			if (!isOutsideEncounterBoundary) {
 				return;
 			}
-			bool flag = BattleTech.Save.ActiveOrDefaultSettings.LocalSettings.disableUrbanBiomeCars && isOutsideEncounterEdgeBuffer;
-			DisableProps(!flag);
+			bool hideProps = BattleTech.Save.ActiveOrDefaultSettings.LocalSettings.disableUrbanBiomeCars && isOutsideEncounterEdgeBuffer;
+			DisableProps(!hideProps);
 		}
 		public void TakeDamage(WeaponHitInfo hitInfo, int hitIndex, Weapon weapon, Vector3 hitDirection, float totalDamage) {
 			urbanBuilding.TakeDamage(hitInfo, hitIndex, weapon, hitDirection, totalDamage);

@@ -193,10 +193,10 @@ namespace BattleTech.Rendering.UrbanWarfare
                 }
             }
 
-            GameObject obj = GameObject.Find("OBJECTS");
-            if (obj != null)
+            GameObject objectsRoot = GameObject.Find("OBJECTS");
+            if (objectsRoot != null)
             {
-                foreach (VideoPlayer vp in obj.GetComponentsInChildren<VideoPlayer>())
+                foreach (VideoPlayer vp in objectsRoot.GetComponentsInChildren<VideoPlayer>())
                 {
                     for (int a = 0; a < numGroundCullingGroups; a++)
                     {
