@@ -47,8 +47,8 @@ namespace BattleTech.BinkMedia
         RawImage mediaImage;
 
         //Working Data
-        IntPtr bink = (IntPtr)(0);
-        IntPtr our_cached_native_target_texture = (IntPtr)(0);
+        IntPtr bink = IntPtr.Zero;
+        IntPtr our_cached_native_target_texture = IntPtr.Zero;
 
         static class State
         {
@@ -208,9 +208,9 @@ namespace BattleTech.BinkMedia
                 if (!MediaTexture.IsCreated())
                 {
                     MediaTexture.Create();
-                    our_cached_native_target_texture = (IntPtr)0;
+                    our_cached_native_target_texture = IntPtr.Zero;
                 }
-                if (our_cached_native_target_texture == (IntPtr)0)
+                if (our_cached_native_target_texture == IntPtr.Zero)
                 {
                     our_cached_native_target_texture = MediaTexture.GetNativeTexturePtr();
                 }
@@ -259,7 +259,7 @@ namespace BattleTech.BinkMedia
 
                 // A zero handle means the open failed. CanFireEvent checks for it, so no events
                 // fire for this video.
-                if (this.bink == (IntPtr)(0))
+                if (this.bink == IntPtr.Zero)
                 {
                     //Spit an error if it couldn't open
 
@@ -396,7 +396,7 @@ namespace BattleTech.BinkMedia
         bool CanFireEvent(Event eventType, bool hasFired)
         {
             bool ret = false;
-            if ((events != null) && (bink != (IntPtr)(0)) && !hasFired)
+            if ((events != null) && (bink != IntPtr.Zero) && !hasFired)
             {
                 switch (eventType)
                 {
@@ -571,7 +571,7 @@ namespace BattleTech.BinkMedia
             }
             Bink.Close(this.bink);
             // Zeroing the handle stops CanFireEvent from raising events for the closed video.
-            this.bink = (IntPtr)(0);
+            this.bink = IntPtr.Zero;
         }
         #endregion
     }
