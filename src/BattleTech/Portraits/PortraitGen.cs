@@ -146,8 +146,8 @@ namespace BattleTech.Portraits
         /// </summary>
         private void Update()
         {
-            Vector3 vector = new Vector3(this.browOrigin.x + browOffset.x, this.browOrigin.y + browOffset.y, this.browOrigin.z + browOffset.z);
-            this.brow.transform.localPosition = vector;
+            Vector3 browPosition = new Vector3(this.browOrigin.x + browOffset.x, this.browOrigin.y + browOffset.y, this.browOrigin.z + browOffset.z);
+            this.brow.transform.localPosition = browPosition;
             this.cheek.transform.localPosition = new Vector3(this.cheekOrigin.x, this.cheekOrigin.y + cheekOffset.y, this.cheekOrigin.z);
 
             
@@ -163,12 +163,12 @@ namespace BattleTech.Portraits
 
         public void GeneratePortraitHeads()
         {
-            PortraitGen component = base.gameObject.GetComponent<PortraitGen>();
-            component.Init();
+            PortraitGen portraitGen = base.gameObject.GetComponent<PortraitGen>();
+            portraitGen.Init();
 
             // The integer overload of Random.Range excludes the upper bound, so this picks 0 to
             // blendShapeCount-1.
-            int mainShapeIndex = UnityEngine.Random.Range(0, component.blendShapeCount);
+            int mainShapeIndex = UnityEngine.Random.Range(0, portraitGen.blendShapeCount);
             // This is a shared budget. The main shape spends 0.4–0.7 of it, and each other shape
             // draws a random share of what is left, so the remainder never goes below zero. For
             // example, main 0.5 leaves 1.5; a first draw of 1.0 leaves 0.5 for the rest.
@@ -178,20 +178,20 @@ namespace BattleTech.Portraits
             maxBlend -= mainBlend;
             // The main shape is scaled by 150 and the others by 200, so the main weight falls in
             // 60–105. A draw of 1.0 on another shape gives 200.
-            component.skinMeshRenderer.SetBlendShapeWeight(mainShapeIndex, mainBlend * 150);
+            portraitGen.skinMeshRenderer.SetBlendShapeWeight(mainShapeIndex, mainBlend * 150);
 
-            for (int i = 0; i < component.blendShapeCount; i++)
+            for (int i = 0; i < portraitGen.blendShapeCount; i++)
             {
                 if (i != mainShapeIndex)
                 {
                     float randVal = UnityEngine.Random.Range(0f, maxBlend);
-                    component.skinMeshRenderer.SetBlendShapeWeight(i,randVal * 200);
+                    portraitGen.skinMeshRenderer.SetBlendShapeWeight(i,randVal * 200);
                     maxBlend -= randVal;
                 }
             }
 
             // Requires a PortraitMaterialGen on the renderer's object.
-            component.skinMeshRenderer.gameObject.GetComponent<PortraitMaterialGen>().Randomize();
+            portraitGen.skinMeshRenderer.gameObject.GetComponent<PortraitMaterialGen>().Randomize();
 
 
             // Setting value raises the slider's onValueChanged when the value changes, so handlers

@@ -102,9 +102,9 @@ namespace BattleTech.Rendering
 				for (int i = 0; i < flareList.Count; i++)
 				{
 					var flare = flareList[i];
-					var transform = flare.transform;
+					var flareTransform = flare.transform;
 					// Scale is dropped, so every flare uses unit scale.
-					flareTransforms[i] = Matrix4x4.TRS(transform.position, transform.rotation, Vector3.one);
+					flareTransforms[i] = Matrix4x4.TRS(flareTransform.position, flareTransform.rotation, Vector3.one);
 					flareProps[i] = new Vector4(flare.color.r, flare.color.g, flare.color.b, flare.intensity);
 					// Stores the cosine of twice each angle. innerAngle 10 gives cos(20°) ≈ 0.94,
 					// and outerAngle 30 gives cos(60°) = 0.5.

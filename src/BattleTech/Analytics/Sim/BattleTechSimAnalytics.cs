@@ -66,8 +66,8 @@ namespace BattleTech.Analytics.Sim
         /// </summary>
         public void ReportSimGameSettings(bool isNewGame)
         {
-            Dictionary<string, string> dictionary = new Dictionary<string, string>();
-            dictionary.Add(BattleTechAnalyticsConstants.PLAYTHROUGH_ID, simGame.InstanceGUID);
+            Dictionary<string, string> eventValues = new Dictionary<string, string>();
+            eventValues.Add(BattleTechAnalyticsConstants.PLAYTHROUGH_ID, simGame.InstanceGUID);
             foreach (SimGameDifficulty.DifficultySetting setting in simGame.DifficultySettings.GetSettings())
             {
                 if (!string.IsNullOrEmpty(setting.TelemetryEventName))
@@ -76,7 +76,7 @@ namespace BattleTech.Analytics.Sim
                     if (curSettingIndex != -1)
                     {
                         SimGameDifficulty.DifficultyOption difficultyOption = setting.Options[curSettingIndex];
-                        dictionary.Add(setting.TelemetryEventName, difficultyOption.TelemetryEventDesc);
+                        eventValues.Add(setting.TelemetryEventName, difficultyOption.TelemetryEventDesc);
                     }
                 }
             }
@@ -86,7 +86,7 @@ namespace BattleTech.Analytics.Sim
             analyticsApi.ReportEvent(new BattleTech.Common.Models.AnalyticsEventInfo
             {
                 EventName = eventName,
-                values = dictionary
+                values = eventValues
             }, skipConsent: true);
         }
 

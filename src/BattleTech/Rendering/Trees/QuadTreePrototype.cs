@@ -135,15 +135,15 @@ namespace BattleTech.Rendering.Trees
         public QuadTreePrototype(TreePrototype treePrototype)
         {
             name = treePrototype.prefab.name;
-            LODGroup component = treePrototype.prefab.GetComponent<LODGroup>();
-            if (component == null)
+            LODGroup lodGroup = treePrototype.prefab.GetComponent<LODGroup>();
+            if (lodGroup == null)
             {
                 Debug.LogError("Tree " + treePrototype.prefab.name + " is missing a LOD Group!");
             }
 
             // Without a LOD group, the prefab is treated as a single LOD taken from its first
             // child MeshFilter and Renderer.
-            if (component == null)
+            if (lodGroup == null)
             {
                 meshes = new Mesh[1];
                 offsets = new Vector3[1];
@@ -166,17 +166,17 @@ namespace BattleTech.Rendering.Trees
             }
             else
             {
-                meshes = new Mesh[component.lodCount];
-                offsets = new Vector3[component.lodCount];
-                materials = new Material[component.lodCount];
-                materialsNoInstance = new Material[component.lodCount];
-                combinedMaterial = new Material[component.lodCount];
-                LOD[] lODs = component.GetLODs();
-                for (int i = 0; i < component.lodCount; i++)
+                meshes = new Mesh[lodGroup.lodCount];
+                offsets = new Vector3[lodGroup.lodCount];
+                materials = new Material[lodGroup.lodCount];
+                materialsNoInstance = new Material[lodGroup.lodCount];
+                combinedMaterial = new Material[lodGroup.lodCount];
+                LOD[] lods = lodGroup.GetLODs();
+                for (int i = 0; i < lodGroup.lodCount; i++)
                 {
-                    meshes[i] = lODs[i].renderers[0].GetComponentInChildren<MeshFilter>().sharedMesh;
-                    offsets[i] = lODs[i].renderers[0].transform.position;
-                    Material mat = new Material(lODs[i].renderers[0].sharedMaterial);
+                    meshes[i] = lods[i].renderers[0].GetComponentInChildren<MeshFilter>().sharedMesh;
+                    offsets[i] = lods[i].renderers[0].transform.position;
+                    Material mat = new Material(lods[i].renderers[0].sharedMaterial);
                     // Routed through the shared LOD-material cache, which swaps the shader.
                     mat = GetLodMaterial(mat);
                     materials[i] = mat;
@@ -197,9 +197,9 @@ namespace BattleTech.Rendering.Trees
             useImposter = y > minImposterSize;
             // _NO_IMPOSTER is set only on the LOD-group path. Small single-mesh trees keep the
             // keywords set above.
-            if (!useImposter && component != null)
+            if (!useImposter && lodGroup != null)
             {
-                for (int j = 0; j < component.lodCount; j++)
+                for (int j = 0; j < lodGroup.lodCount; j++)
                 {
                     materials[j].EnableKeyword("_NO_IMPOSTER");
                     materials[j].SetFloat("_Size", y);
@@ -244,12 +244,12 @@ namespace BattleTech.Rendering.Trees
             materials = new Material[treeLodGroup.lodCount];
             materialsNoInstance = new Material[treeLodGroup.lodCount];
             combinedMaterial = new Material[treeLodGroup.lodCount];
-            LOD[] lODs = treeLodGroup.GetLODs();
+            LOD[] lods = treeLodGroup.GetLODs();
             for (int i = 0; i < treeLodGroup.lodCount; i++)
             {
-                meshes[i] = lODs[i].renderers[0].GetComponentInChildren<MeshFilter>().sharedMesh;
-                offsets[i] = lODs[i].renderers[0].transform.position;
-                materials[i] = new Material(lODs[i].renderers[0].sharedMaterial);
+                meshes[i] = lods[i].renderers[0].GetComponentInChildren<MeshFilter>().sharedMesh;
+                offsets[i] = lods[i].renderers[0].transform.position;
+                materials[i] = new Material(lods[i].renderers[0].sharedMaterial);
                 materials[i].EnableKeyword("_LOD" + i);
                 materials[i].SetFloat("_Size", meshes[0].bounds.size.y);
                 materialsNoInstance[i] = new Material(materials[i]);

@@ -173,30 +173,30 @@ namespace BattleTech.Rendering.UrbanWarfare
         {
             if (destructionVFXPrefab != null)
             {
-                GameObject gameObject;
+                GameObject vfxInstance;
                 if (Combat != null)
                 {
                     // The offset is added in world space and is not rotated. For example, position
                     // (10,0,5) with offset (0,2,0) gives (10,2,5).
-                    gameObject = Combat.DataManager.PooledInstantiate(destructionVFXPrefab.name, BattleTechResourceType.Prefab, thisTransform.position + vfxPositionOffset, thisTransform.rotation);
+                    vfxInstance = Combat.DataManager.PooledInstantiate(destructionVFXPrefab.name, BattleTechResourceType.Prefab, thisTransform.position + vfxPositionOffset, thisTransform.rotation);
                     // If the pool gives nothing, no effect plays and destructionVFX keeps its
                     // earlier value.
-                    if (gameObject == null) { return; }
+                    if (vfxInstance == null) { return; }
 
-                    destructionVFX = gameObject.GetComponent<ParticleSystem>();
+                    destructionVFX = vfxInstance.GetComponent<ParticleSystem>();
 
                     // A pooled instance may already carry an AutoPoolObject from an earlier use.
                     // Init binds it to this use again.
-                    var autoPool = gameObject.GetComponent<AutoPoolObject>();
+                    var autoPool = vfxInstance.GetComponent<AutoPoolObject>();
                     if (autoPool == null)
-                        autoPool = gameObject.AddComponent<AutoPoolObject>();
+                        autoPool = vfxInstance.AddComponent<AutoPoolObject>();
 
                     autoPool.Init(Combat.DataManager, destructionVFXPrefab.name, destructionVFX);
                 }
                 else
                 {
-                    gameObject = UnityEngine.Object.Instantiate(destructionVFXPrefab, thisTransform.position + vfxPositionOffset, thisTransform.rotation);
-                    destructionVFX = gameObject.GetComponent<ParticleSystem>();
+                    vfxInstance = UnityEngine.Object.Instantiate(destructionVFXPrefab, thisTransform.position + vfxPositionOffset, thisTransform.rotation);
+                    destructionVFX = vfxInstance.GetComponent<ParticleSystem>();
                 }
 
                 // Clear comes before Play, so a reused pooled instance shows none of its old
