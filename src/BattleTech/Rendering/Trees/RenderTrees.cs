@@ -538,8 +538,7 @@ namespace BattleTech.Rendering.Trees
                 return;
             }
 
-            QuadTreePrototype[] array = quadTreePrototypes;
-            foreach (QuadTreePrototype quadTreePrototype in array)
+            foreach (QuadTreePrototype quadTreePrototype in quadTreePrototypes)
             {
                 if (quadTreePrototype != null && quadTreePrototype.useImposter)
                 {
@@ -642,8 +641,7 @@ namespace BattleTech.Rendering.Trees
 
             if (quadTreePrototypes != null)
             {
-                QuadTreePrototype[] array = quadTreePrototypes;
-                foreach (QuadTreePrototype quadTreePrototype in array)
+                foreach (QuadTreePrototype quadTreePrototype in quadTreePrototypes)
                 {
                     for (int j = 0; quadTreePrototype != null && quadTreePrototype.materials != null &&
                                     j < quadTreePrototype.materials.Length;

@@ -637,8 +637,7 @@ namespace BattleTech.Rendering.UrbanWarfare
 
                 // Length is the number of rows divided by fps. For example, 90 rows at 30 fps
                 // gives 3 seconds. It is -1 without a position texture.
-                float result = (float)texPosition.height / (float)fps;
-                return result;
+                return (float)texPosition.height / (float)fps;
             }
         }
 

@@ -680,10 +680,10 @@ namespace BattleTech.Rendering.UrbanWarfare {
 		/// Version 1 checks plus a required sign parent.
 		/// </summary>
 		private static bool IsBuildingValid_Version_2(GameObject go, out List<string> missingAssets, bool skipGUIDTest = false) {
-			bool v1 = IsBuildingValid_Version_1(go, out missingAssets, skipGUIDTest);
+			bool validForVersion1 = IsBuildingValid_Version_1(go, out missingAssets, skipGUIDTest);
 
-			if (!v1) {
-				return v1;
+			if (!validForVersion1) {
+				return validForVersion1;
 			}
 
 			UrbanBuildingGroup group = go.GetComponent<UrbanBuildingGroup>();
