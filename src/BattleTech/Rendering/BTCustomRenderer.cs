@@ -1680,21 +1680,21 @@ namespace BattleTech.Rendering
                 maxCorner.z *= -1;
 
                 // The six remaining box corners, built from the opposite corners minCorner and maxCorner.
-                Vector3 A1 = new Vector3(minCorner.x, minCorner.y, maxCorner.z);
-                Vector3 A2 = new Vector3(minCorner.x, maxCorner.y, minCorner.z);
-                Vector3 A3 = new Vector3(maxCorner.x, minCorner.y, minCorner.z);
-                Vector3 A4 = new Vector3(minCorner.x, maxCorner.y, maxCorner.z);
-                Vector3 A5 = new Vector3(maxCorner.x, minCorner.y, maxCorner.z);
-                Vector3 A6 = new Vector3(maxCorner.x, maxCorner.y, minCorner.z);
+                Vector3 corner1 = new Vector3(minCorner.x, minCorner.y, maxCorner.z);
+                Vector3 corner2 = new Vector3(minCorner.x, maxCorner.y, minCorner.z);
+                Vector3 corner3 = new Vector3(maxCorner.x, minCorner.y, minCorner.z);
+                Vector3 corner4 = new Vector3(minCorner.x, maxCorner.y, maxCorner.z);
+                Vector3 corner5 = new Vector3(maxCorner.x, minCorner.y, maxCorner.z);
+                Vector3 corner6 = new Vector3(maxCorner.x, maxCorner.y, minCorner.z);
 
                 minCorner = sceneCam.cameraToWorldMatrix.MultiplyPoint3x4(minCorner);
                 maxCorner = sceneCam.cameraToWorldMatrix.MultiplyPoint3x4(maxCorner);
-                A1 = sceneCam.cameraToWorldMatrix.MultiplyPoint3x4(A1);
-                A2 = sceneCam.cameraToWorldMatrix.MultiplyPoint3x4(A2);
-                A3 = sceneCam.cameraToWorldMatrix.MultiplyPoint3x4(A3);
-                A4 = sceneCam.cameraToWorldMatrix.MultiplyPoint3x4(A4);
-                A5 = sceneCam.cameraToWorldMatrix.MultiplyPoint3x4(A5);
-                A6 = sceneCam.cameraToWorldMatrix.MultiplyPoint3x4(A6);
+                corner1 = sceneCam.cameraToWorldMatrix.MultiplyPoint3x4(corner1);
+                corner2 = sceneCam.cameraToWorldMatrix.MultiplyPoint3x4(corner2);
+                corner3 = sceneCam.cameraToWorldMatrix.MultiplyPoint3x4(corner3);
+                corner4 = sceneCam.cameraToWorldMatrix.MultiplyPoint3x4(corner4);
+                corner5 = sceneCam.cameraToWorldMatrix.MultiplyPoint3x4(corner5);
+                corner6 = sceneCam.cameraToWorldMatrix.MultiplyPoint3x4(corner6);
 
                 // Clusters with no lights get no box.
                 if(debugArray[i].numLights < 1)
@@ -1703,7 +1703,7 @@ namespace BattleTech.Rendering
                 }
 
                 Mesh debugBox = new Mesh();
-                debugBox.vertices = new Vector3[] { minCorner, maxCorner, A1, A2, A3, A4, A5, A6 };
+                debugBox.vertices = new Vector3[] { minCorner, maxCorner, corner1, corner2, corner3, corner4, corner5, corner6 };
                 debugBox.triangles = new int[] {0, 7, 4, 0, 3, 7, 5, 1, 3, 3, 1, 7, 7, 1, 4, 4, 1, 6, 5, 3, 2, 2, 3, 0, 0, 4, 2, 2, 4, 6, 1, 5, 2, 6, 1, 2};
                 debugBox.RecalculateNormals();
                 Gizmos.color = Color.white;

@@ -251,7 +251,7 @@ namespace BattleTech.Rendering
             // The blur works at half resolution, e.g. 1920x1080 becomes 960x540. Integer division
             // rounds odd sizes down.
             var rt0 = RenderTexture.GetTemporary(source.width / 2, source.height / 2, 0, RenderTextureFormat.RGB111110Float, RenderTextureReadWrite.Linear);
-            var RT1 = RenderTexture.GetTemporary(source.width / 2, source.height / 2, 0, RenderTextureFormat.RGB111110Float, RenderTextureReadWrite.Linear);
+            var rt1 = RenderTexture.GetTemporary(source.width / 2, source.height / 2, 0, RenderTextureFormat.RGB111110Float, RenderTextureReadWrite.Linear);
 
             // Glow only runs when UIMSAA > 2. Otherwise the shader samples a black texture as the
             // blur input.
@@ -262,19 +262,19 @@ namespace BattleTech.Rendering
                 blurMaterial.SetFloat(Uniforms._Threshold, threshold);
 
                 // Pass 1 takes the full-size UI into rt0. Pass 0 then runs four times in
-                // alternating directions, ping-ponging between rt0 and RT1, so the result ends in
+                // alternating directions, ping-ponging between rt0 and rt1, so the result ends in
                 // rt0.
                 Graphics.Blit(uiResult, rt0, blurMaterial, 1);
-                Graphics.Blit(rt0, RT1, blurMaterial, 0);
+                Graphics.Blit(rt0, rt1, blurMaterial, 0);
 
                 blurMaterial.SetVector(Uniforms._Direction, new Vector4(0, 1f, 0, 0));
-                Graphics.Blit(RT1, rt0, blurMaterial, 0);
+                Graphics.Blit(rt1, rt0, blurMaterial, 0);
 
                 blurMaterial.SetVector(Uniforms._Direction, new Vector4(1f, 0, 0, 0));
-                Graphics.Blit(rt0, RT1, blurMaterial, 0);
+                Graphics.Blit(rt0, rt1, blurMaterial, 0);
 
                 blurMaterial.SetVector(Uniforms._Direction, new Vector4(0, 1f, 0, 0));
-                Graphics.Blit(RT1, rt0, blurMaterial, 0);
+                Graphics.Blit(rt1, rt0, blurMaterial, 0);
 
                 postProcessMaterial.SetTexture(Uniforms._UIBlurTex, rt0);
             }
@@ -326,7 +326,7 @@ namespace BattleTech.Rendering
 
             RenderTexture.ReleaseTemporary(uiResult);
             RenderTexture.ReleaseTemporary(rt0);
-            RenderTexture.ReleaseTemporary(RT1);
+            RenderTexture.ReleaseTemporary(rt1);
 		}
 
 		/// <summary>
