@@ -365,8 +365,8 @@ namespace BattleTech.Rendering.UrbanWarfare {
 			if (!isOutsideEncounterBoundary) {
 				return;
 			}
-			bool flag = BattleTech.Save.ActiveOrDefaultSettings.LocalSettings.disableUrbanBiomeCars && isOutsideEncounterEdgeBuffer;
-			DisableProps(!flag);
+			bool hideProps = BattleTech.Save.ActiveOrDefaultSettings.LocalSettings.disableUrbanBiomeCars && isOutsideEncounterEdgeBuffer;
+			DisableProps(!hideProps);
 		}
 		public void TakeDamage(WeaponHitInfo hitInfo, int hitIndex, Weapon weapon, Vector3 hitDirection, float totalDamage) {
 			urbanBuilding.TakeDamage(hitInfo, hitIndex, weapon, hitDirection, totalDamage);
@@ -680,10 +680,10 @@ namespace BattleTech.Rendering.UrbanWarfare {
 		/// Version 1 checks plus a required sign parent.
 		/// </summary>
 		private static bool IsBuildingValid_Version_2(GameObject go, out List<string> missingAssets, bool skipGUIDTest = false) {
-			bool v1 = IsBuildingValid_Version_1(go, out missingAssets, skipGUIDTest);
+			bool validForVersion1 = IsBuildingValid_Version_1(go, out missingAssets, skipGUIDTest);
 
-			if (!v1) {
-				return v1;
+			if (!validForVersion1) {
+				return validForVersion1;
 			}
 
 			UrbanBuildingGroup group = go.GetComponent<UrbanBuildingGroup>();
