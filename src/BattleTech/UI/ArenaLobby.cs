@@ -929,7 +929,7 @@ namespace BattleTech.UI
         /// </summary>
         private int GetLanceBattleValueByID(string id)
         {
-            int num = 0;
+            int lanceValue = 0;
             if (string.IsNullOrEmpty(id) || !dm.LanceDefs.Exists(id))
             {
                 return 0;
@@ -945,11 +945,11 @@ namespace BattleTech.UI
                 stockMech = _lancePreviewModule.customMechDefs.Find(x => x.Description.Id == mechName);
                 if (stockMech != null)
                 {
-                    num += stockMech.Description.Cost;
+                    lanceValue += stockMech.Description.Cost;
                 }
                 else if (stockMechDict.TryGetValue(mechName, out stockMech))
                 {
-                    num += stockMech.Description.Cost;
+                    lanceValue += stockMech.Description.Cost;
                 }
                 else
                 {
@@ -957,7 +957,7 @@ namespace BattleTech.UI
                 }
             }
 
-            return num;
+            return lanceValue;
         }
         #endregion
     }

@@ -115,9 +115,9 @@ namespace BattleTech.UI
             }
             if (builder.Length > 0)
             {
-                StringBuilder builder2 = new StringBuilder();
-                builder2.Append(builder.ToString());
-                return builder2.ToString();
+                StringBuilder resultBuilder = new StringBuilder();
+                resultBuilder.Append(builder.ToString());
+                return resultBuilder.ToString();
             }
             else
             {
