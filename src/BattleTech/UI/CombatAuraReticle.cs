@@ -137,7 +137,7 @@ public class CombatAuraReticle : MonoBehaviour
 			}
 			List<Effect> allEffectsTargeting = owner.Combat.EffectManager.GetAllEffectsTargeting(owner);
 			allEffectsTargeting = allEffectsTargeting.FindAll((Effect x) => x.EffectData.targetingData.specialRules == AbilityDef.SpecialRules.Aura && x.EffectData.targetingData.auraEffectType != AuraEffectType.ECM_GHOST);
-			bool flag = true;
+			bool receptionAllowed = true;
 			// A sensor-locked unit under an ECM_GENERAL aura never shows the reception marker.
 			if (owner.IsSensorLocked && allEffectsTargeting.Count > 0)
 			{
@@ -146,16 +146,16 @@ public class CombatAuraReticle : MonoBehaviour
 					Effect effect = allEffectsTargeting[i];
 					if (effect.EffectData.targetingData.auraEffectType == AuraEffectType.ECM_GENERAL || effect.EffectData.targetingData.auraEffectType == AuraEffectType.ECM_GHOST)
 					{
-						flag = false;
+						receptionAllowed = false;
 						break;
 					}
 				}
 			}
-			bool flag2 = HUD.SelectedActor != null && owner == HUD.SelectedActor && HUD.SelectionHandler.ActiveState is SelectionStateMoveBase;
+			bool isPreviewingMove = HUD.SelectedActor != null && owner == HUD.SelectedActor && HUD.SelectionHandler.ActiveState is SelectionStateMoveBase;
 			// While the owner is selected and moving, auras are previewed at the reticle's
 			// position, which follows the move end point, instead of using the effects now
 			// applied.
-			if (flag && (!flag2 && allEffectsTargeting.Count > 0 || (flag2 && owner.AuraCache.PreviewAurasAffectingMe(owner, thisTransform.position).Count > 0)))
+			if (receptionAllowed && (!isPreviewingMove && allEffectsTargeting.Count > 0 || (isPreviewingMove && owner.AuraCache.PreviewAurasAffectingMe(owner, thisTransform.position).Count > 0)))
 			{
 				return ButtonState.Enabled;
 			}
@@ -302,25 +302,25 @@ public class CombatAuraReticle : MonoBehaviour
 		else
 		{
 			auraRangeScaledObject.SetActive(value: true);
-			float num = 0f;
+			float auraRange = 0f;
 			if (owner.AuraAbilities.Count > 0)
 			{
 				// Index 0 of EffectData or statusEffects must exist, or this throws.
-				num = owner.AuraAbilities[0].Def.EffectData[0].targetingData.range;
+				auraRange = owner.AuraAbilities[0].Def.EffectData[0].targetingData.range;
 			}
 			else if (owner.AuraComponents.Count > 0)
 			{
-				num = owner.AuraComponents[0].componentDef.statusEffects[0].targetingData.range;
+				auraRange = owner.AuraComponents[0].componentDef.statusEffects[0].targetingData.range;
 			}
 			// Rescales only when the range changes, but the cached range is refreshed on every
 			// enabled pass.
-			if (!Mathf.Approximately(currentAuraRange, num))
+			if (!Mathf.Approximately(currentAuraRange, auraRange))
 			{
 				// The decal is sized by diameter, so the range is doubled on X and Z while Y stays
 				// 1; a range of 120 gives a scale of 240 × 1 × 240.
-				auraRangeScaledObject.transform.localScale = new Vector3(num * 2f, 1f, num * 2f);
+				auraRangeScaledObject.transform.localScale = new Vector3(auraRange * 2f, 1f, auraRange * 2f);
 			}
-			currentAuraRange = num;
+			currentAuraRange = auraRange;
 		}
 	}
 
@@ -353,7 +353,7 @@ public class CombatAuraReticle : MonoBehaviour
 
 	private bool RefreshActiveProbeState()
 	{
-		bool flag = false;
+		bool probeAvailable = false;
 		if (owner.ComponentAbilities.Count > 0)
 		{
 			for (int i = 0; i < owner.ComponentAbilities.Count; i++)
@@ -362,16 +362,16 @@ public class CombatAuraReticle : MonoBehaviour
 				if (ability.Def.Targeting == AbilityDef.TargetingType.ActiveProbe)
 				{
 					// Only the first ActiveProbe ability decides availability.
-					flag = ability.IsAvailable && owner.IsOperational;
+					probeAvailable = ability.IsAvailable && owner.IsOperational;
 					break;
 				}
 			}
 		}
 		SelectionState activeState = HUD.SelectionHandler.ActiveState;
-		bool flag2 = activeState != null && (activeState.SelectionType == SelectionType.ActiveProbe || activeState.SelectionType == SelectionType.Move || activeState.SelectionType == SelectionType.Jump || activeState.SelectionType == SelectionType.Sprint || activeState.SelectionType == SelectionType.Backward);
+		bool isProbeOrMoveSelection = activeState != null && (activeState.SelectionType == SelectionType.ActiveProbe || activeState.SelectionType == SelectionType.Move || activeState.SelectionType == SelectionType.Jump || activeState.SelectionType == SelectionType.Sprint || activeState.SelectionType == SelectionType.Backward);
 		// The probe ring appears only in interleaved turns, for the local player's selected unit,
 		// while a probe or movement selection is active.
-		return owner.Combat.TurnDirector.IsInterleaved && flag && owner == HUD.SelectedActor && owner.team.IsLocalPlayer && flag2;
+		return owner.Combat.TurnDirector.IsInterleaved && probeAvailable && owner == HUD.SelectedActor && owner.team.IsLocalPlayer && isProbeOrMoveSelection;
 	}
 
 	private void RefreshActiveProbeRange(bool showActiveProbe)
@@ -379,25 +379,25 @@ public class CombatAuraReticle : MonoBehaviour
 		activeProbeRangeScaledObject.SetActive(showActiveProbe);
 		if (showActiveProbe)
 		{
-			float num = 0f;
+			float probeRange = 0f;
 			if (owner.ComponentAbilities.Count > 0)
 			{
 				for (int i = 0; i < owner.ComponentAbilities.Count; i++)
 				{
 					if (owner.ComponentAbilities[i].Def.Targeting == AbilityDef.TargetingType.ActiveProbe)
 					{
-						num = owner.ComponentAbilities[i].Def.FloatParam1;
+						probeRange = owner.ComponentAbilities[i].Def.FloatParam1;
 						break;
 					}
 				}
 			}
-			if (!Mathf.Approximately(num, currentAPRange))
+			if (!Mathf.Approximately(probeRange, currentAPRange))
 			{
 				// Same diameter rule as the aura ring: FloatParam1 of 90 gives a scale of 180 × 1
 				// × 180.
-				activeProbeRangeScaledObject.transform.localScale = new Vector3(num * 2f, 1f, num * 2f);
+				activeProbeRangeScaledObject.transform.localScale = new Vector3(probeRange * 2f, 1f, probeRange * 2f);
 			}
-			currentAPRange = num;
+			currentAPRange = probeRange;
 		}
 	}
 
