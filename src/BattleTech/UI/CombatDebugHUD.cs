@@ -1010,8 +1010,8 @@ namespace BattleTech.UI
 
         private void OnActorSelectedMessage(MessageCenterMessage message)
         {
-            ActorSelectedMessage message2 = message as ActorSelectedMessage;
-            AbstractActor actor = this.combatState.FindActorByGUID(message2.affectedObjectGuid);
+            ActorSelectedMessage selectedMessage = message as ActorSelectedMessage;
+            AbstractActor actor = this.combatState.FindActorByGUID(selectedMessage.affectedObjectGuid);
             this.OnActorSelected(actor);
         }
 

@@ -118,28 +118,28 @@ namespace BattleTech.UI
 				// Pulse factor runs from 0 to 1. At 5 radians per second it repeats about every
 				// 1.26 s (2π / 5). It uses real time, so it keeps pulsing when the game time scale
 				// is paused.
-				float num = Mathf.Sin(Time.realtimeSinceStartup * 5f) * 0.5f + 0.5f;
-				this.Icon.color = Color.Lerp(this.iconTargetColor, LazySingletonBehavior<UIManager>.Instance.UIColorRefs.gold, num);
+				float pulse = Mathf.Sin(Time.realtimeSinceStartup * 5f) * 0.5f + 0.5f;
+				this.Icon.color = Color.Lerp(this.iconTargetColor, LazySingletonBehavior<UIManager>.Instance.UIColorRefs.gold, pulse);
 				if (this.Tooltip != null && !this.isMoraleAbility)
 				{
 					if (!this.isClickable && this.mouseHover)
 					{
-						this.Tooltip.color = Color.Lerp(LazySingletonBehavior<UIManager>.Instance.UILookAndColorConstants.ButtonToolTipHighlighted.color, LazySingletonBehavior<UIManager>.Instance.UIColorRefs.gold, num);
+						this.Tooltip.color = Color.Lerp(LazySingletonBehavior<UIManager>.Instance.UILookAndColorConstants.ButtonToolTipHighlighted.color, LazySingletonBehavior<UIManager>.Instance.UIColorRefs.gold, pulse);
 					}
 					else
 					{
-						this.Tooltip.color = Color.Lerp(this.tooltipTargetColor, LazySingletonBehavior<UIManager>.Instance.UIColorRefs.gold, num);
+						this.Tooltip.color = Color.Lerp(this.tooltipTargetColor, LazySingletonBehavior<UIManager>.Instance.UIColorRefs.gold, pulse);
 					}
 				}
-				Color to = Color.Lerp(this.outlineTargetColor, LazySingletonBehavior<UIManager>.Instance.UIColorRefs.gold, num);
+				Color to = Color.Lerp(this.outlineTargetColor, LazySingletonBehavior<UIManager>.Instance.UIColorRefs.gold, pulse);
 				this.Outline.color = to;
 				for (int i = 0; i < this.OutlinesAdditional.Length; i++)
 				{
 					this.OutlinesAdditional[i].color = to;
 				}
-				// At the peak (num = 1) the button is scaled to 1.1. When the pulse ends, the lerp
+				// At the peak (pulse = 1) the button is scaled to 1.1. When the pulse ends, the lerp
 				// branches above bring the scale back to one.
-				base.transform.localScale = Vector3.one * (1f + num * 0.1f);
+				base.transform.localScale = Vector3.one * (1f + pulse * 0.1f);
 			}
 		}
 
@@ -291,9 +291,9 @@ namespace BattleTech.UI
 				{
 					// Captured before activation. Done-with-mech fires its event right away only
 					// when the previous state holds no pending orders.
-					bool flag = activeState != null && activeState.Orders != null;
+					bool hasPendingOrders = activeState != null && activeState.Orders != null;
 					this.IsActive = true;
-					if (this.SelectionType == SelectionType.DoneWithMech && !flag)
+					if (this.SelectionType == SelectionType.DoneWithMech && !hasPendingOrders)
 					{
 						this.HUD.GenerateButtonEvent(this.GUID.ToString(), AudioEventList_ui.ui_action_generic);
 					}

@@ -63,10 +63,10 @@ namespace BattleTech.UI {
                 }
                 // The pilot name decorations are shown only when a name was written. SetActive is
                 // called only on an actual change.
-                bool flag = !string.IsNullOrEmpty(PilotNameText.text);
+                bool hasPilotName = !string.IsNullOrEmpty(PilotNameText.text);
                 for(int i = 0; i < PilotNameElements.Length; i += 1) {
-                    if(PilotNameElements[i].activeSelf != flag) {
-                        PilotNameElements[i].SetActive(flag);
+                    if(PilotNameElements[i].activeSelf != hasPilotName) {
+                        PilotNameElements[i].SetActive(hasPilotName);
                     }
                 }
                 
