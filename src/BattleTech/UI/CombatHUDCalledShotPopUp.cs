@@ -176,10 +176,10 @@ namespace BattleTech.UI
 
 		private void UpdateMechDisplay()
 		{
-			// flag is true for a rear attack. flag2 takes the readout's flip setting for that
-			// side, and together they decide which location each of the 8 slots maps to.
-			bool flag = this.shownAttackDirection == AttackDirection.FromBack;
-			bool flag2 = flag ? this.MechArmorDisplay.flipRearDisplay : this.MechArmorDisplay.flipFrontDisplay;
+			// isFlipped takes the readout's flip setting for the attacked side; with isRearAttack it
+			// decides which location each of the 8 slots maps to.
+			bool isRearAttack = this.shownAttackDirection == AttackDirection.FromBack;
+			bool isFlipped = isRearAttack ? this.MechArmorDisplay.flipRearDisplay : this.MechArmorDisplay.flipFrontDisplay;
 			ArmorLocation hoveredArmor = this.MechArmorDisplay.HoveredArmor;
 			// Only sections with a non-zero weight can be chosen; hovering anything else shows the
 			// prompt instead.
@@ -204,8 +204,8 @@ namespace BattleTech.UI
 			// arms and legs get no reticle even if the rear table weights them.
 			for (int i = 0; i < 8; i++)
 			{
-				ArmorLocation armorLocationFromIndex = HUDMechArmorReadout.GetArmorLocationFromIndex(i, flag, flag2);
-				if (this.currentHitTable.ContainsKey(armorLocationFromIndex) && this.currentHitTable[armorLocationFromIndex] != 0 &&  (!flag || !IsArmsOrlegs(armorLocationFromIndex)))
+				ArmorLocation armorLocationFromIndex = HUDMechArmorReadout.GetArmorLocationFromIndex(i, isRearAttack, isFlipped);
+				if (this.currentHitTable.ContainsKey(armorLocationFromIndex) && this.currentHitTable[armorLocationFromIndex] != 0 &&  (!isRearAttack || !IsArmsOrlegs(armorLocationFromIndex)))
 				{
 					// The parent holds the whole marker, so hiding it removes the marker. The
 					// activeSelf checks avoid redundant SetActive calls every frame.
@@ -322,52 +322,52 @@ namespace BattleTech.UI
 		/// </summary>
 		private string GetHitPercent(ArmorLocation location, ArmorLocation targetedLocation)
 		{
-			int num = 0;
-			int num2 = 0;
+			int totalWeight = 0;
+			int locationWeight = 0;
 			foreach (KeyValuePair<ArmorLocation, int> keyValuePair in this.currentHitTable)
 			{
-				int num3 = keyValuePair.Value;
+				int weight = keyValuePair.Value;
 				if (keyValuePair.Key.Equals(targetedLocation))
 				{
-					num3 = (int)((float)num3 * this.HUD.SelectedActor.CalledShotBonusMultiplier);
+					weight = (int)((float)weight * this.HUD.SelectedActor.CalledShotBonusMultiplier);
 				}
 
 				if (keyValuePair.Key.Equals(location))
 				{
-					num2 = num3;
+					locationWeight = weight;
 				}
-				num += num3;
+				totalWeight += weight;
 			}
 
-			var num4 = Mathf.RoundToInt((float)num2 / (float)num * 100f);
+			var percent = Mathf.RoundToInt((float)locationWeight / (float)totalWeight * 100f);
 
-			return $"{num4}%";
+			return $"{percent}%";
 		}
 		/// <summary>
 		/// Same calculation over the vehicle hit table.
 		/// </summary>
 		private string GetHitPercent(VehicleChassisLocations location, VehicleChassisLocations targetedLocation)
 		{
-			var num = 0;
-			var num2 = 0;
+			var totalWeight = 0;
+			var locationWeight = 0;
 			foreach (var keyValuePair in this.currentVHitTable)
 			{
-				var num3 = keyValuePair.Value;
+				var weight = keyValuePair.Value;
 				if (keyValuePair.Key.Equals(targetedLocation))
 				{
-					num3 = (int)((float)num3 * this.HUD.SelectedActor.CalledShotBonusMultiplier);
+					weight = (int)((float)weight * this.HUD.SelectedActor.CalledShotBonusMultiplier);
 				}
 
 				if (keyValuePair.Key.Equals(location))
 				{
-					num2 = num3;
+					locationWeight = weight;
 				}
-				num += num3;
+				totalWeight += weight;
 			}
 
-			var num4 = Mathf.RoundToInt((float)num2 / (float)num * 100f);
+			var percent = Mathf.RoundToInt((float)locationWeight / (float)totalWeight * 100f);
 
-			return $"{num4}%";
+			return $"{percent}%";
 		}
 
 		public void OnCombatGameDestroyed()
