@@ -136,7 +136,7 @@ namespace BattleTech.UI
                         // shown weapon has a target. In single fire, a called shot is chosen if
                         // one is needed, and an enabled weapon will fire at the target. In sensor
                         // lock, a target is set.
-                        bool flag = false;
+                        bool canFire = false;
                         SelectionStateFire selectionStateFire = this.HUD.SelectionHandler.ActiveState as SelectionStateFire;
                         if (selectionStateFire != null)
                         {
@@ -148,7 +148,7 @@ namespace BattleTech.UI
                                     CombatHUDWeaponSlot combatHUDWeaponSlot = this.HUD.WeaponPanel.DisplayedWeaponSlots[i];
                                     if (combatHUDWeaponSlot != null && combatHUDWeaponSlot.DisplayedWeapon != null && selectionStateFireMulti.GetSelectedTarget(combatHUDWeaponSlot.DisplayedWeapon) != null)
                                     {
-                                        flag = true;
+                                        canFire = true;
                                         break;
                                     }
                                 }
@@ -161,7 +161,7 @@ namespace BattleTech.UI
                                     {
                                         if (this.HUD.SelectedActor.Weapons[j].IsEnabled && this.HUD.SelectedActor.Weapons[j].WillFireAtTarget(this.HUD.SelectedTarget))
                                         {
-                                            flag = true;
+                                            canFire = true;
                                             break;
                                         }
                                     }
@@ -173,14 +173,14 @@ namespace BattleTech.UI
                             SelectionStateSensorLock selectionStateSensorLock = this.HUD.SelectionHandler.ActiveState as SelectionStateSensorLock;
                             if(selectionStateSensorLock != null && selectionStateSensorLock.HasTarget)
                             {
-                                flag = true;
+                                canFire = true;
 
                             }
                         }
                         // The button becomes Unavailable when nothing can fire. It is re-enabled
                         // only from Unavailable or Disabled, so other base states are left as they
                         // are each frame.
-                        if (!flag)
+                        if (!canFire)
                         {
                             this.SetState(ButtonState.Unavailable, false);
                         }
@@ -197,13 +197,13 @@ namespace BattleTech.UI
                 // Engage and DFA need a move state that already has a destination.
                 case FireMode.DFA:
                     {
-                        bool flag2 = false;
+                        bool hasDestination = false;
                         SelectionStateMoveBase selectionStateMoveBase = this.HUD.SelectionHandler.ActiveState as SelectionStateMoveBase;
                         if (selectionStateMoveBase != null && selectionStateMoveBase.HasDestination)
                         {
-                            flag2 = true;
+                            hasDestination = true;
                         }
-                        if (!flag2)
+                        if (!hasDestination)
                         {
                             this.SetState(ButtonState.Unavailable, false);
                         }

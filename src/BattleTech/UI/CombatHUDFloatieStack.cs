@@ -33,20 +33,21 @@ namespace BattleTech.UI
 		/// </summary>
 		private void Update()
 		{
-			Vector3 zero = Vector3.zero;
-			float num = Time.time - this.timeLastFloatieShown;
-			if (this.msgQueue.Count > 0 && num > this.timeBetweenFloaties)
+			Vector3 itemPosition = Vector3.zero;
+			float timeSinceLastShown = Time.time - this.timeLastFloatieShown;
+			if (this.msgQueue.Count > 0 && timeSinceLastShown > this.timeBetweenFloaties)
 			{
 				FloatieMessage floatieMessage = this.msgQueue.Dequeue();
 				this.AddFloatie(floatieMessage.text, floatieMessage.nature);
 			}
 			if (this.floatieList.Count > 0)
 			{
-				if (num < this.timeBetweenFloaties)
+				if (timeSinceLastShown < this.timeBetweenFloaties)
 				{
 					// The stack starts lowered and rises into place. For example, with a 40-unit
-					// item, num 0.1 and an interval of 0.25, the offset is -40 * (1 - 0.4) = -24.
-					zero.y -= this.floatieList[0].rectTransform.sizeDelta.y * (1f - num / this.timeBetweenFloaties);
+					// item, timeSinceLastShown 0.1 and an interval of 0.25, the offset is
+					// -40 * (1 - 0.4) = -24.
+					itemPosition.y -= this.floatieList[0].rectTransform.sizeDelta.y * (1f - timeSinceLastShown / this.timeBetweenFloaties);
 				}
 				for (int i = 0; i < this.floatieList.Count; i++)
 				{
@@ -57,8 +58,8 @@ namespace BattleTech.UI
 					{
 						break;
 					}
-					this.floatieList[i].rectTransform.localPosition = zero;
-					zero.y += this.floatieList[i].rectTransform.sizeDelta.y + this.listPaddingY;
+					this.floatieList[i].rectTransform.localPosition = itemPosition;
+					itemPosition.y += this.floatieList[i].rectTransform.sizeDelta.y + this.listPaddingY;
 				}
 			}
 		}
