@@ -411,14 +411,14 @@ namespace BattleTech.UI {
         public void ShowAttackDirection(AbstractActor attacker, AbstractActor target, AttackDirection direction, float yOffset, MeleeAttackType meleeAttackType, int firingWeapons) {
             for (var i = 0; i < AttackDirectionIndicators.Count; ++i) {
                 if (AttackDirectionIndicators[i].Owner == target) {
-                    bool flag2 = direction == AttackDirection.None;
-                    bool flag3 = attacker != null && attacker.IsFuryInspired;
-                    bool flag5 = attacker != null && attacker.IsUsingBreachingShotAbility(firingWeapons);
+                    bool noDirection = direction == AttackDirection.None;
+                    bool isFuryInspired = attacker != null && attacker.IsFuryInspired;
+                    bool isBreachingShot = attacker != null && attacker.IsUsingBreachingShotAbility(firingWeapons);
                     // Direction None clears both flags. A ranged shot from the back with no fury
                     // and no breaching shot is internal but not critical. A melee attack or a
                     // fury-inspired attacker makes it both internal and critical.
-                    bool isInternal = !flag2 && (meleeAttackType != MeleeAttackType.NotSet || direction == AttackDirection.FromBack || flag3 || flag5);
-                    bool isCritical = !flag2 && (meleeAttackType != MeleeAttackType.NotSet || flag3);
+                    bool isInternal = !noDirection && (meleeAttackType != MeleeAttackType.NotSet || direction == AttackDirection.FromBack || isFuryInspired || isBreachingShot);
+                    bool isCritical = !noDirection && (meleeAttackType != MeleeAttackType.NotSet || isFuryInspired);
                     AttackDirectionIndicators[i].ShowAttackDirection(direction, yOffset, isCritical, isInternal);
                     // Only the first indicator owned by the target is updated.
                     break;

@@ -295,7 +295,7 @@ namespace BattleTech.UI
 
         protected Vector3 GetWorldPos()
         {
-            Vector3 vector3 = this.displayedCombatant.CurrentPosition;
+            Vector3 worldPos = this.displayedCombatant.CurrentPosition;
             if (this.DisplayedActor != null)
             {
                 switch (this.anchorPosition)
@@ -303,13 +303,13 @@ namespace BattleTech.UI
                     case AnchorPosition.Head:
                         // LOSSourcePositions[0] serves as the head point, so actors need at least
                         // one entry. CenterOfMass is the midpoint between that point and the feet.
-                        vector3 = this.DisplayedActor.LOSSourcePositions[0];
+                        worldPos = this.DisplayedActor.LOSSourcePositions[0];
                         break;
                     case AnchorPosition.CenterOfMass:
-                        vector3 = (this.DisplayedActor.CurrentPosition + this.DisplayedActor.LOSSourcePositions[0]) * 0.5f;
+                        worldPos = (this.DisplayedActor.CurrentPosition + this.DisplayedActor.LOSSourcePositions[0]) * 0.5f;
                         break;
                     case AnchorPosition.Feet:
-                        vector3 = this.DisplayedActor.CurrentPosition;
+                        worldPos = this.DisplayedActor.CurrentPosition;
                         break;
                 }
             }
@@ -318,13 +318,13 @@ namespace BattleTech.UI
                 switch (this.anchorPosition)
                 {
                     case AnchorPosition.Head:
-                        vector3 = this.DisplayedBuilding.HeadPosition;
+                        worldPos = this.DisplayedBuilding.HeadPosition;
                         break;
                     case AnchorPosition.CenterOfMass:
-                        vector3 = (this.DisplayedBuilding.CurrentPosition + this.DisplayedBuilding.HeadPosition) * 0.5f;
+                        worldPos = (this.DisplayedBuilding.CurrentPosition + this.DisplayedBuilding.HeadPosition) * 0.5f;
                         break;
                     case AnchorPosition.Feet:
-                        vector3 = this.DisplayedBuilding.CurrentPosition;
+                        worldPos = this.DisplayedBuilding.CurrentPosition;
                         break;
                 }
             }
@@ -332,8 +332,8 @@ namespace BattleTech.UI
             // While a blip is drawn, the anchor shifts by the blip's offset from the real position
             // so the marker follows the blip.
             if ((UnityEngine.Object)representation != (UnityEngine.Object)null && representation.BlipDisplayed)
-                vector3 += -this.displayedCombatant.CurrentPosition + representation.BlipObjectIdentified.transform.position;
-            return vector3;
+                worldPos += -this.displayedCombatant.CurrentPosition + representation.BlipObjectIdentified.transform.position;
+            return worldPos;
         }
 
         private void UpdateScreenPosition()
@@ -341,8 +341,8 @@ namespace BattleTech.UI
             Vector3 worldPos = this.GetWorldPos();
             this.transform.position = this.HUD.GetInWorldScreenPos(worldPos + this.WorldOffset);
             // Distance is measured to the anchor, not to the anchor plus WorldOffset.
-            float num1 = Vector3.Distance(((Component)CameraControl.Instance).transform.position, worldPos);
-            if ((double)num1 > (double)this.MaxDistance)
+            float cameraDistance = Vector3.Distance(((Component)CameraControl.Instance).transform.position, worldPos);
+            if ((double)cameraDistance > (double)this.MaxDistance)
             {
                 this.transform.localScale = Vector3.one * this.MinScale;
                 // Scale is already applied, so turning ScaleRepPositionWithZoom off only skips the
@@ -351,17 +351,17 @@ namespace BattleTech.UI
                     return;
                 representation.transform.localPosition = repPositionOriginal * this.MinScale * this.ScaleRepMultiplier;
             }
-            else if ((double)num1 > (double)this.MinDistance)
+            else if ((double)cameraDistance > (double)this.MinDistance)
             {
                 // With the defaults at 217.5 units: (217.5 - 35) / 365 = 0.5, so the scale lerps
                 // from 1.2 toward 0.8 and lands on 1.0. The representation then sits at 1.25 times
                 // its original local position.
-                float num2 = (num1 - this.MinDistance) / (this.MaxDistance - this.MinDistance);
-                float num3 = Mathf.Lerp(this.MaxScale, this.MinScale, num2);
-                this.transform.localScale = Vector3.one * num3;
+                float distanceFraction = (cameraDistance - this.MinDistance) / (this.MaxDistance - this.MinDistance);
+                float scale = Mathf.Lerp(this.MaxScale, this.MinScale, distanceFraction);
+                this.transform.localScale = Vector3.one * scale;
                 if (!this.ScaleRepPositionWithZoom)
                     return;
-                representation.transform.localPosition = repPositionOriginal * num3 * this.ScaleRepMultiplier;
+                representation.transform.localPosition = repPositionOriginal * scale * this.ScaleRepMultiplier;
             }
             else
             {

@@ -188,10 +188,10 @@ public class CombatHUDRegionFlag : UIModule
 		}
 		Vector3 worldPos = GetWorldPos();
 		base.transform.position = HUD.GetInWorldScreenPos(worldPos + WorldOffset);
-		float num = Vector3.Distance(CameraControl.Instance.transform.position, worldPos);
+		float cameraDistance = Vector3.Distance(CameraControl.Instance.transform.position, worldPos);
 		// Past MaxDistance the label stays at the smallest scale. Nearer than MinDistance it stays
 		// at the largest, so closer labels are bigger.
-		if (num > MaxDistance)
+		if (cameraDistance > MaxDistance)
 		{
 			base.transform.localScale = Vector3.one * MinScale;
 			if (ScaleRepPositionWithZoom)
@@ -201,16 +201,16 @@ public class CombatHUDRegionFlag : UIModule
 				representation.transform.localPosition = repPositionOriginal * MinScale * ScaleRepMultiplier;
 			}
 		}
-		else if (num > MinDistance)
+		else if (cameraDistance > MinDistance)
 		{
 			// With the defaults, a distance of 217.5 gives t = 182.5 / 365 = 0.5 and a scale of
 			// 1.0.
-			float t = (num - MinDistance) / (MaxDistance - MinDistance);
-			float num2 = Mathf.Lerp(MaxScale, MinScale, t);
-			base.transform.localScale = Vector3.one * num2;
+			float t = (cameraDistance - MinDistance) / (MaxDistance - MinDistance);
+			float scale = Mathf.Lerp(MaxScale, MinScale, t);
+			base.transform.localScale = Vector3.one * scale;
 			if (ScaleRepPositionWithZoom)
 			{
-				representation.transform.localPosition = repPositionOriginal * num2 * ScaleRepMultiplier;
+				representation.transform.localPosition = repPositionOriginal * scale * ScaleRepMultiplier;
 			}
 		}
 		else
