@@ -38,8 +38,8 @@ namespace BattleTech.UI
 		{
 			if (this.DisplayedActor != null)
 			{
-				bool flag = this.HostilityMatrix.IsLocalPlayerEnemy(this.DisplayedActor.team);
-				this.InspiredIcon.color = (flag ? LazySingletonBehavior<UIManager>.Instance.UILookAndColorConstants.EnemyUI.color : LazySingletonBehavior<UIManager>.Instance.UILookAndColorConstants.PilotInspired.color);
+				bool isEnemy = this.HostilityMatrix.IsLocalPlayerEnemy(this.DisplayedActor.team);
+				this.InspiredIcon.color = (isEnemy ? LazySingletonBehavior<UIManager>.Instance.UILookAndColorConstants.EnemyUI.color : LazySingletonBehavior<UIManager>.Instance.UILookAndColorConstants.PilotInspired.color);
 			}
 			this.RefreshMorale();
 		}

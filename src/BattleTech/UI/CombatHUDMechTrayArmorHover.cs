@@ -96,21 +96,21 @@ public class CombatHUDMechTrayArmorHover : MonoBehaviour, IPointerEnterHandler, 
 		// A live mech takes precedence over a MechDef when both are set.
 		if (Readout.DisplayedMech != null)
 		{
-			ArmorLocation armorLocationFromIndex = HUDMechArmorReadout.GetArmorLocationFromIndex(chassisIndex, isRearArmor, isRearArmor ? Readout.flipRearDisplay : Readout.flipFrontDisplay);
+			ArmorLocation armorLocation = HUDMechArmorReadout.GetArmorLocationFromIndex(chassisIndex, isRearArmor, isRearArmor ? Readout.flipRearDisplay : Readout.flipFrontDisplay);
 			if (ToolTip != null)
 			{
-				setToolTipInfo(Readout.DisplayedMech, armorLocationFromIndex);
+				setToolTipInfo(Readout.DisplayedMech, armorLocation);
 			}
-			Readout.SetHoveredArmor(armorLocationFromIndex);
+			Readout.SetHoveredArmor(armorLocation);
 		}
 		else if (Readout.DisplayedMechDef != null)
 		{
-			ArmorLocation armorLocationFromIndex2 = HUDMechArmorReadout.GetArmorLocationFromIndex(chassisIndex, isRearArmor, isRearArmor ? Readout.flipRearDisplay : Readout.flipFrontDisplay);
+			ArmorLocation armorLocation = HUDMechArmorReadout.GetArmorLocationFromIndex(chassisIndex, isRearArmor, isRearArmor ? Readout.flipRearDisplay : Readout.flipFrontDisplay);
 			if (ToolTip != null)
 			{
-				setToolTipInfo(Readout.DisplayedMechDef, armorLocationFromIndex2);
+				setToolTipInfo(Readout.DisplayedMechDef, armorLocation);
 			}
-			Readout.SetHoveredArmor(armorLocationFromIndex2);
+			Readout.SetHoveredArmor(armorLocation);
 		}
 	}
 

@@ -97,16 +97,16 @@ namespace BattleTech.UI
                     {
                         this.restartMissionTooltip.SetStateDataForButtonState(ButtonState.Disabled, TooltipUtilities.GetTooltipStateData(def));
                     }
-                    BaseDescriptionDef def2 = new BaseDescriptionDef("imcls", "Cannot Load Save", "Cannot load a save game while in Ironman mode", "");
-                    this.ironManTooltip.SetStateDataForButtonState(ButtonState.Disabled, TooltipUtilities.GetTooltipStateData(def2));
+                    BaseDescriptionDef loadSaveDef = new BaseDescriptionDef("imcls", "Cannot Load Save", "Cannot load a save game while in Ironman mode", "");
+                    this.ironManTooltip.SetStateDataForButtonState(ButtonState.Disabled, TooltipUtilities.GetTooltipStateData(loadSaveDef));
                 }
                 else if (simGame != null && saveCount < 1)
                 { // no saves, can't load
                     // This branch is reached only outside Ironman. ironManTooltip carries the
                     // load-save tooltip in both branches.
                     this.loadSaveButton.SetState(ButtonState.Disabled);
-                    BaseDescriptionDef def2 = new BaseDescriptionDef("No Saves To Load At Mission End", "Cannot Load Save", "There are no available saves to load", "");
-                    this.ironManTooltip.SetStateDataForButtonState(ButtonState.Disabled, TooltipUtilities.GetTooltipStateData(def2));
+                    BaseDescriptionDef loadSaveDef = new BaseDescriptionDef("No Saves To Load At Mission End", "Cannot Load Save", "There are no available saves to load", "");
+                    this.ironManTooltip.SetStateDataForButtonState(ButtonState.Disabled, TooltipUtilities.GetTooltipStateData(loadSaveDef));
                 }
             }
             else

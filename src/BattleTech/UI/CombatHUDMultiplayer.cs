@@ -104,13 +104,13 @@ namespace BattleTech.UI
             // true.
             if (!GenericPopup.PopupVisible)
             {
-                string message2 = "ComStar battle simulation terminated by opponent.";
+                string popupMessage = "ComStar battle simulation terminated by opponent.";
                 // A non-empty message from the event replaces the default text.
                 if (!string.IsNullOrEmpty(networkEvent.Message))
                 {
-                    message2 = networkEvent.Message;
+                    popupMessage = networkEvent.Message;
                 }
-                GenericPopupBuilder.Create(GenericPopupType.Info, message2).AddButton("OK", new Action(this.CloseCombatGame), true, null).Render();
+                GenericPopupBuilder.Create(GenericPopupType.Info, popupMessage).AddButton("OK", new Action(this.CloseCombatGame), true, null).Render();
             }
             return true;
         }
