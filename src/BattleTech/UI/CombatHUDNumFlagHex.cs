@@ -307,10 +307,10 @@ namespace BattleTech.UI
             }
             // The objective marker stays on for buildings and for actors above
             // VisibilityLevel.None.
-            bool flag = this.DisplayedBuilding != null || visLevel > VisibilityLevel.None;
-            if (this.ObjectiveDisplay.gameObject.activeSelf == flag)
+            bool showObjectiveMarker = this.DisplayedBuilding != null || visLevel > VisibilityLevel.None;
+            if (this.ObjectiveDisplay.gameObject.activeSelf == showObjectiveMarker)
                 return;
-            this.ObjectiveDisplay.gameObject.SetActive(flag);
+            this.ObjectiveDisplay.gameObject.SetActive(showObjectiveMarker);
         }
 
         public void ActivateObjectiveMarker(ObjectiveGameLogic objective)

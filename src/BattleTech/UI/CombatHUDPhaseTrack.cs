@@ -304,7 +304,7 @@ namespace BattleTech.UI
         private void RefreshAllIconTrackers()
         {
             // Holders are re-laid out once, and only if some tracker changed phase.
-            bool flag = false;
+            bool anyPhaseChanged = false;
             for (int i = 0; i < this.IconTrackers.Count; i++)
             {
                 this.IconTrackers[i].RefreshColor();
@@ -314,13 +314,13 @@ namespace BattleTech.UI
                     int previewPhase = this.GetPreviewPhase(this.IconTrackers[i].Actor);
                     if (this.IconTrackers[i].CurrentlyDisplayedPhase != previewPhase)
                     {
-                        flag = true;
+                        anyPhaseChanged = true;
                         this.SetTrackerPhase(this.IconTrackers[i], previewPhase);
                     }
                 }
             }
 
-            if (flag)
+            if (anyPhaseChanged)
             {
                 this.RefreshAllIconHolders();
             }
@@ -709,17 +709,17 @@ namespace BattleTech.UI
             // currentPhase is 0 until the first OnPhaseBegin, so during Init all five bars show as
             // future phases. With phase 3, bars 1 and 2 are past, bar 3 is current, and bars 4 and
             // 5 are future.
-            int num = this.currentPhase;
+            int phase = this.currentPhase;
             if (this.Combat.TurnDirector.IsInterleaved || DEBUG_ShowNonInterleavedPhases)
             {
                 for (int i = 0; i < 5; i++)
                 {
-                    int num2 = i + 1;
-                    if (num2 < num)
+                    int barPhase = i + 1;
+                    if (barPhase < phase)
                     {
                         this.phaseBars[i].IndicatePastPhase();
                     }
-                    else if (num2 == num)
+                    else if (barPhase == phase)
                     {
                         this.phaseBars[i].IndicateCurrentPhase(isPlayer, hostility);
                     }

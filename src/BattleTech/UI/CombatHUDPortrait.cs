@@ -413,25 +413,25 @@ namespace BattleTech.UI
                 // The colour is looked up by damage fraction, one minus the remaining ratio. For
                 // example, structure 30 of 120 gives 0.25 remaining, so 0.75 is looked up in
                 // StructureColors.
-                float value2 = (float)this.displayedActor.SummaryStructureCurrent /
+                float structureRatio = (float)this.displayedActor.SummaryStructureCurrent /
                                (float)this.displayedActor.SummaryStructureMax;
-                UnityEngine.Color lerpedColorFromArray = UIHelpers.getLerpedColorFromArray(
-                    ZENVORIA.LazySingletonBehavior<UIManager>.Instance.UILookAndColorConstants.StructureColors, 1f - value2,
+                UnityEngine.Color structureColor = UIHelpers.getLerpedColorFromArray(
+                    ZENVORIA.LazySingletonBehavior<UIManager>.Instance.UILookAndColorConstants.StructureColors, 1f - structureRatio,
                     ZENVORIA.LazySingletonBehavior<UIManager>.Instance.UILookAndColorConstants.StructureUseStairSteps,
                     ZENVORIA.LazySingletonBehavior<UIManager>.Instance.UILookAndColorConstants.StructureNumStairSteps);
-                this.MechIcon.color = lerpedColorFromArray;
+                this.MechIcon.color = structureColor;
             }
             else
             {
                 // Armor uses the same scheme once no structure is exposed. For example, armor 90
                 // of 100 looks up 0.1.
-                float value4 = (float)this.displayedActor.SummaryArmorCurrent /
+                float armorRatio = (float)this.displayedActor.SummaryArmorCurrent /
                                (float)this.displayedActor.SummaryArmorMax;
-                UnityEngine.Color lerpedColorFromArray2 = UIHelpers.getLerpedColorFromArray(
-                    ZENVORIA.LazySingletonBehavior<UIManager>.Instance.UILookAndColorConstants.ArmorColors, 1f - value4,
+                UnityEngine.Color armorColor = UIHelpers.getLerpedColorFromArray(
+                    ZENVORIA.LazySingletonBehavior<UIManager>.Instance.UILookAndColorConstants.ArmorColors, 1f - armorRatio,
                     ZENVORIA.LazySingletonBehavior<UIManager>.Instance.UILookAndColorConstants.ArmorUseStairSteps,
                     ZENVORIA.LazySingletonBehavior<UIManager>.Instance.UILookAndColorConstants.ArmorNumStairSteps);
-                this.MechIcon.color = lerpedColorFromArray2;
+                this.MechIcon.color = armorColor;
             }
         }
 
@@ -815,9 +815,9 @@ namespace BattleTech.UI
 
         private void OnPilotDamaged(MessageCenterMessage message)
         {
-            EncounterObjectMessage message2 = (EncounterObjectMessage) message;
+            EncounterObjectMessage pilotMessage = (EncounterObjectMessage) message;
 
-            if (this.DisplayedActor != null && message2.affectedObjectGuid == this.DisplayedActor.GUID)
+            if (this.DisplayedActor != null && pilotMessage.affectedObjectGuid == this.DisplayedActor.GUID)
             {
                 this.RefreshDisplayedActor();
                 this.DeadPilotImage.gameObject.SetActive(this.DisplayedActor.IsDead);
