@@ -123,26 +123,26 @@ namespace BattleTech.UI
           break;
         case SelectionType.Sprint:
           this.Title = new Localize.Text(constants.CombatUIConstants.SprintDescription.Name);
-          Mech mech1 = actor as Mech;
-          if (mech1 != null)
+          Mech mech = actor as Mech;
+          if (mech != null)
           {
             // Converts the dodge chance to a whole percent for the sprint text, e.g. 0.25 becomes
             // 25.
-            int num = Mathf.RoundToInt(constants.ResolutionConstants.EvasiveDodgeChance * 100f);
-            this.Description = new Localize.Text(constants.CombatUIConstants.SprintDescription.Details, (object) num);
+            int dodgePercent = Mathf.RoundToInt(constants.ResolutionConstants.EvasiveDodgeChance * 100f);
+            this.Description = new Localize.Text(constants.CombatUIConstants.SprintDescription.Details, (object) dodgePercent);
           }
           else
             this.Description = new Localize.Text(constants.CombatUIConstants.SprintDescription.Details);
           // The warning appears only for a mech that cannot sprint. Unsteady is checked before a
           // destroyed leg, and any other reason shows no warning.
-          if (mech1 != null && !actor.CanSprint)
+          if (mech != null && !actor.CanSprint)
           {
-            if (mech1.IsUnsteady)
+            if (mech.IsUnsteady)
             {
               this.WarningText = new Localize.Text("UNAVAILABLE - UNSTEADY UNITS CANNOT SPRINT");
               break;
             }
-            if (mech1.IsLegged)
+            if (mech.IsLegged)
             {
               this.WarningText = new Localize.Text("UNAVAILABLE - DESTROYED LEG PREVENTS SPRINTING");
               break;

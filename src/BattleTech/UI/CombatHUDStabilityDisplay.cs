@@ -65,14 +65,14 @@ public class CombatHUDStabilityDisplay : CombatHUDFilledBarBase
 
 	public void RefreshInfo()
 	{
-		bool flag = displayedMech != null;
+		bool hasMech = displayedMech != null;
 		// Shown only for a mech that is forced visible, friendly, or in full line of sight.
-		bool flag2 = flag && (displayedActor.IsForcedVisible || Combat.LocalPlayerTeam.IsFriendly(displayedMech.team) || Combat.LocalPlayerTeam.VisibilityToTarget(displayedMech) == VisibilityLevel.LOSFull);
-		if (base.gameObject.activeSelf != flag2)
+		bool shouldShow = hasMech && (displayedActor.IsForcedVisible || Combat.LocalPlayerTeam.IsFriendly(displayedMech.team) || Combat.LocalPlayerTeam.VisibilityToTarget(displayedMech) == VisibilityLevel.LOSFull);
+		if (base.gameObject.activeSelf != shouldShow)
 		{
-			base.gameObject.SetActive(flag2);
+			base.gameObject.SetActive(shouldShow);
 		}
-		if (flag)
+		if (hasMech)
 		{
 			float stabilityPercentage = displayedMech.StabilityPercentage;
 			TargetLevel = stabilityPercentage;

@@ -235,9 +235,9 @@ namespace BattleTech.UI
         void OnActorHovered(MessageCenterMessage message)
         {
             // Direct cast, so any other message type throws InvalidCastException.
-            var obj = (EncounterObjectMessage)message;
+            var hoverMessage = (EncounterObjectMessage)message;
 
-            ICombatant combatant = HUD.Combat.FindCombatantByGUID(obj.affectedObjectGuid, false);
+            ICombatant combatant = HUD.Combat.FindCombatantByGUID(hoverMessage.affectedObjectGuid, false);
             if (combatant != null && combatant.team != HUD.Combat.LocalPlayerTeam)
             {
                 AbstractActor hoverActor = combatant as AbstractActor;
