@@ -93,7 +93,7 @@ namespace BattleTech.UI
             get
             {
                 float n = 0f;
-                float num = 0f;
+                float hitChanceSum = 0f;
                 for (int i = 0; i < WeaponSlots.Count; i++)
                 {
                     // Only enabled weapons with a shown hit chance above 0.001 count. For chances
@@ -102,12 +102,12 @@ namespace BattleTech.UI
                         WeaponSlots[i].HitChance > 0.001f)
                     {
                         n += 1f;
-                        num += WeaponSlots[i].HitChance;
+                        hitChanceSum += WeaponSlots[i].HitChance;
                     }
                 }
                 if (n > 0.1f)
                 {
-                    return num / n;
+                    return hitChanceSum / n;
                 }
                 return 0f;
             }
@@ -260,10 +260,10 @@ namespace BattleTech.UI
             ActorMultiTargetClearedMessage actorMultiTargetClearedMessage = (ActorMultiTargetClearedMessage)message;
             // The GUID field of this message holds a number that is passed on to ClearMultiTarget.
             // int.Parse throws if it is not numeric.
-            int num = int.Parse(actorMultiTargetClearedMessage.affectedObjectGuid);
+            int targetIndex = int.Parse(actorMultiTargetClearedMessage.affectedObjectGuid);
             for (int i = 0; i < WeaponSlots.Count; i++)
             {
-                WeaponSlots[i].ClearMultiTarget(num, actorMultiTargetClearedMessage.ClearedForFiring);
+                WeaponSlots[i].ClearMultiTarget(targetIndex, actorMultiTargetClearedMessage.ClearedForFiring);
             }
             RefreshDisplayedWeapons();
         }
@@ -376,7 +376,7 @@ namespace BattleTech.UI
                 hasSprintedThisRound = displayedActor.HasSprintedThisRound;
             }
             SelectionStateFireMulti selectionStateFireMulti = HUD.SelectionHandler.ActiveState as SelectionStateFireMulti;
-            int? num = null;
+            int? evasivePipOverride = null;
             for (int i = 0; i < WeaponSlots.Count; i++)
             {
                 CombatHUDWeaponSlot combatHUDWeaponSlot = WeaponSlots[i];
@@ -400,7 +400,7 @@ namespace BattleTech.UI
                 // the actor has moved this round. That slot and every later slot get the value,
                 // while earlier slots get null.
                 if (combatHUDWeaponSlot.DisplayedWeapon != null &&
-                    combatHUDWeaponSlot.DisplayedWeapon.Type == WeaponType.COIL && !num.HasValue &&
+                    combatHUDWeaponSlot.DisplayedWeapon.Type == WeaponType.COIL && !evasivePipOverride.HasValue &&
                     displayedActor != null && !displayedActor.HasMovedThisRound &&
                     (useCOILPathingPreview || (activeState != null && activeState.SelectionType == SelectionType.Move)))
                 {
@@ -409,7 +409,7 @@ namespace BattleTech.UI
                         // A jump uses the straight-line distance to its destination. A ground move
                         // uses the length along the path's waypoints.
                         float distance = Vector3.Distance(displayedActor.CurrentPosition, displayedActor.JumpPathing.ResultDestination);
-                        num = displayedActor.GetEvasivePipsResult(distance, true, false, false);
+                        evasivePipOverride = displayedActor.GetEvasivePipsResult(distance, true, false, false);
                     }
                     else
                     {
@@ -417,12 +417,12 @@ namespace BattleTech.UI
                             ActorMovementSequence.ExtractWaypointsFromPath(displayedActor,
                                 displayedActor.Pathing.CurrentPath, displayedActor.Pathing.ResultDestination, null,
                                 displayedActor.Pathing.MoveType));
-                        num = displayedActor.GetEvasivePipsResult(distFromWaypointList, false,
+                        evasivePipOverride = displayedActor.GetEvasivePipsResult(distFromWaypointList, false,
                             displayedActor.Pathing.MoveType == MoveType.Sprinting,
                             displayedActor.Pathing.MoveType == MoveType.Melee);
                     }
                 }
-                combatHUDWeaponSlot.RefreshDisplayedWeapon(combatant, num, consideringJump, hasSprintedThisRound);
+                combatHUDWeaponSlot.RefreshDisplayedWeapon(combatant, evasivePipOverride, consideringJump, hasSprintedThisRound);
             }
             meleeSlot.RefreshDisplayedWeapon(combatant, null, false, false);
             // The DFA slot is refreshed only with working jumpjets, matching when ShowWeaponsUpTo
@@ -467,7 +467,7 @@ namespace BattleTech.UI
                 }
             }
 
-            bool flag = false;
+            bool anyAbilityAssigned = false;
             for (int i = 0; i < EquipmentSlots.Count; i++)
             {
                 if (i >= sortedEquipmentAbilityList.Count)
@@ -489,7 +489,7 @@ namespace BattleTech.UI
                         {
                             EquipmentSlots[i].gameObject.SetActive(true);
                         }
-                        flag = true;
+                        anyAbilityAssigned = true;
                         EquipmentSlots[i].InitButton(CombatHUDMechwarriorTray.GetSelectionTypeFromTargeting(
                                 sortedEquipmentAbilityList[i].Def.Targeting, false),
                             sortedEquipmentAbilityList[i], sortedEquipmentAbilityList[i].Def.AbilityIcon,
@@ -504,9 +504,9 @@ namespace BattleTech.UI
             }
             // All equipment slots are taken to share one parent. That container is shown only when
             // at least one ability was assigned.
-            if (EquipmentSlots.Count > 0 && EquipmentSlots[0].transform.parent.gameObject.activeSelf != flag)
+            if (EquipmentSlots.Count > 0 && EquipmentSlots[0].transform.parent.gameObject.activeSelf != anyAbilityAssigned)
             {
-                EquipmentSlots[0].transform.parent.gameObject.SetActive(flag);
+                EquipmentSlots[0].transform.parent.gameObject.SetActive(anyAbilityAssigned);
             }
             ResetAbilityButtons(displayedActor);
         }
@@ -754,13 +754,13 @@ namespace BattleTech.UI
             {
                 // Every button is forced inactive once the actor has activated, while it is
                 // moving, or while an order is on the stack during interleaved play.
-                bool flag = actor.HasActivatedThisRound || actor.MovingToPosition != null || (Combat.StackManager.IsAnyOrderActive && Combat.TurnDirector.IsInterleaved);
+                bool forceInactive = actor.HasActivatedThisRound || actor.MovingToPosition != null || (Combat.StackManager.IsAnyOrderActive && Combat.TurnDirector.IsInterleaved);
                 List<Ability> componentAbilities = new List<Ability>(sortedEquipmentAbilityList);
                 for (int i = 0; i < EquipmentSlots.Count; i++)
                 {
                     if (i < componentAbilities.Count)
                     {
-                        ResetAbilityButton(actor, EquipmentSlots[i], componentAbilities[i], flag);
+                        ResetAbilityButton(actor, EquipmentSlots[i], componentAbilities[i], forceInactive);
                     }
                     else
                     {
@@ -795,9 +795,9 @@ namespace BattleTech.UI
                 button.DisableButton();
                 return;
             }
-            bool flag = false;
-            bool flag2 = false;
-            bool flag3 = ability.Def.ActivationTime == AbilityDef.ActivationTiming.ConsumedByFiring;
+            bool usableWhileShutDown = false;
+            bool usableWhileProne = false;
+            bool consumedByFiring = ability.Def.ActivationTime == AbilityDef.ActivationTiming.ConsumedByFiring;
             if (actor.HasActivatedThisRound || !actor.IsAvailableThisPhase || actor.MovingToPosition != null ||
                 (Combat.StackManager.IsAnyOrderActive && Combat.TurnDirector.IsInterleaved))
             {
@@ -806,7 +806,7 @@ namespace BattleTech.UI
             }
             if (actor.IsShutDown)
             {
-                if (!flag)
+                if (!usableWhileShutDown)
                 {
                     button.DisableButton();
                     return;
@@ -816,7 +816,7 @@ namespace BattleTech.UI
             }
             else if (actor.IsProne)
             {
-                if (!flag2)
+                if (!usableWhileProne)
                 {
                     button.DisableButton();
                     return;
@@ -837,7 +837,7 @@ namespace BattleTech.UI
                 // After moving, only abilities consumed by firing stay usable.
                 if (actor.HasMovedThisRound)
                 {
-                    if (flag3)
+                    if (consumedByFiring)
                     {
                         button.ResetButtonIfNotActive(actor);
                         return;
