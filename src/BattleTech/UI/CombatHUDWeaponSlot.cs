@@ -299,12 +299,12 @@ namespace BattleTech.UI
             }
             else
             {
-                bool flag = this.contemplatingDFA(target);
+                bool isContemplatingDFA = this.contemplatingDFA(target);
                 // The morale-attack flag is passed only in the normal-fire branch.
-                bool flag2 = this.HUD.SelectionHandler.ActiveState is SelectionStateMoraleAttack;
+                bool isMoraleAttack = this.HUD.SelectionHandler.ActiveState is SelectionStateMoraleAttack;
                 if (this.weaponSlotType == WeaponSlotType.DFA)
                 {
-                    if (flag)
+                    if (isContemplatingDFA)
                     {
                         Mech attacker = this.HUD.SelectedActor as Mech;
                         // The DFA slot rolls as MeleeAttackType.DFA and the melee slot as Punch.
@@ -320,15 +320,15 @@ namespace BattleTech.UI
                 {
                     if (this.contemplatingMelee(target))
                     {
-                        Mech attacker2 = this.HUD.SelectedActor as Mech;
-                        this.SetHitChance(this.Combat.ToHit.GetToHitChance(attacker2, displayedWeapon, target, this.HUD.SelectionHandler.ActiveState.PreviewPos, target.CurrentPosition, 1, MeleeAttackType.Punch, false));
+                        Mech attacker = this.HUD.SelectedActor as Mech;
+                        this.SetHitChance(this.Combat.ToHit.GetToHitChance(attacker, displayedWeapon, target, this.HUD.SelectionHandler.ActiveState.PreviewPos, target.CurrentPosition, 1, MeleeAttackType.Punch, false));
                     }
                     else
                     {
                         this.ClearHitChance();
                     }
                 }
-                else if (flag || this.contemplatingMelee(target))
+                else if (isContemplatingDFA || this.contemplatingMelee(target))
                 {
                     // While a melee or DFA attack is planned, a ranged weapon gets a chance only
                     // if its category can be used in melee.
@@ -344,8 +344,8 @@ namespace BattleTech.UI
                 }
                 else if (this.displayedWeapon.WillFireAtTargetFromPosition(target, this.HUD.SelectionHandler.ActiveState.PreviewPos))
                 {
-                    float toHit2 = this.displayedWeapon.GetToHitFromPosition(target, this.HUD.numTargets, this.HUD.SelectionHandler.ActiveState.PreviewPos, target.CurrentPosition, false, false, flag2);
-                    this.SetHitChance(toHit2);
+                    float toHit = this.displayedWeapon.GetToHitFromPosition(target, this.HUD.numTargets, this.HUD.SelectionHandler.ActiveState.PreviewPos, target.CurrentPosition, false, false, isMoraleAttack);
+                    this.SetHitChance(toHit);
                 }
                 else
                 {
@@ -399,7 +399,7 @@ namespace BattleTech.UI
             if (this.displayedWeapon != null)
             {
                 // Stability is truncated to a whole number for display.
-                int num = (int)this.displayedWeapon.Instability();
+                int stability = (int)this.displayedWeapon.Instability();
                 string text = (this.displayedWeapon.ShotsWhenFired > 1) ? string.Format(" (x{0})", this.displayedWeapon.ShotsWhenFired) : "";
                 List<Text> extraDetails = this.GetExtraDetails();
                 // Narc and TAG show their two bonus texts instead of the damage, stability and
@@ -422,7 +422,7 @@ namespace BattleTech.UI
                         }),
                         new Text("{0}{1} stab", new object[]
                         {
-                            num,
+                            stability,
                             text
                         }),
                         extraDetails.Count > 0 ? extraDetails[0] : null,
@@ -592,24 +592,24 @@ namespace BattleTech.UI
             // The range label uses the first band the distance falls below. For example, 250 with
             // ShortRange 200 and MediumRange 400 shows "MEDIUM RANGE", and anything at or beyond
             // MaxRange shows "OUT OF RANGE".
-            float num = Vector3.Distance(this.displayedWeapon.parent.TargetPosition, target.TargetPosition);
-            if (num < this.displayedWeapon.MinRange)
+            float distance = Vector3.Distance(this.displayedWeapon.parent.TargetPosition, target.TargetPosition);
+            if (distance < this.displayedWeapon.MinRange)
             {
                 this.AddToolTipDetail("MIN RANGE", this.modifier);
             }
-            else if (num < this.displayedWeapon.ShortRange)
+            else if (distance < this.displayedWeapon.ShortRange)
             {
                 this.AddToolTipDetail("SHORT RANGE", this.modifier);
             }
-            else if (num < this.displayedWeapon.MediumRange)
+            else if (distance < this.displayedWeapon.MediumRange)
             {
                 this.AddToolTipDetail("MEDIUM RANGE", this.modifier);
             }
-            else if (num < this.displayedWeapon.LongRange)
+            else if (distance < this.displayedWeapon.LongRange)
             {
                 this.AddToolTipDetail("LONG RANGE", this.modifier);
             }
-            else if (num < this.displayedWeapon.MaxRange)
+            else if (distance < this.displayedWeapon.MaxRange)
             {
                 this.AddToolTipDetail("MAX RANGE", this.modifier);
             }
