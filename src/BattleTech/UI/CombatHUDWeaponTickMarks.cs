@@ -511,9 +511,9 @@ namespace BattleTech.UI
                 this.buildingStructureCached = ZENVORIA.LazySingletonBehavior<UIManager>.Instance.UILookAndColorConstants.ArmorColors[0];
                 return;
             }
-            float num = (float)currentStructure / (float)startingStructure;
-            Color buildingStructureCached = UIHelpers.getLerpedColorFromArray(ZENVORIA.LazySingletonBehavior<UIManager>.Instance.UILookAndColorConstants.StructureColors, 1f - num, ZENVORIA.LazySingletonBehavior<UIManager>.Instance.UILookAndColorConstants.StructureUseStairSteps, ZENVORIA.LazySingletonBehavior<UIManager>.Instance.UILookAndColorConstants.StructureNumStairSteps);
-            this.buildingStructureCached = buildingStructureCached;
+            float structureRatio = (float)currentStructure / (float)startingStructure;
+            Color structureColor = UIHelpers.getLerpedColorFromArray(ZENVORIA.LazySingletonBehavior<UIManager>.Instance.UILookAndColorConstants.StructureColors, 1f - structureRatio, ZENVORIA.LazySingletonBehavior<UIManager>.Instance.UILookAndColorConstants.StructureUseStairSteps, ZENVORIA.LazySingletonBehavior<UIManager>.Instance.UILookAndColorConstants.StructureNumStairSteps);
+            this.buildingStructureCached = structureColor;
         }
 
         public void UpdateBuildingStructureAndArmor()
@@ -521,8 +521,8 @@ namespace BattleTech.UI
             this.timeSinceBuildingDamaged += Time.deltaTime;
             // The blend toward the flash colour falls linearly from 1 at the moment of damage to 0
             // after FlashArmorTime. Halfway through, it is 0.5.
-            float num = UnityEngine.Mathf.Clamp01(1f - this.timeSinceBuildingDamaged / ZENVORIA.LazySingletonBehavior<UIManager>.Instance.UILookAndColorConstants.FlashArmorTime);
-            UIHelpers.SetImageColor(this.BuildingStructure, UnityEngine.Color.Lerp(this.buildingStructureCached, ZENVORIA.LazySingletonBehavior<UIManager>.Instance.UILookAndColorConstants.ArmorFlash.color, num));
+            float flashBlend = UnityEngine.Mathf.Clamp01(1f - this.timeSinceBuildingDamaged / ZENVORIA.LazySingletonBehavior<UIManager>.Instance.UILookAndColorConstants.FlashArmorTime);
+            UIHelpers.SetImageColor(this.BuildingStructure, UnityEngine.Color.Lerp(this.buildingStructureCached, ZENVORIA.LazySingletonBehavior<UIManager>.Instance.UILookAndColorConstants.ArmorFlash.color, flashBlend));
         }
 
         public void OnActorTakeDamage(MessageCenterMessage message)

@@ -92,20 +92,20 @@ namespace BattleTech.UI
             this.StartTweens(this.onPressedTweens);
             // includeInactive is true, so hidden buttons and toggles are disabled too.
             // buttonMaster must be assigned, or pressing throws here.
-            HBSDOTweenButton[] componentsInChildren = this.buttonMaster.GetComponentsInChildren<HBSDOTweenButton>(true);
-            for (int i = 0; i < componentsInChildren.Length; i++)
+            HBSDOTweenButton[] buttons = this.buttonMaster.GetComponentsInChildren<HBSDOTweenButton>(true);
+            for (int i = 0; i < buttons.Length; i++)
             {
-                if (componentsInChildren[i] != null)
+                if (buttons[i] != null)
                 {
-                    componentsInChildren[i].SetState(ButtonState.Disabled, false);
+                    buttons[i].SetState(ButtonState.Disabled, false);
                 }
             }
-            HBSDOTweenToggle[] toggleArray2 = this.buttonMaster.GetComponentsInChildren<HBSDOTweenToggle>(true);
-            for (int j = 0; j < toggleArray2.Length; j++)
+            HBSDOTweenToggle[] toggles = this.buttonMaster.GetComponentsInChildren<HBSDOTweenToggle>(true);
+            for (int j = 0; j < toggles.Length; j++)
             {
-                if (toggleArray2[j] != null)
+                if (toggles[j] != null)
                 {
-                    toggleArray2[j].SetState(ButtonState.Disabled, false);
+                    toggles[j].SetState(ButtonState.Disabled, false);
                 }
             }
         }

@@ -221,8 +221,8 @@ namespace BattleTech.UI
                 {
                     // This scheme has no texture. It exists only to turn the three colours into
                     // paint layers.
-                    var tempArr = new MechPaintScheme(null, activeDef.PrimaryMechColor, activeDef.SecondaryMechColor, activeDef.TertiaryMechColor);
-                    customization.paintScheme = new MechPaintScheme(currTexture, tempArr.paintLayer0, tempArr.paintLayer1, tempArr.paintLayer2);
+                    var colorLayers = new MechPaintScheme(null, activeDef.PrimaryMechColor, activeDef.SecondaryMechColor, activeDef.TertiaryMechColor);
+                    customization.paintScheme = new MechPaintScheme(currTexture, colorLayers.paintLayer0, colorLayers.paintLayer1, colorLayers.paintLayer2);
                 }
                 RefreshHeraldry();
             }
@@ -255,10 +255,10 @@ namespace BattleTech.UI
                 var paintSchemeTex = customization.paintScheme.paintSchemeTex;
                 // These paths rely on the picker ids being asset names under Swatches, the same
                 // folder the picker loads from.
-                var decalSwatch0 = Resources.Load<ColorSwatch>("Swatches/" + colorPicker.selectedPrimaryColorId);
-                var decalSwatch1 = Resources.Load<ColorSwatch>("Swatches/" + colorPicker.selectedSecondaryColorId);
-                var decalSwatch2 = Resources.Load<ColorSwatch>("Swatches/" + colorPicker.selectedAccentColorId);
-                customization.paintScheme = new MechPaintScheme(paintSchemeTex, decalSwatch0, decalSwatch1, decalSwatch2);
+                var primarySwatch = Resources.Load<ColorSwatch>("Swatches/" + colorPicker.selectedPrimaryColorId);
+                var secondarySwatch = Resources.Load<ColorSwatch>("Swatches/" + colorPicker.selectedSecondaryColorId);
+                var accentSwatch = Resources.Load<ColorSwatch>("Swatches/" + colorPicker.selectedAccentColorId);
+                customization.paintScheme = new MechPaintScheme(paintSchemeTex, primarySwatch, secondarySwatch, accentSwatch);
             }
         }
 
