@@ -162,8 +162,7 @@ namespace BattleTech.UI
             // 4,000,000 turns red, while equal funds stay white.
             if (isSelling)
             {
-                int num = cBillValue;
-                theWidget.storeValueText.SetText(SimGameState.GetCBillString(num));
+                theWidget.storeValueText.SetText(SimGameState.GetCBillString(cBillValue));
                 theWidget.SetSellTextColor(UIColor.Gold);
                 return;
             }
