@@ -80,8 +80,8 @@ namespace BattleTech.UI
             this.SelectedContract = contract;
             // The biome section shows only for biome values above generic and only when the field is
             // wired. Its visibility follows this flag even if no description def is found.
-            bool flag = contract.ContractBiome > Biome.BIOMESKIN.generic && (bool)(UnityEngine.Object)this.BiomeField;
-            if (flag)
+            bool showBiome = contract.ContractBiome > Biome.BIOMESKIN.generic && (bool)(UnityEngine.Object)this.BiomeField;
+            if (showBiome)
             {
                 BaseDescriptionDef baseDef = this.uiManager.dataManager.GetBaseDescriptionDef(contract.ContractBiome);
                 if (baseDef != null)
@@ -93,7 +93,7 @@ namespace BattleTech.UI
                     this.BiomeTooltip.SetDefaultStateData(stateData);
                 }
             }
-            this.ContractBiome.SetActive(flag);
+            this.ContractBiome.SetActive(showBiome);
             StarSystem gameContextObject = contract.GameContext.GetObject(GameContextObjectTagEnum.TargetStarSystem) as StarSystem;
             // This compares object references. The travel banner shows only when the target system
             // is a different object from the current system.
@@ -126,16 +126,16 @@ namespace BattleTech.UI
             // A potential of zero or less is shown as is. Otherwise it is rebuilt as
             // floor(override × percentage) plus the floor bonus. For example, 10 × 0.75 gives 7,
             // and with a bonus of 2 that is 9.
-            int a = contract.SalvagePotential;
-            if (a > 0)
+            int salvagePotential = contract.SalvagePotential;
+            if (salvagePotential > 0)
             {
-                a = Mathf.FloorToInt((float)((double)contract.Override.salvagePotential * (double)contract.PercentageContractSalvage));
-                a += LC.Sim.Constants.Finances.ContractFloorSalvageBonus;
+                salvagePotential = Mathf.FloorToInt((float)((double)contract.Override.salvagePotential * (double)contract.PercentageContractSalvage));
+                salvagePotential += LC.Sim.Constants.Finances.ContractFloorSalvageBonus;
             }
             // The first number is a quarter of the total, rounded down. For example, 9 shows "2 /
             // 9" and 0 shows "0 / 0".
-            int num = Mathf.FloorToInt((float)a / 4f);
-            this.MetaMaxSalvageField.SetText("{0} / {1}", (object)num, (object)a);
+            int prioritySalvage = Mathf.FloorToInt((float)salvagePotential / 4f);
+            this.MetaMaxSalvageField.SetText("{0} / {1}", (object)prioritySalvage, (object)salvagePotential);
             SimGameState simulation = UnityGameInstance.BattleTechGame.Simulation;
             int maxPossibleReputation = contract.GetMaxPossibleReputation(simulation.Constants);
             // Zero and positive values get a "+". Negative values carry their own minus sign.
@@ -151,8 +151,8 @@ namespace BattleTech.UI
             // The commentary portrait always comes from this fixed cast def, whatever the
             // contract.
             CastDef cast = LC.dataManager.CastDefs.Get("castDef_DariusDefault");
-            Sprite sprite1 = cast.defaultEmotePortrait.LoadPortrait(false);
-            this.TeamCommentaryPortait.sprite = sprite1;
+            Sprite commentaryPortrait = cast.defaultEmotePortrait.LoadPortrait(false);
+            this.TeamCommentaryPortait.sprite = commentaryPortrait;
             this.TeamCommentaryField.SetText(contract.LongDescription);
         }
 

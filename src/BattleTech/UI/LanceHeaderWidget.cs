@@ -339,8 +339,8 @@ namespace BattleTech.UI
             }
             this.simReadyLanceTextColor.SetUIColor(lanceValid ? UIColor.White : UIColor.Red);
             int maxLanceValue = this.LC.maxLanceValue;
-            Localize.Text text1 = new Localize.Text();
-            Localize.Text text2 = new Localize.Text();
+            Localize.Text capText = new Localize.Text();
+            Localize.Text sizeNameText = new Localize.Text();
             // With no fixed cap (negative maxLanceValue), the first size def, in list order, whose
             // MaxCBills covers the current value becomes the cap used for colouring. With a fixed
             // cap, the first def covering the cap supplies only the label and the cap itself is
@@ -355,8 +355,8 @@ namespace BattleTech.UI
                     if (this.LC.currentLanceValue <= lanceSizeDef.MaxCBills)
                     {
                         maxLanceValue = lanceSizeDef.MaxCBills;
-                        text1 = UIHelpers.GetMoneyString(lanceSizeDef.MaxCBills);
-                        text2 = new Localize.Text(" ({0})", (object)lanceSizeDef.Name);
+                        capText = UIHelpers.GetMoneyString(lanceSizeDef.MaxCBills);
+                        sizeNameText = new Localize.Text(" ({0})", (object)lanceSizeDef.Name);
                         break;
                     }
                 }
@@ -364,12 +364,12 @@ namespace BattleTech.UI
                 {
                     // Defs at or above 99999999 show only their name, without an amount.
                     if (lanceSizeDef.MaxCBills < 99999999)
-                        text1 = UIHelpers.GetMoneyString(lanceSizeDef.MaxCBills);
-                    text2 = new Localize.Text(" ({0})", (object)lanceSizeDef.Name);
+                        capText = UIHelpers.GetMoneyString(lanceSizeDef.MaxCBills);
+                    sizeNameText = new Localize.Text(" ({0})", (object)lanceSizeDef.Name);
                     break;
                 }
             }
-            this.skirmishLanceValueText.SetText("{0} / {1}{2}", (object)this.LC.currentLanceValueText, (object)text1, (object)text2);
+            this.skirmishLanceValueText.SetText("{0} / {1}{2}", (object)this.LC.currentLanceValueText, (object)capText, (object)sizeNameText);
             // A value equal to the cap still shows green.
             this.skirmishLanceValueColor.SetUIColor(this.LC.currentLanceValue > maxLanceValue ? UIColor.Red : UIColor.Green);
             // Outside the career, confirm is always enabled. In the career it is enabled only for
