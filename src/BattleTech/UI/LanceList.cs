@@ -148,7 +148,7 @@ public class LanceList : MonoBehaviour
 	/// </summary>
 	public bool Valid()
 	{
-		int num = 0;
+		int filledSlots = 0;
 		for (int i = 0; i < maxUnits; i++)
 		{
 			LanceFullSlot lanceFullSlot = curMechs[i];
@@ -158,15 +158,15 @@ public class LanceList : MonoBehaviour
 			}
 			if (lanceFullSlot.Mech != null && lanceFullSlot.Pilot != null)
 			{
-				num++;
+				filledSlots++;
 			}
 		}
-		if (num < 1)
+		if (filledSlots < 1)
 		{
 			return false;
 		}
 		// Unless uneven lances are allowed, all four slots must be filled.
-		if (!LC.useUnevenLances && num < 4)
+		if (!LC.useUnevenLances && filledSlots < 4)
 		{
 			return false;
 		}
@@ -268,39 +268,39 @@ public class LanceList : MonoBehaviour
 		{
 			randomlySelectedIndices.Clear();
 		}
-		int num = lanceDefs.IndexOf(RANDOM_LANCE);
-		int num2 = num;
-		bool flag = false;
+		int randomLanceIndex = lanceDefs.IndexOf(RANDOM_LANCE);
+		int pickedIndex = randomLanceIndex;
+		bool wasReset = false;
 		// An entry that fits the bracket ends the loop. One that doesn't is recorded and another
 		// is drawn. The first time the list runs out it is cleared once; the second time the pick
 		// is made without constraints.
-		while (num2 == num || randomlySelectedIndices.Contains(num2))
+		while (pickedIndex == randomLanceIndex || randomlySelectedIndices.Contains(pickedIndex))
 		{
 			if (randomlySelectedIndices.Count >= lanceDefs.Count - 1)
 			{
-				if (!flag)
+				if (!wasReset)
 				{
 					Debug.LogWarning("Random lance couldn't find any valid entries! Resetting.");
-					flag = true;
+					wasReset = true;
 					randomlySelectedIndices.Clear();
 				}
 				else
 				{
 					Debug.LogError("Random lance couldn't find any valid entries in the entire list! Picking one without constraints.");
-					num2 = UnityEngine.Random.Range(0, lanceDefs.Count);
+					pickedIndex = UnityEngine.Random.Range(0, lanceDefs.Count);
 					break;
 				}
 			}
-			num2 = UnityEngine.Random.Range(0, lanceDefs.Count);
-			LanceDef lance = lanceDefs[num2];
+			pickedIndex = UnityEngine.Random.Range(0, lanceDefs.Count);
+			LanceDef lance = lanceDefs[pickedIndex];
 			if (!LC.LanceWithinBracket(lance, maxLanceValue))
 			{
-				randomlySelectedIndices.Add(num2);
+				randomlySelectedIndices.Add(pickedIndex);
 			}
 		}
-		randomlySelectedIndices.Add(num2);
-		Debug.Log("Choosing random lance: " + num2 + " out of " + lanceDefs.Count + ", lance chosen: " + lanceDefs[num2].Description.Name);
-		SetLance(num2);
+		randomlySelectedIndices.Add(pickedIndex);
+		Debug.Log("Choosing random lance: " + pickedIndex + " out of " + lanceDefs.Count + ", lance chosen: " + lanceDefs[pickedIndex].Description.Name);
+		SetLance(pickedIndex);
 		SetRandomLanceOverlay(isRandom: true);
 		// Written after SetLance, because SetLance shows the real value and the random lance
 		// should hide it.

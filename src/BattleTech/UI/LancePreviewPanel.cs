@@ -604,23 +604,23 @@ namespace BattleTech.UI
                     {
                         alreadyAdded.Add(pilotDef);
                         LanceLoadoutSlot lanceLoadoutSlot = this.loadoutSlots[i];
-                        GameObject gameObject = this.dataManager.PooledInstantiate("uixPrfPanl_LC_MechSlot", BattleTechResourceType.UIModulePrefabs, null, null, null);
-                        GameObject gameObject2 = this.dataManager.PooledInstantiate("uixPrfPanl_SIM_mechWarriorSlot-Element", BattleTechResourceType.UIModulePrefabs, null, null, null);
-                        if (gameObject != null && gameObject2 != null)
+                        GameObject mechSlotObject = this.dataManager.PooledInstantiate("uixPrfPanl_LC_MechSlot", BattleTechResourceType.UIModulePrefabs, null, null, null);
+                        GameObject pilotSlotObject = this.dataManager.PooledInstantiate("uixPrfPanl_SIM_mechWarriorSlot-Element", BattleTechResourceType.UIModulePrefabs, null, null, null);
+                        if (mechSlotObject != null && pilotSlotObject != null)
                         {
-                            LanceLoadoutMechItem component = gameObject.GetComponent<LanceLoadoutMechItem>();
-                            SGBarracksRosterSlot component2 = gameObject2.GetComponent<SGBarracksRosterSlot>();
+                            LanceLoadoutMechItem mechItem = mechSlotObject.GetComponent<LanceLoadoutMechItem>();
+                            SGBarracksRosterSlot rosterSlot = pilotSlotObject.GetComponent<SGBarracksRosterSlot>();
 
                             // The per-slot pilot id takes the form "<lanceId>_pilot_<slot>".
                             Pilot pilot = new Pilot(pilotDef, string.Format("{0}_pilot_{1}", curLanceDef.Description.Id, i), true);
 
                             lanceLoadoutSlot.SetData(null, null, this.dataManager, false, false, -1f, -1f);
-                            component.SetData(null, this.dataManager, mechDef, false, false);
-                            component.mechElement.ShowStockIcon(!mechDef.MechTags.Contains("unit_custom"));
-                            component2.InitNoDrag(pilot, null, null, false, false, false);
-                            lanceLoadoutSlot.SetLockedData(component, component2, false);
-                            component.SetInteractable(true);
-                            component2.SetInteractable(true);
+                            mechItem.SetData(null, this.dataManager, mechDef, false, false);
+                            mechItem.mechElement.ShowStockIcon(!mechDef.MechTags.Contains("unit_custom"));
+                            rosterSlot.InitNoDrag(pilot, null, null, false, false, false);
+                            lanceLoadoutSlot.SetLockedData(mechItem, rosterSlot, false);
+                            mechItem.SetInteractable(true);
+                            rosterSlot.SetInteractable(true);
                         }
                     }
                 }
@@ -659,8 +659,8 @@ namespace BattleTech.UI
         {
             get
             {
-                int num = 0;
-                int num2 = 0;
+                int filledSlots = 0;
+                int stockMechCount = 0;
                 for (int i = 0; i < maxUnits; i++)
                 {
                     LanceLoadoutSlot lanceLoadoutSlot = this.loadoutSlots[i];
@@ -674,22 +674,22 @@ namespace BattleTech.UI
                     }
                     if (lanceLoadoutSlot.SelectedMech != null && lanceLoadoutSlot.SelectedPilot != null)
                     {
-                        num++;
+                        filledSlots++;
                     }
                     if (lanceLoadoutSlot.SelectedMech != null && !lanceLoadoutSlot.SelectedMech.MechDef.MechTags.Contains("unit_custom"))
                     {
-                        num2++;
+                        stockMechCount++;
                     }
                 }
-                if (num < 1)
+                if (filledSlots < 1)
                 {
                     return false;
                 }
-                if (this.stockMechsOnly && num2 < num)
+                if (this.stockMechsOnly && stockMechCount < filledSlots)
                 {
                     return false;
                 }
-                if (!this.allowUnevenLances && num < this.maxUnits)
+                if (!this.allowUnevenLances && filledSlots < this.maxUnits)
                 {
                     return false;
                 }
