@@ -54,11 +54,11 @@ namespace BattleTech.UI
             }
             // Both bars are set as fractions of max, clamped to 0..1. For example, current 30 with
             // max 120 gives 0.25, and delta 150 gives 1. The delta bar is not offset by current.
-            float value = Mathf.Clamp01(current / max);
-            float value2 = Mathf.Clamp01(delta / max);
+            float fillRatio = Mathf.Clamp01(current / max);
+            float deltaRatio = Mathf.Clamp01(delta / max);
 
-            this.fillbar.fillAmount = value;
-            this.deltaBar.fillAmount = value2;
+            this.fillbar.fillAmount = fillRatio;
+            this.deltaBar.fillAmount = deltaRatio;
         }
 
         public void SetText(string nameText, string statText = "")

@@ -45,30 +45,30 @@ namespace BattleTech.UI
                 
                 float maxWidth = fillbarBG.rectTransform.sizeDelta.x;
                 
-                Vector2 tempVector2 = fillbar.rectTransform.sizeDelta;
-                tempVector2.x = ratio * maxWidth;
-                fillbar.rectTransform.sizeDelta = tempVector2;
+                Vector2 barSize = fillbar.rectTransform.sizeDelta;
+                barSize.x = ratio * maxWidth;
+                fillbar.rectTransform.sizeDelta = barSize;
                 
                 // Only one delta bar is visible at a time; the other is collapsed to zero width.
                 if (usePositiveDelta)
                 {
-                    tempVector2 = deltaBarPositive.rectTransform.sizeDelta;
-                    tempVector2.x = deltaRatio * maxWidth;
-                    deltaBarPositive.rectTransform.sizeDelta = tempVector2;
+                    barSize = deltaBarPositive.rectTransform.sizeDelta;
+                    barSize.x = deltaRatio * maxWidth;
+                    deltaBarPositive.rectTransform.sizeDelta = barSize;
                     
-                    tempVector2 = deltaBarNegative.rectTransform.sizeDelta;
-                    tempVector2.x = 0;
-                    deltaBarNegative.rectTransform.sizeDelta = tempVector2;
+                    barSize = deltaBarNegative.rectTransform.sizeDelta;
+                    barSize.x = 0;
+                    deltaBarNegative.rectTransform.sizeDelta = barSize;
                 }
                 else
                 {
-                    tempVector2 = deltaBarNegative.rectTransform.sizeDelta;
-                    tempVector2.x = deltaRatio * maxWidth;
-                    deltaBarNegative.rectTransform.sizeDelta = tempVector2;
+                    barSize = deltaBarNegative.rectTransform.sizeDelta;
+                    barSize.x = deltaRatio * maxWidth;
+                    deltaBarNegative.rectTransform.sizeDelta = barSize;
                     
-                    tempVector2 = deltaBarPositive.rectTransform.sizeDelta;
-                    tempVector2.x = 0;
-                    deltaBarPositive.rectTransform.sizeDelta = tempVector2;
+                    barSize = deltaBarPositive.rectTransform.sizeDelta;
+                    barSize.x = 0;
+                    deltaBarPositive.rectTransform.sizeDelta = barSize;
                 }
                 
             }

@@ -36,14 +36,14 @@ namespace BattleTech.UI
             // Ordering by a fresh Guid shuffles the sequence, so First takes a random element.
             // These picks come from Guid ordering, not from seed. First throws if channels is
             // empty.
-            uint num = this.channels.OrderBy<uint, Guid>(g => Guid.NewGuid()).First<uint>();
+            uint channel = this.channels.OrderBy<uint, Guid>(g => Guid.NewGuid()).First<uint>();
             LanceSizeDef def = MultiplayerMenuOptions.LanceSizeDefDefaultDefinitions.OrderBy<LanceSizeDef, Guid>(g => Guid.NewGuid()).FirstOrDefault<LanceSizeDef>();
             string item = this.playableLevels.OrderBy<string, Guid>(g => Guid.NewGuid()).First<string>();
             // Creation time falls 1–5 hours, 1–59 minutes and 1–59 seconds before now, because the
             // upper bound of Next is exclusive. PlayerCount is 1 or 2 against a maximum of 2.
             return new BattleTech.Network.EnhancedNetworkGameInfo { 
-                Name = string.Format("RGame #{0}, C#{1}", i, num), 
-                Channels = new List<uint> { num, 0 }, 
+                Name = string.Format("RGame #{0}, C#{1}", i, channel), 
+                Channels = new List<uint> { channel, 0 }, 
                 HostPlayerId = "FK#" + seed.Next(0, 0x2710), 
                 HostPlayerName = "CMDR" + seed.Next(0, 0x2710), 
                 MapName = item, 
@@ -71,30 +71,30 @@ namespace BattleTech.UI
 
         public void RunTest()
         {
-            float num = 0f;
-            float num2 = 0f;
+            float generationMs = 0f;
+            float renderMs = 0f;
             Stopwatch stopwatch = Stopwatch.StartNew();
             System.Random seed = new System.Random();
-            int num3 = 5000;
+            int gameCount = 5000;
             List<BattleTech.Network.EnhancedNetworkGameInfo> source = new List<BattleTech.Network.EnhancedNetworkGameInfo>();
             DateTime now = DateTime.UtcNow;
             // All 5000 games are built before the list is touched, so the first timing covers data
             // generation only.
-            for (int i = 0; i < num3; i++)
+            for (int i = 0; i < gameCount; i++)
             {
                 source.Add(this.GenerateGame(now, seed, i));
             }
             stopwatch.Stop();
-            num = stopwatch.ElapsedMilliseconds;
+            generationMs = stopwatch.ElapsedMilliseconds;
             // The list is cleared before the stopwatch restarts, so the render time covers adding
             // all rows to an empty list.
             this._listView.Clear();
             stopwatch = Stopwatch.StartNew();
             this._listView.AddRange(source);
             stopwatch.Stop();
-            num2 = stopwatch.ElapsedMilliseconds;
-            // {0} and {1} are filled from num and num2, in milliseconds.
-            this._debugText.SetText("Random Data Generation: {0}ms" + Environment.NewLine + "List Render Time: {1}ms", new object[] { num, num2 });
+            renderMs = stopwatch.ElapsedMilliseconds;
+            // {0} and {1} are filled from generationMs and renderMs, in milliseconds.
+            this._debugText.SetText("Random Data Generation: {0}ms" + Environment.NewLine + "List Render Time: {1}ms", new object[] { generationMs, renderMs });
         }
     }
 }
