@@ -246,37 +246,37 @@ namespace BattleTech.UI
 			// Does nothing unless both texts and both bars are assigned.
 			if (!((UnityEngine.Object)HoverInfoTextArmor == (UnityEngine.Object)null) && !((UnityEngine.Object)HoverInfoTextStructure == (UnityEngine.Object)null) && !((UnityEngine.Object)base.ArmorBar == (UnityEngine.Object)null) && !((UnityEngine.Object)base.StructureBar == (UnityEngine.Object)null))
 			{
-				float num;
-				float num2;
-				float num3;
-				float num4;
+				float currentArmor;
+				float currentStructure;
+				float maxArmor;
+				float maxStructure;
 				// With no section hovered, totals are shown: "current / max" for a live mech, and
 				// current only for a MechDef or ChassisDef. A chassis shows 0 armor.
 				if (HoveredArmor == ArmorLocation.None)
 				{
-					num = 0f;
-					num2 = 0f;
+					currentArmor = 0f;
+					currentStructure = 0f;
 					if (DisplayedMech != null)
 					{
-						num = displayedMech.GetCurrentArmor(ArmorLocation.Head) + displayedMech.GetCurrentArmor(ArmorLocation.CenterTorso) + displayedMech.GetCurrentArmor(ArmorLocation.CenterTorsoRear) + displayedMech.GetCurrentArmor(ArmorLocation.LeftTorso) + displayedMech.GetCurrentArmor(ArmorLocation.LeftTorsoRear) + displayedMech.GetCurrentArmor(ArmorLocation.RightTorso) + displayedMech.GetCurrentArmor(ArmorLocation.RightTorsoRear) + displayedMech.GetCurrentArmor(ArmorLocation.LeftArm) + displayedMech.GetCurrentArmor(ArmorLocation.RightArm) + displayedMech.GetCurrentArmor(ArmorLocation.LeftLeg) + displayedMech.GetCurrentArmor(ArmorLocation.RightLeg);
-						num2 = displayedMech.GetCurrentStructure(ChassisLocations.Head) + displayedMech.GetCurrentStructure(ChassisLocations.CenterTorso) + displayedMech.GetCurrentStructure(ChassisLocations.LeftTorso) + displayedMech.GetCurrentStructure(ChassisLocations.RightTorso) + displayedMech.GetCurrentStructure(ChassisLocations.LeftArm) + displayedMech.GetCurrentStructure(ChassisLocations.RightArm) + displayedMech.GetCurrentStructure(ChassisLocations.LeftLeg) + displayedMech.GetCurrentStructure(ChassisLocations.RightLeg);
-						num3 = GetInitialArmorForLocation(displayedMech.MechDef, ArmorLocation.Head) + GetInitialArmorForLocation(displayedMech.MechDef, ArmorLocation.CenterTorso) + GetInitialArmorForLocation(displayedMech.MechDef, ArmorLocation.CenterTorsoRear) + GetInitialArmorForLocation(displayedMech.MechDef, ArmorLocation.LeftTorso) + GetInitialArmorForLocation(displayedMech.MechDef, ArmorLocation.LeftTorsoRear) + GetInitialArmorForLocation(displayedMech.MechDef, ArmorLocation.RightTorso) + GetInitialArmorForLocation(displayedMech.MechDef, ArmorLocation.RightTorsoRear) + GetInitialArmorForLocation(displayedMech.MechDef, ArmorLocation.LeftArm) + GetInitialArmorForLocation(displayedMech.MechDef, ArmorLocation.RightArm) + GetInitialArmorForLocation(displayedMech.MechDef, ArmorLocation.LeftLeg) + GetInitialArmorForLocation(displayedMech.MechDef, ArmorLocation.RightLeg);
-						num4 = GetInitialStructureForLocation(displayedMech.MechDef, ChassisLocations.Head) + GetInitialStructureForLocation(displayedMech.MechDef, ChassisLocations.CenterTorso) + GetInitialStructureForLocation(displayedMech.MechDef, ChassisLocations.LeftTorso) + GetInitialStructureForLocation(displayedMech.MechDef, ChassisLocations.RightTorso) + GetInitialStructureForLocation(displayedMech.MechDef, ChassisLocations.LeftArm) + GetInitialStructureForLocation(displayedMech.MechDef, ChassisLocations.RightArm) + GetInitialStructureForLocation(displayedMech.MechDef, ChassisLocations.LeftLeg) + GetInitialStructureForLocation(displayedMech.MechDef, ChassisLocations.RightLeg);
-						HoverInfoTextArmor.SetText("{0} / {1}", FormatForSummary(num), FormatForSummary(num3));
-						HoverInfoTextStructure.SetText("{0} / {1}", FormatForSummary(num2), FormatForSummary(num4));
+						currentArmor = displayedMech.GetCurrentArmor(ArmorLocation.Head) + displayedMech.GetCurrentArmor(ArmorLocation.CenterTorso) + displayedMech.GetCurrentArmor(ArmorLocation.CenterTorsoRear) + displayedMech.GetCurrentArmor(ArmorLocation.LeftTorso) + displayedMech.GetCurrentArmor(ArmorLocation.LeftTorsoRear) + displayedMech.GetCurrentArmor(ArmorLocation.RightTorso) + displayedMech.GetCurrentArmor(ArmorLocation.RightTorsoRear) + displayedMech.GetCurrentArmor(ArmorLocation.LeftArm) + displayedMech.GetCurrentArmor(ArmorLocation.RightArm) + displayedMech.GetCurrentArmor(ArmorLocation.LeftLeg) + displayedMech.GetCurrentArmor(ArmorLocation.RightLeg);
+						currentStructure = displayedMech.GetCurrentStructure(ChassisLocations.Head) + displayedMech.GetCurrentStructure(ChassisLocations.CenterTorso) + displayedMech.GetCurrentStructure(ChassisLocations.LeftTorso) + displayedMech.GetCurrentStructure(ChassisLocations.RightTorso) + displayedMech.GetCurrentStructure(ChassisLocations.LeftArm) + displayedMech.GetCurrentStructure(ChassisLocations.RightArm) + displayedMech.GetCurrentStructure(ChassisLocations.LeftLeg) + displayedMech.GetCurrentStructure(ChassisLocations.RightLeg);
+						maxArmor = GetInitialArmorForLocation(displayedMech.MechDef, ArmorLocation.Head) + GetInitialArmorForLocation(displayedMech.MechDef, ArmorLocation.CenterTorso) + GetInitialArmorForLocation(displayedMech.MechDef, ArmorLocation.CenterTorsoRear) + GetInitialArmorForLocation(displayedMech.MechDef, ArmorLocation.LeftTorso) + GetInitialArmorForLocation(displayedMech.MechDef, ArmorLocation.LeftTorsoRear) + GetInitialArmorForLocation(displayedMech.MechDef, ArmorLocation.RightTorso) + GetInitialArmorForLocation(displayedMech.MechDef, ArmorLocation.RightTorsoRear) + GetInitialArmorForLocation(displayedMech.MechDef, ArmorLocation.LeftArm) + GetInitialArmorForLocation(displayedMech.MechDef, ArmorLocation.RightArm) + GetInitialArmorForLocation(displayedMech.MechDef, ArmorLocation.LeftLeg) + GetInitialArmorForLocation(displayedMech.MechDef, ArmorLocation.RightLeg);
+						maxStructure = GetInitialStructureForLocation(displayedMech.MechDef, ChassisLocations.Head) + GetInitialStructureForLocation(displayedMech.MechDef, ChassisLocations.CenterTorso) + GetInitialStructureForLocation(displayedMech.MechDef, ChassisLocations.LeftTorso) + GetInitialStructureForLocation(displayedMech.MechDef, ChassisLocations.RightTorso) + GetInitialStructureForLocation(displayedMech.MechDef, ChassisLocations.LeftArm) + GetInitialStructureForLocation(displayedMech.MechDef, ChassisLocations.RightArm) + GetInitialStructureForLocation(displayedMech.MechDef, ChassisLocations.LeftLeg) + GetInitialStructureForLocation(displayedMech.MechDef, ChassisLocations.RightLeg);
+						HoverInfoTextArmor.SetText("{0} / {1}", FormatForSummary(currentArmor), FormatForSummary(maxArmor));
+						HoverInfoTextStructure.SetText("{0} / {1}", FormatForSummary(currentStructure), FormatForSummary(maxStructure));
 					}
 					else if (DisplayedMechDef != null)
 					{
-						num = GetCurrentArmorForLocation(displayedMechDef, ArmorLocation.Head) + GetCurrentArmorForLocation(displayedMechDef, ArmorLocation.CenterTorso) + GetCurrentArmorForLocation(displayedMechDef, ArmorLocation.CenterTorsoRear) + GetCurrentArmorForLocation(displayedMechDef, ArmorLocation.LeftTorso) + GetCurrentArmorForLocation(displayedMechDef, ArmorLocation.LeftTorsoRear) + GetCurrentArmorForLocation(displayedMechDef, ArmorLocation.RightTorso) + GetCurrentArmorForLocation(displayedMechDef, ArmorLocation.RightTorsoRear) + GetCurrentArmorForLocation(displayedMechDef, ArmorLocation.LeftArm) + GetCurrentArmorForLocation(displayedMechDef, ArmorLocation.RightArm) + GetCurrentArmorForLocation(displayedMechDef, ArmorLocation.LeftLeg) + GetCurrentArmorForLocation(displayedMechDef, ArmorLocation.RightLeg);
-						num2 = GetCurrentStructureForLocation(displayedMechDef, ArmorLocation.Head) + GetCurrentStructureForLocation(displayedMechDef, ArmorLocation.CenterTorso) + GetCurrentStructureForLocation(displayedMechDef, ArmorLocation.LeftTorso) + GetCurrentStructureForLocation(displayedMechDef, ArmorLocation.RightTorso) + GetCurrentStructureForLocation(displayedMechDef, ArmorLocation.LeftArm) + GetCurrentStructureForLocation(displayedMechDef, ArmorLocation.RightArm) + GetCurrentStructureForLocation(displayedMechDef, ArmorLocation.LeftLeg) + GetCurrentStructureForLocation(displayedMechDef, ArmorLocation.RightLeg);
-						HoverInfoTextArmor.SetText("{0}", FormatForSummary(num));
-						HoverInfoTextStructure.SetText("{0}", FormatForSummary(num2));
+						currentArmor = GetCurrentArmorForLocation(displayedMechDef, ArmorLocation.Head) + GetCurrentArmorForLocation(displayedMechDef, ArmorLocation.CenterTorso) + GetCurrentArmorForLocation(displayedMechDef, ArmorLocation.CenterTorsoRear) + GetCurrentArmorForLocation(displayedMechDef, ArmorLocation.LeftTorso) + GetCurrentArmorForLocation(displayedMechDef, ArmorLocation.LeftTorsoRear) + GetCurrentArmorForLocation(displayedMechDef, ArmorLocation.RightTorso) + GetCurrentArmorForLocation(displayedMechDef, ArmorLocation.RightTorsoRear) + GetCurrentArmorForLocation(displayedMechDef, ArmorLocation.LeftArm) + GetCurrentArmorForLocation(displayedMechDef, ArmorLocation.RightArm) + GetCurrentArmorForLocation(displayedMechDef, ArmorLocation.LeftLeg) + GetCurrentArmorForLocation(displayedMechDef, ArmorLocation.RightLeg);
+						currentStructure = GetCurrentStructureForLocation(displayedMechDef, ArmorLocation.Head) + GetCurrentStructureForLocation(displayedMechDef, ArmorLocation.CenterTorso) + GetCurrentStructureForLocation(displayedMechDef, ArmorLocation.LeftTorso) + GetCurrentStructureForLocation(displayedMechDef, ArmorLocation.RightTorso) + GetCurrentStructureForLocation(displayedMechDef, ArmorLocation.LeftArm) + GetCurrentStructureForLocation(displayedMechDef, ArmorLocation.RightArm) + GetCurrentStructureForLocation(displayedMechDef, ArmorLocation.LeftLeg) + GetCurrentStructureForLocation(displayedMechDef, ArmorLocation.RightLeg);
+						HoverInfoTextArmor.SetText("{0}", FormatForSummary(currentArmor));
+						HoverInfoTextStructure.SetText("{0}", FormatForSummary(currentStructure));
 					}
 					else if (DisplayedChassisDef != null)
 					{
-						num2 = GetCurrentStructureForLocation(displayedChassisDef, ArmorLocation.Head) + GetCurrentStructureForLocation(displayedChassisDef, ArmorLocation.CenterTorso) + GetCurrentStructureForLocation(displayedChassisDef, ArmorLocation.LeftTorso) + GetCurrentStructureForLocation(displayedChassisDef, ArmorLocation.RightTorso) + GetCurrentStructureForLocation(displayedChassisDef, ArmorLocation.LeftArm) + GetCurrentStructureForLocation(displayedChassisDef, ArmorLocation.RightArm) + GetCurrentStructureForLocation(displayedChassisDef, ArmorLocation.LeftLeg) + GetCurrentStructureForLocation(displayedChassisDef, ArmorLocation.RightLeg);
-						HoverInfoTextArmor.SetText("{0}", FormatForSummary(num));
-						HoverInfoTextStructure.SetText("{0}", FormatForSummary(num2));
+						currentStructure = GetCurrentStructureForLocation(displayedChassisDef, ArmorLocation.Head) + GetCurrentStructureForLocation(displayedChassisDef, ArmorLocation.CenterTorso) + GetCurrentStructureForLocation(displayedChassisDef, ArmorLocation.LeftTorso) + GetCurrentStructureForLocation(displayedChassisDef, ArmorLocation.RightTorso) + GetCurrentStructureForLocation(displayedChassisDef, ArmorLocation.LeftArm) + GetCurrentStructureForLocation(displayedChassisDef, ArmorLocation.RightArm) + GetCurrentStructureForLocation(displayedChassisDef, ArmorLocation.LeftLeg) + GetCurrentStructureForLocation(displayedChassisDef, ArmorLocation.RightLeg);
+						HoverInfoTextArmor.SetText("{0}", FormatForSummary(currentArmor));
+						HoverInfoTextStructure.SetText("{0}", FormatForSummary(currentStructure));
 					}
 					// Restores the summary bars after a hovered section had replaced them.
 					ResetArmorStructureBars();
@@ -285,38 +285,38 @@ namespace BattleTech.UI
 				{
 					// Defaults of 0 out of 1 are shown when nothing is displayed. A chassis shows
 					// armor 0/1 and full structure.
-					num3 = 1f;
-					float num5 = 0f;
-					num4 = 1f;
-					float num6 = 0f;
+					maxArmor = 1f;
+					float locationArmor = 0f;
+					maxStructure = 1f;
+					float locationStructure = 0f;
 					// A rear torso location shows rear armor but the structure of its shared
 					// chassis location.
 					ChassisLocations chassisLocationFromArmorLocation = MechStructureRules.GetChassisLocationFromArmorLocation(HoveredArmor);
 					if (DisplayedMech != null)
 					{
-						num3 = GetInitialArmorForLocation(displayedMech, HoveredArmor);
-						num5 = displayedMech.GetCurrentArmor(HoveredArmor);
-						num4 = GetInitialStructureForLocation(displayedMech, chassisLocationFromArmorLocation);
-						num6 = displayedMech.GetCurrentStructure(chassisLocationFromArmorLocation);
+						maxArmor = GetInitialArmorForLocation(displayedMech, HoveredArmor);
+						locationArmor = displayedMech.GetCurrentArmor(HoveredArmor);
+						maxStructure = GetInitialStructureForLocation(displayedMech, chassisLocationFromArmorLocation);
+						locationStructure = displayedMech.GetCurrentStructure(chassisLocationFromArmorLocation);
 					}
 					else if (DisplayedMechDef != null)
 					{
-						num3 = GetInitialArmorForLocation(displayedMechDef, HoveredArmor);
-						num5 = GetCurrentArmorForLocation(displayedMechDef, HoveredArmor);
-						num4 = GetInitialStructureForLocation(displayedMechDef, chassisLocationFromArmorLocation);
-						num6 = GetCurrentStructureForLocation(displayedMechDef, HoveredArmor);
+						maxArmor = GetInitialArmorForLocation(displayedMechDef, HoveredArmor);
+						locationArmor = GetCurrentArmorForLocation(displayedMechDef, HoveredArmor);
+						maxStructure = GetInitialStructureForLocation(displayedMechDef, chassisLocationFromArmorLocation);
+						locationStructure = GetCurrentStructureForLocation(displayedMechDef, HoveredArmor);
 					}
 					else if (DisplayedChassisDef != null)
 					{
-						num4 = GetInitialStructureForLocation(displayedChassisDef, chassisLocationFromArmorLocation);
-						num6 = num4;
+						maxStructure = GetInitialStructureForLocation(displayedChassisDef, chassisLocationFromArmorLocation);
+						locationStructure = maxStructure;
 					}
-					HoverInfoTextArmor.SetText(string.Format("{0} / {1}", FormatForSummary(num5), FormatForSummary(num3)));
-					base.ArmorBar.ShowNewComponent(num5, num3, false);
-					HoverInfoTextStructure.SetText(string.Format("{0} / {1}", FormatForSummary(num6), FormatForSummary(num4)));
+					HoverInfoTextArmor.SetText(string.Format("{0} / {1}", FormatForSummary(locationArmor), FormatForSummary(maxArmor)));
+					base.ArmorBar.ShowNewComponent(locationArmor, maxArmor, false);
+					HoverInfoTextStructure.SetText(string.Format("{0} / {1}", FormatForSummary(locationStructure), FormatForSummary(maxStructure)));
 					// Structure is flagged as exposed once the hovered section has less than 1
 					// armor.
-					base.StructureBar.ShowNewComponent(num6, num4, (num5 < 1f));
+					base.StructureBar.ShowNewComponent(locationStructure, maxStructure, (locationArmor < 1f));
 				}
 			}
 		}
@@ -341,37 +341,37 @@ namespace BattleTech.UI
 		/// </summary>
 		private void ResetArmorStructureBars()
 		{
-			float num = 0f;
-			float num2 = 1f;
-			float num3 = 0f;
-			float num4 = 1f;
+			float currentArmor = 0f;
+			float maxArmor = 1f;
+			float currentStructure = 0f;
+			float maxStructure = 1f;
 			bool isAnyStructureExposed = true;
 			if (DisplayedMech != null)
 			{
-				num = displayedMech.SummaryArmorCurrent;
-				num2 = displayedMech.SummaryArmorMax;
-				num3 = displayedMech.SummaryStructureCurrent;
-				num4 = displayedMech.SummaryStructureMax;
+				currentArmor = displayedMech.SummaryArmorCurrent;
+				maxArmor = displayedMech.SummaryArmorMax;
+				currentStructure = displayedMech.SummaryStructureCurrent;
+				maxStructure = displayedMech.SummaryStructureMax;
 				isAnyStructureExposed = displayedMech.IsAnyStructureExposed;
 			}
 			else if (DisplayedMechDef != null)
 			{
-				num = displayedMechDef.Head.CurrentArmor + displayedMechDef.LeftArm.CurrentArmor + displayedMechDef.LeftTorso.CurrentArmor + displayedMechDef.LeftTorso.CurrentRearArmor + displayedMechDef.CenterTorso.CurrentArmor + displayedMechDef.CenterTorso.CurrentRearArmor + displayedMechDef.RightTorso.CurrentArmor + displayedMechDef.RightTorso.CurrentRearArmor + displayedMechDef.RightArm.CurrentArmor + displayedMechDef.LeftLeg.CurrentArmor + displayedMechDef.RightLeg.CurrentArmor;
-				num2 = displayedMechDef.Head.AssignedArmor + displayedMechDef.LeftArm.AssignedArmor + displayedMechDef.LeftTorso.AssignedArmor + displayedMechDef.LeftTorso.AssignedRearArmor + displayedMechDef.CenterTorso.AssignedArmor + displayedMechDef.CenterTorso.AssignedRearArmor + displayedMechDef.RightTorso.AssignedArmor + displayedMechDef.RightTorso.AssignedRearArmor + displayedMechDef.RightArm.AssignedArmor + displayedMechDef.LeftLeg.AssignedArmor + displayedMechDef.RightLeg.AssignedArmor;
-				num3 = displayedMechDef.Head.CurrentInternalStructure + displayedMechDef.LeftArm.CurrentInternalStructure + displayedMechDef.LeftTorso.CurrentInternalStructure + displayedMechDef.LeftTorso.CurrentInternalStructure + displayedMechDef.CenterTorso.CurrentInternalStructure + displayedMechDef.CenterTorso.CurrentInternalStructure + displayedMechDef.RightTorso.CurrentInternalStructure + displayedMechDef.RightTorso.CurrentInternalStructure + displayedMechDef.RightArm.CurrentInternalStructure + displayedMechDef.LeftLeg.CurrentInternalStructure + displayedMechDef.RightLeg.CurrentInternalStructure;
-				num4 = displayedMechDef.Chassis.Head.InternalStructure + displayedMechDef.Chassis.LeftArm.InternalStructure + displayedMechDef.Chassis.LeftTorso.InternalStructure + displayedMechDef.Chassis.LeftTorso.InternalStructure + displayedMechDef.Chassis.CenterTorso.InternalStructure + displayedMechDef.Chassis.CenterTorso.InternalStructure + displayedMechDef.Chassis.RightTorso.InternalStructure + displayedMechDef.Chassis.RightTorso.InternalStructure + displayedMechDef.Chassis.RightArm.InternalStructure + displayedMechDef.Chassis.LeftLeg.InternalStructure + displayedMechDef.Chassis.RightLeg.InternalStructure;
+				currentArmor = displayedMechDef.Head.CurrentArmor + displayedMechDef.LeftArm.CurrentArmor + displayedMechDef.LeftTorso.CurrentArmor + displayedMechDef.LeftTorso.CurrentRearArmor + displayedMechDef.CenterTorso.CurrentArmor + displayedMechDef.CenterTorso.CurrentRearArmor + displayedMechDef.RightTorso.CurrentArmor + displayedMechDef.RightTorso.CurrentRearArmor + displayedMechDef.RightArm.CurrentArmor + displayedMechDef.LeftLeg.CurrentArmor + displayedMechDef.RightLeg.CurrentArmor;
+				maxArmor = displayedMechDef.Head.AssignedArmor + displayedMechDef.LeftArm.AssignedArmor + displayedMechDef.LeftTorso.AssignedArmor + displayedMechDef.LeftTorso.AssignedRearArmor + displayedMechDef.CenterTorso.AssignedArmor + displayedMechDef.CenterTorso.AssignedRearArmor + displayedMechDef.RightTorso.AssignedArmor + displayedMechDef.RightTorso.AssignedRearArmor + displayedMechDef.RightArm.AssignedArmor + displayedMechDef.LeftLeg.AssignedArmor + displayedMechDef.RightLeg.AssignedArmor;
+				currentStructure = displayedMechDef.Head.CurrentInternalStructure + displayedMechDef.LeftArm.CurrentInternalStructure + displayedMechDef.LeftTorso.CurrentInternalStructure + displayedMechDef.LeftTorso.CurrentInternalStructure + displayedMechDef.CenterTorso.CurrentInternalStructure + displayedMechDef.CenterTorso.CurrentInternalStructure + displayedMechDef.RightTorso.CurrentInternalStructure + displayedMechDef.RightTorso.CurrentInternalStructure + displayedMechDef.RightArm.CurrentInternalStructure + displayedMechDef.LeftLeg.CurrentInternalStructure + displayedMechDef.RightLeg.CurrentInternalStructure;
+				maxStructure = displayedMechDef.Chassis.Head.InternalStructure + displayedMechDef.Chassis.LeftArm.InternalStructure + displayedMechDef.Chassis.LeftTorso.InternalStructure + displayedMechDef.Chassis.LeftTorso.InternalStructure + displayedMechDef.Chassis.CenterTorso.InternalStructure + displayedMechDef.Chassis.CenterTorso.InternalStructure + displayedMechDef.Chassis.RightTorso.InternalStructure + displayedMechDef.Chassis.RightTorso.InternalStructure + displayedMechDef.Chassis.RightArm.InternalStructure + displayedMechDef.Chassis.LeftLeg.InternalStructure + displayedMechDef.Chassis.RightLeg.InternalStructure;
 				// Structure counts as exposed if any single armor face is at or below 0.
 				isAnyStructureExposed = (displayedMechDef.Head.CurrentArmor <= 0f || displayedMechDef.LeftArm.CurrentArmor <= 0f || displayedMechDef.LeftTorso.CurrentArmor <= 0f || displayedMechDef.LeftTorso.CurrentRearArmor <= 0f || displayedMechDef.CenterTorso.CurrentArmor <= 0f || displayedMechDef.CenterTorso.CurrentRearArmor <= 0f || displayedMechDef.RightTorso.CurrentArmor <= 0f || displayedMechDef.RightTorso.CurrentRearArmor <= 0f || displayedMechDef.RightArm.CurrentArmor <= 0f || displayedMechDef.LeftLeg.CurrentArmor <= 0f || displayedMechDef.RightLeg.CurrentArmor <= 0f);
 			}
 			else if (DisplayedChassisDef != null)
 			{
-				num4 = (num3 = displayedChassisDef.Head.InternalStructure + displayedChassisDef.LeftArm.InternalStructure + displayedChassisDef.LeftTorso.InternalStructure + displayedChassisDef.LeftTorso.InternalStructure + displayedChassisDef.CenterTorso.InternalStructure + displayedChassisDef.CenterTorso.InternalStructure + displayedChassisDef.RightTorso.InternalStructure + displayedChassisDef.RightTorso.InternalStructure + displayedChassisDef.RightArm.InternalStructure + displayedChassisDef.LeftLeg.InternalStructure + displayedChassisDef.RightLeg.InternalStructure);
+				maxStructure = (currentStructure = displayedChassisDef.Head.InternalStructure + displayedChassisDef.LeftArm.InternalStructure + displayedChassisDef.LeftTorso.InternalStructure + displayedChassisDef.LeftTorso.InternalStructure + displayedChassisDef.CenterTorso.InternalStructure + displayedChassisDef.CenterTorso.InternalStructure + displayedChassisDef.RightTorso.InternalStructure + displayedChassisDef.RightTorso.InternalStructure + displayedChassisDef.RightArm.InternalStructure + displayedChassisDef.LeftLeg.InternalStructure + displayedChassisDef.RightLeg.InternalStructure);
 				isAnyStructureExposed = true;
 			}
 			if ((UnityEngine.Object)base.ArmorBar != (UnityEngine.Object)null && (UnityEngine.Object)base.StructureBar != (UnityEngine.Object)null)
 			{
-				base.ArmorBar.ShowNewSummary(num, num2, false);
-				base.StructureBar.ShowNewSummary(num3, num4, isAnyStructureExposed);
+				base.ArmorBar.ShowNewSummary(currentArmor, maxArmor, false);
+				base.StructureBar.ShowNewSummary(currentStructure, maxStructure, isAnyStructureExposed);
 			}
 		}
 
@@ -380,19 +380,19 @@ namespace BattleTech.UI
 		/// </summary>
 		private void UpdateArmorStructureBars()
 		{
-			float value = 0f;
-			float value2 = 0f;
+			float currentArmor = 0f;
+			float currentStructure = 0f;
 			bool exposed = true;
 			if (DisplayedMech != null)
 			{
-				value = displayedMech.SummaryArmorCurrent;
-				value2 = displayedMech.SummaryStructureCurrent;
+				currentArmor = displayedMech.SummaryArmorCurrent;
+				currentStructure = displayedMech.SummaryStructureCurrent;
 				exposed = displayedMech.IsAnyStructureExposed;
 			}
 			else if (DisplayedMechDef != null)
 			{
-				value = displayedMechDef.Head.CurrentArmor + displayedMechDef.LeftArm.CurrentArmor + displayedMechDef.LeftTorso.CurrentArmor + displayedMechDef.LeftTorso.CurrentRearArmor + displayedMechDef.CenterTorso.CurrentArmor + displayedMechDef.CenterTorso.CurrentRearArmor + displayedMechDef.RightTorso.CurrentArmor + displayedMechDef.RightTorso.CurrentRearArmor + displayedMechDef.RightArm.CurrentArmor + displayedMechDef.LeftLeg.CurrentArmor + displayedMechDef.RightLeg.CurrentArmor;
-				value2 = displayedMechDef.Head.CurrentInternalStructure + displayedMechDef.LeftArm.CurrentInternalStructure + displayedMechDef.LeftTorso.CurrentInternalStructure + displayedMechDef.LeftTorso.CurrentInternalStructure + displayedMechDef.CenterTorso.CurrentInternalStructure + displayedMechDef.CenterTorso.CurrentInternalStructure + displayedMechDef.RightTorso.CurrentInternalStructure + displayedMechDef.RightTorso.CurrentInternalStructure + displayedMechDef.RightArm.CurrentInternalStructure + displayedMechDef.LeftLeg.CurrentInternalStructure + displayedMechDef.RightLeg.CurrentInternalStructure;
+				currentArmor = displayedMechDef.Head.CurrentArmor + displayedMechDef.LeftArm.CurrentArmor + displayedMechDef.LeftTorso.CurrentArmor + displayedMechDef.LeftTorso.CurrentRearArmor + displayedMechDef.CenterTorso.CurrentArmor + displayedMechDef.CenterTorso.CurrentRearArmor + displayedMechDef.RightTorso.CurrentArmor + displayedMechDef.RightTorso.CurrentRearArmor + displayedMechDef.RightArm.CurrentArmor + displayedMechDef.LeftLeg.CurrentArmor + displayedMechDef.RightLeg.CurrentArmor;
+				currentStructure = displayedMechDef.Head.CurrentInternalStructure + displayedMechDef.LeftArm.CurrentInternalStructure + displayedMechDef.LeftTorso.CurrentInternalStructure + displayedMechDef.LeftTorso.CurrentInternalStructure + displayedMechDef.CenterTorso.CurrentInternalStructure + displayedMechDef.CenterTorso.CurrentInternalStructure + displayedMechDef.RightTorso.CurrentInternalStructure + displayedMechDef.RightTorso.CurrentInternalStructure + displayedMechDef.RightArm.CurrentInternalStructure + displayedMechDef.LeftLeg.CurrentInternalStructure + displayedMechDef.RightLeg.CurrentInternalStructure;
 				exposed = (displayedMechDef.Head.CurrentArmor <= 0f || displayedMechDef.LeftArm.CurrentArmor <= 0f || displayedMechDef.LeftTorso.CurrentArmor <= 0f || displayedMechDef.LeftTorso.CurrentRearArmor <= 0f || displayedMechDef.CenterTorso.CurrentArmor <= 0f || displayedMechDef.CenterTorso.CurrentRearArmor <= 0f || displayedMechDef.RightTorso.CurrentArmor <= 0f || displayedMechDef.RightTorso.CurrentRearArmor <= 0f || displayedMechDef.RightArm.CurrentArmor <= 0f || displayedMechDef.LeftLeg.CurrentArmor <= 0f || displayedMechDef.RightLeg.CurrentArmor <= 0f);
 			}
 			else if (DisplayedChassisDef != null)
@@ -401,8 +401,8 @@ namespace BattleTech.UI
 			}
 			if ((UnityEngine.Object)base.ArmorBar != (UnityEngine.Object)null && (UnityEngine.Object)base.StructureBar != (UnityEngine.Object)null)
 			{
-				base.ArmorBar.UpdateSummary(value, false);
-				base.StructureBar.UpdateSummary(value2, exposed);
+				base.ArmorBar.UpdateSummary(currentArmor, false);
+				base.StructureBar.UpdateSummary(currentStructure, exposed);
 			}
 		}
 
@@ -677,56 +677,56 @@ namespace BattleTech.UI
 		{
 			for (int i = 0; i < 8; i++)
 			{
-				ArmorLocation armorLocationFromIndex = GetArmorLocationFromIndex(i, false, flipFrontDisplay);
-				ArmorLocation armorLocationFromIndex2 = GetArmorLocationFromIndex(i, true, flipRearDisplay);
-				ChassisLocations chassisLocationFromIndex = GetChassisLocationFromIndex(i, false, flipFrontDisplay);
-				ChassisLocations chassisLocationFromIndex2 = GetChassisLocationFromIndex(i, true, flipRearDisplay);
-				float num = 0f;
-				float num2 = 0f;
-				float num3 = 0f;
-				float num4 = 0f;
-				float num5 = 1f;
-				float num6 = 1f;
-				float num7 = 1f;
-				float num8 = 1f;
+				ArmorLocation frontArmorLocation = GetArmorLocationFromIndex(i, false, flipFrontDisplay);
+				ArmorLocation rearArmorLocation = GetArmorLocationFromIndex(i, true, flipRearDisplay);
+				ChassisLocations frontChassisLocation = GetChassisLocationFromIndex(i, false, flipFrontDisplay);
+				ChassisLocations rearChassisLocation = GetChassisLocationFromIndex(i, true, flipRearDisplay);
+				float frontArmor = 0f;
+				float rearArmor = 0f;
+				float frontStructure = 0f;
+				float rearStructure = 0f;
+				float frontArmorMax = 1f;
+				float rearArmorMax = 1f;
+				float frontStructureMax = 1f;
+				float rearStructureMax = 1f;
 				if (DisplayedMech != null)
 				{
-					num = displayedMech.GetCurrentArmor(armorLocationFromIndex);
-					num2 = displayedMech.GetCurrentArmor(armorLocationFromIndex2);
-					num3 = displayedMech.GetCurrentStructure(chassisLocationFromIndex);
-					num4 = displayedMech.GetCurrentStructure(chassisLocationFromIndex2);
-					num5 = GetInitialArmorForLocation(displayedMech, armorLocationFromIndex);
-					num6 = GetInitialArmorForLocation(displayedMech, armorLocationFromIndex2);
-					num7 = GetInitialStructureForLocation(displayedMech, chassisLocationFromIndex);
-					num8 = GetInitialStructureForLocation(displayedMech, chassisLocationFromIndex2);
+					frontArmor = displayedMech.GetCurrentArmor(frontArmorLocation);
+					rearArmor = displayedMech.GetCurrentArmor(rearArmorLocation);
+					frontStructure = displayedMech.GetCurrentStructure(frontChassisLocation);
+					rearStructure = displayedMech.GetCurrentStructure(rearChassisLocation);
+					frontArmorMax = GetInitialArmorForLocation(displayedMech, frontArmorLocation);
+					rearArmorMax = GetInitialArmorForLocation(displayedMech, rearArmorLocation);
+					frontStructureMax = GetInitialStructureForLocation(displayedMech, frontChassisLocation);
+					rearStructureMax = GetInitialStructureForLocation(displayedMech, rearChassisLocation);
 				}
 				else if (DisplayedMechDef != null)
 				{
-					num = GetCurrentArmorForLocation(displayedMechDef, armorLocationFromIndex);
-					num2 = GetCurrentArmorForLocation(displayedMechDef, armorLocationFromIndex2);
-					num3 = GetCurrentStructureForLocation(displayedMechDef, armorLocationFromIndex);
-					num4 = GetCurrentStructureForLocation(displayedMechDef, armorLocationFromIndex2);
-					num5 = GetInitialArmorForLocation(displayedMechDef, armorLocationFromIndex);
-					num6 = GetInitialArmorForLocation(displayedMechDef, armorLocationFromIndex2);
-					num7 = GetInitialStructureForLocation(displayedMechDef, chassisLocationFromIndex);
-					num8 = GetInitialStructureForLocation(displayedMechDef, chassisLocationFromIndex2);
+					frontArmor = GetCurrentArmorForLocation(displayedMechDef, frontArmorLocation);
+					rearArmor = GetCurrentArmorForLocation(displayedMechDef, rearArmorLocation);
+					frontStructure = GetCurrentStructureForLocation(displayedMechDef, frontArmorLocation);
+					rearStructure = GetCurrentStructureForLocation(displayedMechDef, rearArmorLocation);
+					frontArmorMax = GetInitialArmorForLocation(displayedMechDef, frontArmorLocation);
+					rearArmorMax = GetInitialArmorForLocation(displayedMechDef, rearArmorLocation);
+					frontStructureMax = GetInitialStructureForLocation(displayedMechDef, frontChassisLocation);
+					rearStructureMax = GetInitialStructureForLocation(displayedMechDef, rearChassisLocation);
 				}
 				else if (DisplayedChassisDef != null)
 				{
-					num3 = GetCurrentStructureForLocation(displayedChassisDef, armorLocationFromIndex);
-					num4 = GetCurrentStructureForLocation(displayedChassisDef, armorLocationFromIndex2);
-					num7 = GetInitialStructureForLocation(displayedChassisDef, chassisLocationFromIndex);
-					num8 = GetInitialStructureForLocation(displayedChassisDef, chassisLocationFromIndex2);
+					frontStructure = GetCurrentStructureForLocation(displayedChassisDef, frontArmorLocation);
+					rearStructure = GetCurrentStructureForLocation(displayedChassisDef, rearArmorLocation);
+					frontStructureMax = GetInitialStructureForLocation(displayedChassisDef, frontChassisLocation);
+					rearStructureMax = GetInitialStructureForLocation(displayedChassisDef, rearChassisLocation);
 				}
 				// Armor is drawn only while it is above zero, and, when
 				// HideArmorWhenStructureDamage is set, only while structure is still at full.
 				// Otherwise the armor fill is cleared, the outline shows the damaged colour and
 				// the structure image takes over.
-				if (num <= 0f || (HideArmorWhenStructureDamage && num3 < num7))
+				if (frontArmor <= 0f || (HideArmorWhenStructureDamage && frontStructure < frontStructureMax))
 				{
 					armorOutlineCached[i] = LazySingletonBehavior<UIManager>.Instance.UIColorRefs.armorDamaged;
 					armorCached[i] = Color.clear;
-					if (num3 <= 0f)
+					if (frontStructure <= 0f)
 					{
 						structureCached[i] = LazySingletonBehavior<UIManager>.Instance.UIColorRefs.structureDestroyed;
 					}
@@ -734,43 +734,43 @@ namespace BattleTech.UI
 					{
 						// Structure colour is picked by damage fraction 1 - current/max. For
 						// example, 30 of 40 gives 0.25 along the structure gradient.
-						float t = num3 / num7;
-						Color color = UIHelpers.getLerpedColorFromArray(cachedHUDStructureColors, 1f - t, cachedHUDStructureUseStairSteps, cachedHUDStructureNumStairSteps);
-						structureCached[i] = color;
+						float frontStructureRatio = frontStructure / frontStructureMax;
+						Color frontStructureColor = UIHelpers.getLerpedColorFromArray(cachedHUDStructureColors, 1f - frontStructureRatio, cachedHUDStructureUseStairSteps, cachedHUDStructureNumStairSteps);
+						structureCached[i] = frontStructureColor;
 					}
 				}
 				else
 				{
 					// In all-or-nothing mode any remaining armor uses the undamaged end of the
 					// gradient.
-					float t2 = (!ShowArmorAllOrNothing) ? (num / num5) : 1f;
-					Color color2 = UIHelpers.getLerpedColorFromArray(cachedHUDArmorColors, 1f - t2, cachedHUDArmorUseStairSteps, cachedHUDArmorNumStairSteps);
+					float frontArmorRatio = (!ShowArmorAllOrNothing) ? (frontArmor / frontArmorMax) : 1f;
+					Color frontArmorColor = UIHelpers.getLerpedColorFromArray(cachedHUDArmorColors, 1f - frontArmorRatio, cachedHUDArmorUseStairSteps, cachedHUDArmorNumStairSteps);
 					armorOutlineCached[i] = Color.clear;
-					armorCached[i] = color2;
+					armorCached[i] = frontArmorColor;
 					// While armor is shown, the structure image under it is cleared.
 					structureCached[i] = Color.clear;
 				}
-				if (num2 <= 0f || (HideArmorWhenStructureDamage && num4 < num8))
+				if (rearArmor <= 0f || (HideArmorWhenStructureDamage && rearStructure < rearStructureMax))
 				{
 					armorOutlineRearCached[i] = LazySingletonBehavior<UIManager>.Instance.UIColorRefs.armorDamaged;
 					armorRearCached[i] = Color.clear;
-					if (num4 <= 0f)
+					if (rearStructure <= 0f)
 					{
 						structureRearCached[i] = LazySingletonBehavior<UIManager>.Instance.UIColorRefs.structureDestroyed;
 					}
 					else
 					{
-						float t3 = num4 / num8;
-						Color color3 = UIHelpers.getLerpedColorFromArray(cachedHUDStructureColors, 1f - t3, cachedHUDStructureUseStairSteps, cachedHUDStructureNumStairSteps);
-						structureRearCached[i] = color3;
+						float rearStructureRatio = rearStructure / rearStructureMax;
+						Color rearStructureColor = UIHelpers.getLerpedColorFromArray(cachedHUDStructureColors, 1f - rearStructureRatio, cachedHUDStructureUseStairSteps, cachedHUDStructureNumStairSteps);
+						structureRearCached[i] = rearStructureColor;
 					}
 				}
 				else
 				{
-					float t4 = (!ShowArmorAllOrNothing) ? (num2 / num6) : 1f;
-					Color color4 = UIHelpers.getLerpedColorFromArray(cachedHUDArmorColors, 1f - t4, cachedHUDArmorUseStairSteps, cachedHUDArmorNumStairSteps);
+					float rearArmorRatio = (!ShowArmorAllOrNothing) ? (rearArmor / rearArmorMax) : 1f;
+					Color rearArmorColor = UIHelpers.getLerpedColorFromArray(cachedHUDArmorColors, 1f - rearArmorRatio, cachedHUDArmorUseStairSteps, cachedHUDArmorNumStairSteps);
 					armorOutlineRearCached[i] = Color.clear;
-					armorRearCached[i] = color4;
+					armorRearCached[i] = rearArmorColor;
 					structureRearCached[i] = Color.clear;
 				}
 			}
@@ -853,21 +853,21 @@ namespace BattleTech.UI
 		{
 			ShowAttackDirection(shownAttackDirection);
 			// Without a HUD, flashes last 1 s and the flash and hover colours are white.
-			float num = 1f;
-			Color t = Color.white;
-			Color b = Color.white;
+			float flashTime = 1f;
+			Color flashColor = Color.white;
+			Color hoverColor = Color.white;
 			if ((UnityEngine.Object)HUD != (UnityEngine.Object)null)
 			{
-				num = LazySingletonBehavior<UIManager>.Instance.UILookAndColorConstants.FlashArmorTime;
-				t = LazySingletonBehavior<UIManager>.Instance.UILookAndColorConstants.ArmorFlash.color;
-				b = LazySingletonBehavior<UIManager>.Instance.UILookAndColorConstants.ArmorHovered.color;
+				flashTime = LazySingletonBehavior<UIManager>.Instance.UILookAndColorConstants.FlashArmorTime;
+				flashColor = LazySingletonBehavior<UIManager>.Instance.UILookAndColorConstants.ArmorFlash.color;
+				hoverColor = LazySingletonBehavior<UIManager>.Instance.UILookAndColorConstants.ArmorHovered.color;
 			}
-			Dictionary<ArmorLocation, int> dictionary = null;
+			Dictionary<ArmorLocation, int> hitTable = null;
 			// Reading the hit table uses HUD.Combat, so a HUD is needed whenever called shots are
 			// on and a nonzero direction is shown.
 			if (shownAttackDirection != 0 && UseForCalledShots)
 			{
-				dictionary = HUD.Combat.HitLocation.GetMechHitTable(shownAttackDirection, false);
+				hitTable = HUD.Combat.HitLocation.GetMechHitTable(shownAttackDirection, false);
 			}
 			for (int i = 0; i < 8; i++)
 			{
@@ -878,60 +878,60 @@ namespace BattleTech.UI
 				// Flash weight falls linearly from 1 at the hit to 0 after FlashArmorTime. For
 				// example, with 0.5 s and 0.25 s elapsed the section is half flash colour, and it
 				// is fully settled from 0.5 s on.
-				float t2 = Mathf.Clamp01(1f - timeSinceArmorDamaged[i] / num);
-				float t3 = Mathf.Clamp01(1f - timeSinceRearArmorDamaged[i] / num);
-				float t4 = Mathf.Clamp01(1f - timeSinceStructureDamaged[i] / num);
-				ArmorLocation armorLocationFromIndex = GetArmorLocationFromIndex(i, false, flipFrontDisplay);
-				ArmorLocation armorLocationFromIndex2 = GetArmorLocationFromIndex(i, true, flipRearDisplay);
+				float armorFlash = Mathf.Clamp01(1f - timeSinceArmorDamaged[i] / flashTime);
+				float rearArmorFlash = Mathf.Clamp01(1f - timeSinceRearArmorDamaged[i] / flashTime);
+				float structureFlash = Mathf.Clamp01(1f - timeSinceStructureDamaged[i] / flashTime);
+				ArmorLocation frontLocation = GetArmorLocationFromIndex(i, false, flipFrontDisplay);
+				ArmorLocation rearLocation = GetArmorLocationFromIndex(i, true, flipRearDisplay);
 				// A section counts as reachable only if the hit table has its location with a
 				// nonzero weight. With called shots on and no table (a zero direction), every
 				// section is darkened; with called shots off, every section counts as reachable.
-				bool flag = !UseForCalledShots || (dictionary != null && dictionary.ContainsKey(armorLocationFromIndex) && dictionary[armorLocationFromIndex] != 0);
-				bool flag2 = !UseForCalledShots || (dictionary != null && dictionary.ContainsKey(armorLocationFromIndex2) && dictionary[armorLocationFromIndex2] != 0);
-				bool flag3 = UseForCalledShots && !flag;
-				bool flag4 = UseForCalledShots && !flag2;
+				bool frontReachable = !UseForCalledShots || (hitTable != null && hitTable.ContainsKey(frontLocation) && hitTable[frontLocation] != 0);
+				bool rearReachable = !UseForCalledShots || (hitTable != null && hitTable.ContainsKey(rearLocation) && hitTable[rearLocation] != 0);
+				bool frontUnreachable = UseForCalledShots && !frontReachable;
+				bool rearUnreachable = UseForCalledShots && !rearReachable;
 				// Hovered reachable sections are pulled halfway toward the hover colour before any
 				// darkening.
-				Color a = (!flag || HoveredArmor != armorLocationFromIndex) ? armorOutlineCached[i] : Color.Lerp(armorOutlineCached[i], b, 0.5f);
-				if (flag3)
+				Color outlineColor = (!frontReachable || HoveredArmor != frontLocation) ? armorOutlineCached[i] : Color.Lerp(armorOutlineCached[i], hoverColor, 0.5f);
+				if (frontUnreachable)
 				{
 					// Unreachable sections are pulled hiddenColorLerp of the way toward black; the
 					// default 0.8 leaves a fifth of the colour.
-					a = Color.Lerp(a, Color.black, hiddenColorLerp);
+					outlineColor = Color.Lerp(outlineColor, Color.black, hiddenColorLerp);
 				}
 				// The flash blend is applied last, so a fresh hit still shows on hovered or
 				// darkened sections.
-				UIHelpers.SetImageColor(ArmorOutline[i], Color.Lerp(a, t, t2));
-				Color a2 = (!flag2 || HoveredArmor != armorLocationFromIndex2) ? armorOutlineRearCached[i] : Color.Lerp(armorOutlineRearCached[i], b, 0.5f);
-				if (flag4)
+				UIHelpers.SetImageColor(ArmorOutline[i], Color.Lerp(outlineColor, flashColor, armorFlash));
+				Color rearOutlineColor = (!rearReachable || HoveredArmor != rearLocation) ? armorOutlineRearCached[i] : Color.Lerp(armorOutlineRearCached[i], hoverColor, 0.5f);
+				if (rearUnreachable)
 				{
-					a2 = Color.Lerp(a2, Color.black, hiddenColorLerp);
+					rearOutlineColor = Color.Lerp(rearOutlineColor, Color.black, hiddenColorLerp);
 				}
-				UIHelpers.SetImageColor(ArmorOutlineRear[i], Color.Lerp(a2, t, t3));
-				Color a3 = (!flag || HoveredArmor != armorLocationFromIndex) ? armorCached[i] : Color.Lerp(armorCached[i], b, 0.5f);
-				if (flag3)
+				UIHelpers.SetImageColor(ArmorOutlineRear[i], Color.Lerp(rearOutlineColor, flashColor, rearArmorFlash));
+				Color armorColor = (!frontReachable || HoveredArmor != frontLocation) ? armorCached[i] : Color.Lerp(armorCached[i], hoverColor, 0.5f);
+				if (frontUnreachable)
 				{
-					a3 = Color.Lerp(a3, Color.black, hiddenColorLerp);
+					armorColor = Color.Lerp(armorColor, Color.black, hiddenColorLerp);
 				}
-				UIHelpers.SetImageColor(Armor[i], Color.Lerp(a3, t, t2));
-				Color a4 = (!flag2 || HoveredArmor != armorLocationFromIndex2) ? armorRearCached[i] : Color.Lerp(armorRearCached[i], b, 0.5f);
-				if (flag4)
+				UIHelpers.SetImageColor(Armor[i], Color.Lerp(armorColor, flashColor, armorFlash));
+				Color rearArmorColor = (!rearReachable || HoveredArmor != rearLocation) ? armorRearCached[i] : Color.Lerp(armorRearCached[i], hoverColor, 0.5f);
+				if (rearUnreachable)
 				{
-					a4 = Color.Lerp(a4, Color.black, hiddenColorLerp);
+					rearArmorColor = Color.Lerp(rearArmorColor, Color.black, hiddenColorLerp);
 				}
-				UIHelpers.SetImageColor(ArmorRear[i], Color.Lerp(a4, t, t3));
-				Color a5 = structureCached[i];
-				if (flag3)
+				UIHelpers.SetImageColor(ArmorRear[i], Color.Lerp(rearArmorColor, flashColor, rearArmorFlash));
+				Color structureColor = structureCached[i];
+				if (frontUnreachable)
 				{
-					a5 = Color.Lerp(a5, Color.black, hiddenColorLerp);
+					structureColor = Color.Lerp(structureColor, Color.black, hiddenColorLerp);
 				}
-				UIHelpers.SetImageColor(Structure[i], Color.Lerp(a5, t, t4));
-				Color a6 = structureRearCached[i];
-				if (flag3)
+				UIHelpers.SetImageColor(Structure[i], Color.Lerp(structureColor, flashColor, structureFlash));
+				Color rearStructureColor = structureRearCached[i];
+				if (frontUnreachable)
 				{
-					a6 = Color.Lerp(a6, Color.black, hiddenColorLerp);
+					rearStructureColor = Color.Lerp(rearStructureColor, Color.black, hiddenColorLerp);
 				}
-				UIHelpers.SetImageColor(StructureRear[i], Color.Lerp(a6, t, t4));
+				UIHelpers.SetImageColor(StructureRear[i], Color.Lerp(rearStructureColor, flashColor, structureFlash));
 			}
 		}
 
