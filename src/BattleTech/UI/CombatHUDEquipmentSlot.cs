@@ -72,21 +72,21 @@ namespace BattleTech.UI
             else if (this.colorsAreLerping)
             {
                 // Each frame lerps from the current colour, not the starting one, so the colour
-                // reaches the target sooner than num alone would suggest.
-                float num = this.timeSinceColorsChanged / (float) TIME_TO_LERP_COLORS;
-                this.Icon.color = Color.Lerp(this.Icon.color, this.iconTargetColor, num);
+                // reaches the target sooner than lerpFraction alone would suggest.
+                float lerpFraction = this.timeSinceColorsChanged / (float) TIME_TO_LERP_COLORS;
+                this.Icon.color = Color.Lerp(this.Icon.color, this.iconTargetColor, lerpFraction);
                 if (this.Tooltip != null)
                 {
                     if (!this.isClickable && this.mouseHover)
                         this.Tooltip.color = Color.Lerp(this.Tooltip.color,
                             LazySingletonBehavior<UIManager>.Instance.UILookAndColorConstants.ButtonToolTipHighlighted
-                                .color, num);
+                                .color, lerpFraction);
                     else
-                        this.Tooltip.color = Color.Lerp(this.Tooltip.color, this.tooltipTargetColor, num);
+                        this.Tooltip.color = Color.Lerp(this.Tooltip.color, this.tooltipTargetColor, lerpFraction);
                 }
 
                 this.transform.localScale =
-                    Vector3.Lerp(this.transform.localScale, new Vector3(1f, 1f, 1f), num);
+                    Vector3.Lerp(this.transform.localScale, new Vector3(1f, 1f, 1f), lerpFraction);
             }
 
             // The gold pulse runs only after any colour lerp has finished, only while a tutorial
@@ -100,28 +100,28 @@ namespace BattleTech.UI
                 // Maps the sine from -1..1 onto 0..1, so the pulse swings fully between the target
                 // colour and gold. At 5 radians per second one cycle takes about 1.26 seconds;
                 // when the sine is 0 the colour sits halfway to gold.
-                float num = (float) (((double) Mathf.Sin(Time.realtimeSinceStartup * 5f) + 1.0) / 2.0);
+                float pulse = (float) (((double) Mathf.Sin(Time.realtimeSinceStartup * 5f) + 1.0) / 2.0);
                 this.Icon.color = Color.Lerp(this.iconTargetColor,
-                    LazySingletonBehavior<UIManager>.Instance.UIColorRefs.gold, num);
+                    LazySingletonBehavior<UIManager>.Instance.UIColorRefs.gold, pulse);
                 // Morale abilities keep their tooltip colour during the pulse.
                 if (this.Tooltip != null && !this.isMoraleAbility)
                 {
                     if (!this.isClickable && this.mouseHover)
                         this.Tooltip.color = Color.Lerp(
                             LazySingletonBehavior<UIManager>.Instance.UILookAndColorConstants.ButtonToolTipHighlighted
-                                .color, LazySingletonBehavior<UIManager>.Instance.UIColorRefs.gold, num);
+                                .color, LazySingletonBehavior<UIManager>.Instance.UIColorRefs.gold, pulse);
                     else
                         this.Tooltip.color = Color.Lerp(this.tooltipTargetColor,
-                            LazySingletonBehavior<UIManager>.Instance.UIColorRefs.gold, num);
+                            LazySingletonBehavior<UIManager>.Instance.UIColorRefs.gold, pulse);
                 }
 
                 Color color = Color.Lerp(this.outlineTargetColor,
-                    LazySingletonBehavior<UIManager>.Instance.UIColorRefs.gold, num);
+                    LazySingletonBehavior<UIManager>.Instance.UIColorRefs.gold, pulse);
                 this.Outline.color = color;
                 for (int index = 0; index < this.OutlinesAdditional.Length; ++index)
                     this.OutlinesAdditional[index].color = color;
                 // At the peak of the pulse the scale reaches 1 plus LERP_SCALE_ADDITIVE.
-                this.transform.localScale = Vector3.one * (1f + num * LERP_SCALE_ADDITIVE);
+                this.transform.localScale = Vector3.one * (1f + pulse * LERP_SCALE_ADDITIVE);
             }
 
             // This runs last so the greyed look of the unavailable overlay wins over any lerp or
@@ -209,9 +209,9 @@ namespace BattleTech.UI
                         // Tells whether the active selection state already holds orders.
                         // DoneWithMech sends its button event straight away only when there are
                         // none.
-                        bool flag = activeState != null && activeState.Orders != null;
+                        bool hasPendingOrders = activeState != null && activeState.Orders != null;
                         this.IsActive = true;
-                        if (this.SelectionType == SelectionType.DoneWithMech && !flag)
+                        if (this.SelectionType == SelectionType.DoneWithMech && !hasPendingOrders)
                             this.HUD.GenerateButtonEvent(this.GUID.ToString(), AudioEventList_ui.ui_action_generic);
                     }
                     else if (activeState != null && activeState.SelectionType == this.SelectionType &&
@@ -251,14 +251,14 @@ namespace BattleTech.UI
                 // The invoke message is published before the confirm message, both routed over the
                 // network, and the button is disabled afterwards. The other overloads follow the
                 // same order.
-                MessageCenterMessage message1 = new AbilityInvokedMessage(teamGUID, teamGUID, this.Ability.Def.Id,
+                MessageCenterMessage invokedMessage = new AbilityInvokedMessage(teamGUID, teamGUID, this.Ability.Def.Id,
                     Vector3.zero, Vector3.zero);
-                message1.IsNetRouted = true;
-                this.Combat.MessageCenter.PublishMessage(message1);
-                MessageCenterMessage message2 = new AbilityConfirmedMessage(teamGUID, teamGUID, this.Ability.Def.Id,
+                invokedMessage.IsNetRouted = true;
+                this.Combat.MessageCenter.PublishMessage(invokedMessage);
+                MessageCenterMessage confirmedMessage = new AbilityConfirmedMessage(teamGUID, teamGUID, this.Ability.Def.Id,
                     Vector3.zero, Vector3.zero);
-                message2.IsNetRouted = true;
-                this.Combat.MessageCenter.PublishMessage(message2);
+                confirmedMessage.IsNetRouted = true;
+                this.Combat.MessageCenter.PublishMessage(confirmedMessage);
                 this.DisableButton();
             }
         }
@@ -267,14 +267,14 @@ namespace BattleTech.UI
         {
             if (this.Ability != null && this.Ability.Def.ActivationTime == AbilityDef.ActivationTiming.CommandAbility)
             {
-                MessageCenterMessage message1 = new AbilityInvokedMessage(teamGUID, target.GUID, this.Ability.Def.Id,
+                MessageCenterMessage invokedMessage = new AbilityInvokedMessage(teamGUID, target.GUID, this.Ability.Def.Id,
                     Vector3.zero, Vector3.zero);
-                message1.IsNetRouted = true;
-                this.Combat.MessageCenter.PublishMessage(message1);
-                MessageCenterMessage message2 = new AbilityConfirmedMessage(teamGUID, target.GUID, this.Ability.Def.Id,
+                invokedMessage.IsNetRouted = true;
+                this.Combat.MessageCenter.PublishMessage(invokedMessage);
+                MessageCenterMessage confirmedMessage = new AbilityConfirmedMessage(teamGUID, target.GUID, this.Ability.Def.Id,
                     Vector3.zero, Vector3.zero);
-                message2.IsNetRouted = true;
-                this.Combat.MessageCenter.PublishMessage(message2);
+                confirmedMessage.IsNetRouted = true;
+                this.Combat.MessageCenter.PublishMessage(confirmedMessage);
                 this.DisableButton();
             }
         }
@@ -283,14 +283,14 @@ namespace BattleTech.UI
         {
             if (this.Ability != null)
             {
-                MessageCenterMessage message1 = new AbilityInvokedMessage(creatorGUID, creatorGUID, this.Ability.Def.Id,
+                MessageCenterMessage invokedMessage = new AbilityInvokedMessage(creatorGUID, creatorGUID, this.Ability.Def.Id,
                     targetPosition, Vector3.zero);
-                message1.IsNetRouted = true;
-                this.Combat.MessageCenter.PublishMessage(message1);
-                MessageCenterMessage message2 = new AbilityConfirmedMessage(creatorGUID, creatorGUID, this.Ability.Def.Id,
+                invokedMessage.IsNetRouted = true;
+                this.Combat.MessageCenter.PublishMessage(invokedMessage);
+                MessageCenterMessage confirmedMessage = new AbilityConfirmedMessage(creatorGUID, creatorGUID, this.Ability.Def.Id,
                     targetPosition, Vector3.zero);
-                message2.IsNetRouted = true;
-                this.Combat.MessageCenter.PublishMessage(message2);
+                confirmedMessage.IsNetRouted = true;
+                this.Combat.MessageCenter.PublishMessage(confirmedMessage);
                 this.DisableButton();
             }
         }
@@ -304,14 +304,14 @@ namespace BattleTech.UI
                 if (this.Ability.Def.Targeting == AbilityDef.TargetingType.CommandTargetTwoPoints ||
                     this.Ability.Def.Targeting == AbilityDef.TargetingType.CommandSpawnPosition)
                 {
-                    MessageCenterMessage message1 = new AbilityInvokedMessage(teamGUID, teamGUID, this.Ability.Def.Id,
+                    MessageCenterMessage invokedMessage = new AbilityInvokedMessage(teamGUID, teamGUID, this.Ability.Def.Id,
                         positionA, positionB);
-                    message1.IsNetRouted = true;
-                    this.Combat.MessageCenter.PublishMessage(message1);
-                    MessageCenterMessage message2 = new AbilityConfirmedMessage(teamGUID, teamGUID,
+                    invokedMessage.IsNetRouted = true;
+                    this.Combat.MessageCenter.PublishMessage(invokedMessage);
+                    MessageCenterMessage confirmedMessage = new AbilityConfirmedMessage(teamGUID, teamGUID,
                         this.Ability.Def.Id, positionA, positionB);
-                    message2.IsNetRouted = true;
-                    this.Combat.MessageCenter.PublishMessage(message2);
+                    confirmedMessage.IsNetRouted = true;
+                    this.Combat.MessageCenter.PublishMessage(confirmedMessage);
                     this.DisableButton();
                 }
             }
@@ -321,14 +321,14 @@ namespace BattleTech.UI
         {
             if (this.Ability != null && this.Ability.Def.ActivationTime == AbilityDef.ActivationTiming.CommandAbility)
             {
-                MessageCenterMessage message1 = new AbilityInvokedMessage(teamGUID, targetGUID, this.Ability.Def.Id,
+                MessageCenterMessage invokedMessage = new AbilityInvokedMessage(teamGUID, targetGUID, this.Ability.Def.Id,
                     Vector3.zero, Vector3.zero);
-                message1.IsNetRouted = true;
-                this.Combat.MessageCenter.PublishMessage(message1);
-                MessageCenterMessage message2 = new AbilityConfirmedMessage(teamGUID, targetGUID, this.Ability.Def.Id,
+                invokedMessage.IsNetRouted = true;
+                this.Combat.MessageCenter.PublishMessage(invokedMessage);
+                MessageCenterMessage confirmedMessage = new AbilityConfirmedMessage(teamGUID, targetGUID, this.Ability.Def.Id,
                     Vector3.zero, Vector3.zero);
-                message2.IsNetRouted = true;
-                this.Combat.MessageCenter.PublishMessage(message2);
+                confirmedMessage.IsNetRouted = true;
+                this.Combat.MessageCenter.PublishMessage(confirmedMessage);
                 this.DisableButton();
             }
         }
@@ -337,14 +337,14 @@ namespace BattleTech.UI
         {
             if (this.Ability != null && this.Ability.Def.ActivationTime != AbilityDef.ActivationTiming.Passive)
             {
-                MessageCenterMessage message1 = new AbilityInvokedMessage(creatorGUID, targetGUID, this.Ability.Def.Id,
+                MessageCenterMessage invokedMessage = new AbilityInvokedMessage(creatorGUID, targetGUID, this.Ability.Def.Id,
                     Vector3.zero, Vector3.zero);
-                message1.IsNetRouted = true;
-                this.Combat.MessageCenter.PublishMessage(message1);
-                MessageCenterMessage message2 = new AbilityConfirmedMessage(creatorGUID, targetGUID, this.Ability.Def.Id,
+                invokedMessage.IsNetRouted = true;
+                this.Combat.MessageCenter.PublishMessage(invokedMessage);
+                MessageCenterMessage confirmedMessage = new AbilityConfirmedMessage(creatorGUID, targetGUID, this.Ability.Def.Id,
                     Vector3.zero, Vector3.zero);
-                message2.IsNetRouted = true;
-                this.Combat.MessageCenter.PublishMessage(message2);
+                confirmedMessage.IsNetRouted = true;
+                this.Combat.MessageCenter.PublishMessage(confirmedMessage);
                 this.DisableButton();
             }
         }
