@@ -33,29 +33,29 @@ namespace BattleTech.UI
 				// The bar width scales with MaxHeat against a base of 100. For example, MaxHeat
 				// 150 gives 1.5 times origWidth. This happens only if a mech is set when Init
 				// runs.
-				float num = this.displayedMech.MaxHeat / 100f;
-				this.rectTransform.SetSizeWithCurrentAnchors(RectTransform.Axis.Horizontal, this.origWidth * num);
+				float widthScale = this.displayedMech.MaxHeat / 100f;
+				this.rectTransform.SetSizeWithCurrentAnchors(RectTransform.Axis.Horizontal, this.origWidth * widthScale);
 			}
 		}
 
 		public void RefreshInfo()
 		{
-			bool flag = this.displayedMech != null;
+			bool hasMech = this.displayedMech != null;
 			// The display shows only for a mech that is forced visible, friendly, or seen at
 			// exactly LOSFull. With no mech, it is hidden.
-			bool flag2 = flag && (this.displayedActor.IsForcedVisible || this.Combat.LocalPlayerTeam.IsFriendly(this.displayedMech.team) || this.Combat.LocalPlayerTeam.VisibilityToTarget(this.displayedMech) == VisibilityLevel.LOSFull);
-			if (base.gameObject.activeSelf != flag2)
+			bool shouldShow = hasMech && (this.displayedActor.IsForcedVisible || this.Combat.LocalPlayerTeam.IsFriendly(this.displayedMech.team) || this.Combat.LocalPlayerTeam.VisibilityToTarget(this.displayedMech) == VisibilityLevel.LOSFull);
+			if (base.gameObject.activeSelf != shouldShow)
 			{
-				base.gameObject.SetActive(flag2);
+				base.gameObject.SetActive(shouldShow);
 			}
-			if (flag)
+			if (hasMech)
 			{
-				float num = this.displayedMech.CurrentHeatAsRatio;
-				this.TargetLevel = num;
-				bool flag3 = this.displayedMech.IsOverheated;
-				if (this.OverHeatedIcon.activeSelf != flag3)
+				float heatRatio = this.displayedMech.CurrentHeatAsRatio;
+				this.TargetLevel = heatRatio;
+				bool isOverheated = this.displayedMech.IsOverheated;
+				if (this.OverHeatedIcon.activeSelf != isOverheated)
 				{
-					this.OverHeatedIcon.SetActive(flag3);
+					this.OverHeatedIcon.SetActive(isOverheated);
 				}
 			}
 		}
@@ -67,21 +67,21 @@ namespace BattleTech.UI
 			{
 				// A predicted ratio of 0.999 or more counts as full heat and shows the shutdown
 				// warning.
-				bool flag = this.PredictedTargetLevel >= 0.999f;
+				bool showShutdownWarning = this.PredictedTargetLevel >= 0.999f;
 				if (this.predictiveShutdownWarning != null)
 				{
-					if (this.predictiveShutdownWarning.activeSelf != flag)
+					if (this.predictiveShutdownWarning.activeSelf != showShutdownWarning)
 					{
-						this.predictiveShutdownWarning.SetActive(flag);
+						this.predictiveShutdownWarning.SetActive(showShutdownWarning);
 					}
 				}
-				if (flag)
+				if (showShutdownWarning)
 				{
 					// The sound plays only while the active state commits to firing, or to
 					// movement with a locked position. It plays once, and is re-armed only after
 					// the prediction drops back.
-					bool flag2 = this.HUD.SelectionHandler.ActiveState != null && (this.HUD.SelectionHandler.ActiveState.ConsumesFiring || (this.HUD.SelectionHandler.ActiveState.ConsumesMovement && this.HUD.SelectionHandler.ActiveState.IsPositionLocked));
-					if (!this.shutdownWarningAudioPlayed && flag2)
+					bool actionCommitted = this.HUD.SelectionHandler.ActiveState != null && (this.HUD.SelectionHandler.ActiveState.ConsumesFiring || (this.HUD.SelectionHandler.ActiveState.ConsumesMovement && this.HUD.SelectionHandler.ActiveState.IsPositionLocked));
+					if (!this.shutdownWarningAudioPlayed && actionCommitted)
 					{
 						this.shutdownWarningAudioPlayed = true;
 						WwiseManager.PostEvent<AudioEventList_ui>(AudioEventList_ui.ui_overheat_shutdown_imminent, WwiseManager.GlobalAudioObject, null, null);
@@ -93,18 +93,18 @@ namespace BattleTech.UI
 				}
 				// Excluding the shutdown case means the overheat and shutdown warnings never show
 				// together.
-				bool flag3 = !flag && this.PredictedTargetLevel > (float)this.displayedMech.OverheatLevel / (float)this.displayedMech.MaxHeat;
+				bool showOverheatWarning = !showShutdownWarning && this.PredictedTargetLevel > (float)this.displayedMech.OverheatLevel / (float)this.displayedMech.MaxHeat;
 				if (this.predictiveOverheatWarning != null)
 				{
-					if (this.predictiveOverheatWarning.activeSelf != flag3)
+					if (this.predictiveOverheatWarning.activeSelf != showOverheatWarning)
 					{
-						this.predictiveOverheatWarning.SetActive(flag3);
+						this.predictiveOverheatWarning.SetActive(showOverheatWarning);
 					}
 				}
-				if (flag3)
+				if (showOverheatWarning)
 				{
-					bool flag4 = this.HUD.SelectionHandler.ActiveState != null && (this.HUD.SelectionHandler.ActiveState.ConsumesFiring || (this.HUD.SelectionHandler.ActiveState.ConsumesMovement && this.HUD.SelectionHandler.ActiveState.IsPositionLocked));
-					if (!this.overheatWarningAudioPlayed && flag4)
+					bool actionCommitted = this.HUD.SelectionHandler.ActiveState != null && (this.HUD.SelectionHandler.ActiveState.ConsumesFiring || (this.HUD.SelectionHandler.ActiveState.ConsumesMovement && this.HUD.SelectionHandler.ActiveState.IsPositionLocked));
+					if (!this.overheatWarningAudioPlayed && actionCommitted)
 					{
 						this.overheatWarningAudioPlayed = true;
 						WwiseManager.PostEvent<AudioEventList_ui>(AudioEventList_ui.ui_overheat_imminent, WwiseManager.GlobalAudioObject, null, null);
@@ -150,17 +150,17 @@ namespace BattleTech.UI
 		/// </summary>
 		public static int GetProjectedHeat(Mech mech, CombatHUD hud)
 		{
-			int num = mech.CurrentHeat + mech.TempHeat;
-			num += hud.SelectionHandler.ProjectedHeatForState;
+			int projectedHeat = mech.CurrentHeat + mech.TempHeat;
+			projectedHeat += hud.SelectionHandler.ProjectedHeatForState;
 			if (!mech.HasMovedThisRound)
 			{
-				num += mech.StatCollection.GetValue<int>("EndMoveHeat");
+				projectedHeat += mech.StatCollection.GetValue<int>("EndMoveHeat");
 			}
 			if (!mech.HasAppliedHeatSinks)
 			{
-				num -= mech.AdjustedHeatsinkCapacity;
+				projectedHeat -= mech.AdjustedHeatsinkCapacity;
 			}
-			return num;
+			return projectedHeat;
 		}
 
 		public GameObject OverHeatedIcon;
