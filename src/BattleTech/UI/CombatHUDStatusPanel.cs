@@ -96,27 +96,27 @@ namespace BattleTech.UI
 		{
 			get
 			{
-				int num = 0;
-				foreach (CombatHUDStatusIndicator combatHUDStatusIndicator in this.Buffs)
+				int shownCount = 0;
+				foreach (CombatHUDStatusIndicator buffIndicator in this.Buffs)
 				{
 					// Counts by activeSelf, so freed indicators count only after
 					// UpdateStatusVisibilities has hidden them.
-					if (combatHUDStatusIndicator.gameObject.activeSelf)
+					if (buffIndicator.gameObject.activeSelf)
 					{
-						num++;
+						shownCount++;
 					}
 				}
 				if (this.DebuffParentObject != null)
 				{
-					foreach (CombatHUDStatusIndicator combatHUDStatusIndicator2 in this.Debuffs)
+					foreach (CombatHUDStatusIndicator debuffIndicator in this.Debuffs)
 					{
-						if (combatHUDStatusIndicator2.gameObject.activeSelf)
+						if (debuffIndicator.gameObject.activeSelf)
 						{
-							num++;
+							shownCount++;
 						}
 					}
 				}
-				return num;
+				return shownCount;
 			}
 		}
 
@@ -316,19 +316,19 @@ namespace BattleTech.UI
 
 		private void ShowPreviewMoveIndicators(AbstractActor actor, MoveType moveType)
 		{
-			float num;
+			float moveDistance;
 			// A jump uses straight-line distance to the destination and returns early. It previews
 			// no guard or entrenched statuses and scans no design masks along a path.
 			if (moveType == MoveType.Jumping)
 			{
-				num = Vector3.Distance(actor.CurrentPosition, actor.JumpPathing.ResultDestination);
-				this.ShowJumpIndicator(actor, num);
+				moveDistance = Vector3.Distance(actor.CurrentPosition, actor.JumpPathing.ResultDestination);
+				this.ShowJumpIndicator(actor, moveDistance);
 				this.ShowStealthIndicators(actor, actor.JumpPathing.ResultDestination);
 				return;
 			}
 			List<WayPoint> waypoints = ActorMovementSequence.ExtractWaypointsFromPath(actor, actor.Pathing.CurrentPath, actor.Pathing.ResultDestination, actor.Pathing.CurrentMeleeTarget, actor.Pathing.MoveType);
-			num = WayPoint.GetDistFromWaypointList(actor.CurrentPosition, waypoints);
-			this.ShowMoveIndicators(actor, num, moveType == MoveType.Sprinting, moveType == MoveType.Melee);
+			moveDistance = WayPoint.GetDistFromWaypointList(actor.CurrentPosition, waypoints);
+			this.ShowMoveIndicators(actor, moveDistance, moveType == MoveType.Sprinting, moveType == MoveType.Melee);
 			this.ShowStealthIndicators(actor, actor.Pathing.ResultDestination);
 			// In interleaved turns a walk previews only ENTRENCHED, and only for units that gain
 			// it from normal moves. Otherwise a walk previews ENTRENCHED and GUARDED regardless of
@@ -392,37 +392,37 @@ namespace BattleTech.UI
 		/// </summary>
 		public static List<DesignMaskDef> GetStickyMasksForWaypoints(CombatGameState combat, List<WayPoint> waypoints)
 		{
-			List<DesignMaskDef> list = new List<DesignMaskDef>();
+			List<DesignMaskDef> stickyMasks = new List<DesignMaskDef>();
 			if (waypoints == null || waypoints.Count == 0)
 			{
-				return list;
+				return stickyMasks;
 			}
 			DesignMaskDef priorityDesignMaskAtPos = combat.MapMetaData.GetPriorityDesignMaskAtPos(waypoints[waypoints.Count - 1].Position);
 			// GetLength(0) is the Z extent and GetLength(1) the X extent, matching the [Z, X]
 			// indexing below. Cells outside the grid are skipped.
-			int length = combat.MapMetaData.mapTerrainDataCells.GetLength(0);
-			int length2 = combat.MapMetaData.mapTerrainDataCells.GetLength(1);
+			int zCellCount = combat.MapMetaData.mapTerrainDataCells.GetLength(0);
+			int xCellCount = combat.MapMetaData.mapTerrainDataCells.GetLength(1);
 			for (int i = waypoints.Count - 1; i > 0; i--)
 			{
 				Point start = new Point(combat.MapMetaData.GetXIndex(waypoints[i].Position.x), combat.MapMetaData.GetZIndex(waypoints[i].Position.z));
 				Point end = new Point(combat.MapMetaData.GetXIndex(waypoints[i - 1].Position.x), combat.MapMetaData.GetZIndex(waypoints[i - 1].Position.z));
-				List<Point> list2 = BresenhamLineUtil.BresenhamLine(start, end);
-				for (int j = 0; j < list2.Count; j++)
+				List<Point> linePoints = BresenhamLineUtil.BresenhamLine(start, end);
+				for (int j = 0; j < linePoints.Count; j++)
 				{
-					if (list2[j].Z >= 0 && list2[j].Z < length && list2[j].X >= 0 && list2[j].X < length2)
+					if (linePoints[j].Z >= 0 && linePoints[j].Z < zCellCount && linePoints[j].X >= 0 && linePoints[j].X < xCellCount)
 					{
-						DesignMaskDef priorityDesignMask = combat.MapMetaData.GetPriorityDesignMask(combat.MapMetaData.mapTerrainDataCells[list2[j].Z, list2[j].X]);
+						DesignMaskDef priorityDesignMask = combat.MapMetaData.GetPriorityDesignMask(combat.MapMetaData.mapTerrainDataCells[linePoints[j].Z, linePoints[j].X]);
 						if (priorityDesignMask != null && priorityDesignMask != priorityDesignMaskAtPos && !(priorityDesignMask.stickyEffect == null) && priorityDesignMask.stickyEffect.effectType != EffectType.NotSet)
 						{
-							if (!list.Contains(priorityDesignMask))
+							if (!stickyMasks.Contains(priorityDesignMask))
 							{
-								list.Add(priorityDesignMask);
+								stickyMasks.Add(priorityDesignMask);
 							}
 						}
 					}
 				}
 			}
-			return list;
+			return stickyMasks;
 		}
 
 		public void HideAllWarningPreviews()
@@ -661,7 +661,7 @@ namespace BattleTech.UI
 
 		private void ShowEffectStatuses(AbstractActor actor, AbilityDef.SpecialRules specialRulesFilter, Vector3 worldPos)
 		{
-			List<EffectData> list = new List<EffectData>();
+			List<EffectData> effects = new List<EffectData>();
 			foreach (Effect effect in this.HUD.Combat.EffectManager.GetAllEffectsTargeting(actor))
 			{
 				// Aura effects from the effect manager are never listed. Aura previews come from
@@ -669,25 +669,25 @@ namespace BattleTech.UI
 				// have triggered at least once.
 				if (effect.EffectData.targetingData.specialRules != AbilityDef.SpecialRules.Aura && (effect.EffectData.targetingData.effectTriggerType != EffectTriggerType.OnDamaged || effect.triggerCount != 0))
 				{
-					list.Add(effect.EffectData);
+					effects.Add(effect.EffectData);
 				}
 			}
 			if (specialRulesFilter == AbilityDef.SpecialRules.Aura)
 			{
-				Dictionary<string, List<EffectData>> dictionary = actor.AuraCache.PreviewAurasAffectingMe(actor, worldPos, null);
-				using (Dictionary<string, List<EffectData>>.KeyCollection.Enumerator enumerator2 = dictionary.Keys.GetEnumerator())
+				Dictionary<string, List<EffectData>> auraEffectsById = actor.AuraCache.PreviewAurasAffectingMe(actor, worldPos, null);
+				using (Dictionary<string, List<EffectData>>.KeyCollection.Enumerator auraIds = auraEffectsById.Keys.GetEnumerator())
 				{
-					while (enumerator2.MoveNext())
+					while (auraIds.MoveNext())
 					{
-						List<EffectData> collection = dictionary[enumerator2.Current];
-						list.AddRange(collection);
+						List<EffectData> auraEffects = auraEffectsById[auraIds.Current];
+						effects.AddRange(auraEffects);
 					}
 				}
 			}
 			this.effectDict.Clear();
-			for (int i = 0; i < list.Count; i++)
+			for (int i = 0; i < effects.Count; i++)
 			{
-				EffectData effectData = list[i];
+				EffectData effectData = effects[i];
 				string id = effectData.Description.Id;
 				if (this.ShouldShowEffect(effectData, specialRulesFilter))
 				{
@@ -695,11 +695,11 @@ namespace BattleTech.UI
 					// used for its detail text.
 					if (!this.effectDict.ContainsKey(id))
 					{
-						if (!string.IsNullOrEmpty(list[i].Description.Icon))
+						if (!string.IsNullOrEmpty(effects[i].Description.Icon))
 						{
 							// Counts every gathered entry with this Id, including entries past the
 							// current index.
-							int num = list.FindAll((EffectData x) => x.Description.Id == id).Count;
+							int sourceCount = effects.FindAll((EffectData x) => x.Description.Id == id).Count;
 							if (effectData.statisticData != null && effectData.statisticData.targetCollection == StatisticEffectData.TargetCollection.Weapon && effectData.statisticData.targetWeaponSubType != WeaponSubType.Melee)
 							{
 								// Weapon-targeted stat effects are applied once per weapon, so the
@@ -707,23 +707,23 @@ namespace BattleTech.UI
 								// sources. Example: 8 copies on a unit with 4 weapons gives 2.
 								// Integer division rounds down, so 3 copies on 4 weapons gives 0.
 								// Melee-subtype weapon effects are counted as they stand.
-								num = ((num > 1) ? (num / actor.Weapons.Count) : num);
+								sourceCount = ((sourceCount > 1) ? (sourceCount / actor.Weapons.Count) : sourceCount);
 							}
 							// A count of 0, which the division above can produce, is shown as 1 so
 							// the amount is never scaled to zero.
-							Text text = CombatHUDStatusPanel.ProcessDetailString(list[i], (num > 0) ? num : 1);
+							Text text = CombatHUDStatusPanel.ProcessDetailString(effects[i], (sourceCount > 0) ? sourceCount : 1);
 							CombatHUDStatusIndicator combatHUDStatusIndicator;
-							if (list[i].nature == EffectNature.Debuff)
+							if (effects[i].nature == EffectNature.Debuff)
 							{
-								combatHUDStatusIndicator = this.ShowDebuff(list[i].Description.Icon, new Text(list[i].Description.Name, new object[0]), text, this.effectIconScale, false);
+								combatHUDStatusIndicator = this.ShowDebuff(effects[i].Description.Icon, new Text(effects[i].Description.Name, new object[0]), text, this.effectIconScale, false);
 							}
 							else
 							{
-								combatHUDStatusIndicator = this.ShowBuff(list[i].Description.Icon, new Text(list[i].Description.Name, new object[0]), text, this.effectIconScale, false);
+								combatHUDStatusIndicator = this.ShowBuff(effects[i].Description.Icon, new Text(effects[i].Description.Name, new object[0]), text, this.effectIconScale, false);
 							}
 							if (combatHUDStatusIndicator != null)
 							{
-								combatHUDStatusIndicator.AddTooltipString(text, list[i].nature);
+								combatHUDStatusIndicator.AddTooltipString(text, effects[i].nature);
 								this.effectDict[id] = combatHUDStatusIndicator;
 							}
 						}
@@ -735,7 +735,7 @@ namespace BattleTech.UI
 		public static Text ProcessDetailString(EffectData effect, int numDuplicateEffects)
 		{
 			string text = Strings.T(effect.Description.Details);
-			List<object> list = new List<object>();
+			List<object> formatArgs = new List<object>();
 			EffectType effectType = effect.effectType;
 			if (effectType == EffectType.StatisticEffect)
 			{
@@ -745,52 +745,52 @@ namespace BattleTech.UI
 				{
 					// modValue must be an integer string in invariant culture, or int.Parse
 					// throws. Example: "2" with 3 duplicates gives 6, and [INVERSE_AMT] shows -6.
-					int num = int.Parse(effect.statisticData.modValue, CultureInfo.InvariantCulture);
-					num *= numDuplicateEffects;
+					int amount = int.Parse(effect.statisticData.modValue, CultureInfo.InvariantCulture);
+					amount *= numDuplicateEffects;
 					// [AMT] becomes placeholder {0} and [INVERSE_AMT] becomes {1}, so the two
 					// arguments must be added in this order. Both are added even when the detail
 					// text uses neither.
 					text = text.Replace("[AMT]", AMT_Formatting);
-					list.Add(new Text(AMT_Formatting, new object[]
+					formatArgs.Add(new Text(AMT_Formatting, new object[]
 					{
-						num
+						amount
 					}));
 					text = text.Replace("[INVERSE_AMT]", "{1}");
-					list.Add(new Text(AMT_Formatting, new object[]
+					formatArgs.Add(new Text(AMT_Formatting, new object[]
 					{
-						num * -1f
+						amount * -1f
 					}));
 					break;
 				}
 				case StatCollection.StatOperation.Float_Add:
 				case StatCollection.StatOperation.Float_Subtract:
 				{
-					float num3 = float.Parse(effect.statisticData.modValue, CultureInfo.InvariantCulture);
-					num3 *= numDuplicateEffects;
+					float amount = float.Parse(effect.statisticData.modValue, CultureInfo.InvariantCulture);
+					amount *= numDuplicateEffects;
 					text = text.Replace("[AMT]", AMT_Formatting);
-					list.Add(new Text(AMT_Formatting, new object[]
+					formatArgs.Add(new Text(AMT_Formatting, new object[]
 					{
-						num3
+						amount
 					}));
 					text = text.Replace("[INVERSE_AMT]", "{1}");
-					list.Add(new Text(AMT_Formatting, new object[]
+					formatArgs.Add(new Text(AMT_Formatting, new object[]
 					{
-						num3 * -1f
+						amount * -1f
 					}));
 					break;
 				}
 				case StatCollection.StatOperation.Float_Multiply:
 				{
-					float num2 = float.Parse(effect.statisticData.modValue, CultureInfo.InvariantCulture);
+					float percentChange = float.Parse(effect.statisticData.modValue, CultureInfo.InvariantCulture);
 					// Turns a multiplier into a percent change from 1 in either direction.
 					// Example: 0.8 gives 20% and 1.25 gives 25%. The duplicate count is not
 					// applied to the percent; it is only shown as the number of sources.
-					num2 = ((num2 > 1f) ? (num2 - 1f) : (1f - num2));
-					num2 *= 100f;
-					string @object = string.Format("{0}%", num2);
+					percentChange = ((percentChange > 1f) ? (percentChange - 1f) : (1f - percentChange));
+					percentChange *= 100f;
+					string percentText = string.Format("{0}%", percentChange);
 					Text arg = new Text(text.Replace("[AMT]", AMT_Formatting), new object[]
 					{
-						@object
+						percentText
 					});
 					return new Text(CombatHUDStatusPanel.AMT_Multipicative_Formatting, new object[]
 					{
@@ -800,7 +800,7 @@ namespace BattleTech.UI
 				}
 				}
 			}
-			return new Text(text, list.Count <= 0 ? new object[0] : list.ToArray());
+			return new Text(text, formatArgs.Count <= 0 ? new object[0] : formatArgs.ToArray());
 		}
 
 		private CombatHUDStatusIndicator GetFreeIndicator(List<CombatHUDStatusIndicator> list, bool fromRight = false)
