@@ -143,9 +143,9 @@ namespace BattleTech.UI
 			this.mechListWidget.InitInventory(this.availableMechs, true);
 			foreach (LanceLoadoutMechItem lanceLoadoutMechItem in this.mechListWidget.inventory)
 			{
-				bool flag = showStock && !lanceLoadoutMechItem.MechDef.MechTags.Contains("unit_custom");
-				lanceLoadoutMechItem.mechElement.SetFrameColor(flag ? UIColor.Gold : UIColor.Disabled, true);
-				lanceLoadoutMechItem.mechElement.ShowStockIcon(flag);
+				bool isStock = showStock && !lanceLoadoutMechItem.MechDef.MechTags.Contains("unit_custom");
+				lanceLoadoutMechItem.mechElement.SetFrameColor(isStock ? UIColor.Gold : UIColor.Disabled, true);
+				lanceLoadoutMechItem.mechElement.ShowStockIcon(isStock);
 			}
 			this.mechwarriorLoadNotification.SetActive(true);
 			this.pilotListWidget.Clear();
@@ -245,55 +245,55 @@ namespace BattleTech.UI
 		{
 			this.headerWidget.LanceName = Strings.T(this.oldLanceName);
 			SpawnableUnit[] lanceUnits = lance.GetLanceUnits("");
-			int num = 0;
+			int unitIndex = 0;
 			for (int i = 0; i < this.loadoutSlots.Length; i++)
 			{
 				LanceLoadoutSlot loadoutSlot = this.loadoutSlots[i];
-				// num walks the saved units and advances only when a slot takes one. Units skip
+				// unitIndex walks the saved units and advances only when a slot takes one. Units skip
 				// fully locked slots. For example, with slot 0 Full, unit 0 goes into slot 1.
-				if (num < lanceUnits.Length)
+				if (unitIndex < lanceUnits.Length)
 				{
 					SpawnableUnit spawnableUnit;
 					if (loadoutSlot.curLockState != LanceLoadoutSlot.LockState.Full)
 					{
-						spawnableUnit = lanceUnits[num];
-						IMechLabDraggableItem mechLabDraggableItem = null;
+						spawnableUnit = lanceUnits[unitIndex];
+						IMechLabDraggableItem mechItem = null;
                         if (!loadoutSlot.isMechLocked)
                         {
                             if (spawnableUnit.Unit != null)
                             {
-                                mechLabDraggableItem = mechListWidget.GetMechDefByGUID(spawnableUnit.Unit.GUID);
+                                mechItem = mechListWidget.GetMechDefByGUID(spawnableUnit.Unit.GUID);
                             }
-                            if (mechLabDraggableItem == null)
+                            if (mechItem == null)
                             {
-                                mechLabDraggableItem = mechListWidget.GetInventoryItem(spawnableUnit.UnitId);
+                                mechItem = mechListWidget.GetInventoryItem(spawnableUnit.UnitId);
                             }
                             // A saved mech that can no longer be fielded is dropped, and the slot
                             // keeps no mech.
-                            if (mechLabDraggableItem != null && !MechValidationRules.ValidateMechCanBeFielded(this.Sim, mechLabDraggableItem.MechDef))
+                            if (mechItem != null && !MechValidationRules.ValidateMechCanBeFielded(this.Sim, mechItem.MechDef))
                             {
-                                mechLabDraggableItem = null;
+                                mechItem = null;
                             }
                         }
-                        IMechLabDraggableItem mechLabDraggableItem2 = null;
+                        IMechLabDraggableItem pilotItem = null;
                         if (!loadoutSlot.isPilotLocked)
                         {
-                            mechLabDraggableItem2 = this.pilotListWidget.GetPilot(spawnableUnit.PilotId);
+                            pilotItem = this.pilotListWidget.GetPilot(spawnableUnit.PilotId);
 
-                            if (mechLabDraggableItem2 != null)
+                            if (pilotItem != null)
                             {
                                 // Only pilots who can pilot are placed. Each one placed is removed
                                 // from the roster so it cannot be assigned twice.
-                                if (!(mechLabDraggableItem2 as SGBarracksRosterSlot).Pilot.CanPilot)
+                                if (!(pilotItem as SGBarracksRosterSlot).Pilot.CanPilot)
                                 {
-                                    mechLabDraggableItem2 = null;
+                                    pilotItem = null;
                                 }
                                 else this.pilotListWidget.RemovePilot(this.availablePilots.Find((Pilot x) => x.Description.Id == spawnableUnit.PilotId));
                             }
 
 			            }
-						loadoutSlot.SetLockedData(mechLabDraggableItem, mechLabDraggableItem2, false);
-						num++;
+						loadoutSlot.SetLockedData(mechItem, pilotItem, false);
+						unitIndex++;
 					}
 				}
 			}
@@ -327,16 +327,16 @@ namespace BattleTech.UI
 		{
 			this.lanceValid = false;
 			this.lanceErrorText = new Localize.Text();
-			int num = 0;
-			int num2 = 0;
-			int num3 = 0;
+			int completeSlots = 0;
+			int halfFilledSlots = 0;
+			int emptySlots = 0;
 			this.currentLanceValue = 0;
-			List<MechDef> list = new List<MechDef>();
-			List<UnitResult> list2 = new List<UnitResult>();
+			List<MechDef> mechDefs = new List<MechDef>();
+			List<UnitResult> unitResults = new List<UnitResult>();
 			// Tonnage runs first because it appends to lanceErrorText, which must already be
 			// reset. Its result is kept apart from lanceValid and is only combined in the return
 			// value and the header.
-			bool flag = this.ValidateLanceTonnage();
+			bool tonnageValid = this.ValidateLanceTonnage();
 			// Only the first maxUnits slots count. maxUnits must not exceed loadoutSlots.Length.
 			for (int i = 0; i < this.maxUnits; i++)
 			{
@@ -345,22 +345,21 @@ namespace BattleTech.UI
 				{
 					// The budget counts every slotted mech, even one with no pilot yet.
 					this.currentLanceValue += lanceLoadoutSlot.SelectedMech.MechDef.Description.Cost;
-					list.Add(lanceLoadoutSlot.SelectedMech.MechDef);
+					mechDefs.Add(lanceLoadoutSlot.SelectedMech.MechDef);
 				}
-				// num counts complete slots and num2 counts half-filled slots (mech or pilot
-				// only). num3 counts empty slots and is only tallied.
+				// Half-filled slots hold a mech or a pilot only. emptySlots is only tallied.
 				if (lanceLoadoutSlot.SelectedMech != null && lanceLoadoutSlot.SelectedPilot != null)
 				{
-					num++;
-					list2.Add(new UnitResult(lanceLoadoutSlot.SelectedMech.MechDef, lanceLoadoutSlot.SelectedPilot.Pilot));
+					completeSlots++;
+					unitResults.Add(new UnitResult(lanceLoadoutSlot.SelectedMech.MechDef, lanceLoadoutSlot.SelectedPilot.Pilot));
 				}
 				else if ((lanceLoadoutSlot.SelectedMech != null && lanceLoadoutSlot.SelectedPilot == null) || (lanceLoadoutSlot.SelectedMech == null && lanceLoadoutSlot.SelectedPilot != null))
 				{
-					num2++;
+					halfFilledSlots++;
 				}
 				else
 				{
-					num3++;
+					emptySlots++;
 				}
 			}
 			// A negative maxLanceValue means there is no budget limit. This assignment sets the
@@ -377,10 +376,10 @@ namespace BattleTech.UI
 					this.lanceErrorText.Append("Lance budget exceeds limit\n", new object[0]);
 				}
 			}
-			if (num < 1 || num2 > 0)
+			if (completeSlots < 1 || halfFilledSlots > 0)
 			{
 				this.lanceValid = false;
-				if (num < 1)
+				if (completeSlots < 1)
 				{
 					this.lanceErrorText.Append("Lance must not be empty\n", new object[0]);
 				}
@@ -391,30 +390,30 @@ namespace BattleTech.UI
 			}
 			// Unless uneven lances are allowed, all maxUnits slots must be complete. For example,
 			// 3 complete slots with maxUnits 4 fails.
-			if (!this.allowUnevenLances && num < this.maxUnits)
+			if (!this.allowUnevenLances && completeSlots < this.maxUnits)
 			{
 				this.lanceValid = false;
                 this.lanceErrorText.Append("Lance must fill all slots\n", new object[0]);
             }
-			this.headerWidget.RefreshLanceInfo(this.lanceValid && flag, this.lanceErrorText, list);
+			this.headerWidget.RefreshLanceInfo(this.lanceValid && tonnageValid, this.lanceErrorText, mechDefs);
 			this.RefreshLanceInitiative();
-			return this.lanceValid && flag;
+			return this.lanceValid && tonnageValid;
 		}
 
 		
 		private bool ValidateLanceTonnage()
 		{
-			List<MechDef> list = new List<MechDef>();
-			bool flag = true;
+			List<MechDef> mechDefs = new List<MechDef>();
+			bool slotTonnagesValid = true;
 			for (int i = 0; i < this.maxUnits; i++)
 			{
 				LanceLoadoutSlot lanceLoadoutSlot = this.loadoutSlots[i];
 				if (!(lanceLoadoutSlot.SelectedMech == null))
 				{
-					list.Add(lanceLoadoutSlot.SelectedMech.MechDef);
+					mechDefs.Add(lanceLoadoutSlot.SelectedMech.MechDef);
 					if (!MechValidationRules.MechTonnageWithinRange(lanceLoadoutSlot.SelectedMech.MechDef, this.slotMinTonnages[i], this.slotMaxTonnages[i]))
 					{
-						flag = false;
+						slotTonnagesValid = false;
 						// A bound below 0 is unset, so the message names only the bounds that are
 						// set. {0} receives the zero-based slot index.
 						if (this.slotMinTonnages[i] >= 0f && this.slotMaxTonnages[i] >= 0f)
@@ -445,8 +444,8 @@ namespace BattleTech.UI
 					}
 				}
 			}
-			bool flag2 = MechValidationRules.LanceTonnageWithinRange(list, this.lanceMinTonnage, this.lanceMaxTonnage);
-			if (!flag2)
+			bool lanceTonnageValid = MechValidationRules.LanceTonnageWithinRange(mechDefs, this.lanceMinTonnage, this.lanceMaxTonnage);
+			if (!lanceTonnageValid)
 			{
 				if (this.lanceMinTonnage >= 0f && this.lanceMaxTonnage >= 0f)
 				{
@@ -471,7 +470,7 @@ namespace BattleTech.UI
 					});
 				}
 			}
-			return flag && flag2;
+			return slotTonnagesValid && lanceTonnageValid;
 		}
 
 		
@@ -500,16 +499,16 @@ namespace BattleTech.UI
 				{
 					foreach (AbilityDef abilityDef in lanceLoadoutSlot.SelectedPilot.Pilot.pilotDef.AbilityDefs)
 					{
-						foreach (EffectData effectData2 in abilityDef.EffectData)
+						foreach (EffectData effectData in abilityDef.EffectData)
 						{
-							this.lanceInitiativeModifier += MechStatisticsRules.GetInitiativeModifierFromEffectData(effectData2, true, initCacheCopy);
+							this.lanceInitiativeModifier += MechStatisticsRules.GetInitiativeModifierFromEffectData(effectData, true, initCacheCopy);
 						}
 					}
 				}
 			}
-			foreach (LanceLoadoutSlot lanceLoadoutSlot2 in this.loadoutSlots)
+			foreach (LanceLoadoutSlot lanceLoadoutSlot in this.loadoutSlots)
 			{
-				lanceLoadoutSlot2.RefreshInitiativeData();
+				lanceLoadoutSlot.RefreshInitiativeData();
 			}
 		}
 
@@ -554,25 +553,25 @@ namespace BattleTech.UI
 		
 		public bool OnAddItem(IMechLabDraggableItem item, bool validate)
 		{
-			bool flag = false;
+			bool added = false;
 			// Edits are allowed only once the roster has loaded and while the state is Sim or
 			// Skirmish. Loading, unset and complete all block them.
 			if (this.Initialized && this.selectionState > LanceConfiguratorPanel.LanceSelectionState.Selection_Complete)
 			{
 				if (item.ItemType == MechLabDraggableItemType.Mech)
 				{
-					flag = this.mechListWidget.OnAddItem(item, validate);
+					added = this.mechListWidget.OnAddItem(item, validate);
 				}
 				else if (item.ItemType == MechLabDraggableItemType.Pilot)
 				{
-					flag = this.pilotListWidget.OnAddItem(item, validate);
+					added = this.pilotListWidget.OnAddItem(item, validate);
 				}
 			}
-			if (flag)
+			if (added)
 			{
 				this.modified = true;
 			}
-			return flag;
+			return added;
 		}
 
 		
@@ -605,9 +604,9 @@ namespace BattleTech.UI
 			}
 			// If the item cannot leave its parent, a copy is dragged instead and the original
 			// stays where it is.
-			bool flag = item.RemoveFromParent(true);
+			bool removedFromParent = item.RemoveFromParent(true);
 			this.originalDragEventItem = item;
-			if (flag)
+			if (removedFromParent)
 			{
 				this.dragItem = item;
 			}
@@ -647,12 +646,12 @@ namespace BattleTech.UI
 			// highlight every slot.
 			for(int i = 0; i < this.loadoutSlots.Length; i++)
 			{
-				bool flag2 = true;
+				bool tonnageFits = true;
 				if (lanceLoadoutMechItem != null)
 				{
-					flag2 = MechValidationRules.MechTonnageWithinRange(lanceLoadoutMechItem.MechDef, this.slotMinTonnages[i], this.slotMaxTonnages[i]);
+					tonnageFits = MechValidationRules.MechTonnageWithinRange(lanceLoadoutMechItem.MechDef, this.slotMinTonnages[i], this.slotMaxTonnages[i]);
 				}
-				this.loadoutSlots[i].RefreshHighlight(flag2);
+				this.loadoutSlots[i].RefreshHighlight(tonnageFits);
 			}
 			return true;
 		}
@@ -814,11 +813,11 @@ namespace BattleTech.UI
 				{
 					for (int j = 0; j < this.loadoutSlots.Length; j++)
 					{
-						LanceLoadoutSlot lanceLoadoutSlot2 = this.loadoutSlots[j];
-						if (lanceLoadoutSlot2.SelectedPilot == null)
+						LanceLoadoutSlot lanceLoadoutSlot = this.loadoutSlots[j];
+						if (lanceLoadoutSlot.SelectedPilot == null)
 						{
 							this.OnItemGrab(item, null);
-							lanceLoadoutSlot2.OnMechLabDrop(null, MechLabDropTargetType.LanceSlot);
+							lanceLoadoutSlot.OnMechLabDrop(null, MechLabDropTargetType.LanceSlot);
 							break;
 						}
 					}
@@ -872,11 +871,11 @@ namespace BattleTech.UI
 				GenericPopupBuilder.Create("Lance Cannot Be Deployed", this.lanceErrorText.ToString(true)).AddFader(new UIColorRef?(LazySingletonBehavior<UIManager>.Instance.UILookAndColorConstants.PopupBackfill), 0f, true).Render();
 				return;
 			}
-			bool flag = true;
+			bool nameCharactersValid = true;
 			if (!this.IsSimGame)
 			{
 				// Skirmish lances are saved by name, so a blank or all-whitespace name is refused.
-				if (!this.NameStringNotBlank(this.headerWidget.LanceName) || !flag)
+				if (!this.NameStringNotBlank(this.headerWidget.LanceName) || !nameCharactersValid)
 				{
 					GenericPopupBuilder.Create(GenericPopupType.Error, "Lance Name invalid. Please use only alphanumeric characters and it cannot be blank.").AddFader(new UIColorRef?(LazySingletonBehavior<UIManager>.Instance.UILookAndColorConstants.PopupBackfill), 0f, true).Render();
 					return;
@@ -893,7 +892,7 @@ namespace BattleTech.UI
 				this.mechWarningsCheckResolved = true;
 				Localize.Text text = new Localize.Text();
 				text.Append("These 'Mechs may have reduced performance in battle:\n", new object[0]);
-				bool flag = false;
+				bool hasWarnings = false;
 				foreach (LanceLoadoutSlot lanceLoadoutSlot in this.loadoutSlots)
 				{
 					if (lanceLoadoutSlot.SelectedMech != null)
@@ -901,7 +900,7 @@ namespace BattleTech.UI
 						List<Localize.Text> mechFieldableWarnings = MechValidationRules.GetMechFieldableWarnings(this.dataManager, lanceLoadoutSlot.SelectedMech.MechDef);
 						if (mechFieldableWarnings.Count > 0)
 						{
-							flag = true;
+							hasWarnings = true;
 							text.AppendLine(lanceLoadoutSlot.SelectedMech.MechDef.Name, new object[0]);
 							// With more than three warnings, only two are listed plus a count. For
 							// example, 5 warnings show two lines and "and 3 other warnings".
@@ -924,7 +923,7 @@ namespace BattleTech.UI
 						}
 					}
 				}
-				if (flag)
+				if (hasWarnings)
 				{
 					GenericPopupBuilder.Create("Warning", text.ToString(true)).AddButton("Go Back", null, true, null).AddButton("Confirm", new Action(this.ContinueConfirmClicked), true, null).AddFader(new UIColorRef?(LazySingletonBehavior<UIManager>.Instance.UILookAndColorConstants.PopupBackfill), 0f, true).CancelOnEscape().Render();
 					return;
@@ -936,8 +935,8 @@ namespace BattleTech.UI
 			if (!this.difficultyCheckResolved && this.IsSimGame && this.headerWidget.GetDifficultyDifference() > 1)
 			{
 				this.difficultyCheckResolved = true;
-				bool flag2 = this.loadoutSlots.Any((LanceLoadoutSlot slot) => !slot.isFullLocked && !slot.isMechLocked);
-				if (this.isBelowWeightRestrictions() && flag2)
+				bool anyMechChangeable = this.loadoutSlots.Any((LanceLoadoutSlot slot) => !slot.isFullLocked && !slot.isMechLocked);
+				if (this.isBelowWeightRestrictions() && anyMechChangeable)
 				{
 					if (this.Sim.IsIronmanCampaign && this.Sim.SimGameMode != SimGameState.SimGameType.CAREER)
 					{
@@ -974,12 +973,12 @@ namespace BattleTech.UI
 				return true;
 			}
 			bool result = false;
-			float num = 0f;
+			float totalTonnage = 0f;
 			foreach (LanceLoadoutSlot lanceLoadoutSlot in this.loadoutSlots)
 			{
 				if (lanceLoadoutSlot.SelectedMech != null)
 				{
-					num += lanceLoadoutSlot.SelectedMech.MechDef.Chassis.Tonnage;
+					totalTonnage += lanceLoadoutSlot.SelectedMech.MechDef.Chassis.Tonnage;
 				}
 			}
 			if (this.activeContract != null && this.activeContract.Override != null)
@@ -987,7 +986,7 @@ namespace BattleTech.UI
 				// True when the contract's lance cap exceeds the summed chassis tonnage by more
 				// than 30. For example, a cap of 300 with 260 tons gives 40, which is true. With
 				// the cap at -1 this is always false, even if slot limits are set.
-				result |= (this.activeContract.Override.lanceMaxTonnage - num > 30f);
+				result |= (this.activeContract.Override.lanceMaxTonnage - totalTonnage > 30f);
 			}
 			return result;
 		}
