@@ -691,10 +691,10 @@ namespace BattleTech.UI
         public MechLabItemSlotElement CreateMechComponentItem(MechComponentRef componentRef, bool copyComponentRef, ChassisLocations mountedLocation, IMechLabDropTarget dropParent)
         {
             MechLabItemSlotElement result = null;
-            GameObject gameObject = simState.DataManager.PooledInstantiate(MECHCOMPONENT_ITEM_PREFAB, BattleTechResourceType.UIModulePrefabs, null, null, null);
-            if (gameObject != null)
+            GameObject itemObject = simState.DataManager.PooledInstantiate(MECHCOMPONENT_ITEM_PREFAB, BattleTechResourceType.UIModulePrefabs, null, null, null);
+            if (itemObject != null)
             {
-                result = gameObject.GetComponent<MechLabItemSlotElement>();
+                result = itemObject.GetComponent<MechLabItemSlotElement>();
                 result.SetData(componentRef, mountedLocation, simState.DataManager, dropParent);
             }
             return result;

@@ -18,10 +18,10 @@ namespace BattleTech.UI
             dataManager = dm;
             // Takes a pooled widget instance instead of a fresh one. SetData binds this object,
             // the drop target and the quantity to it.
-            GameObject gameObject = dataManager.PooledInstantiate(INVENTORY_ELEMENT_PREFAB, BattleTechResourceType.UIModulePrefabs);
-            if (gameObject != null)
+            GameObject widgetObject = dataManager.PooledInstantiate(INVENTORY_ELEMENT_PREFAB, BattleTechResourceType.UIModulePrefabs);
+            if (widgetObject != null)
             {
-                ItemWidget = gameObject.GetComponent<InventoryItemElement>();
+                ItemWidget = widgetObject.GetComponent<InventoryItemElement>();
             }
             ItemWidget.SetData(this, dropParent, theQuantity);
             simState = theSim;

@@ -16,10 +16,10 @@ namespace BattleTech.UI
         public void InitAndCreate(SalvageDef theSalvageDef, SimGameState theSim, DataManager dm, IMechLabDropTarget dropParent, int theQuantity, bool isStoreItem = false)
         {
             dataManager = dm;
-            GameObject gameObject = dataManager.PooledInstantiate(INVENTORY_ELEMENT_PREFAB, BattleTechResourceType.UIModulePrefabs);
-            if (gameObject != null)
+            GameObject widgetObject = dataManager.PooledInstantiate(INVENTORY_ELEMENT_PREFAB, BattleTechResourceType.UIModulePrefabs);
+            if (widgetObject != null)
             {
-                ItemWidget = gameObject.GetComponent<InventoryItemElement>();
+                ItemWidget = widgetObject.GetComponent<InventoryItemElement>();
             }
             ItemWidget.SetData(this, dropParent, theQuantity);
             simState = theSim;
