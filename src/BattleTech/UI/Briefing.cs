@@ -185,10 +185,10 @@ namespace BattleTech.UI
             if (loadCam != null)
             {
                 loadingCameraGo = loadCam.loadingRoot;
-                Camera component = loadCam.gameObject.GetComponent<Camera>();
-                if (component != null)
+                Camera loadingCamera = loadCam.gameObject.GetComponent<Camera>();
+                if (loadingCamera != null)
                 {
-                    component.enabled = true;
+                    loadingCamera.enabled = true;
                     // The camera's render texture becomes the backdrop, which is applied in the
                     // non-tutorial branch below.
                     BackdropLeopard = loadCam.loadingRT;

@@ -68,8 +68,8 @@ namespace BattleTech.UI {
 
             // Catch-all floatie anchor for messages whose target has no anchor of its own.
             // GetFloatieAnchor relies on it existing once Init has run.
-            GameObject gameObject = combat.DataManager.PooledInstantiate(UIModule.GetPrefabName<CombatHUDFloatieAnchor>(), BattleTechResourceType.UIModulePrefabs);
-            this.genericFloatie = gameObject.GetComponent<CombatHUDFloatieAnchor>();
+            GameObject anchorObject = combat.DataManager.PooledInstantiate(UIModule.GetPrefabName<CombatHUDFloatieAnchor>(), BattleTechResourceType.UIModulePrefabs);
+            this.genericFloatie = anchorObject.GetComponent<CombatHUDFloatieAnchor>();
             this.genericFloatie.Init(combat, HUD);
             LazySingletonBehavior<UIManager>.Instance.AddInWorldModule(this.genericFloatie, -1);
             this.genericFloatie.GetComponent<Canvas>().overrideSorting = true;
@@ -227,12 +227,12 @@ namespace BattleTech.UI {
 
             GameObject gameObj = combat.DataManager.PooledInstantiate(UIModule.GetPrefabName<CombatHUDWeaponTickMarks>(), BattleTechResourceType.UIModulePrefabs);
             if (gameObj != null) {
-                CombatHUDWeaponTickMarks component = gameObj.GetComponent<CombatHUDWeaponTickMarks>();
-                component.Init(this.HUD);
-                component.Owner = combatant;
-                this.WeaponTickMarks.Add(component);
-                LazySingletonBehavior<UIManager>.Instance.AddInWorldModule((UIModule)component);
-                component.GetComponent<Canvas>().overrideSorting = true;
+                CombatHUDWeaponTickMarks tickMarks = gameObj.GetComponent<CombatHUDWeaponTickMarks>();
+                tickMarks.Init(this.HUD);
+                tickMarks.Owner = combatant;
+                this.WeaponTickMarks.Add(tickMarks);
+                LazySingletonBehavior<UIManager>.Instance.AddInWorldModule((UIModule)tickMarks);
+                tickMarks.GetComponent<Canvas>().overrideSorting = true;
             } else {
                 uiLogger.LogError((object)"Failed to Instantiate CombatHUDWeaponTickMarks");
             }
@@ -397,15 +397,15 @@ namespace BattleTech.UI {
                 }
             }
 
-            GameObject gameObject = combat.DataManager.PooledInstantiate("AttackDirectionIndicator", BattleTechResourceType.UIModulePrefabs);
+            GameObject indicatorObject = combat.DataManager.PooledInstantiate("AttackDirectionIndicator", BattleTechResourceType.UIModulePrefabs);
             // A failed instantiation is logged here.
-            if (gameObject == null) {
+            if (indicatorObject == null) {
                 uiLogger.LogError("============ ERROR CREATING ATTACKDIRECTIONINDICATOR!!!! ==============");
                 return;
             }
-            AttackDirectionIndicator component = gameObject.GetComponent<AttackDirectionIndicator>();
-            component.Init(actor, HUD);
-            AttackDirectionIndicators.Add(component);
+            AttackDirectionIndicator indicator = indicatorObject.GetComponent<AttackDirectionIndicator>();
+            indicator.Init(actor, HUD);
+            AttackDirectionIndicators.Add(indicator);
         }
 
         public void ShowAttackDirection(AbstractActor attacker, AbstractActor target, AttackDirection direction, float yOffset, MeleeAttackType meleeAttackType, int firingWeapons) {

@@ -513,8 +513,8 @@ namespace BattleTech.UI
         {
             if (this.Objective.useBeacon)
             {
-                GameObject gameObject = this.dataManager.PooledInstantiate(this.BeaconName, BattleTechResourceType.UIModulePrefabs, null, null, null);
-                this.inWorldBeacon = gameObject.GetComponent<ObjectiveBeacon>();
+                GameObject beaconObject = this.dataManager.PooledInstantiate(this.BeaconName, BattleTechResourceType.UIModulePrefabs, null, null, null);
+                this.inWorldBeacon = beaconObject.GetComponent<ObjectiveBeacon>();
                 this.inWorldBeacon.SetObjectiveBeacon(this.Objective, this.HUD);
             }
             if (this.Objective.markUnitsWith != ObjectiveMark.None)
@@ -529,8 +529,8 @@ namespace BattleTech.UI
         }
 
         private GameObject MarkCombatantWithBeacons(ICombatant combatant) {
-            GameObject gameObject = this.dataManager.PooledInstantiate(CombatUXCreator.Instance.MiniObjectiveBeaconName, BattleTechResourceType.UIModulePrefabs, null, null, null);
-            ObjectiveBeacon inWorldMarker = gameObject.GetComponent<ObjectiveBeacon>();
+            GameObject markerObject = this.dataManager.PooledInstantiate(CombatUXCreator.Instance.MiniObjectiveBeaconName, BattleTechResourceType.UIModulePrefabs, null, null, null);
+            ObjectiveBeacon inWorldMarker = markerObject.GetComponent<ObjectiveBeacon>();
             inWorldMarker.SetObjectiveMarker(this.Objective, combatant, this.HUD);
             this.inWorldMarkers.Add(inWorldMarker);
 
@@ -540,14 +540,14 @@ namespace BattleTech.UI
                 combatant is AbstractActor &&
                 combatant.team.GUID != combat.LocalPlayerTeamGuid)
             {
-                gameObject = this.dataManager.PooledInstantiate(this.BeaconName, BattleTechResourceType.UIModulePrefabs, null, null, null);
-                this.inWorldSuperMarker = gameObject.GetComponent<ObjectiveBeacon>();
+                markerObject = this.dataManager.PooledInstantiate(this.BeaconName, BattleTechResourceType.UIModulePrefabs, null, null, null);
+                this.inWorldSuperMarker = markerObject.GetComponent<ObjectiveBeacon>();
                 this.inWorldSuperMarker.SetObjectiveSuperMarker(this.Objective, this.HUD);
             }
 
             // This returns the super marker's object when one was just created, otherwise the
             // per-unit marker.
-            return gameObject;
+            return markerObject;
         }
 
         /// <summary>

@@ -822,31 +822,31 @@ namespace BattleTech.UI
             // The flag is set before the tracker is built, so a repeat spawn or detection message
             // cannot add a second icon for the same actor.
             actor.IsPhaseTracked = true;
-            CombatHUDIconTracker component = this.Combat.DataManager.PooledInstantiate(UIModule.GetPrefabName<CombatHUDIconTracker>(), BattleTechResourceType.UIModulePrefabs, null, null, null).GetComponent<CombatHUDIconTracker>();
-            component.Init(this.HUD, actor);
-            this.IconTrackers.Add(component);
-            this.uiManager.AddUIModule(component, -1, true);
+            CombatHUDIconTracker tracker = this.Combat.DataManager.PooledInstantiate(UIModule.GetPrefabName<CombatHUDIconTracker>(), BattleTechResourceType.UIModulePrefabs, null, null, null).GetComponent<CombatHUDIconTracker>();
+            tracker.Init(this.HUD, actor);
+            this.IconTrackers.Add(tracker);
+            this.uiManager.AddUIModule(tracker, -1, true);
             // New trackers start hidden unless the turn director exists and is interleaved.
             if (this.Combat.TurnDirector == null || !this.Combat.TurnDirector.IsInterleaved)
             {
-                component.Visible = false;
+                tracker.Visible = false;
             }
 
-            return component;
+            return tracker;
         }
 
         private CombatHUDIconTracker AddTurnEventTracker(TurnEvent turnEvent)
         {
-            CombatHUDIconTracker component = this.Combat.DataManager.PooledInstantiate(UIModule.GetPrefabName<CombatHUDIconTracker>(), BattleTechResourceType.UIModulePrefabs, null, null, null).GetComponent<CombatHUDIconTracker>();
-            component.Init(this.HUD, turnEvent);
-            this.IconTrackers.Add(component);
-            this.uiManager.AddUIModule(component, -1, true);
+            CombatHUDIconTracker tracker = this.Combat.DataManager.PooledInstantiate(UIModule.GetPrefabName<CombatHUDIconTracker>(), BattleTechResourceType.UIModulePrefabs, null, null, null).GetComponent<CombatHUDIconTracker>();
+            tracker.Init(this.HUD, turnEvent);
+            this.IconTrackers.Add(tracker);
+            this.uiManager.AddUIModule(tracker, -1, true);
             if (this.Combat.TurnDirector == null || !this.Combat.TurnDirector.IsInterleaved)
             {
-                component.Visible = false;
+                tracker.Visible = false;
             }
 
-            return component;
+            return tracker;
         }
 
         public void RefreshUIColors()
