@@ -213,12 +213,12 @@ namespace BattleTech.UI
 				cachedHUDStructureNumStairSteps = 5;
 				cachedHUDArmorNumStairSteps = 5;
 			}
-			List<CombatHUDMechTrayArmorHover> componentsInChildren = new List<CombatHUDMechTrayArmorHover>();
+			List<CombatHUDMechTrayArmorHover> armorHovers = new List<CombatHUDMechTrayArmorHover>();
 			// Passing true includes inactive hover children, so they are wired up as well.
-			GetComponentsInChildren<CombatHUDMechTrayArmorHover>(true, componentsInChildren);
-			for (int i = 0; i < componentsInChildren.Count; i++)
+			GetComponentsInChildren<CombatHUDMechTrayArmorHover>(true, armorHovers);
+			for (int i = 0; i < armorHovers.Count; i++)
 			{
-				componentsInChildren[i].Init(HUD, this, useHoversForCalledShots);
+				armorHovers[i].Init(HUD, this, useHoversForCalledShots);
 			}
 		}
 
@@ -865,7 +865,7 @@ namespace BattleTech.UI
 			Dictionary<ArmorLocation, int> hitTable = null;
 			// Reading the hit table uses HUD.Combat, so a HUD is needed whenever called shots are
 			// on and a nonzero direction is shown.
-			if (shownAttackDirection != 0 && UseForCalledShots)
+			if (shownAttackDirection != AttackDirection.None && UseForCalledShots)
 			{
 				hitTable = HUD.Combat.HitLocation.GetMechHitTable(shownAttackDirection, false);
 			}

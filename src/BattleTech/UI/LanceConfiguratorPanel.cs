@@ -202,8 +202,9 @@ namespace BattleTech.UI
             for (int i = 0; i < lanceUnitsIncludeEmptySlots.Length; i++)
 			{
 				SpawnableUnit unit = lanceUnitsIncludeEmptySlots[i];
-				// unitType 0 marks an empty slot. Units beyond the number of slots are ignored.
-				if (unit.unitType != 0 && i < this.loadoutSlots.Length)
+				// An UNDEFINED unitType marks an empty slot. Units beyond the number of slots are
+				// ignored.
+				if (unit.unitType != UnitType.UNDEFINED && i < this.loadoutSlots.Length)
 				{
                     LanceLoadoutSlot loadoutSlot = this.loadoutSlots[i];
 
@@ -694,34 +695,34 @@ namespace BattleTech.UI
 			}
 			// Drops a different item by swapping it into dragItem for the call, then restores the
 			// real drag.
-			IMechLabDraggableItem mechLabDraggableItem = this.dragItem;
+			IMechLabDraggableItem realDragItem = this.dragItem;
 			this.dragItem = item;
 			this.OnDrop(null);
-			this.dragItem = mechLabDraggableItem;
+			this.dragItem = realDragItem;
 		}
 
 		
 		private IMechLabDraggableItem CreateDragItemCopy(IMechLabDraggableItem item)
 		{
-			IMechLabDraggableItem mechLabDraggableItem = null;
+			IMechLabDraggableItem dragCopy = null;
 			if (item.ItemType == MechLabDraggableItemType.Mech)
 			{
-				LanceLoadoutMechItem component = this.dataManager.PooledInstantiate("uixPrfPanl_LC_MechSlot", BattleTechResourceType.UIModulePrefabs, null, null, null).GetComponent<LanceLoadoutMechItem>();
-				if (component != null)
+				LanceLoadoutMechItem mechItemCopy = this.dataManager.PooledInstantiate("uixPrfPanl_LC_MechSlot", BattleTechResourceType.UIModulePrefabs, null, null, null).GetComponent<LanceLoadoutMechItem>();
+				if (mechItemCopy != null)
 				{
-					component.SetData(this, this.dataManager, item.MechDef, true, true);
-					component.toggleObj.SetParent(this.mechListWidget.listRadioSet);
-					mechLabDraggableItem = component;
+					mechItemCopy.SetData(this, this.dataManager, item.MechDef, true, true);
+					mechItemCopy.toggleObj.SetParent(this.mechListWidget.listRadioSet);
+					dragCopy = mechItemCopy;
 				}
 			}
 			else if (item.ItemType == MechLabDraggableItemType.Pilot)
 			{
-				SGBarracksRosterSlot sgbarracksRosterSlot = item as SGBarracksRosterSlot;
+				SGBarracksRosterSlot sourceSlot = item as SGBarracksRosterSlot;
 				SGBarracksRosterSlot slot = this.pilotListWidget.GetSlot();
-				slot.Init(sgbarracksRosterSlot.Pilot, this, null, false, false);
-				mechLabDraggableItem = slot;
+				slot.Init(sourceSlot.Pilot, this, null, false, false);
+				dragCopy = slot;
 			}
-			return mechLabDraggableItem;
+			return dragCopy;
 		}
 
 		
