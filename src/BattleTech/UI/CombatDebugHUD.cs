@@ -372,8 +372,8 @@ namespace BattleTech.UI
         }
 
         /// <summary>
-        /// The player team is always affected; outside a network game the enemy and ally teams
-        /// found by GUID are too.
+        /// The player team is always affected; outside a network game the employer team and its
+        /// ally, found by GUID, are too.
         /// </summary>
         public void DEBUG_PlayerOneGodMode()
         {
@@ -381,11 +381,11 @@ namespace BattleTech.UI
             SetGodMode(godModTeam);
             if (!combatHUD.Combat.NetworkGameInstance.IsNetworkGameActive())
             {
-                Team enemyTeam = combatHUD.Combat.Teams.Find((Team x) => { return x.GUID == "ecc8d4f2-74b4-465d-adf6-84445e5dfc230"; });
-                Team allyTeam = combatHUD.Combat.Teams.Find((Team x) => { return x.GUID == "70af7e7f-39a8-4e81-87c2-bd01dcb01b5e"; });
+                Team employerTeam = combatHUD.Combat.Teams.Find((Team x) => { return x.GUID == "ecc8d4f2-74b4-465d-adf6-84445e5dfc230"; });
+                Team employersAllyTeam = combatHUD.Combat.Teams.Find((Team x) => { return x.GUID == "70af7e7f-39a8-4e81-87c2-bd01dcb01b5e"; });
 
-                SetGodMode(enemyTeam);
-                SetGodMode(allyTeam);
+                SetGodMode(employerTeam);
+                SetGodMode(employersAllyTeam);
             }
         }
 
@@ -395,11 +395,11 @@ namespace BattleTech.UI
             SetGodMode(godModTeam);
             if (!combatHUD.Combat.NetworkGameInstance.IsNetworkGameActive())
             {
-                Team enemyTeam = combatHUD.Combat.Teams.Find((Team x) => { return x.GUID == "be77cadd-e245-4240-a93e-b99cc98902a5"; });
-                Team allyTeam = combatHUD.Combat.Teams.Find((Team x) => { return x.GUID == "31151ed6-cfc2-467e-98c4-9ae5bea784cf"; });
+                Team targetsTeam = combatHUD.Combat.Teams.Find((Team x) => { return x.GUID == "be77cadd-e245-4240-a93e-b99cc98902a5"; });
+                Team targetsAllyTeam = combatHUD.Combat.Teams.Find((Team x) => { return x.GUID == "31151ed6-cfc2-467e-98c4-9ae5bea784cf"; });
 
-                SetGodMode(enemyTeam);
-                SetGodMode(allyTeam);
+                SetGodMode(targetsTeam);
+                SetGodMode(targetsAllyTeam);
             }
         }
 
