@@ -62,12 +62,12 @@ namespace BattleTech.UI
         private void AddObjective(MissionObjectiveResult missionObjectiveResult)
         {
             string prefabStr = LIST_ITEM_DEFAULT;
-            GameObject goofey =  dm.PooledInstantiate(prefabStr, BattleTechResourceType.UIModulePrefabs, null, null, ObjectiveListParent);
-            AAR_ObjectiveListItem objListItem = goofey.GetComponent<AAR_ObjectiveListItem>();
+            GameObject rowObject =  dm.PooledInstantiate(prefabStr, BattleTechResourceType.UIModulePrefabs, null, null, ObjectiveListParent);
+            AAR_ObjectiveListItem objListItem = rowObject.GetComponent<AAR_ObjectiveListItem>();
             if (objListItem)
             {
                 // Scale is forced to one on every row, whatever the pooled object carried.
-                goofey.transform.localScale = Vector3.one;
+                rowObject.transform.localScale = Vector3.one;
                 objListItem.Init(missionObjectiveResult, simState, theContract);
             } else
             {

@@ -101,7 +101,7 @@ namespace BattleTech.UI
             PayoutText.SetText(SimGameState.GetCBillString(theContract.MoneyResults));
 
             String voString = "";
-            String goriBarString = "";
+            String outcomeText = "";
             // Any other state leaves goodBad at MissionComplete and voString empty. The tooltip
             // then shows the completion text and no bark plays.
             switch (theContract.State)
@@ -111,13 +111,13 @@ namespace BattleTech.UI
                     // bark.
                     if (theContract.IsGoodFaithEffort)
                     {
-                        goriBarString = Localize.Strings.T("Failed: Good Faith Effort");
+                        outcomeText = Localize.Strings.T("Failed: Good Faith Effort");
 
                         goodBad = faith.FailedGood;
                     }
                     else
                     {
-                        goriBarString = Localize.Strings.T("Failed: Bad Faith Effort");
+                        outcomeText = Localize.Strings.T("Failed: Bad Faith Effort");
                         goodBad = faith.FailedBad;
                     }
                     voString = "contract_missionfailed";
@@ -125,27 +125,27 @@ namespace BattleTech.UI
                 case Contract.ContractState.Retreated:
                     if (theContract.IsGoodFaithEffort)
                     {
-                        goriBarString = Localize.Strings.T("Withdraw: Good Faith Effort");
+                        outcomeText = Localize.Strings.T("Withdraw: Good Faith Effort");
                         goodBad = faith.RetreatGood;
                     }
                     else
                     {
-                        goriBarString = Localize.Strings.T("Withdraw: Bad Faith Effort");
+                        outcomeText = Localize.Strings.T("Withdraw: Bad Faith Effort");
                         goodBad = faith.RetreatBad;
                     }
                     voString = "contract_missionfailed";
                     break;
                 case Contract.ContractState.Complete:
-                    goriBarString = Localize.Strings.T("Mission Complete");
+                    outcomeText = Localize.Strings.T("Mission Complete");
                     goodBad = faith.MissionComplete;
                     voString = "contract_missionsuccess";
                     break;
                 default:
-                    goriBarString = Localize.Strings.T(" IN ODD STATE ");
+                    outcomeText = Localize.Strings.T(" IN ODD STATE ");
                     break;
             }
             SetTooltipData(goodBad);
-            GoodFaithText.SetText(goriBarString);
+            GoodFaithText.SetText(outcomeText);
 
             if (!String.IsNullOrEmpty(voString))
             {

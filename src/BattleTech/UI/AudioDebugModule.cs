@@ -81,40 +81,40 @@ namespace BattleTech.UI {
                 if (!isPlayingTestAudio) {
                     isPlayingTestAudio = true;
                     // Play a test VO line, "dialog_lines_computer_ai"
-                    AudioSwitch_dialog_lines_computer_ai audioSwitchComprendo = AudioSwitch_dialog_lines_computer_ai.access_granted;
+                    AudioSwitch_dialog_lines_computer_ai computerLine = AudioSwitch_dialog_lines_computer_ai.access_granted;
 
                     // Range(0, 100) on ints gives 0 to 99, so the branches below always replace
                     // the default. Each of the first five lines gets 15 of the 100 values,
                     // welcome_generic gets 22, sorry_dave 2 and commander_rockhouse 1.
-                    int ranNum = UnityEngine.Random.Range(0, 100);
-                    if (ranNum < 15) {
-                        audioSwitchComprendo = AudioSwitch_dialog_lines_computer_ai.access_granted;
+                    int roll = UnityEngine.Random.Range(0, 100);
+                    if (roll < 15) {
+                        computerLine = AudioSwitch_dialog_lines_computer_ai.access_granted;
                     }
-                    else if (ranNum < 30) {
-                        audioSwitchComprendo = AudioSwitch_dialog_lines_computer_ai.access_denied;
+                    else if (roll < 30) {
+                        computerLine = AudioSwitch_dialog_lines_computer_ai.access_denied;
                     }
-                    else if (ranNum < 45) {
-                        audioSwitchComprendo = AudioSwitch_dialog_lines_computer_ai.mech_powerup_enemy;
+                    else if (roll < 45) {
+                        computerLine = AudioSwitch_dialog_lines_computer_ai.mech_powerup_enemy;
                     }
-                    else if (ranNum < 60) {
-                        audioSwitchComprendo = AudioSwitch_dialog_lines_computer_ai.objective_complete_yes;
+                    else if (roll < 60) {
+                        computerLine = AudioSwitch_dialog_lines_computer_ai.objective_complete_yes;
                     }
-                    else if (ranNum < 75) {
-                        audioSwitchComprendo = AudioSwitch_dialog_lines_computer_ai.warning_airstrike_inbound;
+                    else if (roll < 75) {
+                        computerLine = AudioSwitch_dialog_lines_computer_ai.warning_airstrike_inbound;
                     }
-                    else if (ranNum < 97) {
-                        audioSwitchComprendo = AudioSwitch_dialog_lines_computer_ai.welcome_generic;
+                    else if (roll < 97) {
+                        computerLine = AudioSwitch_dialog_lines_computer_ai.welcome_generic;
                     }
-                    else if (ranNum < 99) {
-                        audioSwitchComprendo = AudioSwitch_dialog_lines_computer_ai.sorry_dave;
+                    else if (roll < 99) {
+                        computerLine = AudioSwitch_dialog_lines_computer_ai.sorry_dave;
                     }
-                    else if (ranNum < 100) {
-                        audioSwitchComprendo = AudioSwitch_dialog_lines_computer_ai.commander_rockhouse;
+                    else if (roll < 100) {
+                        computerLine = AudioSwitch_dialog_lines_computer_ai.commander_rockhouse;
                     }
 
                     // The switch is set before the event is posted so that the event plays the
                     // chosen line.
-                    WwiseManager.SetSwitch<AudioSwitch_dialog_lines_computer_ai>(audioSwitchComprendo, WwiseManager.GlobalAudioObject);
+                    WwiseManager.SetSwitch<AudioSwitch_dialog_lines_computer_ai>(computerLine, WwiseManager.GlobalAudioObject);
                     WwiseManager.PostEvent<AudioEventList_vo>(AudioEventList_vo.vo_play_computer_ai, WwiseManager.GlobalAudioObject, this.TestAudioCallback, (object) null);
 
                 }
