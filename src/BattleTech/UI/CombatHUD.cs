@@ -1110,10 +1110,10 @@ namespace BattleTech.UI
 
         private void OnInterruptDialogueSequenceComplete(MessageCenterMessage message)
         {
-            InterruptDialogQueueSequenceComplete iDQ = message as InterruptDialogQueueSequenceComplete;
+            InterruptDialogQueueSequenceComplete completeMessage = message as InterruptDialogQueueSequenceComplete;
             // Only the current queue clears the reference. A late completion from an older queue
             // must not drop the one in use.
-            if (iDQ.InterruptDialogQueueSequence == currentInterruptDialogQueueSequence)
+            if (completeMessage.InterruptDialogQueueSequence == currentInterruptDialogQueueSequence)
             {
                 currentInterruptDialogQueueSequence = null;
             }

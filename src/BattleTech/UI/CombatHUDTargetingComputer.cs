@@ -257,8 +257,8 @@ namespace BattleTech.UI
         {
             if (hoveredCombatant != null)
             {
-                EncounterObjectMessage mceoMessage = (EncounterObjectMessage)message;
-                if (hoveredCombatant.GUID == mceoMessage.affectedObjectGuid)
+                EncounterObjectMessage unHoverMessage = (EncounterObjectMessage)message;
+                if (hoveredCombatant.GUID == unHoverMessage.affectedObjectGuid)
                 {
                     HoveredCombatant = null;
                 }

@@ -923,8 +923,8 @@ namespace BattleTech.UI {
 
         public void OnCombatantHovered(MessageCenterMessage message) {
             if (ActiveState != null) {
-                ActorHoveredMessage hurm = (ActorHoveredMessage) message;
-                ICombatant combatant = Combat.FindCombatantByGUID(hurm.affectedObjectGuid, false);
+                ActorHoveredMessage hoveredMessage = (ActorHoveredMessage) message;
+                ICombatant combatant = Combat.FindCombatantByGUID(hoveredMessage.affectedObjectGuid, false);
                 if (combatant != null) {
                     ActiveState.ProcessHoveredCombatant(combatant);
                 }
@@ -933,8 +933,8 @@ namespace BattleTech.UI {
 
         public void OnCombatantUnHovered(MessageCenterMessage message) {
             if (ActiveState != null) {
-                ActorUnHoveredMessage hurm = (ActorUnHoveredMessage) message;
-                ICombatant combatant = Combat.FindCombatantByGUID(hurm.affectedObjectGuid, false);
+                ActorUnHoveredMessage unHoveredMessage = (ActorUnHoveredMessage) message;
+                ICombatant combatant = Combat.FindCombatantByGUID(unHoveredMessage.affectedObjectGuid, false);
                 if (combatant != null) {
                     ActiveState.ProcessUnHoveredCombatant(combatant);
                 }
