@@ -89,7 +89,7 @@ namespace BattleTech.UI
         {
             // summary
 
-            faith goodBad = faith.MissionComplete;
+            faith outcome = faith.MissionComplete;
 
             ContractTerms.FillInData();
             ContractObjectives.FillInObjectives();
@@ -102,7 +102,7 @@ namespace BattleTech.UI
 
             String voString = "";
             String outcomeText = "";
-            // Any other state leaves goodBad at MissionComplete and voString empty. The tooltip
+            // Any other state leaves outcome at MissionComplete and voString empty. The tooltip
             // then shows the completion text and no bark plays.
             switch (theContract.State)
             {
@@ -113,12 +113,12 @@ namespace BattleTech.UI
                     {
                         outcomeText = Localize.Strings.T("Failed: Good Faith Effort");
 
-                        goodBad = faith.FailedGood;
+                        outcome = faith.FailedGood;
                     }
                     else
                     {
                         outcomeText = Localize.Strings.T("Failed: Bad Faith Effort");
-                        goodBad = faith.FailedBad;
+                        outcome = faith.FailedBad;
                     }
                     voString = "contract_missionfailed";
                     break;
@@ -126,25 +126,25 @@ namespace BattleTech.UI
                     if (theContract.IsGoodFaithEffort)
                     {
                         outcomeText = Localize.Strings.T("Withdraw: Good Faith Effort");
-                        goodBad = faith.RetreatGood;
+                        outcome = faith.RetreatGood;
                     }
                     else
                     {
                         outcomeText = Localize.Strings.T("Withdraw: Bad Faith Effort");
-                        goodBad = faith.RetreatBad;
+                        outcome = faith.RetreatBad;
                     }
                     voString = "contract_missionfailed";
                     break;
                 case Contract.ContractState.Complete:
                     outcomeText = Localize.Strings.T("Mission Complete");
-                    goodBad = faith.MissionComplete;
+                    outcome = faith.MissionComplete;
                     voString = "contract_missionsuccess";
                     break;
                 default:
                     outcomeText = Localize.Strings.T(" IN ODD STATE ");
                     break;
             }
-            SetTooltipData(goodBad);
+            SetTooltipData(outcome);
             GoodFaithText.SetText(outcomeText);
 
             if (!String.IsNullOrEmpty(voString))
