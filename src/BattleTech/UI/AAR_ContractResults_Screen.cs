@@ -89,7 +89,7 @@ namespace BattleTech.UI
         {
             // summary
 
-            faith goodBad = faith.MissionComplete;
+            faith outcome = faith.MissionComplete;
 
             ContractTerms.FillInData();
             ContractObjectives.FillInObjectives();
@@ -101,8 +101,8 @@ namespace BattleTech.UI
             PayoutText.SetText(SimGameState.GetCBillString(theContract.MoneyResults));
 
             String voString = "";
-            String goriBarString = "";
-            // Any other state leaves goodBad at MissionComplete and voString empty. The tooltip
+            String outcomeText = "";
+            // Any other state leaves outcome at MissionComplete and voString empty. The tooltip
             // then shows the completion text and no bark plays.
             switch (theContract.State)
             {
@@ -111,41 +111,41 @@ namespace BattleTech.UI
                     // bark.
                     if (theContract.IsGoodFaithEffort)
                     {
-                        goriBarString = Localize.Strings.T("Failed: Good Faith Effort");
+                        outcomeText = Localize.Strings.T("Failed: Good Faith Effort");
 
-                        goodBad = faith.FailedGood;
+                        outcome = faith.FailedGood;
                     }
                     else
                     {
-                        goriBarString = Localize.Strings.T("Failed: Bad Faith Effort");
-                        goodBad = faith.FailedBad;
+                        outcomeText = Localize.Strings.T("Failed: Bad Faith Effort");
+                        outcome = faith.FailedBad;
                     }
                     voString = "contract_missionfailed";
                     break;
                 case Contract.ContractState.Retreated:
                     if (theContract.IsGoodFaithEffort)
                     {
-                        goriBarString = Localize.Strings.T("Withdraw: Good Faith Effort");
-                        goodBad = faith.RetreatGood;
+                        outcomeText = Localize.Strings.T("Withdraw: Good Faith Effort");
+                        outcome = faith.RetreatGood;
                     }
                     else
                     {
-                        goriBarString = Localize.Strings.T("Withdraw: Bad Faith Effort");
-                        goodBad = faith.RetreatBad;
+                        outcomeText = Localize.Strings.T("Withdraw: Bad Faith Effort");
+                        outcome = faith.RetreatBad;
                     }
                     voString = "contract_missionfailed";
                     break;
                 case Contract.ContractState.Complete:
-                    goriBarString = Localize.Strings.T("Mission Complete");
-                    goodBad = faith.MissionComplete;
+                    outcomeText = Localize.Strings.T("Mission Complete");
+                    outcome = faith.MissionComplete;
                     voString = "contract_missionsuccess";
                     break;
                 default:
-                    goriBarString = Localize.Strings.T(" IN ODD STATE ");
+                    outcomeText = Localize.Strings.T(" IN ODD STATE ");
                     break;
             }
-            SetTooltipData(goodBad);
-            GoodFaithText.SetText(goriBarString);
+            SetTooltipData(outcome);
+            GoodFaithText.SetText(outcomeText);
 
             if (!String.IsNullOrEmpty(voString))
             {

@@ -68,8 +68,8 @@ namespace BattleTech.UI {
 
             // Catch-all floatie anchor for messages whose target has no anchor of its own.
             // GetFloatieAnchor relies on it existing once Init has run.
-            GameObject gameObject = combat.DataManager.PooledInstantiate(UIModule.GetPrefabName<CombatHUDFloatieAnchor>(), BattleTechResourceType.UIModulePrefabs);
-            this.genericFloatie = gameObject.GetComponent<CombatHUDFloatieAnchor>();
+            GameObject anchorObject = combat.DataManager.PooledInstantiate(UIModule.GetPrefabName<CombatHUDFloatieAnchor>(), BattleTechResourceType.UIModulePrefabs);
+            this.genericFloatie = anchorObject.GetComponent<CombatHUDFloatieAnchor>();
             this.genericFloatie.Init(combat, HUD);
             LazySingletonBehavior<UIManager>.Instance.AddInWorldModule(this.genericFloatie, -1);
             this.genericFloatie.GetComponent<Canvas>().overrideSorting = true;
@@ -227,12 +227,12 @@ namespace BattleTech.UI {
 
             GameObject gameObj = combat.DataManager.PooledInstantiate(UIModule.GetPrefabName<CombatHUDWeaponTickMarks>(), BattleTechResourceType.UIModulePrefabs);
             if (gameObj != null) {
-                CombatHUDWeaponTickMarks component = gameObj.GetComponent<CombatHUDWeaponTickMarks>();
-                component.Init(this.HUD);
-                component.Owner = combatant;
-                this.WeaponTickMarks.Add(component);
-                LazySingletonBehavior<UIManager>.Instance.AddInWorldModule((UIModule)component);
-                component.GetComponent<Canvas>().overrideSorting = true;
+                CombatHUDWeaponTickMarks tickMarks = gameObj.GetComponent<CombatHUDWeaponTickMarks>();
+                tickMarks.Init(this.HUD);
+                tickMarks.Owner = combatant;
+                this.WeaponTickMarks.Add(tickMarks);
+                LazySingletonBehavior<UIManager>.Instance.AddInWorldModule((UIModule)tickMarks);
+                tickMarks.GetComponent<Canvas>().overrideSorting = true;
             } else {
                 uiLogger.LogError((object)"Failed to Instantiate CombatHUDWeaponTickMarks");
             }
@@ -397,28 +397,28 @@ namespace BattleTech.UI {
                 }
             }
 
-            GameObject gameObject = combat.DataManager.PooledInstantiate("AttackDirectionIndicator", BattleTechResourceType.UIModulePrefabs);
+            GameObject indicatorObject = combat.DataManager.PooledInstantiate("AttackDirectionIndicator", BattleTechResourceType.UIModulePrefabs);
             // A failed instantiation is logged here.
-            if (gameObject == null) {
+            if (indicatorObject == null) {
                 uiLogger.LogError("============ ERROR CREATING ATTACKDIRECTIONINDICATOR!!!! ==============");
                 return;
             }
-            AttackDirectionIndicator component = gameObject.GetComponent<AttackDirectionIndicator>();
-            component.Init(actor, HUD);
-            AttackDirectionIndicators.Add(component);
+            AttackDirectionIndicator indicator = indicatorObject.GetComponent<AttackDirectionIndicator>();
+            indicator.Init(actor, HUD);
+            AttackDirectionIndicators.Add(indicator);
         }
 
         public void ShowAttackDirection(AbstractActor attacker, AbstractActor target, AttackDirection direction, float yOffset, MeleeAttackType meleeAttackType, int firingWeapons) {
             for (var i = 0; i < AttackDirectionIndicators.Count; ++i) {
                 if (AttackDirectionIndicators[i].Owner == target) {
-                    bool flag2 = direction == AttackDirection.None;
-                    bool flag3 = attacker != null && attacker.IsFuryInspired;
-                    bool flag5 = attacker != null && attacker.IsUsingBreachingShotAbility(firingWeapons);
+                    bool noDirection = direction == AttackDirection.None;
+                    bool isFuryInspired = attacker != null && attacker.IsFuryInspired;
+                    bool isBreachingShot = attacker != null && attacker.IsUsingBreachingShotAbility(firingWeapons);
                     // Direction None clears both flags. A ranged shot from the back with no fury
                     // and no breaching shot is internal but not critical. A melee attack or a
                     // fury-inspired attacker makes it both internal and critical.
-                    bool isInternal = !flag2 && (meleeAttackType != MeleeAttackType.NotSet || direction == AttackDirection.FromBack || flag3 || flag5);
-                    bool isCritical = !flag2 && (meleeAttackType != MeleeAttackType.NotSet || flag3);
+                    bool isInternal = !noDirection && (meleeAttackType != MeleeAttackType.NotSet || direction == AttackDirection.FromBack || isFuryInspired || isBreachingShot);
+                    bool isCritical = !noDirection && (meleeAttackType != MeleeAttackType.NotSet || isFuryInspired);
                     AttackDirectionIndicators[i].ShowAttackDirection(direction, yOffset, isCritical, isInternal);
                     // Only the first indicator owned by the target is updated.
                     break;
