@@ -26,8 +26,7 @@ namespace BattleTech
         /// </summary>
         public override int Size()
         {
-            int num = base.Size();
-            return num
+            return base.Size()
                 + ZENVORIA.Util.Serialization.StorageSpaceString(this.teamGUID)
                 + ZENVORIA.Util.Serialization.STORAGE_SPACE_INT
                 + ZENVORIA.Util.Serialization.StorageSpaceString(this.message);

@@ -142,38 +142,38 @@ namespace BattleTech
         /// </summary>
         public int Size()
         {
-            int num = 0;
-            num += Description.Size();
-            num += ZENVORIA.Util.Serialization.StorageSpaceString(DisplayParams.ToString());
-            num += ZENVORIA.Util.Serialization.STORAGE_SPACE_INT;
-            num += ZENVORIA.Util.Serialization.StorageSpaceString(ReqSkill.ToString());
-            num += ZENVORIA.Util.Serialization.STORAGE_SPACE_INT;
-            num += ZENVORIA.Util.Serialization.StorageSpaceString(ActivationTime.ToString());
-            num += ZENVORIA.Util.Serialization.STORAGE_SPACE_INT;
-            num += ZENVORIA.Util.Serialization.STORAGE_SPACE_INT;
-            num += ZENVORIA.Util.Serialization.STORAGE_SPACE_INT;
-            num += ZENVORIA.Util.Serialization.StorageSpaceString(Resource.ToString());
-            num += ZENVORIA.Util.Serialization.StorageSpaceString(specialRules.ToString());
-            num += ZENVORIA.Util.Serialization.StorageSpaceString(Targeting.ToString());
-            num += ZENVORIA.Util.Serialization.STORAGE_SPACE_INT;
-            num += ZENVORIA.Util.Serialization.STORAGE_SPACE_INT;
-            num += ZENVORIA.Util.Serialization.STORAGE_SPACE_FLOAT;
-            num += ZENVORIA.Util.Serialization.STORAGE_SPACE_FLOAT;
-            num += ZENVORIA.Util.Serialization.StorageSpaceString(StringParam1);
-            num += ZENVORIA.Util.Serialization.StorageSpaceString(StringParam2);
-            num += ZENVORIA.Util.Serialization.StorageSpaceString(ActorResource);
-            num += ZENVORIA.Util.Serialization.STORAGE_SPACE_INT;
-            num += ZENVORIA.Util.Serialization.StorageSpaceString(WeaponResource);
+            int size = 0;
+            size += Description.Size();
+            size += ZENVORIA.Util.Serialization.StorageSpaceString(DisplayParams.ToString());
+            size += ZENVORIA.Util.Serialization.STORAGE_SPACE_INT;
+            size += ZENVORIA.Util.Serialization.StorageSpaceString(ReqSkill.ToString());
+            size += ZENVORIA.Util.Serialization.STORAGE_SPACE_INT;
+            size += ZENVORIA.Util.Serialization.StorageSpaceString(ActivationTime.ToString());
+            size += ZENVORIA.Util.Serialization.STORAGE_SPACE_INT;
+            size += ZENVORIA.Util.Serialization.STORAGE_SPACE_INT;
+            size += ZENVORIA.Util.Serialization.STORAGE_SPACE_INT;
+            size += ZENVORIA.Util.Serialization.StorageSpaceString(Resource.ToString());
+            size += ZENVORIA.Util.Serialization.StorageSpaceString(specialRules.ToString());
+            size += ZENVORIA.Util.Serialization.StorageSpaceString(Targeting.ToString());
+            size += ZENVORIA.Util.Serialization.STORAGE_SPACE_INT;
+            size += ZENVORIA.Util.Serialization.STORAGE_SPACE_INT;
+            size += ZENVORIA.Util.Serialization.STORAGE_SPACE_FLOAT;
+            size += ZENVORIA.Util.Serialization.STORAGE_SPACE_FLOAT;
+            size += ZENVORIA.Util.Serialization.StorageSpaceString(StringParam1);
+            size += ZENVORIA.Util.Serialization.StorageSpaceString(StringParam2);
+            size += ZENVORIA.Util.Serialization.StorageSpaceString(ActorResource);
+            size += ZENVORIA.Util.Serialization.STORAGE_SPACE_INT;
+            size += ZENVORIA.Util.Serialization.StorageSpaceString(WeaponResource);
 
             if (EffectData != null)
             {
                 for (int i = 0; i < EffectData.Count; i++)
                 {
-                    num += EffectData[i].Size();
+                    size += EffectData[i].Size();
                 }
             }
 
-            return num;
+            return size;
         }
 
         public bool ShouldSave()
@@ -238,8 +238,8 @@ namespace BattleTech
             // This replaces whatever list was there. Each entry is added before it is loaded, so
             // index i refers to the new entry.
             EffectData = new List<EffectData>();
-            int num = stream.GetInt();
-            for (int i = 0; i < num; i++)
+            int count = stream.GetInt();
+            for (int i = 0; i < count; i++)
             {
                 this.EffectData.Add(new EffectData());
                 this.EffectData[i].Load(stream);

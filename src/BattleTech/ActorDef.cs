@@ -33,9 +33,9 @@ namespace BattleTech
 
         public virtual int Size()
         {
-            int num = 0;
-            num += ZENVORIA.Util.Serialization.STORAGE_SPACE_INT;
-            return num + this.Description.Size();
+            int size = 0;
+            size += ZENVORIA.Util.Serialization.STORAGE_SPACE_INT;
+            return size + this.Description.Size();
         }
 
         public virtual bool ShouldSave()

@@ -116,15 +116,15 @@ namespace BattleTech
             // Upgrading first means the size is measured on the same id strings that Save writes.
             UpgradeToDataDrivenEnums();
 
-            int num = 0;
-            num += ZENVORIA.Util.Serialization.StorageSpaceString(ammunitionTypeID);
-            num += ZENVORIA.Util.Serialization.StorageSpaceString(ammoCategoryID);
-            num += ZENVORIA.Util.Serialization.STORAGE_SPACE_INT;
-            num += ZENVORIA.Util.Serialization.STORAGE_SPACE_FLOAT;
-            num += ZENVORIA.Util.Serialization.STORAGE_SPACE_INT;
-            num += ZENVORIA.Util.Serialization.STORAGE_SPACE_FLOAT;
-            num += ZENVORIA.Util.Serialization.STORAGE_SPACE_FLOAT;
-            return ZENVORIA.Util.Serialization.STORAGE_SPACE_FLOAT + num;
+            int size = 0;
+            size += ZENVORIA.Util.Serialization.StorageSpaceString(ammunitionTypeID);
+            size += ZENVORIA.Util.Serialization.StorageSpaceString(ammoCategoryID);
+            size += ZENVORIA.Util.Serialization.STORAGE_SPACE_INT;
+            size += ZENVORIA.Util.Serialization.STORAGE_SPACE_FLOAT;
+            size += ZENVORIA.Util.Serialization.STORAGE_SPACE_INT;
+            size += ZENVORIA.Util.Serialization.STORAGE_SPACE_FLOAT;
+            size += ZENVORIA.Util.Serialization.STORAGE_SPACE_FLOAT;
+            return ZENVORIA.Util.Serialization.STORAGE_SPACE_FLOAT + size;
         }
 
         public bool ShouldSave()

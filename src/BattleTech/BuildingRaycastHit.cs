@@ -50,11 +50,11 @@ namespace BattleTech
 
 		public int Size()
 		{
-			int num = 0;
-			num += ZENVORIA.Util.Serialization.STORAGE_SPACE_FLOAT;
-			num += ZENVORIA.Util.Serialization.STORAGE_SPACE_FLOAT;
-			num += ZENVORIA.Util.Serialization.STORAGE_SPACE_FLOAT;
-			return num + ZENVORIA.Util.Serialization.StorageSpaceString(this.buildingGuid);
+			int size = 0;
+			size += ZENVORIA.Util.Serialization.STORAGE_SPACE_FLOAT;
+			size += ZENVORIA.Util.Serialization.STORAGE_SPACE_FLOAT;
+			size += ZENVORIA.Util.Serialization.STORAGE_SPACE_FLOAT;
+			return size + ZENVORIA.Util.Serialization.StorageSpaceString(this.buildingGuid);
 		}
 
 		public bool ShouldSave()

@@ -34,11 +34,11 @@ namespace BattleTech
         /// </summary>
         public int Size()
         {
-            int num = 0;
-            num += ZENVORIA.Util.Serialization.StorageSpaceString(this.encounterLayerGuid);
-            num += ZENVORIA.Util.Serialization.StorageSpaceString(this.typeName);
-            num += ZENVORIA.Util.Serialization.StorageSpaceString(this.name);
-            return num + ZENVORIA.Util.Serialization.StorageSpaceString(this.path);
+            int size = 0;
+            size += ZENVORIA.Util.Serialization.StorageSpaceString(this.encounterLayerGuid);
+            size += ZENVORIA.Util.Serialization.StorageSpaceString(this.typeName);
+            size += ZENVORIA.Util.Serialization.StorageSpaceString(this.name);
+            return size + ZENVORIA.Util.Serialization.StorageSpaceString(this.path);
         }
 
         public bool ShouldSave()
