@@ -917,29 +917,29 @@ namespace BattleTech
 
         public void OnDrawGizmosSelected()
         {
-            Vector3 vector;
-            Vector3 vector2;
-            Vector3 vector3;
-            Vector3 vector4;
+            Vector3 frontLeft;
+            Vector3 frontRight;
+            Vector3 backLeft;
+            Vector3 backRight;
             // The box spans 64 to each side and 128 fore and aft, which is a 128 by 256 footprint.
             // The offset is added in world space, so it does not rotate with the spawner.
             if (lanceVersion != LanceVersion.V1 && spawnMethod == SpawnUnitMethodType.ViaLeopardDropship)
             {
                 Gizmos.color = Color.green;
-                vector = Position + transform.forward * leopardGizmoDimensions.z +
+                frontLeft = Position + transform.forward * leopardGizmoDimensions.z +
                          transform.right * -leopardGizmoDimensions.x +
                          leopardGizmoOffset;
-                vector2 = Position + transform.forward * leopardGizmoDimensions.z +
+                frontRight = Position + transform.forward * leopardGizmoDimensions.z +
                           transform.right * leopardGizmoDimensions.x + leopardGizmoOffset;
-                vector3 = Position - transform.forward * leopardGizmoDimensions.z +
+                backLeft = Position - transform.forward * leopardGizmoDimensions.z +
                           transform.right * -leopardGizmoDimensions.x +
                           leopardGizmoOffset;
-                vector4 = Position - transform.forward * leopardGizmoDimensions.z +
+                backRight = Position - transform.forward * leopardGizmoDimensions.z +
                           transform.right * leopardGizmoDimensions.x + leopardGizmoOffset;
-                Gizmos.DrawLine(vector, vector2);
-                Gizmos.DrawLine(vector2, vector4);
-                Gizmos.DrawLine(vector4, vector3);
-                Gizmos.DrawLine(vector3, vector);
+                Gizmos.DrawLine(frontLeft, frontRight);
+                Gizmos.DrawLine(frontRight, backRight);
+                Gizmos.DrawLine(backRight, backLeft);
+                Gizmos.DrawLine(backLeft, frontLeft);
                 // These three lines form a triangle 50 units on each arm, showing the spawner's
                 // facing.
                 Gizmos.DrawLine(Position + transform.right * -50f + leopardGizmoOffset,
@@ -1021,27 +1021,27 @@ namespace BattleTech
         /// </summary>
         public override int Size()
         {
-            var num = base.Size();
-            num += ZENVORIA.Util.Serialization.StorageSpaceString(teamDefinitionGuid);
-            num += ZENVORIA.Util.Serialization.STORAGE_SPACE_INT;
+            var size = base.Size();
+            size += ZENVORIA.Util.Serialization.StorageSpaceString(teamDefinitionGuid);
+            size += ZENVORIA.Util.Serialization.STORAGE_SPACE_INT;
             foreach (var unitSpawnPointGameLogic in unitSpawnPointGameLogicList)
             {
-                num += unitSpawnPointGameLogic.Size();
+                size += unitSpawnPointGameLogic.Size();
             }
 
-            num += ZENVORIA.Util.Serialization.StorageSpaceString(lanceGuid);
-            num += ZENVORIA.Util.Serialization.STORAGE_SPACE_BOOL;
-            num += ZENVORIA.Util.Serialization.STORAGE_SPACE_BOOL;
-            num += ZENVORIA.Util.Serialization.STORAGE_SPACE_BOOL;
-            num += ZENVORIA.Util.Serialization.STORAGE_SPACE_BOOL;
-            num += ZENVORIA.Util.Serialization.StorageSpaceEnum(behaviorTree);
-            num += aiOrderList.Size();
-            num += ZENVORIA.Util.Serialization.StorageSpaceString(lanceDefId);
-            num += lanceTagSet.Size();
-            num += ZENVORIA.Util.Serialization.STORAGE_SPACE_INT;
-            num += ZENVORIA.Util.Serialization.STORAGE_SPACE_INT;
+            size += ZENVORIA.Util.Serialization.StorageSpaceString(lanceGuid);
+            size += ZENVORIA.Util.Serialization.STORAGE_SPACE_BOOL;
+            size += ZENVORIA.Util.Serialization.STORAGE_SPACE_BOOL;
+            size += ZENVORIA.Util.Serialization.STORAGE_SPACE_BOOL;
+            size += ZENVORIA.Util.Serialization.STORAGE_SPACE_BOOL;
+            size += ZENVORIA.Util.Serialization.StorageSpaceEnum(behaviorTree);
+            size += aiOrderList.Size();
+            size += ZENVORIA.Util.Serialization.StorageSpaceString(lanceDefId);
+            size += lanceTagSet.Size();
+            size += ZENVORIA.Util.Serialization.STORAGE_SPACE_INT;
+            size += ZENVORIA.Util.Serialization.STORAGE_SPACE_INT;
 
-            return num;
+            return size;
         }
 
         public override bool ShouldSave()
@@ -1084,12 +1084,12 @@ namespace BattleTech
             base.Load(stream);
 
             teamDefinitionGuid = stream.GetString();
-            int num = stream.GetInt();
+            int count = stream.GetInt();
             UnitSpawnPointGameLogic[] unitSpawnPointGameLogicList = this.unitSpawnPointGameLogicList;
             // The saved count indexes the current child array. The hierarchy must therefore hold
             // at least that many direct child spawn points, in the saved order, or this loop
             // throws an index error.
-            for (int i = 0; i < num; i++)
+            for (int i = 0; i < count; i++)
             {
                 unitSpawnPointGameLogicList[i].Load(stream);
             }
