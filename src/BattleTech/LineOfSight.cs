@@ -60,19 +60,19 @@ namespace BattleTech {
     public LineOfFireLevel GetLineOfFireUncached(AbstractActor source, Vector3 sourcePosition, ICombatant target, Vector3 targetPosition, Quaternion targetRotation, out Vector3 collisionWorldPos) {
       // Keep memory allocations to a minimum in here!
 
-      Vector3 vector = targetPosition - sourcePosition;
-      vector.y = 0f;
-      Quaternion rotation = Quaternion.LookRotation(vector);
+      Vector3 toTarget = targetPosition - sourcePosition;
+      toTarget.y = 0f;
+      Quaternion rotation = Quaternion.LookRotation(toTarget);
       Vector3[] lOSSourcePositions = source.GetLOSSourcePositions(sourcePosition, rotation);
       Vector3[] lOSTargetPositions = target.GetLOSTargetPositions(targetPosition, targetRotation);
       // The source and an actor target cannot block themselves. A non-actor target is matched by
       // GUID instead, so the terrain test stops at that building.
-      List<AbstractActor> list = new List<AbstractActor>(this.Combat.AllActors);
-      list.Remove(source);
+      List<AbstractActor> blockers = new List<AbstractActor>(this.Combat.AllActors);
+      blockers.Remove(source);
       AbstractActor targetActor = target as AbstractActor;
       string targetGuid = null;
       if (targetActor != null) {
-        list.Remove(targetActor);
+        blockers.Remove(targetActor);
       } else {
         targetGuid = target.GUID;
       }
@@ -80,47 +80,47 @@ namespace BattleTech {
       // Backward removal keeps indices valid. What survives stays sorted nearest first, so the
       // nearest blocker is checked first. Dropped are the dead, anything farther than the target,
       // and anything more than 5 radii off the line.
-      list.Sort((AbstractActor x, AbstractActor y) => Vector3.SqrMagnitude(x.CurrentPosition - sourcePosition).CompareTo(Vector3.SqrMagnitude(y.CurrentPosition - sourcePosition)));
+      blockers.Sort((AbstractActor x, AbstractActor y) => Vector3.SqrMagnitude(x.CurrentPosition - sourcePosition).CompareTo(Vector3.SqrMagnitude(y.CurrentPosition - sourcePosition)));
       float magnitude = Vector3.SqrMagnitude(sourcePosition - targetPosition);
-      for (int i = list.Count - 1; i >= 0; i--) {
-        if (list[i].IsDead || Vector3.SqrMagnitude(list[i].CurrentPosition - sourcePosition) > magnitude || lineSegment.DistToPoint(list[i].CurrentPosition) > list[i].Radius * 5f) {
-          list.RemoveAt(i);
+      for (int i = blockers.Count - 1; i >= 0; i--) {
+        if (blockers[i].IsDead || Vector3.SqrMagnitude(blockers[i].CurrentPosition - sourcePosition) > magnitude || lineSegment.DistToPoint(blockers[i].CurrentPosition) > blockers[i].Radius * 5f) {
+          blockers.RemoveAt(i);
         }
       }
-      // num counts clear rays, num2 counts all pairs, num3 counts rays blocked only by actors, and
-      // num4 is the nearest collision distance so far.
-      float num = 0f;
-      float num2 = 0f;
-      float num3 = 0f;
+      // rayCount counts all source/target pairs, actorBlockedRays the rays blocked only by actors,
+      // and nearestCollisionDistance is the nearest collision distance so far.
+      float clearRays = 0f;
+      float rayCount = 0f;
+      float actorBlockedRays = 0f;
       collisionWorldPos = targetPosition;
-      float num4 = 999999.9f;
+      float nearestCollisionDistance = 999999.9f;
       Weapon longestRangeWeapon = source.GetLongestRangeWeapon(false, false);
-      float val = (longestRangeWeapon != null) ? longestRangeWeapon.MaxRange : 0f;
+      float maxRange = (longestRangeWeapon != null) ? longestRangeWeapon.MaxRange : 0f;
       float adjustedSpotterRange = this.Combat.LOS.GetAdjustedSpotterRange(source, targetActor);
-      val = Mathf.Max(val, adjustedSpotterRange);
+      maxRange = Mathf.Max(maxRange, adjustedSpotterRange);
       // Squared so it compares with SqrMagnitude without a square root.
-      float num5 = Mathf.Pow(val, 2f);
+      float maxRangeSquared = Mathf.Pow(maxRange, 2f);
 
       for (int j = 0; j < lOSSourcePositions.Length; j++) {
         for (int k = 0; k < lOSTargetPositions.Length; k++) {
-          num2 += 1f;
-          if (Vector3.SqrMagnitude(lOSSourcePositions[j] - lOSTargetPositions[k]) <= num5) {
+          rayCount += 1f;
+          if (Vector3.SqrMagnitude(lOSSourcePositions[j] - lOSTargetPositions[k]) <= maxRangeSquared) {
             lineSegment = new LineSegment(lOSSourcePositions[j], lOSTargetPositions[k]);
-            bool flag = false;
+            bool blockedByActor = false;
             // Units are treated as blockers only when the target is an actor.
             if (targetGuid == null) {
-              for (int l = 0; l < list.Count; l++) {
-                if (lineSegment.DistToPoint(list[l].CurrentPosition) < list[l].Radius) {
-                  Vector3 vector2 = NvMath.NearestPointStrict(lOSSourcePositions[j], lOSTargetPositions[k], list[l].CurrentPosition);
-                  float num6 = Vector3.Distance(vector2, list[l].CurrentPosition);
+              for (int l = 0; l < blockers.Count; l++) {
+                if (lineSegment.DistToPoint(blockers[l].CurrentPosition) < blockers[l].Radius) {
+                  Vector3 nearestPoint = NvMath.NearestPointStrict(lOSSourcePositions[j], lOSTargetPositions[k], blockers[l].CurrentPosition);
+                  float distanceToActor = Vector3.Distance(nearestPoint, blockers[l].CurrentPosition);
                   // A unit blocks when the ray passes within its radius and below its highest
                   // sight point.
-                  if (num6< list[l].HighestLOSPosition.y) {
-                    flag = true;
-                    num3 += 1f;
-                    if (num6<num4) {
-                      num4 = num6;
-                      collisionWorldPos = vector2;
+                  if (distanceToActor< blockers[l].HighestLOSPosition.y) {
+                    blockedByActor = true;
+                    actorBlockedRays += 1f;
+                    if (distanceToActor<nearestCollisionDistance) {
+                      nearestCollisionDistance = distanceToActor;
+                      collisionWorldPos = nearestPoint;
                     }
                     break;
                   }
@@ -128,49 +128,49 @@ namespace BattleTech {
               }
             }
 
-            Vector3 vector3;
-            if (this.HasLineOfFire(lOSSourcePositions[j], lOSTargetPositions[k], targetGuid, val, out vector3)) {
-              num += 1f;
+            Vector3 collisionPoint;
+            if (this.HasLineOfFire(lOSSourcePositions[j], lOSTargetPositions[k], targetGuid, maxRange, out collisionPoint)) {
+              clearRays += 1f;
               if (targetGuid != null) {
                 break;
               }
             } else {
               // A ray stopped by terrain already counts as not clear, so its actor hit is taken
               // back out to avoid counting it twice.
-              if (flag) {
-                num3 -= 1f;
+              if (blockedByActor) {
+                actorBlockedRays -= 1f;
               }
-              float num7 = Vector3.Distance(vector3, sourcePosition);
-              if (num7<num4) {
-                num4 = num7;
-                collisionWorldPos = vector3;
+              float collisionDistance = Vector3.Distance(collisionPoint, sourcePosition);
+              if (collisionDistance<nearestCollisionDistance) {
+                nearestCollisionDistance = collisionDistance;
+                collisionWorldPos = collisionPoint;
               }
             }
           }
         }
         // For a building one clear ray is enough.
-        if (targetGuid != null && num>0.5f) {
+        if (targetGuid != null && clearRays>0.5f) {
           break;
         }
       }
       // For actor targets this is the fraction of all source/target pairs that are clear, with
       // pairs beyond range counted as not clear. For building targets it is a count that the early
       // breaks keep at 0 or 1.
-      float num8 = (targetGuid == null) ? (num / num2) : num;
+      float clearRatio = (targetGuid == null) ? (clearRays / rayCount) : clearRays;
       // Actor blocking lowers the clear ratio but never pushes it below MinRatioFromActors. E.g. 8
       // of 9 rays clear (0.889), 3 actor-blocked (0.333), min 0.2: the cap is 0.689, so 0.333 is
       // subtracted, leaving 0.556. Building targets have no actor-blocked rays, so nothing is
       // subtracted.
       float minRatioFromActors = this.Combat.Constants.Visibility.MinRatioFromActors;
-      float num9 = num8 - minRatioFromActors;
-      float num10 = Mathf.Min(num3 / num2, num9);
-      if (num10> 0.001f) {
-        num8-= num10;
+      float actorReductionCap = clearRatio - minRatioFromActors;
+      float actorReduction = Mathf.Min(actorBlockedRays / rayCount, actorReductionCap);
+      if (actorReduction> 0.001f) {
+        clearRatio-= actorReduction;
       }
-      if (num8>= Combat.Constants.Visibility.RatioFullVis) {
+      if (clearRatio>= Combat.Constants.Visibility.RatioFullVis) {
         return LineOfFireLevel.LOFClear;
       }
-      if (num8 >= Combat.Constants.Visibility.RatioObstructedVis) {
+      if (clearRatio >= Combat.Constants.Visibility.RatioObstructedVis) {
         return LineOfFireLevel.LOFObstructed;
       }
       return LineOfFireLevel.LOFBlocked;
@@ -219,60 +219,60 @@ namespace BattleTech {
     public VisibilityLevel GetVisibilityToTargetWithPositionsAndRotations(AbstractActor source, Vector3 sourcePosition, ICombatant target, Vector3 targetPosition, Quaternion targetRotation) {
       AbstractActor targetActor = target as AbstractActor;
       float adjustedSpotterRange = GetAdjustedSpotterRange(source, targetActor);
-      float num = GetAdjustedSensorRange(source, targetActor);
-      if (num < adjustedSpotterRange) {
-        num = adjustedSpotterRange;
+      float range = GetAdjustedSensorRange(source, targetActor);
+      if (range < adjustedSpotterRange) {
+        range = adjustedSpotterRange;
       }
-      float num2 = Vector3.Distance(sourcePosition, targetPosition);
-      if (num2 > num) {
+      float distance = Vector3.Distance(sourcePosition, targetPosition);
+      if (distance > range) {
         return VisibilityLevel.None;
       }
-      Vector3 vector = targetPosition - sourcePosition;
-      vector.y = 0f;
-      Quaternion rotation = Quaternion.LookRotation(vector);
-      int num3 = 0;
-      if (num2 < adjustedSpotterRange) {
+      Vector3 toTarget = targetPosition - sourcePosition;
+      toTarget.y = 0f;
+      Quaternion rotation = Quaternion.LookRotation(toTarget);
+      int visibilityLevel = 0;
+      if (distance < adjustedSpotterRange) {
         Vector3[] lOSSourcePositions = source.GetLOSSourcePositions(sourcePosition, rotation);
         Vector3[] lOSTargetPositions = target.GetLOSTargetPositions(targetPosition, targetRotation);
         for (int i = 0; i < lOSSourcePositions.Length; i++) {
           for (int j = 0; j < lOSTargetPositions.Length; j++) {
             if (HasLineOfSight(lOSSourcePositions[i], lOSTargetPositions[j], adjustedSpotterRange, target.GUID)) {
-              num3 = (int)VisibilityLevel.LOSFull;
+              visibilityLevel = (int)VisibilityLevel.LOSFull;
               break;
             }
           }
-          if (num3 != 0) {
+          if (visibilityLevel != 0) {
             break;
           }
         }
       }
-      if (num3 == 0 && source.IsPilotable) {
+      if (visibilityLevel == 0 && source.IsPilotable) {
         int tactics = source.GetPilot().Tactics;
         bool hasActiveProbe = source.HasActiveProbe;
-        num3 = (int)GetVisibilityLevelForTactics(tactics, hasActiveProbe);   //  MOD
+        visibilityLevel = (int)GetVisibilityLevelForTactics(tactics, hasActiveProbe);   //  MOD
       }
-      if (targetActor != null && num3 != (int)VisibilityLevel.LOSFull) {
+      if (targetActor != null && visibilityLevel != (int)VisibilityLevel.LOSFull) {
         // A sensor lock overrides both shadowing and ghosting.
         if(targetActor.IsSensorLocked) {
-          num3 = (int)VisibilityLevel.Blip4Maximum;
+          visibilityLevel = (int)VisibilityLevel.Blip4Maximum;
         } else {
-          num3 += targetActor.CurrentShadowingResult;
-          if (num3 > (int)VisibilityLevel.Blip4Maximum) {
-            num3 = (int)VisibilityLevel.Blip4Maximum;
-          } else if (num3 < 0) {
-            num3 = 0;
+          visibilityLevel += targetActor.CurrentShadowingResult;
+          if (visibilityLevel > (int)VisibilityLevel.Blip4Maximum) {
+            visibilityLevel = (int)VisibilityLevel.Blip4Maximum;
+          } else if (visibilityLevel < 0) {
+            visibilityLevel = 0;
           }
           // This downgrade comes after clamping. Blip3ActiveProbe is not below itself, so the
           // hiding rule after this never removes a downgraded target.
-          if (num3 == (int)VisibilityLevel.Blip4Maximum && targetActor.IsGhosted) {
-            num3 = (int)VisibilityLevel.Blip3ActiveProbe;
+          if (visibilityLevel == (int)VisibilityLevel.Blip4Maximum && targetActor.IsGhosted) {
+            visibilityLevel = (int)VisibilityLevel.Blip3ActiveProbe;
           }
-          if (num3 < (int)VisibilityLevel.Blip3ActiveProbe && Combat.Constants.Visibility.GhostStateHidesBlips && targetActor.IsGhosted) {
-            num3 = (int)VisibilityLevel.None;
+          if (visibilityLevel < (int)VisibilityLevel.Blip3ActiveProbe && Combat.Constants.Visibility.GhostStateHidesBlips && targetActor.IsGhosted) {
+            visibilityLevel = (int)VisibilityLevel.None;
           }
         }
       }
-      return (VisibilityLevel)num3;
+      return (VisibilityLevel)visibilityLevel;
     }
 
     /// <summary>
@@ -293,44 +293,44 @@ namespace BattleTech {
     /// Shutdown is checked before prone. Either one skips multipliers, absolutes and tactics.
     /// </summary>
     public float GetSpotterRange(AbstractActor source) {
-      float num = Combat.Constants.Visibility.BaseSpotterDistance;
+      float baseRange = Combat.Constants.Visibility.BaseSpotterDistance;
       if (source.IsShutDown) {
-        return num * Combat.Constants.Visibility.ShutdownSpottingDistanceMultiplier;
+        return baseRange * Combat.Constants.Visibility.ShutdownSpottingDistanceMultiplier;
       }
       if (source.IsProne) {
-        return num * Combat.Constants.Visibility.ProneSpottingDistanceMultiplier;
+        return baseRange * Combat.Constants.Visibility.ProneSpottingDistanceMultiplier;
       }
       float allSpotterMultipliers = GetAllSpotterMultipliers(source);
       float allSpotterAbsolutes = GetAllSpotterAbsolutes(source);
-      return num * allSpotterMultipliers + allSpotterAbsolutes;
+      return baseRange * allSpotterMultipliers + allSpotterAbsolutes;
     }
 
     public float GetAllSpotterMultipliers(AbstractActor source) {
       if (source == null) {
         return 1f;
       }
-      float num = 0f;
+      float baseMultiplier = 0f;
       float spotterDistanceMultiplier = source.SpotterDistanceMultiplier;
       // MOD
-      float num2 = 0f;
-      return num + spotterDistanceMultiplier + num2;
+      float extraMultiplier = 0f;
+      return baseMultiplier + spotterDistanceMultiplier + extraMultiplier;
     }
 
     public float GetAllSpotterAbsolutes(AbstractActor source) {
       if (source == null) {
         return 0f;
       }
-      float num = 0f;
+      float tacticsAbsolute = 0f;
       // Tactics add a flat distance. A missing pilot adds nothing.
       if (source.IsPilotable) {
         Pilot pilot = source.GetPilot();
         if (pilot != null) {
-          num = pilot.Tactics * Combat.Constants.Visibility.SpotterTacticsMultiplier;
+          tacticsAbsolute = pilot.Tactics * Combat.Constants.Visibility.SpotterTacticsMultiplier;
         }
       }
       float spotterDistanceAbsolute = source.SpotterDistanceAbsolute;
-      float num2 = 0f;
-      return num + spotterDistanceAbsolute + num2;
+      float extraAbsolute = 0f;
+      return tacticsAbsolute + spotterDistanceAbsolute + extraAbsolute;
     }
 
     public float GetTargetVisibility(AbstractActor target) {
@@ -346,12 +346,12 @@ namespace BattleTech {
       if (target == null) {
         return 1f;
       }
-      float num = 0f;
+      float baseMultiplier = 0f;
       // The shutdown modifier is added to the unit's multiplier, not multiplied with it.
-      float num2 = target.IsShutDown ? Combat.Constants.Visibility.ShutDownVisibilityModifier : 0f;
+      float shutdownModifier = target.IsShutDown ? Combat.Constants.Visibility.ShutDownVisibilityModifier : 0f;
       float spottingVisibilityMultiplier = target.SpottingVisibilityMultiplier;
-      float num3 = 0f;
-      return num + num2 + spottingVisibilityMultiplier + num3;
+      float extraMultiplier = 0f;
+      return baseMultiplier + shutdownModifier + spottingVisibilityMultiplier + extraMultiplier;
     }
 
     public float GetAllTargetVisibilityAbsolutes(AbstractActor target) {
@@ -359,39 +359,39 @@ namespace BattleTech {
         return 0f;
       }
       // MOD
-      float num = 0f ;
+      float baseAbsolute = 0f ;
       float spottingVisibilityAbsolute = target.SpottingVisibilityAbsolute;
-      float num2 = 0f;
-      return num + spottingVisibilityAbsolute + num2;
+      float extraAbsolute = 0f;
+      return baseAbsolute + spottingVisibilityAbsolute + extraAbsolute;
     }
     public float GetAdjustedSpotterRange(AbstractActor source, ICombatant target = null) {
       float spotterRange = GetSpotterRange(source);
-      float num2 = 1f;
+      float targetVisibility = 1f;
       AbstractActor targetUnit = target as AbstractActor;
       if (targetUnit != null) {
-        num2 = GetTargetVisibility(targetUnit);
+        targetVisibility = GetTargetVisibility(targetUnit);
       }
 
-      return spotterRange * num2;
+      return spotterRange * targetVisibility;
     }
 
     public float GetSensorRange(AbstractActor source) {
-      float num = Combat.Constants.Visibility.BaseSensorDistance;
+      float baseRange = Combat.Constants.Visibility.BaseSensorDistance;
       float allSensorRangeMultipliers = GetAllSensorRangeMultipliers(source);
       float allSensorRangeAbsolutes = GetAllSensorRangeAbsolutes(source);
-      return num * allSensorRangeMultipliers + allSensorRangeAbsolutes;
+      return baseRange * allSensorRangeMultipliers + allSensorRangeAbsolutes;
     }
 
     public float GetAllSensorRangeMultipliers(AbstractActor source) {
       if (source == null) {
         return 1f;
       }
-      float num = source.SensorDistanceMultiplier;
+      float multiplier = source.SensorDistanceMultiplier;
       DesignMaskDef occupiedDesignMask = source.occupiedDesignMask;
       if (occupiedDesignMask != null) {
-        num *= occupiedDesignMask.sensorRangeMultiplier;
+        multiplier *= occupiedDesignMask.sensorRangeMultiplier;
       }
-      return num;
+      return multiplier;
     }
 
     public float GetAllSensorRangeAbsolutes(AbstractActor source) {
@@ -407,15 +407,15 @@ namespace BattleTech {
       }
       // Floored at 0.01 so stacked negative modifiers cannot zero or invert the sensor range. E.g.
       // modifier -0.5 and mask 0.5 give 0.25.
-      float num = 1f + GetAllTargetSignatureModifiers(target);
+      float signature = 1f + GetAllTargetSignatureModifiers(target);
       DesignMaskDef occupiedDesignMask = target.occupiedDesignMask;
       if (occupiedDesignMask != null) {
-        num *= occupiedDesignMask.signatureMultiplier;
+        signature *= occupiedDesignMask.signatureMultiplier;
       }
-      if (num < 0.01f) {
-        num = 0.01f;
+      if (signature < 0.01f) {
+        signature = 0.01f;
       }
-      return num;
+      return signature;
     }
 
     public float GetAllTargetSignatureModifiers(AbstractActor target) {
@@ -431,14 +431,14 @@ namespace BattleTech {
     public float GetAdjustedSensorRange(AbstractActor source, AbstractActor target = null) {
       float sensorRange = GetSensorRange(source);
       float targetSignature = GetTargetSignature(target);
-      float num2 = sensorRange * targetSignature;
+      float range = sensorRange * targetSignature;
       // A target already seen at any level stays detectable slightly past the range, so detection
       // does not flicker at the edge.
       if (target != null && source.VisibilityToTargetUnit(target) > VisibilityLevel.None) {
-        num2 += Combat.Constants.Visibility.SensorHysteresisAdditive;
+        range += Combat.Constants.Visibility.SensorHysteresisAdditive;
       }
 
-      return num2;
+      return range;
     }
 
     public float GetExtendedSensorRange(AbstractActor source, AbstractActor target) {
@@ -513,8 +513,8 @@ namespace BattleTech {
       }
 
       // The world length charged for a step along x or along z.
-      float num = Mathf.Abs(unitDelta.x) * MapMetaDataExporter.cellSize;
-      float num2 = Mathf.Abs(unitDelta.z) * MapMetaDataExporter.cellSize;
+      float xStepLength = Mathf.Abs(unitDelta.x) * MapMetaDataExporter.cellSize;
+      float zStepLength = Mathf.Abs(unitDelta.z) * MapMetaDataExporter.cellSize;
       List<Point> pointsOnLine = BresenhamLineUtil.BresenhamLine(p0, p1);
 
       float dx = p1.X - p0.X;
@@ -522,14 +522,14 @@ namespace BattleTech {
       // The divisor is the Chebyshev cell distance, the same count getProjectedHeightAt multiplies
       // by, so the last cell sits at height1.
       var stepHeight = (height1 - height0) / (Mathf.Max(Math.Abs(dx), Math.Abs(dz)));
-      float num4 = 0f;
+      float totalCost = 0f;
       for (int i = 1; i < pointsOnLine.Count; i++) {
-        float num5;
+        float stepLength;
         if (pointsOnLine[i].X != pointsOnLine[i - 1].X) {
-          num5 = num;
+          stepLength = xStepLength;
         }
         else {
-          num5 = num2;
+          stepLength = zStepLength;
         }
 
         float newTileHeight = getProjectedHeightAt(p0, height0, pointsOnLine[i], stepHeight);
@@ -541,7 +541,7 @@ namespace BattleTech {
           if (mapEncounterLayerDataCell.HasBuilding) {
             for (int j = 0; j < mapEncounterLayerDataCell.buildingList.Count; j++) {
               if (ObstructionGameLogic.GuidsMatchObjectOrRep(mapEncounterLayerDataCell.buildingList[j].buildingGuid, targetGuid))
-                return num4; // MOD: stop when we intersect a targeted building
+                return totalCost; // MOD: stop when we intersect a targeted building
             }
           }
 
@@ -549,23 +549,23 @@ namespace BattleTech {
           return Single.MaxValue;
         }
 
-        float num7 = visCostOfCell(mapTerrainDataCell, newTileHeight);
-        num4 += num7 * num5;
+        float cellCost = visCostOfCell(mapTerrainDataCell, newTileHeight);
+        totalCost += cellCost * stepLength;
       }
 
-      return num4;
+      return totalCost;
     }
 
     private float visCostOfCell(MapTerrainDataCell cell, float height) {
-      float num = 1f;
+      float multiplier = 1f;
       var priorityMask = Combat.MapMetaData.GetPriorityDesignMask(cell);
       if (priorityMask != null && !Mathf.Approximately(priorityMask.visibilityMultiplier, 1.0f)) {
         // MOD use visibility height for map designmask
         if ((height - cell.cachedHeight ) < priorityMask.visibilityHeight) {
-          num *= priorityMask.visibilityMultiplier;
+          multiplier *= priorityMask.visibilityMultiplier;
         }
       }
-      return num;
+      return multiplier;
     }
 
     /// <summary>
@@ -587,11 +587,11 @@ namespace BattleTech {
             // Snaps the hit onto the first collider struck along the attacker's sight ray. Without
             // one, the rep's hit position is kept.
             Vector3 position = attackPosition + attacker.HighestLOSPosition;
-            Vector3 vector = result - position;
-            Ray ray = new Ray(position, vector.normalized);
+            Vector3 toHit = result - position;
+            Ray ray = new Ray(position, toHit.normalized);
             foreach (Collider collider in initialTarget.GameRep.AllRaycastColliders) {
               RaycastHit raycastHit;
-              if (collider.Raycast(ray, out raycastHit, vector.magnitude)) {
+              if (collider.Raycast(ray, out raycastHit, toHit.magnitude)) {
                 result = raycastHit.point;
                 break;
               }
@@ -602,28 +602,28 @@ namespace BattleTech {
           if (weapon.WeaponCategoryValue.IsMelee) {
             return result;
           }
-          Vector3 position2 = attackPosition + attacker.HighestLOSPosition;
-          result = initialTarget.GameRep.GetMissPosition(position2, weapon, this.Combat.NetworkRandom);
+          Vector3 missOrigin = attackPosition + attacker.HighestLOSPosition;
+          result = initialTarget.GameRep.GetMissPosition(missOrigin, weapon, this.Combat.NetworkRandom);
           if (!this.IsMultiplayer) {
             if (initialTarget.UnitType == UnitType.Building) {
               result = this.GetBuildingHitPosition(attacker, (initialTarget as Building), attackPosition, weapon, result);
             }
             if (weapon.WeaponSubType == WeaponSubType.LRM5 || weapon.WeaponSubType == WeaponSubType.LRM10 || weapon.WeaponSubType == WeaponSubType.LRM15 || weapon.WeaponSubType == WeaponSubType.LRM20) {
               // LRM misses are traced from 100 above the miss point so they come down onto it.
-              position2 = result + Vector3.up * 100f;
+              missOrigin = result + Vector3.up * 100f;
             }
           }
-          Vector3 normalized = (result - position2).normalized;
-          Ray ray2 = new Ray(position2, normalized);
+          Vector3 missDirection = (result - missOrigin).normalized;
+          Ray missRay = new Ray(missOrigin, missDirection);
           int layerMask = 1 << LayerMask.NameToLayer("Terrain") | 1 << LayerMask.NameToLayer("Obstruction") | 1 << LayerMask.NameToLayer("Default") | 1 << LayerMask.NameToLayer("Combatant");
           // Triggers are included.
-          RaycastHit[] array = Physics.RaycastAll(ray2, weapon.MaxRange, layerMask, QueryTriggerInteraction.Collide);
+          RaycastHit[] hits = Physics.RaycastAll(missRay, weapon.MaxRange, layerMask, QueryTriggerInteraction.Collide);
           // 65536 marks a stray hit, the same value a stray onto the targeted building gets.
-          if (!this.IsMultiplayer && this.FindSecondaryImpactTarget(array, attacker, initialTarget, attackPosition, out secondaryTargetId, out secondaryHitLocation, out attackDirection, ref result)) {
+          if (!this.IsMultiplayer && this.FindSecondaryImpactTarget(hits, attacker, initialTarget, attackPosition, out secondaryTargetId, out secondaryHitLocation, out attackDirection, ref result)) {
             hitLocation = 65536;
           } else {
             // With no stray, the shot flies 500 past its origin with no location.
-            result = position2 + normalized * 500f;
+            result = missOrigin + missDirection * 500f;
             hitLocation = 0;
           }
         }
@@ -637,60 +637,60 @@ namespace BattleTech {
     /// </summary>
     private Vector3 GetBuildingHitPosition(AbstractActor attacker, Building target, Vector3 attackPosition, Weapon weapon, Vector3 origHitPosition) {
       Vector3 result = origHitPosition;
-      Vector3 vector = attackPosition + attacker.HighestLOSPosition;
+      Vector3 sightOrigin = attackPosition + attacker.HighestLOSPosition;
       string guid = target.GUID;
-      Vector3 vector2 = Vector3.zero;
-      bool flag = false;
+      Vector3 collisionPoint = Vector3.zero;
+      bool foundHitPoint = false;
       if (target.BuildingRep == null) {
         return result;
       }
       foreach (Collider collider in target.GameRep.AllRaycastColliders) {
-        if (this.HasLineOfFire(vector, collider.bounds.center, guid, weapon.MaxRange, out vector2)) {
+        if (this.HasLineOfFire(sightOrigin, collider.bounds.center, guid, weapon.MaxRange, out collisionPoint)) {
           result = collider.bounds.center;
-          flag = true;
+          foundHitPoint = true;
           break;
         }
       }
       for (int i = 0; i < target.LOSTargetPositions.Length; i++) {
-        if (this.HasLineOfFire(vector, target.LOSTargetPositions[i], guid, weapon.MaxRange, out vector2)) {
-          if (flag) {
+        if (this.HasLineOfFire(sightOrigin, target.LOSTargetPositions[i], guid, weapon.MaxRange, out collisionPoint)) {
+          if (foundHitPoint) {
             // With a point already found, it nudges up to 15% toward each visible sight point,
             // keeping the nudge only while it stays in line of fire.
             Vector3 position = Vector3.Lerp(result, target.LOSTargetPositions[i], UnityEngine.Random.Range(0f, 0.15f));
-            if (this.HasLineOfFire(vector, position, guid, weapon.MaxRange, out vector2)) {
+            if (this.HasLineOfFire(sightOrigin, position, guid, weapon.MaxRange, out collisionPoint)) {
               result = position;
             }
           } else {
-            Vector3 position2 = result;
+            Vector3 steppedPosition = result;
             // Up to 10 random steps toward a visible point. The point itself is the fallback.
             for (int j = 0; j < 10; j++) {
-              position2 = Vector3.Lerp(position2, target.LOSTargetPositions[i], UnityEngine.Random.Range(0.1f, 0.6f));
-              if (this.HasLineOfFire(vector, position2, guid, weapon.MaxRange, out vector2)) {
-                result = position2;
-                flag = true;
+              steppedPosition = Vector3.Lerp(steppedPosition, target.LOSTargetPositions[i], UnityEngine.Random.Range(0.1f, 0.6f));
+              if (this.HasLineOfFire(sightOrigin, steppedPosition, guid, weapon.MaxRange, out collisionPoint)) {
+                result = steppedPosition;
+                foundHitPoint = true;
                 break;
               }
             }
-            if (!flag) {
+            if (!foundHitPoint) {
               result = target.LOSTargetPositions[i];
-              flag = true;
+              foundHitPoint = true;
             }
           }
         }
       }
-      Ray ray = new Ray(vector, result - vector);
-      foreach (Collider collider2 in target.GameRep.AllRaycastColliders) {
-        GameObject gameObject = collider2.gameObject;
-        bool activeSelf = gameObject.activeSelf;
+      Ray ray = new Ray(sightOrigin, result - sightOrigin);
+      foreach (Collider targetCollider in target.GameRep.AllRaycastColliders) {
+        GameObject colliderObject = targetCollider.gameObject;
+        bool activeSelf = colliderObject.activeSelf;
         // Collider.Raycast does not hit colliders on inactive objects, so each one is activated
         // for the test and then restored.
-        gameObject.SetActive(true);
+        colliderObject.SetActive(true);
         RaycastHit raycastHit;
-        if (collider2.Raycast(ray, out raycastHit, 1000f)) {
-          gameObject.SetActive(activeSelf);
+        if (targetCollider.Raycast(ray, out raycastHit, 1000f)) {
+          colliderObject.SetActive(activeSelf);
           return raycastHit.point;
         }
-        gameObject.SetActive(activeSelf);
+        colliderObject.SetActive(activeSelf);
       }
       return result;
     }
@@ -706,48 +706,48 @@ namespace BattleTech {
         return false;
       }
       RaycastHit raycastHit = rayInfos[0];
-      float num = float.MaxValue;
+      float nearestDistance = float.MaxValue;
       ICombatant combatant = null;
       // RaycastAll results are not sorted, so the nearest qualifying hit is found by distance.
       for (int i = 0; i < rayInfos.Length; i++) {
-        if (rayInfos[i].distance < num) {
-          GameRepresentation componentInParent = rayInfos[i].collider.GetComponentInParent<GameRepresentation>();
-          ICombatant combatant2 = null;
-          if (componentInParent != null) {
-            combatant2 = componentInParent.parentCombatant;
+        if (rayInfos[i].distance < nearestDistance) {
+          GameRepresentation hitRep = rayInfos[i].collider.GetComponentInParent<GameRepresentation>();
+          ICombatant hitCombatant = null;
+          if (hitRep != null) {
+            hitCombatant = hitRep.parentCombatant;
             // Hits on the initial target are skipped unless it is a building, which lets the
             // building itself catch the stray.
-            if (combatant2 == null || combatant2 == attacker || (combatant2 == initialTarget && initialTarget.UnitType != UnitType.Building)) {
+            if (hitCombatant == null || hitCombatant == attacker || (hitCombatant == initialTarget && initialTarget.UnitType != UnitType.Building)) {
               continue;
             }
-            if (!(combatant2 is Building)) {
+            if (!(hitCombatant is Building)) {
               if (!this.Combat.Constants.ToHit.StrayShotsHitUnits) {
                 continue;
               }
               switch (this.Combat.Constants.ToHit.StrayShotValidTargets) {
                 case StrayShotValidTargets.ENEMIES_ONLY:
-                  if (!attacker.team.IsEnemy(combatant2.team)) {
+                  if (!attacker.team.IsEnemy(hitCombatant.team)) {
                     continue;
                   }
                   break;
                 case StrayShotValidTargets.ENEMIES_AND_NEUTRAL:
-                  if (!attacker.team.IsEnemy(combatant2.team) && !attacker.team.IsNeutral(combatant2.team)) {
+                  if (!attacker.team.IsEnemy(hitCombatant.team) && !attacker.team.IsNeutral(hitCombatant.team)) {
                     continue;
                   }
                   break;
               }
             }
           } else {
-            DestructibleObject componentInParent2 = rayInfos[i].collider.GetComponentInParent<DestructibleObject>();
+            DestructibleObject destructible = rayInfos[i].collider.GetComponentInParent<DestructibleObject>();
             // Flimsy destructibles let strays through. Other scenery stops the shot without giving
             // a target.
-            if ((componentInParent2 != null && componentInParent2.isFlimsy) || rayInfos[i].collider.GetComponentInParent<BattleTech.Rendering.UrbanWarfare.DestructibleUrbanFlimsy>() != null) {
+            if ((destructible != null && destructible.isFlimsy) || rayInfos[i].collider.GetComponentInParent<BattleTech.Rendering.UrbanWarfare.DestructibleUrbanFlimsy>() != null) {
               continue;
             }
           }
           raycastHit = rayInfos[i];
-          num = raycastHit.distance;
-          combatant = combatant2;
+          nearestDistance = raycastHit.distance;
+          combatant = hitCombatant;
           impactPoint = rayInfos[i].point;
         }
       }
