@@ -74,9 +74,9 @@ namespace BattleTech
 
 		private static void SplineInit(CurvySpline spline)
 		{
-			GameObject gameObject = spline.gameObject;
-			gameObject.transform.parent = AvailableSplines.gameObject.transform;
-			gameObject.transform.localPosition = Vector3.zero;
+			GameObject splineObject = spline.gameObject;
+			splineObject.transform.parent = AvailableSplines.gameObject.transform;
+			splineObject.transform.localPosition = Vector3.zero;
 			spline.Interpolation = CurvyInterpolation.Bezier;
 			spline.Closed = false;
 		}
@@ -198,30 +198,30 @@ namespace BattleTech
 		{
 			get
 			{
-				float num = 1f;
+				float scaleMultiplier = 1f;
 				if (OwningMech != null)
 				{
-					num = Combat.Constants.CombatValueMultipliers.TEST_MechScaleMultiplier;
+					scaleMultiplier = Combat.Constants.CombatValueMultipliers.TEST_MechScaleMultiplier;
 				}
 				if (IsNotVisible)
 				{
-					return Capabilities.SprintVelocity * 20f * num;
+					return Capabilities.SprintVelocity * 20f * scaleMultiplier;
 				}
 				if (this.isLimping)
 				{
-					return Capabilities.LimpVelocity * num;
+					return Capabilities.LimpVelocity * scaleMultiplier;
 				}
 				if (this.isSprinting || IsMelee)
 				{
-					return Capabilities.SprintVelocity * num;
+					return Capabilities.SprintVelocity * scaleMultiplier;
 				}
 				if (IsMovingBackward)
 				{
-					return Capabilities.WalkVelocity * 0.5f * num;
+					return Capabilities.WalkVelocity * 0.5f * scaleMultiplier;
 				}
 				else
 				{
-					return Capabilities.RunVelocity * num;
+					return Capabilities.RunVelocity * scaleMultiplier;
 				}
 			}
 		}
@@ -530,9 +530,9 @@ namespace BattleTech
 		public static List<WayPoint> GenerateMeleeWaypoints(AbstractActor attacker, ICombatant meleeTarget, ref bool pathBackwards)
 		{
 			List<WayPoint> list = new List<WayPoint>();
-			Vector3 vector = (attacker.CurrentPosition - meleeTarget.CurrentPosition).normalized;
+			Vector3 awayFromTarget = (attacker.CurrentPosition - meleeTarget.CurrentPosition).normalized;
 			float meleeDistance = AbstractActor.GetMeleeDistance(attacker, (meleeTarget as AbstractActor));
-			Vector3 position = meleeTarget.CurrentPosition + vector * meleeDistance;
+			Vector3 position = meleeTarget.CurrentPosition + awayFromTarget * meleeDistance;
 			if (meleeDistance > Vector3.Distance(attacker.CurrentPosition, meleeTarget.CurrentPosition))
 			{
 				pathBackwards = true;
@@ -716,25 +716,25 @@ namespace BattleTech
 			this.spline.Clear();
 			this.spline.Add(controlPoints);
 			this.spline.Refresh();
-			float num = 10f;
+			float handleLength = 10f;
 			float length = this.spline[this.spline.Count - 1].Length * 0.5f;
-			if (length < num)
+			if (length < handleLength)
 			{
-				num = length;
+				handleLength = length;
 			}
 			this.spline.ControlPoints[this.spline.ControlPointCount - 1].AutoHandles = false;
-			this.spline.ControlPoints[this.spline.ControlPointCount - 1].SetBezierHandleIn(FinalPos - FinalHeading * ((!IsMovingBackward) ? num : (-num)), Space.World, CurvyBezierModeEnum.None);
-			this.spline.ControlPoints[this.spline.ControlPointCount - 1].SetBezierHandleOut(FinalPos + FinalHeading * ((!IsMovingBackward) ? num : (-num)), Space.World, CurvyBezierModeEnum.None);
+			this.spline.ControlPoints[this.spline.ControlPointCount - 1].SetBezierHandleIn(FinalPos - FinalHeading * ((!IsMovingBackward) ? handleLength : (-handleLength)), Space.World, CurvyBezierModeEnum.None);
+			this.spline.ControlPoints[this.spline.ControlPointCount - 1].SetBezierHandleOut(FinalPos + FinalHeading * ((!IsMovingBackward) ? handleLength : (-handleLength)), Space.World, CurvyBezierModeEnum.None);
 			this.spline.Refresh();
 			this.splineLength = this.spline.Length;
-			float num2 = 0f;
+			float segmentStart = 0f;
 			this.segmentLengths = new float[this.spline.Count];
 			// Cumulative start distance of each segment. Example: segments of 5, 7 and 3 give [0,
 			// 5, 12].
 			for (int j = 0; j < this.spline.Count; j++)
 			{
-				this.segmentLengths[j] = num2;
-				num2 += this.spline[j].Length;
+				this.segmentLengths[j] = segmentStart;
+				segmentStart += this.spline[j].Length;
 			}
 			this.distanceMovedThisFrame = 0f;
 			this.distanceTravelled = 0f;
@@ -834,7 +834,7 @@ namespace BattleTech
 				return;
 			}
 			UpdateSplineWaypoint();
-			Vector3 a = currentWaypointPos;
+			Vector3 moveTarget = currentWaypointPos;
 			if (onFinalSegment)
 			{
 				if (atFinalPos)
@@ -844,10 +844,10 @@ namespace BattleTech
 				}
 				else
 				{
-					Vector3 vector = currentWaypointPos - MoverTransform.position;
-					vector.Normalize();
-					vector.y = 0f;
-					UpdateRadialVelocity(vector);
+					Vector3 toWaypoint = currentWaypointPos - MoverTransform.position;
+					toWaypoint.Normalize();
+					toWaypoint.y = 0f;
+					UpdateRadialVelocity(toWaypoint);
 					Vector3 delta = FinalPos - MoverTransform.position;
 					if (!IgnoreEndSmoothing)
 					{
@@ -857,7 +857,7 @@ namespace BattleTech
 			}
 			else if (!onInitialSegment || atInitialHeading)
 			{
-				MoveTowardWaypoint(a);
+				MoveTowardWaypoint(moveTarget);
 			}
 			else
 			{
@@ -879,9 +879,9 @@ namespace BattleTech
 				position = spline.Interpolate(t);
 				// Pulls the spline point onto the map height, at most 20 per frame. Example: a
 				// point 30 below ground rises 20 this frame.
-				float num = owningActor.Combat.MapMetaData.GetLerpedHeightAt(position, false) - position.y;
-				num = Mathf.Clamp(num, -20f, 20f);
-				position.y += num;
+				float heightCorrection = owningActor.Combat.MapMetaData.GetLerpedHeightAt(position, false) - position.y;
+				heightCorrection = Mathf.Clamp(heightCorrection, -20f, 20f);
+				position.y += heightCorrection;
 				MoverTransform.position = position;
 			}
 			if (OwningActor.GameRep != null)
@@ -923,8 +923,8 @@ namespace BattleTech
 				OwningMech.GameRep.PlayMeleeAnim(meleeHeightFromAttackType);
 				WwiseManager.PostEvent(AudioEventList_ducking.ducking_on_melee, OwningMech.GameRep.audioObject, null, null);
 				string pTarget = string.Format("MeleeAttack_VO_{0}_{1}", this.SequenceGUID, this.OwningMech.GUID);
-				float num = BattleTech.Save.ActiveOrDefaultSettings.CloudSettings.speedUpCombat ? 0f : AudioEventManager.AudioConstants.AttackAfterFireDuration;
-				AudioEventManager.CreateVOQueue(pTarget, num, null, null);
+				float queueCompleteDelay = BattleTech.Save.ActiveOrDefaultSettings.CloudSettings.speedUpCombat ? 0f : AudioEventManager.AudioConstants.AttackAfterFireDuration;
+				AudioEventManager.CreateVOQueue(pTarget, queueCompleteDelay, null, null);
 				AudioEventManager.QueueVOEvent(pTarget, VOEvents.AttackTarget_Melee, OwningMech);
 				AudioEventManager.StartVOQueue(BattleTech.Save.ActiveOrDefaultSettings.CloudSettings.speedUpCombat ? 0f : AudioEventManager.AudioConstants.AttackAfterFireDelay);
 			}
@@ -1016,8 +1016,8 @@ namespace BattleTech
 				{
 					return true;
 				}
-				float num = Vector3.Angle(Forward, initialHeading);
-				this._atInitialHeading = (num < 1f);
+				float angleToHeading = Vector3.Angle(Forward, initialHeading);
+				this._atInitialHeading = (angleToHeading < 1f);
 				return this._atInitialHeading;
 			}
 		}
@@ -1115,18 +1115,18 @@ namespace BattleTech
 		{
 			if (delta == this.initialHeading || delta == FinalHeading)
 			{
-				float num = Vector3.Angle(Forward, delta);
-				if (num > RadialVelocity)
+				float angle = Vector3.Angle(Forward, delta);
+				if (angle > RadialVelocity)
 				{
 					RadialVelocity += Capabilities.MaxRadialAcceleration * deltaTime * 0.017453292f;
-					if (RadialVelocity > num)
+					if (RadialVelocity > angle)
 					{
-						RadialVelocity = num;
+						RadialVelocity = angle;
 					}
 				}
 				else
 				{
-					RadialVelocity = num * 0.017453292f;
+					RadialVelocity = angle * 0.017453292f;
 				}
 				RadialVelocity = Mathf.Clamp(RadialVelocity, 0f, Capabilities.MaxRadialVelocity);
 				Forward = Vector3.RotateTowards(Forward, delta, RadialVelocity * deltaTime, 0f);
@@ -1159,19 +1159,19 @@ namespace BattleTech
 		private void MoveTowardDelta(Vector3 delta)
 		{
 			UpdateRadialVelocity(delta * ((!IsMovingBackward) ? 1f : (-1f)));
-			Vector3 a = Forward * Velocity.magnitude * ((!IsMovingBackward) ? 1f : (-1f));
-			Vector3 vector = a - Velocity;
-			float magnitude = vector.magnitude;
+			Vector3 desiredVelocity = Forward * Velocity.magnitude * ((!IsMovingBackward) ? 1f : (-1f));
+			Vector3 velocityChange = desiredVelocity - Velocity;
+			float magnitude = velocityChange.magnitude;
 			if (magnitude > MaxAccelAdjusted * deltaTime)
 			{
-				float d = MaxAccelAdjusted * deltaTime / magnitude;
-				Velocity = Vector3.Lerp(a, a * d, Mathf.Clamp01(deltaTime));
+				float clampRatio = MaxAccelAdjusted * deltaTime / magnitude;
+				Velocity = Vector3.Lerp(desiredVelocity, desiredVelocity * clampRatio, Mathf.Clamp01(deltaTime));
 				return;
 			}
-			float num = Vector3.Dot(Forward, delta.normalized);
-			num *= num;
-			Vector3 a2 = Forward * MaxAccelAdjusted * num * ((!IsMovingBackward) ? 1f : (-1f));
-			Velocity += a2 * deltaTime;
+			float alignment = Vector3.Dot(Forward, delta.normalized);
+			alignment *= alignment;
+			Vector3 acceleration = Forward * MaxAccelAdjusted * alignment * ((!IsMovingBackward) ? 1f : (-1f));
+			Velocity += acceleration * deltaTime;
 		}
 
 		/// <summary>
@@ -1180,20 +1180,20 @@ namespace BattleTech
 		/// </summary>
 		private void DecelerateTowardDelta(Vector3 delta)
 		{
-			Vector3 a = Forward * Velocity.magnitude * ((!IsMovingBackward) ? (-1f) : 1f);
-			Vector3 vector = a - Velocity;
-			float magnitude = vector.magnitude;
+			Vector3 desiredVelocity = Forward * Velocity.magnitude * ((!IsMovingBackward) ? (-1f) : 1f);
+			Vector3 velocityChange = desiredVelocity - Velocity;
+			float magnitude = velocityChange.magnitude;
 			if (magnitude > MaxAccelAdjusted * deltaTime)
 			{
-				float d = MaxAccelAdjusted * deltaTime / magnitude;
-				Velocity = Vector3.Lerp(a, a * d, Mathf.Clamp01(deltaTime));
+				float clampRatio = MaxAccelAdjusted * deltaTime / magnitude;
+				Velocity = Vector3.Lerp(desiredVelocity, desiredVelocity * clampRatio, Mathf.Clamp01(deltaTime));
 			}
 			else
 			{
-				float num = Vector3.Dot(Forward, delta.normalized);
-				num *= num;
-				Vector3 a2 = Forward * MaxAccelAdjusted * num * ((!IsMovingBackward) ? (-1f) : 1f);
-				Velocity += a2 * deltaTime;
+				float alignment = Vector3.Dot(Forward, delta.normalized);
+				alignment *= alignment;
+				Vector3 acceleration = Forward * MaxAccelAdjusted * alignment * ((!IsMovingBackward) ? (-1f) : 1f);
+				Velocity += acceleration * deltaTime;
 			}
 			Velocity = Forward * Velocity.magnitude;
 			if (Velocity.sqrMagnitude < minDecelVelocity * minDecelVelocity)
@@ -1214,8 +1214,8 @@ namespace BattleTech
 			}
 			if (isVehicle)
 			{
-				Quaternion a = Quaternion.LookRotation(Forward);
-				MoverTransform.rotation = Quaternion.RotateTowards(MoverTransform.rotation, a, VehicleDeltaAnglePerSecond * deltaTime);
+				Quaternion targetRotation = Quaternion.LookRotation(Forward);
+				MoverTransform.rotation = Quaternion.RotateTowards(MoverTransform.rotation, targetRotation, VehicleDeltaAnglePerSecond * deltaTime);
 				AlignVehicleToGround(MoverTransform, deltaTime);
 				return;
 			}
@@ -1238,27 +1238,27 @@ namespace BattleTech
 					"Combatant"
 				});
 			}
-			RaycastHit[] array = Physics.RaycastAll(new Ray(vehicleTransform.position + Vector3.up * 20f, Vector3.down), 40f, ActorMovementSequence.ikLayerMask);
+			RaycastHit[] hits = Physics.RaycastAll(new Ray(vehicleTransform.position + Vector3.up * 20f, Vector3.down), 40f, ActorMovementSequence.ikLayerMask);
 			RaycastHit? raycastHit = null;
-			for (int i = 0; i < array.Length; i++)
+			for (int i = 0; i < hits.Length; i++)
 			{
-				if (!(array[i].transform == vehicleTransform))
+				if (!(hits[i].transform == vehicleTransform))
 				{
 					if (raycastHit == null)
 					{
-						raycastHit = new RaycastHit?(array[i]);
+						raycastHit = new RaycastHit?(hits[i]);
 					}
-					else if (raycastHit.Value.point.y < array[i].point.y)
+					else if (raycastHit.Value.point.y < hits[i].point.y)
 					{
-						raycastHit = new RaycastHit?(array[i]);
+						raycastHit = new RaycastHit?(hits[i]);
 					}
 				}
 			}
 			if (raycastHit != null)
 			{
 				Vector3 normal = raycastHit.Value.normal;
-				Quaternion b = Quaternion.FromToRotation(vehicleTransform.up, normal) * Quaternion.Euler(0f, vehicleTransform.rotation.eulerAngles.y, 0f);
-				vehicleTransform.rotation = Quaternion.RotateTowards(vehicleTransform.rotation, b, ActorMovementSequence.VehicleDeltaAnglePerSecond * deltaTime);
+				Quaternion groundRotation = Quaternion.FromToRotation(vehicleTransform.up, normal) * Quaternion.Euler(0f, vehicleTransform.rotation.eulerAngles.y, 0f);
+				vehicleTransform.rotation = Quaternion.RotateTowards(vehicleTransform.rotation, groundRotation, ActorMovementSequence.VehicleDeltaAnglePerSecond * deltaTime);
 			}
 		}
 
@@ -1276,29 +1276,29 @@ namespace BattleTech
 			}
 			if (HasForwardParam)
 			{
-				float num = Velocity.magnitude;
-				if (num < Capabilities.WalkVelocity)
+				float speedParam = Velocity.magnitude;
+				if (speedParam < Capabilities.WalkVelocity)
 				{
-					num = num / Capabilities.WalkVelocity * 0.5f;
+					speedParam = speedParam / Capabilities.WalkVelocity * 0.5f;
 				}
-				else if (num < Capabilities.RunVelocity)
+				else if (speedParam < Capabilities.RunVelocity)
 				{
-					num = (num - Capabilities.WalkVelocity) / (Capabilities.RunVelocity - Capabilities.WalkVelocity) * 0.5f + 0.5f;
+					speedParam = (speedParam - Capabilities.WalkVelocity) / (Capabilities.RunVelocity - Capabilities.WalkVelocity) * 0.5f + 0.5f;
 				}
 				else
 				{
-					num = (num - Capabilities.RunVelocity) / (Capabilities.SprintVelocity - Capabilities.RunVelocity) * 0.5f + 1f;
+					speedParam = (speedParam - Capabilities.RunVelocity) / (Capabilities.SprintVelocity - Capabilities.RunVelocity) * 0.5f + 1f;
 				}
 				if (this.isLimping)
 				{
-					num = 0.5f;
+					speedParam = 0.5f;
 				}
 				if (IsMovingBackward)
 				{
-					num *= -1f;
+					speedParam *= -1f;
 				}
-				ForwardParam = num;
-				if (!Mathf.Approximately(num, 0f))
+				ForwardParam = speedParam;
+				if (!Mathf.Approximately(speedParam, 0f))
 				{
 					IsMovingParam = true;
 				}
@@ -1394,13 +1394,13 @@ namespace BattleTech
 				OwningActor.LogMoveBegin();
 			}
 			OwningActor.MovingToPosition = new PositionAndRotation(FinalPos, Quaternion.LookRotation(FinalHeading), Combat.Constants);
-			List<Rect> list = new List<Rect>();
+			List<Rect> dirtyAreas = new List<Rect>();
 			// Asks for pathing to be recomputed in squares of half-size 2× radius around the start
 			// and end. Example: a radius of 3 gives 12 × 12 squares.
-			float num = OwningActor.Radius * 2f;
-			list.Add(Rect.MinMaxRect(OwningActor.CurrentPosition.x - num, OwningActor.CurrentPosition.z - num, OwningActor.CurrentPosition.x + num, OwningActor.CurrentPosition.z + num));
-			list.Add(Rect.MinMaxRect(FinalPos.x - num, FinalPos.z - num, FinalPos.x + num, FinalPos.z + num));
-			OwningActor.Combat.MessageCenter.PublishMessage(new RecomputePathingMessage(OwningActor.GUID, list));
+			float halfSize = OwningActor.Radius * 2f;
+			dirtyAreas.Add(Rect.MinMaxRect(OwningActor.CurrentPosition.x - halfSize, OwningActor.CurrentPosition.z - halfSize, OwningActor.CurrentPosition.x + halfSize, OwningActor.CurrentPosition.z + halfSize));
+			dirtyAreas.Add(Rect.MinMaxRect(FinalPos.x - halfSize, FinalPos.z - halfSize, FinalPos.x + halfSize, FinalPos.z + halfSize));
+			OwningActor.Combat.MessageCenter.PublishMessage(new RecomputePathingMessage(OwningActor.GUID, dirtyAreas));
 			OwningActor.Combat.MessageCenter.PublishMessage(new ActorMoveBeginMessage(OwningActor.GUID, this));
 			Combat.MessageCenter.AddSubscriber(MessageCenterMessageType.OnVisibilityAcquiredBlip, new ReceiveMessageCenterMessage(this.OnBlipAcquired));
 			Combat.MessageCenter.AddSubscriber(MessageCenterMessageType.PlayerVisibilityChanged, new ReceiveMessageCenterMessage(this.OnPlayerVisChanged));
@@ -1513,7 +1513,7 @@ namespace BattleTech
 			if (cameraSequence == null && !IsMelee && (Combat.TurnDirector.IsInterleaved || OwningActor.team.AllAvailableUnitsHaveBegunActivation))
 			{
 				CameraSequence pCamSeq = null;
-				bool flag = false;
+				bool isFollowCam = false;
 				if (OwningActor.team.GUID == Combat.LocalPlayerTeam.GUID)
 				{
 					if (this.moveType == MoveType.Sprinting)
@@ -1521,13 +1521,13 @@ namespace BattleTech
 						if (UnityEngine.Random.Range(0f, 1f) < BattleTech.Save.ActiveOrDefaultSettings.CloudSettings.sprintFollow)
 						{
 							pCamSeq = CameraControl.Instance.ShowGroundCamForSelfMovement(OwningActor);
-							flag = true;
+							isFollowCam = true;
 						}
 					}
 					else if (UnityEngine.Random.Range(0f, 1f) < BattleTech.Save.ActiveOrDefaultSettings.CloudSettings.moveFollow)
 					{
 						pCamSeq = CameraControl.Instance.ShowGroundCamForSelfMovement(OwningActor);
-						flag = true;
+						isFollowCam = true;
 					}
 				}
 				else if (OwningActor.team.IsFriendly(Combat.LocalPlayerTeam) || CanSeeEntireMove(owningActor))
@@ -1535,7 +1535,7 @@ namespace BattleTech
 					if (OwningActor.UnitType != UnitType.Vehicle && UnityEngine.Random.Range(0f, 1f) < BattleTech.Save.ActiveOrDefaultSettings.CloudSettings.enemyCinematic)
 					{
 						pCamSeq = CameraControl.Instance.ShowGroundCamForMovement(OwningActor, FinalPos, false, this.moveType == MoveType.Sprinting, null);
-						flag = true;
+						isFollowCam = true;
 					}
 					else
 					{
@@ -1545,14 +1545,14 @@ namespace BattleTech
 				MultiSequence multiSequence = this;
 				if (!Combat.TurnDirector.IsInterleaved)
 				{
-					MultiSequence multiSequence2 = Combat.StackManager.TopSequence as MultiSequence;
-					if (multiSequence2 != null)
+					MultiSequence topSequence = Combat.StackManager.TopSequence as MultiSequence;
+					if (topSequence != null)
 					{
-						multiSequence = multiSequence2;
+						multiSequence = topSequence;
 					}
 				}
 				multiSequence.SetCamera(pCamSeq, MessageIndex);
-				if (flag)
+				if (isFollowCam)
 				{
 					float pTimeout = Combat.Constants.CameraConstants.FollowCamTime;
 					multiSequence.SetCameraTimeout(pTimeout);
@@ -1587,10 +1587,10 @@ namespace BattleTech
 					MultiSequence multiSequence = this;
 					if (!Combat.TurnDirector.IsInterleaved)
 					{
-						MultiSequence multiSequence2 = Combat.StackManager.TopSequence as MultiSequence;
-						if (multiSequence2 != null)
+						MultiSequence topSequence = Combat.StackManager.TopSequence as MultiSequence;
+						if (topSequence != null)
 						{
-							multiSequence = multiSequence2;
+							multiSequence = topSequence;
 						}
 					}
 					multiSequence.SetCamera(pCamSeq, MessageIndex);
