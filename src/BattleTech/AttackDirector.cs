@@ -867,10 +867,10 @@ namespace BattleTech
 
             if (sequence.chosenTarget.GameRep != null)
             {
-                MechRepresentation mechRep2 = sequence.chosenTarget.GameRep as MechRepresentation;
-                if (mechRep2 != null)
+                MechRepresentation targetMechRep = sequence.chosenTarget.GameRep as MechRepresentation;
+                if (targetMechRep != null)
                 {
-                    mechRep2.ToggleRandomIdles(true);
+                    targetMechRep.ToggleRandomIdles(true);
                 }
 
                 // Refresh our audio events if the target is from the player's team
@@ -2045,9 +2045,9 @@ namespace BattleTech
                 if (hitLogger.IsLogEnabled)
                 {
                     Vector3 shooterPos;
-                    LineOfFireLevel lof1 = Director.Combat.LOS.GetLineOfFire(this.attacker, this.attackPosition, this.chosenTarget, this.chosenTarget.CurrentPosition, this.chosenTarget.CurrentRotation, out shooterPos);
-                    float retVal = Director.Combat.ToHit.GetAllModifiers(this.attacker, weapon, this.chosenTarget, (attackPosition + attacker.HighestLOSPosition), chosenTarget.TargetPosition, lof1, isMoraleAttack);
-                    string modsString = Director.Combat.ToHit.GetAllModifiersDescription(this.attacker, weapon, this.chosenTarget, (attackPosition + attacker.HighestLOSPosition), chosenTarget.TargetPosition, lof1, isMoraleAttack);
+                    LineOfFireLevel lineOfFire = Director.Combat.LOS.GetLineOfFire(this.attacker, this.attackPosition, this.chosenTarget, this.chosenTarget.CurrentPosition, this.chosenTarget.CurrentRotation, out shooterPos);
+                    float retVal = Director.Combat.ToHit.GetAllModifiers(this.attacker, weapon, this.chosenTarget, (attackPosition + attacker.HighestLOSPosition), chosenTarget.TargetPosition, lineOfFire, isMoraleAttack);
+                    string modsString = Director.Combat.ToHit.GetAllModifiersDescription(this.attacker, weapon, this.chosenTarget, (attackPosition + attacker.HighestLOSPosition), chosenTarget.TargetPosition, lineOfFire, isMoraleAttack);
 
                     Pilot pilot = attacker.GetPilot();
 
@@ -2886,10 +2886,10 @@ namespace BattleTech
                 
 
                 bool hasSecondaryTargetId = !String.IsNullOrEmpty(impactMessage.hitInfo.secondaryTargetIds[hitIdx]);
-                ICombatant target2 = null;
+                ICombatant secondaryTarget = null;
                 if (hasSecondaryTargetId)
                 {
-                    target2 = Director.Combat.FindCombatantByGUID(impactMessage.hitInfo.secondaryTargetIds[hitIdx]);
+                    secondaryTarget = Director.Combat.FindCombatantByGUID(impactMessage.hitInfo.secondaryTargetIds[hitIdx]);
                 }
                 
                 AbstractActor targetAsActor = chosenTarget as AbstractActor;
@@ -2983,27 +2983,27 @@ namespace BattleTech
                             {
                                 FloatieMessage floatieMessage = new FloatieMessage(impactMessage.hitInfo.attackerId, impactMessage.hitInfo.targetId, new Localize.Text("STRAY SHOT"), Director.Combat.Constants.CombatUIConstants.floatieSizeLarge, FloatieMessage.MessageNature.MeleeMiss, hitPosition.x, hitPosition.y, hitPosition.z);
                                 Director.Combat.MessageCenter.PublishMessage(floatieMessage);
-                                if (target2 != null)
+                                if (secondaryTarget != null)
                                 {
-                                    if (target2.GameRep != null)
+                                    if (secondaryTarget.GameRep != null)
                                     {
-                                        target2.GameRep.PlayImpactAnim(impactMessage.hitInfo, hitIdx, weapon, this.meleeAttackType, cumulativeDamage);
+                                        secondaryTarget.GameRep.PlayImpactAnim(impactMessage.hitInfo, hitIdx, weapon, this.meleeAttackType, cumulativeDamage);
                                     }
-                                    if (target2.ArmorForLocation(hitLocation) < adjustedDamage)
+                                    if (secondaryTarget.ArmorForLocation(hitLocation) < adjustedDamage)
                                     {
-                                        FloatieMessage floatieMessage2 = new FloatieMessage(impactMessage.hitInfo.attackerId, target2.GUID, new Localize.Text("{0}", (int)Mathf.Max(1f, adjustedDamage)), Director.Combat.Constants.CombatUIConstants.floatieSizeMedium, FloatieMessage.MessageNature.StructureDamage, hitPosition.x, hitPosition.y, hitPosition.z);
-                                        Director.Combat.MessageCenter.PublishMessage(floatieMessage2);
+                                        FloatieMessage secondaryFloatie = new FloatieMessage(impactMessage.hitInfo.attackerId, secondaryTarget.GUID, new Localize.Text("{0}", (int)Mathf.Max(1f, adjustedDamage)), Director.Combat.Constants.CombatUIConstants.floatieSizeMedium, FloatieMessage.MessageNature.StructureDamage, hitPosition.x, hitPosition.y, hitPosition.z);
+                                        Director.Combat.MessageCenter.PublishMessage(secondaryFloatie);
                                     }
                                     else
                                     {
-                                        FloatieMessage floatieMessage2 = new FloatieMessage(impactMessage.hitInfo.attackerId, target2.GUID, new Localize.Text("{0}", (int)Mathf.Max(1f, adjustedDamage)), Director.Combat.Constants.CombatUIConstants.floatieSizeMedium, FloatieMessage.MessageNature.ArmorDamage, hitPosition.x, hitPosition.y, hitPosition.z);
-                                        Director.Combat.MessageCenter.PublishMessage(floatieMessage2);
+                                        FloatieMessage secondaryFloatie = new FloatieMessage(impactMessage.hitInfo.attackerId, secondaryTarget.GUID, new Localize.Text("{0}", (int)Mathf.Max(1f, adjustedDamage)), Director.Combat.Constants.CombatUIConstants.floatieSizeMedium, FloatieMessage.MessageNature.ArmorDamage, hitPosition.x, hitPosition.y, hitPosition.z);
+                                        Director.Combat.MessageCenter.PublishMessage(secondaryFloatie);
                                     }
 
                                     if (adjustedStructureDamage > 0)
                                     {
-                                        FloatieMessage floatieMessage2 = new FloatieMessage(impactMessage.hitInfo.attackerId, target2.GUID, new Localize.Text("{0}", (int)Mathf.Max(1f, adjustedStructureDamage)), Director.Combat.Constants.CombatUIConstants.floatieSizeMedium, FloatieMessage.MessageNature.StructureDamage, hitPosition.x, hitPosition.y, hitPosition.z);
-                                        Director.Combat.MessageCenter.PublishMessage(floatieMessage2);
+                                        FloatieMessage secondaryFloatie = new FloatieMessage(impactMessage.hitInfo.attackerId, secondaryTarget.GUID, new Localize.Text("{0}", (int)Mathf.Max(1f, adjustedStructureDamage)), Director.Combat.Constants.CombatUIConstants.floatieSizeMedium, FloatieMessage.MessageNature.StructureDamage, hitPosition.x, hitPosition.y, hitPosition.z);
+                                        Director.Combat.MessageCenter.PublishMessage(secondaryFloatie);
                                     }
                                 }
                             }
@@ -3051,29 +3051,29 @@ namespace BattleTech
                     // have the selected target ressolve damage
                     targetDamaged.HandleDeath(attacker.GUID);
                 }
-                else if (hasSecondaryTargetId && target2 != null)
+                else if (hasSecondaryTargetId && secondaryTarget != null)
                 {
                     // Damage is rebuilt from the base values because adjustedDamage above was
                     // modified with the chosen target's reductions. The secondary target gets its
                     // own.
                     adjustedDamage = hitDamage * blowMultiplier;
                     adjustedStructureDamage = structureDamage * blowMultiplier;
-                    AbstractActor targetAsActor2 = target2 as AbstractActor;
-                    if (targetAsActor2 != null)
+                    AbstractActor secondaryActor = secondaryTarget as AbstractActor;
+                    if (secondaryActor != null)
                     {
-                        LineOfFireLevel lof = attacker.VisibilityCache.VisibilityToTarget(targetAsActor2).LineOfFireLevel;
-                        adjustedDamage = targetAsActor2.GetAdjustedDamage(adjustedDamage, weapon.WeaponCategoryValue, targetAsActor2.occupiedDesignMask, lof, true);
-                        adjustedDamage = targetAsActor2.GetAdjustedDamageForMelee(adjustedDamage, weapon.WeaponCategoryValue);
+                        LineOfFireLevel lof = attacker.VisibilityCache.VisibilityToTarget(secondaryActor).LineOfFireLevel;
+                        adjustedDamage = secondaryActor.GetAdjustedDamage(adjustedDamage, weapon.WeaponCategoryValue, secondaryActor.occupiedDesignMask, lof, true);
+                        adjustedDamage = secondaryActor.GetAdjustedDamageForMelee(adjustedDamage, weapon.WeaponCategoryValue);
 
-                        adjustedStructureDamage = targetAsActor2.GetAdjustedDamage(adjustedStructureDamage, weapon.WeaponCategoryValue, targetAsActor2.occupiedDesignMask, lof, true);
-                        adjustedStructureDamage = targetAsActor2.GetAdjustedDamageForMelee(adjustedStructureDamage, weapon.WeaponCategoryValue);
+                        adjustedStructureDamage = secondaryActor.GetAdjustedDamage(adjustedStructureDamage, weapon.WeaponCategoryValue, secondaryActor.occupiedDesignMask, lof, true);
+                        adjustedStructureDamage = secondaryActor.GetAdjustedDamageForMelee(adjustedStructureDamage, weapon.WeaponCategoryValue);
                     }
 
                     // have the selected target take damage
-                    target2.TakeWeaponDamage(impactMessage.hitInfo, impactMessage.hitInfo.ShotHitLocation(hitIdx), 
+                    secondaryTarget.TakeWeaponDamage(impactMessage.hitInfo, impactMessage.hitInfo.ShotHitLocation(hitIdx), 
                         weapon, adjustedDamage, adjustedStructureDamage, hitIdx, DamageType.Weapon);
 
-                    ICombatant targetDamaged = target2;
+                    ICombatant targetDamaged = secondaryTarget;
                     // have the selected target ressolve damage
                     targetDamaged.HandleDeath(attacker.GUID);
                 }
@@ -3129,13 +3129,13 @@ namespace BattleTech
                 // Resolve the hit location again for secondary targets 
                 for (int i = 0; i < resolveMessage.hitInfo.secondaryTargetIds.Length; i++)
                 {
-                    ICombatant target2 = Director.Combat.FindCombatantByGUID(resolveMessage.hitInfo.secondaryTargetIds[i]);
+                    ICombatant secondaryTarget = Director.Combat.FindCombatantByGUID(resolveMessage.hitInfo.secondaryTargetIds[i]);
                     // The chosen target is already in the list, so each combatant resolves damage
                     // once per message, even when several shots strayed onto it.
-                    if (target2 != null && !attackedTargets.Contains(target2))
+                    if (secondaryTarget != null && !attackedTargets.Contains(secondaryTarget))
                     {
-                        attackedTargets.Add(target2);
-                        target2.ResolveWeaponDamage(resolveMessage.hitInfo);
+                        attackedTargets.Add(secondaryTarget);
+                        secondaryTarget.ResolveWeaponDamage(resolveMessage.hitInfo);
                     }
                 }
 
