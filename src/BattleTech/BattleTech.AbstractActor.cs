@@ -921,12 +921,12 @@ namespace BattleTech
 
                 // The moving actor is passed as an included carrier, so auras it would project
                 // from previewPos take part in the preview.
-                Dictionary<string, List<EffectData>> actorAurasAffectingMe2 = this.AuraCache.PreviewAurasAffectingMe(movingActor, previewPos, includedCarrierActors);
+                Dictionary<string, List<EffectData>> aurasByOwnerGUID = this.AuraCache.PreviewAurasAffectingMe(movingActor, previewPos, includedCarrierActors);
                 int highestOtherActorECMAuraResult = int.MinValue;
-                foreach (string parentActorGUID in actorAurasAffectingMe2.Keys)
+                foreach (string parentActorGUID in aurasByOwnerGUID.Keys)
                 {
                     AbstractActor actor = this.Combat.FindActorByGUID(parentActorGUID);
-                    List<EffectData> ecmEffectDatas = actorAurasAffectingMe2[parentActorGUID];
+                    List<EffectData> ecmEffectDatas = aurasByOwnerGUID[parentActorGUID];
                     // Marks are counted per aura owner here, while the first pass used the moving
                     // actor's mark count.
                     int otherActorGhostMarkCount = actor.AuraCache.PreviewMyGhostSpottedCount(movingActor, previewPos);
@@ -2685,7 +2685,7 @@ namespace BattleTech
         /// </summary>
         public bool CreateEffect(EffectData effect, Ability fromAbility, string effectId, int stackItemUID, AbstractActor creator, bool skipLogging = false)
         {
-            List<Effect> list = this.Combat.EffectManager.CreateEffect(effect, effectId, stackItemUID, creator, this, default(WeaponHitInfo), 0, skipLogging);
+            List<Effect> createdEffects = this.Combat.EffectManager.CreateEffect(effect, effectId, stackItemUID, creator, this, default(WeaponHitInfo), 0, skipLogging);
 
             if (effect.targetingData.forcePathRebuild && this.Pathing != null)
             {
@@ -2704,9 +2704,9 @@ namespace BattleTech
             }
 
             /* Only use immediate mark target set for abilities that specifically target the actor */
-            if (list.Count > 0)
+            if (createdEffects.Count > 0)
             {
-               this.ProcessAddedMark(list[0], fromAbility);
+               this.ProcessAddedMark(createdEffects[0], fromAbility);
             }
 
             // The stealth message goes out only when current pips differ from the last value
@@ -2716,7 +2716,7 @@ namespace BattleTech
                 this.Combat.MessageCenter.PublishMessage(new StealthChangedMessage(this.GUID, StealthPipsCurrent));
             }
 
-            return list.Count > 0;
+            return createdEffects.Count > 0;
         }
 
         /// <summary>
@@ -2725,7 +2725,7 @@ namespace BattleTech
         /// </summary>
         public bool CreateEffect(EffectData effect, Ability fromAbility, string sourceID, int stackItemUID, Team creator, bool skipLogging = false)
         {
-            List<Effect> list = this.Combat.EffectManager.CreateEffect(effect, sourceID, stackItemUID, creator, this, default(WeaponHitInfo), 0, skipLogging);
+            List<Effect> createdEffects = this.Combat.EffectManager.CreateEffect(effect, sourceID, stackItemUID, creator, this, default(WeaponHitInfo), 0, skipLogging);
 
             if (effect.targetingData.forcePathRebuild && this.Pathing != null)
             {
@@ -2740,9 +2740,9 @@ namespace BattleTech
             }
 
             /* Only use immediate mark target set for abilities that specifically target the actor*/
-            if (list.Count > 0)
+            if (createdEffects.Count > 0)
             {
-                this.ProcessAddedMark(list[0], fromAbility);
+                this.ProcessAddedMark(createdEffects[0], fromAbility);
             }
 
             if (this.StealthPipsCurrent != this.StealthPipsPrevious)
@@ -2750,7 +2750,7 @@ namespace BattleTech
                 this.Combat.MessageCenter.PublishMessage(new StealthChangedMessage(this.GUID, StealthPipsCurrent));
             }
 
-            return list.Count > 0;
+            return createdEffects.Count > 0;
         }
 
         /// <summary>
@@ -3304,10 +3304,10 @@ namespace BattleTech
             }
 
             // Check if we have exact LOF, or an arc well above the target.
-            Vector3 vector;
+            Vector3 collisionWorldPos;
             // Indirect-capable weapons skip the ray test unless the target has indirect immunity.
             // Otherwise anything better than LOFBlocked counts.
-            return (isIndirectFireCapable && !isIndirectImmune) || this.Combat.LOS.GetLineOfFire(this, attackPosition, targetUnit, targetPosition, targetRotation, out vector) > LineOfFireLevel.LOFBlocked;
+            return (isIndirectFireCapable && !isIndirectImmune) || this.Combat.LOS.GetLineOfFire(this, attackPosition, targetUnit, targetPosition, targetRotation, out collisionWorldPos) > LineOfFireLevel.LOFBlocked;
         }
 
         /// <summary>
@@ -3421,10 +3421,10 @@ namespace BattleTech
         public Weapon GetLongestRangeWeapon(bool enabledWeaponsOnly = false, bool indirectFireOnly = false)
         {
             Weapon result = null;
-            float num = 0f;
+            float longestRange = 0f;
             for (int i = 0; i < this.Weapons.Count; i++)
             {
-                if (this.Weapons[i].MaxRange > num && this.Weapons[i].CanFire)
+                if (this.Weapons[i].MaxRange > longestRange && this.Weapons[i].CanFire)
                 {
                     if (!indirectFireOnly || this.Weapons[i].IndirectFireCapable)
                     {
@@ -3432,7 +3432,7 @@ namespace BattleTech
                         {
                             result = this.Weapons[i];
 
-                            num = result.MaxRange;
+                            longestRange = result.MaxRange;
                         }
                     }
                 }
@@ -4191,10 +4191,10 @@ namespace BattleTech
                 {
                     // Each phase of the attacker's MeleeHitPushBackPhases delays this unit by one
                     // phase, subject to the PhaseAssault cap in ForceUnitOnePhaseDown.
-                    int num2 = attackSequence.attacker.StatCollection.GetValue<int>("MeleeHitPushBackPhases");
-                    if (num2 > 0)
+                    int pushBackPhases = attackSequence.attacker.StatCollection.GetValue<int>("MeleeHitPushBackPhases");
+                    if (pushBackPhases > 0)
                     {
-                        for (int i = 0; i < num2; i++)
+                        for (int i = 0; i < pushBackPhases; i++)
                         {
                             this.ForceUnitOnePhaseDown(sourceID, stackItemID, false);
                         }
