@@ -115,9 +115,9 @@ namespace BattleTech
                         zero /= this.TargetPositions.Count;
                         // The camera range grows with the number of positions. For example,
                         // focalDistance 400 with 2 positions gives a range of 600 to 700.
-                        float num = this.focalDistance + this.TargetPositions.Count * 100f;
+                        float minFocalDistance = this.focalDistance + this.TargetPositions.Count * 100f;
                         CameraSequence cameraSequence =
-                            CameraControl.Instance.ShowRandomizedFocalCam(zero, num, num + 100f,
+                            CameraControl.Instance.ShowRandomizedFocalCam(zero, minFocalDistance, minFocalDistance + 100f,
                                 this.timeCameraFocus);
                         this.SetCamera(cameraSequence, this.SequenceGUID);
                         for (int j = 0; j < this.TargetPositions.Count; j++)

@@ -129,16 +129,16 @@ namespace BattleTech
 			CameraControl.Instance.AddCameraShake(10f * (this.ArtilleryWeapon.DamagePerShot * (float)this.ArtilleryWeapon.ShotsWhenFired) * this.Combat.Constants.CombatUIConstants.ScreenShakeRangedDamageRelativeMod + this.Combat.Constants.CombatUIConstants.ScreenShakeRangedDamageAbsoluteMod, 2f, this.TargetPos);
 			this.timeSinceLastSound = 0f;
 			this.timeBetweenSounds = UnityEngine.Random.Range(this.minTimeBetweenExplosions, this.maxTimeBetweenExplosions);
-			GameObject gameObject = (this.osd != null) ? this.osd.spawnedObject : null;
-			if (gameObject != null)
+			GameObject emitter = (this.osd != null) ? this.osd.spawnedObject : null;
+			if (emitter != null)
 			{
 				// The Wwise event needs an AkGameObj on the emitter, so one is added when missing.
-				AkGameObj component = gameObject.GetComponent<AkGameObj>();
-				if (component == null)
+				AkGameObj akGameObj = emitter.GetComponent<AkGameObj>();
+				if (akGameObj == null)
 				{
-					component = gameObject.AddComponent<AkGameObj>();
+					akGameObj = emitter.AddComponent<AkGameObj>();
 				}
-				WwiseManager.PostEvent<AudioEventList_explosion>(AudioEventList_explosion.explosion_large, component, null, null);
+				WwiseManager.PostEvent<AudioEventList_explosion>(AudioEventList_explosion.explosion_large, akGameObj, null, null);
 			}
 		}
 		
@@ -169,16 +169,16 @@ namespace BattleTech
 			{
 				ICombatant combatant = this.AllTargets[0];
 				this.AllTargets.Remove(combatant);
-				float num = Vector3.Distance(combatant.CurrentPosition, this.TargetPos);
+				float distance = Vector3.Distance(combatant.CurrentPosition, this.TargetPos);
 				// Hits fall off linearly with distance. For example, radius 100, distance 60 and
 				// 10 shots give (1 - 0.6) × 10 = 4 hits, floored to at least 1.
-				float num2 = 1f - num / this.Radius;
-				int num3 = (int)((float)this.ArtilleryWeapon.ShotsWhenFired * num2);
-				if (num3 < 1)
+				float falloff = 1f - distance / this.Radius;
+				int hitCount = (int)((float)this.ArtilleryWeapon.ShotsWhenFired * falloff);
+				if (hitCount < 1)
 				{
-					num3 = 1;
+					hitCount = 1;
 				}
-				this.PerformAttack(combatant, num3);
+				this.PerformAttack(combatant, hitCount);
 				this.timeSinceLastAttack = 0f;
 			}
 		}

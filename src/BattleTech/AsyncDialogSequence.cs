@@ -91,17 +91,17 @@ namespace BattleTech
 			}
 			this.sideStack.PanelFrame.gameObject.SetActive(true);
 			this.sideStack.ShowPortrait(msg.GetPortraitSprite());
-			float num = msg.GetDialogueTime();
+			float displayTime = msg.GetDialogueTime();
 			if (msg.HasAudioEvent())
 			{
 				AudioEventManager.DialogSequencePlaying = true;
 				DialogueAudioEvent.Play(this.Combat, msg, new AkCallbackManager.EventCallback(this.AudioCallback));
 				// With audio, the display time is 30 s. The audio callback fades the item out
 				// early, and its hide advances to the next line.
-				num = 30f;
+				displayTime = 30f;
 			}
 			this.activeDialog = this.sideStack.GetNextItem();
-			this.activeDialog.Init(num, true, new Action(this.AfterDialogShow), new Action(this.AfterDialogHide));
+			this.activeDialog.Init(displayTime, true, new Action(this.AfterDialogShow), new Action(this.AfterDialogHide));
 			this.activeDialog.Show(msg.words, msg.wordsColor, msg.SpeakerName);
 			this.Combat.MessageCenter.PublishMessage(new DialogueContinueMessage(this.dialogueGuid, msg.conversationIdx));
 		}
