@@ -724,14 +724,14 @@ namespace BattleTech
         {
             // The turret faces from point A toward point B and is placed at A.
             Quaternion rotation = Quaternion.LookRotation(positionB - positionA);
-            AbstractActor item = SpawnTurret(team, Def.ActorResource, positionA, rotation);
+            AbstractActor turret = SpawnTurret(team, Def.ActorResource, positionA, rotation);
             // The unit joins the support team before its position, visibility and AI are set. The
             // spawn message is published last, so listeners see a fully set-up turret.
-            team.SupportTeam.AddUnit(item);
-            item.OnPlayerVisibilityChanged(VisibilityLevel.LOSFull);
-            item.OnPositionUpdate(positionA, rotation, -1, true, null, false);
-            item.BehaviorTree = BehaviorTreeFactory.MakeBehaviorTree(Combat.BattleTechGame, item, BehaviorTreeIDEnum.CoreAITree);
-            UnitSpawnedMessage message = new UnitSpawnedMessage("FROM_ABILITY", item.GUID);
+            team.SupportTeam.AddUnit(turret);
+            turret.OnPlayerVisibilityChanged(VisibilityLevel.LOSFull);
+            turret.OnPositionUpdate(positionA, rotation, -1, true, null, false);
+            turret.BehaviorTree = BehaviorTreeFactory.MakeBehaviorTree(Combat.BattleTechGame, turret, BehaviorTreeIDEnum.CoreAITree);
+            UnitSpawnedMessage message = new UnitSpawnedMessage("FROM_ABILITY", turret.GUID);
             Combat.MessageCenter.PublishMessage(message);
         }
 
@@ -840,19 +840,19 @@ namespace BattleTech
             // the last one step short of B. Example: A at x=0, B at x=100 and 4 flares give flares
             // at 0, 25, 50 and 75. Callers only reach here with a count above 0.
             Vector3 spacing = (positionB - positionA) / numFlares;
-            Vector3 vector = positionA;
+            Vector3 flarePosition = positionA;
             // Each flare's height is snapped to the terrain at its own position, so flares follow
             // the ground rather than the straight line between the points.
-            vector.y = Combat.MapMetaData.GetLerpedHeightAt(vector, false);
-            List<ObjectSpawnData> list = new List<ObjectSpawnData>();
+            flarePosition.y = Combat.MapMetaData.GetLerpedHeightAt(flarePosition, false);
+            List<ObjectSpawnData> flareSpawns = new List<ObjectSpawnData>();
             for (int i = 0; i < Def.IntParam1; i++)
             {
-                ObjectSpawnData objectSpawnData = new ObjectSpawnData(prefabName, vector, Quaternion.identity, true, false);
-                list.Add(objectSpawnData);
-                vector += spacing;
-                vector.y = Combat.MapMetaData.GetLerpedHeightAt(vector, false);
+                ObjectSpawnData objectSpawnData = new ObjectSpawnData(prefabName, flarePosition, Quaternion.identity, true, false);
+                flareSpawns.Add(objectSpawnData);
+                flarePosition += spacing;
+                flarePosition.y = Combat.MapMetaData.GetLerpedHeightAt(flarePosition, false);
             }
-            SpawnObjectSequence spawnObjectSequence = new SpawnObjectSequence(Combat, list);
+            SpawnObjectSequence spawnObjectSequence = new SpawnObjectSequence(Combat, flareSpawns);
             Combat.MessageCenter.PublishMessage(new AddSequenceToStackMessage(spawnObjectSequence));
             List<ObjectSpawnData> spawnedObjects = spawnObjectSequence.spawnedObjects;
             CleanupObjectSequence cleanupObjectSequence = new CleanupObjectSequence(Combat, spawnedObjects);

@@ -1149,9 +1149,9 @@ namespace BattleTech
                 this.protectedLOSTargetPositions = new Vector3[len];
                 for (int i = 0; i < len; i++)
                 {
-                    FakeVector3 step2 = serializableProtectedLOSTargetPositions[i];
-                    Vector3 step3 = new Vector3(step2.x, step2.y, step2.z);
-                    this.protectedLOSTargetPositions[i] = step3;
+                    FakeVector3 savedPoint = serializableProtectedLOSTargetPositions[i];
+                    Vector3 point = new Vector3(savedPoint.x, savedPoint.y, savedPoint.z);
+                    this.protectedLOSTargetPositions[i] = point;
                 }
             }
         }
@@ -1177,14 +1177,14 @@ namespace BattleTech
                 this.serializableProtectedLOSTargetPositions = new FakeVector3[protectedLOSTargetPositions.Length];
                 for (int i = 0; i < protectedLOSTargetPositions.Length; i++)
                 {
-                    Vector3 step1 = protectedLOSTargetPositions[i];
-                    FakeVector3 step2 = new FakeVector3()
+                    Vector3 point = protectedLOSTargetPositions[i];
+                    FakeVector3 savedPoint = new FakeVector3()
                     {
-                        x = step1.x,
-                        y = step1.y,
-                        z = step1.z
+                        x = point.x,
+                        y = point.y,
+                        z = point.z
                     };
-                    serializableProtectedLOSTargetPositions[i] = step2;
+                    serializableProtectedLOSTargetPositions[i] = savedPoint;
                 }
             }
 

@@ -358,7 +358,7 @@ namespace BattleTech
 		public LocationLoadoutDef[] CreateLoadoutDef(MechDef stockMech)
 		{
 			// Entries follow the order of Locations, not a fixed location order.
-			LocationLoadoutDef[] array = new LocationLoadoutDef[this.Locations.Length];
+			LocationLoadoutDef[] loadouts = new LocationLoadoutDef[this.Locations.Length];
 			for (int i = 0; i < this.Locations.Length; i++)
 			{
 				LocationDef locationDef = this.Locations[i];
@@ -379,10 +379,10 @@ namespace BattleTech
 				}
 				// Internal structure always comes from the chassis, and every location starts
 				// Functional, even when a stock mech is given.
-				LocationLoadoutDef locationLoadoutDef2 = new LocationLoadoutDef(location, numArmor, numRearArmor, (float)locationDef.InternalStructure, assignedArmor, assignedRearArmor, LocationDamageLevel.Functional);
-				array[i] = locationLoadoutDef2;
+				LocationLoadoutDef locationLoadout = new LocationLoadoutDef(location, numArmor, numRearArmor, (float)locationDef.InternalStructure, assignedArmor, assignedRearArmor, LocationDamageLevel.Functional);
+				loadouts[i] = locationLoadout;
 			}
-			return array;
+			return loadouts;
 		}
 
 		public string MovementCapDefID
@@ -577,10 +577,10 @@ namespace BattleTech
 			// Checking readiness also resolves the defs and names the equipment prefabs, so a true
 			// result leaves the chassis fully wired.
 			this.Refresh();
-			bool flag = this.HardpointDataDef != null;
-			bool flag2 = this.MovementCapDef != null;
-			bool flag3 = this.PathingCapDef != null;
-			return flag && flag2 && flag3 && this.InventoryPrefabsLoaded(loadWeight);
+			bool hasHardpointData = this.HardpointDataDef != null;
+			bool hasMovementCap = this.MovementCapDef != null;
+			bool hasPathingCap = this.PathingCapDef != null;
+			return hasHardpointData && hasMovementCap && hasPathingCap && this.InventoryPrefabsLoaded(loadWeight);
 		}
 
 		public void GatherDependencies(DataManager dataManager, DataManager.DependencyLoadRequest dependencyLoad, uint activeRequestWeight)
@@ -657,13 +657,13 @@ namespace BattleTech
 		public string GenerateJSONTemplate()
 		{
 			// One stability defense slot per InstabilitySource value, all zero.
-			int num = Enum.GetNames(typeof(InstabilitySource)).Length;
-			float[] array = new float[num];
-			for (int i = 0; i < num; i++)
+			int count = Enum.GetNames(typeof(InstabilitySource)).Length;
+			float[] stabilityDefenses = new float[count];
+			for (int i = 0; i < count; i++)
 			{
-				array[i] = 0f;
+				stabilityDefenses[i] = 0f;
 			}
-			ChassisLocations[] array2 = new ChassisLocations[]
+			ChassisLocations[] locationIds = new ChassisLocations[]
 			{
 				ChassisLocations.Head,
 				ChassisLocations.LeftArm,
@@ -674,20 +674,20 @@ namespace BattleTech
 				ChassisLocations.LeftLeg,
 				ChassisLocations.RightLeg
 			};
-			num = array2.Length;
-			LocationDef[] array3 = new LocationDef[num];
-			for (int j = 0; j < num; j++)
+			count = locationIds.Length;
+			LocationDef[] locations = new LocationDef[count];
+			for (int j = 0; j < count; j++)
 			{
 				// Every template location gets a single hardpoint from weapon category ID 0.
-				array3[j] = new LocationDef(new HardpointDef[]
+				locations[j] = new LocationDef(new HardpointDef[]
 				{
 					new HardpointDef(WeaponCategoryEnumeration.GetWeaponCategoryByID(0), false)
-				}, array2[j], 0f, 0, 0f, 0f, 0f);
+				}, locationIds[j], 0f, 0, 0f, 0f, 0f);
 			}
 			// Positional arguments follow the parameter order, where DFAToHitModifier comes before
 			// DFADamage, unlike the property order. Here that gives DFAToHitModifier 0 and
 			// DFADamage, DFASelfDamage and DFAInstability 1, with Stability 100 and Radius 8.
-			return JSONSerializationUtility.ToJSON<ChassisDef>(new ChassisDef(new DescriptionDef(), "", "", "", "", "", 0f, 0f, WeightClass.LIGHT, 0, 0, 0, 0, 0, 100f, array, 1f, 1f, 1f, 0f, 8f, false, 0f, 1f, 1f, 0f, 0f, 1f, 1f, 1f, array3, new MechComponentRef[0], new TagSet()));
+			return JSONSerializationUtility.ToJSON<ChassisDef>(new ChassisDef(new DescriptionDef(), "", "", "", "", "", 0f, 0f, WeightClass.LIGHT, 0, 0, 0, 0, 0, 100f, stabilityDefenses, 1f, 1f, 1f, 0f, 8f, false, 0f, 1f, 1f, 0f, 0f, 1f, 1f, 1f, locations, new MechComponentRef[0], new TagSet()));
 		}
 	}
 }
