@@ -1224,9 +1224,9 @@ namespace BattleTech
             // The loop walks backwards because entries are removed while iterating. Only units
             // whose dependencies are now fully loaded leave the waiting list.
             for ( int i = awaitingDependencies.Count - 1; i >= 0; i-- ) {
-                SpawnableUnit item = awaitingDependencies[i];
-                item.Refresh(dataManager);
-                if ( DependenciesLoaded( item ) ) {
+                SpawnableUnit unit = awaitingDependencies[i];
+                unit.Refresh(dataManager);
+                if ( DependenciesLoaded( unit ) ) {
                     awaitingDependencies.RemoveAt( i );
                 }
             }
@@ -1310,11 +1310,11 @@ namespace BattleTech
             }
 
             for (int i = 0; i < items.Length; i++) {
-                string item = items[i];
-                item = Interpolate(item).ToString(false);
+                string tag = items[i];
+                tag = Interpolate(tag).ToString(false);
                 // Tags are lowercased after interpolation, and the whole set is replaced by the
                 // new values.
-                items[i] = item.ToLower();
+                items[i] = tag.ToLower();
             }
             tagSet.Clear();
             tagSet.AddRange(items);
@@ -1324,8 +1324,7 @@ namespace BattleTech
             if (string.IsNullOrEmpty( text )) {
                 return "";
             }
-            text = Interpolate(text).ToString(false);
-            return text;
+            return Interpolate(text).ToString(false);
         }
         #endregion
 
@@ -1438,13 +1437,13 @@ namespace BattleTech
                 // adds nothing.
                 ObjectiveStatus sampleStatus = GetSimulatedObjectiveStatus( false, false, missionResult );
                 if ( objective.HasSuccessResults() && sampleStatus == ObjectiveStatus.Succeeded ) {
-                    MissionObjectiveResult item = new MissionObjectiveResult(objective, sampleStatus);
-                    item.AddSimGameEventResults( objective.OnSuccessResults );
-                    resultList.Add( item );
+                    MissionObjectiveResult successResult = new MissionObjectiveResult(objective, sampleStatus);
+                    successResult.AddSimGameEventResults( objective.OnSuccessResults );
+                    resultList.Add( successResult );
                 } else if (objective.HasFailureResults() && sampleStatus == ObjectiveStatus.Failed){
-                    MissionObjectiveResult item2 = new MissionObjectiveResult( objective, sampleStatus);
-                    item2.AddSimGameEventResults( objective.OnFailureResults );
-                    resultList.Add( item2 );
+                    MissionObjectiveResult failureResult = new MissionObjectiveResult( objective, sampleStatus);
+                    failureResult.AddSimGameEventResults( objective.OnFailureResults );
+                    resultList.Add( failureResult );
                 }
             }
 
@@ -1527,16 +1526,16 @@ namespace BattleTech
                 var objective = objectiveList[j];
                 ObjectiveGameLogic encounterObject = objective.objective.GetEncounterObject( BattleTechGame.Combat.ItemRegistry );
                 if ( objective.HasSuccessResults() && encounterObject.IsSucceeded) {
-                    MissionObjectiveResult item = new MissionObjectiveResult(encounterObject);
-                    item.AddSimGameEventResults( objective.OnSuccessResults );
-                    resultList.Add( item );
+                    MissionObjectiveResult successResult = new MissionObjectiveResult(encounterObject);
+                    successResult.AddSimGameEventResults( objective.OnSuccessResults );
+                    resultList.Add( successResult );
                 } else if (objective.HasFailureResults()) {
                     // Failure results also apply to objectives still in progress when the mission
                     // ended.
                     if ( encounterObject.IsFailed || encounterObject.IsInProgress ) {
-                        MissionObjectiveResult item2 = new MissionObjectiveResult(encounterObject);
-                        item2.AddSimGameEventResults( objective.OnFailureResults );
-                        resultList.Add( item2 );
+                        MissionObjectiveResult failureResult = new MissionObjectiveResult(encounterObject);
+                        failureResult.AddSimGameEventResults( objective.OnFailureResults );
+                        resultList.Add( failureResult );
                     }
                 }
             }
@@ -1591,17 +1590,17 @@ namespace BattleTech
                         // appear in neither list.
                         if ( combat.HostilityMatrix.IsEnemy( combat.LocalPlayerTeam, mech.team ) ) {
                             Pilot operatingPilot = mech.pilot;
-                            UnitResult item = new UnitResult(mech.ToMechDef(), Pilot.MakeDumbClone(operatingPilot));
-                            OpponentUnitResults.Add( item );
+                            UnitResult opponentResult = new UnitResult(mech.ToMechDef(), Pilot.MakeDumbClone(operatingPilot));
+                            OpponentUnitResults.Add( opponentResult );
                             if ( mech.IsDead ) {
-                                UnitResult item2 = new UnitResult(mech.ToMechDef(), Pilot.MakeDumbClone(mech.GetPilot()));
-                                destroyedOpponents.Add( item2 );
+                                UnitResult destroyedResult = new UnitResult(mech.ToMechDef(), Pilot.MakeDumbClone(mech.GetPilot()));
+                                destroyedOpponents.Add( destroyedResult );
                             }
                         } else if(mech.TeamId == combat.LocalPlayerTeam.GUID) {
-                            UnitResult item = new UnitResult(mech.ToMechDef(), Pilot.MakeDumbClone(mech.pilot));
-                            PlayerUnitResults.Add(item);
+                            UnitResult playerResult = new UnitResult(mech.ToMechDef(), Pilot.MakeDumbClone(mech.pilot));
+                            PlayerUnitResults.Add(playerResult);
                             if (mech.IsDead) {
-                                lostUnits.Add(item);
+                                lostUnits.Add(playerResult);
                             }
                         }
                     }
@@ -1889,8 +1888,8 @@ namespace BattleTech
                     // result before the company requirements are checked.
                     if ( comparison.obj.Contains( ContractTagHeader ) && GameContextEnumTagToDesignerTag.designerToEnumMap.ContainsKey( comparison.obj ) ) {
                         GameContextObjectTagEnum enumTag = GameContextEnumTagToDesignerTag.designerToEnumMap[comparison.obj];
-                        float val = System.Convert.ToSingle( this.GameContext.GetObject( enumTag ) );
-                        if ( !comparison.Compare( val ) ) {
+                        float contextValue = System.Convert.ToSingle( this.GameContext.GetObject( enumTag ) );
+                        if ( !comparison.Compare( contextValue ) ) {
                             return false;
                         }
                     }
