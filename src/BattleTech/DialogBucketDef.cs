@@ -111,12 +111,12 @@ namespace BattleTech
 
                     if (!alreadyLoaded)
                     {
-                        ConversationContent item = null;
+                        ConversationContent conversation = null;
                         // An id that is not loaded is skipped without error, so contents can hold
                         // fewer items than there are ids.
-                        if (this.dataManager.ConversationDefs.TryGet(this.DialogueContentIDs[i], out item))
+                        if (this.dataManager.ConversationDefs.TryGet(this.DialogueContentIDs[i], out conversation))
                         {
-                            this.contents.Add(item);
+                            this.contents.Add(conversation);
                         }
                     }
                 }

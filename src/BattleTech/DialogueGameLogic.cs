@@ -183,18 +183,18 @@ public class DialogueGameLogic : EncounterObjectGameLogic
             return;
         }
         dialogueSource = DialogueSourceType.FromEditor;
-        DialogueContent[] array = new DialogueContent[dialogueOverride.dialogueContent.Count];
+        DialogueContent[] overrideContents = new DialogueContent[dialogueOverride.dialogueContent.Count];
         DialogueContent[] contents = conversationContent.contents;
         for (int i = 0; i < dialogueOverride.dialogueContent.Count; i++)
         {
-            array[i] = new DialogueContent(dialogueOverride.dialogueContent[i]);
+            overrideContents[i] = new DialogueContent(dialogueOverride.dialogueContent[i]);
         }
         // Bounded by both lengths, so a shorter or longer override never reads past either array.
-        for (int j = 0; j < array.Length && j < contents.Length; j++)
+        for (int j = 0; j < overrideContents.Length && j < contents.Length; j++)
         {
-            array[j].dialogueOrigin = contents[j].dialogueOrigin;
+            overrideContents[j].dialogueOrigin = contents[j].dialogueOrigin;
         }
-        conversationContent.contents = array;
+        conversationContent.contents = overrideContents;
     }
 
     /// <summary>

@@ -76,8 +76,8 @@ public class DialogueItem : ISaveable, IJsonTemplated
         {
             // The nested sequence is found by guid among the sequences under the same
             // EncounterLayerData.
-            DialogueSequenceGameLogic dialogueSequenceGameLogic2 = dialogueSequenceGameLogic.GetComponentInParent<EncounterLayerData>().GetComponentsInChildren<DialogueSequenceGameLogic>().FirstOrDefault((DialogueSequenceGameLogic ds) => ds.encounterObjectGuid == dialogueSequence.EncounterObjectGuid);
-            dialogueSequenceGameLogic2.CheckForDuplicateDialogueGuids(dialogueGuidList, validationErrors);
+            DialogueSequenceGameLogic nestedSequence = dialogueSequenceGameLogic.GetComponentInParent<EncounterLayerData>().GetComponentsInChildren<DialogueSequenceGameLogic>().FirstOrDefault((DialogueSequenceGameLogic ds) => ds.encounterObjectGuid == dialogueSequence.EncounterObjectGuid);
+            nestedSequence.CheckForDuplicateDialogueGuids(dialogueGuidList, validationErrors);
         }
     }
 

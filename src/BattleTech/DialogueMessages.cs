@@ -181,9 +181,7 @@ namespace BattleTech
 
         public override int Size()
         {
-            int theSize = base.Size();
-
-            return theSize;
+            return base.Size();
         }
 
         public override bool ShouldSave()
@@ -245,9 +243,7 @@ namespace BattleTech
         }
         public override int Size()
         {
-            int theSize = base.Size();
-
-            return theSize;
+            return base.Size();
         }
 
         public override bool ShouldSave()

@@ -95,8 +95,7 @@ public class DialogueSequenceGameLogic : EncounterObjectGameLogic
         }
         else
         {
-            string text2 = "Dialogue Sequence complete.";
-            LogMessage(text2);
+            LogMessage("Dialogue Sequence complete.");
             // An enclosing sequence listens for this message type, and it is what lets that
             // sequence advance.
             DialogueSequenceComplete msg = new DialogueSequenceComplete(encounterObjectGuid);
@@ -128,8 +127,8 @@ public class DialogueSequenceGameLogic : EncounterObjectGameLogic
         List<EncounterObjectValidationEntry> list = base.Validate(encounterObjectDict);
         if (dialogueList.Count == 0)
         {
-            EncounterObjectValidationEntry item = EncounterObjectValidationEntry.MissingRequiredField(this, base.name, "DialogueList");
-            list.Add(item);
+            EncounterObjectValidationEntry missingListError = EncounterObjectValidationEntry.MissingRequiredField(this, base.name, "DialogueList");
+            list.Add(missingListError);
         }
         CheckForDuplicateDialogueGuids(dialogueGuidList, list);
         return list;
