@@ -143,8 +143,7 @@ public class ArgoRCS : MonoBehaviour {
     /// </summary>
     public static Quaternion SubtractRotation(Quaternion B, Quaternion A)
     {
-        Quaternion C = Quaternion.Inverse(A) * B;
-        return C;
+        return Quaternion.Inverse(A) * B;
     }
 
     /// <summary>

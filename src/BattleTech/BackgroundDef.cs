@@ -51,8 +51,7 @@ namespace BattleTech
         // Needs a DataManager reference to get the sprites out of the cache.
         public Sprite GetLogoSprite(DataManager dataManager)
         {
-            Sprite sprite = dataManager.SpriteCache.GetSprite(this.TxtrId);
-            return sprite;
+            return dataManager.SpriteCache.GetSprite(this.TxtrId);
         }
         #endregion
 

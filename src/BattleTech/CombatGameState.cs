@@ -732,8 +732,7 @@ namespace BattleTech {
             // Only MetaData-tagged members are written, so the clone carries GUID, FileID,
             // IsStory, MissionName and combatSaveVersion, and nothing from the save-game members.
             var state = Serializer.Serialize(this, SerializationTarget.MetaData, TargetMaskOperation.HAS_ANY);
-            CombatGameState state2 = Serializer.Deserialize<CombatGameState>(state, SerializationTarget.All, TargetMaskOperation.HAS_ANY, null);
-            return state2;
+            return Serializer.Deserialize<CombatGameState>(state, SerializationTarget.All, TargetMaskOperation.HAS_ANY, null);
         }
 
 

@@ -127,14 +127,12 @@ namespace BattleTech
 
         public float GetWeaponMultiplier(Weapon weapon)
         {
-            float weaponMultiplier = weapon.CriticalChanceMultiplier;
-            return weaponMultiplier;
+            return weapon.CriticalChanceMultiplier;
         }
 
         public float GetTargetEffectMutliplier(ICombatant target)
         {
-            float targetEffectMultiplier = target.StatCollection.GetValue<float>("CriticalHitChanceReceivedMultiplier");
-            return targetEffectMultiplier;
+            return target.StatCollection.GetValue<float>("CriticalHitChanceReceivedMultiplier");
         }
     }
 }

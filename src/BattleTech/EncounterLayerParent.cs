@@ -228,9 +228,7 @@ namespace BattleTech
         public EncounterLayerData SelectEncounterLayerByNameIndex(int nameIndex)
         {
 
-            EncounterLayerData encounterLayer = SelectEncounterLayerByIndex(nameIndex - 1);
-
-            return encounterLayer;
+            return SelectEncounterLayerByIndex(nameIndex - 1);
         }
 
         /// <summary>

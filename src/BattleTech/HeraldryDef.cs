@@ -312,8 +312,7 @@ namespace BattleTech
 
         public string ToJSON()
         {
-            string toReturn = JSONSerializationUtility.ToJSON<HeraldryDef>(this);
-            return toReturn;
+            return JSONSerializationUtility.ToJSON<HeraldryDef>(this);
         }
 
         public void FromJSON(string json)
