@@ -60,31 +60,31 @@ namespace BattleTech
             {
                 this.Combat = combat;
                 
-                Transform transform = null;
+                Transform parentTransform = null;
                 foreach (var logic in allGameLogic)
                 {
                     if (logic.encounterObjectGuid != ParentGUID)
                         continue;
                     
-                    transform = logic.transform;
+                    parentTransform = logic.transform;
                     break;
                 }
 
                 DropshipAnimationStyle animationStyle = DropshipAnimationStyle.Angled;
-                if (transform == null)
+                if (parentTransform == null)
                 {
                     Debug.LogError($"Unable to find transform for EncounterObjectGameLogic guild {ParentGUID}");
                 }
                 else
                 {
-                    LanceSpawnerGameLogic logic = transform.GetComponent<LanceSpawnerGameLogic>();
+                    LanceSpawnerGameLogic logic = parentTransform.GetComponent<LanceSpawnerGameLogic>();
                     if (logic != null)
                     {
                         animationStyle = logic.dropshipAnimationStyle;
                     }
                 }
     
-                return Spawn(transform, false, false, animationStyle);
+                return Spawn(parentTransform, false, false, animationStyle);
             }
 
             public void FromSaveApplyHeraldry()
@@ -95,40 +95,40 @@ namespace BattleTech
 
             private DropshipGameLogic Spawn(Transform parentTransform, bool startDropoff, bool applyHeraldry, DropshipAnimationStyle newDropshipAnimationStyle)
             {
-                Transform transform = Combat.DataManager.PooledInstantiate(LeopardDropshipPrefab, BattleTechResourceType.Prefab, Position, Rotation, parentTransform).transform;
-                transform.SetParent(parentTransform, false);
-                transform.localPosition = Vector3.zero;
-                transform.localRotation = Quaternion.identity;
-                transform.localScale = Vector3.one;
-                DropshipGameLogic component = transform.GetComponent<DropshipGameLogic>();
+                Transform dropshipTransform = Combat.DataManager.PooledInstantiate(LeopardDropshipPrefab, BattleTechResourceType.Prefab, Position, Rotation, parentTransform).transform;
+                dropshipTransform.SetParent(parentTransform, false);
+                dropshipTransform.localPosition = Vector3.zero;
+                dropshipTransform.localRotation = Quaternion.identity;
+                dropshipTransform.localScale = Vector3.one;
+                DropshipGameLogic dropship = dropshipTransform.GetComponent<DropshipGameLogic>();
 
-                component.dropshipAnimationStyle = newDropshipAnimationStyle;
+                dropship.dropshipAnimationStyle = newDropshipAnimationStyle;
 
-                component.encounterObjectGuid = GUID;
+                dropship.encounterObjectGuid = GUID;
 
-                component.BuildItemRegistry(Combat);
+                dropship.BuildItemRegistry(Combat);
 
-                component.HideDropship();
+                dropship.HideDropship();
                 if (applyHeraldry)
                 {
-                    component.ApplyHeraldry(this.TeamDefinitionGUID);
+                    dropship.ApplyHeraldry(this.TeamDefinitionGUID);
                 }
 
                 if (startDropoff)
                 {
                     Debug.Log("SpawnDropshipForFlyby");
-                    component.StartDropoff();
+                    dropship.StartDropoff();
                 }
-                return component;
+                return dropship;
             }
             
             [PreSerialization]
             void PreSerialization()
             {
                 DropshipGameLogic dropship = (DropshipGameLogic) Combat.ItemRegistry.GetItemByGUID(GUID);
-                Transform transform = dropship.transform;
-                Position = transform.position;
-                Rotation = transform.rotation;
+                Transform dropshipTransform = dropship.transform;
+                Position = dropshipTransform.position;
+                Rotation = dropshipTransform.rotation;
             }
         }
 
@@ -321,10 +321,10 @@ namespace BattleTech
 
         public void ApplyHeraldry(HeraldryDef heraldryDef)
         {
-            MechCustomization component = base.GetComponent<MechCustomization>();
-            if (component != null)
+            MechCustomization customization = base.GetComponent<MechCustomization>();
+            if (customization != null)
             {
-                component.ApplyHeraldry(heraldryDef, null);
+                customization.ApplyHeraldry(heraldryDef, null);
             }
         }
 

@@ -249,7 +249,7 @@ namespace BattleTech
         /// </summary>
         private List<MechComponent> GetTargetComponents(ICombatant target, StatisticEffectData.TargetCollection targetCollection, WeaponSubType weaponSubType, WeaponType weaponType, WeaponCategoryValue weaponCategoryValue, AmmoCategoryValue ammoCategoryValue)
         {
-            List<MechComponent> list = new List<MechComponent>();
+            List<MechComponent> targetComponents = new List<MechComponent>();
 
             if (targetCollection == StatisticEffectData.TargetCollection.SingleRandomWeapon)
             {
@@ -266,7 +266,7 @@ namespace BattleTech
                         // in range while the sum stays non-negative.
                         int randomNumber = (Combat.TurnDirector.CurrentPhase * 113) + (Combat.TurnDirector.CurrentRound * 779) + (Combat.TurnDirector.ActiveTurnActor.GetNumUnusedUnitsForCurrentPhase() * 397) + (Combat.TurnDirector.TotalElapsedPhases * 237); ;
                         randomNumber = randomNumber % possibleTargets.Count;
-                        list.Add(possibleTargets[randomNumber]);
+                        targetComponents.Add(possibleTargets[randomNumber]);
                     }
                 }
             }
@@ -282,7 +282,7 @@ namespace BattleTech
                         // 6 shots = 30 beats 20 x 1 = 20. List.Sort is not stable, so which of two
                         // equal weapons is picked is not fixed.
                         possibleTargets.Sort((a, b) => { return (b.DamagePerShot * b.ShotsWhenFired).CompareTo(a.DamagePerShot * a.ShotsWhenFired); });
-                        list.Add(possibleTargets[0]);
+                        targetComponents.Add(possibleTargets[0]);
                     }
                 }
             }
@@ -332,7 +332,7 @@ namespace BattleTech
                     }
                     for (int i = 0; i < possibleTargets.Count; i++)
                     {
-                        list.Add(possibleTargets[i]);
+                        targetComponents.Add(possibleTargets[i]);
                     }
                 }
             }
@@ -355,12 +355,12 @@ namespace BattleTech
                     }
                     for (int i = 0; i < possibleTargets.Count; i++)
                     {
-                        list.Add(possibleTargets[i]);
+                        targetComponents.Add(possibleTargets[i]);
                     }
                 }
             }
 
-            return list;
+            return targetComponents;
         }
 
         private List<object> GetTargetObjects(EffectData effectData, ICombatant target)

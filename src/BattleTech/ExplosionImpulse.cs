@@ -53,18 +53,18 @@ namespace BattleTech
 		public void Explode()
 		{
 			Vector3 position = base.transform.position;
-			Collider[] array = Physics.OverlapSphere(position, this.radius);
-			for (int i = 0; i < array.Length; i++)
+			Collider[] colliders = Physics.OverlapSphere(position, this.radius);
+			for (int i = 0; i < colliders.Length; i++)
 			{
-				DestructibleObject component = array[i].GetComponent<DestructibleObject>();
-				if (component != null && component.isFlimsy)
+				DestructibleObject destructible = colliders[i].GetComponent<DestructibleObject>();
+				if (destructible != null && destructible.isFlimsy)
 				{
 					// Each object collapses from its own random point up to centerRadius from the
 					// center.
-					Vector3 b = position + UnityEngine.Random.onUnitSphere * this.centerRadius;
+					Vector3 collapseOrigin = position + UnityEngine.Random.onUnitSphere * this.centerRadius;
 					try
 					{
-						component.SimpleFlimsyCollapse(b, this.force, this.radius, this.upModifier);
+						destructible.SimpleFlimsyCollapse(collapseOrigin, this.force, this.radius, this.upModifier);
 					}
 					catch (NullReferenceException ex)
 					{

@@ -82,9 +82,9 @@ namespace BattleTech {
 
 		public HexPoint3 GetClosestHexPoint3OnGrid(Vector3 cartesianCoords) {
 			Vector2 axialCoords = this.CartesianToHexAxial(cartesianCoords);
-			Vector2 vector = this.HexAxialRound(axialCoords);
+			Vector2 roundedAxial = this.HexAxialRound(axialCoords);
 			// The values are already whole after rounding, so the int cast loses nothing.
-			return new HexPoint3((int)vector.x, (int)vector.y);
+			return new HexPoint3((int)roundedAxial.x, (int)roundedAxial.y);
 		}
 
 		public Vector3 HexPoint3ToCartesianWorld(HexPoint3 hexPoint) {
@@ -96,21 +96,21 @@ namespace BattleTech {
 		}
 
 		public List<Vector3> GetAdjacentAxialPointsOnGrid(Vector3 axialCoords) {
-			Vector3 vector = HexGrid.HexCubeRound(this.HexAxialToHexCube(axialCoords));
+			Vector3 centerCube = HexGrid.HexCubeRound(this.HexAxialToHexCube(axialCoords));
 			// The six cube offsets each sum to zero and go around the hex in order.
 			return new List<Vector3>
 			{
-				this.HexCubeToHexAxial(vector + new Vector3(1f, 0f, -1f)),
-				this.HexCubeToHexAxial(vector + new Vector3(1f, -1f, 0f)),
-				this.HexCubeToHexAxial(vector + new Vector3(0f, -1f, 1f)),
-				this.HexCubeToHexAxial(vector + new Vector3(-1f, 0f, 1f)),
-				this.HexCubeToHexAxial(vector + new Vector3(-1f, 1f, 0f)),
-				this.HexCubeToHexAxial(vector + new Vector3(0f, 1f, -1f))
+				this.HexCubeToHexAxial(centerCube + new Vector3(1f, 0f, -1f)),
+				this.HexCubeToHexAxial(centerCube + new Vector3(1f, -1f, 0f)),
+				this.HexCubeToHexAxial(centerCube + new Vector3(0f, -1f, 1f)),
+				this.HexCubeToHexAxial(centerCube + new Vector3(-1f, 0f, 1f)),
+				this.HexCubeToHexAxial(centerCube + new Vector3(-1f, 1f, 0f)),
+				this.HexCubeToHexAxial(centerCube + new Vector3(0f, 1f, -1f))
 			};
 		}
 
 		public List<Vector3> GetGridPointsAroundPointWithinRadius(Vector3 cartesianPoint, int radius) {
-			List<Vector3> list = new List<Vector3>();
+			List<Vector3> gridPoints = new List<Vector3>();
 			Vector3 center = HexGrid.HexCubeRound(this.HexAxialToHexCube(this.CartesianToHexAxial(cartesianPoint)));
 			// Keeping |dy| ≤ radius gives 3r(r+1)+1 cells including the centre: 7 for r = 1, 19
 			// for r = 2. Radius 0 gives only the centre.
@@ -121,14 +121,14 @@ namespace BattleTech {
 					int dy = 0 - dx - dz;
 					if (Mathf.Abs(dy) <= radius) {
 						Vector3 hexCubeCoords = new Vector3(center.x + dx, center.y + dy, center.z + dz);
-						Vector3 item = this.HexAxialToCartesian(this.HexCubeToHexAxial(hexCubeCoords));
-						list.Add(item);
+						Vector3 point = this.HexAxialToCartesian(this.HexCubeToHexAxial(hexCubeCoords));
+						gridPoints.Add(point);
 					}
 					dz++;
 				}
 				dx++;
 			}
-			return list;
+			return gridPoints;
 		}
 
 		/// <summary>
@@ -138,7 +138,7 @@ namespace BattleTech {
 		/// the Contains check.
 		/// </summary>
 		public List<Vector3> GetGridPointsWithinCartesianDistance(Vector3 cartesianPoint, int radius) {
-			List<Vector3> list = new List<Vector3>();
+			List<Vector3> gridPoints = new List<Vector3>();
 			cartesianPoint.y = 0f;
 			Vector3 center = HexGrid.HexCubeRound(this.HexAxialToHexCube(this.CartesianToHexAxial(cartesianPoint)));
 			int ringRadius = 1;
@@ -153,11 +153,11 @@ namespace BattleTech {
 						if (Mathf.Abs(dy) <= ringRadius) {
 							Vector3 hexCubeCoords =
 								new Vector3(center.x + dx, center.y + dy, center.z + dz);
-							Vector3 vector = this.HexAxialToCartesian(this.HexCubeToHexAxial(hexCubeCoords));
-							if ((cartesianPoint - vector).sqrMagnitude > maxSqrDistance) {
+							Vector3 point = this.HexAxialToCartesian(this.HexCubeToHexAxial(hexCubeCoords));
+							if ((cartesianPoint - point).sqrMagnitude > maxSqrDistance) {
 								reachedLimit = true;
-							} else if (!list.Contains(vector)) {
-								list.Add(vector);
+							} else if (!gridPoints.Contains(point)) {
+								gridPoints.Add(point);
 							}
 						}
 
@@ -172,7 +172,7 @@ namespace BattleTech {
 				}
 			}
 
-			return list;
+			return gridPoints;
 		}
 
 		private const float DEFAULT_HEX_WIDTH = 24f;
