@@ -1537,13 +1537,13 @@ namespace BattleTech
                         {
                             for (int xr = 0; xr < rect.width; xr++)
                             {
-                                int xr2 = xr + (1024 + x);
-                                int yr2 = yr + (1024 + y);
+                                int pixelX = xr + (1024 + x);
+                                int pixelY = yr + (1024 + y);
 
-                                if (boundaryCutOffMin < xr2 && xr2 < boundaryCutOffMax &&
-                                    boundaryCutOffMin < yr2 && yr2 < boundaryCutOffMax)
+                                if (boundaryCutOffMin < pixelX && pixelX < boundaryCutOffMax &&
+                                    boundaryCutOffMin < pixelY && pixelY < boundaryCutOffMax)
                                 {
-                                    encounterBoundaryTexture.SetPixel(xr2 / boundaryScale, yr2 / boundaryScale, Color.white);
+                                    encounterBoundaryTexture.SetPixel(pixelX / boundaryScale, pixelY / boundaryScale, Color.white);
                                 }
                             }
                         }
@@ -2292,11 +2292,11 @@ namespace BattleTech
 
             responseGroup.ReattachReferences(encounterObjectDictionary);
 
-            foreach (var obj in GetComponentsInChildren<LanceSpawnerGameLogic>(true))
-                obj.ReattachReferences(encounterObjectDictionary);
+            foreach (var lanceSpawner in GetComponentsInChildren<LanceSpawnerGameLogic>(true))
+                lanceSpawner.ReattachReferences(encounterObjectDictionary);
 
-            foreach (var obj in GetComponentsInChildren<UnitSpawnPointGameLogic>(true))
-                obj.ReattachReferences(encounterObjectDictionary);
+            foreach (var unitSpawnPoint in GetComponentsInChildren<UnitSpawnPointGameLogic>(true))
+                unitSpawnPoint.ReattachReferences(encounterObjectDictionary);
 
             MakeItDirty2(this);
         }

@@ -366,8 +366,8 @@ namespace BattleTech
             SimGameInterruptManager queue = this.simState.InterruptQueue;
             // While the interrupt queue is showing or holds items, the check is queued to run
             // later, unless force is set.
-            bool flag = queue.IsOpen || queue.HasQueue;
-            if (flag && !force)
+            bool isQueueBusy = queue.IsOpen || queue.HasQueue;
+            if (isQueueBusy && !force)
             {
                 interruptQueue.QueueFlashpointMilestoneCheck();
                 return;

@@ -29,10 +29,10 @@ namespace BattleTech
 
         public bool HasObject(GameContextObjectTagEnum objectTag)
         {
-            object obj = null;
-            context.TryGetValue(objectTag, out obj);
+            object storedObject = null;
+            context.TryGetValue(objectTag, out storedObject);
             // A tag stored with a null value counts as absent.
-            return (obj != null);
+            return (storedObject != null);
         }
 
         public object GetObject(GameContextObjectTagEnum objectTag)
@@ -49,17 +49,17 @@ namespace BattleTech
 
         public object GetObject(string objectTagString)
         {
-            object obj = null;
+            object contextObject = null;
             GameContextObjectTagEnum objectTag = GameContextObjectTagEnum.None;
             // Designer tags are matched in upper case. A null string throws here.
             if (!GameContextEnumTagToDesignerTag.designerToEnumMap.TryGetValue(objectTagString.ToUpper(), out objectTag))
             {
                 logger.LogError($"Could not convert string '{objectTagString}' to ObjectTagEnum.");
-                return obj;
+                return contextObject;
             }
 
-            obj = GetObject(objectTag);
-            return obj;
+            contextObject = GetObject(objectTag);
+            return contextObject;
         }
 
         public virtual void SetObject(GameContextObjectTagEnum objectTag, object obj)

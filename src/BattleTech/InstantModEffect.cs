@@ -46,10 +46,10 @@ namespace BattleTech
                     }
                     break;
                 case InstantModEffectData.StatToMod.Heat:
-                    Mech mech2 = Target as Mech;
-                    if (mech2 != null)
+                    Mech heatTarget = Target as Mech;
+                    if (heatTarget != null)
                     {
-                        mech2.AdjustHeatDirectly(this.EffectData.instantModData.floatMod, this.stackItemUID, mech2.GUID);
+                        heatTarget.AdjustHeatDirectly(this.EffectData.instantModData.floatMod, this.stackItemUID, heatTarget.GUID);
                     }
                     break;
                 default:
@@ -85,10 +85,10 @@ namespace BattleTech
                     case InstantModEffectData.StatToMod.Heat:
                         if (!Mathf.Approximately(this.EffectData.instantModData.floatMod, 0f))
                         {
-                            Mech mech2 = Target as Mech;
-                            if (mech2 != null)
+                            Mech heatTarget = Target as Mech;
+                            if (heatTarget != null)
                             {
-                                mech2.AdjustHeatDirectly(-1f * this.EffectData.instantModData.floatMod, 0, mech2.GUID);
+                                heatTarget.AdjustHeatDirectly(-1f * this.EffectData.instantModData.floatMod, 0, heatTarget.GUID);
                             }
                         }
                         break;

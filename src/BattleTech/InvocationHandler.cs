@@ -32,12 +32,12 @@ namespace BattleTech
         /// </summary>
         public string GetMachineID()
         {
-            string text = this.combatGameState.LocalPlayerTeamGuid;
-            if (text == "bf40fd39-ccf9-47c4-94a6-061809681140")
+            string localTeamGuid = this.combatGameState.LocalPlayerTeamGuid;
+            if (localTeamGuid == "bf40fd39-ccf9-47c4-94a6-061809681140")
             {
                 return "P1TDG";
             }
-            else if (text == "757173dd-b4e1-4bb5-9bee-d78e623cc867")
+            else if (localTeamGuid == "757173dd-b4e1-4bb5-9bee-d78e623cc867")
             {
                 return "P2TDG";
             }

@@ -65,17 +65,17 @@ namespace BattleTech {
 
             // Output follows the actor's order, not the order of weaponIDs.
             List<Weapon> actorWeapons = actor.Weapons;
-            List<Weapon> list = new List<Weapon>(weaponIDs.Count);
+            List<Weapon> weapons = new List<Weapon>(weaponIDs.Count);
             Mech targetMech = actor as Mech;
 
             // Melee and DFA weapons are checked separately because the search below covers only
             // actor.Weapons.
             if (targetMech != null && targetMech.MeleeWeapon != null && this.weaponIDs.Contains(targetMech.MeleeWeapon.uid)) {
-                list.Add(targetMech.MeleeWeapon);
+                weapons.Add(targetMech.MeleeWeapon);
             }
 
             if (targetMech != null && targetMech.DFAWeapon != null && this.weaponIDs.Contains(targetMech.DFAWeapon.uid)) {
-                list.Add(targetMech.DFAWeapon);
+                weapons.Add(targetMech.DFAWeapon);
             }
 
             for (int i = 0; i < actorWeapons.Count; i++) {
@@ -83,26 +83,26 @@ namespace BattleTech {
                 // Duplicate IDs still match each weapon only once, which makes the counts differ
                 // below.
                 if (this.weaponIDs.Contains(weapon.uid)) {
-                    list.Add(weapon);
+                    weapons.Add(weapon);
                 }
             }
 
             // A count mismatch is only logged; the partial list is still returned.
-            if (this.weaponIDs.Count != list.Count) {
+            if (this.weaponIDs.Count != weapons.Count) {
                 logger.LogError("ToWeaponList failed to rebuild weapons list");
-                logger.LogError($"weaponIDs.Count: {this.weaponIDs.Count} weapons.Count: {list.Count}");
+                logger.LogError($"weaponIDs.Count: {this.weaponIDs.Count} weapons.Count: {weapons.Count}");
                 logger.LogError("weaponIDs");
                 for (int i = 0; i < this.weaponIDs.Count; i++) {
                     logger.LogError($"{i} - {this.weaponIDs[i]}");
                 }
 
                 logger.LogError("weapons");
-                for (int i = 0; i < list.Count; i++) {
-                    logger.LogError($"{i} - {list[i].Name} {list[i].uid}");
+                for (int i = 0; i < weapons.Count; i++) {
+                    logger.LogError($"{i} - {weapons[i].Name} {weapons[i].uid}");
                 }
             }
 
-            return list;
+            return weapons;
         }
 
         public override string ToString() {

@@ -83,7 +83,7 @@ namespace BattleTech
             int lastCount;
             WeightedListType type;
             WeightedList<ItemCollectionDef.Entry> weightedList;
-            List<ShopDefItem> list = new List<ShopDefItem>();
+            List<ShopDefItem> shopItems = new List<ShopDefItem>();
             // With a positive count, entries are drawn by weight until count picks succeed. With
             // count 0 or less, UseOnce draws each entry until the list is empty, unless the
             // collection overrides the type.
@@ -141,14 +141,14 @@ namespace BattleTech
                     }
                     else if (next.Type != ShopItemType.None)
                     {
-                        this.InsertItemCollectionEntry(next, list);
+                        this.InsertItemCollectionEntry(next, shopItems);
                     }
                 }
             }
             ItemCollectionResult itemCollectionResult = new ItemCollectionResult
             {
                 itemCollectionID = collection.ID,
-                items = list,
+                items = shopItems,
                 GUID = this._simGame.GenerateSimGameUID(),
                 parentGUID = parentGUID,
                 pendingCount = queuedReferences.Count,
@@ -178,14 +178,14 @@ namespace BattleTech
                 {
                     // Requests waiting on an unloaded collection are grouped by ID. Only the first
                     // one starts a load, and all of them are served when it arrives.
-                    bool flag = true;
+                    bool loadAlreadyRequested = true;
                     if (!this._pendingGenerateRequests.ContainsKey(entry.ID))
                     {
                         this._pendingGenerateRequests.Add(entry.ID, new System.Collections.Generic.List<System.Collections.Generic.KeyValuePair<ItemCollectionDef.Entry, string>>());
-                        flag = false;
+                        loadAlreadyRequested = false;
                     }
                     this._pendingGenerateRequests[entry.ID].Add(new System.Collections.Generic.KeyValuePair<ItemCollectionDef.Entry, string>(entry, result.GUID));
-                    if (!flag)
+                    if (!loadAlreadyRequested)
                     {
                         this._simGame.RequestItem<ItemCollectionDef>(entry.ID, new System.Action<ItemCollectionDef>(this.OnCollectionDefRetrieved), BattleTechResourceType.ItemCollectionDef);
                     }
