@@ -1118,7 +1118,7 @@ namespace BattleTech
 				float angle = Vector3.Angle(Forward, delta);
 				if (angle > RadialVelocity)
 				{
-					RadialVelocity += Capabilities.MaxRadialAcceleration * deltaTime * 0.017453292f;
+					RadialVelocity += Capabilities.MaxRadialAcceleration * deltaTime * Mathf.Deg2Rad;
 					if (RadialVelocity > angle)
 					{
 						RadialVelocity = angle;
@@ -1126,7 +1126,7 @@ namespace BattleTech
 				}
 				else
 				{
-					RadialVelocity = angle * 0.017453292f;
+					RadialVelocity = angle * Mathf.Deg2Rad;
 				}
 				RadialVelocity = Mathf.Clamp(RadialVelocity, 0f, Capabilities.MaxRadialVelocity);
 				Forward = Vector3.RotateTowards(Forward, delta, RadialVelocity * deltaTime, 0f);
