@@ -63,8 +63,8 @@ namespace BattleTech {
       Vector3 toTarget = targetPosition - sourcePosition;
       toTarget.y = 0f;
       Quaternion rotation = Quaternion.LookRotation(toTarget);
-      Vector3[] lOSSourcePositions = source.GetLOSSourcePositions(sourcePosition, rotation);
-      Vector3[] lOSTargetPositions = target.GetLOSTargetPositions(targetPosition, targetRotation);
+      Vector3[] losSourcePositions = source.GetLOSSourcePositions(sourcePosition, rotation);
+      Vector3[] losTargetPositions = target.GetLOSTargetPositions(targetPosition, targetRotation);
       // The source and an actor target cannot block themselves. A non-actor target is matched by
       // GUID instead, so the terrain test stops at that building.
       List<AbstractActor> blockers = new List<AbstractActor>(this.Combat.AllActors);
@@ -101,17 +101,17 @@ namespace BattleTech {
       // Squared so it compares with SqrMagnitude without a square root.
       float maxRangeSquared = Mathf.Pow(maxRange, 2f);
 
-      for (int j = 0; j < lOSSourcePositions.Length; j++) {
-        for (int k = 0; k < lOSTargetPositions.Length; k++) {
+      for (int j = 0; j < losSourcePositions.Length; j++) {
+        for (int k = 0; k < losTargetPositions.Length; k++) {
           rayCount += 1f;
-          if (Vector3.SqrMagnitude(lOSSourcePositions[j] - lOSTargetPositions[k]) <= maxRangeSquared) {
-            lineSegment = new LineSegment(lOSSourcePositions[j], lOSTargetPositions[k]);
+          if (Vector3.SqrMagnitude(losSourcePositions[j] - losTargetPositions[k]) <= maxRangeSquared) {
+            lineSegment = new LineSegment(losSourcePositions[j], losTargetPositions[k]);
             bool blockedByActor = false;
             // Units are treated as blockers only when the target is an actor.
             if (targetGuid == null) {
               for (int l = 0; l < blockers.Count; l++) {
                 if (lineSegment.DistToPoint(blockers[l].CurrentPosition) < blockers[l].Radius) {
-                  Vector3 nearestPoint = NvMath.NearestPointStrict(lOSSourcePositions[j], lOSTargetPositions[k], blockers[l].CurrentPosition);
+                  Vector3 nearestPoint = NvMath.NearestPointStrict(losSourcePositions[j], losTargetPositions[k], blockers[l].CurrentPosition);
                   float distanceToActor = Vector3.Distance(nearestPoint, blockers[l].CurrentPosition);
                   // A unit blocks when the ray passes within its radius and below its highest
                   // sight point.
@@ -129,7 +129,7 @@ namespace BattleTech {
             }
 
             Vector3 collisionPoint;
-            if (this.HasLineOfFire(lOSSourcePositions[j], lOSTargetPositions[k], targetGuid, maxRange, out collisionPoint)) {
+            if (this.HasLineOfFire(losSourcePositions[j], losTargetPositions[k], targetGuid, maxRange, out collisionPoint)) {
               clearRays += 1f;
               if (targetGuid != null) {
                 break;
@@ -232,11 +232,11 @@ namespace BattleTech {
       Quaternion rotation = Quaternion.LookRotation(toTarget);
       int visibilityLevel = 0;
       if (distance < adjustedSpotterRange) {
-        Vector3[] lOSSourcePositions = source.GetLOSSourcePositions(sourcePosition, rotation);
-        Vector3[] lOSTargetPositions = target.GetLOSTargetPositions(targetPosition, targetRotation);
-        for (int i = 0; i < lOSSourcePositions.Length; i++) {
-          for (int j = 0; j < lOSTargetPositions.Length; j++) {
-            if (HasLineOfSight(lOSSourcePositions[i], lOSTargetPositions[j], adjustedSpotterRange, target.GUID)) {
+        Vector3[] losSourcePositions = source.GetLOSSourcePositions(sourcePosition, rotation);
+        Vector3[] losTargetPositions = target.GetLOSTargetPositions(targetPosition, targetRotation);
+        for (int i = 0; i < losSourcePositions.Length; i++) {
+          for (int j = 0; j < losTargetPositions.Length; j++) {
+            if (HasLineOfSight(losSourcePositions[i], losTargetPositions[j], adjustedSpotterRange, target.GUID)) {
               visibilityLevel = (int)VisibilityLevel.LOSFull;
               break;
             }
