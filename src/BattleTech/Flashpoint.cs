@@ -290,11 +290,11 @@ namespace BattleTech
         public void GatherCurrentFactionReputations()
         {
             FactionRepChanges = new Dictionary<string, float>();
-            foreach (FactionValue current in FactionEnumeration.FactionList)
+            foreach (FactionValue faction in FactionEnumeration.FactionList)
             {
-                if (current.DoesGainReputation && !FactionRepChanges.ContainsKey(current.Name))
+                if (faction.DoesGainReputation && !FactionRepChanges.ContainsKey(faction.Name))
                 {
-                    FactionRepChanges.Add(current.Name, simState.GetRawReputation(current));
+                    FactionRepChanges.Add(faction.Name, simState.GetRawReputation(faction));
                 }
             }
         }

@@ -237,13 +237,13 @@ namespace BattleTech
             {
                 return;
             }
-            System.Collections.Generic.List<System.Collections.Generic.KeyValuePair<ItemCollectionDef.Entry, string>> list = this._pendingGenerateRequests[def.ID];
+            System.Collections.Generic.List<System.Collections.Generic.KeyValuePair<ItemCollectionDef.Entry, string>> pendingRequests = this._pendingGenerateRequests[def.ID];
             this._pendingGenerateRequests.Remove(def.ID);
-            for (int i = 0; i < list.Count; i++)
+            for (int i = 0; i < pendingRequests.Count; i++)
             {
-                System.Collections.Generic.KeyValuePair<ItemCollectionDef.Entry, string> keyValuePair = list[i];
-                ItemCollectionDef.Entry key = keyValuePair.Key;
-                this.GenerateItemCollection(def, key.Count, new System.Action<ItemCollectionResult>(this.OnCollectionComplete), keyValuePair.Value);
+                System.Collections.Generic.KeyValuePair<ItemCollectionDef.Entry, string> request = pendingRequests[i];
+                ItemCollectionDef.Entry entry = request.Key;
+                this.GenerateItemCollection(def, entry.Count, new System.Action<ItemCollectionResult>(this.OnCollectionComplete), request.Value);
             }
         }
         private void InsertItemCollectionEntry(ItemCollectionDef.Entry entry, List<ShopDefItem> items)
