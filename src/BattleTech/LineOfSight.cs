@@ -446,8 +446,8 @@ namespace BattleTech {
     }
 
     private bool testHeightAt(MapTerrainDataCell terrainCell, MapEncounterLayerDataCell encounterCell, float projectedHeight, string targetedBuildingGuid) {
-      bool hasActor = encounterCell != null && !String.IsNullOrEmpty(targetedBuildingGuid) && encounterCell.HasSpecifiedBuilding(targetedBuildingGuid);
-      if (hasActor) {
+      bool holdsTargetedBuilding = encounterCell != null && !String.IsNullOrEmpty(targetedBuildingGuid) && encounterCell.HasSpecifiedBuilding(targetedBuildingGuid);
+      if (holdsTargetedBuilding) {
         return false;
       }
       if (terrainCell.cachedHeight > projectedHeight) {
