@@ -290,11 +290,11 @@ namespace BattleTech
         public void GatherCurrentFactionReputations()
         {
             FactionRepChanges = new Dictionary<string, float>();
-            foreach (FactionValue current in FactionEnumeration.FactionList)
+            foreach (FactionValue faction in FactionEnumeration.FactionList)
             {
-                if (current.DoesGainReputation && !FactionRepChanges.ContainsKey(current.Name))
+                if (faction.DoesGainReputation && !FactionRepChanges.ContainsKey(faction.Name))
                 {
-                    FactionRepChanges.Add(current.Name, simState.GetRawReputation(current));
+                    FactionRepChanges.Add(faction.Name, simState.GetRawReputation(faction));
                 }
             }
         }
@@ -366,8 +366,8 @@ namespace BattleTech
             SimGameInterruptManager queue = this.simState.InterruptQueue;
             // While the interrupt queue is showing or holds items, the check is queued to run
             // later, unless force is set.
-            bool flag = queue.IsOpen || queue.HasQueue;
-            if (flag && !force)
+            bool isQueueBusy = queue.IsOpen || queue.HasQueue;
+            if (isQueueBusy && !force)
             {
                 interruptQueue.QueueFlashpointMilestoneCheck();
                 return;
