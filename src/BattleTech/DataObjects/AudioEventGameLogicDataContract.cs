@@ -352,36 +352,36 @@ namespace BattleTech.DataObjects
             // equal. Collisions are possible: with only the two subscription flags set,
             // true.GetHashCode() is 1 for each, giving 1 ^ 1 ^ 1 = 1, the same as an all-default
             // object.
-            int num = 1;
+            int hash = 1;
             if (this.AudioEventEntryIndex1 != 0)
-                num ^= this.AudioEventEntryIndex1.GetHashCode();
+                hash ^= this.AudioEventEntryIndex1.GetHashCode();
             if (this.AudioEventEntryText1.Length != 0)
-                num ^= this.AudioEventEntryText1.GetHashCode();
+                hash ^= this.AudioEventEntryText1.GetHashCode();
             if (this.EncounterObjectGuid1.Length != 0)
-                num ^= this.EncounterObjectGuid1.GetHashCode();
+                hash ^= this.EncounterObjectGuid1.GetHashCode();
             if (this.encounterTags1_ != null)
-                num ^= this.EncounterTags1.GetHashCode();
+                hash ^= this.EncounterTags1.GetHashCode();
             if (this.position1_ != null)
-                num ^= this.Position1.GetHashCode();
+                hash ^= this.Position1.GetHashCode();
             if (this.localPosition1_ != null)
-                num ^= this.LocalPosition1.GetHashCode();
+                hash ^= this.LocalPosition1.GetHashCode();
             if (this.rotation1_ != null)
-                num ^= this.Rotation1.GetHashCode();
+                hash ^= this.Rotation1.GetHashCode();
             if (this.EncounterObjectName1.Length != 0)
-                num ^= this.EncounterObjectName1.GetHashCode();
+                hash ^= this.EncounterObjectName1.GetHashCode();
             if (this.MachineBytes1.Length != 0)
-                num ^= this.MachineBytes1.GetHashCode();
+                hash ^= this.MachineBytes1.GetHashCode();
             if (this.messageMemory1_ != null)
-                num ^= this.MessageMemory1.GetHashCode();
+                hash ^= this.MessageMemory1.GetHashCode();
             if (this.SubscribedToSignals1)
-                num ^= this.SubscribedToSignals1.GetHashCode();
+                hash ^= this.SubscribedToSignals1.GetHashCode();
             if (this.SubscribedToMessages1)
-                num ^= this.SubscribedToMessages1.GetHashCode();
+                hash ^= this.SubscribedToMessages1.GetHashCode();
             if (this.SavedMessageMemory1)
-                num ^= this.SavedMessageMemory1.GetHashCode();
+                hash ^= this.SavedMessageMemory1.GetHashCode();
             if (this.BuiltItemRegistry1)
-                num ^= this.BuiltItemRegistry1.GetHashCode();
-            return num;
+                hash ^= this.BuiltItemRegistry1.GetHashCode();
+            return hash;
         }
 
         [DebuggerNonUserCode]
@@ -476,37 +476,37 @@ namespace BattleTech.DataObjects
             // Must agree byte for byte with WriteTo, or a length prefix written for this message
             // as a nested field will not match its body. The leading 1 in each term is the
             // single-byte tag, which holds only while field numbers stay at 15 or below.
-            int num = 0;
+            int size = 0;
             if (this.AudioEventEntryIndex1 != 0)
-                num += 1 + CodedOutputStream.ComputeInt32Size(this.AudioEventEntryIndex1);
+                size += 1 + CodedOutputStream.ComputeInt32Size(this.AudioEventEntryIndex1);
             if (this.AudioEventEntryText1.Length != 0)
-                num += 1 + CodedOutputStream.ComputeStringSize(this.AudioEventEntryText1);
+                size += 1 + CodedOutputStream.ComputeStringSize(this.AudioEventEntryText1);
             if (this.EncounterObjectGuid1.Length != 0)
-                num += 1 + CodedOutputStream.ComputeStringSize(this.EncounterObjectGuid1);
+                size += 1 + CodedOutputStream.ComputeStringSize(this.EncounterObjectGuid1);
             if (this.encounterTags1_ != null)
-                num += 1 + CodedOutputStream.ComputeMessageSize((IMessage)this.EncounterTags1);
+                size += 1 + CodedOutputStream.ComputeMessageSize((IMessage)this.EncounterTags1);
             if (this.position1_ != null)
-                num += 1 + CodedOutputStream.ComputeMessageSize((IMessage)this.Position1);
+                size += 1 + CodedOutputStream.ComputeMessageSize((IMessage)this.Position1);
             if (this.localPosition1_ != null)
-                num += 1 + CodedOutputStream.ComputeMessageSize((IMessage)this.LocalPosition1);
+                size += 1 + CodedOutputStream.ComputeMessageSize((IMessage)this.LocalPosition1);
             if (this.rotation1_ != null)
-                num += 1 + CodedOutputStream.ComputeMessageSize((IMessage)this.Rotation1);
+                size += 1 + CodedOutputStream.ComputeMessageSize((IMessage)this.Rotation1);
             if (this.EncounterObjectName1.Length != 0)
-                num += 1 + CodedOutputStream.ComputeStringSize(this.EncounterObjectName1);
+                size += 1 + CodedOutputStream.ComputeStringSize(this.EncounterObjectName1);
             if (this.MachineBytes1.Length != 0)
-                num += 1 + CodedOutputStream.ComputeBytesSize(this.MachineBytes1);
+                size += 1 + CodedOutputStream.ComputeBytesSize(this.MachineBytes1);
             if (this.messageMemory1_ != null)
-                num += 1 + CodedOutputStream.ComputeMessageSize((IMessage)this.MessageMemory1);
+                size += 1 + CodedOutputStream.ComputeMessageSize((IMessage)this.MessageMemory1);
             // A true bool costs 1 tag byte plus 1 value byte.
             if (this.SubscribedToSignals1)
-                num += 2;
+                size += 2;
             if (this.SubscribedToMessages1)
-                num += 2;
+                size += 2;
             if (this.SavedMessageMemory1)
-                num += 2;
+                size += 2;
             if (this.BuiltItemRegistry1)
-                num += 2;
-            return num;
+                size += 2;
+            return size;
         }
 
         [DebuggerNonUserCode]
@@ -573,11 +573,11 @@ namespace BattleTech.DataObjects
         [DebuggerNonUserCode]
         public void MergeFrom(CodedInputStream input)
         {
-            uint num;
+            uint tag;
             // ReadTag returns 0 at the end of the input, which ends the loop.
-            while ((num = input.ReadTag()) != 0U)
+            while ((tag = input.ReadTag()) != 0U)
             {
-                switch (num)
+                switch (tag)
                 {
                     case 8:
                         this.AudioEventEntryIndex1 = input.ReadInt32();

@@ -147,14 +147,14 @@ namespace BattleTech.DataObjects
         {
             // XOR of the non-default fields' hashes, seeded with 1. When only IsMusicEvent1 is
             // set, the result is 1 ^ 1 = 0.
-            int num = 1;
+            int hash = 1;
             if (this.AudioEventDefID1.Length != 0)
-                num ^= this.AudioEventDefID1.GetHashCode();
+                hash ^= this.AudioEventDefID1.GetHashCode();
             if (this.AudioEventName1.Length != 0)
-                num ^= this.AudioEventName1.GetHashCode();
+                hash ^= this.AudioEventName1.GetHashCode();
             if (this.IsMusicEvent1)
-                num ^= this.IsMusicEvent1.GetHashCode();
-            return num;
+                hash ^= this.IsMusicEvent1.GetHashCode();
+            return hash;
         }
 
         [DebuggerNonUserCode]
@@ -188,15 +188,15 @@ namespace BattleTech.DataObjects
         [DebuggerNonUserCode]
         public int CalculateSize()
         {
-            int num = 0;
+            int size = 0;
             if (this.AudioEventDefID1.Length != 0)
-                num += 1 + CodedOutputStream.ComputeStringSize(this.AudioEventDefID1);
+                size += 1 + CodedOutputStream.ComputeStringSize(this.AudioEventDefID1);
             if (this.AudioEventName1.Length != 0)
-                num += 1 + CodedOutputStream.ComputeStringSize(this.AudioEventName1);
+                size += 1 + CodedOutputStream.ComputeStringSize(this.AudioEventName1);
             // One tag byte plus one byte for true. This must stay equal to what WriteTo emits.
             if (this.IsMusicEvent1)
-                num += 2;
-            return num;
+                size += 2;
+            return size;
         }
 
         [DebuggerNonUserCode]
@@ -217,10 +217,10 @@ namespace BattleTech.DataObjects
         [DebuggerNonUserCode]
         public void MergeFrom(CodedInputStream input)
         {
-            uint num;
-            while ((num = input.ReadTag()) != 0U)
+            uint tag;
+            while ((tag = input.ReadTag()) != 0U)
             {
-                switch (num)
+                switch (tag)
                 {
                     case 10:
                         this.AudioEventDefID1 = input.ReadString();

@@ -79,20 +79,20 @@ public sealed class BattleMoodDataContract : pb::IMessage<BattleMoodDataContract
 
     public override int GetHashCode()
     {
-        int num = 1;
+        int hash = 1;
         if (this.Name1.Length != 0)
         {
-            num ^= this.Name1.GetHashCode();
+            hash ^= this.Name1.GetHashCode();
         }
         if (this.FriendlyName1.Length != 0)
         {
-            num ^= this.FriendlyName1.GetHashCode();
+            hash ^= this.FriendlyName1.GetHashCode();
         }
         if (this.Path1.Length != 0)
         {
-            num ^= this.Path1.GetHashCode();
+            hash ^= this.Path1.GetHashCode();
         }
-        return num;
+        return hash;
     }
 
     public override string ToString()
@@ -123,22 +123,22 @@ public sealed class BattleMoodDataContract : pb::IMessage<BattleMoodDataContract
 
     public int CalculateSize()
     {
-        int num = 0;
+        int size = 0;
         if (this.Name1.Length != 0)
         {
             // For example, a Name1 of "abc" costs 1 tag byte + 1 length byte + 3 UTF-8 bytes = 5
             // bytes.
-            num += 1 + pb::CodedOutputStream.ComputeStringSize(this.Name1);
+            size += 1 + pb::CodedOutputStream.ComputeStringSize(this.Name1);
         }
         if (this.FriendlyName1.Length != 0)
         {
-            num += 1 + pb::CodedOutputStream.ComputeStringSize(this.FriendlyName1);
+            size += 1 + pb::CodedOutputStream.ComputeStringSize(this.FriendlyName1);
         }
         if (this.Path1.Length != 0)
         {
-            num += 1 + pb::CodedOutputStream.ComputeStringSize(this.Path1);
+            size += 1 + pb::CodedOutputStream.ComputeStringSize(this.Path1);
         }
-        return num;
+        return size;
     }
 
     public void MergeFrom(BattleMoodDataContract other)
@@ -163,10 +163,10 @@ public sealed class BattleMoodDataContract : pb::IMessage<BattleMoodDataContract
 
     public void MergeFrom(pb::CodedInputStream input)
     {
-        uint num;
-        while ((num = input.ReadTag()) != 0U)
+        uint tag;
+        while ((tag = input.ReadTag()) != 0U)
         {
-            switch (num)
+            switch (tag)
             {
                 case 10U:
                     {

@@ -155,20 +155,20 @@ namespace BattleTech.DataObjects
 		{
 			// Starts at 1 and XORs in each set field, so fields at their defaults add nothing to
 			// the hash.
-			int num = 1;
+			int hash = 1;
 			if (playerKeys1_ != null)
 			{
-				num ^= PlayerKeys1.GetHashCode();
+				hash ^= PlayerKeys1.GetHashCode();
 			}
 			if (units1_ != null)
 			{
-				num ^= Units1.GetHashCode();
+				hash ^= Units1.GetHashCode();
 			}
 			if (Key1.Length != 0)
 			{
-				num ^= Key1.GetHashCode();
+				hash ^= Key1.GetHashCode();
 			}
-			return num;
+			return hash;
 		}
 
 		[global::System.Diagnostics.DebuggerNonUserCodeAttribute]
@@ -203,23 +203,23 @@ namespace BattleTech.DataObjects
 		[global::System.Diagnostics.DebuggerNonUserCodeAttribute]
 		public int CalculateSize()
 		{
-			int num = 0;
+			int size = 0;
 			if (playerKeys1_ != null)
 			{
 				// The 1 is the single tag byte, which is enough for field numbers below 16.
 				// ComputeMessageSize includes the length prefix. This must stay in step with
 				// WriteTo.
-				num += 1 + global::Google.Protobuf.CodedOutputStream.ComputeMessageSize(PlayerKeys1);
+				size += 1 + global::Google.Protobuf.CodedOutputStream.ComputeMessageSize(PlayerKeys1);
 			}
 			if (units1_ != null)
 			{
-				num += 1 + global::Google.Protobuf.CodedOutputStream.ComputeMessageSize(Units1);
+				size += 1 + global::Google.Protobuf.CodedOutputStream.ComputeMessageSize(Units1);
 			}
 			if (Key1.Length != 0)
 			{
-				num += 1 + global::Google.Protobuf.CodedOutputStream.ComputeStringSize(Key1);
+				size += 1 + global::Google.Protobuf.CodedOutputStream.ComputeStringSize(Key1);
 			}
-			return num;
+			return size;
 		}
 
 		[global::System.Diagnostics.DebuggerNonUserCodeAttribute]
@@ -255,10 +255,10 @@ namespace BattleTech.DataObjects
 		[global::System.Diagnostics.DebuggerNonUserCodeAttribute]
 		public void MergeFrom(global::Google.Protobuf.CodedInputStream input)
 		{
-			uint num;
-			while ((num = input.ReadTag()) != 0)
+			uint tag;
+			while ((tag = input.ReadTag()) != 0)
 			{
-				switch (num)
+				switch (tag)
 				{
 				// Unknown tags are skipped, so input carrying extra fields still parses.
 				default:

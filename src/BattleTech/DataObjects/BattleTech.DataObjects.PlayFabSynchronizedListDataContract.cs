@@ -130,16 +130,16 @@ namespace BattleTech.DataObjects
 		[global::System.Diagnostics.DebuggerNonUserCodeAttribute]
 		public override int GetHashCode()
 		{
-			int num = 1;
+			int hash = 1;
 			if (backingData1_ != null)
 			{
-				num ^= BackingData1.GetHashCode();
+				hash ^= BackingData1.GetHashCode();
 			}
 			if (UserDataName1.Length != 0)
 			{
-				num ^= UserDataName1.GetHashCode();
+				hash ^= UserDataName1.GetHashCode();
 			}
-			return num;
+			return hash;
 		}
 
 		[global::System.Diagnostics.DebuggerNonUserCodeAttribute]
@@ -167,18 +167,18 @@ namespace BattleTech.DataObjects
 		[global::System.Diagnostics.DebuggerNonUserCodeAttribute]
 		public int CalculateSize()
 		{
-			int num = 0;
+			int size = 0;
 			if (backingData1_ != null)
 			{
 				// One tag byte plus the length-prefixed message size. This must match what WriteTo
 				// emits.
-				num += 1 + global::Google.Protobuf.CodedOutputStream.ComputeMessageSize(BackingData1);
+				size += 1 + global::Google.Protobuf.CodedOutputStream.ComputeMessageSize(BackingData1);
 			}
 			if (UserDataName1.Length != 0)
 			{
-				num += 1 + global::Google.Protobuf.CodedOutputStream.ComputeStringSize(UserDataName1);
+				size += 1 + global::Google.Protobuf.CodedOutputStream.ComputeStringSize(UserDataName1);
 			}
-			return num;
+			return size;
 		}
 
 		[global::System.Diagnostics.DebuggerNonUserCodeAttribute]
@@ -206,10 +206,10 @@ namespace BattleTech.DataObjects
 		[global::System.Diagnostics.DebuggerNonUserCodeAttribute]
 		public void MergeFrom(global::Google.Protobuf.CodedInputStream input)
 		{
-			uint num;
-			while ((num = input.ReadTag()) != 0)
+			uint tag;
+			while ((tag = input.ReadTag()) != 0)
 			{
-				switch (num)
+				switch (tag)
 				{
 				default:
 					input.SkipLastField();

@@ -153,20 +153,20 @@ namespace BattleTech.DataObjects
 		[global::System.Diagnostics.DebuggerNonUserCodeAttribute]
 		public override int GetHashCode()
 		{
-			int num = 1;
+			int hash = 1;
 			if (PlayerId1.Length != 0)
 			{
-				num ^= PlayerId1.GetHashCode();
+				hash ^= PlayerId1.GetHashCode();
 			}
 			if (PlayerHandle1.Length != 0)
 			{
-				num ^= PlayerHandle1.GetHashCode();
+				hash ^= PlayerHandle1.GetHashCode();
 			}
 			if (PlayerCallsign1.Length != 0)
 			{
-				num ^= PlayerCallsign1.GetHashCode();
+				hash ^= PlayerCallsign1.GetHashCode();
 			}
-			return num;
+			return hash;
 		}
 
 		[global::System.Diagnostics.DebuggerNonUserCodeAttribute]
@@ -200,22 +200,22 @@ namespace BattleTech.DataObjects
 		[global::System.Diagnostics.DebuggerNonUserCodeAttribute]
 		public int CalculateSize()
 		{
-			int num = 0;
+			int size = 0;
 			if (PlayerId1.Length != 0)
 			{
 				// Each field costs one tag byte plus ComputeStringSize, which counts the UTF-8
 				// bytes and their length prefix. This must match WriteTo.
-				num += 1 + global::Google.Protobuf.CodedOutputStream.ComputeStringSize(PlayerId1);
+				size += 1 + global::Google.Protobuf.CodedOutputStream.ComputeStringSize(PlayerId1);
 			}
 			if (PlayerHandle1.Length != 0)
 			{
-				num += 1 + global::Google.Protobuf.CodedOutputStream.ComputeStringSize(PlayerHandle1);
+				size += 1 + global::Google.Protobuf.CodedOutputStream.ComputeStringSize(PlayerHandle1);
 			}
 			if (PlayerCallsign1.Length != 0)
 			{
-				num += 1 + global::Google.Protobuf.CodedOutputStream.ComputeStringSize(PlayerCallsign1);
+				size += 1 + global::Google.Protobuf.CodedOutputStream.ComputeStringSize(PlayerCallsign1);
 			}
-			return num;
+			return size;
 		}
 
 		[global::System.Diagnostics.DebuggerNonUserCodeAttribute]
@@ -243,10 +243,10 @@ namespace BattleTech.DataObjects
 		[global::System.Diagnostics.DebuggerNonUserCodeAttribute]
 		public void MergeFrom(global::Google.Protobuf.CodedInputStream input)
 		{
-			uint num;
-			while ((num = input.ReadTag()) != 0)
+			uint tag;
+			while ((tag = input.ReadTag()) != 0)
 			{
-				switch (num)
+				switch (tag)
 				{
 				// Unknown tags are skipped, so input with extra fields still parses.
 				default:

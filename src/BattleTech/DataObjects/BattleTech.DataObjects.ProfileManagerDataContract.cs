@@ -106,12 +106,12 @@ namespace BattleTech.DataObjects
 		[global::System.Diagnostics.DebuggerNonUserCodeAttribute]
 		public override int GetHashCode()
 		{
-			int num = 1;
+			int hash = 1;
 			if (activeSession1_ != null)
 			{
-				num ^= ActiveSession1.GetHashCode();
+				hash ^= ActiveSession1.GetHashCode();
 			}
-			return num;
+			return hash;
 		}
 
 		[global::System.Diagnostics.DebuggerNonUserCodeAttribute]
@@ -134,13 +134,13 @@ namespace BattleTech.DataObjects
 		[global::System.Diagnostics.DebuggerNonUserCodeAttribute]
 		public int CalculateSize()
 		{
-			int num = 0;
+			int size = 0;
 			if (activeSession1_ != null)
 			{
 				// One tag byte plus the length-prefixed size of the nested message.
-				num += 1 + global::Google.Protobuf.CodedOutputStream.ComputeMessageSize(ActiveSession1);
+				size += 1 + global::Google.Protobuf.CodedOutputStream.ComputeMessageSize(ActiveSession1);
 			}
-			return num;
+			return size;
 		}
 
 		[global::System.Diagnostics.DebuggerNonUserCodeAttribute]
@@ -161,11 +161,11 @@ namespace BattleTech.DataObjects
 		[global::System.Diagnostics.DebuggerNonUserCodeAttribute]
 		public void MergeFrom(global::Google.Protobuf.CodedInputStream input)
 		{
-			uint num;
-			while ((num = input.ReadTag()) != 0)
+			uint tag;
+			while ((tag = input.ReadTag()) != 0)
 			{
 				// Tags other than 10 are skipped, so unknown fields do not stop parsing.
-				if (num != 10)
+				if (tag != 10)
 				{
 					input.SkipLastField();
 					continue;

@@ -102,13 +102,13 @@ namespace BattleTech.DataObjects
 		[global::System.Diagnostics.DebuggerNonUserCodeAttribute]
 		public override int GetHashCode()
 		{
-			int num = 1;
+			int hash = 1;
 			// Zero adds nothing, so a default instance hashes to 1.
 			if (MessageIndex1 != 0)
 			{
-				num ^= MessageIndex1.GetHashCode();
+				hash ^= MessageIndex1.GetHashCode();
 			}
-			return num;
+			return hash;
 		}
 
 		[global::System.Diagnostics.DebuggerNonUserCodeAttribute]
@@ -132,14 +132,14 @@ namespace BattleTech.DataObjects
 		[global::System.Diagnostics.DebuggerNonUserCodeAttribute]
 		public int CalculateSize()
 		{
-			int num = 0;
+			int size = 0;
 			if (MessageIndex1 != 0)
 			{
 				// Int32 values are sign-extended to 64 bits, so negatives take 10 varint bytes.
 				// For example, 5 costs 1 + 1 = 2 bytes and -1 costs 1 + 10 = 11.
-				num += 1 + global::Google.Protobuf.CodedOutputStream.ComputeInt32Size(MessageIndex1);
+				size += 1 + global::Google.Protobuf.CodedOutputStream.ComputeInt32Size(MessageIndex1);
 			}
-			return num;
+			return size;
 		}
 
 		[global::System.Diagnostics.DebuggerNonUserCodeAttribute]
@@ -155,11 +155,11 @@ namespace BattleTech.DataObjects
 		[global::System.Diagnostics.DebuggerNonUserCodeAttribute]
 		public void MergeFrom(global::Google.Protobuf.CodedInputStream input)
 		{
-			uint num;
-			while ((num = input.ReadTag()) != 0)
+			uint tag;
+			while ((tag = input.ReadTag()) != 0)
 			{
 				// Any tag but 8 is skipped. A repeated tag 8 keeps the last value.
-				if (num != 8)
+				if (tag != 8)
 				{
 					input.SkipLastField();
 				}

@@ -110,10 +110,10 @@ namespace BattleTech.DataObjects
 		[global::System.Diagnostics.DebuggerNonUserCodeAttribute]
 		public void MergeFrom(global::Google.Protobuf.CodedInputStream input)
 		{
-			uint num;
+			uint tag;
 			// Every field read is skipped, so input written with fields still parses to an empty
 			// node.
-			while ((num = input.ReadTag()) != 0)
+			while ((tag = input.ReadTag()) != 0)
 			{
 				input.SkipLastField();
 			}

@@ -91,13 +91,13 @@ namespace BattleTech.DataObjects
         public override int GetHashCode()
         {
             // XORs the index into a seed of 1 only when it is non-zero, matching Equals.
-            int num = 1;
+            int hash = 1;
             if (MessageIndex1 != 0)
             {
-                num ^= MessageIndex1.GetHashCode();
+                hash ^= MessageIndex1.GetHashCode();
             }
 
-            return num;
+            return hash;
         }
 
         [DebuggerNonUserCode]
@@ -120,15 +120,15 @@ namespace BattleTech.DataObjects
         [DebuggerNonUserCode]
         public int CalculateSize()
         {
-            int num = 0;
+            int size = 0;
             if (MessageIndex1 != 0)
             {
                 // For example, an index of 5 gives 1 + 1 = 2 bytes. A negative index takes 10
                 // varint bytes, so 11 in all.
-                num += 1 + CodedOutputStream.ComputeInt32Size(MessageIndex1);
+                size += 1 + CodedOutputStream.ComputeInt32Size(MessageIndex1);
             }
 
-            return num;
+            return size;
         }
 
         [DebuggerNonUserCode]
@@ -152,15 +152,15 @@ namespace BattleTech.DataObjects
         {
             while (true)
             {
-                uint num;
-                if ((num = input.ReadTag()) == 0)
+                uint tag;
+                if ((tag = input.ReadTag()) == 0)
                 {
                     break;
                 }
 
                 // Any tag but 8 is skipped and lost, including field 1 sent with another wire
                 // type. When the index repeats, the last one read is kept.
-                if (num != 8)
+                if (tag != 8)
                 {
                     input.SkipLastField();
                 }

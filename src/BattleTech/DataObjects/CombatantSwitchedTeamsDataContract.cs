@@ -153,20 +153,20 @@ public sealed class CombatantSwitchedTeamsDataContract : pb::IMessage<CombatantS
 	public override int GetHashCode()
 	{
 		// Each field contributes only when non-default. A default instance hashes to 1.
-		int num = 1;
+		int hash = 1;
 		if (MessageIndex1 != 0)
 		{
-			num ^= MessageIndex1.GetHashCode();
+			hash ^= MessageIndex1.GetHashCode();
 		}
 		if (ActingObjectGuid1.Length != 0)
 		{
-			num ^= ActingObjectGuid1.GetHashCode();
+			hash ^= ActingObjectGuid1.GetHashCode();
 		}
 		if (AffectedObjectGuid1.Length != 0)
 		{
-			num ^= AffectedObjectGuid1.GetHashCode();
+			hash ^= AffectedObjectGuid1.GetHashCode();
 		}
-		return num;
+		return hash;
 	}
 
 	[global::System.Diagnostics.DebuggerNonUserCodeAttribute]
@@ -200,22 +200,22 @@ public sealed class CombatantSwitchedTeamsDataContract : pb::IMessage<CombatantS
 	[global::System.Diagnostics.DebuggerNonUserCodeAttribute]
 	public int CalculateSize()
 	{
-		int num = 0;
+		int size = 0;
 		if (MessageIndex1 != 0)
 		{
-			num += 1 + pb::CodedOutputStream.ComputeInt32Size(MessageIndex1);
+			size += 1 + pb::CodedOutputStream.ComputeInt32Size(MessageIndex1);
 		}
 		if (ActingObjectGuid1.Length != 0)
 		{
 			// Tag byte, then a length prefix, then the UTF-8 bytes. For example, a 36-character
 			// ASCII string takes 1 + 1 + 36 = 38 bytes.
-			num += 1 + pb::CodedOutputStream.ComputeStringSize(ActingObjectGuid1);
+			size += 1 + pb::CodedOutputStream.ComputeStringSize(ActingObjectGuid1);
 		}
 		if (AffectedObjectGuid1.Length != 0)
 		{
-			num += 1 + pb::CodedOutputStream.ComputeStringSize(AffectedObjectGuid1);
+			size += 1 + pb::CodedOutputStream.ComputeStringSize(AffectedObjectGuid1);
 		}
-		return num;
+		return size;
 	}
 
 	[global::System.Diagnostics.DebuggerNonUserCodeAttribute]
@@ -243,12 +243,12 @@ public sealed class CombatantSwitchedTeamsDataContract : pb::IMessage<CombatantS
 	[global::System.Diagnostics.DebuggerNonUserCodeAttribute]
 	public void MergeFrom(pb::CodedInputStream input)
 	{
-		uint num;
+		uint tag;
 		// Runs until ReadTag returns 0 at the end of input. Unknown tags are skipped and dropped,
 		// and a field repeated in the input keeps its last value.
-		while ((num = input.ReadTag()) != 0)
+		while ((tag = input.ReadTag()) != 0)
 		{
-			switch (num)
+			switch (tag)
 			{
 			default:
 				input.SkipLastField();

@@ -245,53 +245,53 @@ namespace BattleTech.DataObjects
             // Seeded with 1 and XORed with the hash of each non-empty field. string.GetHashCode is
             // not guaranteed stable across processes, so this value is only meaningful within one
             // run.
-            int num = 1;
+            int hash = 1;
             if (PlayerID1.Length != 0)
             {
-                num ^= PlayerID1.GetHashCode();
+                hash ^= PlayerID1.GetHashCode();
             }
 
             if (PlayerHandle1.Length != 0)
             {
-                num ^= PlayerHandle1.GetHashCode();
+                hash ^= PlayerHandle1.GetHashCode();
             }
 
             if (PasswordHash1.Length != 0)
             {
-                num ^= PasswordHash1.GetHashCode();
+                hash ^= PasswordHash1.GetHashCode();
             }
 
             if (ServerToken1.Length != 0)
             {
-                num ^= ServerToken1.GetHashCode();
+                hash ^= ServerToken1.GetHashCode();
             }
 
             if (Version1.Length != 0)
             {
-                num ^= Version1.GetHashCode();
+                hash ^= Version1.GetHashCode();
             }
 
             if (CRC1.Length != 0)
             {
-                num ^= CRC1.GetHashCode();
+                hash ^= CRC1.GetHashCode();
             }
 
             if (HeraldryDefJson1.Length != 0)
             {
-                num ^= HeraldryDefJson1.GetHashCode();
+                hash ^= HeraldryDefJson1.GetHashCode();
             }
 
             if (HeraldryJson1.Length != 0)
             {
-                num ^= HeraldryJson1.GetHashCode();
+                hash ^= HeraldryJson1.GetHashCode();
             }
 
             if (MPUnlockJson1.Length != 0)
             {
-                num ^= MPUnlockJson1.GetHashCode();
+                hash ^= MPUnlockJson1.GetHashCode();
             }
 
-            return num;
+            return hash;
         }
 
         [DebuggerNonUserCode]
@@ -365,55 +365,55 @@ namespace BattleTech.DataObjects
         [DebuggerNonUserCode]
         public int CalculateSize()
         {
-            int num = 0;
+            int size = 0;
             if (PlayerID1.Length != 0)
             {
                 // The string size counts UTF-8 bytes plus a varint length prefix. A 200-byte
                 // string needs a 2-byte prefix, so it costs 1 + 2 + 200 = 203 bytes.
-                num += 1 + CodedOutputStream.ComputeStringSize(PlayerID1);
+                size += 1 + CodedOutputStream.ComputeStringSize(PlayerID1);
             }
 
             if (PlayerHandle1.Length != 0)
             {
-                num += 1 + CodedOutputStream.ComputeStringSize(PlayerHandle1);
+                size += 1 + CodedOutputStream.ComputeStringSize(PlayerHandle1);
             }
 
             if (PasswordHash1.Length != 0)
             {
-                num += 1 + CodedOutputStream.ComputeStringSize(PasswordHash1);
+                size += 1 + CodedOutputStream.ComputeStringSize(PasswordHash1);
             }
 
             if (ServerToken1.Length != 0)
             {
-                num += 1 + CodedOutputStream.ComputeStringSize(ServerToken1);
+                size += 1 + CodedOutputStream.ComputeStringSize(ServerToken1);
             }
 
             if (Version1.Length != 0)
             {
-                num += 1 + CodedOutputStream.ComputeStringSize(Version1);
+                size += 1 + CodedOutputStream.ComputeStringSize(Version1);
             }
 
             if (CRC1.Length != 0)
             {
-                num += 1 + CodedOutputStream.ComputeStringSize(CRC1);
+                size += 1 + CodedOutputStream.ComputeStringSize(CRC1);
             }
 
             if (HeraldryDefJson1.Length != 0)
             {
-                num += 1 + CodedOutputStream.ComputeStringSize(HeraldryDefJson1);
+                size += 1 + CodedOutputStream.ComputeStringSize(HeraldryDefJson1);
             }
 
             if (HeraldryJson1.Length != 0)
             {
-                num += 1 + CodedOutputStream.ComputeStringSize(HeraldryJson1);
+                size += 1 + CodedOutputStream.ComputeStringSize(HeraldryJson1);
             }
 
             if (MPUnlockJson1.Length != 0)
             {
-                num += 1 + CodedOutputStream.ComputeStringSize(MPUnlockJson1);
+                size += 1 + CodedOutputStream.ComputeStringSize(MPUnlockJson1);
             }
 
-            return num;
+            return size;
         }
 
         [DebuggerNonUserCode]
@@ -478,11 +478,11 @@ namespace BattleTech.DataObjects
         [DebuggerNonUserCode]
         public void MergeFrom(CodedInputStream input)
         {
-            uint num;
+            uint tag;
             // ReadTag returns 0 at the end of input. If a field repeats, the value read last wins.
-            while ((num = input.ReadTag()) != 0u)
+            while ((tag = input.ReadTag()) != 0u)
             {
-                switch (num)
+                switch (tag)
                 {
                     case 10u:
                         PlayerID1 = input.ReadString();

@@ -163,28 +163,28 @@ namespace BattleTech.DataObjects
         public override int GetHashCode()
         {
             // Starts at 1 and XORs in only non-empty, non-zero fields, consistent with Equals.
-            int num = 1;
+            int hash = 1;
             if (MessageIndex1 != 0)
             {
-                num ^= MessageIndex1.GetHashCode();
+                hash ^= MessageIndex1.GetHashCode();
             }
 
             if (SourceGUID1.Length != 0)
             {
-                num ^= SourceGUID1.GetHashCode();
+                hash ^= SourceGUID1.GetHashCode();
             }
 
             if (RandomSeed1 != 0)
             {
-                num ^= RandomSeed1.GetHashCode();
+                hash ^= RandomSeed1.GetHashCode();
             }
 
             if (InvocationID1.Length != 0)
             {
-                num ^= InvocationID1.GetHashCode();
+                hash ^= InvocationID1.GetHashCode();
             }
 
-            return num;
+            return hash;
         }
 
         [DebuggerNonUserCode]
@@ -227,31 +227,31 @@ namespace BattleTech.DataObjects
         [DebuggerNonUserCode]
         public int CalculateSize()
         {
-            int num = 0;
+            int size = 0;
             if (MessageIndex1 != 0)
             {
-                num += 1 + CodedOutputStream.ComputeInt32Size(MessageIndex1);
+                size += 1 + CodedOutputStream.ComputeInt32Size(MessageIndex1);
             }
 
             if (SourceGUID1.Length != 0)
             {
                 // The string size is a length prefix plus the UTF-8 bytes. For example, "abc"
                 // gives 1 + 3 = 4, and with the tag byte, 5.
-                num += 1 + CodedOutputStream.ComputeStringSize(SourceGUID1);
+                size += 1 + CodedOutputStream.ComputeStringSize(SourceGUID1);
             }
 
             if (RandomSeed1 != 0)
             {
                 // A negative seed is sign-extended and costs 10 bytes plus the tag.
-                num += 1 + CodedOutputStream.ComputeInt32Size(RandomSeed1);
+                size += 1 + CodedOutputStream.ComputeInt32Size(RandomSeed1);
             }
 
             if (InvocationID1.Length != 0)
             {
-                num += 1 + CodedOutputStream.ComputeStringSize(InvocationID1);
+                size += 1 + CodedOutputStream.ComputeStringSize(InvocationID1);
             }
 
-            return num;
+            return size;
         }
 
         [DebuggerNonUserCode]
@@ -290,13 +290,13 @@ namespace BattleTech.DataObjects
         {
             while (true)
             {
-                uint num;
-                if ((num = input.ReadTag()) == 0)
+                uint tag;
+                if ((tag = input.ReadTag()) == 0)
                 {
                     break;
                 }
 
-                switch (num)
+                switch (tag)
                 {
                     default:
                         // Unknown tags, and known numbers with the wrong wire type, are skipped

@@ -216,56 +216,56 @@ public sealed class EncounterBoundaryRectGameLogicDataContract : pb::IMessage<En
     {
         // Starts at 1 and XORs in only the fields that are not at their default, so two instances
         // that are Equal always get the same hash.
-        int num = 1;
+        int hash = 1;
         if (this.EncounterObjectGuid1.Length != 0)
         {
-            num ^= this.EncounterObjectGuid1.GetHashCode();
+            hash ^= this.EncounterObjectGuid1.GetHashCode();
         }
         if (this.encounterTags1_ != null)
         {
-            num ^= this.EncounterTags1.GetHashCode();
+            hash ^= this.EncounterTags1.GetHashCode();
         }
         if (this.position1_ != null)
         {
-            num ^= this.Position1.GetHashCode();
+            hash ^= this.Position1.GetHashCode();
         }
         if (this.localPosition1_ != null)
         {
-            num ^= this.LocalPosition1.GetHashCode();
+            hash ^= this.LocalPosition1.GetHashCode();
         }
         if (this.rotation1_ != null)
         {
-            num ^= this.Rotation1.GetHashCode();
+            hash ^= this.Rotation1.GetHashCode();
         }
         if (this.EncounterObjectName1.Length != 0)
         {
-            num ^= this.EncounterObjectName1.GetHashCode();
+            hash ^= this.EncounterObjectName1.GetHashCode();
         }
         if (this.MachineBytes1.Length != 0)
         {
-            num ^= this.MachineBytes1.GetHashCode();
+            hash ^= this.MachineBytes1.GetHashCode();
         }
         if (this.messageMemory1_ != null)
         {
-            num ^= this.MessageMemory1.GetHashCode();
+            hash ^= this.MessageMemory1.GetHashCode();
         }
         if (this.SubscribedToSignals1)
         {
-            num ^= this.SubscribedToSignals1.GetHashCode();
+            hash ^= this.SubscribedToSignals1.GetHashCode();
         }
         if (this.SubscribedToMessages1)
         {
-            num ^= this.SubscribedToMessages1.GetHashCode();
+            hash ^= this.SubscribedToMessages1.GetHashCode();
         }
         if (this.SavedMessageMemory1)
         {
-            num ^= this.SavedMessageMemory1.GetHashCode();
+            hash ^= this.SavedMessageMemory1.GetHashCode();
         }
         if (this.BuiltItemRegistry1)
         {
-            num ^= this.BuiltItemRegistry1.GetHashCode();
+            hash ^= this.BuiltItemRegistry1.GetHashCode();
         }
-        return num;
+        return hash;
     }
 
     public override string ToString()
@@ -345,57 +345,57 @@ public sealed class EncounterBoundaryRectGameLogicDataContract : pb::IMessage<En
     /// </summary>
     public int CalculateSize()
     {
-        int num = 0;
+        int size = 0;
         if (this.EncounterObjectGuid1.Length != 0)
         {
-            num += 1 + pb::CodedOutputStream.ComputeStringSize(this.EncounterObjectGuid1);
+            size += 1 + pb::CodedOutputStream.ComputeStringSize(this.EncounterObjectGuid1);
         }
         if (this.encounterTags1_ != null)
         {
-            num += 1 + pb::CodedOutputStream.ComputeMessageSize(this.EncounterTags1);
+            size += 1 + pb::CodedOutputStream.ComputeMessageSize(this.EncounterTags1);
         }
         if (this.position1_ != null)
         {
-            num += 1 + pb::CodedOutputStream.ComputeMessageSize(this.Position1);
+            size += 1 + pb::CodedOutputStream.ComputeMessageSize(this.Position1);
         }
         if (this.localPosition1_ != null)
         {
-            num += 1 + pb::CodedOutputStream.ComputeMessageSize(this.LocalPosition1);
+            size += 1 + pb::CodedOutputStream.ComputeMessageSize(this.LocalPosition1);
         }
         if (this.rotation1_ != null)
         {
-            num += 1 + pb::CodedOutputStream.ComputeMessageSize(this.Rotation1);
+            size += 1 + pb::CodedOutputStream.ComputeMessageSize(this.Rotation1);
         }
         if (this.EncounterObjectName1.Length != 0)
         {
-            num += 1 + pb::CodedOutputStream.ComputeStringSize(this.EncounterObjectName1);
+            size += 1 + pb::CodedOutputStream.ComputeStringSize(this.EncounterObjectName1);
         }
         if (this.MachineBytes1.Length != 0)
         {
-            num += 1 + pb::CodedOutputStream.ComputeBytesSize(this.MachineBytes1);
+            size += 1 + pb::CodedOutputStream.ComputeBytesSize(this.MachineBytes1);
         }
         if (this.messageMemory1_ != null)
         {
-            num += 1 + pb::CodedOutputStream.ComputeMessageSize(this.MessageMemory1);
+            size += 1 + pb::CodedOutputStream.ComputeMessageSize(this.MessageMemory1);
         }
         if (this.SubscribedToSignals1)
         {
             // One tag byte plus one varint byte for true. A false value is never written.
-            num += 2;
+            size += 2;
         }
         if (this.SubscribedToMessages1)
         {
-            num += 2;
+            size += 2;
         }
         if (this.SavedMessageMemory1)
         {
-            num += 2;
+            size += 2;
         }
         if (this.BuiltItemRegistry1)
         {
-            num += 2;
+            size += 2;
         }
-        return num;
+        return size;
     }
 
     /// <summary>
@@ -488,10 +488,10 @@ public sealed class EncounterBoundaryRectGameLogicDataContract : pb::IMessage<En
     /// </summary>
     public void MergeFrom(pb::CodedInputStream input)
     {
-        uint num;
-        while ((num = input.ReadTag()) != 0U)
+        uint tag;
+        while ((tag = input.ReadTag()) != 0U)
         {
-            switch (num)
+            switch (tag)
             {
                 case 10U:
                     {

@@ -136,23 +136,23 @@ namespace BattleTech.DataObjects
         {
             // Defaults are skipped on both sides, so equal messages always hash equal. A fully
             // unset instance hashes to 1.
-            int num = 1;
+            int hash = 1;
             if (MessageIndex1 != 0)
             {
-                num ^= MessageIndex1.GetHashCode();
+                hash ^= MessageIndex1.GetHashCode();
             }
 
             if (ActingObjectGuid1.Length != 0)
             {
-                num ^= ActingObjectGuid1.GetHashCode();
+                hash ^= ActingObjectGuid1.GetHashCode();
             }
 
             if (AffectedObjectGuid1.Length != 0)
             {
-                num ^= AffectedObjectGuid1.GetHashCode();
+                hash ^= AffectedObjectGuid1.GetHashCode();
             }
 
-            return num;
+            return hash;
         }
 
         [DebuggerNonUserCode]
@@ -190,27 +190,27 @@ namespace BattleTech.DataObjects
         [DebuggerNonUserCode]
         public int CalculateSize()
         {
-            int num = 0;
+            int size = 0;
             if (MessageIndex1 != 0)
             {
                 // The tag takes 1 byte since every field number is below 16. An index of 300 costs
                 // 1 + 2 = 3 bytes. A negative index is sign-extended to 10 bytes, so -1 costs 11.
-                num += 1 + CodedOutputStream.ComputeInt32Size(MessageIndex1);
+                size += 1 + CodedOutputStream.ComputeInt32Size(MessageIndex1);
             }
 
             if (ActingObjectGuid1.Length != 0)
             {
                 // The size includes the length prefix. A 36-character ASCII string costs 1 + 1 +
                 // 36 = 38 bytes.
-                num += 1 + CodedOutputStream.ComputeStringSize(ActingObjectGuid1);
+                size += 1 + CodedOutputStream.ComputeStringSize(ActingObjectGuid1);
             }
 
             if (AffectedObjectGuid1.Length != 0)
             {
-                num += 1 + CodedOutputStream.ComputeStringSize(AffectedObjectGuid1);
+                size += 1 + CodedOutputStream.ComputeStringSize(AffectedObjectGuid1);
             }
 
-            return num;
+            return size;
         }
 
         [DebuggerNonUserCode]
@@ -245,12 +245,12 @@ namespace BattleTech.DataObjects
         [DebuggerNonUserCode]
         public void MergeFrom(CodedInputStream input)
         {
-            uint num;
+            uint tag;
             // ReadTag returns 0 at the end of input, which ends the loop. If a field occurs twice,
             // the value read last wins.
-            while ((num = input.ReadTag()) != 0u)
+            while ((tag = input.ReadTag()) != 0u)
             {
-                switch (num)
+                switch (tag)
                 {
                     case 8u:
                         MessageIndex1 = input.ReadInt32();
@@ -360,13 +360,13 @@ namespace BattleTech.DataObjects
         [DebuggerNonUserCode]
         public override int GetHashCode()
         {
-            int num = 1;
+            int hash = 1;
             if (MessageIndex1 != 0)
             {
-                num ^= MessageIndex1.GetHashCode();
+                hash ^= MessageIndex1.GetHashCode();
             }
 
-            return num;
+            return hash;
         }
 
         [DebuggerNonUserCode]
@@ -388,13 +388,13 @@ namespace BattleTech.DataObjects
         [DebuggerNonUserCode]
         public int CalculateSize()
         {
-            int num = 0;
+            int size = 0;
             if (MessageIndex1 != 0)
             {
-                num += 1 + CodedOutputStream.ComputeInt32Size(MessageIndex1);
+                size += 1 + CodedOutputStream.ComputeInt32Size(MessageIndex1);
             }
 
-            return num;
+            return size;
         }
 
         [DebuggerNonUserCode]
@@ -417,12 +417,12 @@ namespace BattleTech.DataObjects
         [DebuggerNonUserCode]
         public void MergeFrom(CodedInputStream input)
         {
-            uint num;
-            while ((num = input.ReadTag()) != 0u)
+            uint tag;
+            while ((tag = input.ReadTag()) != 0u)
             {
                 // Every tag other than 8 is skipped, including field 1 arriving with a different
                 // wire type.
-                if (num != 8u)
+                if (tag != 8u)
                 {
                     input.SkipLastField();
                 }

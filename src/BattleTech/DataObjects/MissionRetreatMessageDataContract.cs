@@ -115,18 +115,18 @@ namespace BattleTech.DataObjects
         public override int GetHashCode()
         {
             // Starts at 1 and XORs in only non-default fields, which keeps it in step with Equals.
-            int num = 1;
+            int hash = 1;
             if (MessageIndex1 != 0)
             {
-                num ^= MessageIndex1.GetHashCode();
+                hash ^= MessageIndex1.GetHashCode();
             }
 
             if (IsGoodFaithEffort1)
             {
-                num ^= IsGoodFaithEffort1.GetHashCode();
+                hash ^= IsGoodFaithEffort1.GetHashCode();
             }
 
-            return num;
+            return hash;
         }
 
         [DebuggerNonUserCode]
@@ -156,21 +156,21 @@ namespace BattleTech.DataObjects
         [DebuggerNonUserCode]
         public int CalculateSize()
         {
-            int num = 0;
+            int size = 0;
             if (MessageIndex1 != 0)
             {
                 // One tag byte plus the varint. For example, 5 takes 1 byte (2 in all), 300 takes
                 // 2 (3 in all), and a negative index is sign-extended to 10 bytes (11 in all).
-                num += 1 + CodedOutputStream.ComputeInt32Size(MessageIndex1);
+                size += 1 + CodedOutputStream.ComputeInt32Size(MessageIndex1);
             }
 
             if (IsGoodFaithEffort1)
             {
                 // One tag byte plus one byte for true.
-                num += 2;
+                size += 2;
             }
 
-            return num;
+            return size;
         }
 
         [DebuggerNonUserCode]
@@ -198,14 +198,14 @@ namespace BattleTech.DataObjects
         {
             while (true)
             {
-                uint num;
+                uint tag;
                 // ReadTag returns 0 at the end of the input.
-                if ((num = input.ReadTag()) == 0)
+                if ((tag = input.ReadTag()) == 0)
                 {
                     break;
                 }
 
-                switch (num)
+                switch (tag)
                 {
                     default:
                         // Unknown tags are skipped and not kept. A known field number sent with

@@ -604,102 +604,102 @@ public sealed class ObstructionGameLogicDataContract : IMessage<ObstructionGameL
 	[DebuggerNonUserCode]
 	public override int GetHashCode()
 	{
-		int num = 1;
+		int hash = 1;
 		if (IsBridge1)
 		{
 			// true hashes to 1. With only IsBridge1 set the result is 1 ^ 1 = 0, and two set flags
 			// cancel each other's contribution.
-			num ^= IsBridge1.GetHashCode();
+			hash ^= IsBridge1.GetHashCode();
 		}
 		if (IsObjectiveTarget1)
 		{
-			num ^= IsObjectiveTarget1.GetHashCode();
+			hash ^= IsObjectiveTarget1.GetHashCode();
 		}
 		if (PlacedOnBuildingGuid1.Length != 0)
 		{
-			num ^= PlacedOnBuildingGuid1.GetHashCode();
+			hash ^= PlacedOnBuildingGuid1.GetHashCode();
 		}
 		if (EncounterObjectGuid1.Length != 0)
 		{
-			num ^= EncounterObjectGuid1.GetHashCode();
+			hash ^= EncounterObjectGuid1.GetHashCode();
 		}
 		if (encounterTags1_ != null)
 		{
-			num ^= EncounterTags1.GetHashCode();
+			hash ^= EncounterTags1.GetHashCode();
 		}
 		if (position1_ != null)
 		{
-			num ^= Position1.GetHashCode();
+			hash ^= Position1.GetHashCode();
 		}
 		if (localPosition1_ != null)
 		{
-			num ^= LocalPosition1.GetHashCode();
+			hash ^= LocalPosition1.GetHashCode();
 		}
 		if (rotation1_ != null)
 		{
-			num ^= Rotation1.GetHashCode();
+			hash ^= Rotation1.GetHashCode();
 		}
 		if (EncounterObjectName1.Length != 0)
 		{
-			num ^= EncounterObjectName1.GetHashCode();
+			hash ^= EncounterObjectName1.GetHashCode();
 		}
 		if (losTargetCalcs1_ != null)
 		{
-			num ^= LosTargetCalcs1.GetHashCode();
+			hash ^= LosTargetCalcs1.GetHashCode();
 		}
 		if (losTargetPositions1_ != null)
 		{
-			num ^= LosTargetPositions1.GetHashCode();
+			hash ^= LosTargetPositions1.GetHashCode();
 		}
 		if (losTargetPositionHolderList1_ != null)
 		{
-			num ^= LosTargetPositionHolderList1.GetHashCode();
+			hash ^= LosTargetPositionHolderList1.GetHashCode();
 		}
 		if (buildingShellList1_ != null)
 		{
-			num ^= BuildingShellList1.GetHashCode();
+			hash ^= BuildingShellList1.GetHashCode();
 		}
 		if (OverrideBuildingName1.Length != 0)
 		{
-			num ^= OverrideBuildingName1.GetHashCode();
+			hash ^= OverrideBuildingName1.GetHashCode();
 		}
 		if (MachineBytes1.Length != 0)
 		{
-			num ^= MachineBytes1.GetHashCode();
+			hash ^= MachineBytes1.GetHashCode();
 		}
 		if (messageMemory1_ != null)
 		{
-			num ^= MessageMemory1.GetHashCode();
+			hash ^= MessageMemory1.GetHashCode();
 		}
 		if (SubscribedToSignals1)
 		{
-			num ^= SubscribedToSignals1.GetHashCode();
+			hash ^= SubscribedToSignals1.GetHashCode();
 		}
 		if (SubscribedToMessages1)
 		{
-			num ^= SubscribedToMessages1.GetHashCode();
+			hash ^= SubscribedToMessages1.GetHashCode();
 		}
 		if (BuildingDestroyed1)
 		{
-			num ^= BuildingDestroyed1.GetHashCode();
+			hash ^= BuildingDestroyed1.GetHashCode();
 		}
 		if (BuiltItemRegistry1)
 		{
-			num ^= BuiltItemRegistry1.GetHashCode();
+			hash ^= BuiltItemRegistry1.GetHashCode();
 		}
 		if (SavedMessageMemory1)
 		{
-			num ^= SavedMessageMemory1.GetHashCode();
+			hash ^= SavedMessageMemory1.GetHashCode();
 		}
 		if (terrainMaskLeftWhenDestroyed1_ != null)
 		{
-			num ^= TerrainMaskLeftWhenDestroyed1.GetHashCode();
+			hash ^= TerrainMaskLeftWhenDestroyed1.GetHashCode();
 		}
 		if (OverrideStructurePoints1 != 0)
 		{
-			num ^= OverrideStructurePoints1.GetHashCode();
+			hash ^= OverrideStructurePoints1.GetHashCode();
 		}
-		return num;
+		return hash;
 	}
 
 	[DebuggerNonUserCode]
@@ -847,106 +847,106 @@ public sealed class ObstructionGameLogicDataContract : IMessage<ObstructionGameL
 	[DebuggerNonUserCode]
 	public int CalculateSize()
 	{
-		int num = 0;
+		int size = 0;
 		if (IsBridge1)
 		{
 			// One tag byte plus one byte for the bool.
-			num += 2;
+			size += 2;
 		}
 		if (IsObjectiveTarget1)
 		{
-			num += 2;
+			size += 2;
 		}
 		if (PlacedOnBuildingGuid1.Length != 0)
 		{
 			// One tag byte. ComputeStringSize already includes the length prefix.
-			num += 1 + CodedOutputStream.ComputeStringSize(PlacedOnBuildingGuid1);
+			size += 1 + CodedOutputStream.ComputeStringSize(PlacedOnBuildingGuid1);
 		}
 		if (EncounterObjectGuid1.Length != 0)
 		{
-			num += 1 + CodedOutputStream.ComputeStringSize(EncounterObjectGuid1);
+			size += 1 + CodedOutputStream.ComputeStringSize(EncounterObjectGuid1);
 		}
 		if (encounterTags1_ != null)
 		{
-			num += 1 + CodedOutputStream.ComputeMessageSize(EncounterTags1);
+			size += 1 + CodedOutputStream.ComputeMessageSize(EncounterTags1);
 		}
 		if (position1_ != null)
 		{
-			num += 1 + CodedOutputStream.ComputeMessageSize(Position1);
+			size += 1 + CodedOutputStream.ComputeMessageSize(Position1);
 		}
 		if (localPosition1_ != null)
 		{
-			num += 1 + CodedOutputStream.ComputeMessageSize(LocalPosition1);
+			size += 1 + CodedOutputStream.ComputeMessageSize(LocalPosition1);
 		}
 		if (rotation1_ != null)
 		{
-			num += 1 + CodedOutputStream.ComputeMessageSize(Rotation1);
+			size += 1 + CodedOutputStream.ComputeMessageSize(Rotation1);
 		}
 		if (EncounterObjectName1.Length != 0)
 		{
-			num += 1 + CodedOutputStream.ComputeStringSize(EncounterObjectName1);
+			size += 1 + CodedOutputStream.ComputeStringSize(EncounterObjectName1);
 		}
 		if (losTargetCalcs1_ != null)
 		{
-			num += 1 + CodedOutputStream.ComputeMessageSize(LosTargetCalcs1);
+			size += 1 + CodedOutputStream.ComputeMessageSize(LosTargetCalcs1);
 		}
 		if (losTargetPositions1_ != null)
 		{
-			num += 1 + CodedOutputStream.ComputeMessageSize(LosTargetPositions1);
+			size += 1 + CodedOutputStream.ComputeMessageSize(LosTargetPositions1);
 		}
 		if (losTargetPositionHolderList1_ != null)
 		{
-			num += 1 + CodedOutputStream.ComputeMessageSize(LosTargetPositionHolderList1);
+			size += 1 + CodedOutputStream.ComputeMessageSize(LosTargetPositionHolderList1);
 		}
 		if (buildingShellList1_ != null)
 		{
-			num += 1 + CodedOutputStream.ComputeMessageSize(BuildingShellList1);
+			size += 1 + CodedOutputStream.ComputeMessageSize(BuildingShellList1);
 		}
 		if (OverrideBuildingName1.Length != 0)
 		{
-			num += 1 + CodedOutputStream.ComputeStringSize(OverrideBuildingName1);
+			size += 1 + CodedOutputStream.ComputeStringSize(OverrideBuildingName1);
 		}
 		if (MachineBytes1.Length != 0)
 		{
-			num += 1 + CodedOutputStream.ComputeBytesSize(MachineBytes1);
+			size += 1 + CodedOutputStream.ComputeBytesSize(MachineBytes1);
 		}
 		if (messageMemory1_ != null)
 		{
 			// Two tag bytes, because field 16 is past the one-byte tag range.
-			num += 2 + CodedOutputStream.ComputeMessageSize(MessageMemory1);
+			size += 2 + CodedOutputStream.ComputeMessageSize(MessageMemory1);
 		}
 		if (SubscribedToSignals1)
 		{
 			// Two tag bytes plus one bool byte.
-			num += 3;
+			size += 3;
 		}
 		if (SubscribedToMessages1)
 		{
-			num += 3;
+			size += 3;
 		}
 		if (BuildingDestroyed1)
 		{
-			num += 3;
+			size += 3;
 		}
 		if (BuiltItemRegistry1)
 		{
-			num += 3;
+			size += 3;
 		}
 		if (SavedMessageMemory1)
 		{
-			num += 3;
+			size += 3;
 		}
 		if (terrainMaskLeftWhenDestroyed1_ != null)
 		{
-			num += 2 + CodedOutputStream.ComputeMessageSize(TerrainMaskLeftWhenDestroyed1);
+			size += 2 + CodedOutputStream.ComputeMessageSize(TerrainMaskLeftWhenDestroyed1);
 		}
 		if (OverrideStructurePoints1 != 0)
 		{
 			// Two tag bytes plus 1 to 5 bytes for a non-negative value, or 10 bytes for a negative
 			// one.
-			num += 2 + CodedOutputStream.ComputeInt32Size(OverrideStructurePoints1);
+			size += 2 + CodedOutputStream.ComputeInt32Size(OverrideStructurePoints1);
 		}
-		return num;
+		return size;
 	}
 
 	/// <summary>
@@ -1105,11 +1105,11 @@ public sealed class ObstructionGameLogicDataContract : IMessage<ObstructionGameL
 	[DebuggerNonUserCode]
 	public void MergeFrom(CodedInputStream input)
 	{
-		uint num;
+		uint tag;
 		// ReadTag returns 0 only at the end of the input, so 0 is never a real tag here.
-		while ((num = input.ReadTag()) != 0)
+		while ((tag = input.ReadTag()) != 0)
 		{
-			switch (num)
+			switch (tag)
 			{
 			default:
 				// Unknown tags are skipped and not kept. Writing this object back out drops any

@@ -448,67 +448,67 @@ public sealed class PlayerLanceChunkGameLogicDataContract : Google.Protobuf.IMes
         // XOR of the hashes of the non-default fields, matching Equals: equal instances always
         // hash equally. XOR ignores order and lets equal hashes cancel. With Version1 = 5 and
         // LastVersionApplied1 = 5 the result is 1 ^ 5 ^ 5 = 1, the same as both being 0.
-        int num = 1;
+        int hash = 1;
         if (this.playerSpawnPointGroup1_ != null) {
-            num ^= this.PlayerSpawnPointGroup1.GetHashCode();
+            hash ^= this.PlayerSpawnPointGroup1.GetHashCode();
         }
         if (this.Version1 != 0) {
-            num ^= this.Version1.GetHashCode();
+            hash ^= this.Version1.GetHashCode();
         }
         if (this.LastVersionApplied1 != 0) {
-            num ^= this.LastVersionApplied1.GetHashCode();
+            hash ^= this.LastVersionApplied1.GetHashCode();
         }
         if (this.EncounterObjectGuid1.Length != 0) {
-            num ^= this.EncounterObjectGuid1.GetHashCode();
+            hash ^= this.EncounterObjectGuid1.GetHashCode();
         }
         if (this.encounterTags1_ != null) {
-            num ^= this.EncounterTags1.GetHashCode();
+            hash ^= this.EncounterTags1.GetHashCode();
         }
         if (this.childEncounterObjectGameLogicList1_ != null) {
-            num ^= this.ChildEncounterObjectGameLogicList1.GetHashCode();
+            hash ^= this.ChildEncounterObjectGameLogicList1.GetHashCode();
         }
         if (this.position1_ != null) {
-            num ^= this.Position1.GetHashCode();
+            hash ^= this.Position1.GetHashCode();
         }
         if (this.localPosition1_ != null) {
-            num ^= this.LocalPosition1.GetHashCode();
+            hash ^= this.LocalPosition1.GetHashCode();
         }
         if (this.rotation1_ != null) {
-            num ^= this.Rotation1.GetHashCode();
+            hash ^= this.Rotation1.GetHashCode();
         }
         if (this.EncounterObjectName1.Length != 0) {
-            num ^= this.EncounterObjectName1.GetHashCode();
+            hash ^= this.EncounterObjectName1.GetHashCode();
         }
         if (this.MachineBytes1.Length != 0) {
-            num ^= this.MachineBytes1.GetHashCode();
+            hash ^= this.MachineBytes1.GetHashCode();
         }
         if (this.messageMemory1_ != null) {
-            num ^= this.MessageMemory1.GetHashCode();
+            hash ^= this.MessageMemory1.GetHashCode();
         }
         // true.GetHashCode() is 1, so each set flag flips the low bit. Two set flags cancel each
         // other in the hash.
         if (this.SubscribedToSignals1) {
-            num ^= this.SubscribedToSignals1.GetHashCode();
+            hash ^= this.SubscribedToSignals1.GetHashCode();
         }
         if (this.SubscribedToMessages1) {
-            num ^= this.SubscribedToMessages1.GetHashCode();
+            hash ^= this.SubscribedToMessages1.GetHashCode();
         }
         if (this.SavedMessageMemory1) {
-            num ^= this.SavedMessageMemory1.GetHashCode();
+            hash ^= this.SavedMessageMemory1.GetHashCode();
         }
         if (this.BuiltItemRegistry1) {
-            num ^= this.BuiltItemRegistry1.GetHashCode();
+            hash ^= this.BuiltItemRegistry1.GetHashCode();
         }
         if (this.DidSerializeStartingStatus1) {
-            num ^= this.DidSerializeStartingStatus1.GetHashCode();
+            hash ^= this.DidSerializeStartingStatus1.GetHashCode();
         }
         if (this.serializedStartingStatus1_ != null) {
-            num ^= this.SerializedStartingStatus1.GetHashCode();
+            hash ^= this.SerializedStartingStatus1.GetHashCode();
         }
         if (this.controlledByContractChunkGroupList1_ != null) {
-            num ^= this.ControlledByContractChunkGroupList1.GetHashCode();
+            hash ^= this.ControlledByContractChunkGroupList1.GetHashCode();
         }
-        return num;
+        return hash;
     }
 
     [System.Diagnostics.DebuggerNonUserCodeAttribute]
@@ -610,72 +610,72 @@ public sealed class PlayerLanceChunkGameLogicDataContract : Google.Protobuf.IMes
     public int CalculateSize() {
         // The total must match the bytes WriteTo emits exactly, because a parent message uses it
         // as this message's length prefix. A mismatch corrupts everything after it.
-        int num = 0;
+        int size = 0;
         if (this.playerSpawnPointGroup1_ != null) {
             // 1 tag byte plus ComputeMessageSize, which counts the nested length prefix as well as
             // the body.
-            num += 1 + Google.Protobuf.CodedOutputStream.ComputeMessageSize(this.PlayerSpawnPointGroup1);
+            size += 1 + Google.Protobuf.CodedOutputStream.ComputeMessageSize(this.PlayerSpawnPointGroup1);
         }
         if (this.Version1 != 0) {
             // Int32 varints vary in size. Version1 = 300 costs 1 + 2 = 3 bytes. Any negative value
             // is sign-extended to 10 bytes, so -1 costs 1 + 10 = 11.
-            num += 1 + Google.Protobuf.CodedOutputStream.ComputeInt32Size(this.Version1);
+            size += 1 + Google.Protobuf.CodedOutputStream.ComputeInt32Size(this.Version1);
         }
         if (this.LastVersionApplied1 != 0) {
-            num += 1 + Google.Protobuf.CodedOutputStream.ComputeInt32Size(this.LastVersionApplied1);
+            size += 1 + Google.Protobuf.CodedOutputStream.ComputeInt32Size(this.LastVersionApplied1);
         }
         if (this.EncounterObjectGuid1.Length != 0) {
-            num += 1 + Google.Protobuf.CodedOutputStream.ComputeStringSize(this.EncounterObjectGuid1);
+            size += 1 + Google.Protobuf.CodedOutputStream.ComputeStringSize(this.EncounterObjectGuid1);
         }
         if (this.encounterTags1_ != null) {
-            num += 1 + Google.Protobuf.CodedOutputStream.ComputeMessageSize(this.EncounterTags1);
+            size += 1 + Google.Protobuf.CodedOutputStream.ComputeMessageSize(this.EncounterTags1);
         }
         if (this.childEncounterObjectGameLogicList1_ != null) {
-            num += 1 + Google.Protobuf.CodedOutputStream.ComputeMessageSize(this.ChildEncounterObjectGameLogicList1);
+            size += 1 + Google.Protobuf.CodedOutputStream.ComputeMessageSize(this.ChildEncounterObjectGameLogicList1);
         }
         if (this.position1_ != null) {
-            num += 1 + Google.Protobuf.CodedOutputStream.ComputeMessageSize(this.Position1);
+            size += 1 + Google.Protobuf.CodedOutputStream.ComputeMessageSize(this.Position1);
         }
         if (this.localPosition1_ != null) {
-            num += 1 + Google.Protobuf.CodedOutputStream.ComputeMessageSize(this.LocalPosition1);
+            size += 1 + Google.Protobuf.CodedOutputStream.ComputeMessageSize(this.LocalPosition1);
         }
         if (this.rotation1_ != null) {
-            num += 1 + Google.Protobuf.CodedOutputStream.ComputeMessageSize(this.Rotation1);
+            size += 1 + Google.Protobuf.CodedOutputStream.ComputeMessageSize(this.Rotation1);
         }
         if (this.EncounterObjectName1.Length != 0) {
-            num += 1 + Google.Protobuf.CodedOutputStream.ComputeStringSize(this.EncounterObjectName1);
+            size += 1 + Google.Protobuf.CodedOutputStream.ComputeStringSize(this.EncounterObjectName1);
         }
         if (this.MachineBytes1.Length != 0) {
-            num += 1 + Google.Protobuf.CodedOutputStream.ComputeBytesSize(this.MachineBytes1);
+            size += 1 + Google.Protobuf.CodedOutputStream.ComputeBytesSize(this.MachineBytes1);
         }
         if (this.messageMemory1_ != null) {
-            num += 1 + Google.Protobuf.CodedOutputStream.ComputeMessageSize(this.MessageMemory1);
+            size += 1 + Google.Protobuf.CodedOutputStream.ComputeMessageSize(this.MessageMemory1);
         }
         if (this.SubscribedToSignals1) {
             // 1 tag byte plus 1 byte for the bool.
-            num += 1 + 1;
+            size += 1 + 1;
         }
         if (this.SubscribedToMessages1) {
-            num += 1 + 1;
+            size += 1 + 1;
         }
         if (this.SavedMessageMemory1) {
-            num += 1 + 1;
+            size += 1 + 1;
         }
         if (this.BuiltItemRegistry1) {
             // 2 tag bytes, since field numbers from 16 up need a two-byte tag.
-            num += 2 + 1;
+            size += 2 + 1;
         }
         if (this.DidSerializeStartingStatus1) {
-            num += 2 + 1;
+            size += 2 + 1;
         }
         if (this.serializedStartingStatus1_ != null) {
             // 2 tag bytes plus the nested length prefix and body.
-            num += 2 + Google.Protobuf.CodedOutputStream.ComputeMessageSize(this.SerializedStartingStatus1);
+            size += 2 + Google.Protobuf.CodedOutputStream.ComputeMessageSize(this.SerializedStartingStatus1);
         }
         if (this.controlledByContractChunkGroupList1_ != null) {
-            num += 2 + Google.Protobuf.CodedOutputStream.ComputeMessageSize(this.ControlledByContractChunkGroupList1);
+            size += 2 + Google.Protobuf.CodedOutputStream.ComputeMessageSize(this.ControlledByContractChunkGroupList1);
         }
-        return num;
+        return size;
     }
 
     [System.Diagnostics.DebuggerNonUserCodeAttribute]
@@ -777,9 +777,9 @@ public sealed class PlayerLanceChunkGameLogicDataContract : Google.Protobuf.IMes
     [System.Diagnostics.DebuggerNonUserCodeAttribute]
     public void MergeFrom(Google.Protobuf.CodedInputStream input) {
         // A tag of 0 means the input, or the current nested length limit, is exhausted.
-        uint num;
-        while ((num = input.ReadTag()) != 0u) {
-            switch (num) {
+        uint tag;
+        while ((tag = input.ReadTag()) != 0u) {
+            switch (tag) {
                 // Any tag not listed below is skipped and not stored, so it is lost when this
                 // object is written again. A known field arriving with an unexpected wire type
                 // also lands here. For example, field 2 sent length-delimited has tag (2 << 3) | 2

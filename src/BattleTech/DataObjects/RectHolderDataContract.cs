@@ -47,12 +47,12 @@ public sealed class RectHolderDataContract : pb::IMessage<RectHolderDataContract
 
     public override int GetHashCode()
     {
-        int num = 1;
+        int hash = 1;
         if (this.rect1_ != null)
         {
-            num ^= this.Rect1.GetHashCode();
+            hash ^= this.Rect1.GetHashCode();
         }
-        return num;
+        return hash;
     }
 
     public override string ToString()
@@ -71,12 +71,12 @@ public sealed class RectHolderDataContract : pb::IMessage<RectHolderDataContract
 
     public int CalculateSize()
     {
-        int num = 0;
+        int size = 0;
         if (this.rect1_ != null)
         {
-            num += 1 + pb::CodedOutputStream.ComputeMessageSize(this.Rect1);
+            size += 1 + pb::CodedOutputStream.ComputeMessageSize(this.Rect1);
         }
-        return num;
+        return size;
     }
 
     public void MergeFrom(RectHolderDataContract other)
@@ -99,9 +99,9 @@ public sealed class RectHolderDataContract : pb::IMessage<RectHolderDataContract
     {
         // Loops until ReadTag returns 0 at the end of input. Only tag 10 (field 1,
         // length-delimited) is read; every other tag is skipped and not kept.
-        while (input.ReadTag() is var num and not 0u)
+        while (input.ReadTag() is var tag and not 0u)
         {
-            if (num != 10U)
+            if (tag != 10U)
             {
                 input.SkipLastField();
             }

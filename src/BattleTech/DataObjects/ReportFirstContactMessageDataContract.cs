@@ -103,14 +103,14 @@ public sealed class ReportFirstContactMessageDataContract : pb::IMessage<ReportF
 	[global::System.Diagnostics.DebuggerNonUserCodeAttribute]
 	public override int GetHashCode()
 	{
-		int num = 1;
+		int hash = 1;
 		// A default instance hashes to 1. Equal indexes always give equal hashes, which keeps this
 		// consistent with Equals.
 		if (MessageIndex1 != 0)
 		{
-			num ^= MessageIndex1.GetHashCode();
+			hash ^= MessageIndex1.GetHashCode();
 		}
-		return num;
+		return hash;
 	}
 
 	[global::System.Diagnostics.DebuggerNonUserCodeAttribute]
@@ -133,14 +133,14 @@ public sealed class ReportFirstContactMessageDataContract : pb::IMessage<ReportF
 	[global::System.Diagnostics.DebuggerNonUserCodeAttribute]
 	public int CalculateSize()
 	{
-		int num = 0;
+		int size = 0;
 		if (MessageIndex1 != 0)
 		{
 			// One tag byte plus the varint. For example, 300 takes 1 + 2 = 3 bytes, while any
 			// negative index takes 1 + 10 = 11.
-			num += 1 + pb::CodedOutputStream.ComputeInt32Size(MessageIndex1);
+			size += 1 + pb::CodedOutputStream.ComputeInt32Size(MessageIndex1);
 		}
-		return num;
+		return size;
 	}
 
 	[global::System.Diagnostics.DebuggerNonUserCodeAttribute]
@@ -157,12 +157,12 @@ public sealed class ReportFirstContactMessageDataContract : pb::IMessage<ReportF
 	[global::System.Diagnostics.DebuggerNonUserCodeAttribute]
 	public void MergeFrom(pb::CodedInputStream input)
 	{
-		uint num;
+		uint tag;
 		// Reads until ReadTag returns 0 at the end of input. A repeated field 1 leaves the last
 		// value, and any other tag is skipped and not kept.
-		while ((num = input.ReadTag()) != 0)
+		while ((tag = input.ReadTag()) != 0)
 		{
-			if (num != 8)
+			if (tag != 8)
 			{
 				input.SkipLastField();
 			}

@@ -101,14 +101,14 @@ public sealed class ReportMechOverheatedMessageDataContract : pb::IMessage<Repor
 	[global::System.Diagnostics.DebuggerNonUserCodeAttribute]
 	public override int GetHashCode()
 	{
-		int num = 1;
+		int hash = 1;
 		if (MessageIndex1 != 0)
 		{
 			// Starts from 1 so a default instance still has a fixed, nonzero hash. Equal instances
 			// always share a hash.
-			num ^= MessageIndex1.GetHashCode();
+			hash ^= MessageIndex1.GetHashCode();
 		}
-		return num;
+		return hash;
 	}
 
 	[global::System.Diagnostics.DebuggerNonUserCodeAttribute]
@@ -131,14 +131,14 @@ public sealed class ReportMechOverheatedMessageDataContract : pb::IMessage<Repor
 	[global::System.Diagnostics.DebuggerNonUserCodeAttribute]
 	public int CalculateSize()
 	{
-		int num = 0;
+		int size = 0;
 		if (MessageIndex1 != 0)
 		{
 			// Must agree byte for byte with WriteTo. For example, index 5 gives 1 + 1 = 2 bytes; a
 			// negative index is sign-extended to 10 varint bytes, giving 11.
-			num += 1 + pb::CodedOutputStream.ComputeInt32Size(MessageIndex1);
+			size += 1 + pb::CodedOutputStream.ComputeInt32Size(MessageIndex1);
 		}
-		return num;
+		return size;
 	}
 
 	[global::System.Diagnostics.DebuggerNonUserCodeAttribute]
@@ -155,12 +155,12 @@ public sealed class ReportMechOverheatedMessageDataContract : pb::IMessage<Repor
 	[global::System.Diagnostics.DebuggerNonUserCodeAttribute]
 	public void MergeFrom(pb::CodedInputStream input)
 	{
-		uint num;
+		uint tag;
 		// A tag of 0 marks end of input. Unknown tags are skipped and dropped, and if field 1
 		// appears twice the last read wins.
-		while ((num = input.ReadTag()) != 0)
+		while ((tag = input.ReadTag()) != 0)
 		{
-			if (num != 8)
+			if (tag != 8)
 			{
 				input.SkipLastField();
 			}

@@ -101,14 +101,14 @@ public sealed class ReportMoraleMaxMessageDataContract : pb::IMessage<ReportMora
 	[global::System.Diagnostics.DebuggerNonUserCodeAttribute]
 	public override int GetHashCode()
 	{
-		int num = 1;
+		int hash = 1;
 		// A default instance yields 1. Any two instances that compare equal produce the same
 		// value.
 		if (MessageIndex1 != 0)
 		{
-			num ^= MessageIndex1.GetHashCode();
+			hash ^= MessageIndex1.GetHashCode();
 		}
-		return num;
+		return hash;
 	}
 
 	[global::System.Diagnostics.DebuggerNonUserCodeAttribute]
@@ -131,14 +131,14 @@ public sealed class ReportMoraleMaxMessageDataContract : pb::IMessage<ReportMora
 	[global::System.Diagnostics.DebuggerNonUserCodeAttribute]
 	public int CalculateSize()
 	{
-		int num = 0;
+		int size = 0;
 		if (MessageIndex1 != 0)
 		{
 			// Tag byte plus varint length must match WriteTo exactly. For example, 127 fits in 1 +
 			// 1 = 2 bytes, 128 needs 1 + 2 = 3, and negatives need 11.
-			num += 1 + pb::CodedOutputStream.ComputeInt32Size(MessageIndex1);
+			size += 1 + pb::CodedOutputStream.ComputeInt32Size(MessageIndex1);
 		}
-		return num;
+		return size;
 	}
 
 	[global::System.Diagnostics.DebuggerNonUserCodeAttribute]
@@ -155,12 +155,12 @@ public sealed class ReportMoraleMaxMessageDataContract : pb::IMessage<ReportMora
 	[global::System.Diagnostics.DebuggerNonUserCodeAttribute]
 	public void MergeFrom(pb::CodedInputStream input)
 	{
-		uint num;
+		uint tag;
 		// Loops until ReadTag yields 0 at the end of the stream. Unrecognized fields are skipped
 		// without being kept, and the last field 1 seen wins.
-		while ((num = input.ReadTag()) != 0)
+		while ((tag = input.ReadTag()) != 0)
 		{
-			if (num != 8)
+			if (tag != 8)
 			{
 				input.SkipLastField();
 			}

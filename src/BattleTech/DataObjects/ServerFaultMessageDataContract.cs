@@ -91,13 +91,13 @@ namespace BattleTech.DataObjects
         public override int GetHashCode()
         {
             // Seed 1, XORed with the index only when non-zero, so equal messages hash alike.
-            int num = 1;
+            int hash = 1;
             if (MessageIndex1 != 0)
             {
-                num ^= MessageIndex1.GetHashCode();
+                hash ^= MessageIndex1.GetHashCode();
             }
 
-            return num;
+            return hash;
         }
 
         [DebuggerNonUserCode]
@@ -120,15 +120,15 @@ namespace BattleTech.DataObjects
         [DebuggerNonUserCode]
         public int CalculateSize()
         {
-            int num = 0;
+            int size = 0;
             if (MessageIndex1 != 0)
             {
                 // One tag byte plus the varint. For example, 200 needs 2 bytes, so 3 in all, and a
                 // negative index needs 11.
-                num += 1 + CodedOutputStream.ComputeInt32Size(MessageIndex1);
+                size += 1 + CodedOutputStream.ComputeInt32Size(MessageIndex1);
             }
 
-            return num;
+            return size;
         }
 
         [DebuggerNonUserCode]
@@ -151,16 +151,16 @@ namespace BattleTech.DataObjects
         {
             while (true)
             {
-                uint num;
+                uint tag;
                 // A tag of 0 marks the end of input.
-                if ((num = input.ReadTag()) == 0)
+                if ((tag = input.ReadTag()) == 0)
                 {
                     break;
                 }
 
                 // Tags other than 8 are skipped without being stored. A repeated index keeps the
                 // last value.
-                if (num != 8)
+                if (tag != 8)
                 {
                     input.SkipLastField();
                 }

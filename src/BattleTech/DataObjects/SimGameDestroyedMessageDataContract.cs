@@ -103,12 +103,12 @@ public sealed class SimGameDestroyedMessageDataContract : pb::IMessage<SimGameDe
 	public override int GetHashCode()
 	{
 		// A default instance hashes to 1. Instances equal under Equals always hash alike.
-		int num = 1;
+		int hash = 1;
 		if (MessageIndex1 != 0)
 		{
-			num ^= MessageIndex1.GetHashCode();
+			hash ^= MessageIndex1.GetHashCode();
 		}
-		return num;
+		return hash;
 	}
 
 	[global::System.Diagnostics.DebuggerNonUserCodeAttribute]
@@ -131,14 +131,14 @@ public sealed class SimGameDestroyedMessageDataContract : pb::IMessage<SimGameDe
 	[global::System.Diagnostics.DebuggerNonUserCodeAttribute]
 	public int CalculateSize()
 	{
-		int num = 0;
+		int size = 0;
 		if (MessageIndex1 != 0)
 		{
 			// Tag byte plus varint, kept equal to WriteTo's output. For example, 50 takes 1 + 1 =
 			// 2 bytes, and a negative index takes 1 + 10 = 11.
-			num += 1 + pb::CodedOutputStream.ComputeInt32Size(MessageIndex1);
+			size += 1 + pb::CodedOutputStream.ComputeInt32Size(MessageIndex1);
 		}
-		return num;
+		return size;
 	}
 
 	[global::System.Diagnostics.DebuggerNonUserCodeAttribute]
@@ -154,12 +154,12 @@ public sealed class SimGameDestroyedMessageDataContract : pb::IMessage<SimGameDe
 	[global::System.Diagnostics.DebuggerNonUserCodeAttribute]
 	public void MergeFrom(pb::CodedInputStream input)
 	{
-		uint num;
+		uint tag;
 		// Reading ends when ReadTag gives 0. Fields other than 1 are skipped and lost, and
 		// duplicates of field 1 leave the last value.
-		while ((num = input.ReadTag()) != 0)
+		while ((tag = input.ReadTag()) != 0)
 		{
-			if (num != 8)
+			if (tag != 8)
 			{
 				input.SkipLastField();
 			}

@@ -102,13 +102,13 @@ public sealed class SimGameInitializedMessageDataContract : pb::IMessage<SimGame
 	[global::System.Diagnostics.DebuggerNonUserCodeAttribute]
 	public override int GetHashCode()
 	{
-		int num = 1;
+		int hash = 1;
 		// The hash is 1 for a default instance. It depends only on the index, matching Equals.
 		if (MessageIndex1 != 0)
 		{
-			num ^= MessageIndex1.GetHashCode();
+			hash ^= MessageIndex1.GetHashCode();
 		}
-		return num;
+		return hash;
 	}
 
 	[global::System.Diagnostics.DebuggerNonUserCodeAttribute]
@@ -131,14 +131,14 @@ public sealed class SimGameInitializedMessageDataContract : pb::IMessage<SimGame
 	[global::System.Diagnostics.DebuggerNonUserCodeAttribute]
 	public int CalculateSize()
 	{
-		int num = 0;
+		int size = 0;
 		if (MessageIndex1 != 0)
 		{
 			// Counts the tag byte plus the varint and must equal what WriteTo emits. For example,
 			// 1000 takes 1 + 2 = 3 bytes, and negative values take 1 + 10 = 11.
-			num += 1 + pb::CodedOutputStream.ComputeInt32Size(MessageIndex1);
+			size += 1 + pb::CodedOutputStream.ComputeInt32Size(MessageIndex1);
 		}
-		return num;
+		return size;
 	}
 
 	[global::System.Diagnostics.DebuggerNonUserCodeAttribute]
@@ -154,12 +154,12 @@ public sealed class SimGameInitializedMessageDataContract : pb::IMessage<SimGame
 	[global::System.Diagnostics.DebuggerNonUserCodeAttribute]
 	public void MergeFrom(pb::CodedInputStream input)
 	{
-		uint num;
+		uint tag;
 		// Stops when ReadTag returns 0 at the end of input. Other tags are skipped and discarded,
 		// and a repeated field 1 keeps the last value.
-		while ((num = input.ReadTag()) != 0)
+		while ((tag = input.ReadTag()) != 0)
 		{
-			if (num != 8)
+			if (tag != 8)
 			{
 				input.SkipLastField();
 			}

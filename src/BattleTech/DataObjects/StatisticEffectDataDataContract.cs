@@ -327,36 +327,36 @@ namespace BattleTech.DataObjects
     {
       // XOR over the non-default fields only, so default fields leave the seed 1 unchanged,
       // matching Equals. Two fields whose hashes are equal cancel each other out.
-      int num = 1;
+      int hash = 1;
       if (this.AppliesEachTick1)
-        num ^= this.AppliesEachTick1.GetHashCode();
+        hash ^= this.AppliesEachTick1.GetHashCode();
       if (this.EffectsPersistAfterDestruction1)
-        num ^= this.EffectsPersistAfterDestruction1.GetHashCode();
+        hash ^= this.EffectsPersistAfterDestruction1.GetHashCode();
       if (this.StatName1.Length != 0)
-        num ^= this.StatName1.GetHashCode();
+        hash ^= this.StatName1.GetHashCode();
       if (this.ModValue1.Length != 0)
-        num ^= this.ModValue1.GetHashCode();
+        hash ^= this.ModValue1.GetHashCode();
       if (this.ModType1.Length != 0)
-        num ^= this.ModType1.GetHashCode();
+        hash ^= this.ModType1.GetHashCode();
       if (this.additionalRules1_ != null)
-        num ^= this.AdditionalRules1.GetHashCode();
+        hash ^= this.AdditionalRules1.GetHashCode();
       if (this.targetCollection1_ != null)
-        num ^= this.TargetCollection1.GetHashCode();
+        hash ^= this.TargetCollection1.GetHashCode();
       if (this.targetWeaponCategory1_ != null)
-        num ^= this.TargetWeaponCategory1.GetHashCode();
+        hash ^= this.TargetWeaponCategory1.GetHashCode();
       if (this.targetWeaponType1_ != null)
-        num ^= this.TargetWeaponType1.GetHashCode();
+        hash ^= this.TargetWeaponType1.GetHashCode();
       if (this.targetAmmoCategory1_ != null)
-        num ^= this.TargetAmmoCategory1.GetHashCode();
+        hash ^= this.TargetAmmoCategory1.GetHashCode();
       if (this.targetWeaponSubType1_ != null)
-        num ^= this.TargetWeaponSubType1.GetHashCode();
+        hash ^= this.TargetWeaponSubType1.GetHashCode();
       if (this.operation1_ != null)
-        num ^= this.Operation1.GetHashCode();
+        hash ^= this.Operation1.GetHashCode();
       if (this.TargetAmmoCategoryID1.Length != 0)
-        num ^= this.TargetAmmoCategoryID1.GetHashCode();
+        hash ^= this.TargetAmmoCategoryID1.GetHashCode();
       if (this.TargetWeaponCategoryID1.Length != 0)
-        num ^= this.TargetWeaponCategoryID1.GetHashCode();
-      return num;
+        hash ^= this.TargetWeaponCategoryID1.GetHashCode();
+      return hash;
     }
 
     [DebuggerNonUserCode]
@@ -452,38 +452,38 @@ namespace BattleTech.DataObjects
     {
       // Must apply the same conditions as WriteTo. An enclosing message uses this count as its
       // length prefix, so any mismatch corrupts that stream.
-      int num = 0;
+      int size = 0;
       // One tag byte plus one varint byte for true.
       if (this.AppliesEachTick1)
-        num += 2;
+        size += 2;
       if (this.EffectsPersistAfterDestruction1)
-        num += 2;
+        size += 2;
       // One tag byte plus the length prefix and UTF-8 bytes from ComputeStringSize.
       if (this.StatName1.Length != 0)
-        num += 1 + CodedOutputStream.ComputeStringSize(this.StatName1);
+        size += 1 + CodedOutputStream.ComputeStringSize(this.StatName1);
       if (this.ModValue1.Length != 0)
-        num += 1 + CodedOutputStream.ComputeStringSize(this.ModValue1);
+        size += 1 + CodedOutputStream.ComputeStringSize(this.ModValue1);
       if (this.ModType1.Length != 0)
-        num += 1 + CodedOutputStream.ComputeStringSize(this.ModType1);
+        size += 1 + CodedOutputStream.ComputeStringSize(this.ModType1);
       if (this.additionalRules1_ != null)
-        num += 1 + CodedOutputStream.ComputeMessageSize((IMessage) this.AdditionalRules1);
+        size += 1 + CodedOutputStream.ComputeMessageSize((IMessage) this.AdditionalRules1);
       if (this.targetCollection1_ != null)
-        num += 1 + CodedOutputStream.ComputeMessageSize((IMessage) this.TargetCollection1);
+        size += 1 + CodedOutputStream.ComputeMessageSize((IMessage) this.TargetCollection1);
       if (this.targetWeaponCategory1_ != null)
-        num += 1 + CodedOutputStream.ComputeMessageSize((IMessage) this.TargetWeaponCategory1);
+        size += 1 + CodedOutputStream.ComputeMessageSize((IMessage) this.TargetWeaponCategory1);
       if (this.targetWeaponType1_ != null)
-        num += 1 + CodedOutputStream.ComputeMessageSize((IMessage) this.TargetWeaponType1);
+        size += 1 + CodedOutputStream.ComputeMessageSize((IMessage) this.TargetWeaponType1);
       if (this.targetAmmoCategory1_ != null)
-        num += 1 + CodedOutputStream.ComputeMessageSize((IMessage) this.TargetAmmoCategory1);
+        size += 1 + CodedOutputStream.ComputeMessageSize((IMessage) this.TargetAmmoCategory1);
       if (this.targetWeaponSubType1_ != null)
-        num += 1 + CodedOutputStream.ComputeMessageSize((IMessage) this.TargetWeaponSubType1);
+        size += 1 + CodedOutputStream.ComputeMessageSize((IMessage) this.TargetWeaponSubType1);
       if (this.operation1_ != null)
-        num += 1 + CodedOutputStream.ComputeMessageSize((IMessage) this.Operation1);
+        size += 1 + CodedOutputStream.ComputeMessageSize((IMessage) this.Operation1);
       if (this.TargetAmmoCategoryID1.Length != 0)
-        num += 1 + CodedOutputStream.ComputeStringSize(this.TargetAmmoCategoryID1);
+        size += 1 + CodedOutputStream.ComputeStringSize(this.TargetAmmoCategoryID1);
       if (this.TargetWeaponCategoryID1.Length != 0)
-        num += 1 + CodedOutputStream.ComputeStringSize(this.TargetWeaponCategoryID1);
-      return num;
+        size += 1 + CodedOutputStream.ComputeStringSize(this.TargetWeaponCategoryID1);
+      return size;
     }
 
     [DebuggerNonUserCode]
@@ -557,15 +557,15 @@ namespace BattleTech.DataObjects
     [DebuggerNonUserCode]
     public void MergeFrom(CodedInputStream input)
     {
-      uint num;
+      uint tag;
       // ReadTag returns 0 at the end of the input, which ends the loop.
-      while ((num = input.ReadTag()) != 0U)
+      while ((tag = input.ReadTag()) != 0U)
       {
         // The ranges only narrow which switch runs. Any tag no case matches falls through to
         // SkipLastField.
-        if (num <= 58U)
+        if (tag <= 58U)
         {
-          switch (num)
+          switch (tag)
           {
             case 8:
               this.AppliesEachTick1 = input.ReadBool();
@@ -597,9 +597,9 @@ namespace BattleTech.DataObjects
               continue;
           }
         }
-        else if (num <= 82U)
+        else if (tag <= 82U)
         {
-          switch (num)
+          switch (tag)
           {
             case 66:
               if (this.targetWeaponCategory1_ == null)
@@ -620,7 +620,7 @@ namespace BattleTech.DataObjects
         }
         else
         {
-          switch (num)
+          switch (tag)
           {
             case 90:
               if (this.targetWeaponSubType1_ == null)

@@ -96,10 +96,10 @@ namespace BattleTech.DataObjects
     [DebuggerNonUserCode]
     public override int GetHashCode()
     {
-      int num = 1;
+      int hash = 1;
       if (this.tagList1_ != null)
-        num ^= this.TagList1.GetHashCode();
-      return num;
+        hash ^= this.TagList1.GetHashCode();
+      return hash;
     }
 
     [DebuggerNonUserCode]
@@ -121,10 +121,10 @@ namespace BattleTech.DataObjects
     [DebuggerNonUserCode]
     public int CalculateSize()
     {
-      int num = 0;
+      int size = 0;
       if (this.tagList1_ != null)
-        num += 1 + CodedOutputStream.ComputeMessageSize((IMessage) this.TagList1);
-      return num;
+        size += 1 + CodedOutputStream.ComputeMessageSize((IMessage) this.TagList1);
+      return size;
     }
 
     [DebuggerNonUserCode]
@@ -142,12 +142,12 @@ namespace BattleTech.DataObjects
     [DebuggerNonUserCode]
     public void MergeFrom(CodedInputStream input)
     {
-      uint num;
-      while ((num = input.ReadTag()) != 0U)
+      uint tag;
+      while ((tag = input.ReadTag()) != 0U)
       {
         // Any other tag is skipped. Repeated occurrences of field 1 merge into the same list
         // instance.
-        if ((int) num != 10)
+        if ((int) tag != 10)
         {
           input.SkipLastField();
         }

@@ -1455,39 +1455,39 @@ namespace BattleTech.DataObjects
 		{
 			// Start value for the XOR fold. Since XOR ignores order, fields can be reordered
 			// without changing the result.
-			int num = 1;
+			int hash = 1;
 			// Default values are left out of the hash. This keeps the hash in step with Equals,
 			// which treats an empty string and an absent one as the same value.
 			if (InternalUid1.Length != 0)
 			{
-				num ^= InternalUid1.GetHashCode();
+				hash ^= InternalUid1.GetHashCode();
 			}
 			if (encounterTags1_ != null)
 			{
-				num ^= EncounterTags1.GetHashCode();
+				hash ^= EncounterTags1.GetHashCode();
 			}
 			if (statCollection1_ != null)
 			{
-				num ^= StatCollection1.GetHashCode();
+				hash ^= StatCollection1.GetHashCode();
 			}
 			if (LastTargetedPhaseNumber1 != 0)
 			{
-				num ^= LastTargetedPhaseNumber1.GetHashCode();
+				hash ^= LastTargetedPhaseNumber1.GetHashCode();
 			}
 			if (mostRecentMeleeTarget1_ != null)
 			{
-				num ^= MostRecentMeleeTarget1.GetHashCode();
+				hash ^= MostRecentMeleeTarget1.GetHashCode();
 			}
 			// Maps are always hashed, even when empty. An empty map still contributes a fixed
 			// value to the fold.
-			num ^= LastTargetedPhaseNumberByAttackerGUID1.GetHashCode();
+			hash ^= LastTargetedPhaseNumberByAttackerGUID1.GetHashCode();
 			if (currentPosition1_ != null)
 			{
-				num ^= CurrentPosition1.GetHashCode();
+				hash ^= CurrentPosition1.GetHashCode();
 			}
 			if (currentRotation1_ != null)
 			{
-				num ^= CurrentRotation1.GetHashCode();
+				hash ^= CurrentRotation1.GetHashCode();
 			}
 			// true.GetHashCode() is 1, so every set flag XORs in the same bit. With
 			// JumpedLastRound1 and SprintedLastRound1 both true, the two 1s cancel and the hash
@@ -1495,208 +1495,208 @@ namespace BattleTech.DataObjects
 			// still tells the instances apart.
 			if (JumpedLastRound1)
 			{
-				num ^= JumpedLastRound1.GetHashCode();
+				hash ^= JumpedLastRound1.GetHashCode();
 			}
 			if (SprintedLastRound1)
 			{
-				num ^= SprintedLastRound1.GetHashCode();
+				hash ^= SprintedLastRound1.GetHashCode();
 			}
 			if (MovedLastRound1)
 			{
-				num ^= MovedLastRound1.GetHashCode();
+				hash ^= MovedLastRound1.GetHashCode();
 			}
 			if (BracedLastRound1)
 			{
-				num ^= BracedLastRound1.GetHashCode();
+				hash ^= BracedLastRound1.GetHashCode();
 			}
 			if (SensorShadowedLastRound1)
 			{
-				num ^= SensorShadowedLastRound1.GetHashCode();
+				hash ^= SensorShadowedLastRound1.GetHashCode();
 			}
 			if (HasFiredThisRound1)
 			{
-				num ^= HasFiredThisRound1.GetHashCode();
+				hash ^= HasFiredThisRound1.GetHashCode();
 			}
 			if (NeedsInstabilityCheck1)
 			{
-				num ^= NeedsInstabilityCheck1.GetHashCode();
+				hash ^= NeedsInstabilityCheck1.GetHashCode();
 			}
 			if (IsUnsteady1)
 			{
-				num ^= IsUnsteady1.GetHashCode();
+				hash ^= IsUnsteady1.GetHashCode();
 			}
 			if (HasSpottedEnemiesVO1)
 			{
-				num ^= HasSpottedEnemiesVO1.GetHashCode();
+				hash ^= HasSpottedEnemiesVO1.GetHashCode();
 			}
 			if (OverriddenPilotDisplayName1.Length != 0)
 			{
-				num ^= OverriddenPilotDisplayName1.GetHashCode();
+				hash ^= OverriddenPilotDisplayName1.GetHashCode();
 			}
 			if (UnderscoreIsShutDown1)
 			{
-				num ^= UnderscoreIsShutDown1.GetHashCode();
+				hash ^= UnderscoreIsShutDown1.GetHashCode();
 			}
 			if (SerializableHasHandledDeath1)
 			{
-				num ^= SerializableHasHandledDeath1.GetHashCode();
+				hash ^= SerializableHasHandledDeath1.GetHashCode();
 			}
 			if (serializableDeathMethod1_ != null)
 			{
-				num ^= SerializableDeathMethod1.GetHashCode();
+				hash ^= SerializableDeathMethod1.GetHashCode();
 			}
 			if (SerializableDeathLocation1 != 0)
 			{
-				num ^= SerializableDeathLocation1.GetHashCode();
+				hash ^= SerializableDeathLocation1.GetHashCode();
 			}
 			if (UnderscoreTeamID1.Length != 0)
 			{
-				num ^= UnderscoreTeamID1.GetHashCode();
+				hash ^= UnderscoreTeamID1.GetHashCode();
 			}
 			if (UnderscoreSpawnerID1.Length != 0)
 			{
-				num ^= UnderscoreSpawnerID1.GetHashCode();
+				hash ^= UnderscoreSpawnerID1.GetHashCode();
 			}
 			if (UnderscoreLanceID1.Length != 0)
 			{
-				num ^= UnderscoreLanceID1.GetHashCode();
+				hash ^= UnderscoreLanceID1.GetHashCode();
 			}
 			if (imaginaryLaserWeapon1_ != null)
 			{
-				num ^= ImaginaryLaserWeapon1.GetHashCode();
+				hash ^= ImaginaryLaserWeapon1.GetHashCode();
 			}
 			if (weapons1_ != null)
 			{
-				num ^= Weapons1.GetHashCode();
+				hash ^= Weapons1.GetHashCode();
 			}
 			if (ammoBoxes1_ != null)
 			{
-				num ^= AmmoBoxes1.GetHashCode();
+				hash ^= AmmoBoxes1.GetHashCode();
 			}
 			if (jumpjets1_ != null)
 			{
-				num ^= Jumpjets1.GetHashCode();
+				hash ^= Jumpjets1.GetHashCode();
 			}
 			if (behaviorTree1_ != null)
 			{
-				num ^= BehaviorTree1.GetHashCode();
+				hash ^= BehaviorTree1.GetHashCode();
 			}
 			if (Initiative1 != 0)
 			{
-				num ^= Initiative1.GetHashCode();
+				hash ^= Initiative1.GetHashCode();
 			}
 			if (IsInterruptActor1)
 			{
-				num ^= IsInterruptActor1.GetHashCode();
+				hash ^= IsInterruptActor1.GetHashCode();
 			}
 			if (HasActivatedThisRound1)
 			{
-				num ^= HasActivatedThisRound1.GetHashCode();
+				hash ^= HasActivatedThisRound1.GetHashCode();
 			}
 			if (HasBegunActivation1)
 			{
-				num ^= HasBegunActivation1.GetHashCode();
+				hash ^= HasBegunActivation1.GetHashCode();
 			}
 			if (HasMovedThisRound1)
 			{
-				num ^= HasMovedThisRound1.GetHashCode();
+				hash ^= HasMovedThisRound1.GetHashCode();
 			}
 			if (StoodUpThisRound1)
 			{
-				num ^= StoodUpThisRound1.GetHashCode();
+				hash ^= StoodUpThisRound1.GetHashCode();
 			}
 			if (ThisUnitChecksEncounterCells1)
 			{
-				num ^= ThisUnitChecksEncounterCells1.GetHashCode();
+				hash ^= ThisUnitChecksEncounterCells1.GetHashCode();
 			}
 			// -0f == 0f is true, so negative zero is treated as the default here and in WriteTo.
 			// After a save and load it comes back as +0.
 			if (StartingArmor1 != 0f)
 			{
-				num ^= StartingArmor1.GetHashCode();
+				hash ^= StartingArmor1.GetHashCode();
 			}
 			if (StartingStructure1 != 0f)
 			{
-				num ^= StartingStructure1.GetHashCode();
+				hash ^= StartingStructure1.GetHashCode();
 			}
 			if (EvasivePipsTotal1 != 0)
 			{
-				num ^= EvasivePipsTotal1.GetHashCode();
+				hash ^= EvasivePipsTotal1.GetHashCode();
 			}
 			if (EvasivePipsCurrent1 != 0)
 			{
-				num ^= EvasivePipsCurrent1.GetHashCode();
+				hash ^= EvasivePipsCurrent1.GetHashCode();
 			}
 			if (DistMovedThisRound1 != 0f)
 			{
-				num ^= DistMovedThisRound1.GetHashCode();
+				hash ^= DistMovedThisRound1.GetHashCode();
 			}
 			if (MoveRestrictedRegionID1.Length != 0)
 			{
-				num ^= MoveRestrictedRegionID1.GetHashCode();
+				hash ^= MoveRestrictedRegionID1.GetHashCode();
 			}
 			if (MoveRestrictAngle1)
 			{
-				num ^= MoveRestrictAngle1.GetHashCode();
+				hash ^= MoveRestrictAngle1.GetHashCode();
 			}
 			if (moveRestrictedLookTarget1_ != null)
 			{
-				num ^= MoveRestrictedLookTarget1.GetHashCode();
+				hash ^= MoveRestrictedLookTarget1.GetHashCode();
 			}
 			if (MoveRestrictedDegreesAllowed1 != 0f)
 			{
-				num ^= MoveRestrictedDegreesAllowed1.GetHashCode();
+				hash ^= MoveRestrictedDegreesAllowed1.GetHashCode();
 			}
 			if (ForceMeleeMovesOnly1)
 			{
-				num ^= ForceMeleeMovesOnly1.GetHashCode();
+				hash ^= ForceMeleeMovesOnly1.GetHashCode();
 			}
 			if (customHeraldryDef1_ != null)
 			{
-				num ^= CustomHeraldryDef1.GetHashCode();
+				hash ^= CustomHeraldryDef1.GetHashCode();
 			}
 			if (previousPosition1_ != null)
 			{
-				num ^= PreviousPosition1.GetHashCode();
+				hash ^= PreviousPosition1.GetHashCode();
 			}
 			if (previousRotation1_ != null)
 			{
-				num ^= PreviousRotation1.GetHashCode();
+				hash ^= PreviousRotation1.GetHashCode();
 			}
 			if (WasMeleedSinceLastActivation1)
 			{
-				num ^= WasMeleedSinceLastActivation1.GetHashCode();
+				hash ^= WasMeleedSinceLastActivation1.GetHashCode();
 			}
 			if (ReceivedSolidDamageSinceLastActivation1)
 			{
-				num ^= ReceivedSolidDamageSinceLastActivation1.GetHashCode();
+				hash ^= ReceivedSolidDamageSinceLastActivation1.GetHashCode();
 			}
 			if (MeleeAttackedLastRound1)
 			{
-				num ^= MeleeAttackedLastRound1.GetHashCode();
+				hash ^= MeleeAttackedLastRound1.GetHashCode();
 			}
 			if (IsEntrenched1)
 			{
-				num ^= IsEntrenched1.GetHashCode();
+				hash ^= IsEntrenched1.GetHashCode();
 			}
-			num ^= GhostSpotCounts1.GetHashCode();
+			hash ^= GhostSpotCounts1.GetHashCode();
 			if (IsPilotable1)
 			{
-				num ^= IsPilotable1.GetHashCode();
+				hash ^= IsPilotable1.GetHashCode();
 			}
 			if (ghostSpotCounts2_ != null)
 			{
-				num ^= GhostSpotCounts2.GetHashCode();
+				hash ^= GhostSpotCounts2.GetHashCode();
 			}
 			if (loadedComponentAbilityStates1_ != null)
 			{
-				num ^= LoadedComponentAbilityStates1.GetHashCode();
+				hash ^= LoadedComponentAbilityStates1.GetHashCode();
 			}
 			if (serializedStatHistory1_ != null)
 			{
-				num ^= SerializedStatHistory1.GetHashCode();
+				hash ^= SerializedStatHistory1.GetHashCode();
 			}
-			return num;
+			return hash;
 		}
 
 		/// <summary>
@@ -2031,250 +2031,250 @@ namespace BattleTech.DataObjects
 		[DebuggerNonUserCode]
 		public int CalculateSize()
 		{
-			int num = 0;
+			int size = 0;
 			if (InternalUid1.Length != 0)
 			{
 				// One tag byte plus the length prefix plus the UTF-8 bytes. "abc" takes 1 + 1 + 3
 				// = 5 bytes.
-				num += 1 + CodedOutputStream.ComputeStringSize(InternalUid1);
+				size += 1 + CodedOutputStream.ComputeStringSize(InternalUid1);
 			}
 			if (encounterTags1_ != null)
 			{
-				num += 1 + CodedOutputStream.ComputeMessageSize(EncounterTags1);
+				size += 1 + CodedOutputStream.ComputeMessageSize(EncounterTags1);
 			}
 			if (statCollection1_ != null)
 			{
-				num += 1 + CodedOutputStream.ComputeMessageSize(StatCollection1);
+				size += 1 + CodedOutputStream.ComputeMessageSize(StatCollection1);
 			}
 			if (LastTargetedPhaseNumber1 != 0)
 			{
 				// A negative int32 is sign-extended to 64 bits on the wire and costs 10 bytes.
 				// Initiative or phase values of -1 therefore take 1 + 10 bytes, while small
 				// positive values take 1 + 1.
-				num += 1 + CodedOutputStream.ComputeInt32Size(LastTargetedPhaseNumber1);
+				size += 1 + CodedOutputStream.ComputeInt32Size(LastTargetedPhaseNumber1);
 			}
 			if (mostRecentMeleeTarget1_ != null)
 			{
-				num += 1 + CodedOutputStream.ComputeMessageSize(MostRecentMeleeTarget1);
+				size += 1 + CodedOutputStream.ComputeMessageSize(MostRecentMeleeTarget1);
 			}
 			// The map reports its own size, including each entry's tag and length prefix. An empty
 			// map adds 0.
-			num += lastTargetedPhaseNumberByAttackerGUID1_.CalculateSize(_map_lastTargetedPhaseNumberByAttackerGUID1_codec);
+			size += lastTargetedPhaseNumberByAttackerGUID1_.CalculateSize(_map_lastTargetedPhaseNumberByAttackerGUID1_codec);
 			if (currentPosition1_ != null)
 			{
-				num += 1 + CodedOutputStream.ComputeMessageSize(CurrentPosition1);
+				size += 1 + CodedOutputStream.ComputeMessageSize(CurrentPosition1);
 			}
 			if (currentRotation1_ != null)
 			{
-				num += 1 + CodedOutputStream.ComputeMessageSize(CurrentRotation1);
+				size += 1 + CodedOutputStream.ComputeMessageSize(CurrentRotation1);
 			}
 			if (JumpedLastRound1)
 			{
 				// One tag byte plus one varint byte. Only true is written, and it encodes as 1.
-				num += 1 + 1;
+				size += 1 + 1;
 			}
 			if (SprintedLastRound1)
 			{
-				num += 1 + 1;
+				size += 1 + 1;
 			}
 			if (MovedLastRound1)
 			{
-				num += 1 + 1;
+				size += 1 + 1;
 			}
 			if (BracedLastRound1)
 			{
-				num += 1 + 1;
+				size += 1 + 1;
 			}
 			if (SensorShadowedLastRound1)
 			{
-				num += 1 + 1;
+				size += 1 + 1;
 			}
 			if (HasFiredThisRound1)
 			{
-				num += 1 + 1;
+				size += 1 + 1;
 			}
 			if (NeedsInstabilityCheck1)
 			{
-				num += 1 + 1;
+				size += 1 + 1;
 			}
 			if (IsUnsteady1)
 			{
 				// Fields 16 and up need two tag bytes, as in WriteTo's two-argument WriteRawTag
 				// calls.
-				num += 2 + 1;
+				size += 2 + 1;
 			}
 			if (HasSpottedEnemiesVO1)
 			{
-				num += 2 + 1;
+				size += 2 + 1;
 			}
 			if (OverriddenPilotDisplayName1.Length != 0)
 			{
-				num += 2 + CodedOutputStream.ComputeStringSize(OverriddenPilotDisplayName1);
+				size += 2 + CodedOutputStream.ComputeStringSize(OverriddenPilotDisplayName1);
 			}
 			if (UnderscoreIsShutDown1)
 			{
-				num += 2 + 1;
+				size += 2 + 1;
 			}
 			if (SerializableHasHandledDeath1)
 			{
-				num += 2 + 1;
+				size += 2 + 1;
 			}
 			if (serializableDeathMethod1_ != null)
 			{
-				num += 2 + CodedOutputStream.ComputeMessageSize(SerializableDeathMethod1);
+				size += 2 + CodedOutputStream.ComputeMessageSize(SerializableDeathMethod1);
 			}
 			if (SerializableDeathLocation1 != 0)
 			{
-				num += 2 + CodedOutputStream.ComputeInt32Size(SerializableDeathLocation1);
+				size += 2 + CodedOutputStream.ComputeInt32Size(SerializableDeathLocation1);
 			}
 			if (UnderscoreTeamID1.Length != 0)
 			{
-				num += 2 + CodedOutputStream.ComputeStringSize(UnderscoreTeamID1);
+				size += 2 + CodedOutputStream.ComputeStringSize(UnderscoreTeamID1);
 			}
 			if (UnderscoreSpawnerID1.Length != 0)
 			{
-				num += 2 + CodedOutputStream.ComputeStringSize(UnderscoreSpawnerID1);
+				size += 2 + CodedOutputStream.ComputeStringSize(UnderscoreSpawnerID1);
 			}
 			if (UnderscoreLanceID1.Length != 0)
 			{
-				num += 2 + CodedOutputStream.ComputeStringSize(UnderscoreLanceID1);
+				size += 2 + CodedOutputStream.ComputeStringSize(UnderscoreLanceID1);
 			}
 			if (imaginaryLaserWeapon1_ != null)
 			{
-				num += 2 + CodedOutputStream.ComputeMessageSize(ImaginaryLaserWeapon1);
+				size += 2 + CodedOutputStream.ComputeMessageSize(ImaginaryLaserWeapon1);
 			}
 			if (weapons1_ != null)
 			{
-				num += 2 + CodedOutputStream.ComputeMessageSize(Weapons1);
+				size += 2 + CodedOutputStream.ComputeMessageSize(Weapons1);
 			}
 			if (ammoBoxes1_ != null)
 			{
-				num += 2 + CodedOutputStream.ComputeMessageSize(AmmoBoxes1);
+				size += 2 + CodedOutputStream.ComputeMessageSize(AmmoBoxes1);
 			}
 			if (jumpjets1_ != null)
 			{
-				num += 2 + CodedOutputStream.ComputeMessageSize(Jumpjets1);
+				size += 2 + CodedOutputStream.ComputeMessageSize(Jumpjets1);
 			}
 			if (behaviorTree1_ != null)
 			{
-				num += 2 + CodedOutputStream.ComputeMessageSize(BehaviorTree1);
+				size += 2 + CodedOutputStream.ComputeMessageSize(BehaviorTree1);
 			}
 			if (Initiative1 != 0)
 			{
-				num += 2 + CodedOutputStream.ComputeInt32Size(Initiative1);
+				size += 2 + CodedOutputStream.ComputeInt32Size(Initiative1);
 			}
 			if (IsInterruptActor1)
 			{
-				num += 2 + 1;
+				size += 2 + 1;
 			}
 			if (HasActivatedThisRound1)
 			{
-				num += 2 + 1;
+				size += 2 + 1;
 			}
 			if (HasBegunActivation1)
 			{
-				num += 2 + 1;
+				size += 2 + 1;
 			}
 			if (HasMovedThisRound1)
 			{
-				num += 2 + 1;
+				size += 2 + 1;
 			}
 			if (StoodUpThisRound1)
 			{
-				num += 2 + 1;
+				size += 2 + 1;
 			}
 			if (ThisUnitChecksEncounterCells1)
 			{
-				num += 2 + 1;
+				size += 2 + 1;
 			}
 			if (StartingArmor1 != 0f)
 			{
 				// Floats are fixed 32-bit, always 4 bytes whatever the value.
-				num += 2 + 4;
+				size += 2 + 4;
 			}
 			if (StartingStructure1 != 0f)
 			{
-				num += 2 + 4;
+				size += 2 + 4;
 			}
 			if (EvasivePipsTotal1 != 0)
 			{
-				num += 2 + CodedOutputStream.ComputeInt32Size(EvasivePipsTotal1);
+				size += 2 + CodedOutputStream.ComputeInt32Size(EvasivePipsTotal1);
 			}
 			if (EvasivePipsCurrent1 != 0)
 			{
-				num += 2 + CodedOutputStream.ComputeInt32Size(EvasivePipsCurrent1);
+				size += 2 + CodedOutputStream.ComputeInt32Size(EvasivePipsCurrent1);
 			}
 			if (DistMovedThisRound1 != 0f)
 			{
-				num += 2 + 4;
+				size += 2 + 4;
 			}
 			if (MoveRestrictedRegionID1.Length != 0)
 			{
-				num += 2 + CodedOutputStream.ComputeStringSize(MoveRestrictedRegionID1);
+				size += 2 + CodedOutputStream.ComputeStringSize(MoveRestrictedRegionID1);
 			}
 			if (MoveRestrictAngle1)
 			{
-				num += 2 + 1;
+				size += 2 + 1;
 			}
 			if (moveRestrictedLookTarget1_ != null)
 			{
-				num += 2 + CodedOutputStream.ComputeMessageSize(MoveRestrictedLookTarget1);
+				size += 2 + CodedOutputStream.ComputeMessageSize(MoveRestrictedLookTarget1);
 			}
 			if (MoveRestrictedDegreesAllowed1 != 0f)
 			{
-				num += 2 + 4;
+				size += 2 + 4;
 			}
 			if (ForceMeleeMovesOnly1)
 			{
-				num += 2 + 1;
+				size += 2 + 1;
 			}
 			if (customHeraldryDef1_ != null)
 			{
-				num += 2 + CodedOutputStream.ComputeMessageSize(CustomHeraldryDef1);
+				size += 2 + CodedOutputStream.ComputeMessageSize(CustomHeraldryDef1);
 			}
 			if (previousPosition1_ != null)
 			{
-				num += 2 + CodedOutputStream.ComputeMessageSize(PreviousPosition1);
+				size += 2 + CodedOutputStream.ComputeMessageSize(PreviousPosition1);
 			}
 			if (previousRotation1_ != null)
 			{
-				num += 2 + CodedOutputStream.ComputeMessageSize(PreviousRotation1);
+				size += 2 + CodedOutputStream.ComputeMessageSize(PreviousRotation1);
 			}
 			if (WasMeleedSinceLastActivation1)
 			{
-				num += 2 + 1;
+				size += 2 + 1;
 			}
 			if (ReceivedSolidDamageSinceLastActivation1)
 			{
-				num += 2 + 1;
+				size += 2 + 1;
 			}
 			if (MeleeAttackedLastRound1)
 			{
-				num += 2 + 1;
+				size += 2 + 1;
 			}
 			if (IsEntrenched1)
 			{
-				num += 2 + 1;
+				size += 2 + 1;
 			}
 			// Must match the map write in WriteTo, as for the other map.
-			num += ghostSpotCounts1_.CalculateSize(_map_ghostSpotCounts1_codec);
+			size += ghostSpotCounts1_.CalculateSize(_map_ghostSpotCounts1_codec);
 			if (IsPilotable1)
 			{
-				num += 2 + 1;
+				size += 2 + 1;
 			}
 			if (ghostSpotCounts2_ != null)
 			{
-				num += 2 + CodedOutputStream.ComputeMessageSize(GhostSpotCounts2);
+				size += 2 + CodedOutputStream.ComputeMessageSize(GhostSpotCounts2);
 			}
 			if (loadedComponentAbilityStates1_ != null)
 			{
-				num += 2 + CodedOutputStream.ComputeMessageSize(LoadedComponentAbilityStates1);
+				size += 2 + CodedOutputStream.ComputeMessageSize(LoadedComponentAbilityStates1);
 			}
 			if (serializedStatHistory1_ != null)
 			{
-				num += 2 + CodedOutputStream.ComputeMessageSize(SerializedStatHistory1);
+				size += 2 + CodedOutputStream.ComputeMessageSize(SerializedStatHistory1);
 			}
-			return num;
+			return size;
 		}
 
 		/// <summary>
@@ -2607,12 +2607,12 @@ namespace BattleTech.DataObjects
 		[DebuggerNonUserCode]
 		public void MergeFrom(CodedInputStream input)
 		{
-			uint num;
+			uint tag;
 			// ReadTag returns 0 at the end of the input, or at the end of the current
 			// length-limited nested message, which ends the loop.
-			while ((num = input.ReadTag()) != 0)
+			while ((tag = input.ReadTag()) != 0)
 			{
-				switch (num)
+				switch (tag)
 				{
 				default:
 					// Unknown tags are skipped, so data with fields this class does not know still

@@ -82,11 +82,11 @@ namespace BattleTech.DataObjects
         {
             // Starting at 1 and skipping a zero field keeps the hash equal for any two instances
             // that Equals treats as equal.
-            int num = 1;
+            int hash = 1;
             if (this.MessageIndex1 != 0) {
-                num ^= this.MessageIndex1.GetHashCode();
+                hash ^= this.MessageIndex1.GetHashCode();
             }
-            return num;
+            return hash;
         }
         [System.Diagnostics.DebuggerNonUserCode]
         public override string ToString()
@@ -106,14 +106,14 @@ namespace BattleTech.DataObjects
         [System.Diagnostics.DebuggerNonUserCode]
         public int CalculateSize()
         {
-            int num = 0;
+            int size = 0;
             if (this.MessageIndex1 != 0) {
                 // One byte for tag 8 plus the varint. For example, 300 gives 1 + 2 = 3 bytes. A
                 // negative value costs 1 + 10 = 11 bytes, because a negative int32 is
                 // sign-extended to 64 bits.
-                num += 1 + Google.Protobuf.CodedOutputStream.ComputeInt32Size(this.MessageIndex1);
+                size += 1 + Google.Protobuf.CodedOutputStream.ComputeInt32Size(this.MessageIndex1);
             }
-            return num;
+            return size;
         }
         [System.Diagnostics.DebuggerNonUserCode]
         public void MergeFrom(TutorialPromptResultMessageDataContract other)
@@ -130,14 +130,14 @@ namespace BattleTech.DataObjects
         [System.Diagnostics.DebuggerNonUserCode]
         public void MergeFrom(Google.Protobuf.CodedInputStream input)
         {
-            uint num;
+            uint tag;
             // ReadTag returns 0 at the end of the input, or at the end of the enclosing length
             // limit when this is read as a sub-message.
-            while ((num = input.ReadTag()) != 0u) {
+            while ((tag = input.ReadTag()) != 0u) {
                 // Only field 1 as a varint is accepted. Other tags, including field 1 with another
                 // wire type, are skipped and are not kept, so they disappear if the message is
                 // written out again.
-                if (num != 8u) {
+                if (tag != 8u) {
                     input.SkipLastField();
                 }
                 else {
@@ -378,41 +378,41 @@ namespace BattleTech.DataObjects
         {
             // Each field is skipped when it is null or default, following the same rule WriteTo
             // uses. Values are combined with XOR.
-            int num = 1;
+            int hash = 1;
             if (this.type1_ != null) {
-                num ^= this.Type1.GetHashCode();
+                hash ^= this.Type1.GetHashCode();
             }
             if (this.componentType1_ != null) {
-                num ^= this.ComponentType1.GetHashCode();
+                hash ^= this.ComponentType1.GetHashCode();
             }
             if (this.description1_ != null) {
-                num ^= this.Description1.GetHashCode();
+                hash ^= this.Description1.GetHashCode();
             }
             if (this.Count1 != 0) {
-                num ^= this.Count1.GetHashCode();
+                hash ^= this.Count1.GetHashCode();
             }
             if (this.Guaranteed1) {
-                num ^= this.Guaranteed1.GetHashCode();
+                hash ^= this.Guaranteed1.GetHashCode();
             }
             if (this.Damaged1) {
-                num ^= this.Damaged1.GetHashCode();
+                hash ^= this.Damaged1.GetHashCode();
             }
             if (this.RewardID1.Length != 0) {
-                num ^= this.RewardID1.GetHashCode();
+                hash ^= this.RewardID1.GetHashCode();
             }
             if (this.chassisLocations1_ != null) {
-                num ^= this.ChassisLocations1.GetHashCode();
+                hash ^= this.ChassisLocations1.GetHashCode();
             }
             if (this.chassisStructure1_ != null) {
-                num ^= this.ChassisStructure1.GetHashCode();
+                hash ^= this.ChassisStructure1.GetHashCode();
             }
             if (this.Weight1 != 0) {
-                num ^= this.Weight1.GetHashCode();
+                hash ^= this.Weight1.GetHashCode();
             }
             if (this.GUID1.Length != 0) {
-                num ^= this.GUID1.GetHashCode();
+                hash ^= this.GUID1.GetHashCode();
             }
-            return num;
+            return hash;
         }
         [System.Diagnostics.DebuggerNonUserCode]
         public override string ToString()
@@ -475,45 +475,45 @@ namespace BattleTech.DataObjects
         [System.Diagnostics.DebuggerNonUserCode]
         public int CalculateSize()
         {
-            int num = 0;
+            int size = 0;
             if (this.type1_ != null) {
                 // Every tag here fits in one byte because all field numbers are below 16. Adding a
                 // field numbered 16 or higher needs a 2-byte tag in this sum.
-                num += 1 + Google.Protobuf.CodedOutputStream.ComputeMessageSize(this.Type1);
+                size += 1 + Google.Protobuf.CodedOutputStream.ComputeMessageSize(this.Type1);
             }
             if (this.componentType1_ != null) {
-                num += 1 + Google.Protobuf.CodedOutputStream.ComputeMessageSize(this.ComponentType1);
+                size += 1 + Google.Protobuf.CodedOutputStream.ComputeMessageSize(this.ComponentType1);
             }
             if (this.description1_ != null) {
-                num += 1 + Google.Protobuf.CodedOutputStream.ComputeMessageSize(this.Description1);
+                size += 1 + Google.Protobuf.CodedOutputStream.ComputeMessageSize(this.Description1);
             }
             if (this.Count1 != 0) {
-                num += 1 + Google.Protobuf.CodedOutputStream.ComputeInt32Size(this.Count1);
+                size += 1 + Google.Protobuf.CodedOutputStream.ComputeInt32Size(this.Count1);
             }
             if (this.Guaranteed1) {
                 // 2 bytes: the one-byte tag plus one byte for the value, which is always 1 when
                 // written.
-                num += 2;
+                size += 2;
             }
             if (this.Damaged1) {
-                num += 2;
+                size += 2;
             }
             if (this.RewardID1.Length != 0) {
-                num += 1 + Google.Protobuf.CodedOutputStream.ComputeStringSize(this.RewardID1);
+                size += 1 + Google.Protobuf.CodedOutputStream.ComputeStringSize(this.RewardID1);
             }
             if (this.chassisLocations1_ != null) {
-                num += 1 + Google.Protobuf.CodedOutputStream.ComputeMessageSize(this.ChassisLocations1);
+                size += 1 + Google.Protobuf.CodedOutputStream.ComputeMessageSize(this.ChassisLocations1);
             }
             if (this.chassisStructure1_ != null) {
-                num += 1 + Google.Protobuf.CodedOutputStream.ComputeMessageSize(this.ChassisStructure1);
+                size += 1 + Google.Protobuf.CodedOutputStream.ComputeMessageSize(this.ChassisStructure1);
             }
             if (this.Weight1 != 0) {
-                num += 1 + Google.Protobuf.CodedOutputStream.ComputeInt32Size(this.Weight1);
+                size += 1 + Google.Protobuf.CodedOutputStream.ComputeInt32Size(this.Weight1);
             }
             if (this.GUID1.Length != 0) {
-                num += 1 + Google.Protobuf.CodedOutputStream.ComputeStringSize(this.GUID1);
+                size += 1 + Google.Protobuf.CodedOutputStream.ComputeStringSize(this.GUID1);
             }
-            return num;
+            return size;
         }
         [System.Diagnostics.DebuggerNonUserCode]
         public void MergeFrom(SalvageDefDataContract other)
@@ -578,11 +578,11 @@ namespace BattleTech.DataObjects
         [System.Diagnostics.DebuggerNonUserCode]
         public void MergeFrom(Google.Protobuf.CodedInputStream input)
         {
-            uint num;
+            uint tag;
             // Tags may arrive in any order and any number of times. Each case applies the value as
             // it is read.
-            while ((num = input.ReadTag()) != 0u) {
-                switch (num) {
+            while ((tag = input.ReadTag()) != 0u) {
+                switch (tag) {
                     case 10u:
                         if (this.type1_ == null) {
                             this.type1_ = new EnumMember();
@@ -763,20 +763,20 @@ namespace BattleTech.DataObjects
         [System.Diagnostics.DebuggerNonUserCode]
         public override int GetHashCode()
         {
-            int num = 1;
+            int hash = 1;
             if (this.headers1_ != null) {
-                num ^= this.Headers1.GetHashCode();
+                hash ^= this.Headers1.GetHashCode();
             }
             if (this.Id1.Length != 0) {
-                num ^= this.Id1.GetHashCode();
+                hash ^= this.Id1.GetHashCode();
             }
             if (this.Tabs1 != 0) {
-                num ^= this.Tabs1.GetHashCode();
+                hash ^= this.Tabs1.GetHashCode();
             }
             if (this.InProgressBuilder1.Length != 0) {
-                num ^= this.InProgressBuilder1.GetHashCode();
+                hash ^= this.InProgressBuilder1.GetHashCode();
             }
-            return num;
+            return hash;
         }
         [System.Diagnostics.DebuggerNonUserCode]
         public override string ToString()
@@ -808,22 +808,22 @@ namespace BattleTech.DataObjects
         [System.Diagnostics.DebuggerNonUserCode]
         public int CalculateSize()
         {
-            int num = 0;
+            int size = 0;
             if (this.headers1_ != null) {
-                num += 1 + Google.Protobuf.CodedOutputStream.ComputeMessageSize(this.Headers1);
+                size += 1 + Google.Protobuf.CodedOutputStream.ComputeMessageSize(this.Headers1);
             }
             if (this.Id1.Length != 0) {
-                num += 1 + Google.Protobuf.CodedOutputStream.ComputeStringSize(this.Id1);
+                size += 1 + Google.Protobuf.CodedOutputStream.ComputeStringSize(this.Id1);
             }
             if (this.Tabs1 != 0) {
                 // One tag byte plus the varint. For example, Tabs1 = 5 gives 2 bytes, and a
                 // negative value gives 11.
-                num += 1 + Google.Protobuf.CodedOutputStream.ComputeInt32Size(this.Tabs1);
+                size += 1 + Google.Protobuf.CodedOutputStream.ComputeInt32Size(this.Tabs1);
             }
             if (this.InProgressBuilder1.Length != 0) {
-                num += 1 + Google.Protobuf.CodedOutputStream.ComputeStringSize(this.InProgressBuilder1);
+                size += 1 + Google.Protobuf.CodedOutputStream.ComputeStringSize(this.InProgressBuilder1);
             }
-            return num;
+            return size;
         }
         [System.Diagnostics.DebuggerNonUserCode]
         public void MergeFrom(ReportEntryDataContract other)
@@ -854,9 +854,9 @@ namespace BattleTech.DataObjects
         [System.Diagnostics.DebuggerNonUserCode]
         public void MergeFrom(Google.Protobuf.CodedInputStream input)
         {
-            uint num;
-            while ((num = input.ReadTag()) != 0u) {
-                switch (num) {
+            uint tag;
+            while ((tag = input.ReadTag()) != 0u) {
+                switch (tag) {
                     case 10u:
                         if (this.headers1_ == null) {
                             this.headers1_ = new FlattenedArray();

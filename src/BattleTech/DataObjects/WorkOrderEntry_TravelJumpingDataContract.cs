@@ -262,44 +262,44 @@ namespace BattleTech.DataObjects
             // Only non-default fields are mixed in, matching what WriteTo emits. With XOR,
             // PaidCost1 = 7 and Cost1 = 7 give 1 ^ 7 ^ 7 = 1, so a matching hash does not imply
             // Equals.
-            int num = 1;
+            int hash = 1;
             if (this.PaidCost1 != 0)
             {
-                num ^= this.PaidCost1.GetHashCode();
+                hash ^= this.PaidCost1.GetHashCode();
             }
             if (this.Cost1 != 0)
             {
-                num ^= this.Cost1.GetHashCode();
+                hash ^= this.Cost1.GetHashCode();
             }
             if (this.type1_ != null)
             {
-                num ^= this.Type1.GetHashCode();
+                hash ^= this.Type1.GetHashCode();
             }
             if (this.ID1.Length != 0)
             {
-                num ^= this.ID1.GetHashCode();
+                hash ^= this.ID1.GetHashCode();
             }
             if (this.Description1.Length != 0)
             {
-                num ^= this.Description1.GetHashCode();
+                hash ^= this.Description1.GetHashCode();
             }
             if (this.subEntries1_ != null)
             {
-                num ^= this.SubEntries1.GetHashCode();
+                hash ^= this.SubEntries1.GetHashCode();
             }
             if (this.parent1_ != null)
             {
-                num ^= this.Parent1.GetHashCode();
+                hash ^= this.Parent1.GetHashCode();
             }
             if (this.GUID1.Length != 0)
             {
-                num ^= this.GUID1.GetHashCode();
+                hash ^= this.GUID1.GetHashCode();
             }
             if (this.ToastDescription1.Length != 0)
             {
-                num ^= this.ToastDescription1.GetHashCode();
+                hash ^= this.ToastDescription1.GetHashCode();
             }
-            return num;
+            return hash;
         }
 
         [DebuggerNonUserCode]
@@ -364,46 +364,46 @@ namespace BattleTech.DataObjects
         [DebuggerNonUserCode]
         public int CalculateSize()
         {
-            int num = 0;
+            int size = 0;
             // 1 byte for the tag, which stays below 128, plus the varint. For example, PaidCost1 =
             // 100 costs 1 + 1 = 2 bytes, while a negative value costs 1 + 10.
             if (this.PaidCost1 != 0)
             {
-                num += 1 + CodedOutputStream.ComputeInt32Size(this.PaidCost1);
+                size += 1 + CodedOutputStream.ComputeInt32Size(this.PaidCost1);
             }
             if (this.Cost1 != 0)
             {
-                num += 1 + CodedOutputStream.ComputeInt32Size(this.Cost1);
+                size += 1 + CodedOutputStream.ComputeInt32Size(this.Cost1);
             }
             if (this.type1_ != null)
             {
-                num += 1 + CodedOutputStream.ComputeMessageSize(this.Type1);
+                size += 1 + CodedOutputStream.ComputeMessageSize(this.Type1);
             }
             if (this.ID1.Length != 0)
             {
-                num += 1 + CodedOutputStream.ComputeStringSize(this.ID1);
+                size += 1 + CodedOutputStream.ComputeStringSize(this.ID1);
             }
             if (this.Description1.Length != 0)
             {
-                num += 1 + CodedOutputStream.ComputeStringSize(this.Description1);
+                size += 1 + CodedOutputStream.ComputeStringSize(this.Description1);
             }
             if (this.subEntries1_ != null)
             {
-                num += 1 + CodedOutputStream.ComputeMessageSize(this.SubEntries1);
+                size += 1 + CodedOutputStream.ComputeMessageSize(this.SubEntries1);
             }
             if (this.parent1_ != null)
             {
-                num += 1 + CodedOutputStream.ComputeMessageSize(this.Parent1);
+                size += 1 + CodedOutputStream.ComputeMessageSize(this.Parent1);
             }
             if (this.GUID1.Length != 0)
             {
-                num += 1 + CodedOutputStream.ComputeStringSize(this.GUID1);
+                size += 1 + CodedOutputStream.ComputeStringSize(this.GUID1);
             }
             if (this.ToastDescription1.Length != 0)
             {
-                num += 1 + CodedOutputStream.ComputeStringSize(this.ToastDescription1);
+                size += 1 + CodedOutputStream.ComputeStringSize(this.ToastDescription1);
             }
-            return num;
+            return size;
         }
 
         [DebuggerNonUserCode]
@@ -470,11 +470,11 @@ namespace BattleTech.DataObjects
         [DebuggerNonUserCode]
         public void MergeFrom(CodedInputStream input)
         {
-            uint num;
+            uint tag;
             // Loops until tag 0, the end of the input or of the enclosing length limit.
-            while ((num = input.ReadTag()) != 0U)
+            while ((tag = input.ReadTag()) != 0U)
             {
-                switch (num)
+                switch (tag)
                 {
                     // A repeated scalar keeps the last value read; repeated message fields merge
                     // together.

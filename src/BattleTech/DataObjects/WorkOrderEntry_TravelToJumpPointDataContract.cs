@@ -264,44 +264,44 @@ namespace BattleTech.DataObjects
             // Only non-default fields feed the hash, matching the write rule. XOR lets equal
             // values cancel: PaidCost1 = 5 and Cost1 = 5 give 1 ^ 5 ^ 5 = 1, the same as an empty
             // entry. Equal hashes therefore never prove Equals.
-            int num = 1;
+            int hash = 1;
             if (this.PaidCost1 != 0)
             {
-                num ^= this.PaidCost1.GetHashCode();
+                hash ^= this.PaidCost1.GetHashCode();
             }
             if (this.Cost1 != 0)
             {
-                num ^= this.Cost1.GetHashCode();
+                hash ^= this.Cost1.GetHashCode();
             }
             if (this.type1_ != null)
             {
-                num ^= this.Type1.GetHashCode();
+                hash ^= this.Type1.GetHashCode();
             }
             if (this.ID1.Length != 0)
             {
-                num ^= this.ID1.GetHashCode();
+                hash ^= this.ID1.GetHashCode();
             }
             if (this.Description1.Length != 0)
             {
-                num ^= this.Description1.GetHashCode();
+                hash ^= this.Description1.GetHashCode();
             }
             if (this.subEntries1_ != null)
             {
-                num ^= this.SubEntries1.GetHashCode();
+                hash ^= this.SubEntries1.GetHashCode();
             }
             if (this.parent1_ != null)
             {
-                num ^= this.Parent1.GetHashCode();
+                hash ^= this.Parent1.GetHashCode();
             }
             if (this.GUID1.Length != 0)
             {
-                num ^= this.GUID1.GetHashCode();
+                hash ^= this.GUID1.GetHashCode();
             }
             if (this.ToastDescription1.Length != 0)
             {
-                num ^= this.ToastDescription1.GetHashCode();
+                hash ^= this.ToastDescription1.GetHashCode();
             }
-            return num;
+            return hash;
         }
 
         [DebuggerNonUserCode]
@@ -367,46 +367,46 @@ namespace BattleTech.DataObjects
         [DebuggerNonUserCode]
         public int CalculateSize()
         {
-            int num = 0;
+            int size = 0;
             // The 1 is the tag byte, since every tag here is below 128 and fits one varint byte.
             // For example, Cost1 = 300 costs 1 + 2 = 3 bytes, while a negative int32 costs 1 + 10.
             if (this.PaidCost1 != 0)
             {
-                num += 1 + CodedOutputStream.ComputeInt32Size(this.PaidCost1);
+                size += 1 + CodedOutputStream.ComputeInt32Size(this.PaidCost1);
             }
             if (this.Cost1 != 0)
             {
-                num += 1 + CodedOutputStream.ComputeInt32Size(this.Cost1);
+                size += 1 + CodedOutputStream.ComputeInt32Size(this.Cost1);
             }
             if (this.type1_ != null)
             {
-                num += 1 + CodedOutputStream.ComputeMessageSize(this.Type1);
+                size += 1 + CodedOutputStream.ComputeMessageSize(this.Type1);
             }
             if (this.ID1.Length != 0)
             {
-                num += 1 + CodedOutputStream.ComputeStringSize(this.ID1);
+                size += 1 + CodedOutputStream.ComputeStringSize(this.ID1);
             }
             if (this.Description1.Length != 0)
             {
-                num += 1 + CodedOutputStream.ComputeStringSize(this.Description1);
+                size += 1 + CodedOutputStream.ComputeStringSize(this.Description1);
             }
             if (this.subEntries1_ != null)
             {
-                num += 1 + CodedOutputStream.ComputeMessageSize(this.SubEntries1);
+                size += 1 + CodedOutputStream.ComputeMessageSize(this.SubEntries1);
             }
             if (this.parent1_ != null)
             {
-                num += 1 + CodedOutputStream.ComputeMessageSize(this.Parent1);
+                size += 1 + CodedOutputStream.ComputeMessageSize(this.Parent1);
             }
             if (this.GUID1.Length != 0)
             {
-                num += 1 + CodedOutputStream.ComputeStringSize(this.GUID1);
+                size += 1 + CodedOutputStream.ComputeStringSize(this.GUID1);
             }
             if (this.ToastDescription1.Length != 0)
             {
-                num += 1 + CodedOutputStream.ComputeStringSize(this.ToastDescription1);
+                size += 1 + CodedOutputStream.ComputeStringSize(this.ToastDescription1);
             }
-            return num;
+            return size;
         }
 
         [DebuggerNonUserCode]
@@ -473,12 +473,12 @@ namespace BattleTech.DataObjects
         [DebuggerNonUserCode]
         public void MergeFrom(CodedInputStream input)
         {
-            uint num;
+            uint tag;
             // Reads until tag 0, which marks the end of the input or of the enclosing
             // length-limited message.
-            while ((num = input.ReadTag()) != 0U)
+            while ((tag = input.ReadTag()) != 0U)
             {
-                switch (num)
+                switch (tag)
                 {
                     // When a scalar field repeats, the last value read is kept; repeated message
                     // fields merge into one.
