@@ -59,12 +59,12 @@ namespace BattleTech.Network
             // The server side is found through the game instance's "Loopback" endpoint. If that
             // endpoint is missing or of another type, the cast gives null and ReceiveConnect
             // throws NullReferenceException.
-            LoopbackEndpoint endpoint2 = ((((_networkGameInstance.GameInstance.NetworkServerManager.GetConnectionController().GetEndpoint("Loopback") as LoopbackServerEndpoint).GetSocket()) as LoopbackEndpoint));
+            LoopbackEndpoint serverEndpoint = ((((_networkGameInstance.GameInstance.NetworkServerManager.GetConnectionController().GetEndpoint("Loopback") as LoopbackServerEndpoint).GetSocket()) as LoopbackEndpoint));
             SocketConnection connection = _connectionPool.CreateConnection(this, "TO_SERVER");
             connection.Status = SocketConnectionStatus.Connecting;
             // The handshake runs synchronously on this thread, and a null response means the
             // server refused.
-            ConnectionHandshakeResponse response = endpoint2.ReceiveConnect(this, outgoingHail);
+            ConnectionHandshakeResponse response = serverEndpoint.ReceiveConnect(this, outgoingHail);
 
             if (response == null)
             {
@@ -79,7 +79,7 @@ namespace BattleTech.Network
 
             // The link is recorded only after acceptance, so IsConnected stays false after a
             // refused attempt.
-            _connectionEndpoints.Add(connection.ID, endpoint2);
+            _connectionEndpoints.Add(connection.ID, serverEndpoint);
             // The response is serialized so the callback gets bytes, the same form that
             // PlayByPostSocket passes to its callback.
             remoteHailCallback?.Invoke(Serializer.Serialize(response, SerializationTarget.All, TargetMaskOperation.HAS_ANY));

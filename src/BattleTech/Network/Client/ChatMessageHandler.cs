@@ -27,12 +27,12 @@ namespace BattleTech.Network.Client
 			{
 				return;
 			}
-			Models.Messages.ChatNetworkMessage chatMessage2 = this._controller.CreateMessage<Models.Messages.ChatNetworkMessage>();
-			chatMessage2.SenderName = chatMessage.SenderName;
-			chatMessage2.Message = chatMessage.Message;
+			Models.Messages.ChatNetworkMessage networkMessage = this._controller.CreateMessage<Models.Messages.ChatNetworkMessage>();
+			networkMessage.SenderName = chatMessage.SenderName;
+			networkMessage.Message = chatMessage.Message;
 			// Stamped with the current UTC time in Unix form when it is sent.
-			chatMessage2.TimeStamp = DateTime.UtcNow.ToUnixTime();
-			this._controller.SendMessage(chatMessage2);
+			networkMessage.TimeStamp = DateTime.UtcNow.ToUnixTime();
+			this._controller.SendMessage(networkMessage);
 		}
 
 		public void Dispose()
@@ -46,11 +46,11 @@ namespace BattleTech.Network.Client
 		public void HandleMessage(SocketConnection sender, Models.Messages.NetworkMessage message)
 		{
 			Models.Messages.ChatNetworkMessage chatNetworkMessage = (Models.Messages.ChatNetworkMessage)message;
-			ChatMessage message2 = new ChatMessage(chatNetworkMessage.SenderName, chatNetworkMessage.Message, false)
+			ChatMessage chatMessage = new ChatMessage(chatNetworkMessage.SenderName, chatNetworkMessage.Message, false)
 			{
 				PlayerID = chatNetworkMessage.PlayerID
 			};
-			this._messageCenter.PublishMessage(message2);
+			this._messageCenter.PublishMessage(chatMessage);
 		}
 	}
 }

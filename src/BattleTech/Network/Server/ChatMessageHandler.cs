@@ -32,7 +32,7 @@ namespace BattleTech.Network.Server
                 {
                     // Builds a new message whose sender ID and handle come from the server-side
                     // session rather than from the client's message.
-                    ChatNetworkMessage chatMessage2 = new ChatNetworkMessage
+                    ChatNetworkMessage filteredMessage = new ChatNetworkMessage
                     {
                         PlayerID = senderSession.PlayerID,
                         SenderName = senderSession.PlayerInfo.Handle
@@ -40,13 +40,13 @@ namespace BattleTech.Network.Server
 
                     // When the filter flags the text, a fixed placeholder replaces the whole
                     // message.
-                    chatMessage2.Message = (response.Review) ? "[REDACTED]" : chatMessage.Message;
+                    filteredMessage.Message = (response.Review) ? "[REDACTED]" : chatMessage.Message;
 
                     // Broadcast to every session, sender included, so everyone sees the filtered
                     // text.
                     foreach (NetworkSession session in _sessionManager.GetSessions())
                     {
-                        session.SendMessage(chatMessage2);
+                        session.SendMessage(filteredMessage);
                     }
                 });
         }

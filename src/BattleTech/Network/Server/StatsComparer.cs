@@ -353,11 +353,11 @@ namespace BattleTech.Network.Server
             // appears only once in the report.
             statsCompareResult.AddClientData(sourceKey, sourceOfTruth);
 
-            foreach (KeyValuePair<string, BaseStatsCompare> kvp2 in statsComparer.receivedStatCompares)
+            foreach (KeyValuePair<string, BaseStatsCompare> clientEntry in statsComparer.receivedStatCompares)
             {
-                if (kvp2.Key != sourceKey)
+                if (clientEntry.Key != sourceKey)
                 {
-                    statsCompareResult.AddClientData(kvp2.Key, kvp2.Value);
+                    statsCompareResult.AddClientData(clientEntry.Key, clientEntry.Value);
                 }
             }
 

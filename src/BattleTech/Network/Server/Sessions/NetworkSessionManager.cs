@@ -65,43 +65,43 @@ namespace BattleTech.Network.Server.Sessions
 				networkSession.Socket = connection.Socket;
 				return networkSession;
 			}
-			NetworkSession networkSession2 = new NetworkSession(playerId, NetworkSessionType.Player, serverToken, this.GenerateClientToken(), this._messageResolver);
-			this._sessions.Add(networkSession2);
+			NetworkSession newSession = new NetworkSession(playerId, NetworkSessionType.Player, serverToken, this.GenerateClientToken(), this._messageResolver);
+			this._sessions.Add(newSession);
 			// The slot is the lowest free 1-based number: the first session gets slot 1, the
 			// second gets slot 2.
 			int slot = 1;
-			while (this._sessions.Any((NetworkSession s) => s != networkSession2 && s.PlayerInfo.PlayerSlot == slot))
+			while (this._sessions.Any((NetworkSession s) => s != newSession && s.PlayerInfo.PlayerSlot == slot))
 			{
 				slot++;
 			}
-			networkSession2.PlayerInfo.PlayerSlot = slot;
-			networkSession2.PlayerInfo.HeraldryDefJson = mpHeraldryJson;
-			networkSession2.PlayerInfo.MPUnlockJson = mpUnlockJson;
-			networkSession2.PlayerInfo.Handle = playerHandle;
-			networkSession2.Connection = connection;
-			networkSession2.Socket = connection.Socket;
+			newSession.PlayerInfo.PlayerSlot = slot;
+			newSession.PlayerInfo.HeraldryDefJson = mpHeraldryJson;
+			newSession.PlayerInfo.MPUnlockJson = mpUnlockJson;
+			newSession.PlayerInfo.Handle = playerHandle;
+			newSession.Connection = connection;
+			newSession.Socket = connection.Socket;
 			// With no game session state set, the player in slot 1 hosts. Once state exists, the
 			// host is whoever holds the stored host player ID.
 			if (this._sessionState == null)
 			{
-				networkSession2.PlayerInfo.IsHost = (networkSession2.PlayerInfo.PlayerSlot == 1);
+				newSession.PlayerInfo.IsHost = (newSession.PlayerInfo.PlayerSlot == 1);
 			}
 			else
 			{
-				networkSession2.PlayerInfo.IsHost = (this._sessionState.HostPlayerID == playerId);
+				newSession.PlayerInfo.IsHost = (this._sessionState.HostPlayerID == playerId);
 			}
 			NetworkSessionManager.logger.LogDebug(string.Format("Session Manager creating new player session for {0} (ID#{1}) slot #{2} using connection {3}. Is player host: {4}", new object[]
 			{
-				networkSession2.PlayerInfo.Handle,
-				networkSession2.PlayerInfo.PlayerID,
-				networkSession2.PlayerInfo.PlayerSlot,
-				networkSession2.Socket.GetType().Name,
-				networkSession2.PlayerInfo.IsHost
+				newSession.PlayerInfo.Handle,
+				newSession.PlayerInfo.PlayerID,
+				newSession.PlayerInfo.PlayerSlot,
+				newSession.Socket.GetType().Name,
+				newSession.PlayerInfo.IsHost
 			}));
 			// The Added notice goes out only after every field is filled, so subscribers see a
 			// complete session.
-			this._messageCenter.PublishMessage(new NetworkSessionChanged(CRUDOperationType.Added, networkSession2));
-			return networkSession2;
+			this._messageCenter.PublishMessage(new NetworkSessionChanged(CRUDOperationType.Added, newSession));
+			return newSession;
 		}
 
 		/// <summary>
