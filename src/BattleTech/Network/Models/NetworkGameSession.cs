@@ -64,7 +64,7 @@ namespace BattleTech.Network.Models
 		{
 			get
 			{
-				if (this.PlayerSlot == 0)
+				if (this.PlayerSlot == INVALID_PLAYER_SLOT)
 				{
 					return string.Empty;
 				}
@@ -83,8 +83,8 @@ namespace BattleTech.Network.Models
 		/// </summary>
 		public bool IsHostReady()
 		{
-			NetworkPlayerInfo networkPlayerInfo = Enumerable.FirstOrDefault<NetworkPlayerInfo>(this.AllPlayers, (NetworkPlayerInfo p) => p.IsHost);
-			return networkPlayerInfo != null && networkPlayerInfo.IsReady;
+			NetworkPlayerInfo host = Enumerable.FirstOrDefault<NetworkPlayerInfo>(this.AllPlayers, (NetworkPlayerInfo p) => p.IsHost);
+			return host != null && host.IsReady;
 		}
 
 		/// <summary>
@@ -93,21 +93,21 @@ namespace BattleTech.Network.Models
 		/// </summary>
 		public bool IsGuestReady(int? index = 0)
 		{
-			NetworkPlayerInfo networkPlayerInfo = null;
-			NetworkPlayerInfo[] array = Enumerable.ToArray<NetworkPlayerInfo>(Enumerable.Where<NetworkPlayerInfo>(this.AllPlayers, (NetworkPlayerInfo p) => !p.IsHost));
+			NetworkPlayerInfo guest = null;
+			NetworkPlayerInfo[] guests = Enumerable.ToArray<NetworkPlayerInfo>(Enumerable.Where<NetworkPlayerInfo>(this.AllPlayers, (NetworkPlayerInfo p) => !p.IsHost));
 			if (index != null)
 			{
-				if (index.Value > array.Length - 1)
+				if (index.Value > guests.Length - 1)
 				{
 					return false;
 				}
-				networkPlayerInfo = array[index.Value];
+				guest = guests[index.Value];
 			}
 			else
 			{
-				networkPlayerInfo = array.FirstOrDefault<NetworkPlayerInfo>();
+				guest = guests.FirstOrDefault<NetworkPlayerInfo>();
 			}
-			return networkPlayerInfo != null && networkPlayerInfo.IsReady;
+			return guest != null && guest.IsReady;
 		}
 
 		public const int INVALID_PLAYER_SLOT = 0;
