@@ -333,17 +333,17 @@ namespace BattleTech.Network
         /// Teardown happens before the event is published, so handlers of SuddenDisconnect see the
         /// socket already cleared.
         /// </summary>
-        private void HandleError(LongPollerError obj) 
+        private void HandleError(LongPollerError error) 
         {
             ObliterateConnections();
 
-            logger.LogError("PlayByPost socket has experienced an unexpected disconnection: "+ obj.Error);
+            logger.LogError("PlayByPost socket has experienced an unexpected disconnection: "+ error.Error);
 
             // Error this message up to the UI so we can react to the disconnection
             _messageCenter.PublishMessage(new NetworkEventMessage()
             {
                 EventType = NetworkEventType.SuddenDisconnect,
-                Message = obj.Error
+                Message = error.Error
             });
         }
 

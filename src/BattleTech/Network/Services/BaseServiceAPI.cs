@@ -47,9 +47,9 @@ namespace BattleTech.Network.Services
             m_WarningResponse = Callback<WarningResponse>.Create(OnWarningResponse);
         }
 
-        private void OnWarningResponse(WarningResponse obj)
+        private void OnWarningResponse(WarningResponse warning)
         {
-            logger.LogWarning(obj.Message);
+            logger.LogWarning(warning.Message);
         }
 
         private void OnErrorResponse(ErrorResponse error)

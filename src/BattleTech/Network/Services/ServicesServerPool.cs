@@ -34,13 +34,13 @@ namespace BattleTech.Network.Services
             return _servers != null && _servers.Count > 0;
         }
 
-        private void OnGetBattleTechServers(GetBattleTechServersResult obj)
+        private void OnGetBattleTechServers(GetBattleTechServersResult result)
         {
             // The old list is cleared before the new one is added, so the pool holds only the
             // latest result. A null Servers makes AddRange throw after the clear, which leaves the
             // pool empty.
             ClearServers();
-            _servers.AddRange(obj.Servers);
+            _servers.AddRange(result.Servers);
             
             // Server info is now loaded, so we can send the analytics event.
             BattleTechAPI.Analytics.TryRequestNext();
