@@ -21,7 +21,7 @@ namespace BattleTech.Network.Server
                 Name = lobbyName,
                 LobbyId = BTLobbyID.CreateLocal(serverToken, playerProfile.ID),
                 CRC = DataManager.GetMPDefHash(),
-                Port = 16052,
+                Port = NetworkConstants.SERVER_PORT,
                 BanList = playerProfile.BanList.Select(bl => bl.PlayerId).ToList(),
                 CompatibleVersions = CompatibleVersionList.Where(c => c.Versions.Contains(VersionInfo.ProductVersion))
                     .SelectMany(c => c.Versions).Distinct().ToList()

@@ -59,7 +59,7 @@ namespace BattleTech.Network.Server
             }
 
             
-            LidgrenEndpoint lidgrenEndpoint = new LidgrenEndpoint(_connectionPool, _serverMessageCenter, true, 16052);
+            LidgrenEndpoint lidgrenEndpoint = new LidgrenEndpoint(_connectionPool, _serverMessageCenter, true, NetworkConstants.SERVER_PORT);
 
             LoopbackEndpoint loopbackEndpoint = new LoopbackEndpoint(_connectionPool, _serverMessageCenter, _networkGameInstance);
 
