@@ -185,8 +185,8 @@ namespace BattleTech.Save.Core
                     }
 
                     byte[] desiredTargetBytes = serializationStream.GetByteArray();
-                    byte[] desiredTargetHash2 = CryptoUtil.GetMD5Hash(desiredTargetBytes);
-                    if (!CompareHash(desiredTargetHash, desiredTargetHash2))
+                    byte[] actualTargetHash = CryptoUtil.GetMD5Hash(desiredTargetBytes);
+                    if (!CompareHash(desiredTargetHash, actualTargetHash))
                         throw new SaveBlockException(SaveBlockError.CORRUPT_FILE, "Bad target hash.");
 
                     // MetaData was already applied above, so only the other bits are deserialized
@@ -300,22 +300,22 @@ namespace BattleTech.Save.Core
                         using (GZipStream gZipInputStream = new GZipStream(serializedMemoryStream, CompressionMode.Decompress, CompressionLevel.BestCompression, true))
                         {
                             byte[] buffer = new byte[1024];
-                            int num = 0;
+                            int bytesRead = 0;
                             // Reads in 1024-byte chunks until Read returns 0. The output size is
                             // not known in advance, and the initial capacity is only a starting
                             // size.
                             do
                             {
-                                num = gZipInputStream.Read(buffer, 0, buffer.Length);
-                                memoryStream.Write(buffer, 0, num);
+                                bytesRead = gZipInputStream.Read(buffer, 0, buffer.Length);
+                                memoryStream.Write(buffer, 0, bytesRead);
                             }
-                            while (num != 0);
+                            while (bytesRead != 0);
                         }
                     }
 
-                    byte[] buffer2 = memoryStream.GetBuffer();
+                    byte[] streamBuffer = memoryStream.GetBuffer();
                     bytes = new byte[memoryStream.Length];
-                    Buffer.BlockCopy(buffer2, 0, bytes, 0, bytes.Length);
+                    Buffer.BlockCopy(streamBuffer, 0, bytes, 0, bytes.Length);
 
                     // An empty result is treated as a failure.
                     if (bytes == null || bytes.Length < 1) throw new Exception("no bytes after decompression");

@@ -587,8 +587,8 @@ namespace BattleTech.Save.Core
             bool completed = request.IsCompleted();
             // Caps each drain at twice the count seen now; 3 queued logs allow up to 6. A thread
             // that keeps enqueuing therefore can't hold the main thread forever.
-            int num = request.NumLogsQueued * 2;
-            DequeueElement(num, () => { return request.DequeueLog(); }, (log) =>
+            int logs = request.NumLogsQueued * 2;
+            DequeueElement(logs, () => { return request.DequeueLog(); }, (log) =>
             {
                 logger.LogAtLevel(log.level, log.message);
             });
@@ -609,16 +609,16 @@ namespace BattleTech.Save.Core
         }
 
         /// <summary>
-        /// Applies action to each item until get returns null or num items are handled. The count
-        /// is checked only after an item, so one item is handled even when num is 0.
+        /// Applies action to each item until get returns null or maxCount items are handled. The count
+        /// is checked only after an item, so one item is handled even when maxCount is 0.
         /// </summary>
-        private void DequeueElement<T>(int num, Func<T> get, Action<T> action) where T : class
+        private void DequeueElement<T>(int maxCount, Func<T> get, Action<T> action) where T : class
         {
             for (T d = get(); d != null; d = get())
             {
-                --num;
+                --maxCount;
                 action(d);
-                if (num <= 0)
+                if (maxCount <= 0)
                     break;
             }
         }
