@@ -59,7 +59,7 @@ namespace BattleTech.Save.Core
 				}
 				// Nonzero means failure here, and the callback has already been fired, so no read
 				// is started.
-				if (saveManagerResult != 0)
+				if (saveManagerResult != SaveManagerResult.OK)
 				{
 					SetStreamNotBusyAndCallCallbak(saveManagerResult, currentError);
 					return saveManagerResult;
@@ -72,12 +72,12 @@ namespace BattleTech.Save.Core
 				fileStream.Position = offset;
 				fileStream.BeginRead(bytes, 0, amount, AsyncFileStreamCallback, fileStream);
 			}
-			catch (Exception ex2)
+			catch (Exception ex)
 			{
 				saveManagerResult = SaveManagerResult.ERROR;
-				currentError = $"FileStream BeginRead with Path {path} threw an exception {ex2.ToString()}";
+				currentError = $"FileStream BeginRead with Path {path} threw an exception {ex.ToString()}";
 			}
-			if (saveManagerResult != 0)
+			if (saveManagerResult != SaveManagerResult.OK)
 			{
 				SetStreamNotBusyAndCallCallbak(saveManagerResult, currentError);
 			}
@@ -103,7 +103,7 @@ namespace BattleTech.Save.Core
 					saveManagerResult = SaveManagerResult.ERROR;
 					currentError = string.Format("FileStream Creation with Path {0} threw an exception {1}", ioPath, ex.ToString());
 				}
-				if (saveManagerResult != 0)
+				if (saveManagerResult != SaveManagerResult.OK)
 				{
 					SetStreamNotBusyAndCallCallbak(saveManagerResult, currentError);
 					return saveManagerResult;
@@ -116,12 +116,12 @@ namespace BattleTech.Save.Core
 				// exists.
 				fileStream.BeginWrite(bytes, 0, bytes.Length, AsyncFileStreamCallback, fileStream);
 			}
-			catch (Exception ex2)
+			catch (Exception ex)
 			{
 				saveManagerResult = SaveManagerResult.ERROR;
-				currentError = $"FileStream BeginWrite with Path {path} threw an exception {ex2.ToString()}";
+				currentError = $"FileStream BeginWrite with Path {path} threw an exception {ex.ToString()}";
 			}
-			if (saveManagerResult != 0)
+			if (saveManagerResult != SaveManagerResult.OK)
 			{
 				SetStreamNotBusyAndCallCallbak(saveManagerResult, currentError);
 			}
