@@ -29,8 +29,8 @@ namespace BattleTech.Save
                 return;
             }
 
-            var state2 = state as CredentialStore;
-            if (state2 == null)
+            var credentialStore = state as CredentialStore;
+            if (credentialStore == null)
             {
                 this.Fault("Unable to retrieve credential store.");
                 return;
@@ -38,8 +38,8 @@ namespace BattleTech.Save
 
             if (response.IsError)
             {
-                string password = LoginCrypto.DeobfuscateString(state2.AccountCreationDate.Value, state2.Pepper);
-                BattleTechAPI.Paradox.CreateHAWKSession(state2.Email, password);
+                string password = LoginCrypto.DeobfuscateString(credentialStore.AccountCreationDate.Value, credentialStore.Pepper);
+                BattleTechAPI.Paradox.CreateHAWKSession(credentialStore.Email, password);
                 return;
             }
 

@@ -32,10 +32,10 @@ namespace BattleTech.Save.SaveGameStructure
 		public bool Delete(Slot slot)
 		{
 			SlotGroup slotGroup = slot.SlotGroup;
-			bool flag = this.groups[slotGroup].Delete(slot);
-			if (!flag)
+			bool deleted = this.groups[slotGroup].Delete(slot);
+			if (!deleted)
 			{
-				return flag;
+				return deleted;
 			}
 			// Only a successful delete of the newest slot forces a full rescan; other deletes
 			// leave it valid.
@@ -43,13 +43,13 @@ namespace BattleTech.Save.SaveGameStructure
 			{
 				this.RebuildMostRecent();
 			}
-			return flag;
+			return deleted;
 		}
 		public void Delete()
 		{
-			foreach (KeyValuePair<SlotGroup, SlotGrouping> keyValuePair in this.groups)
+			foreach (KeyValuePair<SlotGroup, SlotGrouping> groupEntry in this.groups)
 			{
-				keyValuePair.Value.Delete();
+				groupEntry.Value.Delete();
 			}
 			this.mostRecentSlot = null;
 		}
@@ -62,18 +62,18 @@ namespace BattleTech.Save.SaveGameStructure
 		}
 		public void Trim()
 		{
-			foreach (KeyValuePair<SlotGroup, SlotGrouping> keyValuePair in this.groups)
+			foreach (KeyValuePair<SlotGroup, SlotGrouping> groupEntry in this.groups)
 			{
-				keyValuePair.Value.Trim();
+				groupEntry.Value.Trim();
 			}
 		}
 		private void RebuildMostRecent()
 		{
 			// Cleared first so an empty instance ends with no newest slot.
 			this.mostRecentSlot = null;
-			foreach (KeyValuePair<SlotGroup, SlotGrouping> keyValuePair in this.groups)
+			foreach (KeyValuePair<SlotGroup, SlotGrouping> groupEntry in this.groups)
 			{
-				foreach (Slot slot in keyValuePair.Value.Slots)
+				foreach (Slot slot in groupEntry.Value.Slots)
 				{
 					this.SetIfMostRecentSlot(slot);
 				}

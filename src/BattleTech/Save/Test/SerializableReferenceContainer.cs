@@ -435,13 +435,13 @@ namespace BattleTech.Save.Test
             foreach (var key in this.globalProcessedKeys)
             {
                 // Get the object for the specified type
-                object obj = null;
-                this.sourceObjects.TryGetValue(key, out obj);
+                object sourceObject = null;
+                this.sourceObjects.TryGetValue(key, out sourceObject);
 
                 // See if there's a type match
-                if (obj != null)
+                if (sourceObject != null)
                 {
-                    Type objType = obj.GetType();
+                    Type objType = sourceObject.GetType();
 
                     // If the object types match...
                     if (!type.IsAssignableFrom(objType))
@@ -525,9 +525,9 @@ namespace BattleTech.Save.Test
         {
             foreach (var key in this.globalProcessedKeys)
             {
-                object obj = this.sourceObjects[key];
+                object sourceObject = this.sourceObjects[key];
                 Type t = typeof(T);
-                Type objType = obj.GetType();
+                Type objType = sourceObject.GetType();
                 if (t.IsAssignableFrom(objType))
                 {
                     if (this.globalProcessedKeys.Contains(key))
@@ -544,16 +544,16 @@ namespace BattleTech.Save.Test
         /// </summary>
         private bool OperateOnKey<T>(string key,  Action<T> operationFunction)
         {
-            object obj = this.sourceObjects[key];
+            object sourceObject = this.sourceObjects[key];
             Type t = typeof(T);
-            Type objType = obj.GetType();
+            Type objType = sourceObject.GetType();
             if (!t.IsAssignableFrom(objType))
             {
                 return false;
             }
 
             // NOTE: This should never throw an exception since we do a TYPE_OF check above. If it does, something really weird is going on.
-            operationFunction((T)obj);
+            operationFunction((T)sourceObject);
             return true;
             
         }

@@ -503,10 +503,10 @@ namespace BattleTech.Save.Test
                 foreach (SerializedReference si in serializedRefernces)
                 {
                     si.Deserialize();
-                    IGuid obj = (IGuid)si.SourceObject;
+                    IGuid sourceObject = (IGuid)si.SourceObject;
                     // genGuids is false: every loaded object must come back with its GUID, or the
                     // load throws.
-                    AddSourceObject(obj, false);
+                    AddSourceObject(sourceObject, false);
                 }
             }
             finally
