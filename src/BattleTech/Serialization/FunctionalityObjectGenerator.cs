@@ -39,7 +39,7 @@ namespace BattleTech.Serialization
             var properties = dataObjectProperties
                 .Where(p => numberTruncating.Replace(p.Name, "").Equals(name, StringComparison.InvariantCultureIgnoreCase)).ToArray();
 
-            var num = 0;
+            var highestNumber = 0;
             PropertyInfo lastProperty = null;
             for (int i = 0; i < properties.Length; i++)
             {
@@ -56,9 +56,9 @@ namespace BattleTech.Serialization
                     continue;
                 }
 
-                if (num < value)
+                if (highestNumber < value)
                 {
-                    num = value;
+                    highestNumber = value;
                     lastProperty = properties[i];
                 }
             }

@@ -35,8 +35,8 @@ namespace BattleTech.Common.Json
         {
             if (reader.TokenType == JsonToken.Null)
                 return null;
-            JObject obj = JObject.Load(reader);
-            return new IPEndPoint(IPAddress.Parse((string)obj["Address"]), (int)obj["Port"]);
+            JObject endPointJson = JObject.Load(reader);
+            return new IPEndPoint(IPAddress.Parse((string)endPointJson["Address"]), (int)endPointJson["Port"]);
         }
     }
 }
