@@ -278,12 +278,12 @@ public class DestructionConstants : MonoBehaviour
 			if (!(meshRenderer == null))
 			{
 				string text = meshRenderer.gameObject.name.ToLower();
-				Rigidbody component = meshRenderer.GetComponent<Rigidbody>();
-				Rigidbody component2 = meshRenderer.transform.parent.GetComponent<Rigidbody>();
-				bool flag = text.Contains("lod");
-				bool flag2 = text.Contains("merged");
-				bool flag3 = text.Contains("terrainchunk");
-				if ((component == null && component2 == null) || flag || (flag2 && !flag3))
+				Rigidbody ownRigidbody = meshRenderer.GetComponent<Rigidbody>();
+				Rigidbody parentRigidbody = meshRenderer.transform.parent.GetComponent<Rigidbody>();
+				bool isLod = text.Contains("lod");
+				bool isMerged = text.Contains("merged");
+				bool isTerrainChunk = text.Contains("terrainchunk");
+				if ((ownRigidbody == null && parentRigidbody == null) || isLod || (isMerged && !isTerrainChunk))
 				{
 					this.lightProbeRenderers.Add(meshRenderer);
 				}
@@ -338,16 +338,16 @@ public class DestructionConstants : MonoBehaviour
 		{
 			this.validStaticRenderers = new List<Renderer>();
 		}
-		Rigidbody component = renderer.GetComponent<Rigidbody>();
-		Rigidbody component2 = renderer.transform.parent.GetComponent<Rigidbody>();
-		bool flag = text.Contains("lod");
-		bool flag2 = text.Contains("merged");
-		bool flag3 = text.Contains("tree");
-		BTDecal component3 = renderer.GetComponent<BTDecal>();
-		EnvironmentAnimation component4 = renderer.GetComponent<EnvironmentAnimation>();
-		EnvironmentAnimation component5 = renderer.transform.parent.GetComponent<EnvironmentAnimation>();
-		ExcludeStaticCombine component6 = renderer.GetComponent<ExcludeStaticCombine>();
-		if (((component == null && component2 == null) || flag || flag2) && component3 == null && component4 == null && component5 == null && component6 == null && !renderer.isPartOfStaticBatch && !flag3)
+		Rigidbody ownRigidbody = renderer.GetComponent<Rigidbody>();
+		Rigidbody parentRigidbody = renderer.transform.parent.GetComponent<Rigidbody>();
+		bool isLod = text.Contains("lod");
+		bool isMerged = text.Contains("merged");
+		bool isTree = text.Contains("tree");
+		BTDecal decal = renderer.GetComponent<BTDecal>();
+		EnvironmentAnimation ownAnimation = renderer.GetComponent<EnvironmentAnimation>();
+		EnvironmentAnimation parentAnimation = renderer.transform.parent.GetComponent<EnvironmentAnimation>();
+		ExcludeStaticCombine excludeStaticCombine = renderer.GetComponent<ExcludeStaticCombine>();
+		if (((ownRigidbody == null && parentRigidbody == null) || isLod || isMerged) && decal == null && ownAnimation == null && parentAnimation == null && excludeStaticCombine == null && !renderer.isPartOfStaticBatch && !isTree)
 		{
 			this.validStaticRenderers.Add(renderer);
 			this.validStaticRenderObjects.Add(renderer.gameObject);
@@ -420,10 +420,10 @@ public class DestructionConstants : MonoBehaviour
 		array = list.ToArray();
 		for (int j = 0; j < array.Length; j++)
 		{
-			MeshRenderer meshRenderer2 = array[j];
-			if (!(meshRenderer2 == null))
+			MeshRenderer uniqueRenderer = array[j];
+			if (!(uniqueRenderer == null))
 			{
-				this.ValidateRendererObjectList(meshRenderer2);
+				this.ValidateRendererObjectList(uniqueRenderer);
 			}
 		}
 	}
@@ -471,13 +471,13 @@ public class DestructionConstants : MonoBehaviour
 				{
 					list.Add(destructibleObject.glassMeshObj);
 				}
-				GameObject gameObject = null;
+				GameObject staticChild = null;
 				// Only objects that are not flimsy structure children get a static child.
 				if (!destructibleObject.flimsyStructureChild)
 				{
-					gameObject = destructibleObject.SetupStaticChild(false, -1);
+					staticChild = destructibleObject.SetupStaticChild(false, -1);
 				}
-				if (gameObject != null)
+				if (staticChild != null)
 				{
 					if (destructibleObject.mesh == null)
 					{
@@ -486,37 +486,37 @@ public class DestructionConstants : MonoBehaviour
 					else
 					{
 						this.staticDestructs.Add(destructibleObject);
-						GameObject gameObject2 = destructibleObject.transform.parent.gameObject;
-						EnvironmentAnimation component = destructibleObject.gameObject.GetComponent<EnvironmentAnimation>();
-						EnvironmentAnimation component2 = gameObject2.GetComponent<EnvironmentAnimation>();
+						GameObject combineRoot = destructibleObject.transform.parent.gameObject;
+						EnvironmentAnimation ownAnimation = destructibleObject.gameObject.GetComponent<EnvironmentAnimation>();
+						EnvironmentAnimation rootAnimation = combineRoot.GetComponent<EnvironmentAnimation>();
 						// The combine root is the parent object, unless the object's own name
 						// contains "destruct" (case-sensitive), in which case it is its own root.
 						if (destructibleObject.gameObject.name.Contains("destruct"))
 						{
-							gameObject2 = destructibleObject.gameObject;
+							combineRoot = destructibleObject.gameObject;
 						}
 						// Roots parented under "Debris" and animated roots are not given LODs.
 						// Each root is listed once.
-						if ((gameObject2.transform.parent == null || gameObject2.transform.parent.name != "Debris") && !this.staticRoots.Contains(gameObject2) && component == null && component2 == null)
+						if ((combineRoot.transform.parent == null || combineRoot.transform.parent.name != "Debris") && !this.staticRoots.Contains(combineRoot) && ownAnimation == null && rootAnimation == null)
 						{
-							this.staticRoots.Add(gameObject2);
+							this.staticRoots.Add(combineRoot);
 						}
 					}
 				}
 			}
 		}
-		foreach (DestructibleObject destructibleObject2 in this.staticDestructs)
+		foreach (DestructibleObject staticDestruct in this.staticDestructs)
 		{
-			LPPVManager.Instance.SetNonInstanceMaterial(destructibleObject2.staticChild.GetComponent<Renderer>());
-			list.Add(destructibleObject2.staticChild);
-			if (destructibleObject2.staticChildShadowcaster != null)
+			LPPVManager.Instance.SetNonInstanceMaterial(staticDestruct.staticChild.GetComponent<Renderer>());
+			list.Add(staticDestruct.staticChild);
+			if (staticDestruct.staticChildShadowcaster != null)
 			{
-				list.Add(destructibleObject2.staticChildShadowcaster);
+				list.Add(staticDestruct.staticChildShadowcaster);
 			}
 		}
-		foreach (GameObject gameObject3 in this.staticRoots)
+		foreach (GameObject staticRoot in this.staticRoots)
 		{
-			string nonHashKeyString = gameObject3.name.ToLower();
+			string nonHashKeyString = staticRoot.name.ToLower();
 			// Names are lowercased first. Roots are skipped when the name contains "_split",
 			// equals "_flimsy", contains "_flimsy" without "destruct", or contains
 			// "structureflimsyparent".
@@ -526,65 +526,65 @@ public class DestructionConstants : MonoBehaviour
 				{
 					if (!nonHashKeyString.Contains("structureflimsyparent"))
 					{
-						Renderer[] componentsInChildren = gameObject3.GetComponentsInChildren<Renderer>();
-						List<Renderer> list2 = new List<Renderer>();
+						Renderer[] componentsInChildren = staticRoot.GetComponentsInChildren<Renderer>();
+						List<Renderer> lod1Renderers = new List<Renderer>();
 						for (int l = 0; l < componentsInChildren.Length; l++)
 						{
 							// LOD1 keeps only renderers that cast no shadow or are not named
 							// "staticCombine". LOD0 keeps all of them.
 							if (componentsInChildren[l].shadowCastingMode == ShadowCastingMode.Off || !componentsInChildren[l].name.Contains("staticCombine"))
 							{
-								list2.Add(componentsInChildren[l]);
+								lod1Renderers.Add(componentsInChildren[l]);
 							}
 						}
-						LODGroup lodgroup = gameObject3.GetComponent<LODGroup>();
+						LODGroup lodgroup = staticRoot.GetComponent<LODGroup>();
 						if (lodgroup == null)
 						{
-							lodgroup = gameObject3.AddComponent<LODGroup>();
+							lodgroup = staticRoot.AddComponent<LODGroup>();
 						}
-						LOD[] array4 = new LOD[2];
-						array4[0] = new LOD
+						LOD[] lods = new LOD[2];
+						lods[0] = new LOD
 						{
 							renderers = componentsInChildren
 						};
 						// Names containing "light" divide both thresholds by 4: 0.05 becomes
 						// 0.0125 and 0.02 becomes 0.005. These roots stay drawn at smaller screen
 						// sizes.
-						float num = gameObject3.name.Contains("light") ? 4f : 1f;
-						array4[0].screenRelativeTransitionHeight = 0.05f / num;
-						array4[1] = new LOD
+						float lodHeightDivisor = staticRoot.name.Contains("light") ? 4f : 1f;
+						lods[0].screenRelativeTransitionHeight = 0.05f / lodHeightDivisor;
+						lods[1] = new LOD
 						{
-							renderers = list2.ToArray()
+							renderers = lod1Renderers.ToArray()
 						};
-						array4[1].screenRelativeTransitionHeight = 0.02f / num;
-						lodgroup.SetLODs(array4);
+						lods[1].screenRelativeTransitionHeight = 0.02f / lodHeightDivisor;
+						lodgroup.SetLODs(lods);
 						lodgroup.RecalculateBounds();
 						lodgroup.fadeMode = LODFadeMode.CrossFade;
 						lodgroup.animateCrossFading = true;
 						// This is set after RecalculateBounds, so it replaces the computed size.
 						// It shrinks with the largest scale axis: lossy scale (2, 3, 1) gives 6 /
 						// 3 = 2.
-						lodgroup.size = 6f / Mathf.Max(Mathf.Max(gameObject3.transform.lossyScale.x, gameObject3.transform.lossyScale.y), gameObject3.transform.lossyScale.z);
+						lodgroup.size = 6f / Mathf.Max(Mathf.Max(staticRoot.transform.lossyScale.x, staticRoot.transform.lossyScale.y), staticRoot.transform.lossyScale.z);
 					}
 				}
 			}
 		}
 		// Materials are assigned before StaticBatchingUtility.Combine, so the batches are built
 		// from the final materials.
-		foreach (GameObject gameObject4 in list)
+		foreach (GameObject combineObject in list)
 		{
-			MeshRenderer[] componentsInChildren2 = gameObject4.GetComponentsInChildren<MeshRenderer>();
-			for (int num2 = 0; num2 < componentsInChildren2.Length; num2++)
+			MeshRenderer[] combineRenderers = combineObject.GetComponentsInChildren<MeshRenderer>();
+			for (int i = 0; i < combineRenderers.Length; i++)
 			{
-				LPPVManager.Instance.SetMaterials(componentsInChildren2[num2]);
+				LPPVManager.Instance.SetMaterials(combineRenderers[i]);
 			}
 		}
-		foreach (GameObject gameObject5 in this.validStaticRenderObjects)
+		foreach (GameObject validObject in this.validStaticRenderObjects)
 		{
-			MeshRenderer[] componentsInChildren3 = gameObject5.GetComponentsInChildren<MeshRenderer>();
-			for (int num3 = 0; num3 < componentsInChildren3.Length; num3++)
+			MeshRenderer[] validRenderers = validObject.GetComponentsInChildren<MeshRenderer>();
+			for (int i = 0; i < validRenderers.Length; i++)
 			{
-				LPPVManager.Instance.SetMaterials(componentsInChildren3[num3]);
+				LPPVManager.Instance.SetMaterials(validRenderers[i]);
 			}
 		}
 		StaticBatchingUtility.Combine(list.ToArray(), this.staticCombineParent);
@@ -611,27 +611,27 @@ public class DestructionConstants : MonoBehaviour
 	/// </summary>
 	public void LoadInstantKillParticlePrefabs()
 	{
-		UnityEngine.Object @object = Resources.Load("Vfx/vfxPrfPrtl_flimsyStructureCollapse_small");
-		UnityEngine.Object object2 = Resources.Load("Vfx/vfxPrfPrtl_flimsyStructureCollapse_medium");
-		UnityEngine.Object object3 = Resources.Load("Vfx/vfxPrfPrtl_flimsyStructureCollapse_large");
+		UnityEngine.Object smallPrefab = Resources.Load("Vfx/vfxPrfPrtl_flimsyStructureCollapse_small");
+		UnityEngine.Object mediumPrefab = Resources.Load("Vfx/vfxPrfPrtl_flimsyStructureCollapse_medium");
+		UnityEngine.Object largePrefab = Resources.Load("Vfx/vfxPrfPrtl_flimsyStructureCollapse_large");
 		this.instantKillParticlePrefabs = new UnityEngine.Object[]
 		{
-			@object,
-			object2,
-			object3
+			smallPrefab,
+			mediumPrefab,
+			largePrefab
 		};
 	}
 
 	public void LoadGlassBurstPrefabs()
 	{
-		UnityEngine.Object @object = Resources.Load("Vfx/vfxPrfPrtl_buildingGlassShatter_sml");
-		UnityEngine.Object object2 = Resources.Load("Vfx/vfxPrfPrtl_buildingGlassShatter_med");
-		UnityEngine.Object object3 = Resources.Load("Vfx/vfxPrfPrtl_buildingGlassShatter_lrg");
+		UnityEngine.Object smallPrefab = Resources.Load("Vfx/vfxPrfPrtl_buildingGlassShatter_sml");
+		UnityEngine.Object mediumPrefab = Resources.Load("Vfx/vfxPrfPrtl_buildingGlassShatter_med");
+		UnityEngine.Object largePrefab = Resources.Load("Vfx/vfxPrfPrtl_buildingGlassShatter_lrg");
 		this.glassBurstPrefabs = new UnityEngine.Object[]
 		{
-			@object,
-			object2,
-			object3
+			smallPrefab,
+			mediumPrefab,
+			largePrefab
 		};
 	}
 
@@ -656,16 +656,16 @@ public class DestructionConstants : MonoBehaviour
 	public void SetUpVFXPrefabPool()
 	{
 		this.LoadGlassBurstPrefabs();
-		GameObject gameObject = Resources.Load("Vfx/vfxPrfPrtl_structureFragments_sml") as GameObject;
-		GameObject gameObject2 = Resources.Load("Vfx/vfxPrfPrtl_structureFragments_med") as GameObject;
-		GameObject gameObject3 = Resources.Load("Vfx/vfxPrfPrtl_structureFragments_lrg") as GameObject;
-		GameObject gameObject4 = Resources.Load("Vfx/vfxPrfPrtl_structureFragments_huge") as GameObject;
+		GameObject smallFragments = Resources.Load("Vfx/vfxPrfPrtl_structureFragments_sml") as GameObject;
+		GameObject mediumFragments = Resources.Load("Vfx/vfxPrfPrtl_structureFragments_med") as GameObject;
+		GameObject largeFragments = Resources.Load("Vfx/vfxPrfPrtl_structureFragments_lrg") as GameObject;
+		GameObject hugeFragments = Resources.Load("Vfx/vfxPrfPrtl_structureFragments_huge") as GameObject;
 		GameObject[] array = new GameObject[]
 		{
-			gameObject,
-			gameObject2,
-			gameObject3,
-			gameObject4
+			smallFragments,
+			mediumFragments,
+			largeFragments,
+			hugeFragments
 		};
 		// The huge pool reuses the large concrete sound.
 		this.pooledVfxAudioEvents = new AudioEventList_breakable[]
@@ -700,15 +700,15 @@ public class DestructionConstants : MonoBehaviour
 			this.destructionParticleInstances.Add(new List<ParticleSystem>());
 			for (int k = 0; k < this.maxPooledInstanceCount; k++)
 			{
-				GameObject gameObject5 = UnityEngine.Object.Instantiate<GameObject>(array[j]);
-				gameObject5.transform.parent = this.pooledVFXParent.transform;
-				ParticleSystem component = gameObject5.GetComponent<ParticleSystem>();
-				if (component != null)
+				GameObject instance = UnityEngine.Object.Instantiate<GameObject>(array[j]);
+				instance.transform.parent = this.pooledVFXParent.transform;
+				ParticleSystem particles = instance.GetComponent<ParticleSystem>();
+				if (particles != null)
 				{
-					this.destructionParticleInstances[j].Add(component);
+					this.destructionParticleInstances[j].Add(particles);
 					// Each instance is stopped right away so it does not play at the spot where it
 					// was created. It waits until ActivateVFXInstance moves it and calls Play.
-					component.Stop();
+					particles.Stop();
 				}
 				else
 				{
@@ -762,19 +762,19 @@ public class DestructionConstants : MonoBehaviour
 	public bool ActivateVFXInstance(int poolID, Vector3 position, MeshRenderer meshRenderer = null)
 	{
 		bool result = true;
-		int num = this.indices[poolID];
-		int num2 = num + 1;
+		int previousIndex = this.indices[poolID];
+		int slotIndex = previousIndex + 1;
 		// Wraps the cursor. With the default count of 32, slot 31 is followed by slot 0.
-		if (num2 >= this.maxPooledInstanceCount)
+		if (slotIndex >= this.maxPooledInstanceCount)
 		{
-			num2 = 0;
+			slotIndex = 0;
 		}
-		this.indices[poolID] = num2;
-		AudioEventList_breakable list = this.pooledVfxAudioEvents[poolID];
+		this.indices[poolID] = slotIndex;
+		AudioEventList_breakable audioEvent = this.pooledVfxAudioEvents[poolID];
 		// A slot may be reused only after its lifetime has passed since it last started. With 6 s
 		// lifetimes, a burst started at 10.0 blocks that slot until level time passes 16.0. So
 		// each size plays at most 32 bursts in any 6 s window, about 5.3 per second sustained.
-		if (this.vfxStartTimes[poolID][num2] > Time.timeSinceLevelLoad - this.vfxLifetimes[poolID])
+		if (this.vfxStartTimes[poolID][slotIndex] > Time.timeSinceLevelLoad - this.vfxLifetimes[poolID])
 		{
 			if (!this.shownCrossedLimitWarning)
 			{
@@ -788,12 +788,12 @@ public class DestructionConstants : MonoBehaviour
 		ParticleSystem particleSystem = null;
 		if (result)
 		{
-			particleSystem = this.destructionParticleInstances[poolID][num2];
+			particleSystem = this.destructionParticleInstances[poolID][slotIndex];
 		}
 		else
 		{
 			particleSystem = UnityEngine.Object.Instantiate<ParticleSystem>(this.destructionParticleInstances[poolID][0]);
-			this.indices[poolID] = num;
+			this.indices[poolID] = previousIndex;
 			this.overrunParticles.Add(particleSystem);
 			if (this.timeToClearOverrunParticles > Time.timeSinceLevelLoad + this.vfxLifetimes[poolID])
 			{
@@ -805,12 +805,12 @@ public class DestructionConstants : MonoBehaviour
 			BTCustomRenderer.SetVFXMultiplier(particleSystem);
 			particleSystem.gameObject.transform.position = position;
 			particleSystem.Play();
-			AudioEventManager.SpawnAudioEmitter(list, position, false);
-			this.vfxStartTimes[poolID][num2] = Time.timeSinceLevelLoad;
+			AudioEventManager.SpawnAudioEmitter(audioEvent, position, false);
+			this.vfxStartTimes[poolID][slotIndex] = Time.timeSinceLevelLoad;
 			return true;
 		}
 		// No particle system was available, so the cursor moves back to where this call found it.
-		this.indices[poolID] = num;
+		this.indices[poolID] = previousIndex;
 		return false;
 	}
 
@@ -841,10 +841,10 @@ public class DestructionConstants : MonoBehaviour
 
 	public bool PlayPooledDestructionVFX(DestructionConstants.DestructionPooledParticle type, Vector3 location, MeshRenderer meshRenderer = null)
 	{
-		int num = this.DetermineVFXPool(type);
-		if (num >= 0)
+		int poolID = this.DetermineVFXPool(type);
+		if (poolID >= 0)
 		{
-			if (this.ActivateVFXInstance(num, location, meshRenderer))
+			if (this.ActivateVFXInstance(poolID, location, meshRenderer))
 			{
 				return true;
 			}
@@ -862,25 +862,25 @@ public class DestructionConstants : MonoBehaviour
 	public bool CheckBoxCollisionWithTerrain(BoxCollider col, bool bake = false)
 	{
 		bool result = false;
-		Vector3 vector = col.gameObject.transform.position + col.center;
-		Vector3 vector2 = col.size * 0.5f;
-		Vector3 vector3 = new Vector3(vector.x - vector2.x, vector.y - vector2.y, vector.z - vector2.z);
-		Vector3 vector4 = new Vector3(vector.x - vector2.x, vector.y - vector2.y, vector.z + vector2.z);
-		Vector3 vector5 = new Vector3(vector.x + vector2.x, vector.y - vector2.y, vector.z - vector2.z);
-		Vector3 vector6 = new Vector3(vector.x + vector2.x, vector.y - vector2.y, vector.z + vector2.z);
-		Vector3 vector7 = new Vector3(vector.x, vector.y - vector2.y, vector.z);
-		foreach (Vector3 vector8 in new Vector3[]
+		Vector3 boxCenter = col.gameObject.transform.position + col.center;
+		Vector3 halfSize = col.size * 0.5f;
+		Vector3 minXMinZCorner = new Vector3(boxCenter.x - halfSize.x, boxCenter.y - halfSize.y, boxCenter.z - halfSize.z);
+		Vector3 minXMaxZCorner = new Vector3(boxCenter.x - halfSize.x, boxCenter.y - halfSize.y, boxCenter.z + halfSize.z);
+		Vector3 maxXMinZCorner = new Vector3(boxCenter.x + halfSize.x, boxCenter.y - halfSize.y, boxCenter.z - halfSize.z);
+		Vector3 maxXMaxZCorner = new Vector3(boxCenter.x + halfSize.x, boxCenter.y - halfSize.y, boxCenter.z + halfSize.z);
+		Vector3 bottomCenter = new Vector3(boxCenter.x, boxCenter.y - halfSize.y, boxCenter.z);
+		foreach (Vector3 samplePoint in new Vector3[]
 		{
-			vector3,
-			vector4,
-			vector5,
-			vector6,
-			vector7
+			minXMinZCorner,
+			minXMaxZCorner,
+			maxXMinZCorner,
+			maxXMaxZCorner,
+			bottomCenter
 		})
 		{
-			float num = Terrain.activeTerrain.SampleHeight(vector8);
+			float terrainHeight = Terrain.activeTerrain.SampleHeight(samplePoint);
 			// One sample below the terrain surface is enough to count the box as sunk.
-			if (vector8.y < num)
+			if (samplePoint.y < terrainHeight)
 			{
 				result = true;
 				break;
@@ -1139,21 +1139,21 @@ public class DestructionConstants : MonoBehaviour
 		}
 		if (componentsInChildren.Length > 1)
 		{
-			bool flag = false;
-			int num = 0;
+			bool foundColNamed = false;
+			int extraColNamedCount = 0;
 			for (int i = 0; i < componentsInChildren.Length; i++)
 			{
 				if (componentsInChildren[i].gameObject.name.ToLower().Contains("_col"))
 				{
-					if (flag)
+					if (foundColNamed)
 					{
-						num++;
+						extraColNamedCount++;
 					}
-					flag = true;
+					foundColNamed = true;
 					return componentsInChildren[i];
 				}
 			}
-			if (!flag || num > 0)
+			if (!foundColNamed || extraColNamedCount > 0)
 			{
 				Debug.LogError("Found more than one collider for structure. " + obj.gameObject.name);
 				return componentsInChildren[0];
@@ -1162,19 +1162,19 @@ public class DestructionConstants : MonoBehaviour
 		}
 		else
 		{
-			Renderer[] componentsInChildren2 = obj.GetComponentsInChildren<Renderer>();
-			if (componentsInChildren2.Length == 0)
+			Renderer[] renderers = obj.GetComponentsInChildren<Renderer>();
+			if (renderers.Length == 0)
 			{
 				Debug.LogError("Found no collider and no renderer to use as volume for structure: " + obj.gameObject.name);
 				return null;
 			}
 			Collider collider = obj.gameObject.AddComponent<BoxCollider>();
-			Bounds bounds = componentsInChildren2[0].bounds;
-			if (componentsInChildren2.Length != 1)
+			Bounds bounds = renderers[0].bounds;
+			if (renderers.Length != 1)
 			{
-				for (int j = 1; j < componentsInChildren2.Length; j++)
+				for (int j = 1; j < renderers.Length; j++)
 				{
-					bounds.Encapsulate(componentsInChildren2[j].bounds);
+					bounds.Encapsulate(renderers[j].bounds);
 				}
 				return collider;
 			}
@@ -1194,31 +1194,31 @@ public class DestructionConstants : MonoBehaviour
 		Collider collider = this.FindCollider(destructible.gameObject);
 		if (collider != null)
 		{
-			bool flag = false;
-			bool flag2 = false;
+			bool hitStructure = false;
+			bool hitFlimsy = false;
 			RaycastHit[] array = new RaycastHit[0];
 			RaycastHit raycastHit = default(RaycastHit);
-			List<Collider> list = new List<Collider>();
-			List<Collider> list2 = new List<Collider>();
+			List<Collider> structureHits = new List<Collider>();
+			List<Collider> flimsyHits = new List<Collider>();
 			float x = collider.bounds.center.x;
 			float z = collider.bounds.center.z;
-			float num = collider.bounds.center.x - collider.bounds.extents.x;
-			float num2 = collider.bounds.center.x + collider.bounds.extents.x;
-			float num3 = collider.bounds.center.z - collider.bounds.extents.z;
-			float num4 = collider.bounds.center.z + collider.bounds.extents.z;
+			float minX = collider.bounds.center.x - collider.bounds.extents.x;
+			float maxX = collider.bounds.center.x + collider.bounds.extents.x;
+			float minZ = collider.bounds.center.z - collider.bounds.extents.z;
+			float maxZ = collider.bounds.center.z + collider.bounds.extents.z;
 			float y = collider.bounds.center.y + 100f;
-			Vector3 vector = new Vector3(num, y, z);
-			Vector3 vector2 = new Vector3(num2, y, z);
-			Vector3 vector3 = new Vector3(x, y, num4);
-			Vector3 vector4 = new Vector3(x, y, num3);
-			Vector3 vector5 = new Vector3(x, y, z);
+			Vector3 minXOrigin = new Vector3(minX, y, z);
+			Vector3 maxXOrigin = new Vector3(maxX, y, z);
+			Vector3 maxZOrigin = new Vector3(x, y, maxZ);
+			Vector3 minZOrigin = new Vector3(x, y, minZ);
+			Vector3 centerOrigin = new Vector3(x, y, z);
 			foreach (Vector3 origin in new Vector3[]
 			{
-				vector5,
-				vector,
-				vector2,
-				vector3,
-				vector4
+				centerOrigin,
+				minXOrigin,
+				maxXOrigin,
+				maxZOrigin,
+				minZOrigin
 			})
 			{
 				array = Physics.RaycastAll(new Ray(origin, Vector3.down));
@@ -1231,99 +1231,99 @@ public class DestructionConstants : MonoBehaviour
 						if (structDictionary.ContainsKey(array[i].collider))
 						{
 							raycastHit = array[i];
-							list.Add(array[i].collider);
-							flag = true;
+							structureHits.Add(array[i].collider);
+							hitStructure = true;
 						}
 						else if (flimsyDictionary.ContainsKey(array[i].collider))
 						{
 							raycastHit = array[i];
-							list2.Add(array[i].collider);
-							flag2 = true;
+							flimsyHits.Add(array[i].collider);
+							hitFlimsy = true;
 						}
 					}
 				}
 			}
-			if (!flag && !flag2)
+			if (!hitStructure && !hitFlimsy)
 			{
 				return null;
 			}
-			Collider collider2 = raycastHit.collider;
-			Collider[] array3 = new Collider[2];
-			if (flag)
+			Collider nearestCollider = raycastHit.collider;
+			Collider[] result = new Collider[2];
+			if (hitStructure)
 			{
-				if (list.Count > 1)
+				if (structureHits.Count > 1)
 				{
-					List<float> list3 = new List<float>();
-					float num5 = 0f;
-					for (int j = 0; j < list.Count; j++)
+					List<float> structureDistances = new List<float>();
+					float nearestDistance = 0f;
+					for (int j = 0; j < structureHits.Count; j++)
 					{
 						// "Nearest" compares transform positions, not ray hit distances. The same
 						// collider can appear several times when more than one ray hits it.
-						float num6 = Vector3.Distance(destructible.gameObject.transform.position, list[j].gameObject.transform.position);
-						list3.Add(num6);
+						float distance = Vector3.Distance(destructible.gameObject.transform.position, structureHits[j].gameObject.transform.position);
+						structureDistances.Add(distance);
 					}
-					int num7 = 0;
-					num5 = list3[0];
-					for (int k = 0; k < list3.Count; k++)
+					int nearestIndex = 0;
+					nearestDistance = structureDistances[0];
+					for (int k = 0; k < structureDistances.Count; k++)
 					{
-						if (list3[k] < num5)
+						if (structureDistances[k] < nearestDistance)
 						{
-							num7 = k;
-							num5 = list3[k];
+							nearestIndex = k;
+							nearestDistance = structureDistances[k];
 						}
 					}
-					collider2 = list[num7];
+					nearestCollider = structureHits[nearestIndex];
 				}
 				else
 				{
-					collider2 = list[0];
+					nearestCollider = structureHits[0];
 				}
-				if (structDictionary.ContainsKey(collider2))
+				if (structDictionary.ContainsKey(nearestCollider))
 				{
-					array3[0] = collider2;
+					result[0] = nearestCollider;
 				}
 				else
 				{
-					Debug.LogError("Collider not set up properly for " + collider2.gameObject.name);
+					Debug.LogError("Collider not set up properly for " + nearestCollider.gameObject.name);
 				}
 			}
-			if (flag2)
+			if (hitFlimsy)
 			{
-				if (list2.Count > 1)
+				if (flimsyHits.Count > 1)
 				{
-					List<float> list4 = new List<float>();
-					float num8 = 0f;
-					for (int l = 0; l < list2.Count; l++)
+					List<float> flimsyDistances = new List<float>();
+					float nearestFlimsyDistance = 0f;
+					for (int l = 0; l < flimsyHits.Count; l++)
 					{
-						float num9 = Vector3.Distance(destructible.gameObject.transform.position, list2[l].gameObject.transform.position);
-						list4.Add(num9);
+						float flimsyDistance = Vector3.Distance(destructible.gameObject.transform.position, flimsyHits[l].gameObject.transform.position);
+						flimsyDistances.Add(flimsyDistance);
 					}
-					int num10 = 0;
-					num8 = list4[0];
-					for (int m = 0; m < list4.Count; m++)
+					int nearestFlimsyIndex = 0;
+					nearestFlimsyDistance = flimsyDistances[0];
+					for (int m = 0; m < flimsyDistances.Count; m++)
 					{
-						if (list4[m] < num8)
+						if (flimsyDistances[m] < nearestFlimsyDistance)
 						{
-							num10 = m;
-							num8 = list4[m];
+							nearestFlimsyIndex = m;
+							nearestFlimsyDistance = flimsyDistances[m];
 						}
 					}
-					collider2 = list2[num10];
+					nearestCollider = flimsyHits[nearestFlimsyIndex];
 				}
 				else
 				{
-					collider2 = list2[0];
+					nearestCollider = flimsyHits[0];
 				}
-				if (flimsyDictionary.ContainsKey(collider2))
+				if (flimsyDictionary.ContainsKey(nearestCollider))
 				{
-					array3[1] = collider2;
+					result[1] = nearestCollider;
 				}
 				else
 				{
-					Debug.LogError("Collider not set up properly for " + collider2.gameObject.name);
+					Debug.LogError("Collider not set up properly for " + nearestCollider.gameObject.name);
 				}
 			}
-			return array3;
+			return result;
 		}
 		return null;
 	}
@@ -1343,19 +1343,19 @@ public class DestructionConstants : MonoBehaviour
 				Collider[] array = this.FindUnderlyingCollider(destructibleObject, ref structColliderPairs, ref flimsyColliderPairs);
 				if (array != null && array.Length != 0 && (!(array[0] == null) || !(array[1] == null)))
 				{
-					bool flag = false;
-					bool flag2 = false;
+					bool hasStructure = false;
+					bool hasFlimsy = false;
 					if (array[0] != null && structColliderPairs.ContainsKey(array[0]))
 					{
-						flag = true;
+						hasStructure = true;
 					}
 					if (array[1] != null && flimsyColliderPairs.ContainsKey(array[1]))
 					{
-						flag2 = true;
+						hasFlimsy = true;
 					}
-					if (flag || flag2)
+					if (hasStructure || hasFlimsy)
 					{
-						if (flag)
+						if (hasStructure)
 						{
 							Collider key = array[0];
 							StructureGroup structureGroup = structColliderPairs[key];
@@ -1381,25 +1381,25 @@ public class DestructionConstants : MonoBehaviour
 								Debug.LogError("Cannot find structure component on hit structure when setting up structure groups! " + key.gameObject.name);
 							}
 						}
-						if (flag2)
+						if (hasFlimsy)
 						{
 							Collider key = array[1];
-							DestructibleObject destructibleObject2 = flimsyColliderPairs[key];
-							if (destructibleObject2 != null)
+							DestructibleObject flimsyParent = flimsyColliderPairs[key];
+							if (flimsyParent != null)
 							{
 								// A fence is never made dependent on another fence. This continue
 								// also skips the flimsy link for this caster on this pass.
-								if (destructibleObject2.gameObject.name.ToLower().Contains("fence") && destructibleObject.gameObject.name.ToLower().Contains("fence"))
+								if (flimsyParent.gameObject.name.ToLower().Contains("fence") && destructibleObject.gameObject.name.ToLower().Contains("fence"))
 								{
 									continue;
 								}
-								if (destructibleObject2.destructibleSetId > childFlimsyLists.Length)
+								if (flimsyParent.destructibleSetId > childFlimsyLists.Length)
 								{
 									Debug.LogError("Found out of range child!");
 								}
 								else
 								{
-									childFlimsyLists[destructibleObject2.destructibleSetId].Add(destructibleObject);
+									childFlimsyLists[flimsyParent.destructibleSetId].Add(destructibleObject);
 									destructibleObject.isDependentFlimsy = true;
 									allCasters[i] = null;
 								}
@@ -1491,10 +1491,10 @@ public class DestructionConstants : MonoBehaviour
 			Debug.LogWarning("No destructibles found in scene when baking structure group dependencies!");
 			return;
 		}
-		List<DestructibleObject> list = new List<DestructibleObject>();
-		List<DestructibleObject> list2 = new List<DestructibleObject>();
-		List<DestructibleObject> list3 = new List<DestructibleObject>();
-		List<DestructibleObject> list4 = new List<DestructibleObject>();
+		List<DestructibleObject> targetStructs = new List<DestructibleObject>();
+		List<DestructibleObject> flimsyStructs = new List<DestructibleObject>();
+		List<DestructibleObject> flimsyObjects = new List<DestructibleObject>();
+		List<DestructibleObject> standalones = new List<DestructibleObject>();
 		for (int i = 0; i < array.Length; i++)
 		{
 			DestructibleObject destructibleObject = array[i];
@@ -1502,49 +1502,49 @@ public class DestructionConstants : MonoBehaviour
 			{
 				if (destructibleObject.destructType == DestructibleObject.DestructType.flimsyObj || (destructibleObject.destructType == DestructibleObject.DestructType._standalone_ && !destructibleObject.flimsyStructureChild))
 				{
-					list3.Add(destructibleObject);
+					flimsyObjects.Add(destructibleObject);
 				}
 				else if (destructibleObject.destructType == DestructibleObject.DestructType._standalone_)
 				{
-					list4.Add(destructibleObject);
+					standalones.Add(destructibleObject);
 				}
 				else if (destructibleObject.destructType == DestructibleObject.DestructType.flimsyStruct)
 				{
-					list2.Add(destructibleObject);
+					flimsyStructs.Add(destructibleObject);
 				}
 				else if (destructibleObject.destructType == DestructibleObject.DestructType.targetStruct)
 				{
-					list.Add(destructibleObject);
+					targetStructs.Add(destructibleObject);
 				}
 			}
 		}
 		// Structure parents are targetStruct plus flimsyStruct, and flimsy parents are
 		// flimsyObj/standalone plus flimsyStruct. Casters are flimsyStruct plus
 		// flimsyObj/standalone. A flimsyStruct can therefore be both a parent and a dependent.
-		List<DestructibleObject> list5 = new List<DestructibleObject>();
-		List<DestructibleObject> list6 = new List<DestructibleObject>();
-		List<DestructibleObject> list7 = new List<DestructibleObject>();
-		list5.AddRange(list.ToArray());
-		list5.AddRange(list2.ToArray());
-		list6.AddRange(list3.ToArray());
-		list6.AddRange(list2.ToArray());
-		list7.AddRange(list2.ToArray());
-		list7.AddRange(list3.ToArray());
-		List<DestructibleObject>[] array2 = new List<DestructibleObject>[list5.Count];
-		for (int j = 0; j < array2.Length; j++)
+		List<DestructibleObject> structureParents = new List<DestructibleObject>();
+		List<DestructibleObject> flimsyParents = new List<DestructibleObject>();
+		List<DestructibleObject> casters = new List<DestructibleObject>();
+		structureParents.AddRange(targetStructs.ToArray());
+		structureParents.AddRange(flimsyStructs.ToArray());
+		flimsyParents.AddRange(flimsyObjects.ToArray());
+		flimsyParents.AddRange(flimsyStructs.ToArray());
+		casters.AddRange(flimsyStructs.ToArray());
+		casters.AddRange(flimsyObjects.ToArray());
+		List<DestructibleObject>[] childStructLists = new List<DestructibleObject>[structureParents.Count];
+		for (int j = 0; j < childStructLists.Length; j++)
 		{
-			array2[j] = new List<DestructibleObject>();
+			childStructLists[j] = new List<DestructibleObject>();
 		}
-		List<DestructibleObject>[] array3 = new List<DestructibleObject>[list6.Count];
-		for (int k = 0; k < array3.Length; k++)
+		List<DestructibleObject>[] childFlimsyLists = new List<DestructibleObject>[flimsyParents.Count];
+		for (int k = 0; k < childFlimsyLists.Length; k++)
 		{
-			array3[k] = new List<DestructibleObject>();
+			childFlimsyLists[k] = new List<DestructibleObject>();
 		}
-		Dictionary<Collider, StructureGroup> dictionary = new Dictionary<Collider, StructureGroup>();
-		Dictionary<Collider, DestructibleObject> dictionary2 = new Dictionary<Collider, DestructibleObject>();
-		for (int l = 0; l < list5.Count; l++)
+		Dictionary<Collider, StructureGroup> structColliderPairs = new Dictionary<Collider, StructureGroup>();
+		Dictionary<Collider, DestructibleObject> flimsyColliderPairs = new Dictionary<Collider, DestructibleObject>();
+		for (int l = 0; l < structureParents.Count; l++)
 		{
-			GameObject gameObject = list5[l].gameObject;
+			GameObject gameObject = structureParents[l].gameObject;
 			Collider collider = this.FindCollider(gameObject);
 			if (collider == null)
 			{
@@ -1553,7 +1553,7 @@ public class DestructionConstants : MonoBehaviour
 			}
 			// When two objects resolve to the same collider, only the first gets registered and
 			// gets an id.
-			if (!dictionary.ContainsKey(collider))
+			if (!structColliderPairs.ContainsKey(collider))
 			{
 				StructureGroup structureGroup = gameObject.GetComponent<StructureGroup>();
 				if (structureGroup == null)
@@ -1562,24 +1562,24 @@ public class DestructionConstants : MonoBehaviour
 				}
 				structureGroup.Initialize(false);
 				structureGroup.setStructID = l;
-				dictionary.Add(collider, structureGroup);
+				structColliderPairs.Add(collider, structureGroup);
 			}
 		}
-		for (int m = 0; m < list6.Count; m++)
+		for (int m = 0; m < flimsyParents.Count; m++)
 		{
-			DestructibleObject destructibleObject2 = list6[m];
-			Collider collider2 = this.FindCollider(destructibleObject2.gameObject);
-			if (collider2 == null)
+			DestructibleObject flimsyParent = flimsyParents[m];
+			Collider flimsyCollider = this.FindCollider(flimsyParent.gameObject);
+			if (flimsyCollider == null)
 			{
-				Debug.LogError("Failed to find or add collider for " + destructibleObject2.gameObject + " in " + base.gameObject.name);
-				collider2 = destructibleObject2.gameObject.AddComponent<BoxCollider>();
+				Debug.LogError("Failed to find or add collider for " + flimsyParent.gameObject + " in " + base.gameObject.name);
+				flimsyCollider = flimsyParent.gameObject.AddComponent<BoxCollider>();
 			}
-			if (!dictionary2.ContainsKey(collider2))
+			if (!flimsyColliderPairs.ContainsKey(flimsyCollider))
 			{
-				// destructibleSetId is the index into list6 and the child list array. The results
+				// destructibleSetId is the index into flimsyParents and the child list array. The results
 				// are copied back by that index below.
-				destructibleObject2.destructibleSetId = m;
-				dictionary2.Add(collider2, destructibleObject2);
+				flimsyParent.destructibleSetId = m;
+				flimsyColliderPairs.Add(flimsyCollider, flimsyParent);
 			}
 		}
 		// Each encounter layer is selected in turn so casters are tested under every layer. The
@@ -1593,33 +1593,33 @@ public class DestructionConstants : MonoBehaviour
 				for (int n = 0; n < encounterLayerParent.EncounterLayerList.Length; n++)
 				{
 					encounterLayerParent.SelectEncounterLayerByIndex(n);
-					this.CheckStructureGroupCasters(list7, ref dictionary, ref dictionary2, ref array2, ref array3);
+					this.CheckStructureGroupCasters(casters, ref structColliderPairs, ref flimsyColliderPairs, ref childStructLists, ref childFlimsyLists);
 				}
 				encounterLayerParent.SelectEncounterLayerByIndex(selectedEncounterLayerIndex);
 			}
 			else
 			{
-				this.CheckStructureGroupCasters(list7, ref dictionary, ref dictionary2, ref array2, ref array3);
+				this.CheckStructureGroupCasters(casters, ref structColliderPairs, ref flimsyColliderPairs, ref childStructLists, ref childFlimsyLists);
 			}
 		}
 		else
 		{
-			this.CheckStructureGroupCasters(list7, ref dictionary, ref dictionary2, ref array2, ref array3);
+			this.CheckStructureGroupCasters(casters, ref structColliderPairs, ref flimsyColliderPairs, ref childStructLists, ref childFlimsyLists);
 		}
 		// Only parents that collected children get their array assigned. Parents without children
 		// keep whatever they had before.
-		for (int num = 0; num < list5.Count; num++)
+		for (int structureIndex = 0; structureIndex < structureParents.Count; structureIndex++)
 		{
-			if (array2[num].Count > 0)
+			if (childStructLists[structureIndex].Count > 0)
 			{
-				list5[num].gameObject.GetComponent<StructureGroup>().flimsyChildren = array2[num].ToArray();
+				structureParents[structureIndex].gameObject.GetComponent<StructureGroup>().flimsyChildren = childStructLists[structureIndex].ToArray();
 			}
 		}
-		for (int num2 = 0; num2 < list6.Count; num2++)
+		for (int flimsyIndex = 0; flimsyIndex < flimsyParents.Count; flimsyIndex++)
 		{
-			if (array3[num2].Count > 0)
+			if (childFlimsyLists[flimsyIndex].Count > 0)
 			{
-				list6[num2].dependentFlimsies = array3[num2].ToArray();
+				flimsyParents[flimsyIndex].dependentFlimsies = childFlimsyLists[flimsyIndex].ToArray();
 			}
 		}
 	}
