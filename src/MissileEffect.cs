@@ -38,9 +38,9 @@ public class MissileEffect : WeaponEffect
 		this.projectileSpeed = parentLauncher.projectileSpeed;
 		// Each missile's speed is jittered by up to ±10% of the launcher speed. For example, 100
 		// becomes 90 to 110.
-		float num = this.projectileSpeed * 0.1f;
-		num = UnityEngine.Random.Range(-num, num);
-		this.projectileSpeed += num;
+		float speedJitter = this.projectileSpeed * 0.1f;
+		speedJitter = UnityEngine.Random.Range(-speedJitter, speedJitter);
+		this.projectileSpeed += speedJitter;
 		// The spline component is added once and reused on later fires.
 		if (this.spline == null)
 		{
@@ -90,10 +90,10 @@ public class MissileEffect : WeaponEffect
 		this.currentPos = this.startPos;
 		// Flight time = distance / speed, capped at 4 s. For example, 300 m at 100 gives 3 s (rate
 		// 0.333), and 600 m at 100 is capped to 4 s (rate 0.25). A non-positive speed gives 1 s.
-		float num = Vector3.Distance(this.startPos, this.endPos);
+		float distance = Vector3.Distance(this.startPos, this.endPos);
 		if (this.projectileSpeed > 0f)
 		{
-			this.duration = num / this.projectileSpeed;
+			this.duration = distance / this.projectileSpeed;
 		}
 		else
 		{
@@ -153,9 +153,9 @@ public class MissileEffect : WeaponEffect
 		}
 		if (this.hitInfo.DidShotHitAnything(this.hitIndex) && !string.IsNullOrEmpty(this.impactVFXBase))
 		{
-			string text = "";
-			bool flag = false;
-			string item = string.Empty;
+			string suffix = "";
+			bool isGroundImpact = false;
+			string vfxNameModifier = string.Empty;
 			AbstractActor abstractActor = this.Combat.FindActorByGUID(this.hitInfo.ShotTargetId(this.hitIndex));
 			// A hit location of 65536 is handled as a ground impact. The terrain cell's surface
 			// picks the suffix: unknown surfaces fall back to "_dirt" and both water types share
@@ -163,55 +163,55 @@ public class MissileEffect : WeaponEffect
 			// the scorch mark below.
 			if (this.hitInfo.hitLocations[this.hitIndex] == 65536)
 			{
-				flag = true;
+				isGroundImpact = true;
 				MapTerrainDataCell cellAt = this.weapon.parent.Combat.MapMetaData.GetCellAt(this.endPos);
 				if (cellAt != null)
 				{
-					item = cellAt.GetVFXNameModifier();
+					vfxNameModifier = cellAt.GetVFXNameModifier();
 					switch (cellAt.GetAudioSurfaceType())
 					{
 					case AudioSwitch_surface_type.brush:
-						text = "_brush";
+						suffix = "_brush";
 						break;
 					case AudioSwitch_surface_type.concrete:
-						text = "_concrete";
+						suffix = "_concrete";
 						break;
 					case AudioSwitch_surface_type.debris_glass:
-						text = "_debris_glass";
+						suffix = "_debris_glass";
 						break;
 					case AudioSwitch_surface_type.dirt:
-						text = "_dirt";
+						suffix = "_dirt";
 						break;
 					case AudioSwitch_surface_type.gravel:
-						text = "_gravel";
+						suffix = "_gravel";
 						break;
 					case AudioSwitch_surface_type.ice:
-						text = "_ice";
+						suffix = "_ice";
 						break;
 					case AudioSwitch_surface_type.lava:
-						text = "_lava";
+						suffix = "_lava";
 						break;
 					case AudioSwitch_surface_type.metal:
-						text = "_metal";
+						suffix = "_metal";
 						break;
 					case AudioSwitch_surface_type.mud:
-						text = "_mud";
+						suffix = "_mud";
 						break;
 					case AudioSwitch_surface_type.sand:
-						text = "_sand";
+						suffix = "_sand";
 						break;
 					case AudioSwitch_surface_type.snow:
-						text = "_snow";
+						suffix = "_snow";
 						break;
 					case AudioSwitch_surface_type.water_deep:
 					case AudioSwitch_surface_type.water_shallow:
-						text = "_water";
+						suffix = "_water";
 						break;
 					case AudioSwitch_surface_type.wood:
-						text = "_wood";
+						suffix = "_wood";
 						break;
 					default:
-						text = "_dirt";
+						suffix = "_dirt";
 						break;
 					}
 				}
@@ -220,25 +220,25 @@ public class MissileEffect : WeaponEffect
 			{
 				// "_crit" is used when per-shot damage exceeds the armor left at the hit location.
 				// For example, 4 damage against 3 armor.
-				text = "_crit";
+				suffix = "_crit";
 			}
 			else if (this.impactVFXVariations != null && this.impactVFXVariations.Length != 0)
 			{
 				// Otherwise a random variation is chosen. Random.Range with int bounds excludes
 				// the maximum, so every index is valid.
-				int num = UnityEngine.Random.Range(0, this.impactVFXVariations.Length);
-				text = "_" + this.impactVFXVariations[num];
+				int variationIndex = UnityEngine.Random.Range(0, this.impactVFXVariations.Length);
+				suffix = "_" + this.impactVFXVariations[variationIndex];
 			}
 			// The name is the base, then the surface or variation suffix, then the terrain
 			// modifier. For example, base + "_dirt" + the cell's modifier.
-			string explosionName = string.Format("{0}{1}{2}", this.impactVFXBase, text, item);
+			string explosionName = string.Format("{0}{1}{2}", this.impactVFXBase, suffix, vfxNameModifier);
 			this.SpawnImpactExplosion(explosionName);
-			if (flag)
+			if (isGroundImpact)
 			{
 				// Scorch size is 20 to 25, scaled by 0.75 for SRMs, which gives 15 to 18.75.
-				float num2 = UnityEngine.Random.Range(20f, 25f) * (this.isSRM ? 0.75f : 1f);
+				float scorchSize = UnityEngine.Random.Range(20f, 25f) * (this.isSRM ? 0.75f : 1f);
 				Vector3 right = new Vector3(UnityEngine.Random.Range(0f, 1f), 0f, UnityEngine.Random.Range(0f, 1f));
-				FootstepManager.Instance.AddScorch(this.endPos, right.normalized, new Vector3(num2, num2, num2), false);
+				FootstepManager.Instance.AddScorch(this.endPos, right.normalized, new Vector3(scorchSize, scorchSize, scorchSize), false);
 			}
 		}
 		this.PlayImpactDamageOverlay();
@@ -261,28 +261,28 @@ public class MissileEffect : WeaponEffect
 			WeaponEffect.logger.LogError("Missile impact had an invalid explosion prefab : " + explosionName);
 			return;
 		}
-		ParticleSystem component = gameObject.GetComponent<ParticleSystem>();
-		BTLight componentInChildren = gameObject.GetComponentInChildren<BTLight>(true);
-		BTWindZone componentInChildren2 = gameObject.GetComponentInChildren<BTWindZone>(true);
+		ParticleSystem particles = gameObject.GetComponent<ParticleSystem>();
+		BTLight impactLight = gameObject.GetComponentInChildren<BTLight>(true);
+		BTWindZone windZone = gameObject.GetComponentInChildren<BTWindZone>(true);
 		// The instance comes from a pool, so it is stopped and cleared first to drop particles
 		// left from its last use.
-		component.Stop(true);
-		component.Clear(true);
-		component.transform.position = this.endPos;
-		component.transform.LookAt(this.preFireEndPos);
-		BTCustomRenderer.SetVFXMultiplier(component);
-		component.Play(true);
-		if (componentInChildren != null)
+		particles.Stop(true);
+		particles.Clear(true);
+		particles.transform.position = this.endPos;
+		particles.transform.LookAt(this.preFireEndPos);
+		BTCustomRenderer.SetVFXMultiplier(particles);
+		particles.Play(true);
+		if (impactLight != null)
 		{
-			componentInChildren.contributeVolumetrics = true;
-			componentInChildren.volumetricsMultiplier = 1000f;
-			componentInChildren.intensity = this.impactLightIntensity;
-			componentInChildren.FadeIntensity(0f, 0.5f);
-			componentInChildren.RefreshLightSettings(true);
+			impactLight.contributeVolumetrics = true;
+			impactLight.volumetricsMultiplier = 1000f;
+			impactLight.intensity = this.impactLightIntensity;
+			impactLight.FadeIntensity(0f, 0.5f);
+			impactLight.RefreshLightSettings(true);
 		}
-		if (componentInChildren2 != null)
+		if (windZone != null)
 		{
-			componentInChildren2.PlayAnimCurve();
+			windZone.PlayAnimCurve();
 		}
 		// AutoPoolObject is added when absent and initialised with the prefab name so the instance
 		// can go back to its pool.
@@ -291,7 +291,7 @@ public class MissileEffect : WeaponEffect
 		{
 			autoPoolObject = gameObject.AddComponent<AutoPoolObject>();
 		}
-		autoPoolObject.Init(this.weapon.parent.Combat.DataManager, explosionName, component);
+		autoPoolObject.Init(this.weapon.parent.Combat.DataManager, explosionName, particles);
 		gameObject.transform.rotation = UnityEngine.Random.rotationUniform;
 		// Narc and Inferno sounds take priority over the SRM/LRM explosion size.
 		if (this.weapon.WeaponSubType == WeaponSubType.Narc)
@@ -353,57 +353,57 @@ public class MissileEffect : WeaponEffect
 
 	private void GenerateMissilePath()
 	{
-		float num = this.parentLauncher.missileCurveStrength;
+		float curveStrength = this.parentLauncher.missileCurveStrength;
 		// Because the int maximum is exclusive, the segment count is 2 to frequency−1. The array
 		// holds count+1 points, both ends included. For example, 4 segments place inner points at
 		// 0.25, 0.5 and 0.75 of the path.
-		int num2 = UnityEngine.Random.Range(2, this.parentLauncher.missileCurveFrequency);
+		int segmentCount = UnityEngine.Random.Range(2, this.parentLauncher.missileCurveFrequency);
 		// With curve strength below ArcMinForce or a frequency under 1, the path is a plain
 		// two-segment Bezier with no offset.
-		if (num < this.ArcMinForce || this.parentLauncher.missileCurveFrequency < 1)
+		if (curveStrength < this.ArcMinForce || this.parentLauncher.missileCurveFrequency < 1)
 		{
-			num = 0f;
-			num2 = 2;
+			curveStrength = 0f;
+			segmentCount = 2;
 		}
 		// SRMs that miss their chosen target wobble more: strength grows by 5 to 12 and the
 		// segment count by 3 to 8.
 		if (this.isSRM && !this.hitInfo.DidShotHitChosenTarget(this.hitIndex))
 		{
-			num += UnityEngine.Random.Range(5f, 12f);
-			num2 += UnityEngine.Random.Range(3, 9);
+			curveStrength += UnityEngine.Random.Range(5f, 12f);
+			segmentCount += UnityEngine.Random.Range(3, 9);
 		}
-		float d = 1f / (float)num2;
-		Vector3 vector2 = Vector3.up;
-		Vector3 b = this.endPos - this.startPos;
-		Vector3[] array = new Vector3[num2 + 1];
-		array[0] = this.startPos;
-		float num3 = this.isSRM ? 0f : 25f;
-		for (int i = 1; i < num2; i++)
+		float segmentFraction = 1f / (float)segmentCount;
+		Vector3 offset = Vector3.up;
+		Vector3 travel = this.endPos - this.startPos;
+		Vector3[] points = new Vector3[segmentCount + 1];
+		points[0] = this.startPos;
+		float terrainClearance = this.isSRM ? 0f : 25f;
+		for (int i = 1; i < segmentCount; i++)
 		{
-			Vector3 a = Vector3.Lerp(this.startPos, this.endPos, d * (float)i);
-			float d2 = UnityEngine.Random.Range(-num, num);
-			vector2 = Vector3.up * d2;
+			Vector3 linePoint = Vector3.Lerp(this.startPos, this.endPos, segmentFraction * (float)i);
+			float offsetLength = UnityEngine.Random.Range(-curveStrength, curveStrength);
+			offset = Vector3.up * offsetLength;
 			// The random offset is spun around the travel direction. Its downward part is clamped
 			// to 0, so points are only pushed up or sideways.
-			vector2 = Quaternion.AngleAxis((float)UnityEngine.Random.Range(0, 360), b) * vector2;
-			if (vector2.y < 0f)
+			offset = Quaternion.AngleAxis((float)UnityEngine.Random.Range(0, 360), travel) * offset;
+			if (offset.y < 0f)
 			{
-				vector2.y = 0f;
+				offset.y = 0f;
 			}
-			Vector3 vector3 = a + vector2;
-			float lerpedHeightAt = this.Combat.MapMetaData.GetLerpedHeightAt(vector3, false);
+			Vector3 point = linePoint + offset;
+			float lerpedHeightAt = this.Combat.MapMetaData.GetLerpedHeightAt(point, false);
 			// A point below the terrain is lifted to terrain height, plus 25 for LRMs.
-			if (vector3.y < lerpedHeightAt)
+			if (point.y < lerpedHeightAt)
 			{
-				vector3.y = lerpedHeightAt + num3;
+				point.y = lerpedHeightAt + terrainClearance;
 			}
-			array[i] = vector3;
+			points[i] = point;
 		}
-		array[num2] = this.endPos;
+		points[segmentCount] = this.endPos;
 		this.spline.Interpolation = CurvyInterpolation.Bezier;
 		this.spline.Clear();
 		this.spline.Closed = false;
-		this.spline.Add(array);
+		this.spline.Add(points);
 	}
 
 	private void GenerateIndirectMissilePath()
@@ -412,53 +412,53 @@ public class MissileEffect : WeaponEffect
 		{
 			this.parentLauncher.cachedIndirectFireArc.AddRange(WeaponRangeIndicators.GetPointsForArcDodgeBuildings(WeaponRangeIndicators.Instance.IndirectFireMaxPoints, WeaponRangeIndicators.Instance.IndirectFireMinArcHeight, this.startPos, this.endPos, UnityGameInstance.BattleTechGame.Combat.MapMetaData, WeaponRangeIndicators.Instance.IndirectFireBuffer, WeaponRangeIndicators.Instance.IndirectFireMaxArcHeight, WeaponRangeIndicators.Instance.IndirectFireCheckFreq, false));
 		}
-		float num = this.parentLauncher.missileCurveStrength;
+		float curveStrength = this.parentLauncher.missileCurveStrength;
 		// At least IndirectArcMinPoints points are used, ends included.
-		int b = Mathf.Max(UnityEngine.Random.Range(2, this.parentLauncher.missileCurveFrequency), this.IndirectArcMinPoints);
-		if (num < this.ArcMinForce)
+		int pointCount = Mathf.Max(UnityEngine.Random.Range(2, this.parentLauncher.missileCurveFrequency), this.IndirectArcMinPoints);
+		if (curveStrength < this.ArcMinForce)
 		{
-			num = 0f;
+			curveStrength = 0f;
 		}
-		Vector3[] array = new Vector3[b];
-		array[0] = this.startPos;
-		Vector3 vector = Vector3.up;
+		Vector3[] points = new Vector3[pointCount];
+		points[0] = this.startPos;
+		Vector3 offset = Vector3.up;
 		this.spline.Interpolation = CurvyInterpolation.Bezier;
 		this.spline.Clear();
 		this.spline.Closed = false;
-		Vector3 b2 = this.endPos - this.startPos;
-		Vector3 b3 = this.startPos - this.parentLauncher.cachedIndirectFireArc[0];
-		Vector3 b4 = this.endPos - this.parentLauncher.cachedIndirectFireArc[this.parentLauncher.cachedIndirectFireArc.Count - 1];
-		for (int i = 1; i < b - 1; i++)
+		Vector3 travel = this.endPos - this.startPos;
+		Vector3 startShift = this.startPos - this.parentLauncher.cachedIndirectFireArc[0];
+		Vector3 endShift = this.endPos - this.parentLauncher.cachedIndirectFireArc[this.parentLauncher.cachedIndirectFireArc.Count - 1];
+		for (int i = 1; i < pointCount - 1; i++)
 		{
-			float num2 = (float)i / (float)(b - 1);
-			// The cached arc is sampled at fraction num2. For example, with 10 cached points and b
-			// = 9, i = 3 gives 3.75, which lerps 0.75 of the way from arc[3] to arc[4]. Past the
+			float fraction = (float)i / (float)(pointCount - 1);
+			// The cached arc is sampled at fraction. For example, with 10 cached points and
+			// pointCount = 9, i = 3 gives 3.75, which lerps 0.75 of the way from arc[3] to arc[4]. Past the
 			// last segment, the last cached point is used.
-			int num3 = Mathf.FloorToInt(num2 * (float)this.parentLauncher.cachedIndirectFireArc.Count);
-			int index = num3 + 1;
-			Vector3 vector2;
-			if (index >= this.parentLauncher.cachedIndirectFireArc.Count)
+			int arcIndex = Mathf.FloorToInt(fraction * (float)this.parentLauncher.cachedIndirectFireArc.Count);
+			int nextArcIndex = arcIndex + 1;
+			Vector3 point;
+			if (nextArcIndex >= this.parentLauncher.cachedIndirectFireArc.Count)
 			{
-				vector2 = this.parentLauncher.cachedIndirectFireArc[num3];
+				point = this.parentLauncher.cachedIndirectFireArc[arcIndex];
 			}
 			else
 			{
-				vector2 = Vector3.Lerp(this.parentLauncher.cachedIndirectFireArc[num3], this.parentLauncher.cachedIndirectFireArc[index], num2 * (float)this.parentLauncher.cachedIndirectFireArc.Count % 1f);
+				point = Vector3.Lerp(this.parentLauncher.cachedIndirectFireArc[arcIndex], this.parentLauncher.cachedIndirectFireArc[nextArcIndex], fraction * (float)this.parentLauncher.cachedIndirectFireArc.Count % 1f);
 			}
 			// The start and end offsets are blended so the cached arc is shifted to run from this
 			// missile's own start to its own end.
-			vector2 += b3 * (1f - num2);
-			vector2 += b4 * num2;
+			point += startShift * (1f - fraction);
+			point += endShift * fraction;
 			// Unlike the direct path, this offset is neither clamped upward nor kept above
 			// terrain.
-			float d = UnityEngine.Random.Range(-num, num);
-			vector = Vector3.up * d;
-			vector = Quaternion.AngleAxis((float)UnityEngine.Random.Range(0, 360), b2) * vector;
-			vector2 += vector;
-			array[i] = vector2;
+			float offsetLength = UnityEngine.Random.Range(-curveStrength, curveStrength);
+			offset = Vector3.up * offsetLength;
+			offset = Quaternion.AngleAxis((float)UnityEngine.Random.Range(0, 360), travel) * offset;
+			point += offset;
+			points[i] = point;
 		}
-		array[b - 1] = this.endPos;
-		this.spline.Add(array);
+		points[pointCount - 1] = this.endPos;
+		this.spline.Add(points);
 	}
 
 	protected override void OnPreFireComplete()
