@@ -154,8 +154,8 @@ namespace MechEngineer.Features.BehaviorTreeFixes
     {
       // An ideal distance below 1 fails at once, which also keeps the division below away from
       // zero.
-      float num = AppetitivePreferInIdealWeaponRangeHostileFactor.CalcIdealDistance(unit);
-      if (num < 1f)
+      float idealDistance = AppetitivePreferInIdealWeaponRangeHostileFactor.CalcIdealDistance(unit);
+      if (idealDistance < 1f)
       {
         return BehaviorTreeResults.BehaviorTreeResultsFromBoolean(false);
       }
@@ -168,8 +168,8 @@ namespace MechEngineer.Features.BehaviorTreeFixes
           // Ratio of the actual distance to the ideal distance. It succeeds when the ratio is
           // strictly between 0.8 and 1.2. With an ideal of 300, an enemy at 330 gives 1.1 and
           // passes, while one at 360 gives 1.2 and does not.
-          float num2 = (cbt.CurrentPosition - this.unit.CurrentPosition).magnitude / num;
-          if ((num2 < 1.2f) && (num2 > 0.8f))
+          float distanceRatio = (cbt.CurrentPosition - this.unit.CurrentPosition).magnitude / idealDistance;
+          if ((distanceRatio < 1.2f) && (distanceRatio > 0.8f))
           {
             return BehaviorTreeResults.BehaviorTreeResultsFromBoolean(true);
           }
@@ -276,11 +276,11 @@ namespace MechEngineer.Features.BehaviorTreeFixes
       // weapons that cannot fire. The destination stops this far short of the enemy along the
       // straight line. For example, an enemy 150 away with a standoff of 20 gives a move of at
       // most 130.
-      float num = 20f;
+      float standoffDistance = 20f;
       foreach (Weapon weapon in this.unit.Weapons)
       {
         float minRange = weapon.MinRange;
-        num = Mathf.Max(num, minRange);
+        standoffDistance = Mathf.Max(standoffDistance, minRange);
       }
       // Every entry in enemyUnits must be an AbstractActor here, because this foreach casts each
       // ICombatant explicitly.
@@ -289,39 +289,39 @@ namespace MechEngineer.Features.BehaviorTreeFixes
         if (AIUtil.UnitHasDetectionToTargetFromCurrentPosition(unit, abstractActor))
         {
           this.LogAI("Considering moving towards " + abstractActor.Description.Name, "AI.BehaviorNodes");
-          Vector3 a = abstractActor.CurrentPosition - currentPosition;
-          float magnitude = a.magnitude;
-          if (magnitude < num)
+          Vector3 toEnemy = abstractActor.CurrentPosition - currentPosition;
+          float magnitude = toEnemy.magnitude;
+          if (magnitude < standoffDistance)
           {
             this.LogAI("trying to attack, but too close", "AI.BehaviorNodes");
           }
           else
           {
-            float num3 = magnitude - num;
-            a = Vector3.ClampMagnitude(a, num3);
-            Vector3 vector = currentPosition + a;
+            float moveDistance = magnitude - standoffDistance;
+            toEnemy = Vector3.ClampMagnitude(toEnemy, moveDistance);
+            Vector3 destination = currentPosition + toEnemy;
 
-            vector = RegionUtil.MaybeClipMovementDestinationToStayInsideRegion(unit, vector);
-            vector = AIUtil.MaybeClipMovementDestinationToStayWithinLanceSpread(unit, vector);
+            destination = RegionUtil.MaybeClipMovementDestinationToStayInsideRegion(unit, destination);
+            destination = AIUtil.MaybeClipMovementDestinationToStayWithinLanceSpread(unit, destination);
 
             // Skip targets whose region and lance-spread clipping leaves the unit less than 1 unit
             // from where it stands.
-            if ((vector - this.unit.CurrentPosition).magnitude < 1f) continue;
+            if ((destination - this.unit.CurrentPosition).magnitude < 1f) continue;
 
             this.LogAI("Found a path to my target", "AI.BehaviorNodes");
-            List<Weapon> list = new List<Weapon>();
+            List<Weapon> firingWeapons = new List<Weapon>();
             for (int l = 0; l < this.unit.Weapons.Count; l++)
             {
-              Weapon weapon2 = this.unit.Weapons[l];
+              Weapon weapon = this.unit.Weapons[l];
               // A weapon counts only if it can fire and will fire at the target from the clipped
               // destination while facing the target.
-              if (weapon2.CanFire && weapon2.WillFireAtTargetFromPosition(abstractActor, vector, Quaternion.LookRotation(abstractActor.CurrentPosition - vector)))
+              if (weapon.CanFire && weapon.WillFireAtTargetFromPosition(abstractActor, destination, Quaternion.LookRotation(abstractActor.CurrentPosition - destination)))
               {
                 this.LogAI("Found a weapon that will shoot at my target", "AI.BehaviorNodes");
-                list.Add(weapon2);
+                firingWeapons.Add(weapon);
               }
             }
-            if (list.Count > 0)
+            if (firingWeapons.Count > 0)
             {
               bool foundWeapon = false;
               float minWeaponRange = getMinWeaponRange(out foundWeapon);
@@ -335,26 +335,26 @@ namespace MechEngineer.Features.BehaviorTreeFixes
               // The first pass plans with only 80% of MaxCost. The fallback pass uses the full
               // cost.
               float maxCost = this.unit.Pathing.MaxCost * 0.8f;
-              Vector3 lookAtDirection = vector;
-              List<Vector3> pathToDestination = DynamicLongRangePathfinder.GetPathToDestination(vector, maxCost, this.unit, false, minWeaponRange);
+              Vector3 lookAtDirection = destination;
+              List<Vector3> pathToDestination = DynamicLongRangePathfinder.GetPathToDestination(destination, maxCost, this.unit, false, minWeaponRange);
               if (pathToDestination == null || pathToDestination.Count == 0)
               {
                 continue;
               }
               PathNodeGrid patherGrid = this.unit.Pathing.CurrentGrid;
-              PathNode path = this.unit.Pathing.UpdateAIPath(vector, lookAtDirection, MoveType.Walking);
+              PathNode path = this.unit.Pathing.UpdateAIPath(destination, lookAtDirection, MoveType.Walking);
               path = AIUtil.GetPrunedClosestValidPathNode(this.unit, patherGrid, this.unit.Combat, maxCost, pathToDestination);
               if (path == null)
               {
                 continue;
               }
               Vector3 position = path.Position;
-              Vector3 currentPosition2 = this.unit.CurrentPosition;
+              Vector3 unitPosition = this.unit.CurrentPosition;
               AIUtil.LogAI(string.Format("issuing order from [{0} {1} {2}] to [{3} {4} {5}] looking at [{6} {7} {8}]", new object[]
                  {
-                    currentPosition2.x,
-                    currentPosition2.y,
-                    currentPosition2.z,
+                    unitPosition.x,
+                    unitPosition.y,
+                    unitPosition.z,
                     position.x,
                     position.y,
                     position.z,
@@ -366,7 +366,7 @@ namespace MechEngineer.Features.BehaviorTreeFixes
               return new BehaviorTreeResults(BehaviorNodeState.Success)
               {
                 orderInfo = new MovementOrderInfo(position, lookAtDirection),
-                debugOrderString = string.Format("{0} moving toward target: {1} dest: {2}", name, abstractActor.DisplayName, vector)
+                debugOrderString = string.Format("{0} moving toward target: {1} dest: {2}", name, abstractActor.DisplayName, destination)
               };
             }
             this.LogAI("But cannot find firing solution to my target", "AI.BehaviorNodes");
@@ -375,7 +375,7 @@ namespace MechEngineer.Features.BehaviorTreeFixes
       }
       // Fallback pass. It needs neither detection nor a firing solution, uses the full MaxCost,
       // faces the enemy's position and sprints.
-      foreach (AbstractActor abstractActor2 in this.tree.enemyUnits)
+      foreach (AbstractActor enemy in this.tree.enemyUnits)
       {
         bool foundWeapon = false;
         var minWeaponRange = getMinWeaponRange(out foundWeapon);
@@ -396,57 +396,57 @@ namespace MechEngineer.Features.BehaviorTreeFixes
             minWeaponRange = unit.Combat.HexGrid.HexWidth;
           }
         }
-        if (abstractActor2?.IsGhosted == true)
+        if (enemy?.IsGhosted == true)
         {
           //  if we have a weapon, don't go straight to max range, because ranges can be reduced by weather and we might not have line of fire at max
           minWeaponRange = Mathf.Min(minWeaponRange,unit.MaxWalkDistance);
         }
 
-        this.LogAI("Considering moving towards " + abstractActor2.Description.Name, "AI.BehaviorNodes");
-        Vector3 currentPosition3 = abstractActor2.CurrentPosition;
-        Vector3 a2 = currentPosition3 - currentPosition;
-        float magnitude2 = a2.magnitude;
-        if (magnitude2 < num)
+        this.LogAI("Considering moving towards " + enemy.Description.Name, "AI.BehaviorNodes");
+        Vector3 enemyPosition = enemy.CurrentPosition;
+        Vector3 toEnemy = enemyPosition - currentPosition;
+        float magnitude = toEnemy.magnitude;
+        if (magnitude < standoffDistance)
         {
           this.LogAI("trying to attack, but too close", "AI.BehaviorNodes");
         }
         else
         {
-          float num6 = magnitude2 - num;
-          a2 = Vector3.ClampMagnitude(a2, num6);
-          Vector3 vector5 = currentPosition + a2;
+          float moveDistance = magnitude - standoffDistance;
+          toEnemy = Vector3.ClampMagnitude(toEnemy, moveDistance);
+          Vector3 destination = currentPosition + toEnemy;
 
-          vector5 = RegionUtil.MaybeClipMovementDestinationToStayInsideRegion(unit, vector5);
-          vector5 = AIUtil.MaybeClipMovementDestinationToStayWithinLanceSpread(unit, vector5);
-          float maxCost2 = this.unit.Pathing.MaxCost;
-          List<Vector3> pathToDestination2 = DynamicLongRangePathfinder.GetPathToDestination(vector5, maxCost2, this.unit, false, minWeaponRange);
-          if (pathToDestination2 != null && pathToDestination2.Count != 0)
+          destination = RegionUtil.MaybeClipMovementDestinationToStayInsideRegion(unit, destination);
+          destination = AIUtil.MaybeClipMovementDestinationToStayWithinLanceSpread(unit, destination);
+          float maxCost = this.unit.Pathing.MaxCost;
+          List<Vector3> pathToDestination = DynamicLongRangePathfinder.GetPathToDestination(destination, maxCost, this.unit, false, minWeaponRange);
+          if (pathToDestination != null && pathToDestination.Count != 0)
           {
             // The AI path is updated before the current grid is read for pruning.
-            unit.Pathing.UpdateAIPath(vector5, currentPosition3, MoveType.Walking);
-            PathNodeGrid patherGrid2 = unit.Pathing.CurrentGrid;
-            PathNode pathNode2 = AIUtil.GetPrunedClosestValidPathNode(unit, patherGrid2, unit.Combat, maxCost2, pathToDestination2);
-            if (pathNode2 != null)
+            unit.Pathing.UpdateAIPath(destination, enemyPosition, MoveType.Walking);
+            PathNodeGrid patherGrid = unit.Pathing.CurrentGrid;
+            PathNode pathNode = AIUtil.GetPrunedClosestValidPathNode(unit, patherGrid, unit.Combat, maxCost, pathToDestination);
+            if (pathNode != null)
             {
-              Vector3 position2 = pathNode2.Position;
-              Vector3 currentPosition4 = unit.CurrentPosition;
+              Vector3 position = pathNode.Position;
+              Vector3 unitPosition = unit.CurrentPosition;
               AIUtil.LogAI(string.Format("issuing order from [{0} {1} {2}] to [{3} {4} {5}]", new object[]
               {
-									currentPosition4.x,
-                 currentPosition4.y,
-                 currentPosition4.z,
-                 position2.x,
-                 position2.y,
-                 position2.z
+									unitPosition.x,
+                 unitPosition.y,
+                 unitPosition.z,
+                 position.x,
+                 position.y,
+                 position.z
               }), "AI.DecisionMaking");
               this.LogAI("Found a path to my target", "AI.BehaviorNodes");
               return new BehaviorTreeResults(BehaviorNodeState.Success)
               {
-                orderInfo = new MovementOrderInfo(position2, currentPosition3)
+                orderInfo = new MovementOrderInfo(position, enemyPosition)
                 {
                   IsSprinting = true
                 },
-                debugOrderString = string.Format("{0} (no firing solution) moving toward target: {1} dest: {2}", name, abstractActor2.DisplayName, position2)
+                debugOrderString = string.Format("{0} (no firing solution) moving toward target: {1} dest: {2}", name, enemy.DisplayName, position)
               };
             }
           }
@@ -516,12 +516,12 @@ namespace MechEngineer.Features.BehaviorTreeFixes
             if (pathNode != null)
             {
               Vector3 position = pathNode.Position;
-              Vector3 currentPosition2 = this.unit.CurrentPosition;
+              Vector3 unitPosition = this.unit.CurrentPosition;
               this.LogAI(string.Format("issuing order from [{0} {1} {2}] to [{3} {4} {5}] looking at [{6} {7} {8}]", new object[]
               {
-                currentPosition2.x,
-                currentPosition2.y,
-                currentPosition2.z,
+                unitPosition.x,
+                unitPosition.y,
+                unitPosition.z,
                 position.x,
                 position.y,
                 position.z,
