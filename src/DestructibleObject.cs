@@ -1165,12 +1165,12 @@ public class DestructibleObject : MonoBehaviour
                         damagedInstance.children[i].rsHealth *= percent;
 
                         // Assign rotation
-                        float num4 = 5f * (1f - percent);
+                        float maxTilt = 5f * (1f - percent);
                         // Each piece is tilted randomly by up to 5 × (1 - percent) degrees per
                         // axis; at 40% health that is up to 3°. rsRotation keeps the tilt in the
                         // piece's stored state as well as on its transform.
-                        Quaternion quaternion = Quaternion.Euler(new Vector3(UnityEngine.Random.Range(0, num4),
-                            UnityEngine.Random.Range(0, num4), UnityEngine.Random.Range(0, num4)));
+                        Quaternion quaternion = Quaternion.Euler(new Vector3(UnityEngine.Random.Range(0, maxTilt),
+                            UnityEngine.Random.Range(0, maxTilt), UnityEngine.Random.Range(0, maxTilt)));
                         damagedInstance.children[i].rsRotation = quaternion;
                         transform.localRotation = quaternion;
                     }
@@ -2158,19 +2158,19 @@ public class DestructibleObject : MonoBehaviour
             return false;
         }
 
-        MeshRenderer mr1 = go.AddComponent<MeshRenderer>();
-        MeshFilter mf1 = go.GetComponent<MeshFilter>();
-        if (mf1 != (UnityEngine.Object)null)
+        MeshRenderer meshRenderer = go.AddComponent<MeshRenderer>();
+        MeshFilter meshFilter = go.GetComponent<MeshFilter>();
+        if (meshFilter != (UnityEngine.Object)null)
         {
             Debug.LogWarning($"Object {go.name} has mesh filter on parent and should not! Skipping!");
             return false;
         }
 
-        mf1 = go.AddComponent<MeshFilter>();
-        mf1.sharedMesh = mesh;
+        meshFilter = go.AddComponent<MeshFilter>();
+        meshFilter.sharedMesh = mesh;
         go.SetActive(true);
         go.name = go.name + "_merged";
-        mr1.sharedMaterials = subMaterials.ToArray();
+        meshRenderer.sharedMaterials = subMaterials.ToArray();
 
         for (int i = 0; i < parts.Count; i++)
         {
@@ -3323,17 +3323,17 @@ public class DestructibleObject : MonoBehaviour
     /// </summary>
     public void BuildingCollideDustTrigger(Vector3 damageLocation, Vector3 damageForce, float forceMagnitude)
     {
-        Vector3 newVec3 = FindHalfWayPoint(base.gameObject.transform.position, damageLocation);
+        Vector3 halfwayPoint = FindHalfWayPoint(base.gameObject.transform.position, damageLocation);
 
-        AudioEventManager.SpawnAudioEmitter<AudioEventList_breakable>(flimsyStructInitialImpact, newVec3, false);
-        AudioEventManager.SpawnAudioEmitter<AudioEventList_small>(flimsyStructInitialCollapse, newVec3, false);
+        AudioEventManager.SpawnAudioEmitter<AudioEventList_breakable>(flimsyStructInitialImpact, halfwayPoint, false);
+        AudioEventManager.SpawnAudioEmitter<AudioEventList_small>(flimsyStructInitialCollapse, halfwayPoint, false);
 
         if (destructionConstantsComponent != (UnityEngine.Object) null)
         {
             // VFX
             destructionConstantsComponent.PlayPooledDestructionVFX(
                 DestructionConstants.DestructionPooledParticle.concreteBurstMedium,
-                newVec3);
+                halfwayPoint);
         }
     }
 
