@@ -293,41 +293,41 @@ namespace ZENVORIA.Pooling
 		public static GameObject Spawn(GameObject prefab, Transform parent, Vector3 position, Quaternion rotation)
 		{
 			PrefabPool pp;
-			GameObject obj;
+			GameObject instance;
 			string poolName = GetPoolName(prefab);
 			// When no pool exists, a plain instance is made and no pool is registered. Each call
 			// instantiates again.
 			if (!Instance.poolMap.TryGetValue(poolName, out pp))
 			{
-				float time = Time.realtimeSinceStartup;
-				obj = Instantiate(prefab) as GameObject;
-				float time2 = Time.realtimeSinceStartup;
+				float startTime = Time.realtimeSinceStartup;
+				instance = Instantiate(prefab) as GameObject;
+				float endTime = Time.realtimeSinceStartup;
 				// Logs instantiations over 10 ms. For example, 0.025 s is printed as 25ms.
-				if (time2 - time > 0.01f)
+				if (endTime - startTime > 0.01f)
 				{
-					logger.LogDebug(string.Format("Instantiating {0} is slow ({1:0.#}ms).", poolName, (time2 - time) * 1000), prefab);
+					logger.LogDebug(string.Format("Instantiating {0} is slow ({1:0.#}ms).", poolName, (endTime - startTime) * 1000), prefab);
 				}
 
 				// matching PrefabPool.SpawnObject
-				Transform transform = obj.transform;
+				Transform transform = instance.transform;
 				// incase the instantiated prefab has a non zero pos/rot
 				Vector3 localScale = transform.localScale;
 				transform.SetParent(parent);
 				transform.localPosition = position;
 				transform.localRotation = rotation;
 				transform.localScale = localScale;
-				obj.BroadcastMessage("OnObjectPoolSpawn", obj, SendMessageOptions.DontRequireReceiver);
+				instance.BroadcastMessage("OnObjectPoolSpawn", instance, SendMessageOptions.DontRequireReceiver);
 			}
 			else
 			{
-				obj = pp.SpawnObject(parent, position, rotation);
-				if (obj == null)
+				instance = pp.SpawnObject(parent, position, rotation);
+				if (instance == null)
 				{
 					logger.LogWarning("Unable to spawn pooled object: " + prefab);
 					return null;
 				}
 			}
-			return obj;
+			return instance;
 		}
 
 		/// <summary>
