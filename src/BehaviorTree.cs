@@ -368,11 +368,11 @@ public class BehaviorTree : IGuid
 	{
 		if (this.unit.team != null)
 		{
-			List<ITargetPriorityRecord> ignoreTargetRecords = this.unit.team.BehaviorVariables.IgnoreTargetRecords;
-			for (int i = 0; i < ignoreTargetRecords.Count; i++)
+			List<ITargetPriorityRecord> teamIgnoreTargetRecords = this.unit.team.BehaviorVariables.IgnoreTargetRecords;
+			for (int i = 0; i < teamIgnoreTargetRecords.Count; i++)
 			{
-				int num;
-				if (ignoreTargetRecords[i].GetTargetPriorityForUnit(targetUnit, out num))
+				int priority;
+				if (teamIgnoreTargetRecords[i].GetTargetPriorityForUnit(targetUnit, out priority))
 				{
 					return true;
 				}
@@ -380,11 +380,11 @@ public class BehaviorTree : IGuid
 		}
 		if (this.unit.lance != null)
 		{
-			List<ITargetPriorityRecord> ignoreTargetRecords2 = this.unit.lance.BehaviorVariables.IgnoreTargetRecords;
-			for (int j = 0; j < ignoreTargetRecords2.Count; j++)
+			List<ITargetPriorityRecord> lanceIgnoreTargetRecords = this.unit.lance.BehaviorVariables.IgnoreTargetRecords;
+			for (int j = 0; j < lanceIgnoreTargetRecords.Count; j++)
 			{
-				int num2;
-				if (ignoreTargetRecords2[j].GetTargetPriorityForUnit(targetUnit, out num2))
+				int priority;
+				if (lanceIgnoreTargetRecords[j].GetTargetPriorityForUnit(targetUnit, out priority))
 				{
 					return true;
 				}
@@ -393,8 +393,8 @@ public class BehaviorTree : IGuid
 
 		for (int k = 0; k < this.unitBehaviorVariables.IgnoreTargetRecords.Count; k++)
 		{
-			int num3;
-			if (this.unitBehaviorVariables.IgnoreTargetRecords[k].GetTargetPriorityForUnit(targetUnit, out num3))
+			int priority;
+			if (this.unitBehaviorVariables.IgnoreTargetRecords[k].GetTargetPriorityForUnit(targetUnit, out priority))
 			{
 				return true;
 			}
@@ -412,40 +412,40 @@ public class BehaviorTree : IGuid
 		{
 			return 0;
 		}
-		int num = 0;
+		int priority = 0;
 		if (this.unit.team != null)
 		{
-			List<ITargetPriorityRecord> targetPriorityRecords = this.unit.team.BehaviorVariables.TargetPriorityRecords;
-			for (int i = 0; i < targetPriorityRecords.Count; i++)
+			List<ITargetPriorityRecord> teamTargetPriorityRecords = this.unit.team.BehaviorVariables.TargetPriorityRecords;
+			for (int i = 0; i < teamTargetPriorityRecords.Count; i++)
 			{
-				int num2;
-				if (targetPriorityRecords[i].GetTargetPriorityForUnit(targetUnit, out num2))
+				int recordPriority;
+				if (teamTargetPriorityRecords[i].GetTargetPriorityForUnit(targetUnit, out recordPriority))
 				{
-					num = num2;
+					priority = recordPriority;
 				}
 			}
 		}
 		if (this.unit.lance != null)
 		{
-			List<ITargetPriorityRecord> targetPriorityRecords2 = this.unit.lance.BehaviorVariables.TargetPriorityRecords;
-			for (int j = 0; j < targetPriorityRecords2.Count; j++)
+			List<ITargetPriorityRecord> lanceTargetPriorityRecords = this.unit.lance.BehaviorVariables.TargetPriorityRecords;
+			for (int j = 0; j < lanceTargetPriorityRecords.Count; j++)
 			{
-				int num3;
-				if (targetPriorityRecords2[j].GetTargetPriorityForUnit(targetUnit, out num3))
+				int recordPriority;
+				if (lanceTargetPriorityRecords[j].GetTargetPriorityForUnit(targetUnit, out recordPriority))
 				{
-					num = num3;
+					priority = recordPriority;
 				}
 			}
 		}
 		for (int k = 0; k < this.unitBehaviorVariables.TargetPriorityRecords.Count; k++)
 		{
-			int num4;
-			if (this.unitBehaviorVariables.TargetPriorityRecords[k].GetTargetPriorityForUnit(targetUnit, out num4))
+			int recordPriority;
+			if (this.unitBehaviorVariables.TargetPriorityRecords[k].GetTargetPriorityForUnit(targetUnit, out recordPriority))
 			{
-				num = num4;
+				priority = recordPriority;
 			}
 		}
-		return num;
+		return priority;
 	}
 
 	/// <summary>
@@ -469,13 +469,13 @@ public class BehaviorTree : IGuid
 			for (int j = 0; j < this.unit.Combat.AllActors.Count; j++)
 			{
 				AbstractActor abstractActor = this.unit.Combat.AllActors[j];
-				int num;
+				int priority;
 				if (!abstractActor.IsDead)
 				{
 					Hostility hostility = this.unit.Combat.HostilityMatrix.GetHostility(this.unit.team.GUID, abstractActor.team.GUID);
 					if (hostility != Hostility.FRIENDLY)
 					{
-						if (targetPriorityRecord.GetTargetPriorityForUnit(abstractActor, out num))
+						if (targetPriorityRecord.GetTargetPriorityForUnit(abstractActor, out priority))
 						{
 							VisibilityLevel visibilityLevel = this.unit.team.VisibilityToTarget(abstractActor);
 							if (visibilityLevel == VisibilityLevel.LOSFull)
@@ -490,12 +490,12 @@ public class BehaviorTree : IGuid
 			for (int k = 0; k < allMiscCombatants.Count; k++)
 			{
 				ICombatant combatant = allMiscCombatants[k];
-				int num2;
+				int priority;
 				if (!combatant.IsDead)
 				{
-					if (targetPriorityRecord.GetTargetPriorityForUnit(combatant, out num2))
+					if (targetPriorityRecord.GetTargetPriorityForUnit(combatant, out priority))
 					{
-						if (num2 > 0)
+						if (priority > 0)
 						{
 							return true;
 						}
@@ -527,13 +527,13 @@ public class BehaviorTree : IGuid
 			for (int j = 0; j < this.unit.Combat.AllActors.Count; j++)
 			{
 				AbstractActor abstractActor = this.unit.Combat.AllActors[j];
-				int num;
+				int priority;
 				if (!abstractActor.IsDead)
 				{
 					Hostility hostility = this.unit.Combat.HostilityMatrix.GetHostility(this.unit.team.GUID, abstractActor.team.GUID);
 					if (hostility != Hostility.FRIENDLY)
 					{
-						if (targetPriorityRecord.GetTargetPriorityForUnit(abstractActor, out num))
+						if (targetPriorityRecord.GetTargetPriorityForUnit(abstractActor, out priority))
 						{
 							VisibilityLevel visibilityLevel = this.unit.team.VisibilityToTarget(abstractActor);
 							if (visibilityLevel == VisibilityLevel.LOSFull)
@@ -548,12 +548,12 @@ public class BehaviorTree : IGuid
 			for (int k = 0; k < allMiscCombatants.Count; k++)
 			{
 				ICombatant combatant = allMiscCombatants[k];
-				int num2;
+				int priority;
 				if (!combatant.IsDead)
 				{
-					if (targetPriorityRecord.GetTargetPriorityForUnit(combatant, out num2))
+					if (targetPriorityRecord.GetTargetPriorityForUnit(combatant, out priority))
 					{
-						if (num2 > 0)
+						if (priority > 0)
 						{
 							list.Add(combatant);
 						}
@@ -575,13 +575,13 @@ public class BehaviorTree : IGuid
 		{
 			if (this.unit.team != null)
 			{
-				List<ITargetPriorityRecord> targetPriorityRecords = this.unit.team.BehaviorVariables.TargetPriorityRecords;
-				list.AddRange(this.GetPriorityTargetsForRecords(targetPriorityRecords));
+				List<ITargetPriorityRecord> teamTargetPriorityRecords = this.unit.team.BehaviorVariables.TargetPriorityRecords;
+				list.AddRange(this.GetPriorityTargetsForRecords(teamTargetPriorityRecords));
 			}
 			if (this.unit.lance != null)
 			{
-				List<ITargetPriorityRecord> targetPriorityRecords2 = this.unit.lance.BehaviorVariables.TargetPriorityRecords;
-				list.AddRange(this.GetPriorityTargetsForRecords(targetPriorityRecords2));
+				List<ITargetPriorityRecord> lanceTargetPriorityRecords = this.unit.lance.BehaviorVariables.TargetPriorityRecords;
+				list.AddRange(this.GetPriorityTargetsForRecords(lanceTargetPriorityRecords));
 			}
 			list.AddRange(this.GetPriorityTargetsForRecords(this.unitBehaviorVariables.TargetPriorityRecords));
 		}
@@ -677,12 +677,10 @@ public class BehaviorTree : IGuid
 	private List<ICombatant> GetProximityTargets()
 	{
 		List<ICombatant> list = new List<ICombatant>();
-		string[] array = new string[1];
-		string[] array2 = array;
-		int num = 0;
+		string[] tags = new string[1];
 		string stringVal = this.unit.BehaviorTree.GetBehaviorVariableValue(BehaviorVariableName.String_PreferProximityToTaggedTargetFactorTag).StringVal;
-		array2[num] = stringVal;
-		TagSet inTags = new TagSet(array);
+		tags[0] = stringVal;
+		TagSet inTags = new TagSet(tags);
 		List<ITaggedItem> objectsWithTagSet = this.unit.Combat.ItemRegistry.GetObjectsWithTagSet(inTags);
 		for (int i = 0; i < objectsWithTagSet.Count; i++)
 		{
