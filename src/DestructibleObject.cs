@@ -1449,7 +1449,7 @@ public class DestructibleObject : MonoBehaviour
         // -10000 means no usable ground was found. VerifyRubbleHeights compares against this exact
         // value and destroys the pile when it comes back.
         float result = -10000f;
-        float d = 5f;
+        float sampleOffset = 5f;
 
         bool terrain = false;
         bool building = false;
@@ -1523,10 +1523,10 @@ public class DestructibleObject : MonoBehaviour
 
             Vector2[] testLocations = new Vector2[]
             {
-                new Vector2(cx + d, cz),
-                new Vector2(cx - d, cz),
-                new Vector2(cx         , cz + d),
-                new Vector2(cx         , cz - d)
+                new Vector2(cx + sampleOffset, cz),
+                new Vector2(cx - sampleOffset, cz),
+                new Vector2(cx         , cz + sampleOffset),
+                new Vector2(cx         , cz - sampleOffset)
             };
 
             for (int i = 0; i < testLocations.Length; i++)

@@ -731,9 +731,9 @@ public class DestructionConstants : MonoBehaviour
 			particleSystem = this.overrunParticles[i];
 			if (!(particleSystem == null))
 			{
-				GameObject gameObject = particleSystem.gameObject;
+				GameObject particleObject = particleSystem.gameObject;
 				this.overrunParticles[i] = null;
-				UnityEngine.Object.DestroyImmediate(gameObject);
+				UnityEngine.Object.DestroyImmediate(particleObject);
 			}
 		}
 		this.overrunParticlesPendingDelete = false;
@@ -1544,21 +1544,21 @@ public class DestructionConstants : MonoBehaviour
 		Dictionary<Collider, DestructibleObject> flimsyColliderPairs = new Dictionary<Collider, DestructibleObject>();
 		for (int l = 0; l < structureParents.Count; l++)
 		{
-			GameObject gameObject = structureParents[l].gameObject;
-			Collider collider = this.FindCollider(gameObject);
+			GameObject parentObject = structureParents[l].gameObject;
+			Collider collider = this.FindCollider(parentObject);
 			if (collider == null)
 			{
-				Debug.LogError("Failed to find or add collider for " + gameObject + " in " + base.gameObject.name);
-				collider = gameObject.AddComponent<BoxCollider>();
+				Debug.LogError("Failed to find or add collider for " + parentObject + " in " + base.gameObject.name);
+				collider = parentObject.AddComponent<BoxCollider>();
 			}
 			// When two objects resolve to the same collider, only the first gets registered and
 			// gets an id.
 			if (!structColliderPairs.ContainsKey(collider))
 			{
-				StructureGroup structureGroup = gameObject.GetComponent<StructureGroup>();
+				StructureGroup structureGroup = parentObject.GetComponent<StructureGroup>();
 				if (structureGroup == null)
 				{
-					structureGroup = gameObject.AddComponent<StructureGroup>();
+					structureGroup = parentObject.AddComponent<StructureGroup>();
 				}
 				structureGroup.Initialize(false);
 				structureGroup.setStructID = l;

@@ -161,7 +161,7 @@ public class MissileEffect : WeaponEffect
 			// picks the suffix: unknown surfaces fall back to "_dirt" and both water types share
 			// "_water". If there is no cell, both suffix and modifier stay empty. The flag enables
 			// the scorch mark below.
-			if (this.hitInfo.hitLocations[this.hitIndex] == 65536)
+			if (this.hitInfo.hitLocations[this.hitIndex] == (int)ArmorLocation.Invalid)
 			{
 				isGroundImpact = true;
 				MapTerrainDataCell cellAt = this.weapon.parent.Combat.MapMetaData.GetCellAt(this.endPos);
@@ -216,7 +216,7 @@ public class MissileEffect : WeaponEffect
 					}
 				}
 			}
-			else if (abstractActor != null && this.hitInfo.ShotHitLocation(this.hitIndex) != 65536 && this.weapon.DamagePerShotAdjusted(this.weapon.parent.occupiedDesignMask) > abstractActor.ArmorForLocation(this.hitInfo.ShotHitLocation(this.hitIndex)))
+			else if (abstractActor != null && this.hitInfo.ShotHitLocation(this.hitIndex) != (int)ArmorLocation.Invalid && this.weapon.DamagePerShotAdjusted(this.weapon.parent.occupiedDesignMask) > abstractActor.ArmorForLocation(this.hitInfo.ShotHitLocation(this.hitIndex)))
 			{
 				// "_crit" is used when per-shot damage exceeds the armor left at the hit location.
 				// For example, 4 damage against 3 armor.
@@ -255,15 +255,15 @@ public class MissileEffect : WeaponEffect
 
 	private void SpawnImpactExplosion(string explosionName)
 	{
-		GameObject gameObject = this.weapon.parent.Combat.DataManager.PooledInstantiate(explosionName, BattleTechResourceType.Prefab, null, null, null);
-		if (gameObject == null)
+		GameObject explosion = this.weapon.parent.Combat.DataManager.PooledInstantiate(explosionName, BattleTechResourceType.Prefab, null, null, null);
+		if (explosion == null)
 		{
 			WeaponEffect.logger.LogError("Missile impact had an invalid explosion prefab : " + explosionName);
 			return;
 		}
-		ParticleSystem particles = gameObject.GetComponent<ParticleSystem>();
-		BTLight impactLight = gameObject.GetComponentInChildren<BTLight>(true);
-		BTWindZone windZone = gameObject.GetComponentInChildren<BTWindZone>(true);
+		ParticleSystem particles = explosion.GetComponent<ParticleSystem>();
+		BTLight impactLight = explosion.GetComponentInChildren<BTLight>(true);
+		BTWindZone windZone = explosion.GetComponentInChildren<BTWindZone>(true);
 		// The instance comes from a pool, so it is stopped and cleared first to drop particles
 		// left from its last use.
 		particles.Stop(true);
@@ -286,13 +286,13 @@ public class MissileEffect : WeaponEffect
 		}
 		// AutoPoolObject is added when absent and initialised with the prefab name so the instance
 		// can go back to its pool.
-		AutoPoolObject autoPoolObject = gameObject.GetComponent<AutoPoolObject>();
+		AutoPoolObject autoPoolObject = explosion.GetComponent<AutoPoolObject>();
 		if (autoPoolObject == null)
 		{
-			autoPoolObject = gameObject.AddComponent<AutoPoolObject>();
+			autoPoolObject = explosion.AddComponent<AutoPoolObject>();
 		}
 		autoPoolObject.Init(this.weapon.parent.Combat.DataManager, explosionName, particles);
-		gameObject.transform.rotation = UnityEngine.Random.rotationUniform;
+		explosion.transform.rotation = UnityEngine.Random.rotationUniform;
 		// Narc and Inferno sounds take priority over the SRM/LRM explosion size.
 		if (this.weapon.WeaponSubType == WeaponSubType.Narc)
 		{
