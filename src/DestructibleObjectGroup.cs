@@ -221,8 +221,8 @@ public class DestructibleObjectGroup : MonoBehaviour, IArrayIdentifiable
 		{
 			if (timeToDamage >= 2f)
 			{
-				Vector3 vector = Vector3.zero;
-				Vector3 vector2 = Vector3.zero;
+				Vector3 hitLocation = Vector3.zero;
+				Vector3 hitDirection = Vector3.zero;
 				DestructibleObject destructibleObject = destructibles[Mathf.FloorToInt(UnityEngine.Random.Range(0, destructibles.Length))];
 				BoxCollider component = destructibleObject.GetComponent<BoxCollider>();
 				Bounds bounds = default(Bounds);
@@ -238,25 +238,25 @@ public class DestructibleObjectGroup : MonoBehaviour, IArrayIdentifiable
 						bounds.Encapsulate(componentsInChildren[i].bounds);
 					}
 				}
-				vector = Vector3.zero;
+				hitLocation = Vector3.zero;
 				// The offset spans plus or minus half the size on x and z, but only 0 to half the
 				// size upward on y.
-				vector.x = ((UnityEngine.Random.value - 0.5f) * 2f) * (bounds.size.x / 2f);
-				vector.y = UnityEngine.Random.value * (bounds.size.y / 2f);
-				vector.z = ((UnityEngine.Random.value - 0.5f) * 2f) * (bounds.size.z / 2f);
+				hitLocation.x = ((UnityEngine.Random.value - 0.5f) * 2f) * (bounds.size.x / 2f);
+				hitLocation.y = UnityEngine.Random.value * (bounds.size.y / 2f);
+				hitLocation.z = ((UnityEngine.Random.value - 0.5f) * 2f) * (bounds.size.z / 2f);
 				if (component)
 				{
-					vector += component.center;
-					vector = component.transform.TransformPoint(vector);
-					vector2 = component.center - vector;
+					hitLocation += component.center;
+					hitLocation = component.transform.TransformPoint(hitLocation);
+					hitDirection = component.center - hitLocation;
 				}
 				else
 				{
-					vector2 = (bounds.center - vector);
+					hitDirection = (bounds.center - hitLocation);
 				}
-				vector2.Normalize();
+				hitDirection.Normalize();
 				float damageAmount = fullHealth / 60f;
-				TakeDamage(vector, vector2, UnityEngine.Random.value, damageAmount);
+				TakeDamage(hitLocation, hitDirection, UnityEngine.Random.value, damageAmount);
 				timeToDamage = 0f;
 			}
 			else
@@ -326,18 +326,18 @@ public class DestructibleObjectGroup : MonoBehaviour, IArrayIdentifiable
 		}
 		// Children get a percentage, for example 15 / 20 gives 75. Values within 0.01 of full snap
 		// to exactly 100. fullHealth must be above zero here.
-		float num = health / fullHealth;
-		num *= 100f;
+		float healthPercent = health / fullHealth;
+		healthPercent *= 100f;
 		if (Mathf.Abs(health - fullHealth) <= 0.01f)
 		{
-			num = 100f;
+			healthPercent = 100f;
 		}
 		// Only flimsyStruct and targetStruct children take a starting health.
 		for (int j = 0; j < destructibles.Length; j++)
 		{
 			if (destructibles[j].destructType == DestructibleObject.DestructType.flimsyStruct || destructibles[j].destructType == DestructibleObject.DestructType.targetStruct)
 			{
-				destructibles[j].SetStartingHealth(num);
+				destructibles[j].SetStartingHealth(healthPercent);
 			}
 		}
 	}
@@ -449,7 +449,7 @@ public class DestructibleObjectGroup : MonoBehaviour, IArrayIdentifiable
 			}
 			dropShipDamagedInstances = dropShipDestroyedInstance.GetComponentsInChildren<PhysicsExplodeChildren>();
 			int i = 0;
-			for (int num = dropShipDamagedInstances.Length; i < num; i++)
+			for (int count = dropShipDamagedInstances.Length; i < count; i++)
 			{
 				dropShipDamagedInstances[i].UpdateSnapshots();
 			}
@@ -549,7 +549,7 @@ public class DestructibleObjectGroup : MonoBehaviour, IArrayIdentifiable
 	private void SetUpFlimsies()
 	{
 		flimsies = new List<DestructibleObject>();
-		List<DestructibleObject> list = new List<DestructibleObject>();
+		List<DestructibleObject> nonFlimsies = new List<DestructibleObject>();
 		if (destructibles.Length != 0)
 		{
 			for (int i = 0; i < destructibles.Length; i++)
@@ -560,22 +560,22 @@ public class DestructibleObjectGroup : MonoBehaviour, IArrayIdentifiable
 				}
 				else
 				{
-					list.Add(destructibles[i]);
+					nonFlimsies.Add(destructibles[i]);
 				}
 			}
 			if (flimsies.Count > 0)
 			{
-				List<GameObject> list2 = new List<GameObject>();
+				List<GameObject> flimsyObjects = new List<GameObject>();
 				int j = 0;
 				for (int count = flimsies.Count; j < count; j++)
 				{
-					list2.Add(flimsies[j].gameObject);
+					flimsyObjects.Add(flimsies[j].gameObject);
 				}
-				flimsySetChildren = list2.ToArray();
+				flimsySetChildren = flimsyObjects.ToArray();
 			}
-			if (list.Count > 0)
+			if (nonFlimsies.Count > 0)
 			{
-				destructibles = list.ToArray();
+				destructibles = nonFlimsies.ToArray();
 			}
 		}
 	}
@@ -610,7 +610,7 @@ public class DestructibleObjectGroup : MonoBehaviour, IArrayIdentifiable
 			return;
 		}
 		int i = 0;
-		for (int num = destructibles.Length; i < num; i++)
+		for (int count = destructibles.Length; i < count; i++)
 		{
 			destructibles[i].destructibleGroup = this;
 		}
@@ -629,7 +629,7 @@ public class DestructibleObjectGroup : MonoBehaviour, IArrayIdentifiable
 			return;
 		}
 		int i = 0;
-		for (int num = destructibleUrbanBuildings.Length; i < num; i++)
+		for (int count = destructibleUrbanBuildings.Length; i < count; i++)
 		{
 			destructibleUrbanBuildings[i].destructibleGroup = this;
 		}
@@ -798,7 +798,7 @@ public class DestructibleObjectGroup : MonoBehaviour, IArrayIdentifiable
 		}
 		health -= damageAmount;
 		// This ratio drives the damage effects. For example, 5 of 20 gives 0.25.
-		float num = health / fullHealth;
+		float healthRatio = health / fullHealth;
 		// simpleDestructionOnly skips per-part damage, so only reaching zero has any effect.
 		if (!simpleDestructionOnly)
 		{
@@ -810,7 +810,7 @@ public class DestructibleObjectGroup : MonoBehaviour, IArrayIdentifiable
 					if (!(destructibles[i] == null) && !destructibles[i].isCollapsed && destructibles[i].destructType == DestructibleObject.DestructType.targetStruct)
 					{
 						destructibles[i].TakeDamage(damageLocation, damageForce, forceMagnitude);
-						destructibles[i].SpawnDamageFX(num);
+						destructibles[i].SpawnDamageFX(healthRatio);
 					}
 				}
 			}
