@@ -54,11 +54,11 @@ public class MechDestructibleObject : MonoBehaviour
 						// Force scales with the order of magnitude of the mass. For example, a
 						// mass of 250 gives floor(log10) 2, so 9^2 = 81 times forceMagnitude.
 						// Masses below 1 get a multiplier below 1.
-						int num = Mathf.FloorToInt(Mathf.Log10(rigidbody.mass));
-						float num2 = Mathf.Pow(9f, num);
+						int massMagnitude = Mathf.FloorToInt(Mathf.Log10(rigidbody.mass));
+						float forceMultiplier = Mathf.Pow(9f, massMagnitude);
 						// The blast centre sits 3 units behind the object along forceDirection,
 						// with radius 10 and no upward modifier.
-						rigidbody.AddExplosionForce(forceMagnitude * num2, destroyedObj.transform.position - forceDirection * 3f, 0f, 10f, ForceMode.Impulse);
+						rigidbody.AddExplosionForce(forceMagnitude * forceMultiplier, destroyedObj.transform.position - forceDirection * 3f, 0f, 10f, ForceMode.Impulse);
 					}
 				}
 			}
@@ -100,20 +100,20 @@ public class MechDestructibleObject : MonoBehaviour
 	public bool CheckCollisionWithTerrain(Collider col)
 	{
 		bool result = false;
-		Vector3 vector = col.bounds.center;
-		Vector3 b = col.bounds.size * 0.5f;
-		Vector3 vector2 = new Vector3(vector.x - b.x, vector.y - b.y, vector.z - b.z);
-		Vector3 vector3 = new Vector3(vector.x - b.x, vector.y - b.y, vector.z + b.z);
-		Vector3 vector4 = new Vector3(vector.x + b.x, vector.y - b.y, vector.z - b.z);
-		Vector3 vector5 = new Vector3(vector.x + b.x, vector.y - b.y, vector.z + b.z);
+		Vector3 boxCenter = col.bounds.center;
+		Vector3 halfSize = col.bounds.size * 0.5f;
+		Vector3 minXMinZCorner = new Vector3(boxCenter.x - halfSize.x, boxCenter.y - halfSize.y, boxCenter.z - halfSize.z);
+		Vector3 minXMaxZCorner = new Vector3(boxCenter.x - halfSize.x, boxCenter.y - halfSize.y, boxCenter.z + halfSize.z);
+		Vector3 maxXMinZCorner = new Vector3(boxCenter.x + halfSize.x, boxCenter.y - halfSize.y, boxCenter.z - halfSize.z);
+		Vector3 maxXMaxZCorner = new Vector3(boxCenter.x + halfSize.x, boxCenter.y - halfSize.y, boxCenter.z + halfSize.z);
 		// Samples the four bottom corners and the bottom centre. Any point below the active
 		// terrain height counts as a hit.
-		Vector3 vector6 = new Vector3(vector.x, vector.y - b.y, vector.z);
-		Vector3[] array = new Vector3[5] { vector2, vector3, vector4, vector5, vector6 };
-		foreach (Vector3 vector7 in array)
+		Vector3 bottomCenter = new Vector3(boxCenter.x, boxCenter.y - halfSize.y, boxCenter.z);
+		Vector3[] array = new Vector3[5] { minXMinZCorner, minXMaxZCorner, maxXMinZCorner, maxXMaxZCorner, bottomCenter };
+		foreach (Vector3 samplePoint in array)
 		{
-			float height = Terrain.activeTerrain.SampleHeight(vector7);
-			if (vector7.y < height)
+			float height = Terrain.activeTerrain.SampleHeight(samplePoint);
+			if (samplePoint.y < height)
 			{
 				result = true;
 				break;

@@ -75,9 +75,9 @@ public class PhysicsExplodeChild : MonoBehaviour
 		Object.Destroy(staticChild.GetComponent<Collider>());
 		// Needs rsRenderers from Initialize; if it is null, this loop throws.
 		Renderer[] array = rsRenderers;
-		foreach (Renderer obj in array)
+		foreach (Renderer pieceRenderer in array)
 		{
-			obj.enabled = false;
+			pieceRenderer.enabled = false;
 		}
 		staticChild.name += "_staticCombine";
 		return staticChild;
@@ -93,9 +93,9 @@ public class PhysicsExplodeChild : MonoBehaviour
 			Object.Destroy(staticChild);
 			staticChild = null;
 			Renderer[] array = rsRenderers;
-			foreach (Renderer obj in array)
+			foreach (Renderer pieceRenderer in array)
 			{
-				obj.enabled = true;
+				pieceRenderer.enabled = true;
 			}
 		}
 	}
@@ -115,23 +115,23 @@ public class PhysicsExplodeChild : MonoBehaviour
 		}
 		// Uses the world bounds of the first renderer. For example, 10×10×6 = 600 is above 500 but
 		// not 750, so it is large. At 100 or less, neither pieceSize nor isLargePiece is changed.
-		float num = rsRenderers[0].bounds.size.x * rsRenderers[0].bounds.size.y * rsRenderers[0].bounds.size.z;
-		if (num > hugePieceVolume)
+		float volume = rsRenderers[0].bounds.size.x * rsRenderers[0].bounds.size.y * rsRenderers[0].bounds.size.z;
+		if (volume > hugePieceVolume)
 		{
 			isLargePiece = true;
 			pieceSize = PieceSize.huge;
 		}
-		else if (num > largePieceVolume)
+		else if (volume > largePieceVolume)
 		{
 			isLargePiece = true;
 			pieceSize = PieceSize.large;
 		}
-		else if (num > mediumPieceVolume)
+		else if (volume > mediumPieceVolume)
 		{
 			isLargePiece = true;
 			pieceSize = PieceSize.medium;
 		}
-		else if (num > smallPieceVolume)
+		else if (volume > smallPieceVolume)
 		{
 			isLargePiece = true;
 			pieceSize = PieceSize.small;
