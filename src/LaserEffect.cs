@@ -86,8 +86,8 @@ public class LaserEffect : WeaponEffect
             }
             // Places the light halfway along the beam on local z, with its length equal to the
             // beam. For example, a 200-unit beam puts it at z -100 with length 200.
-            float d = Vector3.Distance(this.startPos, this.endPos);
-            this.laserLight.transform.localPosition = new Vector3(0f, 0f, -d / 2);
+            float beamLength = Vector3.Distance(this.startPos, this.endPos);
+            this.laserLight.transform.localPosition = new Vector3(0f, 0f, -beamLength / 2);
             this.laserLight.transform.localRotation = Quaternion.identity;
             this.laserLight.length = Vector3.Distance(this.startPos, this.endPos);
             this.laserLight.RefreshLightSettings(true);
@@ -198,16 +198,16 @@ public class LaserEffect : WeaponEffect
         float force = this.weapon.DamagePerShot + ResolutionConstants.FlimsyDestructionForceMultiplier;
         for (int i = 0; i < hits.Length; i++) {
             RaycastHit hit = hits[i];
-            DestructibleObject component = hit.collider.gameObject.GetComponent<DestructibleObject>();
-            DestructibleUrbanFlimsy component2 = hit.collider.gameObject.GetComponent<DestructibleUrbanFlimsy>();
+            DestructibleObject destructible = hit.collider.gameObject.GetComponent<DestructibleObject>();
+            DestructibleUrbanFlimsy urbanFlimsy = hit.collider.gameObject.GetComponent<DestructibleUrbanFlimsy>();
             // A flimsy DestructibleObject is damaged and collapsed. An urban flimsy plays its
             // destruction. An object with both gets both.
-            if (component != null && component.isFlimsy) {
-                component.TakeDamage(hit.point, direction, force);
-                component.Collapse(direction, force);
+            if (destructible != null && destructible.isFlimsy) {
+                destructible.TakeDamage(hit.point, direction, force);
+                destructible.Collapse(direction, force);
             }
-            if (component2 != null) {
-                component2.PlayDestruction(direction, force);
+            if (urbanFlimsy != null) {
+                urbanFlimsy.PlayDestruction(direction, force);
             }
         }
     }

@@ -145,10 +145,10 @@ public class MeleeEffect : WeaponEffect
 	{
 		// The passed-in damage is ignored. Per-shot damage is recomputed using the attacker's
 		// occupied design mask.
-		float hitDamage2 = this.weapon.DamagePerShotAdjusted(this.weapon.parent.occupiedDesignMask);
-		float structureDamage2 = this.weapon.StructureDamagePerShotAdjusted(this.weapon.parent.occupiedDesignMask);
+		float adjustedHitDamage = this.weapon.DamagePerShotAdjusted(this.weapon.parent.occupiedDesignMask);
+		float adjustedStructureDamage = this.weapon.StructureDamagePerShotAdjusted(this.weapon.parent.occupiedDesignMask);
 		this.PlayImpactAudio();
-		base.OnImpact(hitDamage2, structureDamage2);
+		base.OnImpact(adjustedHitDamage, adjustedStructureDamage);
 		// Entering WaitingForImpact with t reset to 0 starts the completion countdown in Update.
 		this.currentState = WeaponEffect.WeaponEffectState.WaitingForImpact;
 		this.t = 0f;
@@ -224,10 +224,10 @@ public class MeleeEffect : WeaponEffect
 		// Damage resolution is published first, then the pre-fire-complete and weapon-complete
 		// messages, in that order.
 		this.ResolveDamage();
-		AttackSequenceWeaponPreFireCompleteMessage message = new AttackSequenceWeaponPreFireCompleteMessage(this.hitInfo.stackItemUID, this.hitInfo.attackSequenceId, this.hitInfo.attackGroupIndex, this.hitInfo.attackWeaponIndex);
-		this.Combat.MessageCenter.PublishMessage(message);
-		AttackSequenceWeaponCompleteMessage message2 = new AttackSequenceWeaponCompleteMessage(this.hitInfo.stackItemUID, this.hitInfo.attackSequenceId, this.hitInfo.attackGroupIndex, this.hitInfo.attackWeaponIndex);
-		this.Combat.MessageCenter.PublishMessage(message2);
+		AttackSequenceWeaponPreFireCompleteMessage preFireCompleteMessage = new AttackSequenceWeaponPreFireCompleteMessage(this.hitInfo.stackItemUID, this.hitInfo.attackSequenceId, this.hitInfo.attackGroupIndex, this.hitInfo.attackWeaponIndex);
+		this.Combat.MessageCenter.PublishMessage(preFireCompleteMessage);
+		AttackSequenceWeaponCompleteMessage completeMessage = new AttackSequenceWeaponCompleteMessage(this.hitInfo.stackItemUID, this.hitInfo.attackSequenceId, this.hitInfo.attackGroupIndex, this.hitInfo.attackWeaponIndex);
+		this.Combat.MessageCenter.PublishMessage(completeMessage);
 		this.weapon.parent.Combat.MessageCenter.RemoveSubscriber(MessageCenterMessageType.OnAttackSequenceAnimationEvent, new ReceiveMessageCenterMessage(this.MeleeImpactMessage));
 	}
 

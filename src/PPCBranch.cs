@@ -81,22 +81,22 @@ public class PPCBranch : MonoBehaviour
 
 	private void generateBreaks()
 	{
-		int num = getNumBreaks();
-		lineRenderer.positionCount = num;
+		int breakCount = getNumBreaks();
+		lineRenderer.positionCount = breakCount;
 		lineRenderer.SetPosition(0, startPos);
-		lineRenderer.SetPosition(num - 1, endPos);
-		Vector3 vector = endPos - startPos;
-		float num2 = vector.magnitude;
+		lineRenderer.SetPosition(breakCount - 1, endPos);
+		Vector3 direction = endPos - startPos;
+		float length = direction.magnitude;
 		// The cap is twice the even spacing. Clamping to the remaining length keeps points from
 		// passing endPos: length 10 with 10 points caps each step at 2.
-		float num3 = num2 / (float)num * 2f;
-		float num4 = 0f;
-		vector.Normalize();
-		for (int i = 1; i < num - 1; i++)
+		float maxStep = length / (float)breakCount * 2f;
+		float distanceAlong = 0f;
+		direction.Normalize();
+		for (int i = 1; i < breakCount - 1; i++)
 		{
-			float range = getRange(Mathf.Min(num3, num2 - num4));
-			num4 += range;
-			Vector3 position = startPos + vector * num4 + getRandomOffset();
+			float range = getRange(Mathf.Min(maxStep, length - distanceAlong));
+			distanceAlong += range;
+			Vector3 position = startPos + direction * distanceAlong + getRandomOffset();
 			lineRenderer.SetPosition(i, position);
 		}
 		timeSinceLastBreak = 0f;
@@ -107,13 +107,13 @@ public class PPCBranch : MonoBehaviour
 	{
 		// Uses the time before this frame so the fade colours are set once, on the frame that
 		// crosses FadeTime.
-		float num = timeSinceLastBreak;
+		float previousTime = timeSinceLastBreak;
 		timeSinceLastBreak += Time.deltaTime;
 		if (lineRenderer == null)
 		{
 			lineRenderer = GetComponent<LineRenderer>();
 		}
-		if (num < FadeTime)
+		if (previousTime < FadeTime)
 		{
 			if (timeSinceLastBreak >= FadeTime)
 			{
@@ -123,10 +123,10 @@ public class PPCBranch : MonoBehaviour
 			else
 			{
 				float t = timeSinceLastBreak / FadeTime;
-				Color color = Color.Lerp(startColor, startColorFade, t);
-				Color color2 = Color.Lerp(endColor, endColorFade, t);
-				lineRenderer.startColor = color;
-				lineRenderer.endColor = color2;
+				Color startFadeColor = Color.Lerp(startColor, startColorFade, t);
+				Color endFadeColor = Color.Lerp(endColor, endColorFade, t);
+				lineRenderer.startColor = startFadeColor;
+				lineRenderer.endColor = endFadeColor;
 			}
 		}
 		else if (timeSinceLastBreak > timeUntilNextBreak)

@@ -18,10 +18,10 @@ public class PPCEffect : WeaponEffect
 	public override void Fire(WeaponHitInfo hitInfo, int hitIndex = 0, int emitterIndex = 0)
 	{
 		base.Fire(hitInfo, hitIndex, emitterIndex);
-		float num = Vector3.Distance(startingTransform.position, endPos);
+		float distance = Vector3.Distance(startingTransform.position, endPos);
 		if (projectileSpeed > 0f)
 		{
-			duration = num / projectileSpeed;
+			duration = distance / projectileSpeed;
 		}
 		else
 		{
