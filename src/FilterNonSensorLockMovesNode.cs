@@ -31,7 +31,7 @@ internal class FilterNonSensorLockMovesNode : LeafBehaviorNode
 		}
 		float adjustedSensorRange = this.unit.Combat.LOS.GetAdjustedSensorRange(this.unit, abstractActor);
 		List<MoveDestination> list = new List<MoveDestination>();
-		float num = float.MinValue;
+		float farthestDistance = float.MinValue;
 		for (int i = 0; i < this.tree.movementCandidateLocations.Count; i++)
 		{
 			MoveDestination moveDestination = this.tree.movementCandidateLocations[i];
@@ -41,7 +41,7 @@ internal class FilterNonSensorLockMovesNode : LeafBehaviorNode
 			{
 				list.Add(moveDestination);
 			}
-			num = Mathf.Max(magnitude, num);
+			farthestDistance = Mathf.Max(magnitude, farthestDistance);
 		}
 		// This may leave the list empty. The node still reports success, and later nodes must cope
 		// with having no candidates.

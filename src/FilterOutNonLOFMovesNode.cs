@@ -17,7 +17,7 @@ internal class FilterOutNonLOFMovesNode : LeafBehaviorNode
 		for (int i = 0; i < this.tree.movementCandidateLocations.Count; i++)
 		{
 			MoveDestination moveDestination = this.tree.movementCandidateLocations[i];
-			bool flag = false;
+			bool willFire = false;
 			for (int j = 0; j < this.unit.Weapons.Count; j++)
 			{
 				Weapon weapon = this.unit.Weapons[j];
@@ -29,18 +29,18 @@ internal class FilterOutNonLOFMovesNode : LeafBehaviorNode
 					Quaternion rotation = Quaternion.Euler(0f, PathingUtil.FloatAngleFrom8Angle(moveDestination.PathNode.Angle), 0f);
 					if (weapon.WillFireAtTargetFromPosition(combatant, moveDestination.PathNode.Position, rotation))
 					{
-						flag = true;
+						willFire = true;
 						break;
 					}
 				}
 				// The first weapon/enemy pair that fires settles this destination. The remaining
 				// pairs are skipped.
-				if (flag)
+				if (willFire)
 				{
 					break;
 				}
 			}
-			if (flag)
+			if (willFire)
 			{
 				list.Add(moveDestination);
 			}

@@ -119,13 +119,13 @@ internal class DoAnyMovesYieldLOFToAnyHostileNode : LeafBehaviorNode {
             return new BehaviorTreeResults(BehaviorNodeState.Failure);
         }
         List<Vector3> pointsAroundUnit = unit.Combat.HexGrid.GetGridPointsAroundPointWithinRadius(unit.CurrentPosition, walkPlusRangeRadius);
-        List<bool> hasDFATargetEnemy = new List<bool>();
+        List<bool> hasIndirectFireWeapon = new List<bool>();
         List<float> biggestDirectWeapRange = new List<float>();
         List<float> biggestIndirectWeapRange = new List<float>();
         // The three lists stay index-aligned with enemyUnits. Dead or non-actor enemies keep range
         // 0, so they never pass the range test.
         for (int j = 0; j < unit.BehaviorTree.enemyUnits.Count; j++) {
-            hasDFATargetEnemy.Add(false);
+            hasIndirectFireWeapon.Add(false);
             biggestDirectWeapRange.Add(0f);
             biggestIndirectWeapRange.Add(0f);
             AbstractActor enemy = (object)unit.BehaviorTree.enemyUnits[j] as AbstractActor;
@@ -134,7 +134,7 @@ internal class DoAnyMovesYieldLOFToAnyHostileNode : LeafBehaviorNode {
                     Weapon weapon = enemy.Weapons[k];
                     if (weapon.CanFire) {
                         if (weapon.IndirectFireCapable) {
-                            hasDFATargetEnemy[j] = true;
+                            hasIndirectFireWeapon[j] = true;
                             biggestIndirectWeapRange[j] = Mathf.Max(biggestIndirectWeapRange[j], weapon.MaxRange);
                         }
                         else {
@@ -145,17 +145,17 @@ internal class DoAnyMovesYieldLOFToAnyHostileNode : LeafBehaviorNode {
             }
         }
         for (int l = 0; l < pointsAroundUnit.Count; l++) {
-            Vector3 vector = pointsAroundUnit[l];
+            Vector3 point = pointsAroundUnit[l];
             for (int m = 0; m < unit.BehaviorTree.enemyUnits.Count; m++) {
                 ICombatant targetCombatant = unit.BehaviorTree.enemyUnits[m];
-                Vector3 vector2 = Vector3.zero;
-                Vector3 forward = vector - targetCombatant.CurrentPosition;
-                LineOfFireLevel lineOfFire = unit.Combat.LOFCache.GetLineOfFire(unit, vector, targetCombatant, targetCombatant.CurrentPosition, Quaternion.LookRotation(forward), out vector2);
-                float num3 = (vector - targetCombatant.CurrentPosition).magnitude;
+                Vector3 collisionWorldPos = Vector3.zero;
+                Vector3 forward = point - targetCombatant.CurrentPosition;
+                LineOfFireLevel lineOfFire = unit.Combat.LOFCache.GetLineOfFire(unit, point, targetCombatant, targetCombatant.CurrentPosition, Quaternion.LookRotation(forward), out collisionWorldPos);
+                float distance = (point - targetCombatant.CurrentPosition).magnitude;
                 // Succeeds at the first grid point with unblocked line of fire inside an enemy's
                 // longest direct-fire range, or inside its longest indirect range when it has an
                 // indirect-fire weapon, in which case line of fire is ignored.
-                if ((lineOfFire != LineOfFireLevel.LOFBlocked && num3 < biggestDirectWeapRange[m]) || (hasDFATargetEnemy[m] && num3 < biggestIndirectWeapRange[m])) {
+                if ((lineOfFire != LineOfFireLevel.LOFBlocked && distance < biggestDirectWeapRange[m]) || (hasIndirectFireWeapon[m] && distance < biggestIndirectWeapRange[m])) {
                     return new BehaviorTreeResults(BehaviorNodeState.Success);
                 }
             }

@@ -24,10 +24,9 @@ internal class RecordHighestPriorityEnemyAsSensorLockTargetNode : LeafBehaviorNo
 		{
 			ICombatant combatant = this.unit.BehaviorTree.enemyUnits[i];
 			float sensorLockQuality;
-			bool flag = AIUtil.EvaluateSensorLockQuality(this.unit, combatant, out sensorLockQuality, isGhostedTarget);
 			// Strict comparison: a quality exactly equal to Float_MinimumSensorLockQuality is
 			// rejected.
-			if (flag && sensorLockQuality > this.unit.BehaviorTree.GetBehaviorVariableValue(BehaviorVariableName.Float_MinimumSensorLockQuality).FloatVal)
+			if (AIUtil.EvaluateSensorLockQuality(this.unit, combatant, out sensorLockQuality, isGhostedTarget) && sensorLockQuality > this.unit.BehaviorTree.GetBehaviorVariableValue(BehaviorVariableName.Float_MinimumSensorLockQuality).FloatVal)
 			{
 				break;
 			}

@@ -66,23 +66,23 @@ internal class FilterMoveCandidatesByLowestLOSToHostilesNode : LeafBehaviorNode 
         if (tree.movementCandidateLocations.Count == 0) {
             return new BehaviorTreeResults(BehaviorNodeState.Failure);
         }
-        int[] array = new int[tree.movementCandidateLocations.Count];
+        int[] losCounts = new int[tree.movementCandidateLocations.Count];
         for (int i = 0; i < tree.movementCandidateLocations.Count; i++) {
             Vector3 position = tree.movementCandidateLocations[i].PathNode.Position;
-            array[i] = countLOSToLoc(position);
+            losCounts[i] = countLOSToLoc(position);
         }
 
-        int minLOSCount = array[0];
+        int minLOSCount = losCounts[0];
         for (int j = 1; j < tree.movementCandidateLocations.Count; j++) {
-            if (array[j] < minLOSCount) {
-                minLOSCount = array[j];
+            if (losCounts[j] < minLOSCount) {
+                minLOSCount = losCounts[j];
             }
         }
         // Walks backward so RemoveAt does not shift the indices still to be compared against
-        // array.
-        for (int num2 = tree.movementCandidateLocations.Count - 1; num2 >= 0; num2--) {
-            if (array[num2] > minLOSCount) {
-                tree.movementCandidateLocations.RemoveAt(num2);
+        // losCounts.
+        for (int i = tree.movementCandidateLocations.Count - 1; i >= 0; i--) {
+            if (losCounts[i] > minLOSCount) {
+                tree.movementCandidateLocations.RemoveAt(i);
             }
         }
         return new BehaviorTreeResults(BehaviorNodeState.Success);

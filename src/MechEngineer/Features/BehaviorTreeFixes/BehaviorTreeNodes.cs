@@ -86,8 +86,8 @@ namespace MechEngineer.Features.BehaviorTreeFixes
       {
         if (!abstractActor.IsDead)
         {
-          Vector3 a = this.unit.team.VisibilityCache.previouslyDetectedEnemyLocations[abstractActor];
-          if (this.unit.Combat.MapMetaData.IsWithinBounds(a) && !this.tree.enemyUnits.Contains(abstractActor))
+          Vector3 lastSeenLocation = this.unit.team.VisibilityCache.previouslyDetectedEnemyLocations[abstractActor];
+          if (this.unit.Combat.MapMetaData.IsWithinBounds(lastSeenLocation) && !this.tree.enemyUnits.Contains(abstractActor))
           {
             this.tree.enemyUnits.Add(abstractActor);
           }
@@ -112,8 +112,8 @@ namespace MechEngineer.Features.BehaviorTreeFixes
         // Also leaves out targets the tree marks as ignored.
         if (!abstractActor.IsDead && !this.tree.IsTargetIgnored(abstractActor)) // skip ignored units
         {
-          Vector3 a = this.unit.team.VisibilityCache.previouslyDetectedEnemyLocations[abstractActor];
-          if (this.unit.Combat.MapMetaData.IsWithinBounds(a) && !this.tree.enemyUnits.Contains(abstractActor))
+          Vector3 lastSeenLocation = this.unit.team.VisibilityCache.previouslyDetectedEnemyLocations[abstractActor];
+          if (this.unit.Combat.MapMetaData.IsWithinBounds(lastSeenLocation) && !this.tree.enemyUnits.Contains(abstractActor))
           {
             this.tree.enemyUnits.Add(abstractActor);
           }
