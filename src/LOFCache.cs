@@ -138,15 +138,15 @@ public class LOFCache
         /// </summary>
         public override int GetHashCode()
         {
-            int num = 1;
-            num = 19 * num + this.shootingUnit.GetHashCode();
-            num = 19 * num + this.targetUnit.GetHashCode();
-            num = 19 * num + this.weaponMaxRange.GetHashCode();
-            num = 19 * num + this.shootingUnitPosition.GetHashCode();
-            num = 19 * num + this.shootingUnitRotation.GetHashCode();
-            num = 19 * num + this.targetUnitPosition.GetHashCode();
-            num = 19 * num + this.targetRotation.GetHashCode();
-            return 3 * num + (this.weaponIndirectFireCapable ? 1 : 0);
+            int hash = 1;
+            hash = 19 * hash + this.shootingUnit.GetHashCode();
+            hash = 19 * hash + this.targetUnit.GetHashCode();
+            hash = 19 * hash + this.weaponMaxRange.GetHashCode();
+            hash = 19 * hash + this.shootingUnitPosition.GetHashCode();
+            hash = 19 * hash + this.shootingUnitRotation.GetHashCode();
+            hash = 19 * hash + this.targetUnitPosition.GetHashCode();
+            hash = 19 * hash + this.targetRotation.GetHashCode();
+            return 3 * hash + (this.weaponIndirectFireCapable ? 1 : 0);
         }
 
         public override bool Equals(object otherObj)
@@ -193,12 +193,12 @@ public class LOFCache
 
         public override int GetHashCode()
         {
-            int num = 1;
-            num = 19 * num + this.shootingUnit.GetHashCode();
-            num = 19 * num + this.shootingUnitPosition.GetHashCode();
-            num = 19 * num + this.targetUnit.GetHashCode();
-            num = 19 * num + this.targetUnitPosition.GetHashCode();
-            return 19 * num + this.targetRotation.GetHashCode();
+            int hash = 1;
+            hash = 19 * hash + this.shootingUnit.GetHashCode();
+            hash = 19 * hash + this.shootingUnitPosition.GetHashCode();
+            hash = 19 * hash + this.targetUnit.GetHashCode();
+            hash = 19 * hash + this.targetUnitPosition.GetHashCode();
+            return 19 * hash + this.targetRotation.GetHashCode();
         }
 
         public override bool Equals(object otherObj)
