@@ -99,8 +99,8 @@ public class EnvironmentAnimationManager : MonoBehaviour
 			}
 			// The cycle length is the curve's last key time scaled by animTime. For example, a
 			// last key at 1 and an animTime of 3 gives 3 seconds.
-			float num = animationCurve.keys[animationCurve.length - 1].time * key.animTime;
-			if (key.animTimer <= num)
+			float cycleLength = animationCurve.keys[animationCurve.length - 1].time * key.animTime;
+			if (key.animTimer <= cycleLength)
 			{
 				// For PingPong, undershooting the start clamps the timer to 0 and sets the
 				// direction forward again.
@@ -121,10 +121,10 @@ public class EnvironmentAnimationManager : MonoBehaviour
 			else
 			{
 				// Past the end, PingPong reverses, Loop restarts at 0 and Once holds at the end.
-				if (key.animTimer > num && key.playback == WrapMode.PingPong)
+				if (key.animTimer > cycleLength && key.playback == WrapMode.PingPong)
 				{
 					key.animCounter = -1f;
-					key.animTimer = num;
+					key.animTimer = cycleLength;
 				}
 				if (key.playback == WrapMode.Loop)
 				{
@@ -132,7 +132,7 @@ public class EnvironmentAnimationManager : MonoBehaviour
 				}
 				if (key.playback == WrapMode.Once)
 				{
-					key.animTimer = num;
+					key.animTimer = cycleLength;
 				}
 			}
 			// Abs keeps the backward pass from inverting the curve output. A counter of 0 gives a

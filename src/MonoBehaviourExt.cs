@@ -8,10 +8,10 @@ public static class MonoBehaviourExt
     /// </summary>
     public static Coroutine<T> StartCoroutine<T>(this MonoBehaviour obj, IEnumerator coroutine)
     {
-        var coroutine2 = new Coroutine<T>();
+        var wrapper = new Coroutine<T>();
 
-        coroutine2.coroutine = obj.StartCoroutine(coroutine2.InternalRoutine(coroutine));
+        wrapper.coroutine = obj.StartCoroutine(wrapper.InternalRoutine(coroutine));
         
-        return coroutine2;
+        return wrapper;
     }
 }
