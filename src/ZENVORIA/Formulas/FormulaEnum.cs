@@ -63,10 +63,10 @@ namespace ZENVORIA.Formulas
 			{
 				return null;
 			}
-			T value2;
-			if (FormulaEnum<T>.uppercaseToType.TryGetValue(value, out value2))
+			T parsed;
+			if (FormulaEnum<T>.uppercaseToType.TryGetValue(value, out parsed))
 			{
-				return new T?(value2);
+				return new T?(parsed);
 			}
 			return null;
 		}

@@ -23,31 +23,31 @@ namespace ZENVORIA.Formulas
 		/// </summary>
 		public static string PadString(string fullString)
 		{
-			bool flag = false;
-			bool flag2 = false;
-			bool flag3 = false;
-			bool flag4 = false;
+			bool prevIsSpace = false;
+			bool prevIsWord = false;
+			bool prevIsNumber = false;
+			bool prevIsSymbol = false;
 			for (int i = 0; i < fullString.Length; i++)
 			{
-				bool flag5 = fullString[i] == ' ';
-				bool flag6 = char.IsLetter(fullString[i]) || fullString[i] == '"';
-				bool flag7 = char.IsDigit(fullString[i]) || fullString[i] == '{' || fullString[i] == '}';
-				bool flag8 = !flag6 && !flag7;
-				if (flag5 && flag)
+				bool isSpace = fullString[i] == ' ';
+				bool isWord = char.IsLetter(fullString[i]) || fullString[i] == '"';
+				bool isNumber = char.IsDigit(fullString[i]) || fullString[i] == '{' || fullString[i] == '}';
+				bool isSymbol = !isWord && !isNumber;
+				if (isSpace && prevIsSpace)
 				{
 					fullString = fullString.Remove(i, 1);
 					i--;
 				}
-				else if (i != 0 && !(flag6 && flag2) && !(flag7 && flag3) && !(flag8 && flag4) && !flag)
+				else if (i != 0 && !(isWord && prevIsWord) && !(isNumber && prevIsNumber) && !(isSymbol && prevIsSymbol) && !prevIsSpace)
 				{
 					// The index now points at the inserted space, but the flags still come from
 					// the original character, so it is not split again.
 					fullString = fullString.Insert(i, " ");
 				}
-				flag = flag5;
-				flag2 = flag6;
-				flag3 = flag7;
-				flag4 = flag8;
+				prevIsSpace = isSpace;
+				prevIsWord = isWord;
+				prevIsNumber = isNumber;
+				prevIsSymbol = isSymbol;
 			}
 			return fullString;
 		}
@@ -55,72 +55,72 @@ namespace ZENVORIA.Formulas
 		public static List<FormulaElement> ElementsFromString(string fullString)
 		{
 			List<FormulaElement> list = new List<FormulaElement>();
-			string[] array = fullString.Split(new char[]
+			string[] tokens = fullString.Split(new char[]
 			{
 				' '
 			});
-			if (array.Length == 0)
+			if (tokens.Length == 0)
 			{
 				return list;
 			}
-			for (int i = 0; i < array.Length; i++)
+			for (int i = 0; i < tokens.Length; i++)
 			{
-				string text = array[i];
+				string token = tokens[i];
 				// Upper-casing lets tokens match the upper-case enum keys, but it also upper-cases
 				// quoted text.
-				text = text.ToUpper();
-				if (string.IsNullOrEmpty(text))
+				token = token.ToUpper();
+				if (string.IsNullOrEmpty(token))
 				{
 					// Adjacent spaces produce empty tokens, which become blank elements.
 					list.Add(FormulaElement.BlankElement);
 				}
-				else if (Formula.ElementStrings.ContainsKey(text))
+				else if (Formula.ElementStrings.ContainsKey(token))
 				{
-					list.Add(new FormulaElement(text));
+					list.Add(new FormulaElement(token));
 				}
-				else if (FormulaEnum<FormulaSyntax>.IsDefined(text))
+				else if (FormulaEnum<FormulaSyntax>.IsDefined(token))
 				{
-					int num = Formula.SyntaxToInt((int)FormulaEnum<FormulaSyntax>.Parse(text));
-					if (num >= 0)
+					int syntaxValue = Formula.SyntaxToInt((int)FormulaEnum<FormulaSyntax>.Parse(token));
+					if (syntaxValue >= 0)
 					{
 						// Syntax names that map below zero are dropped without a log.
-						list.Add(new FormulaElement(num));
+						list.Add(new FormulaElement(syntaxValue));
 					}
 				}
-				else if (text[0] == '{')
+				else if (token[0] == '{')
 				{
-					int num2 = -1;
-					if (int.TryParse(text.Trim(new char[]
+					int registerIndex = -1;
+					if (int.TryParse(token.Trim(new char[]
 					{
 						'{',
 						'}'
-					}), out num2))
+					}), out registerIndex))
 					{
-						list.Add(new FormulaElement(Formula.RegisterFromInt(num2)));
+						list.Add(new FormulaElement(Formula.RegisterFromInt(registerIndex)));
 					}
 					else
 					{
 						// Unlike other unknown tokens, a bad register adds no blank element.
-						FormulaFactory.Log("Unidentified register element " + text + " in the formula " + string.Join(" ", array));
+						FormulaFactory.Log("Unidentified register element " + token + " in the formula " + string.Join(" ", tokens));
 					}
 				}
-				else if (text[0] == '"')
+				else if (token[0] == '"')
 				{
-					list.Add(new FormulaElement(text.Trim(new char[]
+					list.Add(new FormulaElement(token.Trim(new char[]
 					{
 						'"'
 					})));
 				}
 				else
 				{
-					int num3 = 0;
-					if (int.TryParse(text, out num3))
+					int value = 0;
+					if (int.TryParse(token, out value))
 					{
-						list.Add(new FormulaElement(num3));
+						list.Add(new FormulaElement(value));
 					}
 					else
 					{
-						FormulaFactory.Log("Unidentified formula element " + text + " in the formula " + string.Join(" ", array));
+						FormulaFactory.Log("Unidentified formula element " + token + " in the formula " + string.Join(" ", tokens));
 						list.Add(FormulaElement.BlankElement);
 					}
 				}
