@@ -52,8 +52,8 @@ namespace ZENVORIA.Collections {
 			} else {
 				cargoTypeName = CargoVTwo.GetType().FullName;
 			}
-			object obj3 = Serializer.Serialize(CargoVTwo, CargoVTwo.GetType(), SerializationTarget.All, TargetMaskOperation.HAS_ANY);
-			cargoStreamVTwo = (byte[])obj3;
+			object serializedCargo = Serializer.Serialize(CargoVTwo, CargoVTwo.GetType(), SerializationTarget.All, TargetMaskOperation.HAS_ANY);
+			cargoStreamVTwo = (byte[])serializedCargo;
 			return cargoStreamVTwo.Length;
 		}
 
@@ -87,9 +87,9 @@ namespace ZENVORIA.Collections {
 		/// cargoStream, which is what Save writes.
 		/// </summary>
 		public virtual int Size() {
-			int num = 0;
+			int size = 0;
 			SaveSerialBox();
-			return num + Serialization.StorageSpaceByteArray(this.cargoStream);
+			return size + Serialization.StorageSpaceByteArray(this.cargoStream);
 		}
 		public virtual void Save(SerializationStream stream) {
 			stream.PutByteArray(this.cargoStream);

@@ -700,9 +700,9 @@ namespace ZENVORIA.Collections
 		
 		public void Load(Util.SerializationStream stream)
 		{
-			int num = stream.GetInt();
-			items = new string[num];
-			for (int i = 0; i < num; i++)
+			int count = stream.GetInt();
+			items = new string[count];
+			for (int i = 0; i < count; i++)
 			{
 				items[i] = stream.GetString();
 			}

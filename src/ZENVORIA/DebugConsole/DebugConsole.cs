@@ -2259,11 +2259,11 @@ using UnityEngine;
             int numLines = 0;
             // FileShare.ReadWrite lets the file be read while Unity still has the log open for
             // writing.
-            using ( StreamReader sr1 = new StreamReader( File.Open( logFilename, FileMode.Open, FileAccess.Read, FileShare.ReadWrite ) ) )
+            using ( StreamReader reader = new StreamReader( File.Open( logFilename, FileMode.Open, FileAccess.Read, FileShare.ReadWrite ) ) )
             {
-              while ( !sr1.EndOfStream && numLines < 100000 )
+              while ( !reader.EndOfStream && numLines < 100000 )
               {
-                sr1.ReadLine();
+                reader.ReadLine();
                 numLines++;
               }
             }

@@ -9,9 +9,9 @@ namespace ZENVORIA.Extensions
 		/// </summary>
 		public static bool HasFlag(this Enum keys, Enum flag)
 		{
-			ulong num = Convert.ToUInt64(keys);
-			ulong num2 = Convert.ToUInt64(flag);
-			return (num & num2) == num2;
+			ulong keyBits = Convert.ToUInt64(keys);
+			ulong flagBits = Convert.ToUInt64(flag);
+			return (keyBits & flagBits) == flagBits;
 		}
 	}
 }

@@ -55,17 +55,17 @@ namespace ZENVORIA.Pooling
 
 		public T GetOrCreateComponent(Transform parent = null)
 		{
-			T obj = null;
+			T item = null;
 			if (pool.Count > 0)
 			{
 				// Entries are taken from the front. An entry destroyed elsewhere compares equal to
 				// null, so a fresh object is made below.
-				obj = pool[0];
+				item = pool[0];
 				pool.RemoveAt(0);
 
 				// to check how null objects can exist in this list:
 				// 1. manual destruction (not proper)
-				if (obj == null)
+				if (item == null)
 				{
 					log.Log("Pooled Items contained NULL " + tTypeName);
 
@@ -74,11 +74,11 @@ namespace ZENVORIA.Pooling
 				}
 				else if (parent != null)
 				{
-					obj.transform.SetParent(parent, false);
+					item.transform.SetParent(parent, false);
 				}
 			}
 
-			if (obj == null)
+			if (item == null)
 			{
 				GameObject goo = null;
 				if (sourcePrefab == null)
@@ -92,22 +92,22 @@ namespace ZENVORIA.Pooling
 					goo.AddComponent<DestructionNotification>();
 					goo.transform.SetParent(parent, false);
 				}
-				obj = goo.GetComponent<T>();
+				item = goo.GetComponent<T>();
 				// The initializer runs once per newly created object, never when a pooled one is
 				// reused.
 				if (initializationMethod != null)
 				{
-					initializationMethod.Invoke(obj);
+					initializationMethod.Invoke(item);
 				}
 				// On destruction the object is dropped from whichever list holds it, so the lists
 				// don't keep dead entries.
 				goo.GetComponent<DestructionNotification>().SetDestructionCallback(PooledObjectDestroyed);
 			}
 
-			active.Add(obj);
-			obj.gameObject.SetActive(true);
+			active.Add(item);
+			item.gameObject.SetActive(true);
 
-			return obj;
+			return item;
 		}
 
 		public void PoolComponent(T component)

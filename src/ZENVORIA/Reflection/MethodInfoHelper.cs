@@ -21,7 +21,7 @@ namespace ZENVORIA.Reflection
 
 		public object Call(object target, params object[] args)
 		{
-			object[] args2 = args;
+			object[] callArgs = args;
 			// For an extension method the target becomes the first argument and the call is
 			// static, so target is passed on as null. For example, args (a, b) become (target, a,
 			// b).
@@ -29,13 +29,13 @@ namespace ZENVORIA.Reflection
 			{
 				if (args != null)
 				{
-					args2 = new object[args.Length + 1];
-					args2[0] = target;
-					Array.Copy(args, 0, args2, 1, args.Length);
+					callArgs = new object[args.Length + 1];
+					callArgs[0] = target;
+					Array.Copy(args, 0, callArgs, 1, args.Length);
 				}
 				else
 				{
-					args2 = new object[]{ target };
+					callArgs = new object[]{ target };
 				}
 				target = null;
 			}
@@ -45,11 +45,11 @@ namespace ZENVORIA.Reflection
 			{
 				if (methodCaller == null)
 				{
-					methodInfo.Invoke(target, args2);
+					methodInfo.Invoke(target, callArgs);
 				}
 				else
 				{
-					methodCaller.Invoke(target, args2);
+					methodCaller.Invoke(target, callArgs);
 				}
 				return null;
 			}
@@ -57,9 +57,9 @@ namespace ZENVORIA.Reflection
 			{
 				if (methodCaller == null)
 				{
-					return methodInfo.Invoke(target, args2);
+					return methodInfo.Invoke(target, callArgs);
 				}
-				return methodCaller.Invoke(target, args2);
+				return methodCaller.Invoke(target, callArgs);
 			}
 		}
 
