@@ -16,14 +16,14 @@ namespace BattleTech
             var cellAt = unit.Combat.MapMetaData.GetCellAt(position);
             var masksForCellAndPathNode = CollectMasksForCellAndPathNode(unit.Combat, cellAt, pathNode);
             // Heat per turn is summed, so two masks of 3 and 2 score 5.
-            var num = 0f;
+            var total = 0f;
             for (var index = 0; index < masksForCellAndPathNode.Count; ++index)
             {
                 var maskDef = masksForCellAndPathNode[index];
-                num += maskDef.heatPerTurn;
+                total += maskDef.heatPerTurn;
             }
 
-            return num;
+            return total;
         }
 
         public override BehaviorVariableName GetRegularMoveWeightBVName() =>

@@ -17,14 +17,14 @@ namespace BattleTech
             var masksForCellAndPathNode = CollectMasksForCellAndPathNode(unit.Combat, cellAt, pathNode);
             // Multipliers compound from one; for example masks of 0.5 and 2 give 1, and any zero
             // mask zeroes the whole score.
-            var num = 1f;
+            var product = 1f;
             for (var index = 0; index < masksForCellAndPathNode.Count; ++index)
             {
                 var maskDef = masksForCellAndPathNode[index];
-                num *= maskDef.heatSinkMultiplier;
+                product *= maskDef.heatSinkMultiplier;
             }
 
-            return num;
+            return product;
         }
 
         public override BehaviorVariableName GetRegularMoveWeightBVName() =>

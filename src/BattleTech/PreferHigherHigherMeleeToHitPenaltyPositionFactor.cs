@@ -14,14 +14,14 @@ namespace BattleTech
             var cellAt = unit.Combat.MapMetaData.GetCellAt(position);
             var masksForCellAndPathNode = CollectMasksForCellAndPathNode(unit.Combat, cellAt, pathNode);
             // Modifiers are summed from zero, so a spot with no masks scores zero.
-            var num = 0f;
+            var total = 0f;
             for (var index = 0; index < masksForCellAndPathNode.Count; ++index)
             {
                 var maskDef = masksForCellAndPathNode[index];
-                num += maskDef.meleeTargetabilityModifier;
+                total += maskDef.meleeTargetabilityModifier;
             }
 
-            return num;
+            return total;
         }
 
         public override BehaviorVariableName GetRegularMoveWeightBVName() =>

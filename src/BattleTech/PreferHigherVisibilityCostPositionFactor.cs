@@ -14,14 +14,14 @@ namespace BattleTech
             var masksForCellAndPathNode = CollectMasksForCellAndPathNode(unit.Combat, cellAt, pathNode);
             // Visibility multipliers are summed here rather than multiplied, so masks of 0.5 and
             // 0.8 score 1.3, and no masks score zero.
-            var num = 0f;
+            var total = 0f;
             for (var index = 0; index < masksForCellAndPathNode.Count; ++index)
             {
                 var maskDef = masksForCellAndPathNode[index];
-                num += maskDef.visibilityMultiplier;
+                total += maskDef.visibilityMultiplier;
             }
 
-            return num;
+            return total;
         }
 
         public override BehaviorVariableName GetRegularMoveWeightBVName() =>

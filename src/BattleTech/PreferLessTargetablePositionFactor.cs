@@ -19,14 +19,14 @@ namespace BattleTech
             // count as well.
             var masksForCellAndPathNode = CollectMasksForCellAndPathNode(unit.Combat, cellAt, pathNode);
             // Modifiers add up from zero, so with no masks the spot scores zero.
-            var num = 0f;
+            var total = 0f;
             for (var index = 0; index < masksForCellAndPathNode.Count; ++index)
             {
                 var maskDef = masksForCellAndPathNode[index];
-                num += maskDef.targetabilityModifier;
+                total += maskDef.targetabilityModifier;
             }
 
-            return num;
+            return total;
         }
 
         public override BehaviorVariableName GetRegularMoveWeightBVName() =>
