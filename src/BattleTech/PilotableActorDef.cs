@@ -99,9 +99,9 @@ namespace BattleTech
 
         public override int Size()
         {
-            int num = base.Size();
-            num = num + ZENVORIA.Util.Serialization.StorageSpaceString(this.chassisID);
-            return num;
+            int size = base.Size();
+            size = size + ZENVORIA.Util.Serialization.StorageSpaceString(this.chassisID);
+            return size;
         }
 
         public override bool ShouldSave()

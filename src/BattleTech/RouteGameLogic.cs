@@ -87,15 +87,15 @@ namespace BattleTech
         /// </summary>
         public override int Size()
         {
-            int num = base.Size();
-            num += ZENVORIA.Util.Serialization.StorageSpaceEnum<RouteTransitType>(routeTransitType);
-            num += ZENVORIA.Util.Serialization.STORAGE_SPACE_INT;
+            int size = base.Size();
+            size += ZENVORIA.Util.Serialization.StorageSpaceEnum<RouteTransitType>(routeTransitType);
+            size += ZENVORIA.Util.Serialization.STORAGE_SPACE_INT;
             RoutePointGameLogic[] array = routePointList;
             for (int i = 0; i < array.Length; i++)
             {
-                num += array[i].Size();
+                size += array[i].Size();
             }
-            return num;
+            return size;
         }
 
         public override bool ShouldSave()

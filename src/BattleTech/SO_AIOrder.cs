@@ -166,13 +166,13 @@ namespace BattleTech
         {
             // This must equal the bytes Save writes: one int for the count plus each box's own
             // size. For example, 3 boxes of 10 bytes give STORAGE_SPACE_INT + 30.
-            int num = 0;
-            num += ZENVORIA.Util.Serialization.STORAGE_SPACE_INT;
+            int size = 0;
+            size += ZENVORIA.Util.Serialization.STORAGE_SPACE_INT;
             for (int i = 0; i < this.Count; i++)
             {
-                num += this.contentsBox[i].Size();
+                size += this.contentsBox[i].Size();
             }
-            return num;
+            return size;
         }
 
         public virtual void Save(SerializationStream stream)

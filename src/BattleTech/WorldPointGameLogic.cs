@@ -90,13 +90,13 @@ namespace BattleTech
 
         public override int Size()
         {
-            int num = 0;
-            num += base.Size();
-            num += ZENVORIA.Util.Serialization.STORAGE_SPACE_FLOAT;
-            num += ZENVORIA.Util.Serialization.STORAGE_SPACE_FLOAT;
+            int size = 0;
+            size += base.Size();
+            size += ZENVORIA.Util.Serialization.STORAGE_SPACE_FLOAT;
+            size += ZENVORIA.Util.Serialization.STORAGE_SPACE_FLOAT;
             // Three floats, one for each of the x, y and z written by Save; keep Size, Save and
             // Load in step.
-            return num + ZENVORIA.Util.Serialization.STORAGE_SPACE_FLOAT;
+            return size + ZENVORIA.Util.Serialization.STORAGE_SPACE_FLOAT;
         }
 
         public override bool ShouldSave()
