@@ -46,23 +46,23 @@ namespace BattleTech
         public override bool Invoke(CombatGameState combatGameState)
         {
             // The source is checked first, so if both are missing only the source error is logged.
-            AbstractActor abstractActor = combatGameState.FindActorByGUID(this.SourceGUID);
-            if (abstractActor == null)
+            AbstractActor source = combatGameState.FindActorByGUID(this.SourceGUID);
+            if (source == null)
             {
                 InvocationMessage.logger.LogError(string.Format("SensorLock.Invoke failed! Source AbstractActor with GUID {0} not found!", this.SourceGUID));
                 return false;
             }
             // The target is looked up as an actor, not as any combatant, so the GUID of a
             // combatant that is not an actor fails here.
-            AbstractActor abstractActor2 = combatGameState.FindActorByGUID(this.TargetGUID);
-            if (abstractActor2 == null)
+            AbstractActor target = combatGameState.FindActorByGUID(this.TargetGUID);
+            if (target == null)
             {
                 InvocationMessage.logger.LogError(string.Format("SensorLock.Invoke failed! Target AbstractActor with GUID {0} not found!", this.TargetGUID));
                 return false;
             }
             // The sequence is published only after both ends are found. Any failure returns false
             // with nothing queued.
-            SensorLockSequence message = new SensorLockSequence(abstractActor, abstractActor2);
+            SensorLockSequence message = new SensorLockSequence(source, target);
             InvocationMessage.PublishStackSequence(combatGameState.MessageCenter, message, this);
             return true;
         }

@@ -22,8 +22,8 @@ namespace BattleTech
 				this.mpb = new MaterialPropertyBlock();
 			}
 			// At brightness 0.5 each channel is 2, an HDR emission above 1.
-			float num = Mathf.Lerp(0f, SimGameWarningLight.emissiveIntensity, brightness);
-			this.mpb.SetColor("_EmissionColor", new Color(num, num, num));
+			float intensity = Mathf.Lerp(0f, SimGameWarningLight.emissiveIntensity, brightness);
+			this.mpb.SetColor("_EmissionColor", new Color(intensity, intensity, intensity));
 			this.lightObject.SetPropertyBlock(this.mpb);
 		}
 

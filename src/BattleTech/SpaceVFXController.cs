@@ -70,12 +70,12 @@ namespace BattleTech
 			this.multiplier = Mathf.Clamp(this.multiplier, 0f, 1f);
 			// MainModule is a struct that writes through to its particle system, so setting these
 			// copies takes effect.
-			ParticleSystem.MainModule main = this.outer.main;
-			ParticleSystem.MainModule main2 = this.inner.main;
+			ParticleSystem.MainModule outerMain = this.outer.main;
+			ParticleSystem.MainModule innerMain = this.inner.main;
 			// At multiplier 0 the particles still simulate at 10% speed and never stop. At 0.5 the
 			// speed is 0.55.
-			main.simulationSpeed = Mathf.Lerp(0.1f, 1f, this.multiplier);
-			main2.simulationSpeed = Mathf.Lerp(0.1f, 1f, this.multiplier);
+			outerMain.simulationSpeed = Mathf.Lerp(0.1f, 1f, this.multiplier);
+			innerMain.simulationSpeed = Mathf.Lerp(0.1f, 1f, this.multiplier);
 			// Streaks shorten while paused, outer from 1.5 and inner from 2 down to 0.1. At 0.5
 			// the inner length is 1.05.
 			this.outerRenderer.lengthScale = Mathf.Lerp(0.1f, 1.5f, this.multiplier);

@@ -913,12 +913,12 @@ namespace BattleTech
 			{
 				// Losing any single location, or losing the pilot, kills the vehicle. The turret
 				// only counts on chassis that have one.
-				bool flag = this.pilot.IsIncapacitated || this.pilot.HasEjected || (this.VehicleDef.Chassis != null && this.VehicleDef.Chassis.HasTurret && this.TurretStructure <= 0) ||
+				bool lostLocationOrPilot = this.pilot.IsIncapacitated || this.pilot.HasEjected || (this.VehicleDef.Chassis != null && this.VehicleDef.Chassis.HasTurret && this.TurretStructure <= 0) ||
 							(this.FrontStructure <= 0) || (this.RightSideStructure <= 0) || (this.LeftSideStructure <= 0) || (this.RearStructure <= 0);
 
 				// Once death has been handled the vehicle stays dead, whatever the stats say
 				// afterwards.
-				return flag || this.HasHandledDeath;
+				return lostLocationOrPilot || this.HasHandledDeath;
 			}
 		}
 		#endregion
