@@ -23,20 +23,20 @@ namespace BattleTech
 			// this sequence runs the sink step. For example, current 20, temp 30 and sink capacity
 			// 15 give TopHeat 50 and EndHeat 35.
 			this.TopHeat = OwningMech.CurrentHeat + OwningMech.TempHeat;
-			int num = this.PerformHeatSinkStep ? (applyStartupHeatSinks ? OwningMech.StartupHeatSinkCapacity : OwningMech.AdjustedHeatsinkCapacity) : 0;
-			this.EndHeat = this.TopHeat - num;
+			int heatSinkCapacity = this.PerformHeatSinkStep ? (applyStartupHeatSinks ? OwningMech.StartupHeatSinkCapacity : OwningMech.AdjustedHeatsinkCapacity) : 0;
+			this.EndHeat = this.TopHeat - heatSinkCapacity;
 			// A positive MinHeatNextActivation sets a floor on EndHeat. With a floor of 40 and
 			// EndHeat 35, both values rise by 5 and 5 external heat is added. The value is reset
 			// to -1 so the floor applies to this one activation only.
 			if (OwningMech.MinHeatNextActivation > 0)
 			{
-				int num2 = OwningMech.MinHeatNextActivation;
-				if (this.EndHeat < num2)
+				int minHeat = OwningMech.MinHeatNextActivation;
+				if (this.EndHeat < minHeat)
 				{
-					int num3 = num2 - this.EndHeat;
-					this.TopHeat += num3;
-					this.EndHeat += num3;
-					OwningMech.AddExternalHeat("TUTORIAL", num3);
+					int heatBelowFloor = minHeat - this.EndHeat;
+					this.TopHeat += heatBelowFloor;
+					this.EndHeat += heatBelowFloor;
+					OwningMech.AddExternalHeat("TUTORIAL", heatBelowFloor);
 				}
 				OwningMech.MinHeatNextActivation = -1;
 			}

@@ -1343,17 +1343,17 @@ namespace BattleTech
 		public float GetTerrainModifiedCost(Point from, Point to)
 		{
 			// Replaced dictionary lookup with fixed calc
-			float num = MapMetaDataExporter.cellSize;
+			float cost = MapMetaDataExporter.cellSize;
 			gtmcFromCell = combat.MapMetaData.GetCellAt(from);
 			float fromHeight = gtmcFromCell.cachedHeight;
 			gtmcToCell = combat.MapMetaData.GetCellAt(to);
 			float toHeight = gtmcToCell.cachedHeight;
-			float grade = PathingUtil.GetGrade(fromHeight, toHeight, num);
+			float grade = PathingUtil.GetGrade(fromHeight, toHeight, cost);
 			// See comment above in GetTerrainModifiedCost( PathNode from, PathNode to, float distanceAvailable )
-			num *= GetGradeModifier(grade) * this.GetTerrainCost(gtmcToCell);
-			num *= GetSteepnessMultiplier(gtmcToCell.cachedSteepness, grade);
+			cost *= GetGradeModifier(grade) * this.GetTerrainCost(gtmcToCell);
+			cost *= GetSteepnessMultiplier(gtmcToCell.cachedSteepness, grade);
 			
-			return num;
+			return cost;
 		}
 
 		/// <summary>

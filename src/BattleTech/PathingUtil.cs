@@ -244,10 +244,10 @@ namespace BattleTech
             {
                 Vector3 dist = actor.MoveRestrictedLookTarget - position;
                 dist.y = 0;
-                float num = PathingUtil.GetAngle(dist);
-                if (Mathf.Abs(Mathf.DeltaAngle(num, correctedAngle)) > actor.MoveRestrictedDegreesAllowed)
+                float lookTargetAngle = PathingUtil.GetAngle(dist);
+                if (Mathf.Abs(Mathf.DeltaAngle(lookTargetAngle, correctedAngle)) > actor.MoveRestrictedDegreesAllowed)
                 {
-                    correctedAngle = Mathf.MoveTowardsAngle(num, correctedAngle, actor.MoveRestrictedDegreesAllowed);
+                    correctedAngle = Mathf.MoveTowardsAngle(lookTargetAngle, correctedAngle, actor.MoveRestrictedDegreesAllowed);
                 }
             }
             return correctedAngle;

@@ -251,13 +251,13 @@ namespace BattleTech
 					// The stop chance is a percentage. For example, age 30 with a modifier of 1.5
 					// gives 45, so about 45% of rolls stop. The roll is drawn before ForceNode is
 					// checked, so the random stream advances even for forced nodes.
-					float num = age * Sim.Constants.Pilot.AgeEndingModifier;
-					bool flag3 = false;
-					if (Sim.NetworkRandom.Int(0,100) < num && !nodeToTraverse.ForceNode)
+					float stopChance = age * Sim.Constants.Pilot.AgeEndingModifier;
+					bool lifepathStops = false;
+					if (Sim.NetworkRandom.Int(0,100) < stopChance && !nodeToTraverse.ForceNode)
 					{
-						flag3 = true;
+						lifepathStops = true;
 					}
-                    if (!endingSelected.EndNode && !flag3)
+                    if (!endingSelected.EndNode && !lifepathStops)
                     {
                         List<LifepathNodeDef> possibleNextNodes = new List<LifepathNodeDef>();
                         for (int i = 0; i < lifepaths.Count; i++)
