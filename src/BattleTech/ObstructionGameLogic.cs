@@ -489,13 +489,13 @@ namespace BattleTech
             var mmd = mapMetadataExporter.mapMetaData;
             for (int i = 0; i < effectHexes.Count; i++)
             {
-                var vector3 = effectHexes[i];
-                var cell = mmd.GetCellAt(vector3);
+                var hexPosition = effectHexes[i];
+                var cell = mmd.GetCellAt(hexPosition);
                 // A grid point with no metadata cell keeps its grid height and gets no mask
                 // change, but it still gets the effect.
                 if (cell != null)
                 {
-                    vector3.y = cell.GetGroundHeight(Combat.ItemRegistry);
+                    hexPosition.y = cell.GetGroundHeight(Combat.ItemRegistry);
                     // Removed bits are cleared before painted bits are set, so a flag present in
                     // both masks ends up set. The cast keeps the bit pattern of the remove flags
                     // as it is.
@@ -506,7 +506,7 @@ namespace BattleTech
                 }
                 var quaternion = Quaternion.Euler(0.0f, UnityEngine.Random.Range(0.0f, 360f), 0.0f);
                 // A failed spawn is logged and the loop carries on.
-                if (Combat.DataManager.PooledInstantiate(VFXName, BattleTechResourceType.Prefab, vector3, quaternion) == null)
+                if (Combat.DataManager.PooledInstantiate(VFXName, BattleTechResourceType.Prefab, hexPosition, quaternion) == null)
                 {
                     Debug.LogError("wtf? " + VFXName);
                 }

@@ -865,7 +865,7 @@ namespace BattleTech {
         float force = (100f) + this.parentActor.Combat.Constants.ResolutionConstants.FlimsyDestructionForceMultiplier;
 
         DestructibleObject ds = overlap.gameObject.GetComponent<DestructibleObject>();
-        DestructibleUrbanFlimsy ds2 = overlap.gameObject.GetComponent<DestructibleUrbanFlimsy>();
+        DestructibleUrbanFlimsy urbanFlimsy = overlap.gameObject.GetComponent<DestructibleUrbanFlimsy>();
 
         // Non-flimsy DestructibleObjects are skipped. DestructibleUrbanFlimsy pieces are always
         // played, and an object with both components gets both treatments.
@@ -874,8 +874,8 @@ namespace BattleTech {
           ds.Collapse(direction, force);
         }
 
-        if (ds2 != null) {
-          ds2.PlayDestruction(direction, force);
+        if (urbanFlimsy != null) {
+          urbanFlimsy.PlayDestruction(direction, force);
         }
       }
     }

@@ -404,12 +404,12 @@ namespace BattleTech
             {
                 if ( CameraControl.Instance != null && IsRegionDisplayVisible)
                 {
-                    Vector3 vector3 = CameraControl.Instance.ScreenToGroundPosition;
+                    Vector3 cameraGroundPoint = CameraControl.Instance.ScreenToGroundPosition;
                     // The flag shows when the camera's ground point is within radius of the
                     // region. For example, with radius 50, a distance of 40 shows it and 60 hides
                     // it.
-                    bool flag = (double)Vector3.Distance( vector3, Position ) <= (double)radius;
-                    regionFlag.Refresh( flag );
+                    bool isWithinRadius = (double)Vector3.Distance( cameraGroundPoint, Position ) <= (double)radius;
+                    regionFlag.Refresh( isWithinRadius );
                 }
             }
             else if( regionFlag != null )

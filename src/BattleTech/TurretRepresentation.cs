@@ -87,9 +87,9 @@ namespace BattleTech
 			if (weapon.Type == WeaponType.LRM) {
 				// LRM misses land on a ring around TurretLOS, moving only x and z, so height is
 				// kept. For example, direction (0.6, 0.8) times 10 gives an offset of (6, 0, 8).
-				Vector2 vector2 = random.Circle(1f).normalized * random.Float(5f, 15f);
-				targetPos.x += vector2.x;
-				targetPos.z += vector2.y;
+				Vector2 missOffset = random.Circle(1f).normalized * random.Float(5f, 15f);
+				targetPos.x += missOffset.x;
+				targetPos.z += missOffset.y;
 				return targetPos;
 			}
 			else {

@@ -234,10 +234,10 @@ namespace BattleTech {
             // Refresh resolves the defs now, so true means all three are non-null and not only
             // present in the manager.
             this.Refresh();
-            bool flag1 = this.HardpointDataDef != null;
-            bool flag2 = this.MovementCapDef != null;
-            bool flag3 = this.PathingCapDef != null;
-            return flag1 && flag2 && flag3;
+            bool hasHardpointData = this.HardpointDataDef != null;
+            bool hasMovementCap = this.MovementCapDef != null;
+            bool hasPathingCap = this.PathingCapDef != null;
+            return hasHardpointData && hasMovementCap && hasPathingCap;
         }
         public int Size() {
             int localSize = ZENVORIA.Util.Serialization.STORAGE_SPACE_INT;

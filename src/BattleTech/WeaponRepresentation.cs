@@ -77,12 +77,12 @@ namespace BattleTech
                 Debug.LogError(string.Format("Error finding WeaponEffect on GO [{0}], Weapon [{1}], Parent[{2}] ", weapon.weaponDef.WeaponEffectID, weapon.Name, parentDisplayName), this);
                 return;
             }
-            bool flag = false;
+            bool needsFallback = false;
             // A missing array, an empty one, or one with any null entry is replaced wholesale by
             // this object's transform, leaving a single fire point.
             if (this.vfxTransforms == null || this.vfxTransforms.Length < 1)
             {
-                flag = true;
+                needsFallback = true;
             }
             else
             {
@@ -90,12 +90,12 @@ namespace BattleTech
                 {
                     if (transform == null)
                     {
-                        flag = true;
+                        needsFallback = true;
                         break;
                     }
                 }
             }
-            if (flag)
+            if (needsFallback)
             {
                 Debug.LogError("WeaponRepresentation for [" + weapon.mechComponentRef.prefabName + "] on " + parentDisplayName + " had no vfxTransforms. Using WeaponRepresentation position as fallback");
                 this.vfxTransforms = new Transform[]
