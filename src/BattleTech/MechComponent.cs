@@ -204,8 +204,7 @@ namespace BattleTech {
                     // Only Creator-targeted passives are applied here. AllLanceMates passives are
                     // applied by InitPassiveTeamEffects, but they still log the warning below.
                     if (statusEffect.targetingData.effectTriggerType == EffectTriggerType.Passive) {
-                        EffectTargetType effectTargetType1 = statusEffect.targetingData.effectTargetType;
-                        if (effectTargetType1 == EffectTargetType.Creator) {
+                        if (statusEffect.targetingData.effectTargetType == EffectTargetType.Creator) {
                             // All passive effects of one component share one ID built from the
                             // parent GUID and the uid. For example, parent "A1" and uid "7" give
                             // "PassiveEffect_A1_7", so a single ID lookup later cancels them all.
@@ -245,8 +244,7 @@ namespace BattleTech {
                     EffectData statusEffect = this.componentDef.statusEffects[index];
                     if (statusEffect.targetingData.effectTriggerType == EffectTriggerType.Passive) {
                         string effectID = string.Format("PassiveEffect_{0}_{1}", (object)this.parent.GUID, (object)this.uid);
-                        EffectTargetType effectTargetType2 = statusEffect.targetingData.effectTargetType;
-                        if (effectTargetType2 == EffectTargetType.AllLanceMates) {
+                        if (statusEffect.targetingData.effectTargetType == EffectTargetType.AllLanceMates) {
                             this.ApplyLanceEffect(statusEffect, this.parent, effectID);
                             this.createdEffectIDs.Add(effectID);
                         }
@@ -315,10 +313,10 @@ namespace BattleTech {
         }
 
         public virtual void CancelCreatedEffects(bool performAuraRefresh = true) {
-            for (int index1 = 0; index1 < this.createdEffectIDs.Count; ++index1) {
-                List<Effect> allEffectsWithId = this.parent.Combat.EffectManager.GetAllEffectsWithID(this.createdEffectIDs[index1]);
-                for (int index2 = 0; index2 < allEffectsWithId.Count; ++index2)
-                    parent.CancelEffect(allEffectsWithId[index2], false);
+            for (int idIndex = 0; idIndex < this.createdEffectIDs.Count; ++idIndex) {
+                List<Effect> allEffectsWithId = this.parent.Combat.EffectManager.GetAllEffectsWithID(this.createdEffectIDs[idIndex]);
+                for (int effectIndex = 0; effectIndex < allEffectsWithId.Count; ++effectIndex)
+                    parent.CancelEffect(allEffectsWithId[effectIndex], false);
             }
             // The ID list is cleared even if no live effects were found, so a later restart starts
             // from an empty list.
