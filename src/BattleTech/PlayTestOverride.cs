@@ -36,8 +36,7 @@ namespace BattleTech
 		public string GenerateJSONTemplate()
 		{
 			// The template is an empty LanceDef, not a PlayTestOverride.
-			LanceDef obj = new LanceDef();
-			return JSONSerializationUtility.ToJSON<LanceDef>(obj);
+			return JSONSerializationUtility.ToJSON<LanceDef>(new LanceDef());
 		}
 	}
 }

@@ -125,11 +125,11 @@ namespace BattleTech
         public float DamagePerShotFromPosition(MeleeAttackType attackType, Vector3 worldPos, ICombatant target)
         {
             DesignMaskDef priorityDesignMaskAtPos = combat.MapMetaData.GetPriorityDesignMaskAtPos(worldPos);
-            Vector3 vector3;
+            Vector3 collisionWorldPos;
             // Line of fire is measured from the parent's current placement; only the design mask
             // and blow quality use worldPos. A null target gives NotSet, and the prediction then
             // returns early.
-            LineOfFireLevel lof = (target == null) ? LineOfFireLevel.NotSet : combat.LOS.GetLineOfFire(parent, target, out vector3);
+            LineOfFireLevel lof = (target == null) ? LineOfFireLevel.NotSet : combat.LOS.GetLineOfFire(parent, target, out collisionWorldPos);
             AttackImpactQuality blowQuality = combat.ToHit.GetBlowQuality(parent, worldPos, this, target, attackType);
             return DamagePerShotPredicted(priorityDesignMaskAtPos, blowQuality, target, lof);
         }
@@ -510,8 +510,7 @@ namespace BattleTech
             // becomes null and Init is skipped below.
             if (component == null)
             {
-                string message2 = $"Null WeaponRepresentation for prefabName[{prefabName}] parentBoneName[{parentBone.name}] parentDisplayName[{parentDisplayName}]";
-                logger.LogError(message2);
+                logger.LogError($"Null WeaponRepresentation for prefabName[{prefabName}] parentBoneName[{parentBone.name}] parentDisplayName[{parentDisplayName}]");
             }
             componentRep = component;
             if (weaponRep != null)
@@ -749,8 +748,7 @@ namespace BattleTech
         {
             // Null parent and combat are accepted by the mech constructor, which leaves a default
             // location.
-            Weapon obj = new Weapon(null, null, new MechComponentRef(), "0");
-            return JSONSerializationUtility.ToJSON(obj);
+            return JSONSerializationUtility.ToJSON(new Weapon(null, null, new MechComponentRef(), "0"));
         }
 
         public bool WillFireAtTarget(ICombatant target)
