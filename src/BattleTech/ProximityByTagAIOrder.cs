@@ -64,18 +64,15 @@ namespace BattleTech
 			List<EncounterObjectValidationEntry> list = base.Validate(encounterObjectDict, containingObject);
 			if (this.TargetTagSet == null)
 			{
-				EncounterObjectValidationEntry item = EncounterObjectValidationEntry.MissingRequiredField(containingObject, base.name, "TargetTagSet");
-				list.Add(item);
+				list.Add(EncounterObjectValidationEntry.MissingRequiredField(containingObject, base.name, "TargetTagSet"));
 			}
 			else if (this.TargetTagSet.Count == 0)
 			{
-				EncounterObjectValidationEntry item2 = EncounterObjectValidationEntry.TagSetCantBeEmpty(containingObject, base.name, "TargetTagSet");
-				list.Add(item2);
+				list.Add(EncounterObjectValidationEntry.TagSetCantBeEmpty(containingObject, base.name, "TargetTagSet"));
 			}
 			else if (this.TargetTagSet.Count > 1)
 			{
-				EncounterObjectValidationEntry item3 = EncounterObjectValidationEntry.TagSetCanOnlyHaveOneEntry(containingObject, base.name, "TargetTagSet");
-				list.Add(item3);
+				list.Add(EncounterObjectValidationEntry.TagSetCanOnlyHaveOneEntry(containingObject, base.name, "TargetTagSet"));
 			}
 			return list;
 		}

@@ -74,8 +74,7 @@ namespace BattleTech
                     // Deferring is refused, not forced, when the actor cannot defer.
                     if (!actor.CanDeferUnit)
                     {
-                        string message = string.Format("ReserveActorInvocation.Invoke requested DEFER for Actor with GUID {0} but CanDeferUnit is false!", this.targetGUID);
-                        InvocationMessage.logger.LogError(message);
+                        InvocationMessage.logger.LogError(string.Format("ReserveActorInvocation.Invoke requested DEFER for Actor with GUID {0} but CanDeferUnit is false!", this.targetGUID));
                         return false;
                     }
                     actor.DeferUnit();
@@ -91,8 +90,7 @@ namespace BattleTech
                     // deferred and false is returned.
                     if (!team.CanDeferAllAvailableActors)
                     {
-                        string message2 = string.Format("ReserveActorInvocation.Invoke requested DEFER for Team with GUID {0} but unable to defer all available units!", this.targetGUID);
-                        InvocationMessage.logger.LogError(message2);
+                        InvocationMessage.logger.LogError(string.Format("ReserveActorInvocation.Invoke requested DEFER for Team with GUID {0} but unable to defer all available units!", this.targetGUID));
                         return false;
                     }
                     team.DeferAllAvailableActors();
@@ -112,9 +110,9 @@ namespace BattleTech
                     else
                     {
                         InvocationMessage.logger.LogDebug("ReserveActorInvocation.Invoke publish DoneWithActorSequence");
-                        IStackSequence message3 = actor.DoneWithActor();
+                        IStackSequence doneSequence = actor.DoneWithActor();
                         actor.PlayDoneVO();
-                        InvocationMessage.PublishStackSequence(combatGameState.MessageCenter, message3, this);
+                        InvocationMessage.PublishStackSequence(combatGameState.MessageCenter, doneSequence, this);
                     }
                 }
                 else

@@ -177,8 +177,7 @@ namespace BattleTech
             // is still reported as missing its target.
             if ((!lanceSpawnerOne.HasGuid) && (!activateEncounterObjectOne.HasGuid))
             {
-                EncounterObjectValidationEntry validationEntry2 = EncounterObjectValidationEntry.MissingRequiredField(this, DisplayName, "Lance Spawner or Encounter Object");
-                entryList.Add(validationEntry2);
+                entryList.Add(EncounterObjectValidationEntry.MissingRequiredField(this, DisplayName, "Lance Spawner or Encounter Object"));
             }
             return entryList;
         }
