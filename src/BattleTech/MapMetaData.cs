@@ -85,18 +85,18 @@ namespace BattleTech
 					{
 						// Offsets past the grid edge go through SafeGetCellAt instead of indexing
 						// the array directly.
-						MapTerrainDataCell mapTerrainDataCell = this.SafeGetCellAt(xIndex + j, zIndex + i);
-						mapTerrainDataCell.terrainMask &= terrainMaskFlags;
-						mapTerrainDataCell.terrainMask |= paintTerrainMask;
-						MapTerrainDataCell mapTerrainDataCell2 = this.SafeGetCellAt(xIndex + j, zIndex - i);
-						mapTerrainDataCell2.terrainMask &= terrainMaskFlags;
-						mapTerrainDataCell2.terrainMask |= paintTerrainMask;
-						MapTerrainDataCell mapTerrainDataCell3 = this.SafeGetCellAt(xIndex - j, zIndex + i);
-						mapTerrainDataCell3.terrainMask &= terrainMaskFlags;
-						mapTerrainDataCell3.terrainMask |= paintTerrainMask;
-						MapTerrainDataCell mapTerrainDataCell4 = this.SafeGetCellAt(xIndex - j, zIndex - i);
-						mapTerrainDataCell4.terrainMask &= terrainMaskFlags;
-						mapTerrainDataCell4.terrainMask |= paintTerrainMask;
+						MapTerrainDataCell cellPosXPosZ = this.SafeGetCellAt(xIndex + j, zIndex + i);
+						cellPosXPosZ.terrainMask &= terrainMaskFlags;
+						cellPosXPosZ.terrainMask |= paintTerrainMask;
+						MapTerrainDataCell cellPosXNegZ = this.SafeGetCellAt(xIndex + j, zIndex - i);
+						cellPosXNegZ.terrainMask &= terrainMaskFlags;
+						cellPosXNegZ.terrainMask |= paintTerrainMask;
+						MapTerrainDataCell cellNegXPosZ = this.SafeGetCellAt(xIndex - j, zIndex + i);
+						cellNegXPosZ.terrainMask &= terrainMaskFlags;
+						cellNegXPosZ.terrainMask |= paintTerrainMask;
+						MapTerrainDataCell cellNegXNegZ = this.SafeGetCellAt(xIndex - j, zIndex - i);
+						cellNegXNegZ.terrainMask &= terrainMaskFlags;
+						cellNegXNegZ.terrainMask |= paintTerrainMask;
 					}
 				}
 			}
@@ -219,14 +219,14 @@ namespace BattleTech
 			// the centre with cellSize 4 gives tX = 0.25.
 			float tX = (worldPos.x - cellWorldPos.x) / (float)MapMetaDataExporter.cellSize;
 			float tZ = (worldPos.z - cellWorldPos.z) / (float)MapMetaDataExporter.cellSize;
-			MapTerrainDataCell mapTerrainDataCell = this.mapTerrainDataCells[index.Z, index.X];
-			MapTerrainDataCell mapTerrainDataCell2 = this.mapTerrainDataCells[index.Z, index.X + 1];
-			MapTerrainDataCell mapTerrainDataCell3 = this.mapTerrainDataCells[index.Z + 1, index.X];
-			MapTerrainDataCell mapTerrainDataCell4 = this.mapTerrainDataCells[index.Z + 1, index.X + 1];
+			MapTerrainDataCell baseCell = this.mapTerrainDataCells[index.Z, index.X];
+			MapTerrainDataCell nextXCell = this.mapTerrainDataCells[index.Z, index.X + 1];
+			MapTerrainDataCell nextZCell = this.mapTerrainDataCells[index.Z + 1, index.X];
+			MapTerrainDataCell nextXZCell = this.mapTerrainDataCells[index.Z + 1, index.X + 1];
 			// terrainOnly uses the raw ground height. Otherwise cachedHeight is used, which
 			// includes buildings.
-			float lowerHeight = Mathf.Lerp(terrainOnly ? mapTerrainDataCell.terrainHeight : mapTerrainDataCell.cachedHeight, terrainOnly ? mapTerrainDataCell2.terrainHeight : mapTerrainDataCell2.cachedHeight, tX);
-			float upperHeight = Mathf.Lerp(terrainOnly ? mapTerrainDataCell3.terrainHeight : mapTerrainDataCell3.cachedHeight, terrainOnly ? mapTerrainDataCell4.terrainHeight : mapTerrainDataCell4.cachedHeight, tX);
+			float lowerHeight = Mathf.Lerp(terrainOnly ? baseCell.terrainHeight : baseCell.cachedHeight, terrainOnly ? nextXCell.terrainHeight : nextXCell.cachedHeight, tX);
+			float upperHeight = Mathf.Lerp(terrainOnly ? nextZCell.terrainHeight : nextZCell.cachedHeight, terrainOnly ? nextXZCell.terrainHeight : nextXZCell.cachedHeight, tX);
 			return Mathf.Lerp(lowerHeight, upperHeight, tZ);
 		}
 
