@@ -268,10 +268,10 @@ namespace BattleTech
 					componentInChildren.PlayAnimation();
 				}
 			}
-			VFXTriggerAnimation component2 = this.referenceWeapon.weaponRep.GetComponent<VFXTriggerAnimation>();
-			if (component2 != null)
+			VFXTriggerAnimation triggerAnimation = this.referenceWeapon.weaponRep.GetComponent<VFXTriggerAnimation>();
+			if (triggerAnimation != null)
 			{
-				component2.PlayAnim();
+				triggerAnimation.PlayAnim();
 			}
 		}
 
@@ -333,10 +333,10 @@ namespace BattleTech
 			{
 				// Progress is the share of flight time elapsed. At 2.25 s of 4.5 s the shell is
 				// halfway along the spline's length.
-				float num = this.timeInCurrentState / this.timeInIncoming;
-				float distance = this.spline.Length * num;
+				float progress = this.timeInCurrentState / this.timeInIncoming;
+				float distance = this.spline.Length * progress;
 				this.projectileTransform.position = this.spline.InterpolateByDistance(distance);
-				this.projectileTransform.rotation = this.spline.GetOrientationFast(num, false);
+				this.projectileTransform.rotation = this.spline.GetOrientationFast(progress, false);
 				// The incoming sound plays once, when 1.5 s or less remains, which is about 3 s
 				// into the flight.
 				if (!this.playedIncomingSound && this.timeInIncoming - this.timeInCurrentState <= this.timeForIncomingSound)
@@ -372,25 +372,25 @@ namespace BattleTech
 			if (!string.IsNullOrEmpty(this.referenceWeapon.weaponRep.WeaponEffect.impactVFXBase))
 			{
 				GameObject gameObject = this.Combat.DataManager.PooledInstantiate(this.referenceWeapon.weaponRep.WeaponEffect.impactVFXBase, BattleTechResourceType.Prefab, null, null, null);
-				ParticleSystem component = gameObject.GetComponent<ParticleSystem>();
-				BTLight componentInChildren = gameObject.GetComponentInChildren<BTLight>(true);
-				BTWindZone componentInChildren2 = gameObject.GetComponentInChildren<BTWindZone>(true);
-				component.Stop(true);
-				component.Clear(true);
-				component.transform.position = this.TargetPositions[0];
-				component.transform.rotation = Quaternion.identity;
-				component.Play(true);
-				if (componentInChildren != null)
+				ParticleSystem impactVfx = gameObject.GetComponent<ParticleSystem>();
+				BTLight impactLight = gameObject.GetComponentInChildren<BTLight>(true);
+				BTWindZone windZone = gameObject.GetComponentInChildren<BTWindZone>(true);
+				impactVfx.Stop(true);
+				impactVfx.Clear(true);
+				impactVfx.transform.position = this.TargetPositions[0];
+				impactVfx.transform.rotation = Quaternion.identity;
+				impactVfx.Play(true);
+				if (impactLight != null)
 				{
-					componentInChildren.contributeVolumetrics = true;
-					componentInChildren.volumetricsMultiplier = 1000f;
-					componentInChildren.intensity = this.impactLightIntensity;
-					componentInChildren.FadeIntensity(0f, 0.5f);
-					componentInChildren.RefreshLightSettings(true);
+					impactLight.contributeVolumetrics = true;
+					impactLight.volumetricsMultiplier = 1000f;
+					impactLight.intensity = this.impactLightIntensity;
+					impactLight.FadeIntensity(0f, 0.5f);
+					impactLight.RefreshLightSettings(true);
 				}
-				if (componentInChildren2 != null)
+				if (windZone != null)
 				{
-					componentInChildren2.PlayAnimCurve();
+					windZone.PlayAnimCurve();
 				}
 				gameObject.transform.rotation = Quaternion.identity;
 				// Scorch and scenery knock-down happen only when the weapon has an impact effect.
@@ -403,10 +403,10 @@ namespace BattleTech
 		{
 			// The scorch is 80% of the ability's radius, so a radius of 50 gives a scorch of size
 			// 40.
-			float num = this.referenceAbility.Def.FloatParam1 * 0.8f;
+			float scorchSize = this.referenceAbility.Def.FloatParam1 * 0.8f;
 			// The decal faces a random direction within the +x/+z quadrant.
 			Vector3 forward = new Vector3(UnityEngine.Random.Range(0f, 1f), 0f, UnityEngine.Random.Range(0f, 1f));
-			FootstepManager.Instance.AddScorch(this.TargetPositions[0], forward.normalized, new Vector3(num, num, num), true);
+			FootstepManager.Instance.AddScorch(this.TargetPositions[0], forward.normalized, new Vector3(scorchSize, scorchSize, scorchSize), true);
 		}
 
 		private void DestroyFlimsyObjects()
@@ -417,17 +417,17 @@ namespace BattleTech
 			{
 				// Objects are pushed away from the impact point.
 				Vector3 onUnitSphere = (collider.transform.position - this.TargetPositions[0]).normalized;
-				float num = this.referenceWeapon.DamagePerShot + Combat.Constants.ResolutionConstants.FlimsyDestructionForceMultiplier;
-				DestructibleObject component = collider.gameObject.GetComponent<DestructibleObject>();
-				DestructibleUrbanFlimsy component2 = collider.gameObject.GetComponent<DestructibleUrbanFlimsy>();
-				if (component != null && component.isFlimsy)
+				float force = this.referenceWeapon.DamagePerShot + Combat.Constants.ResolutionConstants.FlimsyDestructionForceMultiplier;
+				DestructibleObject destructible = collider.gameObject.GetComponent<DestructibleObject>();
+				DestructibleUrbanFlimsy urbanFlimsy = collider.gameObject.GetComponent<DestructibleUrbanFlimsy>();
+				if (destructible != null && destructible.isFlimsy)
 				{
-					component.TakeDamage(this.TargetPositions[0], onUnitSphere, num);
-					component.Collapse(onUnitSphere, num);
+					destructible.TakeDamage(this.TargetPositions[0], onUnitSphere, force);
+					destructible.Collapse(onUnitSphere, force);
 				}
-				if (component2 != null)
+				if (urbanFlimsy != null)
 				{
-					component2.PlayDestruction(onUnitSphere, num);
+					urbanFlimsy.PlayDestruction(onUnitSphere, force);
 				}
 			}
 		}
