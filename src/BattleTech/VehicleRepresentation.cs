@@ -110,7 +110,7 @@ namespace BattleTech
     public override Vector3 GetMissPosition(Vector3 attackOrigin, Weapon weapon, NetworkRandom random)
     {
       Vector3 vector = this.TurretLOS.position;
-      float num;
+      float verticalAngle;
       switch (weapon.Type)
       {
         case WeaponType.LRM:
@@ -118,9 +118,9 @@ namespace BattleTech
             // LRM misses land 5 to 15 units from the turret point in a random ground-plane
             // direction, with height unchanged. For example, a unit direction of (0.6, 0.8) times
             // 10 moves x by 6 and z by 8.
-            Vector2 vector2 = random.Circle(1f).normalized * random.Float(5f, 15f);
-            vector.x += vector2.x;
-            vector.z += vector2.y;
+            Vector2 missOffset = random.Circle(1f).normalized * random.Float(5f, 15f);
+            vector.x += missOffset.x;
+            vector.z += missOffset.y;
             return vector;
           }
         default:
@@ -130,7 +130,7 @@ namespace BattleTech
             float minVerticalAngle = weapon.WeaponCategoryValue.MinVerticalAngle;
             float maxVerticalAngle = weapon.WeaponCategoryValue.MaxVerticalAngle;
 
-            num = random.Float(-minVerticalAngle, maxVerticalAngle);
+            verticalAngle = random.Float(-minVerticalAngle, maxVerticalAngle);
             float horizontalAngle;
             Vector3 v;
 
@@ -154,7 +154,7 @@ namespace BattleTech
             // Turning the attacker-to-side vector and adding it back keeps the miss point at the
             // same distance from the attacker and only swings its direction. Pitch comes from
             // -MinVerticalAngle..MaxVerticalAngle, yaw from the side's range.
-            v = Quaternion.Euler(num, horizontalAngle, 0f) * v;
+            v = Quaternion.Euler(verticalAngle, horizontalAngle, 0f) * v;
             vector = v + attackOrigin;
             Debug.DrawRay(vector, Vector3.up * 2f, Color.green, 3f);
 
@@ -191,9 +191,9 @@ namespace BattleTech
       this.PlayDeathVFX(deathMethod, location);
       // The scorch gets a uniform size of 25 to 30 on every axis, with an orientation vector drawn
       // flat on the ground plane.
-      float num = UnityEngine.Random.Range(25f, 30f);
+      float scorchSize = UnityEngine.Random.Range(25f, 30f);
       Vector3 up = new Vector3(UnityEngine.Random.Range(0f, 1f), 0f, UnityEngine.Random.Range(0f, 1f));
-      FootstepManager.Instance.AddScorch(base.transform.position, up.normalized, new Vector3(num, num, num), true);
+      FootstepManager.Instance.AddScorch(base.transform.position, up.normalized, new Vector3(scorchSize, scorchSize, scorchSize), true);
       this.IsDead = true;
       // The keys are copied before stopping anything, so StopManualPersistentVFX can change
       // persistentVFXParticles without breaking an enumeration.
@@ -205,16 +205,16 @@ namespace BattleTech
       }
       string name = "";
       // The int overload's upper bound is exclusive, so 0..3 picks one of four loops evenly.
-      int num2 = UnityEngine.Random.Range(0, 4);
-      if(num2 == 0)
+      int loopChoice = UnityEngine.Random.Range(0, 4);
+      if(loopChoice == 0)
       {
         name = this.parentCombatant.Combat.Constants.VFXNames.deadMechLoop_A;
       }
-      else if(num2 == 1)
+      else if(loopChoice == 1)
       {
         name = this.parentCombatant.Combat.Constants.VFXNames.deadMechLoop_B;
       }
-      else if(num2 == 2)
+      else if(loopChoice == 2)
       {
         name = this.parentCombatant.Combat.Constants.VFXNames.deadMechLoop_C;
       }
@@ -303,18 +303,18 @@ namespace BattleTech
     {
       string vfxName = "";
       AudioEventList_vehicle audioEvent = AudioEventList_vehicle.vehicle_explosion_a;
-      int num = UnityEngine.Random.Range(0, 4);
-      if(num == 0)
+      int variant = UnityEngine.Random.Range(0, 4);
+      if(variant == 0)
       {
         vfxName = this.parentCombatant.Combat.Constants.VFXNames.componentDestruction_A;
         audioEvent = AudioEventList_vehicle.vehicle_explosion_a;
       }
-      else if(num == 1)
+      else if(variant == 1)
       {
         vfxName = this.parentCombatant.Combat.Constants.VFXNames.componentDestruction_B;
         audioEvent = AudioEventList_vehicle.vehicle_explosion_b;
       }
-      else if(num == 2)
+      else if(variant == 2)
       {
         vfxName = this.parentCombatant.Combat.Constants.VFXNames.componentDestruction_C;
         audioEvent = AudioEventList_vehicle.vehicle_explosion_a;
@@ -490,8 +490,7 @@ namespace BattleTech
         AudioSwitch_surface_type audioSwitch_surface_type = this.currentSurfaceType;
         if(audioSwitch_surface_type == AudioSwitch_surface_type.wood)
         {
-          string vfxName2 = "vfxPrfPrtl_envTreeRustle_vHigh";
-          this.PlayVFX(1, vfxName2, false, Vector3.zero, true, -1f);
+          this.PlayVFX(1, "vfxPrfPrtl_envTreeRustle_vHigh", false, Vector3.zero, true, -1f);
         }
       }
     }
