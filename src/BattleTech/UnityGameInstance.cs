@@ -71,14 +71,14 @@ namespace BattleTech
         public ZENVORIAServiceManager ServicesManager { get; private set; }
 
         /// <summary>
-        /// flag is true only on the first call, when Game is still null. It is read again after the
+        /// isFirstRun is true only on the first call, when Game is still null. It is read again after the
         /// branch, so the DataManager.Clear call below passes true as its last argument only when
         /// an existing game is being reset.
         /// </summary>
         public void Reset()
         {
-            bool flag = Game == null;
-            if (flag)
+            bool isFirstRun = Game == null;
+            if (isFirstRun)
             {
                 // This runs before Game exists and blocks for up to 5 s to connect plus 5 s to
                 // read. On success, the external IP callback publishes through Game.MessageCenter,
@@ -112,8 +112,8 @@ namespace BattleTech
             {
                 Game.ClearCombat();
             }
-            Game.DataManager.Clear(false, true, true, true, !flag);
-            if (flag)
+            Game.DataManager.Clear(false, true, true, true, !isFirstRun);
+            if (isFirstRun)
             {
                 // Mod loading finishes in OnModsInitComplete. On the first run, constants, the
                 // game hash and localization are set up there so that they see mod data.
@@ -288,20 +288,20 @@ namespace BattleTech
             UserSettings settings = ActiveOrDefaultSettings.Settings;
 
             // Despite its name, windowed is true when the fullscreen pref is 1. The stored
-            // LocalSettings.windowed is therefore expected to be its negation, and flag4 is true
-            // when they agree.
+            // LocalSettings.windowed is therefore expected to be its negation, and windowedMatches is
+            // true when they agree.
             bool windowed = PlayerPrefs.HasKey("Screenmanager Is Fullscreen mode") ? PlayerPrefs.GetInt("Screenmanager Is Fullscreen mode") == 1 : Screen.fullScreen;
-            int num = PlayerPrefs.GetInt("UnitySelectMonitor");
+            int selectedMonitor = PlayerPrefs.GetInt("UnitySelectMonitor");
             Resolution resFromString = AdvancedGraphicsSettings.GetResolutionFromString(settings.LocalSettings.resolution);
             Resolution screenMaxRes = this.GetCurrentOrMaxSupportedScreenResolution(AdvancedGraphicsSettings.GetSupportedResolutions());
             bool changed = false;
 
             // Stored settings are kept only if the resolution, the windowed state and the monitor
             // all match. If any one differs, they are rebuilt from the actual screen.
-            bool flag3 = ((resFromString.width == screenMaxRes.width) && (resFromString.height == screenMaxRes.height));
-            bool flag4 = settings.LocalSettings.windowed != windowed; ;
-            bool flag5 = num == AdvancedGraphicsSettings.NameToDisplayNumber(settings.LocalSettings.monitorNumber);
-            if ((!flag3 || !flag4) || !flag5)
+            bool resolutionMatches = ((resFromString.width == screenMaxRes.width) && (resFromString.height == screenMaxRes.height));
+            bool windowedMatches = settings.LocalSettings.windowed != windowed; ;
+            bool monitorMatches = selectedMonitor == AdvancedGraphicsSettings.NameToDisplayNumber(settings.LocalSettings.monitorNumber);
+            if ((!resolutionMatches || !windowedMatches) || !monitorMatches)
             {
                 Resolution res = screenMaxRes;
                 if (windowed)
@@ -310,7 +310,7 @@ namespace BattleTech
                 }
                 settings.LocalSettings.resolution = AdvancedGraphicsSettings.GetResolutionString(res.width, res.height);
                 settings.LocalSettings.windowed = !windowed;
-                settings.LocalSettings.monitorNumber = AdvancedGraphicsSettings.DisplayNumberToName(num);
+                settings.LocalSettings.monitorNumber = AdvancedGraphicsSettings.DisplayNumberToName(selectedMonitor);
                 changed = true;
             }
 
