@@ -727,23 +727,23 @@ namespace BattleTech {
 			return retState;
 		}
 
-		private IEnumerator ResponseRoutine( int num ) {
+		private IEnumerator ResponseRoutine( int branchIndex ) {
 			this.isAnimating = true;
 
 			// Flash the button to indicate something's happening
 			this.thisState = ConversationState.RESPONSE;
-			if ( num < 0 && num >= this.currentNode.branches.Count ) {
+			if ( branchIndex < 0 && branchIndex >= this.currentNode.branches.Count ) {
 				this.EndConversation();
 				yield break;
 			}
-			this.currentLink = this.currentNode.branches[num];
+			this.currentLink = this.currentNode.branches[branchIndex];
 
 			SGDialogWidget dialog = this.Sim.DialogPanel;
 			// The chosen button is marked Unavailable and all others Disabled, so the choice stays
 			// visible while input is locked.
 			for ( int responseIdx = 0; responseIdx < dialog.Responses.Count; responseIdx++ ) {
 				SGDialogOption response = dialog.Responses[responseIdx];
-				if ( response.Index == num ) {
+				if ( response.Index == branchIndex ) {
 					response.SetState( ButtonState.Unavailable );
 				} else {
 					response.SetState( ButtonState.Disabled );
@@ -836,12 +836,12 @@ namespace BattleTech {
 					if ( autoFollow ) {
 						for ( int branchIdx = 0; branchIdx < nextNode.branches.Count; branchIdx++ ) {
 							// Get the link for it
-							ConversationLink link2 = nextNode.branches[branchIdx];
+							ConversationLink branchLink = nextNode.branches[branchIdx];
 
 							// Evaluate link and see if it's enabled
-							if ( EvaluateLink( link2 ) ) {
+							if ( EvaluateLink( branchLink ) ) {
 								// If it has no response text, go there immediately
-								if ( link2.responseText == "" ) {
+								if ( branchLink.responseText == "" ) {
 									autoFollowInfo = branchIdx;
 									break;
 								}
