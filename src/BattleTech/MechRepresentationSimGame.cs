@@ -168,16 +168,16 @@ namespace BattleTech
                     string componentMountingPointPrefabName = MechHardpointRules.GetComponentMountingPointPrefabName(this.mechDef, mechComponentRef);
                     if (!string.IsNullOrEmpty(componentMountingPointPrefabName))
                     {
-                        ComponentRepresentation componentRepresentation2 =
+                        ComponentRepresentation mountingPointRep =
                             dataManager.PooledInstantiate(componentMountingPointPrefabName,
                                 BattleTechResourceType.Prefab).GetComponent<ComponentRepresentation>();
 
                         //Initialize the new component.
-                        componentRepresentation2.Init(null, attachTransform, true, false, "MechRepSimGame");
-                        componentRepresentation2.gameObject.SetActive(true);
-                        componentRepresentation2.OnPlayerVisibilityChanged(VisibilityLevel.LOSFull);
-                        componentRepresentation2.gameObject.name = componentMountingPointPrefabName;
-                        this.componentReps.Add(componentRepresentation2);
+                        mountingPointRep.Init(null, attachTransform, true, false, "MechRepSimGame");
+                        mountingPointRep.gameObject.SetActive(true);
+                        mountingPointRep.OnPlayerVisibilityChanged(VisibilityLevel.LOSFull);
+                        mountingPointRep.gameObject.name = componentMountingPointPrefabName;
+                        this.componentReps.Add(mountingPointRep);
                     }
                 }
             }

@@ -382,21 +382,21 @@ namespace BattleTech
             SimGameRoom room = simGameRoomPrefabs[index];
             if (room.normalObjects != null)
             {
-                foreach (GameObject obj in room.normalObjects)
+                foreach (GameObject normalObject in room.normalObjects)
                 {
-                    if (obj.activeSelf == valhalla)
+                    if (normalObject.activeSelf == valhalla)
                     {
-                        obj.SetActive(valhalla == false);
+                        normalObject.SetActive(valhalla == false);
                     }
                 }
             }
             if (room.valhallaObjects != null)
             {
-                foreach (GameObject obj in room.valhallaObjects)
+                foreach (GameObject valhallaObject in room.valhallaObjects)
                 {
-                    if (obj.activeSelf == !valhalla)
+                    if (valhallaObject.activeSelf == !valhalla)
                     {
-                        obj.SetActive(valhalla);
+                        valhallaObject.SetActive(valhalla);
                     }
                 }
             }

@@ -603,17 +603,17 @@ namespace BattleTech
                 foreach (var tagEnum in setTagEnums)
                 {
                     Flashpoint flashPoint = null;
-                    object obj = null;
+                    object contextObject = null;
                     // A failed cast is logged and that tag is skipped, so the rest of the save
                     // still proceeds.
                     try
                     {
-                        obj = gameContext.GetObject(tagEnum);
-                        flashPoint = (Flashpoint)obj;
+                        contextObject = gameContext.GetObject(tagEnum);
+                        flashPoint = (Flashpoint)contextObject;
                     }
                     catch
                     {
-                        UnityEngine.Debug.LogError(string.Format("Failed to convert {0} object to Flashpoint, object type is: {1}", tagEnum.ToString(), obj.GetType()));
+                        UnityEngine.Debug.LogError(string.Format("Failed to convert {0} object to Flashpoint, object type is: {1}", tagEnum.ToString(), contextObject.GetType()));
                         continue;
                     }
                     references.AddItem(this, tagEnum.ToString(), flashPoint);
