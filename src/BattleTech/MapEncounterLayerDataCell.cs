@@ -296,25 +296,25 @@ namespace BattleTech
         /// </summary>
         public int Size()
         {
-            int num = 0;
-            num += ZENVORIA.Util.Serialization.STORAGE_SPACE_INT; // FogOfWar
-            num += ZENVORIA.Util.Serialization.STORAGE_SPACE_INT; // RegionGuidList
+            int size = 0;
+            size += ZENVORIA.Util.Serialization.STORAGE_SPACE_INT; // FogOfWar
+            size += ZENVORIA.Util.Serialization.STORAGE_SPACE_INT; // RegionGuidList
             if (this.regionGuidList != null)
             {
                 for (int i = 0; i < this.regionGuidList.Count; i++)
                 {
-                    num += ZENVORIA.Util.Serialization.StorageSpaceString(this.regionGuidList[i]);
+                    size += ZENVORIA.Util.Serialization.StorageSpaceString(this.regionGuidList[i]);
                 }
             }
             if (this.buildingList == null)
             {
-                num += ZENVORIA.Util.Serialization.StorageSpaceArray<BuildingRaycastHit>(null, false);
+                size += ZENVORIA.Util.Serialization.StorageSpaceArray<BuildingRaycastHit>(null, false);
             }
             else
             {
-                num += ZENVORIA.Util.Serialization.StorageSpaceArray<BuildingRaycastHit>(this.buildingList.ToArray(), false);
+                size += ZENVORIA.Util.Serialization.StorageSpaceArray<BuildingRaycastHit>(this.buildingList.ToArray(), false);
             }
-            return num;
+            return size;
         }
 
         public bool ShouldSave()
@@ -353,15 +353,15 @@ namespace BattleTech
         {
             this.FogOfWarValue = (FogOfWarState)stream.GetInt();
 
-            int num = stream.GetInt();
-            if (num == 0)
+            int regionCount = stream.GetInt();
+            if (regionCount == 0)
             {
                 this.regionGuidList = null;
             }
             else
             {
                 this.regionGuidList = new List<string>();
-                for (int i = 0; i < num; i++)
+                for (int i = 0; i < regionCount; i++)
                 {
                     string value = stream.GetString();
                     this.regionGuidList.Add(value);

@@ -264,22 +264,22 @@ namespace BattleTech
         /// </summary>
         public override int Size()
         {
-            int num = base.Size();
-            num += ZENVORIA.Util.Serialization.STORAGE_SPACE_INT;
-            num += ZENVORIA.Util.Serialization.STORAGE_SPACE_INT;
-            num += ZENVORIA.Util.Serialization.STORAGE_SPACE_INT;
-            num += ZENVORIA.Util.Serialization.StorageSpaceString(this.DamageLevel.ToString());
-            int num2 = ZENVORIA.Util.Serialization.STORAGE_SPACE_INT;
+            int size = base.Size();
+            size += ZENVORIA.Util.Serialization.STORAGE_SPACE_INT;
+            size += ZENVORIA.Util.Serialization.STORAGE_SPACE_INT;
+            size += ZENVORIA.Util.Serialization.STORAGE_SPACE_INT;
+            size += ZENVORIA.Util.Serialization.StorageSpaceString(this.DamageLevel.ToString());
+            int inventorySize = ZENVORIA.Util.Serialization.STORAGE_SPACE_INT;
             if (this.inventory != null)
             {
                 for (int i = 0; i < this.inventory.Length; i++)
                 {
-                    num2 += this.inventory[i].Size();
+                    inventorySize += this.inventory[i].Size();
                 }
             }
-            num += num2;
-            num += TurretTags.Size();
-            return num;
+            size += inventorySize;
+            size += TurretTags.Size();
+            return size;
         }
         public override bool ShouldSave()
         {

@@ -22,16 +22,16 @@ namespace BattleTech
         {
             if (this.Type == WorkOrderType.MechLabGeneric)
             {
-                int num = 0;
+                int totalCost = 0;
                 for (int i = 0; i < this.SubEntries.Count; i++)
                 {
                     WorkOrderEntry_MechLab workOrderEntry = this.SubEntries[i] as WorkOrderEntry_MechLab;
                     if (workOrderEntry != null)
                     {
-                        num += workOrderEntry.CBillCost;
+                        totalCost += workOrderEntry.CBillCost;
                     }
                 }
-                return num;
+                return totalCost;
             }
             return this.CBillCost;
         }
@@ -44,16 +44,16 @@ namespace BattleTech
         {
             if (this.Type == WorkOrderType.MechLabGeneric)
             {
-                int num = 0;
+                int totalCost = 0;
                 for (int i = 0; i < this.SubEntries.Count; i++)
                 {
                     WorkOrderEntry_MechLab workOrderEntry = this.SubEntries[i] as WorkOrderEntry_MechLab;
                     if (workOrderEntry != null)
                     {
-                        num += workOrderEntry.GetCBillCostForIncompleteTasks();
+                        totalCost += workOrderEntry.GetCBillCostForIncompleteTasks();
                     }
                 }
-                return num;
+                return totalCost;
             }
             if (!this.IsMechLabComplete)
             {
@@ -66,16 +66,16 @@ namespace BattleTech
         {
             if (this.Type == WorkOrderType.MechLabGeneric)
             {
-                int num = 0;
+                int totalCost = 0;
                 for (int i = 0; i < this.SubEntries.Count; i++)
                 {
                     WorkOrderEntry_MechLab workOrderEntry = this.SubEntries[i] as WorkOrderEntry_MechLab;
                     if (workOrderEntry != null)
                     {
-                        num += workOrderEntry.GetCBillCostForCompleteTasks();
+                        totalCost += workOrderEntry.GetCBillCostForCompleteTasks();
                     }
                 }
-                return num;
+                return totalCost;
             }
             if (this.IsMechLabComplete)
             {
