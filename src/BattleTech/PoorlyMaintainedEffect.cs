@@ -84,25 +84,25 @@ namespace BattleTech
             }
             // This walks every ArmorLocation value. Any lookup that returns null is skipped by
             // ApplyEffectsToStatistic.
-            foreach (object obj in Enum.GetValues(typeof(ArmorLocation)))
+            foreach (object locationValue in Enum.GetValues(typeof(ArmorLocation)))
             {
-                ArmorLocation loc = (ArmorLocation)((int)obj);
-                Statistic statistic = this.statCollection.GetStatistic(targetMech.GetStringForArmorLocation(loc));
-                this.ApplyEffectsToStatistic(statistic, this.effectData.poorlyMaintainedEffectData.armorMod);
+                ArmorLocation loc = (ArmorLocation)((int)locationValue);
+                Statistic armorStat = this.statCollection.GetStatistic(targetMech.GetStringForArmorLocation(loc));
+                this.ApplyEffectsToStatistic(armorStat, this.effectData.poorlyMaintainedEffectData.armorMod);
             }
             foreach (Weapon weapon in targetMech.Weapons)
             {
                 // Weapons with no ammo category are left alone.
                 if (!weapon.AmmoCategoryValue.Is_NotSet)
                 {
-                    Statistic statistic2 = weapon.StatCollection.GetStatistic("InternalAmmo");
-                    this.ApplyEffectsToStatistic(statistic2, this.effectData.poorlyMaintainedEffectData.ammoMod);
+                    Statistic internalAmmoStat = weapon.StatCollection.GetStatistic("InternalAmmo");
+                    this.ApplyEffectsToStatistic(internalAmmoStat, this.effectData.poorlyMaintainedEffectData.ammoMod);
                 }
             }
             foreach (AmmunitionBox ammunitionBox in targetMech.ammoBoxes)
             {
-                Statistic statistic3 = ammunitionBox.StatCollection.GetStatistic("CurrentAmmo");
-                this.ApplyEffectsToStatistic(statistic3, this.effectData.poorlyMaintainedEffectData.ammoMod);
+                Statistic currentAmmoStat = ammunitionBox.StatCollection.GetStatistic("CurrentAmmo");
+                this.ApplyEffectsToStatistic(currentAmmoStat, this.effectData.poorlyMaintainedEffectData.ammoMod);
             }
         }
 
@@ -112,24 +112,24 @@ namespace BattleTech
             {
                 return;
             }
-            foreach (object obj in Enum.GetValues(typeof(VehicleChassisLocations)))
+            foreach (object locationValue in Enum.GetValues(typeof(VehicleChassisLocations)))
             {
-                VehicleChassisLocations loc = (VehicleChassisLocations)((int)obj);
-                Statistic statistic = this.statCollection.GetStatistic(targetVehicle.GetStringForArmorLocation(loc));
-                this.ApplyEffectsToStatistic(statistic, this.effectData.poorlyMaintainedEffectData.armorMod);
+                VehicleChassisLocations loc = (VehicleChassisLocations)((int)locationValue);
+                Statistic armorStat = this.statCollection.GetStatistic(targetVehicle.GetStringForArmorLocation(loc));
+                this.ApplyEffectsToStatistic(armorStat, this.effectData.poorlyMaintainedEffectData.armorMod);
             }
             foreach (Weapon weapon in targetVehicle.Weapons)
             {
                 if (!weapon.AmmoCategoryValue.Is_NotSet)
                 {
-                    Statistic statistic2 = weapon.StatCollection.GetStatistic("InternalAmmo");
-                    this.ApplyEffectsToStatistic(statistic2, this.effectData.poorlyMaintainedEffectData.ammoMod);
+                    Statistic internalAmmoStat = weapon.StatCollection.GetStatistic("InternalAmmo");
+                    this.ApplyEffectsToStatistic(internalAmmoStat, this.effectData.poorlyMaintainedEffectData.ammoMod);
                 }
             }
             foreach (AmmunitionBox ammunitionBox in targetVehicle.ammoBoxes)
             {
-                Statistic statistic3 = ammunitionBox.StatCollection.GetStatistic("CurrentAmmo");
-                this.ApplyEffectsToStatistic(statistic3, this.effectData.poorlyMaintainedEffectData.ammoMod);
+                Statistic currentAmmoStat = ammunitionBox.StatCollection.GetStatistic("CurrentAmmo");
+                this.ApplyEffectsToStatistic(currentAmmoStat, this.effectData.poorlyMaintainedEffectData.ammoMod);
             }
         }
 
@@ -140,20 +140,20 @@ namespace BattleTech
                 return;
             }
             // Turrets have their armour scaled through the single Structure location.
-            Statistic statistic = this.statCollection.GetStatistic(targetTurret.GetStringForArmorLocation(BuildingLocation.Structure));
-            this.ApplyEffectsToStatistic(statistic, this.effectData.poorlyMaintainedEffectData.armorMod);
+            Statistic armorStat = this.statCollection.GetStatistic(targetTurret.GetStringForArmorLocation(BuildingLocation.Structure));
+            this.ApplyEffectsToStatistic(armorStat, this.effectData.poorlyMaintainedEffectData.armorMod);
             foreach (Weapon weapon in targetTurret.Weapons)
             {
                 if (!weapon.AmmoCategoryValue.Is_NotSet)
                 {
-                    Statistic statistic2 = weapon.StatCollection.GetStatistic("InternalAmmo");
-                    this.ApplyEffectsToStatistic(statistic2, this.effectData.poorlyMaintainedEffectData.ammoMod);
+                    Statistic internalAmmoStat = weapon.StatCollection.GetStatistic("InternalAmmo");
+                    this.ApplyEffectsToStatistic(internalAmmoStat, this.effectData.poorlyMaintainedEffectData.ammoMod);
                 }
             }
             foreach (AmmunitionBox ammunitionBox in targetTurret.ammoBoxes)
             {
-                Statistic statistic3 = ammunitionBox.StatCollection.GetStatistic("CurrentAmmo");
-                this.ApplyEffectsToStatistic(statistic3, this.effectData.poorlyMaintainedEffectData.ammoMod);
+                Statistic currentAmmoStat = ammunitionBox.StatCollection.GetStatistic("CurrentAmmo");
+                this.ApplyEffectsToStatistic(currentAmmoStat, this.effectData.poorlyMaintainedEffectData.ammoMod);
             }
         }
 
@@ -164,8 +164,8 @@ namespace BattleTech
                 return;
             }
             // Buildings only have structure scaled; no weapons or ammo are touched.
-            Statistic statistic = this.statCollection.GetStatistic("Structure");
-            this.ApplyEffectsToStatistic(statistic, this.effectData.poorlyMaintainedEffectData.armorMod);
+            Statistic structureStat = this.statCollection.GetStatistic("Structure");
+            this.ApplyEffectsToStatistic(structureStat, this.effectData.poorlyMaintainedEffectData.armorMod);
         }
 
         /// <summary>
@@ -181,30 +181,30 @@ namespace BattleTech
             }
             if (stat.CheckType(typeof(float)))
             {
-                float num = stat.Value<float>() * mod;
-                float num2 = stat.DefaultValue<float>() * mod;
-                if (num > num2)
+                float scaledValue = stat.Value<float>() * mod;
+                float scaledDefault = stat.DefaultValue<float>() * mod;
+                if (scaledValue > scaledDefault)
                 {
-                    num = num2;
+                    scaledValue = scaledDefault;
                 }
                 // The default is lowered too, so afterwards the stat's default holds the reduced
                 // value rather than the full one.
-                stat.DefaultVariant.SetData<float>(num2);
-                stat.SetValue<float>(num, false);
+                stat.DefaultVariant.SetData<float>(scaledDefault);
+                stat.SetValue<float>(scaledValue, false);
                 return;
             }
             if (stat.CheckType(typeof(int)))
             {
                 // Int stats are scaled as floats and then truncated: 7 rounds at 0.75 gives 5.25,
                 // stored as 5.
-                float num3 = (float)stat.Value<int>() * mod;
-                float num4 = (float)stat.DefaultValue<int>() * mod;
-                if (num3 > num4)
+                float scaledValue = (float)stat.Value<int>() * mod;
+                float scaledDefault = (float)stat.DefaultValue<int>() * mod;
+                if (scaledValue > scaledDefault)
                 {
-                    num3 = num4;
+                    scaledValue = scaledDefault;
                 }
-                stat.DefaultVariant.SetData<int>((int)num4);
-                stat.SetValue<int>((int)num3, false);
+                stat.DefaultVariant.SetData<int>((int)scaledDefault);
+                stat.SetValue<int>((int)scaledValue, false);
                 return;
             }
             // Only float and int stats are supported; any other type throws.
