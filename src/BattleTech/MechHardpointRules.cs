@@ -159,11 +159,11 @@ namespace BattleTech
                 // Only the final character is parsed, so slot names must end in a digit or this
                 // throws FormatException. The lowest digit wins: of "..._bh3" and "..._bh1",
                 // "..._bh1" is picked. A name ending in "12" reads as 2.
-                int num2 = int.Parse(matchingNames[l].Substring(matchingNames[l].Length - 1));
-                if (num2 < minHP)
+                int slotNumber = int.Parse(matchingNames[l].Substring(matchingNames[l].Length - 1));
+                if (slotNumber < minHP)
                 {
                     desiredPrefabName = matchingNames[l];
-                    minHP = num2;
+                    minHP = slotNumber;
                 }
             }
 
@@ -259,26 +259,26 @@ namespace BattleTech
                 HardpointDataDef._WeaponHardpointData hardpoints = hardpointDataDef.HardpointData[m];
                 for (int n = 0; n < hardpoints.weapons.Length; n++)
                 {
-                    List<string> hardpointStrings2 =
+                    List<string> hardpointStrings =
                         new List<string>(hardpoints.weapons[n]);
-                    bool add2 = true;
+                    bool add = true;
                     for (int usedIndex = 0; usedIndex < usedPrefabNames.Count; usedIndex++)
                     {
-                        if (hardpointStrings2.Contains(usedPrefabNames[usedIndex]))
+                        if (hardpointStrings.Contains(usedPrefabNames[usedIndex]))
                         {
-                            add2 = false;
+                            add = false;
                             break;
                         }
                     }
 
-                    if (add2)
+                    if (add)
                     {
-                        for (int nameIndex = 0; nameIndex < hardpointStrings2.Count; nameIndex++)
+                        for (int nameIndex = 0; nameIndex < hardpointStrings.Count; nameIndex++)
                         {
-                            if (hardpointStrings2[nameIndex].ToLower().Contains(prefabIdentifierToLower))
+                            if (hardpointStrings[nameIndex].ToLower().Contains(prefabIdentifierToLower))
                             {
-                                usedPrefabNames.Add(hardpointStrings2[nameIndex]);
-                                return hardpointStrings2[nameIndex];
+                                usedPrefabNames.Add(hardpointStrings[nameIndex]);
+                                return hardpointStrings[nameIndex];
                             }
                         }
                     }
@@ -333,7 +333,7 @@ namespace BattleTech
         public static List<string> GetFallbackSmallNames(List<string> availableNames, WeaponSubType wpnSubType,
             string prefabIdentifier, string hardpointStr)
         {
-            List<string> flag = new List<string>(availableNames);
+            List<string> narrowedNames = new List<string>(availableNames);
             string apLaserStr = "_laser_eh";
             string apFlamerStr = "_flamer_eh";
             string apMGStr = "_mg_bh";
@@ -342,19 +342,19 @@ namespace BattleTech
                 case WeaponSubType.SmallLaser:
                 case WeaponSubType.SmallLaserPulse:
                 case WeaponSubType.SmallLaserER:
-                    flag.RemoveAll(x => x.Contains(apLaserStr) == false);
+                    narrowedNames.RemoveAll(x => x.Contains(apLaserStr) == false);
                     break;
                 case WeaponSubType.MachineGun:
-                    flag.RemoveAll(x => x.Contains(apMGStr) == false);
+                    narrowedNames.RemoveAll(x => x.Contains(apMGStr) == false);
                     break;
                 case WeaponSubType.Flamer:
-                    flag.RemoveAll(x => x.Contains(apFlamerStr) == false);
+                    narrowedNames.RemoveAll(x => x.Contains(apFlamerStr) == false);
                     break;
             }
 
-            if (flag.Count > 0)
+            if (narrowedNames.Count > 0)
             {
-                return flag;
+                return narrowedNames;
             }
             return availableNames;
         }
@@ -366,9 +366,9 @@ namespace BattleTech
         public static List<string> GetComponentBlankNames(List<string> usedPrefabNames, MechDef mechDef,
             ChassisLocations location)
         {
-            List<string> list = new List<string>();
+            List<string> blankNames = new List<string>();
             string term = location.ToString().ToLower();
-            List<string> list2 = new List<string>();
+            List<string> occupiedNames = new List<string>();
             for (int i = 0; i < mechDef.Chassis.HardpointDataDef.HardpointData.Length; i++)
             {
                 if (mechDef.Chassis.HardpointDataDef.HardpointData[i].location == term ||
@@ -376,43 +376,42 @@ namespace BattleTech
                 {
                     for (int j = 0; j < mechDef.Chassis.HardpointDataDef.HardpointData[i].weapons.Length; j++)
                     {
-                        List<string> list3 = new List<string>();
-                        bool flag = false;
+                        List<string> groupNames = new List<string>();
+                        bool isGroupUsed = false;
                         for (int k = 0;
                             k < mechDef.Chassis.HardpointDataDef.HardpointData[i].weapons[j].Length;
                             k++)
                         {
-                            string text =
+                            string weaponName =
                                 mechDef.Chassis.HardpointDataDef.HardpointData[i].weapons[j][k];
-                            list3.Add(text);
-                            if (usedPrefabNames.Contains(text))
+                            groupNames.Add(weaponName);
+                            if (usedPrefabNames.Contains(weaponName))
                             {
-                                flag = true;
+                                isGroupUsed = true;
                             }
                         }
 
-                        if (flag)
+                        if (isGroupUsed)
                         {
-                            list2.AddRange(list3);
+                            occupiedNames.AddRange(groupNames);
                         }
                     }
 
                     for (int l = 0; l < mechDef.Chassis.HardpointDataDef.HardpointData[i].blanks.Length; l++)
                     {
-                        string text2 = mechDef.Chassis.HardpointDataDef.HardpointData[i].blanks[l];
-                        list.Add(text2);
+                        blankNames.Add(mechDef.Chassis.HardpointDataDef.HardpointData[i].blanks[l]);
                     }
                 }
             }
 
             // For All, every blank on the chassis is returned with none removed. An empty list has
             // nothing to remove.
-            if (location == ChassisLocations.All || list.Count < 1)
+            if (location == ChassisLocations.All || blankNames.Count < 1)
             {
-                return list;
+                return blankNames;
             }
 
-            using (List<string>.Enumerator enumerator = list2.GetEnumerator())
+            using (List<string>.Enumerator enumerator = occupiedNames.GetEnumerator())
             {
                 while (enumerator.MoveNext())
                 {
@@ -425,11 +424,11 @@ namespace BattleTech
                     // Any blank that contains "leftarm" and ends with "bh1" is hidden.
                     string prefabLocation = array[2];
                     string prefabHardpoint = array[array.Length - 1];
-                    list.RemoveAll(x => x.Contains(prefabLocation) && x.EndsWith(prefabHardpoint));
+                    blankNames.RemoveAll(x => x.Contains(prefabLocation) && x.EndsWith(prefabHardpoint));
                 }
             }
 
-            return list;
+            return blankNames;
         }
 
         /// <summary>
@@ -442,7 +441,7 @@ namespace BattleTech
             {
                 '_'
             });
-            string text = array[array.Length - 1];
+            string slotSuffix = array[array.Length - 1];
             string term = componentRef.MountedLocation.ToString().ToLower();
             for (int i = 0; i < mechDef.Chassis.HardpointDataDef.HardpointData.Length; i++)
             {
@@ -451,10 +450,10 @@ namespace BattleTech
                     for (int j = 0; j < mechDef.Chassis.HardpointDataDef.HardpointData[i].mountingPoints.Length;
                         j++)
                     {
-                        string text2 = mechDef.Chassis.HardpointDataDef.HardpointData[i].mountingPoints[j];
-                        if (text2.EndsWith(text))
+                        string mountingPoint = mechDef.Chassis.HardpointDataDef.HardpointData[i].mountingPoints[j];
+                        if (mountingPoint.EndsWith(slotSuffix))
                         {
-                            return text2;
+                            return mountingPoint;
                         }
                     }
                 }
