@@ -189,34 +189,34 @@ namespace BattleTech {
 			}));
 			return 0;
 		}
-		float num = itemDescription.Cost;
-		float num2 = this.system.Discount.Shop;
+		float cost = itemDescription.Cost;
+		float discount = this.system.Discount.Shop;
 		if (purchaseType != Shop.PurchaseType.Normal)
 		{
 			// Only non-Normal purchases apply the item's modifier, and both later terms use the
 			// modified cost.
-			num *= item.DiscountModifier;
+			cost *= item.DiscountModifier;
 		}
 		// Example: cost 100000, system discount 0.1 gives 110000.
-		int num3 = Mathf.RoundToInt(num + num * num2);
-		float num4 = 1f;
+		int discountedPrice = Mathf.RoundToInt(cost + cost * discount);
+		float reputationAdjustment = 1f;
 		// The reputation term scales the same cost: an adjustment of -0.05 on 100000 adds -5000,
 		// so the price becomes 105000.
 		switch (shopType)
 		{
 		case Shop.ShopType.Faction:
-			num4 = this.Sim.GetReputationShopAdjustment(this.system.Def.FactionShopOwnerValue) * num;
+			reputationAdjustment = this.Sim.GetReputationShopAdjustment(this.system.Def.FactionShopOwnerValue) * cost;
 			break;
 		case Shop.ShopType.BlackMarket:
-			num4 = this.Sim.GetReputationShopAdjustment(FactionEnumeration.GetAuriganPiratesFactionValue()) * num;
+			reputationAdjustment = this.Sim.GetReputationShopAdjustment(FactionEnumeration.GetAuriganPiratesFactionValue()) * cost;
 			break;
 		default:
-			num4 = this.Sim.GetReputationShopAdjustment(this.system.Def.OwnerValue) * num;
+			reputationAdjustment = this.Sim.GetReputationShopAdjustment(this.system.Def.OwnerValue) * cost;
 			break;
 		}
 
         // Result is kept between 0 and 1e9 and rounded up.
-        return Mathf.CeilToInt(Mathf.Clamp((float)num3 + num4, 0f, 1E+09f));
+        return Mathf.CeilToInt(Mathf.Clamp((float)discountedPrice + reputationAdjustment, 0f, 1E+09f));
 	}
 
 	/// <summary>
@@ -405,41 +405,40 @@ namespace BattleTech {
 			ShopDefItem source = new ShopDefItem();
 			source.ID = one.Description.Id;
 			source.Count = this.Sim.GetItemCount(one.Description, typeof(MechDef), SimGameState.ItemCountType.ALL);
-			float num = one.Description.Cost;
-			source.SellCost = Mathf.FloorToInt(num * this.Sim.Constants.Finances.ShopSellModifier);
+			source.SellCost = Mathf.FloorToInt(one.Description.Cost * this.Sim.Constants.Finances.ShopSellModifier);
 			source.Type = ShopItemType.Mech;
 			list.Add(source);
 		}
-		foreach (MechComponentRef one2 in this.Sim.GetAllInventoryItemDefs())
+		foreach (MechComponentRef componentRef in this.Sim.GetAllInventoryItemDefs())
 		{
-			int num2 = 0;
-			int num3 = 0;
+			int undamagedCount = 0;
+			int damagedCount = 0;
 			// Each reference counts only its own damage state, so one of the two counts stays 0.
-			if (one2.DamageLevel == ComponentDamageLevel.NonFunctional)
+			if (componentRef.DamageLevel == ComponentDamageLevel.NonFunctional)
 			{
-				num3 = this.Sim.GetItemCount(one2.Def.Description, one2.Def.GetType(), SimGameState.ItemCountType.DAMAGED_ONLY);
+				damagedCount = this.Sim.GetItemCount(componentRef.Def.Description, componentRef.Def.GetType(), SimGameState.ItemCountType.DAMAGED_ONLY);
 			}
 			else
 			{
-				num2 = this.Sim.GetItemCount(one2.Def.Description, one2.Def.GetType(), SimGameState.ItemCountType.UNDAMAGED_ONLY);
+				undamagedCount = this.Sim.GetItemCount(componentRef.Def.Description, componentRef.Def.GetType(), SimGameState.ItemCountType.UNDAMAGED_ONLY);
 			}
-			float num4 = one2.Def.Description.Cost;
+			float cost = componentRef.Def.Description.Cost;
             ShopDefItem shopDefItem = new ShopDefItem();
-            shopDefItem.ID = one2.Def.Description.Id;
-            shopDefItem.Type = ComponentTypeToStopItemType(one2.Def.ComponentType);
-            if (num2 > 0)
+            shopDefItem.ID = componentRef.Def.Description.Id;
+            shopDefItem.Type = ComponentTypeToStopItemType(componentRef.Def.ComponentType);
+            if (undamagedCount > 0)
             {
-                shopDefItem.SellCost = Mathf.FloorToInt(num4 * this.Sim.Constants.Finances.ShopSellModifier);
-                shopDefItem.Count = num2;
+                shopDefItem.SellCost = Mathf.FloorToInt(cost * this.Sim.Constants.Finances.ShopSellModifier);
+                shopDefItem.Count = undamagedCount;
                 list.Add(shopDefItem);
             }
-            if (num3 > 0)
+            if (damagedCount > 0)
             {
                 // Copied so the undamaged entry already added keeps its price and flag.
                 shopDefItem = new ShopDefItem(shopDefItem);
-                shopDefItem.SellCost = Mathf.FloorToInt(num4 * this.Sim.Constants.Finances.ShopSellDamagedModifier);
+                shopDefItem.SellCost = Mathf.FloorToInt(cost * this.Sim.Constants.Finances.ShopSellDamagedModifier);
                 shopDefItem.IsDamaged = true;
-                shopDefItem.Count = num3;
+                shopDefItem.Count = damagedCount;
                 list.Add(shopDefItem);
                 }
             }
@@ -450,13 +449,13 @@ namespace BattleTech {
 	{
 		// Read once so the message reports the amount actually credited.
 		int sellCost = item.SellCost;
-		bool flag = this.SellInventoryItem(item.ID, item.Type, item.IsDamaged, sellCost);
-		if (flag)
+		bool sold = this.SellInventoryItem(item.ID, item.Type, item.IsDamaged, sellCost);
+		if (sold)
 		{
 			SimGamePurchaseMessage message = new SimGamePurchaseMessage(item, sellCost, SimGamePurchaseMessage.TransactionType.Sell);
 			this.Sim.MessageCenter.PublishMessage(message);
 		}
-		return flag;
+		return sold;
 	}
 
 	public bool SellInventoryItem(string id, ShopItemType type, bool isDamaged, int cost)
@@ -466,23 +465,23 @@ namespace BattleTech {
 		{
 			return false;
 		}
-		Type type2;
+		Type defType;
 		// Unset is treated as a mech.
 		if (type == ShopItemType.Mech || type == ShopItemType.Unset)
 		{
-			type2 = typeof(MechDef);
+			defType = typeof(MechDef);
 		}
 		else
 		{
-			type2 = SimGameState.GetTypeFromComponent(Shop.ShopItemTypeToComponentType(type));
+			defType = SimGameState.GetTypeFromComponent(Shop.ShopItemTypeToComponentType(type));
 		}
 		// At least one item of the requested damage state must be held.
-		if (this.Sim.GetItemCount(id, type2, (!isDamaged) ? SimGameState.ItemCountType.UNDAMAGED_ONLY : SimGameState.ItemCountType.DAMAGED_ONLY) < 1)
+		if (this.Sim.GetItemCount(id, defType, (!isDamaged) ? SimGameState.ItemCountType.UNDAMAGED_ONLY : SimGameState.ItemCountType.DAMAGED_ONLY) < 1)
 		{
 			return false;
 		}
 		this.Sim.AddFunds(cost, "Store", true);
-		this.Sim.RemoveItemStat(id, type2, isDamaged);
+		this.Sim.RemoveItemStat(id, defType, isDamaged);
 		return true;
 	}
 
