@@ -971,10 +971,10 @@ namespace BattleTech
         /// </summary>
         public int GetOutOfActionTime()
         {
-            int num = Injuries;
-            if (num > pilotDef.TimeoutRemaining)
+            int injuries = Injuries;
+            if (injuries > pilotDef.TimeoutRemaining)
             {
-                return num;
+                return injuries;
             }
             return pilotDef.TimeoutRemaining;
         }
@@ -1080,12 +1080,12 @@ namespace BattleTech
             // Bonus health absorbs damage before any injury is counted. For example, with
             // BonusHealth 2 and dmg 3, bonus health drops to 0 and only 1 injury is added. With
             // BonusHealth 5 and dmg 3, bonus health drops to 2 and no injury is added.
-            int num = BonusHealth;
-            if (num > 0)
+            int bonusHealth = BonusHealth;
+            if (bonusHealth > 0)
             {
-                int num2 = Mathf.Min(dmg, num);
-                this.statCollection.ModifyStat<int>(sourceID, stackItemUID, PILOTSTAT_BONUS_HEALTH, StatCollection.StatOperation.Int_Subtract, num2);
-                dmg -= num2;
+                int absorbedDamage = Mathf.Min(dmg, bonusHealth);
+                this.statCollection.ModifyStat<int>(sourceID, stackItemUID, PILOTSTAT_BONUS_HEALTH, StatCollection.StatOperation.Int_Subtract, absorbedDamage);
+                dmg -= absorbedDamage;
             }
             if (dmg > 0)
             {
@@ -1206,132 +1206,132 @@ namespace BattleTech
             // instance overload treats both the same.
             if (damageType == DamageType.OverrideString)
             {
-                string text = pilot.pilotDef.RecentInjuryOverrideString;
-                if (string.IsNullOrEmpty(text)) { return ""; }
-                return text;
+                string overrideText = pilot.pilotDef.RecentInjuryOverrideString;
+                if (string.IsNullOrEmpty(overrideText)) { return ""; }
+                return overrideText;
             }
 
             // The source actor decides between the named and the generic text. Types such as
             // DFASelf, KnockdownSelf and Unknown ignore it.
             PilotableActorDef pilotableActorDefByID = GetPilotableActorDefByID(sourceActorID);
-            string text2 = "";
+            string injuryText = "";
 
             switch (damageType)
             {
                 case DamageType.AmmoExplosion:
-                    text2 = constants.CombatUIConstants.InjuryStringAmmoExplosion;
+                    injuryText = constants.CombatUIConstants.InjuryStringAmmoExplosion;
                     break;
                 case DamageType.Artillery:
-                    text2 = constants.CombatUIConstants.InjuryStringArtillery;
+                    injuryText = constants.CombatUIConstants.InjuryStringArtillery;
                     break;
                 case DamageType.DropShip:
-                    text2 = constants.CombatUIConstants.InjuryStringDropShip;
+                    injuryText = constants.CombatUIConstants.InjuryStringDropShip;
                     break;
                 case DamageType.Weapon:
                 case DamageType.Enemy:
                 case DamageType.Combat:
                     if (pilotableActorDefByID == null)
                     {
-                        text2 = constants.CombatUIConstants.InjuryStringKilledByEnemyGeneric;
+                        injuryText = constants.CombatUIConstants.InjuryStringKilledByEnemyGeneric;
                     }
                     else
                     {
-                        text2 = constants.CombatUIConstants.InjuryStringKilledByEnemy;
+                        injuryText = constants.CombatUIConstants.InjuryStringKilledByEnemy;
                     }
                     break;
                 case DamageType.DFA:
                     if (pilotableActorDefByID == null)
                     {
-                        text2 = constants.CombatUIConstants.InjuryStringDFAEnemyGeneric;
+                        injuryText = constants.CombatUIConstants.InjuryStringDFAEnemyGeneric;
                     }
                     else
                     {
-                        text2 = constants.CombatUIConstants.InjuryStringDFAEnemy;
+                        injuryText = constants.CombatUIConstants.InjuryStringDFAEnemy;
                     }
                     break;
                 case DamageType.DFASelf:
-                    text2 = constants.CombatUIConstants.InjuryStringDFASelfGeneric;
+                    injuryText = constants.CombatUIConstants.InjuryStringDFASelfGeneric;
                     break;
                 case DamageType.HeadShot:
                     if (pilotableActorDefByID == null)
                     {
-                        text2 = constants.CombatUIConstants.InjuryStringHeadHitGeneric;
+                        injuryText = constants.CombatUIConstants.InjuryStringHeadHitGeneric;
                     }
                     else
                     {
-                        text2 = constants.CombatUIConstants.InjuryStringHeadHit;
+                        injuryText = constants.CombatUIConstants.InjuryStringHeadHit;
                     }
                     break;
                 case DamageType.HeadShotMelee:
                     if (pilotableActorDefByID == null)
                     {
-                        text2 = constants.CombatUIConstants.InjuryStringHeadHitGeneric;
+                        injuryText = constants.CombatUIConstants.InjuryStringHeadHitGeneric;
                     }
                     else
                     {
-                        text2 = constants.CombatUIConstants.InjuryStringHeadHitMelee;
+                        injuryText = constants.CombatUIConstants.InjuryStringHeadHitMelee;
                     }
                     break;
                 case DamageType.Knockdown:
                     if (pilotableActorDefByID == null)
                     {
-                        text2 = constants.CombatUIConstants.InjuryStringKnockdownGeneric;
+                        injuryText = constants.CombatUIConstants.InjuryStringKnockdownGeneric;
                     }
                     else
                     {
-                        text2 = constants.CombatUIConstants.InjuryStringKnockedDownBy;
+                        injuryText = constants.CombatUIConstants.InjuryStringKnockedDownBy;
                     }
                     break;
                 case DamageType.KnockdownSelf:
-                    text2 = constants.CombatUIConstants.InjuryStringKnockdownGeneric;
+                    injuryText = constants.CombatUIConstants.InjuryStringKnockdownGeneric;
                     break;
                 case DamageType.Melee:
                     if (pilotableActorDefByID == null)
                     {
-                        text2 = constants.CombatUIConstants.InjuryStringMeleeGeneric;
+                        injuryText = constants.CombatUIConstants.InjuryStringMeleeGeneric;
                     }
                     else
                     {
-                        text2 = constants.CombatUIConstants.InjuryStringMelee;
+                        injuryText = constants.CombatUIConstants.InjuryStringMelee;
                     }
                     break;
                 case DamageType.Overheat:
                     if (pilotableActorDefByID == null)
                     {
-                        text2 = constants.CombatUIConstants.InjuryStringOverheatedEnemyUnknown;
+                        injuryText = constants.CombatUIConstants.InjuryStringOverheatedEnemyUnknown;
                     }
                     else
                     {
-                        text2 = constants.CombatUIConstants.InjuryStringOverheatedEnemy;
+                        injuryText = constants.CombatUIConstants.InjuryStringOverheatedEnemy;
                     }
                     break;
                 case DamageType.OverheatSelf:
                     if (pilotableActorDefByID == null)
                     {
-                        text2 = constants.CombatUIConstants.InjuryStringOverheatedSelfGeneric;
+                        injuryText = constants.CombatUIConstants.InjuryStringOverheatedSelfGeneric;
                     }
                     else
                     {
-                        text2 = constants.CombatUIConstants.InjuryStringOverheatedSelf;
+                        injuryText = constants.CombatUIConstants.InjuryStringOverheatedSelf;
                     }
                     break;
                 case DamageType.Unknown:
-                    text2 = constants.CombatUIConstants.InjuryStringUnknown;
+                    injuryText = constants.CombatUIConstants.InjuryStringUnknown;
                     break;
                 case DamageType.SideTorso:
                     if (pilotableActorDefByID == null)
                     {
-                        text2 = constants.CombatUIConstants.InjuryStringSideTorsoGeneric;
+                        injuryText = constants.CombatUIConstants.InjuryStringSideTorsoGeneric;
                     }
                     else
                     {
-                        text2 = constants.CombatUIConstants.InjuryStringSideTorso;
+                        injuryText = constants.CombatUIConstants.InjuryStringSideTorso;
                     }
                     break;
             }
 
             // Damage types not handled above produce null.
-            if (text2 == "")
+            if (injuryText == "")
             {
                 return null;
             }
@@ -1340,8 +1340,7 @@ namespace BattleTech
             // The killer def may be null here, which is the case the generic strings are chosen
             // for.
             gameContext.SetObject(GameContextObjectTagEnum.KilledByUnit, pilotableActorDefByID);
-            text2 = Interpolator.Interpolate(text2, gameContext, true);
-            return text2;
+            return Interpolator.Interpolate(injuryText, gameContext, true);
         }
 
         public void ClearInjuries(string sourceID, int stackItemUID, string source)
