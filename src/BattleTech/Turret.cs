@@ -228,38 +228,38 @@ namespace BattleTech
 		/// </summary>
 		public LocationDamageLevel UpdateLocationDamageLevel(BuildingLocation location, string sourceID, int stackItemUID)
 		{
-			LocationDamageLevel locationDamageLevel = GetLocationDamageLevel(location);
-			float num = 1f - GetCurrentStructure(location) / GetMaxStructure(location);
-			LocationDamageLevel locationDamageLevel2 = locationDamageLevel;
-			if (num >= 1f)
+			LocationDamageLevel previousDamageLevel = GetLocationDamageLevel(location);
+			float structureLost = 1f - GetCurrentStructure(location) / GetMaxStructure(location);
+			LocationDamageLevel newDamageLevel = previousDamageLevel;
+			if (structureLost >= 1f)
 			{
-				locationDamageLevel2 = LocationDamageLevel.Destroyed;
+				newDamageLevel = LocationDamageLevel.Destroyed;
 			}
 			else
 			{
-				if (!(num >= 0.71f))
+				if (!(structureLost >= 0.71f))
 				{
-					if (!(num >= 0.41f))
+					if (!(structureLost >= 0.41f))
 					{
-						locationDamageLevel2 = LocationDamageLevel.Functional;
+						newDamageLevel = LocationDamageLevel.Functional;
 					}
 					else
 					{
-						locationDamageLevel2 = LocationDamageLevel.Penalized;
+						newDamageLevel = LocationDamageLevel.Penalized;
 					}
 				}
 				else
 				{
-					locationDamageLevel2 = LocationDamageLevel.NonFunctional;
+					newDamageLevel = LocationDamageLevel.NonFunctional;
 				}
 			}
-			if (locationDamageLevel2 != locationDamageLevel)
+			if (newDamageLevel != previousDamageLevel)
 			{
-				StatCollection.ModifyStat(sourceID, stackItemUID, GetStringForStructureDamageLevel(location), StatCollection.StatOperation.Set, locationDamageLevel2);
+				StatCollection.ModifyStat(sourceID, stackItemUID, GetStringForStructureDamageLevel(location), StatCollection.StatOperation.Set, newDamageLevel);
 			}
 			// Returns the level from before this update, not the new one. ApplyStructureStatDamage
 			// compares it with a fresh read to tell whether the level just worsened.
-			return locationDamageLevel;
+			return previousDamageLevel;
 		}
 
 		public bool IsLocationDestroyed(BuildingLocation location)
@@ -299,8 +299,8 @@ namespace BattleTech
 				float summaryArmorCurrent = SummaryArmorCurrent;
 				// Squares the remaining fraction of combined armor and structure, so health falls
 				// faster than raw points. Half of the starting total remaining gives 0.25.
-				float num = (summaryStructureCurrent + summaryArmorCurrent) / (StartingStructure + StartingArmor);
-				return num * num;
+				float remainingFraction = (summaryStructureCurrent + summaryArmorCurrent) / (StartingStructure + StartingArmor);
+				return remainingFraction * remainingFraction;
 			}
 		}
 
@@ -372,7 +372,7 @@ namespace BattleTech
 		{
 			InitAbstractActor(uid, spawnerGUID, Combat);
 			base.Init(position, facing, checksEncounterCells);
-			int num = 0;
+			int componentIndex = 0;
 			// When loading, components are not rebuilt from the def, and the method returns before
 			// the imaginary laser is created and the weapons are enabled.
 			if (Combat.IsLoadingFromSave)
@@ -386,13 +386,13 @@ namespace BattleTech
 			{
 				if (item.ComponentDefType == ComponentType.Weapon)
 				{
-					Weapon weapon = new Weapon(this, Combat, item, num.ToString());
+					Weapon weapon = new Weapon(this, Combat, item, componentIndex.ToString());
 					Weapons.Add(weapon);
 					allComponents.Add(weapon);
 				}
 				else if (item.ComponentDefType == ComponentType.AmmunitionBox)
 				{
-					AmmunitionBox ammunitionBox = new AmmunitionBox(this, item, num.ToString());
+					AmmunitionBox ammunitionBox = new AmmunitionBox(this, item, componentIndex.ToString());
 					ammoBoxes.Add(ammunitionBox);
 					allComponents.Add(ammunitionBox);
 				}
@@ -402,7 +402,7 @@ namespace BattleTech
 				}
 				// The counter advances for every inventory entry, including rejected ones, so a
 				// component's ID matches its position in the inventory.
-				num++;
+				componentIndex++;
 			}
 			ImaginaryLaserWeapon = new Weapon(this, Combat, TurretDef.imaginaryLaserWeaponRef, uid + "_ImaginaryLaser");
 			ImaginaryLaserWeapon.EnableWeapon();
@@ -459,25 +459,25 @@ namespace BattleTech
 				StartingStructure = TurretStructure;
 				StartingArmor = TurretArmor;
 				InitEffectStats();
-				foreach (MechComponent allComponent in allComponents)
+				foreach (MechComponent component in allComponents)
 				{
-					allComponent.Init();
-					allComponent.InitStats();
+					component.Init();
+					component.InitStats();
 				}
 				// Every component is initialized before any passive self effect is applied, so
 				// those effects can see all component stats.
-				foreach (MechComponent allComponent2 in allComponents)
+				foreach (MechComponent component in allComponents)
 				{
-					allComponent2.InitPassiveSelfEffects();
+					component.InitPassiveSelfEffects();
 				}
 				// Ammo is assigned only after all weapons and boxes are initialized.
 				AssignAmmoToWeapons();
 			}
 			else
 			{
-				foreach (MechComponent allComponent3 in allComponents)
+				foreach (MechComponent component in allComponents)
 				{
-					allComponent3.UpdateToAuraIfNeeded();
+					component.UpdateToAuraIfNeeded();
 				}
 			}
 			CalcAndSetAlphaStrikesRemaining();
@@ -486,25 +486,25 @@ namespace BattleTech
 			// The arrays are sized from the chassis on every call and refilled from its positions.
 			originalLOSSourcePositions = new Vector3[TurretDef.Chassis.LOSSourcePositions.Length];
 			losSourcePositions = new Vector3[TurretDef.Chassis.LOSSourcePositions.Length];
-			for (int num = 0; num < losSourcePositions.Length; num++)
+			for (int sourceIndex = 0; sourceIndex < losSourcePositions.Length; sourceIndex++)
 			{
-				FakeVector3 fakeVector = TurretDef.Chassis.LOSSourcePositions[num];
-				originalLOSSourcePositions[num] = new Vector3(fakeVector.x, fakeVector.y, fakeVector.z);
-				LOSSourcePositions[num] = originalLOSSourcePositions[num];
+				FakeVector3 sourcePoint = TurretDef.Chassis.LOSSourcePositions[sourceIndex];
+				originalLOSSourcePositions[sourceIndex] = new Vector3(sourcePoint.x, sourcePoint.y, sourcePoint.z);
+				LOSSourcePositions[sourceIndex] = originalLOSSourcePositions[sourceIndex];
 				// Only the height is tracked. HighestLOSPosition starts at zero, so a chassis
 				// whose points all sit below zero keeps a height of 0.
-				if (originalLOSSourcePositions[num].y > HighestLOSPosition.y)
+				if (originalLOSSourcePositions[sourceIndex].y > HighestLOSPosition.y)
 				{
-					HighestLOSPosition.y = originalLOSSourcePositions[num].y;
+					HighestLOSPosition.y = originalLOSSourcePositions[sourceIndex].y;
 				}
 			}
 			originalLOSTargetPositions = new Vector3[TurretDef.Chassis.LOSTargetPositions.Length];
 			losTargetPositions = new Vector3[TurretDef.Chassis.LOSTargetPositions.Length];
-			for (int num2 = 0; num2 < losTargetPositions.Length; num2++)
+			for (int targetIndex = 0; targetIndex < losTargetPositions.Length; targetIndex++)
 			{
-				FakeVector3 fakeVector2 = TurretDef.Chassis.LOSTargetPositions[num2];
-				originalLOSTargetPositions[num2] = new Vector3(fakeVector2.x, fakeVector2.y, fakeVector2.z);
-				losTargetPositions[num2] = originalLOSTargetPositions[num2];
+				FakeVector3 targetPoint = TurretDef.Chassis.LOSTargetPositions[targetIndex];
+				originalLOSTargetPositions[targetIndex] = new Vector3(targetPoint.x, targetPoint.y, targetPoint.z);
+				losTargetPositions[targetIndex] = originalLOSTargetPositions[targetIndex];
 			}
 			UpdateLOSPositions();
 			// Morale is set up only on a fresh spawn. A load keeps the saved value.
@@ -535,9 +535,9 @@ namespace BattleTech
 		{
 			base.InitPassiveTeamEffects();
 			{
-				foreach (MechComponent allComponent in allComponents)
+				foreach (MechComponent component in allComponents)
 				{
-					allComponent.InitPassiveTeamEffects();
+					component.InitPassiveTeamEffects();
 				}
 				return;
 			}
@@ -565,8 +565,8 @@ namespace BattleTech
 			{
 				weapon.baseComponentRef.prefabName = MechHardpointRules.GetComponentPrefabName(TurretDef.Chassis.HardpointDataDef, weapon.baseComponentRef, TurretDef.Chassis.PrefabBase, "turret", ref tempUsedPrefabNames);
 				weapon.baseComponentRef.hasPrefabName = true;
-				Transform parentTransform2 = GameRep.TurretAttach;
-				weapon.InitGameRep(weapon.baseComponentRef.prefabName, parentTransform2, LogDisplayName);
+				Transform turretAttach = GameRep.TurretAttach;
+				weapon.InitGameRep(weapon.baseComponentRef.prefabName, turretAttach, LogDisplayName);
 				GameRep.weaponReps.Add(weapon.weaponRep);
 			}
 			GameRep.RefreshEdgeCache();
@@ -666,27 +666,27 @@ namespace BattleTech
 			{
 				damageLogger.Log(string.Format("{0} takes {1} Damage to its {2} from {3} (ID {4})", Description.Name, totalArmorDamage, bLoc, weapon.Name, hitInfo.attackWeaponIndex));
 			}
-			float num = totalArmorDamage;
-			float num2 = directStructureDamage;
+			float remainingDamage = totalArmorDamage;
+			float remainingDirectDamage = directStructureDamage;
 			float currentArmor = GetCurrentArmor(bLoc);
 			if (currentArmor > 0f)
 			{
-				float num3 = Mathf.Min(totalArmorDamage, currentArmor);
+				float appliedArmorDamage = Mathf.Min(totalArmorDamage, currentArmor);
 				if (attackLogger.IsLogEnabled)
 				{
-					attackLogger.Log(string.Format("SEQ:{0}: WEAP:{1} HITLOC: {2} ({3}) Armor damage: {4}", hitInfo.attackSequenceId, hitInfo.attackWeaponIndex, (int)bLoc, bLoc, num3));
+					attackLogger.Log(string.Format("SEQ:{0}: WEAP:{1} HITLOC: {2} ({3}) Armor damage: {4}", hitInfo.attackSequenceId, hitInfo.attackWeaponIndex, (int)bLoc, bLoc, appliedArmorDamage));
 				}
 				if (damageLogger.IsLogEnabled)
 				{
-					damageLogger.Log($"==== Armor Damage: {num3} / {currentArmor}");
+					damageLogger.Log($"==== Armor Damage: {appliedArmorDamage} / {currentArmor}");
 				}
-				ApplyArmorStatDamage(bLoc, num3, hitInfo);
-				num = totalArmorDamage - num3;
+				ApplyArmorStatDamage(bLoc, appliedArmorDamage, hitInfo);
+				remainingDamage = totalArmorDamage - appliedArmorDamage;
 			}
 			// Armor soaked everything and there is no direct damage, so structure is left
 			// untouched. Direct damage is zero or less here, so reporting only the armor amount
 			// matches the total.
-			if (num <= 0f && num2 <= 0f)
+			if (remainingDamage <= 0f && remainingDirectDamage <= 0f)
 			{
 				Combat.MessageCenter.PublishMessage(new TakeDamageMessage(hitInfo.attackerId, GUID, totalArmorDamage, bLoc));
 				return true;
@@ -694,31 +694,31 @@ namespace BattleTech
 			float currentStructure = GetCurrentStructure(bLoc);
 			if (currentStructure > 0f)
 			{
-				float num4 = Mathf.Min(num, currentStructure);
+				float appliedStructureDamage = Mathf.Min(remainingDamage, currentStructure);
 				if (attackLogger.IsLogEnabled)
 				{
-					attackLogger.Log(string.Format("SEQ:{0}: WEAP:{1} HITLOC: {2} ({3}) Structure damage: {4}", hitInfo.attackSequenceId, hitInfo.attackWeaponIndex, (int)bLoc, bLoc, num4));
+					attackLogger.Log(string.Format("SEQ:{0}: WEAP:{1} HITLOC: {2} ({3}) Structure damage: {4}", hitInfo.attackSequenceId, hitInfo.attackWeaponIndex, (int)bLoc, bLoc, appliedStructureDamage));
 				}
 				if (damageLogger.IsLogEnabled)
 				{
-					damageLogger.Log($"==== Structure Damage: {num4} / {currentStructure}");
+					damageLogger.Log($"==== Structure Damage: {appliedStructureDamage} / {currentStructure}");
 				}
-				ApplyStructureStatDamage(bLoc, num4, hitInfo);
-				num -= num4;
+				ApplyStructureStatDamage(bLoc, appliedStructureDamage, hitInfo);
+				remainingDamage -= appliedStructureDamage;
 				currentStructure = GetCurrentStructure(bLoc);
 				// Reads structure again after the first subtraction so the direct share can't take
 				// it below zero.
-				float num5 = Mathf.Min(num2, currentStructure);
+				float appliedDirectDamage = Mathf.Min(remainingDirectDamage, currentStructure);
 				if (attackLogger.IsLogEnabled)
 				{
-					attackLogger.Log(string.Format("SEQ:{0}: WEAP:{1} HITLOC: {2} ({3}) Structure damage: {4}", hitInfo.attackSequenceId, hitInfo.attackWeaponIndex, (int)bLoc, bLoc, num5));
+					attackLogger.Log(string.Format("SEQ:{0}: WEAP:{1} HITLOC: {2} ({3}) Structure damage: {4}", hitInfo.attackSequenceId, hitInfo.attackWeaponIndex, (int)bLoc, bLoc, appliedDirectDamage));
 				}
 				if (damageLogger.IsLogEnabled)
 				{
-					damageLogger.Log($"==== Structure Damage: {num5} / {currentStructure}");
+					damageLogger.Log($"==== Structure Damage: {appliedDirectDamage} / {currentStructure}");
 				}
-				ApplyStructureStatDamage(bLoc, num5, hitInfo);
-				num2 -= num5;
+				ApplyStructureStatDamage(bLoc, appliedDirectDamage, hitInfo);
+				remainingDirectDamage -= appliedDirectDamage;
 				if (GetCurrentStructure(bLoc) <= 0f)
 				{
 					FlagForDeath("Location Destroyed: " + bLoc, DeathMethod.VehicleLocationDestroyed, DamageType.Weapon, (int)bLoc, hitInfo.stackItemUID, hitInfo.attackerId, isSilent: false);
@@ -752,11 +752,11 @@ namespace BattleTech
 		{
 			statCollection.ModifyStat(hitInfo.attackerId, hitInfo.stackItemUID, GetStringForStructureLocation(location), StatCollection.StatOperation.Float_Subtract, damage);
 			OnStructureDamaged(hitInfo, damage);
-			LocationDamageLevel locationDamageLevel = UpdateLocationDamageLevel(location, hitInfo.attackerId, hitInfo.stackItemUID);
-			LocationDamageLevel locationDamageLevel2 = GetLocationDamageLevel(location);
+			LocationDamageLevel previousDamageLevel = UpdateLocationDamageLevel(location, hitInfo.attackerId, hitInfo.stackItemUID);
+			LocationDamageLevel newDamageLevel = GetLocationDamageLevel(location);
 			// The persistent damage effect plays only when this hit raised the damage level, so
 			// repeated hits at the same level don't replay it.
-			if (GameRep != null && locationDamageLevel2 > locationDamageLevel && (int)locationDamageLevel2 >= 0)
+			if (GameRep != null && newDamageLevel > previousDamageLevel && (int)newDamageLevel >= 0)
 			{
 				GameRep.PlayPersistentDamageVFX((int)location);
 			}
@@ -805,16 +805,16 @@ namespace BattleTech
 		public override List<IStackSequence> OnNewRound(int round)
 		{
 			List<IStackSequence> list = base.OnNewRound(round);
-			bool flag = false;
+			bool anyWeaponHasAmmo = false;
 			for (int i = 0; i < Weapons.Count; i++)
 			{
 				if (Weapons[i].HasAmmo)
 				{
-					flag = true;
+					anyWeaponHasAmmo = true;
 					break;
 				}
 			}
-			if (!IsDead && !flag)
+			if (!IsDead && !anyWeaponHasAmmo)
 			{
 				list.Add(new ShowActorInfoSequence(this, "OUT OF AMMO", FloatieMessage.MessageNature.Debuff, false));
 				FlagForDeath("Out of Ammo", DeathMethod.Unknown, DamageType.Unknown, 1, -1, "", isSilent: false);
@@ -842,9 +842,9 @@ namespace BattleTech
 
 		public override void CancelCreatedEffects()
 		{
-			foreach (MechComponent allComponent in allComponents)
+			foreach (MechComponent component in allComponents)
 			{
-				allComponent.CancelCreatedEffects(false);
+				component.CancelCreatedEffects(false);
 			}
 			_ = pilot;
 			base.CancelCreatedEffects();
@@ -852,9 +852,9 @@ namespace BattleTech
 
 		public override void RestartCreatedEffects()
 		{
-			foreach (MechComponent allComponent in allComponents)
+			foreach (MechComponent component in allComponents)
 			{
-				allComponent.RestartPassiveEffects(false);
+				component.RestartPassiveEffects(false);
 			}
 			_ = pilot;
 			base.RestartCreatedEffects();
@@ -905,26 +905,26 @@ namespace BattleTech
 			string attackerId = attacker == null ? "DEBUG" : attacker.GUID;
 			attackLogger.Log(Description.Name + " DamageLocation: Debug deals " + totalDamage + " damage to " + bLoc);
 			Combat.MessageCenter.PublishMessage(new TakeDamageMessage("DEBUG_DamageLocation", GUID, totalDamage, bLoc));
-			float num = totalDamage;
+			float remainingDamage = totalDamage;
 			float currentArmor = GetCurrentArmor(bLoc);
 			if (currentArmor > 0f)
 			{
-				float num2 = Mathf.Min(totalDamage, currentArmor);
-				attackLogger.Log(DisplayName + ": " + bLoc + " takes " + num2 + " armor damage");
-				ApplyArmorStatDamage(bLoc, num2, default);
-				num = totalDamage - num2;
+				float armorDamage = Mathf.Min(totalDamage, currentArmor);
+				attackLogger.Log(DisplayName + ": " + bLoc + " takes " + armorDamage + " armor damage");
+				ApplyArmorStatDamage(bLoc, armorDamage, default);
+				remainingDamage = totalDamage - armorDamage;
 			}
-			if (num <= 0f)
+			if (remainingDamage <= 0f)
 			{
 				return true;
 			}
 			float currentStructure = GetCurrentStructure(bLoc);
 			if (currentStructure > 0f)
 			{
-				float num3 = Mathf.Min(num, currentStructure);
-				attackLogger.Log(DisplayName + ": " + bLoc + " takes " + num3 + " structure damage");
-				ApplyStructureStatDamage(bLoc, num3, default);
-				num -= num3;
+				float structureDamage = Mathf.Min(remainingDamage, currentStructure);
+				attackLogger.Log(DisplayName + ": " + bLoc + " takes " + structureDamage + " structure damage");
+				ApplyStructureStatDamage(bLoc, structureDamage, default);
+				remainingDamage -= structureDamage;
 				if (GetCurrentStructure(bLoc) <= 0f)
 				{
 					FlagForDeath("Location Destroyed: " + bLoc, DeathMethod.VehicleLocationDestroyed, DamageType.Weapon, (int)bLoc, -1, attackerId, isSilent: false);
