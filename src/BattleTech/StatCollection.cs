@@ -155,13 +155,13 @@ namespace BattleTech
         public Dictionary<string, string> GetStatKeyValues()
         {
             Dictionary<string, string> dictionary = new Dictionary<string, string>();
-            foreach (KeyValuePair<string, Statistic> current in this.stats)
+            foreach (KeyValuePair<string, Statistic> entry in this.stats)
             {
-                dictionary.Add(current.Key, current.Value.CurrentValue.ToString());
+                dictionary.Add(entry.Key, entry.Value.CurrentValue.ToString());
             }
-            foreach (KeyValuePair<string, Statistic> current2 in this.stats)
+            foreach (KeyValuePair<string, Statistic> entry in this.stats)
             {
-                List<StatHistory.Event> historyForStatistic = this.history.GetHistoryForStatistic(current2.Key);
+                List<StatHistory.Event> historyForStatistic = this.history.GetHistoryForStatistic(entry.Key);
                 for (int i = 0; i < historyForStatistic.Count; i++)
                 {
                     StatHistory.Event @event = historyForStatistic[i];
@@ -184,22 +184,22 @@ namespace BattleTech
                         // drops that part. For example "Source 12_Foo_Bar" becomes "Foo_Bar". If
                         // that part does not parse, the exception is swallowed and the text stays
                         // unchanged.
-                        string text2 = text.Replace("Source ", string.Empty);
-                        string[] array = text2.Split(new char[]
+                        string stripped = text.Replace("Source ", string.Empty);
+                        string[] array = stripped.Split(new char[]
                         {
                             '_'
                         });
                         Convert.ToInt32(array[0]);
-                        text2 = string.Empty;
+                        stripped = string.Empty;
                         for (int j = 1; j < array.Length; j++)
                         {
-                            text2 += array[j];
+                            stripped += array[j];
                             if (j + 1 < array.Length)
                             {
-                                text2 += "_";
+                                stripped += "_";
                             }
                         }
-                        text = text2;
+                        text = stripped;
                     }
                     catch (Exception)
                     {
@@ -211,7 +211,7 @@ namespace BattleTech
                         @event.modIndex.ToString(),
                         text
                     });
-                    dictionary.Add(string.Format("{0} History Event {1}", current2.Key, i), value);
+                    dictionary.Add(string.Format("{0} History Event {1}", entry.Key, i), value);
                 }
             }
             return dictionary;
@@ -293,19 +293,19 @@ namespace BattleTech
         /// </summary>
         public int Size()
         {
-            int num = 0;
-            num += global::ZENVORIA.Util.Serialization.STORAGE_SPACE_INT;
-            num += global::ZENVORIA.Util.Serialization.STORAGE_SPACE_INT;
-            num += global::ZENVORIA.Util.Serialization.STORAGE_SPACE_INT;
+            int size = 0;
+            size += global::ZENVORIA.Util.Serialization.STORAGE_SPACE_INT;
+            size += global::ZENVORIA.Util.Serialization.STORAGE_SPACE_INT;
+            size += global::ZENVORIA.Util.Serialization.STORAGE_SPACE_INT;
             foreach (string current in this.stats.Keys)
             {
                 Statistic statistic;
                 if (this.stats.TryGetValue(current, out statistic))
                 {
-                    num += statistic.Size();
+                    size += statistic.Size();
                 }
             }
-            return num;
+            return size;
         }
 
         public bool ShouldSave()
@@ -698,9 +698,9 @@ namespace BattleTech
             {
                 throw new ArgumentException("Int_Add " + stat.name + "(" + stat.ValueType().ToString() + ") is not of type " + val.GetType().ToString());
             }
-            int num = stat.CurrentValue.Value<int>();
-            num += val;
-            stat.SetValue<int>(num, false);
+            int value = stat.CurrentValue.Value<int>();
+            value += val;
+            stat.SetValue<int>(value, false);
         }
 
         public void Int_Subtract(Statistic stat, int val)
@@ -709,9 +709,9 @@ namespace BattleTech
             {
                 throw new ArgumentException("Int_Subtract " + stat.name + "(" + stat.ValueType().ToString() + ") is not of type " + val.GetType().ToString());
             }
-            int num = stat.CurrentValue.Value<int>();
-            num -= val;
-            stat.SetValue<int>(num, false);
+            int value = stat.CurrentValue.Value<int>();
+            value -= val;
+            stat.SetValue<int>(value, false);
         }
 
         public void Int_Multiply(Statistic stat, int val)
@@ -720,9 +720,9 @@ namespace BattleTech
             {
                 throw new ArgumentException("Int_Multiply " + stat.name + "(" + stat.ValueType().ToString() + ") is not of type " + val.GetType().ToString());
             }
-            int num = stat.CurrentValue.Value<int>();
-            num *= val;
-            stat.SetValue<int>(num, false);
+            int value = stat.CurrentValue.Value<int>();
+            value *= val;
+            stat.SetValue<int>(value, false);
         }
 
         public void Int_Multiply_Float(Statistic stat, float val)
@@ -731,10 +731,10 @@ namespace BattleTech
             {
                 throw new ArgumentException("Int_Multiply_Float " + stat.name + "(" + stat.ValueType().ToString() + ") is not of type " + val.GetType().ToString());
             }
-            int num = stat.CurrentValue.Value<int>();
+            int value = stat.CurrentValue.Value<int>();
             // Casting to int truncates toward zero: 5 * 1.5f = 7.5, which gives 7.
-            num = (int)((float)num * val);
-            stat.SetValue<int>(num, false);
+            value = (int)((float)value * val);
+            stat.SetValue<int>(value, false);
         }
 
         public void Int_Divide(Statistic stat, int val)
@@ -743,11 +743,11 @@ namespace BattleTech
             {
                 throw new ArgumentException("Int_Divide " + stat.name + "(" + stat.ValueType().ToString() + ") is not of type " + val.GetType().ToString());
             }
-            int num = stat.CurrentValue.Value<int>();
+            int value = stat.CurrentValue.Value<int>();
             // Throws DivideByZeroException when val is 0. The result truncates toward zero, so 7 /
             // 2 gives 3 and -7 / 2 gives -3.
-            num /= val;
-            stat.SetValue<int>(num, false);
+            value /= val;
+            stat.SetValue<int>(value, false);
         }
 
         public void Int_Divide_Float(Statistic stat, float val)
@@ -756,9 +756,9 @@ namespace BattleTech
             {
                 throw new ArgumentException("Int_Divide_Float " + stat.name + "(" + stat.ValueType().ToString() + ") is not of type " + val.GetType().ToString());
             }
-            int num = stat.CurrentValue.Value<int>();
-            num = (int)((float)num / val);
-            stat.SetValue<int>(num, false);
+            int value = stat.CurrentValue.Value<int>();
+            value = (int)((float)value / val);
+            stat.SetValue<int>(value, false);
         }
 
         public void Int_Divide_Denom(Statistic stat, int val)
@@ -767,11 +767,11 @@ namespace BattleTech
             {
                 throw new ArgumentException("Int_Divide_Denom " + stat.name + "(" + stat.ValueType().ToString() + ") is not of type " + val.GetType().ToString());
             }
-            int num = stat.CurrentValue.Value<int>();
+            int value = stat.CurrentValue.Value<int>();
             // The stat is the denominator: current 4 with val 10 gives 2. A current value of 0
             // throws DivideByZeroException.
-            num = val / num;
-            stat.SetValue<int>(num, false);
+            value = val / value;
+            stat.SetValue<int>(value, false);
         }
 
         public void Int_Divide_Denom_Float(Statistic stat, float val)
@@ -780,9 +780,9 @@ namespace BattleTech
             {
                 throw new ArgumentException("Int_Divide_Denom_Float " + stat.name + "(" + stat.ValueType().ToString() + ") is not of type " + val.GetType().ToString());
             }
-            int num = stat.CurrentValue.Value<int>();
-            num = (int)(val / (float)num);
-            stat.SetValue<int>(num, false);
+            int value = stat.CurrentValue.Value<int>();
+            value = (int)(val / (float)value);
+            stat.SetValue<int>(value, false);
         }
 
         public void Int_Mod(Statistic stat, int val)
@@ -791,11 +791,11 @@ namespace BattleTech
             {
                 throw new ArgumentException("Int_Mod " + stat.name + "(" + stat.ValueType().ToString() + ") is not of type " + val.GetType().ToString());
             }
-            int num = stat.CurrentValue.Value<int>();
+            int value = stat.CurrentValue.Value<int>();
             // The sign follows the current value: -7 % 3 gives -1. A val of 0 throws
             // DivideByZeroException.
-            num %= val;
-            stat.SetValue<int>(num, false);
+            value %= val;
+            stat.SetValue<int>(value, false);
         }
 
         public void Float_Add(Statistic stat, float val)
@@ -804,9 +804,9 @@ namespace BattleTech
             {
                 throw new ArgumentException("Float_Add " + stat.name + "(" + stat.ValueType().ToString() + ") is not of type " + val.GetType().ToString());
             }
-            float num = stat.CurrentValue.Value<float>();
-            num += val;
-            stat.SetValue<float>(num, false);
+            float value = stat.CurrentValue.Value<float>();
+            value += val;
+            stat.SetValue<float>(value, false);
         }
 
         public void Float_Subtract(Statistic stat, float val)
@@ -815,9 +815,9 @@ namespace BattleTech
             {
                 throw new ArgumentException("Float_Subtract " + stat.name + "(" + stat.ValueType().ToString() + ") is not of type " + val.GetType().ToString());
             }
-            float num = stat.CurrentValue.Value<float>();
-            num -= val;
-            stat.SetValue<float>(num, false);
+            float value = stat.CurrentValue.Value<float>();
+            value -= val;
+            stat.SetValue<float>(value, false);
         }
 
         public void Float_Multiply(Statistic stat, float val)
@@ -826,9 +826,9 @@ namespace BattleTech
             {
                 throw new ArgumentException("Float_Multiply " + stat.name + "(" + stat.ValueType().ToString() + ") is not of type " + val.GetType().ToString());
             }
-            float num = stat.CurrentValue.Value<float>();
-            num *= val;
-            stat.SetValue<float>(num, false);
+            float value = stat.CurrentValue.Value<float>();
+            value *= val;
+            stat.SetValue<float>(value, false);
         }
 
         public void Float_Multiply_Int(Statistic stat, int val)
@@ -837,9 +837,9 @@ namespace BattleTech
             {
                 throw new ArgumentException("Float_Multiply_Int " + stat.name + "(" + stat.ValueType().ToString() + ") is not of type " + val.GetType().ToString());
             }
-            float num = stat.CurrentValue.Value<float>();
-            num *= (float)val;
-            stat.SetValue<float>(num, false);
+            float value = stat.CurrentValue.Value<float>();
+            value *= (float)val;
+            stat.SetValue<float>(value, false);
         }
 
         public void Float_Divide(Statistic stat, float val)
@@ -848,10 +848,10 @@ namespace BattleTech
             {
                 throw new ArgumentException("Float_Divide " + stat.name + "(" + stat.ValueType().ToString() + ") is not of type " + val.GetType().ToString());
             }
-            float num = stat.CurrentValue.Value<float>();
+            float value = stat.CurrentValue.Value<float>();
             // Float division by zero does not throw and yields infinity or NaN.
-            num /= val;
-            stat.SetValue<float>(num, false);
+            value /= val;
+            stat.SetValue<float>(value, false);
         }
 
         public void Float_Divide_Int(Statistic stat, int val)
@@ -860,9 +860,9 @@ namespace BattleTech
             {
                 throw new ArgumentException("Float_Divide_Int " + stat.name + "(" + stat.ValueType().ToString() + ") is not of type " + val.GetType().ToString());
             }
-            float num = stat.CurrentValue.Value<float>();
-            num /= (float)val;
-            stat.SetValue<float>(num, false);
+            float value = stat.CurrentValue.Value<float>();
+            value /= (float)val;
+            stat.SetValue<float>(value, false);
         }
 
         public void Float_Divide_Denom(Statistic stat, float val)
@@ -871,10 +871,10 @@ namespace BattleTech
             {
                 throw new ArgumentException("Float_Divide_Denom " + stat.name + "(" + stat.ValueType().ToString() + ") is not of type " + val.GetType().ToString());
             }
-            float num = stat.CurrentValue.Value<float>();
+            float value = stat.CurrentValue.Value<float>();
             // The stat is the denominator: current 4 with val 10 gives 2.5.
-            num = val / num;
-            stat.SetValue<float>(num, false);
+            value = val / value;
+            stat.SetValue<float>(value, false);
         }
 
         public void Float_Divide_Denom_Int(Statistic stat, int val)
@@ -883,9 +883,9 @@ namespace BattleTech
             {
                 throw new ArgumentException("Float_Divide_Denom_Int " + stat.name + "(" + stat.ValueType().ToString() + ") is not of type " + val.GetType().ToString());
             }
-            float num = stat.CurrentValue.Value<float>();
-            num = (float)val / num;
-            stat.SetValue<float>(num, false);
+            float value = stat.CurrentValue.Value<float>();
+            value = (float)val / value;
+            stat.SetValue<float>(value, false);
         }
 
         public void String_Append(Statistic stat, string val)
@@ -942,10 +942,10 @@ namespace BattleTech
             {
                 throw new ArgumentException("Bitflag_CombineBits " + stat.name + "(" + stat.ValueType().ToString() + ") is not of type " + val.GetType().ToString());
             }
-            int num = stat.CurrentValue.Value<int>();
+            int value = stat.CurrentValue.Value<int>();
             // ORs val into the mask and ignores index. For example, 5 | 2 gives 7.
-            num |= val;
-            stat.SetValue<int>(num, false);
+            value |= val;
+            stat.SetValue<int>(value, false);
         }
 
         /// <summary>
