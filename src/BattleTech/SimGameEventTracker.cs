@@ -406,24 +406,24 @@ namespace BattleTech
     private bool IsEventValid(EventScope scope, EventDef_MDD evt, List<TagSet> reqList, out SimGameEventTracker.PotentialEvent goodEvent)
     {
       goodEvent = (SimGameEventTracker.PotentialEvent) null;
-      int num = 0;
+      int targetCount = 0;
       // Number of targets to try: 1 for Company or Commander, one per living pilot for MechWarrior, one per
       // dead pilot for DeadMechWarrior.
       switch (scope)
       {
         case EventScope.Commander:
         case EventScope.Company:
-          num = 1;
+          targetCount = 1;
           break;
         case EventScope.MechWarrior:
-          num = this.sim.PilotRoster.Count;
+          targetCount = this.sim.PilotRoster.Count;
           break;
         case EventScope.DeadMechWarrior:
-          num = this.sim.Graveyard.Count;
+          targetCount = this.sim.Graveyard.Count;
           break;
       }
 
-      for (int index1 = 0; index1 < num; ++index1)
+      for (int targetIndex = 0; targetIndex < targetCount; ++targetIndex)
       {
         Pilot pilot = (Pilot) null;
         if (scope == EventScope.MechWarrior)
@@ -444,9 +444,9 @@ namespace BattleTech
           reqList.Add(pilot.pilotDef.PilotTags);
         }
 
-        for (int index2 = 0; index2 < reqList.Count; ++index2)
+        for (int reqIndex = 0; reqIndex < reqList.Count; ++reqIndex)
         {
-          TagSet reqTags = reqList[index2];
+          TagSet reqTags = reqList[reqIndex];
 
           this.RecordLog("Attempting Event: " + evt.EventDefID, SimGameLogLevel.VERBOSE);
           if (!((IDataItemStore<string>) this.sim.DataManager.SimGameEventDefs).Exists(evt.EventDefID))
@@ -479,26 +479,26 @@ namespace BattleTech
             this.PushRecord(simGameEventDef.Description.Id);
             // Each additional requirement uses the tags and stats of its own scope. The first
             // failure rejects the event for this target.
-            bool flag = true;
+            bool meetsAdditionalRequirements = true;
             if (simGameEventDef.AdditionalRequirements != null)
             {
               this.RecordLog("Has additional reqs.", SimGameLogLevel.VERBOSE);
               foreach (RequirementDef requirementDef in simGameEventDef.AdditionalRequirements)
               {
                 TagSet tags = this.sim.GetTagsByScope(requirementDef.Scope);
-                StatCollection stats2 = this.sim.GetStatsByScope(requirementDef.Scope);
-                if (!SimGameState.MeetsRequirements(requirementDef, tags, stats2, this.VerboseEntry))
+                StatCollection requirementStats = this.sim.GetStatsByScope(requirementDef.Scope);
+                if (!SimGameState.MeetsRequirements(requirementDef, tags, requirementStats, this.VerboseEntry))
                 {
-                  flag = false;
+                  meetsAdditionalRequirements = false;
                   break;
                 }
-                if (!flag)
+                if (!meetsAdditionalRequirements)
                 {
                   break;
                 }
               }
             }
-            if (!flag)
+            if (!meetsAdditionalRequirements)
             {
               this.RecordLog("Failed additional req check.", SimGameLogLevel.VERBOSE);
               this.PopRecord();
@@ -547,49 +547,49 @@ namespace BattleTech
                       // Candidates exclude pilots on timeout, the event's main pilot, and whoever
                       // already holds the other extra role. This way one pilot never fills two
                       // roles.
-                      foreach (Pilot pilot1 in this.sim.PilotRoster)
+                      foreach (Pilot candidatePilot in this.sim.PilotRoster)
                       {
-                        if (pilot1.pilotDef.TimeoutRemaining > 0)
+                        if (candidatePilot.pilotDef.TimeoutRemaining > 0)
                         {
                           this.PopRecord();
                         }
-                        else if (pilot != null && pilot1.GUID == pilot.GUID)
+                        else if (pilot != null && candidatePilot.GUID == pilot.GUID)
                         {
                           this.PopRecord();
                         }
-                        else if (addObj.Scope == EventScope.SecondaryMechWarrior && goodEvent.TertiaryPilot != null && pilot1.GUID == goodEvent.TertiaryPilot.GUID)
+                        else if (addObj.Scope == EventScope.SecondaryMechWarrior && goodEvent.TertiaryPilot != null && candidatePilot.GUID == goodEvent.TertiaryPilot.GUID)
                         {
                           this.PopRecord();
                         }
-                        else if (addObj.Scope == EventScope.TertiaryMechWarrior && goodEvent.SecondaryPilot != null && pilot1.GUID == goodEvent.SecondaryPilot.GUID)
+                        else if (addObj.Scope == EventScope.TertiaryMechWarrior && goodEvent.SecondaryPilot != null && candidatePilot.GUID == goodEvent.SecondaryPilot.GUID)
                         {
                           this.PopRecord();
                         }
                         else
-                          pilotList.Add(pilot1);
+                          pilotList.Add(candidatePilot);
                       }
                       Utilities.Shuffle<Pilot>(pilotList);
-                      foreach (Pilot pilot1 in pilotList)
+                      foreach (Pilot candidatePilot in pilotList)
                       {
-                        tagList.Add(pilot1.pilotDef.PilotTags);
-                        statCollectionList.Add(pilot1.StatCollection);
+                        tagList.Add(candidatePilot.pilotDef.PilotTags);
+                        statCollectionList.Add(candidatePilot.StatCollection);
                       }
                       break;
                   }
                   // First shuffled candidate that meets the object's requirements. tagList and
                   // statCollectionList are in the same order as mechDefList or pilotList.
-                  int index3 = -1;
-                  for (int index4 = 0; index4 < tagList.Count; ++index4)
+                  int chosenIndex = -1;
+                  for (int candidateIndex = 0; candidateIndex < tagList.Count; ++candidateIndex)
                   {
-                    if (SimGameState.MeetsRequirements(addObj.Requirements, tagList[index4], statCollectionList[index4], this.VerboseEntry))
+                    if (SimGameState.MeetsRequirements(addObj.Requirements, tagList[candidateIndex], statCollectionList[candidateIndex], this.VerboseEntry))
                     {
-                      index3 = index4;
+                      chosenIndex = candidateIndex;
                       break;
                     }
                   }
                   // One unfillable object rejects the event outright. The remaining target pilots
                   // are not tried.
-                  if (index3 < 0)
+                  if (chosenIndex < 0)
                   {
                     this.RecordLog("Unable to find additional object that meets requirement. Skipping event.", SimGameLogLevel.CRITICAL);
                     this.PopRecord();
@@ -599,18 +599,18 @@ namespace BattleTech
                   // final else only ever sees TertiaryMechWarrior.
                   if (addObj.Scope == EventScope.SecondaryMech)
                   {
-                    goodEvent.SecondaryMech = mechDefList[index3];
-                    this.RecordLog(string.Format("Mech {0} has been set as additional object", (object) mechDefList[index3].Description.Id), SimGameLogLevel.CRITICAL);
+                    goodEvent.SecondaryMech = mechDefList[chosenIndex];
+                    this.RecordLog(string.Format("Mech {0} has been set as additional object", (object) mechDefList[chosenIndex].Description.Id), SimGameLogLevel.CRITICAL);
                   }
                   else if (addObj.Scope == EventScope.SecondaryMechWarrior)
                   {
-                    goodEvent.SecondaryPilot = pilotList[index3];
-                    this.RecordLog(string.Format("Pilot {0} has been set as additional object", (object) pilotList[index3].Description.Id), SimGameLogLevel.CRITICAL);
+                    goodEvent.SecondaryPilot = pilotList[chosenIndex];
+                    this.RecordLog(string.Format("Pilot {0} has been set as additional object", (object) pilotList[chosenIndex].Description.Id), SimGameLogLevel.CRITICAL);
                   }
                   else
                   {
-                    goodEvent.TertiaryPilot = pilotList[index3];
-                    this.RecordLog(string.Format("Pilot {0} has been set as additional object", (object) pilotList[index3].Description.Id), SimGameLogLevel.CRITICAL);
+                    goodEvent.TertiaryPilot = pilotList[chosenIndex];
+                    this.RecordLog(string.Format("Pilot {0} has been set as additional object", (object) pilotList[chosenIndex].Description.Id), SimGameLogLevel.CRITICAL);
                   }
                   this.PopRecord();
                 }
@@ -698,13 +698,13 @@ namespace BattleTech
       else
       {
         GameContextObjectTagEnum tag = SimGameEventTracker.EventScopeToTag(result.Scope);
-        object result1 = this.sim.Context.GetObject(tag);
-        if (result1 == null)
+        object targetObject = this.sim.Context.GetObject(tag);
+        if (targetObject == null)
         {
           SimGameEventTracker.log.LogError((object) string.Format("Invalid object Scope: {0} | Emum {1}", (object) result.Scope, (object) tag));
           return;
         }
-        objectList.Add(result1);
+        objectList.Add(targetObject);
       }
 
       SimGameState.ApplySimGameEventResult(result, objectList, tracker);
@@ -721,7 +721,7 @@ namespace BattleTech
         List<MechDef> mechDefList = new List<MechDef>();
         List<TagSet> tagList = new List<TagSet>();
         List<StatCollection> statCollectionList = new List<StatCollection>();
-        int num1 = -1;
+        int matchIndex = -1;
 
         if (result.Requirements != null)
         {
@@ -772,23 +772,23 @@ namespace BattleTech
               break;
             default:
               GameContextObjectTagEnum key = SimGameEventTracker.EventScopeToTag(result.Scope);
-              object result1 = this.sim.Context.GetObject(key);
-              if (result1 != null)
+              object contextObject = this.sim.Context.GetObject(key);
+              if (contextObject != null)
               {
-                Type type = result1.GetType();
+                Type type = contextObject.GetType();
                 if (type == typeof (StarSystem))
                 {
-                  preAlteredTag.AddRange((IEnumerable<string>) ((StarSystem) result1).Tags);
+                  preAlteredTag.AddRange((IEnumerable<string>) ((StarSystem) contextObject).Tags);
                   break;
                 }
                 if (type == typeof (MechDef))
                 {
-                  preAlteredTag.AddRange((IEnumerable<string>) ((MechDef) result1).MechTags);
+                  preAlteredTag.AddRange((IEnumerable<string>) ((MechDef) contextObject).MechTags);
                   break;
                 }
                 if (type == typeof (Pilot))
                 {
-                  preAlteredTag.AddRange((IEnumerable<string>) ((Pilot) result1).pilotDef.PilotTags);
+                  preAlteredTag.AddRange((IEnumerable<string>) ((Pilot) contextObject).pilotDef.PilotTags);
                   break;
                 }
                 break;
@@ -798,30 +798,29 @@ namespace BattleTech
           if (preAlteredTag != null)
             preAlteredTags.Add(preAlteredTag);
         }
-        // With no requirements tagList is empty and num1 stays -1.
+        // With no requirements tagList is empty and matchIndex stays -1.
         for (int index = 0; index < tagList.Count; ++index)
         {
           if (SimGameState.MeetsRequirements(result.Requirements, tagList[index], statCollectionList[index]))
           {
-            num1 = index;
+            matchIndex = index;
             break;
           }
         }
         // Only RandomMech results depend on the match. They need a mech that met the requirements,
         // and that mech is set as RandomUnit before applying.
-        if (result.Scope != EventScope.RandomMech || num1 >= 0)
+        if (result.Scope != EventScope.RandomMech || matchIndex >= 0)
         {
-          object result1 = (object) null;
-          // This key is used only when result1 is set, and result1 is set only for RandomMech.
+          object randomUnit = (object) null;
+          // This key is used only when randomUnit is set, and randomUnit is set only for RandomMech.
           GameContextObjectTagEnum key = GameContextObjectTagEnum.TeamTargetsAlly;
           if (result.Scope == EventScope.RandomMech)
           {
-            int num2 = num1;
-            result1 = (object) mechDefList[num2];
+            randomUnit = (object) mechDefList[matchIndex];
             key = GameContextObjectTagEnum.RandomUnit;
           }
-          if (result1 != null)
-            this.sim.Context.SetObject(key, result1);
+          if (randomUnit != null)
+            this.sim.Context.SetObject(key, randomUnit);
 
           this.ApplyResultsToObject(result, this);
         
@@ -868,21 +867,21 @@ namespace BattleTech
       if (this.predefinedPilot != null)
         this.sim.Context.SetObject(GameContextObjectTagEnum.TargetMechWarrior, (object) this.predefinedPilot);
       SimGameEventDef simGameEventDef = this.predefinedEvent; // Event being checked.
-      bool flag1 = false;
-      bool flag2 = false;
+      bool needsSecondaryPilot = false;
+      bool needsTertiaryPilot = false;
       if (simGameEventDef.AdditionalObjects != null)
       {
         foreach (SimGameEventObject addObj in simGameEventDef.AdditionalObjects)
         {
           if (addObj.Scope == EventScope.SecondaryMechWarrior)
-            flag1 = true;
+            needsSecondaryPilot = true;
           else if (addObj.Scope == EventScope.TertiaryMechWarrior)
-            flag2 = true;
+            needsTertiaryPilot = true;
         }
       }
       // If a needed secondary or tertiary pilot ID is unset or no longer on the roster, new pilots
       // are chosen and their IDs stored before the context is filled.
-      if (flag1 && !this.DoesPredefinedPilotExist(this.predefinedSecondaryPilotID) || flag2 && !this.DoesPredefinedPilotExist(this.predefinedTertiaryPilotID))
+      if (needsSecondaryPilot && !this.DoesPredefinedPilotExist(this.predefinedSecondaryPilotID) || needsTertiaryPilot && !this.DoesPredefinedPilotExist(this.predefinedTertiaryPilotID))
       {
         SimGameReport.ReportEntry Entry = new SimGameReport.ReportEntry("Context", "Context");
         if (!this.DEBUG_SetAdditionalObjectsForPredefinedEvent(Entry))
@@ -921,21 +920,21 @@ namespace BattleTech
               continue;
           }
           // First shuffled mech meeting the object's requirements becomes the SecondaryUnit.
-          int index1 = -1;
-          for (int index2 = 0; index2 < tagSetList.Count; ++index2)
+          int chosenIndex = -1;
+          for (int candidateIndex = 0; candidateIndex < tagSetList.Count; ++candidateIndex)
           {
-            if (SimGameState.MeetsRequirements(additionalObject.Requirements, tagSetList[index2], statCollectionList[index2], this.VerboseEntry))
+            if (SimGameState.MeetsRequirements(additionalObject.Requirements, tagSetList[candidateIndex], statCollectionList[candidateIndex], this.VerboseEntry))
             {
-              index1 = index2;
+              chosenIndex = candidateIndex;
               break;
             }
           }
-          if (index1 < 0)
+          if (chosenIndex < 0)
           {
             return false;
           }
           if (additionalObject.Scope == EventScope.SecondaryMech)
-            this.sim.Context.SetObject(GameContextObjectTagEnum.SecondaryUnit, (object) source[index1]);
+            this.sim.Context.SetObject(GameContextObjectTagEnum.SecondaryUnit, (object) source[chosenIndex]);
         }
       }
       return true;
@@ -947,8 +946,8 @@ namespace BattleTech
       // With no additional objects there is nothing to assign, so this succeeds.
       if (this.predefinedEvent.AdditionalObjects == null || this.predefinedEvent.AdditionalObjects.Length == 0)
         return true;
-      bool flag1 = false;
-      bool flag2 = false;
+      bool needsSecondaryPilot = false;
+      bool needsTertiaryPilot = false;
       SimGameEventTracker.PotentialEvent potentialEvent = new SimGameEventTracker.PotentialEvent(this.predefinedEvent, this.predefinedPilot);
       foreach (SimGameEventObject additionalObject in this.predefinedEvent.AdditionalObjects)
       {
@@ -959,9 +958,9 @@ namespace BattleTech
         if (additionalObject.Scope == EventScope.SecondaryMechWarrior || additionalObject.Scope == EventScope.TertiaryMechWarrior)
         {
           if (additionalObject.Scope == EventScope.SecondaryMechWarrior)
-            flag1 = true;
+            needsSecondaryPilot = true;
           else
-            flag2 = true;
+            needsTertiaryPilot = true;
           foreach (Pilot pilot in this.sim.PilotRoster)
           {
             // Uses the same exclusions as random selection: no pilot on timeout, not the main
@@ -975,27 +974,27 @@ namespace BattleTech
             tagList.Add(pilot.pilotDef.PilotTags);
             statCollectionList.Add(pilot.StatCollection);
           }
-          int index1 = -1;
-          for (int index2 = 0; index2 < tagList.Count; ++index2)
+          int chosenIndex = -1;
+          for (int candidateIndex = 0; candidateIndex < tagList.Count; ++candidateIndex)
           {
-            if (SimGameState.MeetsRequirements(additionalObject.Requirements, tagList[index2], statCollectionList[index2], this.VerboseEntry))
+            if (SimGameState.MeetsRequirements(additionalObject.Requirements, tagList[candidateIndex], statCollectionList[candidateIndex], this.VerboseEntry))
             {
-              index1 = index2;
+              chosenIndex = candidateIndex;
               break;
             }
           }
-          if (index1 < 0)
+          if (chosenIndex < 0)
           {
             entry.Log(string.Format("Unable to find enough pilots for scope of {0}", (object) additionalObject.Scope));
             return false;
           }
           if (additionalObject.Scope == EventScope.SecondaryMechWarrior)
-            potentialEvent.SecondaryPilot = pilotList[index1];
+            potentialEvent.SecondaryPilot = pilotList[chosenIndex];
           else
-            potentialEvent.TertiaryPilot = pilotList[index1];
+            potentialEvent.TertiaryPilot = pilotList[chosenIndex];
         }
       }
-      if (flag1)
+      if (needsSecondaryPilot)
       {
         if (potentialEvent.SecondaryPilot == null)
         {
@@ -1006,7 +1005,7 @@ namespace BattleTech
         // the choice persists across saves.
         this.predefinedSecondaryPilotID = potentialEvent.SecondaryPilot.GUID;
       }
-      if (flag2)
+      if (needsTertiaryPilot)
       {
         if (potentialEvent.TertiaryPilot == null)
         {
