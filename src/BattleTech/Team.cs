@@ -69,8 +69,8 @@ namespace BattleTech
 
 		protected void InitStats(int? morale)
 		{
-			int morale2 = (morale != null) ? morale.Value : this.Combat.Constants.GetActiveMoraleDef(this.Combat).MoraleInitialDefault;
-			this.statCollection.AddStatistic<int>("Morale", morale2);
+			int initialMorale = (morale != null) ? morale.Value : this.Combat.Constants.GetActiveMoraleDef(this.Combat).MoraleInitialDefault;
+			this.statCollection.AddStatistic<int>("Morale", initialMorale);
 			this.statCollection.AddStatistic<bool>("MoraleSuppression", false);
 			this.InitStatValidators();
 		}
@@ -99,8 +99,8 @@ namespace BattleTech
 			{
 				this.statCollection.RemoveStatistic("Morale");
 			}
-			int num = (morale != null) ? morale.Value : activeMoraleDef.MoraleInitialDefault;
-			this.statCollection.AddStatistic<int>("Morale", num);
+			int initialMorale = (morale != null) ? morale.Value : activeMoraleDef.MoraleInitialDefault;
+			this.statCollection.AddStatistic<int>("Morale", initialMorale);
 			this.InitStatValidators();
 		}
 
@@ -129,9 +129,9 @@ namespace BattleTech
 				// Only a failed roll with a target above 0.5 adds to the value. Example: a failed
 				// 0.8 roll adds (0.8 - 0.5) / 5 = 0.06. A failed 0.5 roll adds nothing, and any
 				// success resets the value to 0.
-				float num = targetValue - 0.5f;
-				num /= 5f;
-				this.streakBreakingValue += num;
+				float streakIncrease = targetValue - 0.5f;
+				streakIncrease /= 5f;
+				this.streakBreakingValue += streakIncrease;
 			}
 			if (Team.PrintDebugInfo)
 			{
@@ -261,26 +261,26 @@ namespace BattleTech
 
 		public Vector3 GetAverageUnitsPosition(bool onlyCheckUnusedUnits)
 		{
-			Vector3 zero = Vector3.zero;
-			int num = 0;
+			Vector3 averagePosition = Vector3.zero;
+			int count = 0;
 			for (int i = 0; i < this.units.Count; i++)
 			{
 				if (!this.units[i].IsDead)
 				{
 					if (!onlyCheckUnusedUnits || !this.units[i].HasActivatedThisRound)
 					{
-						zero += this.units[i].CurrentPosition;
-						num++;
+						averagePosition += this.units[i].CurrentPosition;
+						count++;
 					}
 				}
 			}
 			// No matching units return Vector3.zero. Example: positions (0,0,0) and (10,0,4)
 			// average to (5,0,2).
-			if (num > 1)
+			if (count > 1)
 			{
-				zero /= (float)num;
+				averagePosition /= (float)count;
 			}
-			return zero;
+			return averagePosition;
 		}
 
 		public bool AreAnyActorsMoving
@@ -337,11 +337,11 @@ namespace BattleTech
 		{
 			get
 			{
-				int num = this.thisTeamIndex;
+				int teamIndex = this.thisTeamIndex;
 				// Each team gets its own spot 9999.9 units out, turned 30 degrees per team index
 				// around the Y axis. Example: index 3 turns 90 degrees, giving (0, 0, -9999.9).
 				// Indices 12 apart share a spot.
-				Quaternion rhs = Quaternion.Euler(0f, 30f * (float)num, 0f);
+				Quaternion rhs = Quaternion.Euler(0f, 30f * (float)teamIndex, 0f);
 				Vector3 vector = new Vector3(9999.9f, 0f, 0f);
 				return rhs * vector;
 			}
@@ -654,15 +654,15 @@ namespace BattleTech
 				{
 					return 0;
 				}
-				int num = 0;
+				int count = 0;
 				for (int i = 0; i < this.units.Count; i++)
 				{
 					if (this.units[i] is Mech)
 					{
-						num++;
+						count++;
 					}
 				}
-				return num;
+				return count;
 			}
 		}
 
@@ -674,15 +674,15 @@ namespace BattleTech
 				{
 					return 0;
 				}
-				int num = 0;
+				int count = 0;
 				for (int i = 0; i < this.units.Count; i++)
 				{
 					if (this.units[i] is Vehicle)
 					{
-						num++;
+						count++;
 					}
 				}
-				return num;
+				return count;
 			}
 		}
 
@@ -864,15 +864,15 @@ namespace BattleTech
 			{
 				return 0;
 			}
-			int num = 0;
+			int count = 0;
 			for (int i = 0; i < this.units.Count; i++)
 			{
 				if (this.units[i].IsAvailableThisPhase)
 				{
-					num++;
+					count++;
 				}
 			}
-			return num;
+			return count;
 		}
 
 		public bool AllAvailableUnitsHaveBegunActivation
@@ -898,15 +898,15 @@ namespace BattleTech
 				{
 					return 0;
 				}
-				int num = 0;
+				int count = 0;
 				for (int i = 0; i < this.units.Count; i++)
 				{
 					if (!this.units[i].IsDead)
 					{
-						num++;
+						count++;
 					}
 				}
-				return num;
+				return count;
 			}
 		}
 
@@ -918,15 +918,15 @@ namespace BattleTech
 				{
 					return 0;
 				}
-				int num = 0;
+				int count = 0;
 				for (int i = 0; i < this.units.Count; i++)
 				{
 					if (!this.units[i].IsDead && this.units[i].GetPilot().IsElite)
 					{
-						num++;
+						count++;
 					}
 				}
-				return num;
+				return count;
 			}
 		}
 
@@ -934,21 +934,21 @@ namespace BattleTech
 		{
 			get
 			{
-				float num = 0f;
+				float total = 0f;
 				for (int i = 0; i < this.units.Count; i++)
 				{
-					num += this.units[i].HealthAsRatio;
+					total += this.units[i].HealthAsRatio;
 				}
-				num /= (float)this.units.Count;
-				return num;
+				total /= (float)this.units.Count;
+				return total;
 			}
 		}
 
 		public float CompareTeamHealthPercentages(Team otherTeam)
 		{
-			float overallTeamHealthPercentage = this.OverallTeamHealthPercentage;
-			float overallTeamHealthPercentage2 = otherTeam.OverallTeamHealthPercentage;
-			return overallTeamHealthPercentage - overallTeamHealthPercentage2;
+			float ownTeamHealth = this.OverallTeamHealthPercentage;
+			float otherTeamHealth = otherTeam.OverallTeamHealthPercentage;
+			return ownTeamHealth - otherTeamHealth;
 		}
 
 		public void RefreshTeamHealthPercentageAudioEvents(Team otherTeam, float previousHealthDifference)
@@ -971,17 +971,17 @@ namespace BattleTech
 		{
 			get
 			{
-				int num = 0;
+				int guardedCount = 0;
 				for (int i = 0; i < this.units.Count; i++)
 				{
 					if (!this.units[i].IsDead && this.units[i].GuardLevel > GuardedState.NotGuarded)
 					{
-						num++;
+						guardedCount++;
 					}
 				}
 				// Living guarded units are divided by all units, dead ones included. Example: 2
 				// guarded out of 4 gives 0.5.
-				return (float)num / (float)this.units.Count;
+				return (float)guardedCount / (float)this.units.Count;
 			}
 		}
 
@@ -1040,13 +1040,13 @@ namespace BattleTech
 			// candidate is returned.
 			if (unusedUnitsForCurrentPhase.Contains(previousActor))
 			{
-				int num = unusedUnitsForCurrentPhase.IndexOf(previousActor);
-				num++;
-				if (num >= unusedUnitsForCurrentPhase.Count)
+				int nextIndex = unusedUnitsForCurrentPhase.IndexOf(previousActor);
+				nextIndex++;
+				if (nextIndex >= unusedUnitsForCurrentPhase.Count)
 				{
-					num = 0;
+					nextIndex = 0;
 				}
-				return unusedUnitsForCurrentPhase[num];
+				return unusedUnitsForCurrentPhase[nextIndex];
 			}
 			return unusedUnitsForCurrentPhase[0];
 		}
@@ -1060,13 +1060,13 @@ namespace BattleTech
 			}
 			if (unusedUnitsForCurrentPhase.Contains(previousActor))
 			{
-				int num = unusedUnitsForCurrentPhase.IndexOf(previousActor);
-				num--;
-				if (num < 0)
+				int previousIndex = unusedUnitsForCurrentPhase.IndexOf(previousActor);
+				previousIndex--;
+				if (previousIndex < 0)
 				{
-					num = unusedUnitsForCurrentPhase.Count - 1;
+					previousIndex = unusedUnitsForCurrentPhase.Count - 1;
 				}
-				return unusedUnitsForCurrentPhase[num];
+				return unusedUnitsForCurrentPhase[previousIndex];
 			}
 			return unusedUnitsForCurrentPhase[0];
 		}
@@ -1156,8 +1156,8 @@ namespace BattleTech
 
 		public List<IStackSequence> DoneWithAllAvailableActors()
 		{
-			List<IStackSequence> list = new List<IStackSequence>();
-			List<AbstractActor> list2 = new List<AbstractActor>();
+			List<IStackSequence> sequences = new List<IStackSequence>();
+			List<AbstractActor> unitsToEnd = new List<AbstractActor>();
 			for (int i = 0; i < this.units.Count; i++)
 			{
 				if (this.units[i].IsAvailableThisPhase && this.units[i].CanBeDoneWithActivation && !this.units[i].IsCompletingActivation)
@@ -1170,24 +1170,23 @@ namespace BattleTech
 					}
 					else
 					{
-						list2.Add(this.units[i]);
+						unitsToEnd.Add(this.units[i]);
 					}
 				}
 			}
-			if (list2.Count > 0)
+			if (unitsToEnd.Count > 0)
 			{
-				int index = UnityEngine.Random.Range(0, list2.Count - 1);
-				list2[index].PlayDoneVO();
+				int index = UnityEngine.Random.Range(0, unitsToEnd.Count - 1);
+				unitsToEnd[index].PlayDoneVO();
 			}
 			// Only units ended now are counted. Units flagged AutoBrace above are not counted, so
 			// the team sequence does not wait for them through this counter.
-			this.numUnitsEndingActivation = list2.Count;
-			for (int j = 0; j < list2.Count; j++)
+			this.numUnitsEndingActivation = unitsToEnd.Count;
+			for (int j = 0; j < unitsToEnd.Count; j++)
 			{
-				IStackSequence item = list2[j].DoneWithActor();
-				list.Add(item);
+				sequences.Add(unitsToEnd[j].DoneWithActor());
 			}
-			return list;
+			return sequences;
 		}
 
 		public void ResetUnitVisibilityLevels()
@@ -1469,16 +1468,16 @@ namespace BattleTech
 			// MoraleBaselineMultiplyByActive wins when both flags are set. Example: a gain of 2
 			// with 4 living units gives 8. With neither flag set, the gain is the flat per-round
 			// value.
-			int num = moraleConstants.MoraleBaselineGainPerRound;
+			int baseline = moraleConstants.MoraleBaselineGainPerRound;
 			if (moraleConstants.MoraleBaselineMultiplyByActive)
 			{
-				num *= this.NumLivingUnits;
+				baseline *= this.NumLivingUnits;
 			}
 			else if (moraleConstants.BaselineMultiplyByActiveElites)
 			{
-				num *= this.NumLivingElites;
+				baseline *= this.NumLivingElites;
 			}
-			return num;
+			return baseline;
 		}
 
 		public int CollectSimGameBaseline(MoraleConstantsDef moraleConstants)
@@ -1502,7 +1501,7 @@ namespace BattleTech
 
 		public int CollectBiggestMoraleMod(MoraleConstantsDef moraleConstants)
 		{
-			int num = 0;
+			int moraleMod = 0;
 			if (moraleConstants.BaselineAddMoraleMods)
 			{
 				for (int i = 0; i < this.units.Count; i++)
@@ -1512,15 +1511,15 @@ namespace BattleTech
 					// it below 0. In sum mode negatives subtract.
 					if (moraleConstants.BaselineModsOnlyBiggest)
 					{
-						num = Mathf.Max(num, value);
+						moraleMod = Mathf.Max(moraleMod, value);
 					}
 					else
 					{
-						num += value;
+						moraleMod += value;
 					}
 				}
 			}
-			return num;
+			return moraleMod;
 		}
 
 		public void OnObjectiveSucceeded(MessageCenterMessage msg)
@@ -1702,9 +1701,9 @@ namespace BattleTech
 			}
 			// The cover value always comes from the local player's team, whichever team just
 			// finished.
-			float num = Combat.LocalPlayerTeam.OverallTeamCoverPercentage;
-			num *= 100f;
-			WwiseManager.SetRTPC<AudioRTPCList>(AudioRTPCList.in_cover, num, null);
+			float coverPercentage = Combat.LocalPlayerTeam.OverallTeamCoverPercentage;
+			coverPercentage *= 100f;
+			WwiseManager.SetRTPC<AudioRTPCList>(AudioRTPCList.in_cover, coverPercentage, null);
 		}
 
 		public override List<IStackSequence> OnRoundEnd(int round)
@@ -1751,26 +1750,26 @@ namespace BattleTech
 		public override int Size()
 		{
 			this.UpgradeToDataDrivenEnums();
-			int num = base.Size();
-			num += ZENVORIA.Util.Serialization.StorageSpaceString(this.Name);
+			int size = base.Size();
+			size += ZENVORIA.Util.Serialization.StorageSpaceString(this.Name);
 			// These are the four colour channels Save writes. Size must stay in step with Save
 			// field by field.
-			num += ZENVORIA.Util.Serialization.STORAGE_SPACE_FLOAT + ZENVORIA.Util.Serialization.STORAGE_SPACE_FLOAT + ZENVORIA.Util.Serialization.STORAGE_SPACE_FLOAT + ZENVORIA.Util.Serialization.STORAGE_SPACE_FLOAT;
-			num += ZENVORIA.Util.Serialization.StorageSpaceEnum<TeamController>(this.TeamController);
-			num += ZENVORIA.Util.Serialization.STORAGE_SPACE_INT;
+			size += ZENVORIA.Util.Serialization.STORAGE_SPACE_FLOAT + ZENVORIA.Util.Serialization.STORAGE_SPACE_FLOAT + ZENVORIA.Util.Serialization.STORAGE_SPACE_FLOAT + ZENVORIA.Util.Serialization.STORAGE_SPACE_FLOAT;
+			size += ZENVORIA.Util.Serialization.StorageSpaceEnum<TeamController>(this.TeamController);
+			size += ZENVORIA.Util.Serialization.STORAGE_SPACE_INT;
 			if (this.units != null)
 			{
 				for (int i = 0; i < this.units.Count; i++)
 				{
-					num += this.units[i].Size();
+					size += this.units[i].Size();
 				}
 			}
-			num += ZENVORIA.Util.Serialization.STORAGE_SPACE_INT;
+			size += ZENVORIA.Util.Serialization.STORAGE_SPACE_INT;
 			for (int j = 0; j < this.lances.Count; j++)
 			{
-				num += this.lances[j].Size();
+				size += this.lances[j].Size();
 			}
-			return num;
+			return size;
 		}
 
 		public override bool ShouldSave()
