@@ -240,20 +240,17 @@ namespace BattleTech
 
 		private void LogMessage(string message)
 		{
-			string message2 = this.BuildLogMessage(message);
-			MapMetaDataExporter.logger.Log(message2);
+			MapMetaDataExporter.logger.Log(this.BuildLogMessage(message));
 		}
 
 		private void LogWarning(string message)
 		{
-			string message2 = this.BuildLogMessage(message);
-			MapMetaDataExporter.logger.LogWarning(message2);
+			MapMetaDataExporter.logger.LogWarning(this.BuildLogMessage(message));
 		}
 
 		private void LogError(string message)
 		{
-			string message2 = this.BuildLogMessage(message);
-			MapMetaDataExporter.logger.LogError(message2);
+			MapMetaDataExporter.logger.LogError(this.BuildLogMessage(message));
 		}
 
 		public string[] GenerateAndSaveDataV2(bool validate, bool force = false)
@@ -310,43 +307,43 @@ namespace BattleTech
 			{
 				return;
 			}
-			TerrainGenerator component = terrain.GetComponent<TerrainGenerator>();
-			this.mapMetaData.biomeSkin = component.biome.biomeSkin;
-			SplatMapInfo component2 = terrain.GetComponent<SplatMapInfo>();
-			if (component2 == null)
+			TerrainGenerator terrainGenerator = terrain.GetComponent<TerrainGenerator>();
+			this.mapMetaData.biomeSkin = terrainGenerator.biome.biomeSkin;
+			SplatMapInfo splatMapInfo = terrain.GetComponent<SplatMapInfo>();
+			if (splatMapInfo == null)
 			{
 				MapMetaDataExporter.logger.LogError("Without the SplatMapInfo component on the terrain, we can't have any terrain data from design.", terrain);
 			}
 			else
 			{
-				component2.LoadSplatData();
+				splatMapInfo.LoadSplatData();
 			}
 			// The grid is indexed [z, x]. A 2048 x 2048 terrain gives 512 x 512 cells of 4 units
 			// each.
 			this.mapMetaData.mapTerrainDataCells = new MapTerrainDataCell[(int)terrain.terrainData.size.z / MapMetaDataExporter.cellSize, (int)terrain.terrainData.size.x / MapMetaDataExporter.cellSize];
-			float num = terrain.terrainData.size.z;
-			float num2 = terrain.terrainData.size.x;
-			float num3 = (float)MapMetaDataExporter.cellSize / 2f;
-			float num4 = num3;
-			while (num4 < num)
+			float terrainSizeZ = terrain.terrainData.size.z;
+			float terrainSizeX = terrain.terrainData.size.x;
+			float halfCell = (float)MapMetaDataExporter.cellSize / 2f;
+			float centerZ = halfCell;
+			while (centerZ < terrainSizeZ)
 			{
-				float num5 = num3;
-				while (num5 < num2)
+				float centerX = halfCell;
+				while (centerX < terrainSizeX)
 				{
 					MapTerrainDataCell mapTerrainDataCell = new MapTerrainDataCell();
 					mapTerrainDataCell.mapMetaData = this.mapMetaData;
 					// Cell centres step 2, 6, 10, ..., so x and z are the cell's lower corners 0,
 					// 4, 8, .... Dividing by cellSize gives indices 0, 1, 2.
-					int x = (int)(num5 - num3);
-					int z = (int)(num4 - num3);
-					TerrainValues terrainValues = MapMetaDataExporter.CalculateAverageTerrainValues(terrain, (float)x - num3, (float)z - num3, MapMetaDataExporter.cellSize, component2);
+					int x = (int)(centerX - halfCell);
+					int z = (int)(centerZ - halfCell);
+					TerrainValues terrainValues = MapMetaDataExporter.CalculateAverageTerrainValues(terrain, (float)x - halfCell, (float)z - halfCell, MapMetaDataExporter.cellSize, splatMapInfo);
 					mapTerrainDataCell.terrainHeight = terrainValues.averageHeight;
 					mapTerrainDataCell.terrainSteepness = terrainValues.averageSteepness;
 					mapTerrainDataCell.terrainMask = terrainValues.terrainMaskFlags;
 					this.mapMetaData.mapTerrainDataCells[z / MapMetaDataExporter.cellSize, x / MapMetaDataExporter.cellSize] = mapTerrainDataCell;
-					num5 += (float)MapMetaDataExporter.cellSize;
+					centerX += (float)MapMetaDataExporter.cellSize;
 				}
-				num4 += (float)MapMetaDataExporter.cellSize;
+				centerZ += (float)MapMetaDataExporter.cellSize;
 			}
 		}
 
@@ -359,9 +356,9 @@ namespace BattleTech
 		{
 			EncounterLayerParent component = base.GetComponent<EncounterLayerParent>();
 			int selectedEncounterLayerIndex = component.SelectedEncounterLayerIndex;
-			float num = terrain.terrainData.size.z;
-			float num2 = terrain.terrainData.size.x;
-			float num3 = (float)MapMetaDataExporter.cellSize / 2f;
+			float terrainSizeZ = terrain.terrainData.size.z;
+			float terrainSizeX = terrain.terrainData.size.x;
+			float halfCell = (float)MapMetaDataExporter.cellSize / 2f;
 			Vector3 position = terrain.transform.position;
 			component.UpdateEncounterLayerList();
 			this.mapMetaData.encounterLayerIdentifierList = new List<EncounterLayerIdentifier>();
@@ -395,63 +392,63 @@ namespace BattleTech
 					{
 						Terrain.activeTerrain.GetComponent<SplatMapInfo>().LoadDesignMasksForWaterPainting();
 					}
-					Dictionary<string, int> dictionary = new Dictionary<string, int>();
-					List<RegionGameLogic> list = new List<RegionGameLogic>();
-					List<ObstructionGameLogic> list2 = new List<ObstructionGameLogic>();
-					for (float num4 = num3; num4 < num; num4 += (float)MapMetaDataExporter.cellSize)
+					Dictionary<string, int> regionHitCounts = new Dictionary<string, int>();
+					List<RegionGameLogic> cellRegions = new List<RegionGameLogic>();
+					List<ObstructionGameLogic> cellBuildings = new List<ObstructionGameLogic>();
+					for (float centerZ = halfCell; centerZ < terrainSizeZ; centerZ += (float)MapMetaDataExporter.cellSize)
 					{
-						int num5 = (int)num4 / MapMetaDataExporter.cellSize;
-						for (float num6 = num3; num6 < num2; num6 += (float)MapMetaDataExporter.cellSize)
+						int zIndex = (int)centerZ / MapMetaDataExporter.cellSize;
+						for (float centerX = halfCell; centerX < terrainSizeX; centerX += (float)MapMetaDataExporter.cellSize)
 						{
-							int num7 = (int)num6 / MapMetaDataExporter.cellSize;
+							int xIndex = (int)centerX / MapMetaDataExporter.cellSize;
 							MapEncounterLayerDataCell mapEncounterLayerDataCell = new MapEncounterLayerDataCell();
-							if (this.mapMetaData.mapTerrainDataCells[num5, num7].doRayCast)
+							if (this.mapMetaData.mapTerrainDataCells[zIndex, xIndex].doRayCast)
 							{
-								int num8 = 0;
-								dictionary.Clear();
-								list.Clear();
-								list2.Clear();
+								int rayIndex = 0;
+								regionHitCounts.Clear();
+								cellRegions.Clear();
+								cellBuildings.Clear();
 								// k and l run from -2 to 1, so a cell centred at 2 casts rays at
-								// offsets 0, 1, 2 and 3 on each axis, which is 16 rays. num8
+								// offsets 0, 1, 2 and 3 on each axis, which is 16 rays. rayIndex
 								// numbers them 0 to 15 as the hitIndex.
 								for (int k = -MapMetaDataExporter.cellSize / 2; k < MapMetaDataExporter.cellSize / 2; k++)
 								{
-									direction.z = num4 + (float)k + position.z;
+									direction.z = centerZ + (float)k + position.z;
 									for (int l = -MapMetaDataExporter.cellSize / 2; l < MapMetaDataExporter.cellSize / 2; l++)
 									{
-										direction.x = num6 + (float)l + position.x;
+										direction.x = centerX + (float)l + position.x;
 										RaycastHit[] array = Physics.RaycastAll(direction, Vector3.down);
-										List<ObstructionGameLogic> list3 = new List<ObstructionGameLogic>();
+										List<ObstructionGameLogic> rayBuildings = new List<ObstructionGameLogic>();
 										for (int m = 0; m < array.Length; m++)
 										{
-											RegionGameLogic component2 = array[m].transform.GetComponent<RegionGameLogic>();
-											if (component2 != null)
+											RegionGameLogic hitRegion = array[m].transform.GetComponent<RegionGameLogic>();
+											if (hitRegion != null)
 											{
-												if (!dictionary.ContainsKey(component2.encounterObjectGuid))
+												if (!regionHitCounts.ContainsKey(hitRegion.encounterObjectGuid))
 												{
-													dictionary[component2.encounterObjectGuid] = 1;
+													regionHitCounts[hitRegion.encounterObjectGuid] = 1;
 												}
 												else
 												{
-													dictionary[component2.encounterObjectGuid]++;
+													regionHitCounts[hitRegion.encounterObjectGuid]++;
 												}
-												if (!list.Contains(component2))
+												if (!cellRegions.Contains(hitRegion))
 												{
-													list.Add(component2);
+													cellRegions.Add(hitRegion);
 												}
 											}
-											ObstructionGameLogic componentInParent = array[m].transform.GetComponentInParent<ObstructionGameLogic>();
+											ObstructionGameLogic obstruction = array[m].transform.GetComponentInParent<ObstructionGameLogic>();
 											// Only hits above the cell's averaged terrain height
 											// count as building hits. Obstruction geometry at or
 											// below the ground is ignored.
-											if (componentInParent != null && array[m].point.y > this.mapMetaData.mapTerrainDataCells[num5, num7].terrainHeight)
+											if (obstruction != null && array[m].point.y > this.mapMetaData.mapTerrainDataCells[zIndex, xIndex].terrainHeight)
 											{
-												if (componentInParent.IsBuildingHitAddWorthy)
+												if (obstruction.IsBuildingHitAddWorthy)
 												{
-													list3.Add(componentInParent);
-													if (!list2.Contains(componentInParent))
+													rayBuildings.Add(obstruction);
+													if (!cellBuildings.Contains(obstruction))
 													{
-														list2.Add(componentInParent);
+														cellBuildings.Add(obstruction);
 													}
 												}
 												Vector3 normal = array[m].normal;
@@ -464,30 +461,30 @@ namespace BattleTech
 												{
 													buildingSteepness = 90f - 57.29578f * Mathf.Atan2(normal.y, Mathf.Sqrt(normal.x * normal.x + normal.z * normal.z)),
 													buildingHeight = array[m].point.y,
-													buildingGuid = componentInParent.encounterObjectGuid,
-													hitIndex = num8
+													buildingGuid = obstruction.encounterObjectGuid,
+													hitIndex = rayIndex
 												};
 												mapEncounterLayerDataCell.AddBuildingHit(hit);
 											}
 										}
-										num8++;
+										rayIndex++;
 									}
 								}
-								foreach (RegionGameLogic current in list)
+								foreach (RegionGameLogic region in cellRegions)
 								{
 									// A cell holds 4 x 4 = 16 rays, so a region is attached only
 									// when it collected at least 10 hits across them. Every hit on
 									// one of the region's colliders counts, so one ray can add
 									// more than one.
-									if (dictionary[current.encounterObjectGuid] >= 10)
+									if (regionHitCounts[region.encounterObjectGuid] >= 10)
 									{
-										mapEncounterLayerDataCell.AddRegion(current);
+										mapEncounterLayerDataCell.AddRegion(region);
 										// Every qualifying region receives the guid of every
 										// building hit anywhere in this cell, not just the
 										// buildings under that region's own rays.
-										foreach (ObstructionGameLogic current2 in list2)
+										foreach (ObstructionGameLogic building in cellBuildings)
 										{
-											current.AddBuildingGuidToRegion(current2.encounterObjectGuid);
+											region.AddBuildingGuidToRegion(building.encounterObjectGuid);
 										}
 									}
 								}
@@ -498,9 +495,9 @@ namespace BattleTech
 							}
 							// Terrain cells and encounter cells are linked both ways. Cells that
 							// were not ray-cast still get an empty encounter cell.
-							encounterLayerData.mapEncounterLayerDataCells[num5, num7] = mapEncounterLayerDataCell;
-							encounterLayerData.mapEncounterLayerDataCells[num5, num7].relatedTerrainCell = this.mapMetaData.mapTerrainDataCells[num5, num7];
-							this.mapMetaData.mapTerrainDataCells[num5, num7].MapEncounterLayerDataCell = mapEncounterLayerDataCell;
+							encounterLayerData.mapEncounterLayerDataCells[zIndex, xIndex] = mapEncounterLayerDataCell;
+							encounterLayerData.mapEncounterLayerDataCells[zIndex, xIndex].relatedTerrainCell = this.mapMetaData.mapTerrainDataCells[zIndex, xIndex];
+							this.mapMetaData.mapTerrainDataCells[zIndex, xIndex].MapEncounterLayerDataCell = mapEncounterLayerDataCell;
 						}
 					}
 					// The incline mesh is built after the cell loop because it reads mapMetaData,
@@ -544,29 +541,29 @@ namespace BattleTech
 				}
 				else
 				{
-					Bounds bounds2 = componentsInChildren[0].bounds;
+					Bounds obstructionBounds = componentsInChildren[0].bounds;
 					for (int j = 1; j < componentsInChildren.Length; j++)
 					{
 						Renderer renderer = componentsInChildren[j];
-						bounds2.Encapsulate(renderer.bounds);
+						obstructionBounds.Encapsulate(renderer.bounds);
 					}
-					MapMetaDataExporter.MarkCellsInBoundsForRaycasting(mapTerrainDataCells, terrainXOffset, terrainZOffset, bounds2);
+					MapMetaDataExporter.MarkCellsInBoundsForRaycasting(mapTerrainDataCells, terrainXOffset, terrainZOffset, obstructionBounds);
 				}
 			}
-			RegionGameLogic[] array2 = UnityEngine.Object.FindObjectsOfType<RegionGameLogic>();
-			for (int k = 0; k < array2.Length; k++)
+			RegionGameLogic[] regions = UnityEngine.Object.FindObjectsOfType<RegionGameLogic>();
+			for (int k = 0; k < regions.Length; k++)
 			{
-				bool flag = false;
+				bool hasRegionPoints = false;
 				Bounds bounds = default(Bounds);
-				RegionPointGameLogic[] regionPointList = array2[k].regionPointList;
+				RegionPointGameLogic[] regionPointList = regions[k].regionPointList;
 				for (int l = 0; l < regionPointList.Length; l++)
 				{
 					RegionPointGameLogic regionPointGameLogic = regionPointList[l];
 					bounds.Encapsulate(regionPointGameLogic.transform.position);
-					flag = true;
+					hasRegionPoints = true;
 				}
 				// Regions without any region points are skipped, so they mark no cells.
-				if (flag)
+				if (hasRegionPoints)
 				{
 					MapMetaDataExporter.MarkCellsInBoundsForRaycasting(mapTerrainDataCells, terrainXOffset, terrainZOffset, bounds);
 				}
@@ -577,13 +574,13 @@ namespace BattleTech
 		{
 			// World bounds are converted to cell indices, and the +1 makes the upper end
 			// exclusive. Bounds x 10..17 with offset 0 mark columns 2, 3 and 4.
-			int num = ((int)combinedBounds.min.x - terrainXOffset) / MapMetaDataExporter.cellSize;
-			int num2 = ((int)combinedBounds.max.x - terrainXOffset) / MapMetaDataExporter.cellSize + 1;
-			int num3 = ((int)combinedBounds.min.z - terrainZOffset) / MapMetaDataExporter.cellSize;
-			int num4 = ((int)combinedBounds.max.z - terrainZOffset) / MapMetaDataExporter.cellSize + 1;
-			for (int i = num; i < num2; i++)
+			int startX = ((int)combinedBounds.min.x - terrainXOffset) / MapMetaDataExporter.cellSize;
+			int endX = ((int)combinedBounds.max.x - terrainXOffset) / MapMetaDataExporter.cellSize + 1;
+			int startZ = ((int)combinedBounds.min.z - terrainZOffset) / MapMetaDataExporter.cellSize;
+			int endZ = ((int)combinedBounds.max.z - terrainZOffset) / MapMetaDataExporter.cellSize + 1;
+			for (int i = startX; i < endX; i++)
 			{
-				for (int j = num3; j < num4; j++)
+				for (int j = startZ; j < endZ; j++)
 				{
 					// Only indices 1 through 511 on each axis are marked.
 					if (i > 0 && j > 0 && i < 512 && j < 512)
@@ -607,44 +604,44 @@ namespace BattleTech
 		public static TerrainValues CalculateAverageTerrainValues(Terrain terrain, float x, float z, int cellSize, SplatMapInfo splatMapInfo)
 		{
 			Vector3 position = terrain.transform.position;
-			float num = x + position.x;
-			float num2 = z + position.z;
-			float num3 = 0f;
+			float worldX = x + position.x;
+			float worldZ = z + position.z;
+			float sampleCount = 0f;
 			TerrainValues result = default(TerrainValues);
 			// The tracker is shared static state, so it must be cleared before each cell.
 			// Otherwise counts carry over from the previous cell.
 			MapMetaDataExporter.cellDesignMaskTracker.Clear();
-			Vector3 position2 = default(Vector3);
+			Vector3 samplePosition = default(Vector3);
 			// The loops run inclusive at both ends, giving 5 x 5 = 25 samples for cellSize 4.
 			// Height and steepness are divided by that count below.
 			for (int i = 0; i <= cellSize; i++)
 			{
 				for (int j = 0; j <= cellSize; j++)
 				{
-					num3 += 1f;
-					position2.x = (float)j + num;
-					position2.z = (float)i + num2;
-					float num4 = terrain.SampleHeight(position2);
-					result.averageHeight += num4;
+					sampleCount += 1f;
+					samplePosition.x = (float)j + worldX;
+					samplePosition.z = (float)i + worldZ;
+					float sampleHeight = terrain.SampleHeight(samplePosition);
+					result.averageHeight += sampleHeight;
 					// GetSteepness takes normalised 0..1 coordinates relative to the terrain, so
 					// terrain-local x and z are used here rather than the world position.
 					result.averageSteepness += terrain.terrainData.GetSteepness((x + (float)j) / terrain.terrainData.size.x, (z + (float)i) / terrain.terrainData.size.z);
 					if (splatMapInfo != null)
 					{
-						TerrainMaskFlags terrainDataAtCoords = splatMapInfo.GetTerrainDataAtCoords(position2);
+						TerrainMaskFlags terrainDataAtCoords = splatMapInfo.GetTerrainDataAtCoords(samplePosition);
 						MapMetaDataExporter.cellDesignMaskTracker.AddDesignMask(terrainDataAtCoords);
 					}
 				}
 			}
-			result.averageHeight /= num3;
-			result.averageSteepness /= num3;
+			result.averageHeight /= sampleCount;
+			result.averageSteepness /= sampleCount;
 			result.terrainMaskFlags = MapMetaDataExporter.cellDesignMaskTracker.GetTerrainMaskFlags();
-			int num5 = SplatMapInfo.mapBoundaryWidth;
+			int boundaryWidth = SplatMapInfo.mapBoundaryWidth;
 			// This limit assumes the terrain is centred on the origin. For position.x = -1024 and
 			// boundary width w, the limit is 2048 - w. z is checked against the same limit, so
 			// this only holds for a square terrain.
-			int num6 = (int)(position.x * -2f) - num5;
-			if (x < (float)num5 || z < (float)num5 || x > (float)num6 || z > (float)num6)
+			int boundaryLimit = (int)(position.x * -2f) - boundaryWidth;
+			if (x < (float)boundaryWidth || z < (float)boundaryWidth || x > (float)boundaryLimit || z > (float)boundaryLimit)
 			{
 				result.terrainMaskFlags |= TerrainMaskFlags.MapBoundary;
 			}
@@ -693,22 +690,22 @@ namespace BattleTech
 						array = Serializer.Serialize<EncounterLayerData>(encounterLayerData, SerializationTarget.Exported, TargetMaskOperation.HAS_ANY);
 						File.WriteAllBytes(path, array);
 						list.Add(Path.GetFileName(path));
-						int num = encounterLayerData.RaycastInfoSize();
-						byte[] array2 = new byte[num];
-						using (SerializationStream serializationStream2 = new SerializationStream(array2))
+						int raycastInfoSize = encounterLayerData.RaycastInfoSize();
+						byte[] raycastInfo = new byte[raycastInfoSize];
+						using (SerializationStream raycastStream = new SerializationStream(raycastInfo))
 						{
-							encounterLayerData.SaveRaycastInfo(serializationStream2);
+							encounterLayerData.SaveRaycastInfo(raycastStream);
 						}
 						// The raycast file and the incline mesh file are named by replacing ".bin"
 						// in the layer path. The loader rebuilds the same names, so both sides
 						// must stay in step.
-						string text = path.Replace(".bin", "_RaycastInfo.bin");
-						list.Add(Path.GetFileName(text));
-						using (FileStream fileStream = File.Open(text, FileMode.OpenOrCreate))
+						string raycastInfoPath = path.Replace(".bin", "_RaycastInfo.bin");
+						list.Add(Path.GetFileName(raycastInfoPath));
+						using (FileStream fileStream = File.Open(raycastInfoPath, FileMode.OpenOrCreate))
 						{
 							using (BinaryWriter binaryWriter = new BinaryWriter(fileStream))
 							{
-								binaryWriter.Write(array2, 0, num);
+								binaryWriter.Write(raycastInfo, 0, raycastInfoSize);
 							}
 						}
 						if (this.inclineMeshData != null)
@@ -732,15 +729,15 @@ namespace BattleTech
 			else
 			{
 				string fileName = Path.GetFileNameWithoutExtension(MapMetaDataExporter.GetMapBasePath()) + ".png";
-				string text2 = Path.Combine(MapMetaDataExporter.MAP_ICON_PATH, fileName).Replace('/', Path.DirectorySeparatorChar);
-				if (File.Exists(text2))
+				string iconSourcePath = Path.Combine(MapMetaDataExporter.MAP_ICON_PATH, fileName).Replace('/', Path.DirectorySeparatorChar);
+				if (File.Exists(iconSourcePath))
 				{
-					string text3 = Path.Combine(Path.GetDirectoryName(MapMetaDataExporter.GetMapBasePath()), fileName.Replace(".png", "_icon.png")).Replace('/', Path.DirectorySeparatorChar);
-					MapMetaDataExporter.logger.Log(string.Format("Copying {0} to {1}", text2, text3));
+					string iconCopyPath = Path.Combine(Path.GetDirectoryName(MapMetaDataExporter.GetMapBasePath()), fileName.Replace(".png", "_icon.png")).Replace('/', Path.DirectorySeparatorChar);
+					MapMetaDataExporter.logger.Log(string.Format("Copying {0} to {1}", iconSourcePath, iconCopyPath));
 					// The icon is copied next to the scene as "<scene>_icon.png", overwriting any
 					// earlier copy.
-					File.Copy(text2, text3, true);
-					list.Add(Path.GetFileName(text3));
+					File.Copy(iconSourcePath, iconCopyPath, true);
+					list.Add(Path.GetFileName(iconCopyPath));
 				}
 			}
 			this.mapMetaData.mapTags = new TagSet(this.mapTags);
@@ -859,11 +856,11 @@ namespace BattleTech
 			{
 				encounterLayerData.LoadRaycastInfo(serializationStream);
 			}
-			int length = this.mapMetaData.mapTerrainDataCells.GetLength(1);
-			int length2 = this.mapMetaData.mapTerrainDataCells.GetLength(0);
-			for (int i = 0; i < length; i++)
+			int columnCount = this.mapMetaData.mapTerrainDataCells.GetLength(1);
+			int rowCount = this.mapMetaData.mapTerrainDataCells.GetLength(0);
+			for (int i = 0; i < columnCount; i++)
 			{
-				for (int j = 0; j < length2; j++)
+				for (int j = 0; j < rowCount; j++)
 				{
 					this.mapMetaData.mapTerrainDataCells[i, j].MapEncounterLayerDataCell = encounterLayerData.mapEncounterLayerDataCells[i, j];
 					this.mapMetaData.mapTerrainDataCells[i, j].UpdateCachedValues();
