@@ -40,9 +40,8 @@ namespace BattleTech
 		/// </summary>
 		public string ReportValidation(string prefix = "", string tabs = "")
 		{
-			bool flag = Validate();
 			string result;
-			if (flag)
+			if (Validate())
 			{
 				result = "";
 			}
@@ -92,29 +91,25 @@ namespace BattleTech
 			SimGameEventOption simGameEventOption = new SimGameEventOption();
 			simGameEventOption.Description = originalOption.Description;
 			simGameEventOption.Requirements = RequirementDef.MakeCopy(originalOption.Requirements);
-			bool flag = originalOption.RequirementList != null;
-			if (flag)
+			if (originalOption.RequirementList != null)
 			{
-				List<RequirementDef> list = new List<RequirementDef>();
+				List<RequirementDef> requirementCopies = new List<RequirementDef>();
 				RequirementDef[] requirementList = originalOption.RequirementList;
 				for (int i = 0; i < requirementList.Length; i++)
 				{
-					RequirementDef item = RequirementDef.MakeCopy(requirementList[i]);
-					list.Add(item);
+					requirementCopies.Add(RequirementDef.MakeCopy(requirementList[i]));
 				}
-				simGameEventOption.RequirementList = list.ToArray();
+				simGameEventOption.RequirementList = requirementCopies.ToArray();
 			}
-			bool flag2 = originalOption.ResultSets != null;
-			if (flag2)
+			if (originalOption.ResultSets != null)
 			{
-				List<SimGameEventResultSet> list2 = new List<SimGameEventResultSet>();
+				List<SimGameEventResultSet> resultSetCopies = new List<SimGameEventResultSet>();
 				SimGameEventResultSet[] resultSets = originalOption.ResultSets;
 				for (int j = 0; j < resultSets.Length; j++)
 				{
-					SimGameEventResultSet item2 = SimGameEventResultSet.MakeCopy(resultSets[j]);
-					list2.Add(item2);
+					resultSetCopies.Add(SimGameEventResultSet.MakeCopy(resultSets[j]));
 				}
-				simGameEventOption.ResultSets = list2.ToArray();
+				simGameEventOption.ResultSets = resultSetCopies.ToArray();
 			}
 			return simGameEventOption;
 		}
@@ -126,11 +121,9 @@ namespace BattleTech
 		/// </summary>
 		public bool Validate()
 		{
-			bool flag = this.Description != null;
-			if (flag)
+			if (this.Description != null)
 			{
-				bool flag2 = string.IsNullOrEmpty(this.Description.Id);
-				if (flag2)
+				if (string.IsNullOrEmpty(this.Description.Id))
 				{
 					return false;
 				}
@@ -139,9 +132,8 @@ namespace BattleTech
 			{
 				return false;
 			}
-			bool flag4 = this.RequirementList == null;
 			bool result;
-			if (flag4)
+			if (this.RequirementList == null)
 			{
 				result = false;
 			}
@@ -149,15 +141,13 @@ namespace BattleTech
 			{
 				// Data that still fills the obsolete single Requirements field fails, even when
 				// RequirementList is fine.
-				bool flag5 = this.Requirements != null;
-				if (flag5)
+				if (this.Requirements != null)
 				{
 					result = false;
 				}
 				else
 				{
-					bool flag6 = this.ResultSets == null;
-					if (flag6)
+					if (this.ResultSets == null)
 					{
 						result = false;
 					}
@@ -166,8 +156,7 @@ namespace BattleTech
 						RequirementDef[] requirementList = this.RequirementList;
 						for (int i = 0; i < requirementList.Length; i++)
 						{
-							bool flag7 = !requirementList[i].Validate();
-							if (flag7)
+							if (!requirementList[i].Validate())
 							{
 								result = false;
 								return result;
@@ -176,8 +165,7 @@ namespace BattleTech
 						SimGameEventResultSet[] resultSets = this.ResultSets;
 						for (int j = 0; j < resultSets.Length; j++)
 						{
-							bool flag8 = !resultSets[j].Validate();
-							if (flag8)
+							if (!resultSets[j].Validate())
 							{
 								result = false;
 								return result;
@@ -199,12 +187,10 @@ namespace BattleTech
 		public string ReportValidation(string prefix = "", string tabs = "")
 		{
 			StringBuilder stringBuilder = new StringBuilder();
-			int num = 0;
-			bool flag = this.Description != null;
-			if (flag)
+			int index = 0;
+			if (this.Description != null)
 			{
-				bool flag2 = string.IsNullOrEmpty(this.Description.Id);
-				if (flag2)
+				if (string.IsNullOrEmpty(this.Description.Id))
 				{
 					stringBuilder.AppendLine("" + string.Concat(new object[]
 					{
@@ -223,9 +209,8 @@ namespace BattleTech
 					" Sim Game Option has no Description Def"
 				}));
 			}
-			bool flag3 = this.RequirementList == null;
 			string result;
-			if (flag3)
+			if (this.RequirementList == null)
 			{
 				stringBuilder.AppendLine("" + string.Concat(new object[]
 				{
@@ -237,8 +222,7 @@ namespace BattleTech
 			}
 			else
 			{
-				bool flag4 = this.Requirements != null;
-				if (flag4)
+				if (this.Requirements != null)
 				{
 					stringBuilder.AppendLine("" + string.Concat(new object[]
 					{
@@ -247,8 +231,7 @@ namespace BattleTech
 						" Sim Game Option contains deprecated Requirements field"
 					}));
 				}
-				bool flag5 = this.ResultSets == null;
-				if (flag5)
+				if (this.ResultSets == null)
 				{
 					stringBuilder.AppendLine("" + string.Concat(new object[]
 					{
@@ -262,24 +245,22 @@ namespace BattleTech
 				{
 					foreach(RequirementDef requirementDef in this.RequirementList)
 					{
-						bool flag6 = !requirementDef.Validate();
-						if (flag6)
+						if (!requirementDef.Validate())
 						{
-							stringBuilder.AppendLine(requirementDef.ReportValidation(prefix + "[REQ: " + num + "]", tabs + "\t"));
+							stringBuilder.AppendLine(requirementDef.ReportValidation(prefix + "[REQ: " + index + "]", tabs + "\t"));
 						}
-						num++;
+						index++;
 					}
 					// Restarts the counter so result set indices begin at 0 regardless of how many
 					// requirements there were.
-					num = 0;
+					index = 0;
 					foreach(SimGameEventResultSet simGameEventResultSet in this.ResultSets)
 					{
-						bool flag7 = !simGameEventResultSet.Validate();
-						if (flag7)
+						if (!simGameEventResultSet.Validate())
 						{
-							stringBuilder.AppendLine(simGameEventResultSet.ReportValidation(prefix + "[SET: " + num + "]", tabs + "\t"));
+							stringBuilder.AppendLine(simGameEventResultSet.ReportValidation(prefix + "[SET: " + index + "]", tabs + "\t"));
 						}
-						num++;
+						index++;
 					}
 					result = stringBuilder.ToString();
 				}
@@ -293,13 +274,12 @@ namespace BattleTech
 		/// </summary>
 		public override string ToString()
 		{
-			int num = 0;
-			bool flag = this.ResultSets != null;
-			if (flag)
+			int resultSetCount = 0;
+			if (this.ResultSets != null)
 			{
-				num = this.ResultSets.Length;
+				resultSetCount = this.ResultSets.Length;
 			}
-			return string.Format("({0})-{1}", num, this.Description.Name);
+			return string.Format("({0})-{1}", resultSetCount, this.Description.Name);
 		}
 
 		public BaseDescriptionDef Description;
@@ -324,29 +304,27 @@ namespace BattleTech
 		public void ToEditorSummaryString(StringBuilder editorSummary, int indentLevel)
 		{
 			string indentionText = SimGameEventDef.GetIndentionText(indentLevel);
-			string indentionText2 = SimGameEventDef.GetIndentionText(indentLevel + 1);
+			string childIndentText = SimGameEventDef.GetIndentionText(indentLevel + 1);
 			editorSummary.Append(SimGameEventDef.GetHeaderLine(indentionText, "Option"));
 			// A null or empty list prints one NONE line. Inside a list, each null entry or entry
 			// without a requirement prints its own NONE line.
-			bool flag = this.RequirementList != null && this.RequirementList.Length != 0;
-			if (flag)
+			if (this.RequirementList != null && this.RequirementList.Length != 0)
 			{
 				foreach(RequirementDef requirementDef in this.RequirementList)
 				{
-					bool flag2 = requirementDef != null && requirementDef.HasRequirement();
-					if (flag2)
+					if (requirementDef != null && requirementDef.HasRequirement())
 					{
 						requirementDef.ToEditorSummaryString(editorSummary, indentLevel + 1, false);
 					}
 					else
 					{
-						editorSummary.Append(SimGameEventDef.GetFieldLine(indentionText2, "Requirement", "NONE"));
+						editorSummary.Append(SimGameEventDef.GetFieldLine(childIndentText, "Requirement", "NONE"));
 					}
 				}
 			}
 			else
 			{
-				editorSummary.Append(SimGameEventDef.GetFieldLine(indentionText2, "Requirement", "NONE"));
+				editorSummary.Append(SimGameEventDef.GetFieldLine(childIndentText, "Requirement", "NONE"));
 			}
 			this.Description.ToEditorSummaryString(editorSummary, indentLevel + 1);
 			editorSummary.Append("\\line ");
@@ -386,8 +364,7 @@ namespace BattleTech
 			simGameEventResultSet.Description = originalResultSet.Description;
 			simGameEventResultSet.Weight = originalResultSet.Weight;
 			List<SimGameEventResult> list = new List<SimGameEventResult>();
-			bool flag = originalResultSet.Results != null;
-			if (flag)
+			if (originalResultSet.Results != null)
 			{
 				SimGameEventResult[] results = originalResultSet.Results;
 				for (int i = 0; i < results.Length; i++)
@@ -406,23 +383,20 @@ namespace BattleTech
 		/// </summary>
 		public bool Validate()
 		{
-			bool flag = this.Description == null;
 			bool result;
-			if (flag)
+			if (this.Description == null)
 			{
 				result = false;
 			}
 			else
 			{
-				bool flag2 = this.Results == null;
-				if (flag2)
+				if (this.Results == null)
 				{
 					result = false;
 				}
 				else
 				{
-					bool flag3 = this.Weight <= 0;
-					if (flag3)
+					if (this.Weight <= 0)
 					{
 						result = false;
 					}
@@ -442,16 +416,14 @@ namespace BattleTech
 		public string ReportValidation(string prefix = "", string tabs = "")
 		{
 			StringBuilder stringBuilder = new StringBuilder();
-			bool flag = this.Validate();
 			string result;
-			if (flag)
+			if (this.Validate())
 			{
 				result = "";
 			}
 			else
 			{
-				bool flag2 = this.Weight == 0;
-				if (flag2)
+				if (this.Weight == 0)
 				{
 					stringBuilder.AppendLine("" + string.Concat(new object[]
 					{
@@ -460,8 +432,7 @@ namespace BattleTech
 						" Weight of 0 will never occur"
 					}));
 				}
-				bool flag3 = this.Description == null;
-				if (flag3)
+				if (this.Description == null)
 				{
 					stringBuilder.AppendLine("" + string.Concat(new object[]
 					{
@@ -470,8 +441,7 @@ namespace BattleTech
 						" Set has no description"
 					}));
 				}
-				bool flag4 = this.Results == null;
-				if (flag4)
+				if (this.Results == null)
 				{
 					stringBuilder.AppendLine("" + string.Concat(new object[]
 					{
@@ -480,16 +450,15 @@ namespace BattleTech
 						" Set has no result array"
 					}));
 				}
-				int num = 0;
+				int index = 0;
 				if (this.Results != null)
 				{
 					foreach(SimGameEventResult simGameEventResult in this.Results)
 					{
-						bool flag5 = !simGameEventResult.Validate();
-						if (flag5)
+						if (!simGameEventResult.Validate())
 						{
-							stringBuilder.AppendLine(simGameEventResult.ReportValidation(prefix + "[RESULT: " + num + "]", tabs + "\t"));
-							num++;
+							stringBuilder.AppendLine(simGameEventResult.ReportValidation(prefix + "[RESULT: " + index + "]", tabs + "\t"));
+							index++;
 						}
 					}
 				}
@@ -519,11 +488,11 @@ namespace BattleTech
 		public void ToEditorSummaryString(StringBuilder editorSummary, int indentLevel)
 		{
 			string indentionText = SimGameEventDef.GetIndentionText(indentLevel);
-			string indentionText2 = SimGameEventDef.GetIndentionText(indentLevel + 1);
+			string childIndentText = SimGameEventDef.GetIndentionText(indentLevel + 1);
 			editorSummary.Append(SimGameEventDef.GetFieldLine(indentionText, "ResultSet", this.Description.Id));
-			editorSummary.Append(SimGameEventDef.GetFieldLine(indentionText2, "Weight", this.Weight));
-			editorSummary.Append(SimGameEventDef.GetFieldLine(indentionText2, "Name", this.Description.Name));
-			editorSummary.Append(SimGameEventDef.GetFieldLine(indentionText2, "Text", this.Description.Details));
+			editorSummary.Append(SimGameEventDef.GetFieldLine(childIndentText, "Weight", this.Weight));
+			editorSummary.Append(SimGameEventDef.GetFieldLine(childIndentText, "Name", this.Description.Name));
+			editorSummary.Append(SimGameEventDef.GetFieldLine(childIndentText, "Text", this.Description.Details));
 			editorSummary.Append("\\line ");
 			foreach(SimGameEventResult simGameEventResult in this.Results)
 			{
@@ -599,11 +568,10 @@ namespace BattleTech
 		public string ToEditorString()
 		{
 			string text = string.Empty;
-			string str = string.IsNullOrEmpty(this.value) ? string.Empty : this.value.ToString();
-			string str2 = string.IsNullOrEmpty(this.valueConstant) ? str : this.valueConstant;
-			text = string.Format("{0}|{1}", this.Type, str2);
-			bool flag = this.additionalValues != null;
-			if (flag)
+			string valueText = string.IsNullOrEmpty(this.value) ? string.Empty : this.value.ToString();
+			string shownValue = string.IsNullOrEmpty(this.valueConstant) ? valueText : this.valueConstant;
+			text = string.Format("{0}|{1}", this.Type, shownValue);
+			if (this.additionalValues != null)
 			{
 				for (int i = 0; i < this.additionalValues.Length; i++)
 				{
@@ -623,97 +591,83 @@ namespace BattleTech
 			SimGameResultAction simGameResultAction = null;
 			EventEditorValidationResults eventEditorValidationResults = new EventEditorValidationResults();
 			line = line.Trim();
-			bool flag = !string.IsNullOrEmpty(line);
-			if (flag)
+			if (!string.IsNullOrEmpty(line))
 			{
 				string[] array = line.Split(new char[]
 				{
 					'|'
 				});
-				bool flag2 = array.Length >= 2;
-				if (flag2)
+				if (array.Length >= 2)
 				{
-					SimGameResultAction simGameResultAction2 = new SimGameResultAction();
+					SimGameResultAction parsedAction = new SimGameResultAction();
 					string value = array[0].Trim();
 					string text = array[1].Trim();
 					SimGameResultAction.ActionType type;
-					bool flag3 = Utilities.EnumTryParse<SimGameResultAction.ActionType>(value, out type);
-					if (flag3)
+					if (Utilities.EnumTryParse<SimGameResultAction.ActionType>(value, out type))
 					{
-						simGameResultAction2.Type = type;
+						parsedAction.Type = type;
 					}
 					else
 					{
-						string message = string.Format("Action.Type Unable to parse enum[{0}]", value);
-						eventEditorValidationResults.AddValidationMessage(EventEditorValidationMessageType.Error, message);
+						eventEditorValidationResults.AddValidationMessage(EventEditorValidationMessageType.Error, string.Format("Action.Type Unable to parse enum[{0}]", value));
 					}
-					int num = 0;
+					int intValue = 0;
 					// A bracketed value names a sim game constant. value receives the constant's
 					// resolved value, and valueConstant keeps the bracketed text for writing back.
 					// "[X]" looks up "X".
-					bool flag4 = text.StartsWith("[") && text.EndsWith("]");
-					if (flag4)
+					if (text.StartsWith("[") && text.EndsWith("]"))
 					{
-						string text2 = text.Substring(1, text.Length - 2).Trim();
-						SimGameSubstitution constant = SimGameEventDef.simGameConstants.GetConstant(text2);
-						bool flag5 = constant == null;
-						if (flag5)
+						string constantName = text.Substring(1, text.Length - 2).Trim();
+						SimGameSubstitution constant = SimGameEventDef.simGameConstants.GetConstant(constantName);
+						if (constant == null)
 						{
-							string message2 = string.Format("Comparison.Value - Constant not found [{0}].", text2);
-							eventEditorValidationResults.AddValidationMessage(EventEditorValidationMessageType.Error, message2);
+							eventEditorValidationResults.AddValidationMessage(EventEditorValidationMessageType.Error, string.Format("Comparison.Value - Constant not found [{0}].", constantName));
 						}
 						else
 						{
-							simGameResultAction2.value = constant.value;
+							parsedAction.value = constant.value;
 						}
-						simGameResultAction2.valueConstant = text;
+						parsedAction.valueConstant = text;
 					}
 					else
 					{
 						// Text containing a dot must parse as a float or it is an error. Without a
 						// dot, any non-empty text is stored as the value. Only a blank value
 						// produces a warning, and a warning does not block the action.
-						bool flag6 = text.Contains(".");
-						if (flag6)
+						if (text.Contains("."))
 						{
-							float num2 = 0f;
-							bool flag7 = float.TryParse(text, out num2);
-							if (flag7)
+							float floatValue = 0f;
+							if (float.TryParse(text, out floatValue))
 							{
-								simGameResultAction2.value = text;
+								parsedAction.value = text;
 							}
 							else
 							{
-								string message3 = string.Format("Action.Value Unable to parse float[{0}]", text);
-								eventEditorValidationResults.AddValidationMessage(EventEditorValidationMessageType.Error, message3);
+								eventEditorValidationResults.AddValidationMessage(EventEditorValidationMessageType.Error, string.Format("Action.Value Unable to parse float[{0}]", text));
 							}
 						}
 						else
 						{
-							bool flag8 = int.TryParse(text, out num);
-							if (flag8)
+							if (int.TryParse(text, out intValue))
 							{
-								simGameResultAction2.value = text;
+								parsedAction.value = text;
 							}
 							else
 							{
-								bool flag9 = !string.IsNullOrEmpty(text);
-								if (flag9)
+								if (!string.IsNullOrEmpty(text))
 								{
-									simGameResultAction2.value = text;
+									parsedAction.value = text;
 								}
 								else
 								{
-									string message4 = string.Format("Action.Value can not be blank.", text);
-									eventEditorValidationResults.AddValidationMessage(EventEditorValidationMessageType.Warning, message4);
+									eventEditorValidationResults.AddValidationMessage(EventEditorValidationMessageType.Warning, string.Format("Action.Value can not be blank.", text));
 								}
 							}
 						}
 					}
-					bool flag10 = !eventEditorValidationResults.HasErrors();
-					if (flag10)
+					if (!eventEditorValidationResults.HasErrors())
 					{
-						simGameResultAction = simGameResultAction2;
+						simGameResultAction = parsedAction;
 					}
 					validationResults.AddRange(eventEditorValidationResults);
 					// Fields after the second become additionalValues, each trimmed: "A|1|x| y"
@@ -727,8 +681,7 @@ namespace BattleTech
 						{
 							list.Add(array[i].Trim());
 						}
-						bool flag11 = list.Count > 0;
-						if (flag11)
+						if (list.Count > 0)
 						{
 							simGameResultAction.additionalValues = list.ToArray();
 						}
@@ -736,8 +689,7 @@ namespace BattleTech
 				}
 				else
 				{
-					string message5 = string.Format("Action must have at least two fields [{0}]", line);
-					validationResults.AddValidationMessage(EventEditorValidationMessageType.Error, message5);
+					validationResults.AddValidationMessage(EventEditorValidationMessageType.Error, string.Format("Action must have at least two fields [{0}]", line));
 				}
 			}
 			return simGameResultAction;
@@ -869,22 +821,19 @@ namespace BattleTech
 		/// </summary>
 		public bool Validate()
 		{
-			bool flag = !this.Requirements.Validate();
 			bool result;
-			if (flag)
+			if (!this.Requirements.Validate())
 			{
 				result = false;
 			}
 			else
 			{
-				bool flag2 = this.Stats != null;
-				if (flag2)
+				if (this.Stats != null)
 				{
 					SimGameStat[] stats = this.Stats;
 					for (int i = 0; i < stats.Length; i++)
 					{
-						bool flag3 = !stats[i].Validate();
-						if (flag3)
+						if (!stats[i].Validate())
 						{
 							result = false;
 							return result;
@@ -893,8 +842,7 @@ namespace BattleTech
 				}
 				// Duration is checked only for temporary results; a permanent result may carry any
 				// duration.
-				bool flag4 = this.TemporaryResult && this.ResultDuration <= 0;
-				if (flag4)
+				if (this.TemporaryResult && this.ResultDuration <= 0)
 				{
 					result = false;
 				}
@@ -908,17 +856,15 @@ namespace BattleTech
 
 		public string ReportValidation(string prefix = "", string tabs = "")
 		{
-			bool flag = this.Validate();
 			string result;
-			if (flag)
+			if (this.Validate())
 			{
 				result = "";
 			}
 			else
 			{
 				StringBuilder stringBuilder = new StringBuilder();
-				bool flag2 = !this.Requirements.Validate();
-				if (flag2)
+				if (!this.Requirements.Validate())
 				{
 					stringBuilder.AppendLine("" + string.Concat(new object[]
 					{
@@ -928,23 +874,20 @@ namespace BattleTech
 					}));
 					stringBuilder.AppendLine(this.Requirements.ReportValidation(prefix, tabs + "\t"));
 				}
-				bool flag3 = this.Stats != null;
-				if (flag3)
+				if (this.Stats != null)
 				{
-					int num = 0;
+					int index = 0;
 					SimGameStat[] stats = this.Stats;
 					for (int i = 0; i < stats.Length; i++)
 					{
-						bool flag4 = !stats[i].Validate();
-						if (flag4)
+						if (!stats[i].Validate())
 						{
-							stringBuilder.AppendLine(stats[i].ReportValidation(prefix + "[Stat: " + num + "]", tabs + "\t"));
+							stringBuilder.AppendLine(stats[i].ReportValidation(prefix + "[Stat: " + index + "]", tabs + "\t"));
 						}
-						num++;
+						index++;
 					}
 				}
-				bool flag5 = this.TemporaryResult && this.ResultDuration <= 0;
-				if (flag5)
+				if (this.TemporaryResult && this.ResultDuration <= 0)
 				{
 					stringBuilder.AppendLine("" + string.Concat(new object[]
 					{
@@ -984,31 +927,28 @@ namespace BattleTech
 		public void ToEditorSummaryString(StringBuilder editorSummary, int indentLevel)
 		{
 			string indentionText = SimGameEventDef.GetIndentionText(indentLevel);
-			string indentionText2 = SimGameEventDef.GetIndentionText(indentLevel + 1);
+			string childIndentText = SimGameEventDef.GetIndentionText(indentLevel + 1);
 			editorSummary.Append(SimGameEventDef.GetFieldLine(indentionText, "Result", this.Scope));
-			bool flag = this.Scope == EventScope.RandomMech;
-			if (flag)
+			if (this.Scope == EventScope.RandomMech)
 			{
-				bool flag2 = this.Requirements != null && this.Requirements.HasRequirement();
-				if (flag2)
+				if (this.Requirements != null && this.Requirements.HasRequirement())
 				{
 					this.Requirements.ToEditorSummaryString(editorSummary, indentLevel + 1, false);
 				}
 				else
 				{
-					editorSummary.Append(SimGameEventDef.GetFieldLine(indentionText2, "Requirement", "NONE"));
+					editorSummary.Append(SimGameEventDef.GetFieldLine(childIndentText, "Requirement", "NONE"));
 				}
 			}
 			bool temporaryResult = this.TemporaryResult;
 			if (temporaryResult)
 			{
-				editorSummary.Append(SimGameEventDef.GetFieldLine(indentionText2, "Temporary", this.TemporaryResult));
-				editorSummary.Append(SimGameEventDef.GetFieldLine(indentionText2, "Duration", this.ResultDuration));
+				editorSummary.Append(SimGameEventDef.GetFieldLine(childIndentText, "Temporary", this.TemporaryResult));
+				editorSummary.Append(SimGameEventDef.GetFieldLine(childIndentText, "Duration", this.ResultDuration));
 			}
-			editorSummary.Append(SimGameEventDef.GetFieldLine(indentionText2, "Added Tags", this.AddedTags));
-			editorSummary.Append(SimGameEventDef.GetFieldLine(indentionText2, "Removed Tags", this.RemovedTags));
-			bool flag3 = this.Stats != null && this.Stats.Length != 0;
-			if (flag3)
+			editorSummary.Append(SimGameEventDef.GetFieldLine(childIndentText, "Added Tags", this.AddedTags));
+			editorSummary.Append(SimGameEventDef.GetFieldLine(childIndentText, "Removed Tags", this.RemovedTags));
+			if (this.Stats != null && this.Stats.Length != 0)
 			{
 				SimGameStat[] stats = this.Stats;
 				for (int i = 0; i < stats.Length; i++)
@@ -1018,10 +958,9 @@ namespace BattleTech
 			}
 			else
 			{
-				editorSummary.Append(SimGameEventDef.GetFieldLine(indentionText2, "Stats", "NONE"));
+				editorSummary.Append(SimGameEventDef.GetFieldLine(childIndentText, "Stats", "NONE"));
 			}
-			bool flag4 = this.ForceEvents != null && this.ForceEvents.Length != 0;
-			if (flag4)
+			if (this.ForceEvents != null && this.ForceEvents.Length != 0)
 			{
 				SimGameForcedEvent[] forceEvents = this.ForceEvents;
 				for (int i = 0; i < forceEvents.Length; i++)
@@ -1031,10 +970,9 @@ namespace BattleTech
 			}
 			else
 			{
-				editorSummary.Append(SimGameEventDef.GetFieldLine(indentionText2, "ForceEvents", "NONE"));
+				editorSummary.Append(SimGameEventDef.GetFieldLine(childIndentText, "ForceEvents", "NONE"));
 			}
-			bool flag5 = this.Actions != null && this.Actions.Length != 0;
-			if (flag5)
+			if (this.Actions != null && this.Actions.Length != 0)
 			{
 				SimGameResultAction[] actions = this.Actions;
 				for (int i = 0; i < actions.Length; i++)
@@ -1044,7 +982,7 @@ namespace BattleTech
 			}
 			else
 			{
-				editorSummary.Append(SimGameEventDef.GetFieldLine(indentionText2, "Actions", "NONE"));
+				editorSummary.Append(SimGameEventDef.GetFieldLine(childIndentText, "Actions", "NONE"));
 			}
 		}
 
@@ -1054,15 +992,13 @@ namespace BattleTech
 		public List<SimGameResultAction> GetSetNextMilestoneActionList()
 		{
 			List<SimGameResultAction> list = new List<SimGameResultAction>();
-			bool flag = this.Actions != null;
-			if (flag)
+			if (this.Actions != null)
 			{
 				SimGameResultAction[] actions = this.Actions;
 				for (int i = 0; i < actions.Length; i++)
 				{
 					SimGameResultAction simGameResultAction = actions[i];
-					bool flag2 = simGameResultAction.Type == SimGameResultAction.ActionType.Flashpoint_SetNextMilestone;
-					if (flag2)
+					if (simGameResultAction.Type == SimGameResultAction.ActionType.Flashpoint_SetNextMilestone)
 					{
 						list.Add(simGameResultAction);
 					}
@@ -1086,36 +1022,31 @@ namespace BattleTech
 		public List<string> GetSetNextMilestoneIdList()
 		{
 			List<string> list = new List<string>();
-			bool flag = this.Actions != null;
-			if (flag)
+			if (this.Actions != null)
 			{
 				SimGameResultAction[] actions = this.Actions;
 				for (int i = 0; i < actions.Length; i++)
 				{
 					SimGameResultAction simGameResultAction = actions[i];
-					bool flag2 = simGameResultAction.Type == SimGameResultAction.ActionType.Flashpoint_SetNextMilestone;
-					if (flag2)
+					if (simGameResultAction.Type == SimGameResultAction.ActionType.Flashpoint_SetNextMilestone)
 					{
 						list.Add(simGameResultAction.value);
 					}
 					else
 					{
-						bool flag3 = simGameResultAction.Type == SimGameResultAction.ActionType.Flashpoint_AddContract;
-						if (flag3)
+						if (simGameResultAction.Type == SimGameResultAction.ActionType.Flashpoint_AddContract)
 						{
 							list.Add(simGameResultAction.additionalValues[6]);
 						}
 						else
 						{
-							bool flag4 = simGameResultAction.Type == SimGameResultAction.ActionType.Flashpoint_StartContract;
-							if (flag4)
+							if (simGameResultAction.Type == SimGameResultAction.ActionType.Flashpoint_StartContract)
 							{
 								list.Add(simGameResultAction.additionalValues[6]);
 							}
 							else
 							{
-								bool flag5 = simGameResultAction.Type == SimGameResultAction.ActionType.Flashpoint_CompleteFlashpoint && !string.IsNullOrEmpty(simGameResultAction.value);
-								if (flag5)
+								if (simGameResultAction.Type == SimGameResultAction.ActionType.Flashpoint_CompleteFlashpoint && !string.IsNullOrEmpty(simGameResultAction.value))
 								{
 									list.Add(simGameResultAction.value);
 								}
@@ -1135,15 +1066,13 @@ namespace BattleTech
 
 		public bool HasActionType(SimGameResultAction.ActionType actionType)
 		{
-			bool flag = this.Actions != null;
-			if (flag)
+			if (this.Actions != null)
 			{
 				SimGameResultAction[] actions = this.Actions;
 				for (int i = 0; i < actions.Length; i++)
 				{
 					SimGameResultAction simGameResultAction = actions[i];
-					bool flag2 = simGameResultAction.Type == actionType;
-					if (flag2)
+					if (simGameResultAction.Type == actionType)
 					{
 						return true;
 					}
@@ -1226,33 +1155,28 @@ namespace BattleTech
 			SimGameForcedEvent simGameForcedEvent = null;
 			EventEditorValidationResults eventEditorValidationResults = new EventEditorValidationResults();
 			line = line.Trim();
-			bool flag = !string.IsNullOrEmpty(line);
-			if (flag)
+			if (!string.IsNullOrEmpty(line))
 			{
 				string[] array = line.Split(new char[]
 				{
 					'|'
 				});
 				// A pipe inside any field changes the count and rejects the whole line.
-				bool flag2 = array.Length == 5;
-				if (flag2)
+				if (array.Length == 5)
 				{
-					SimGameForcedEvent simGameForcedEvent2 = new SimGameForcedEvent();
+					SimGameForcedEvent parsedEvent = new SimGameForcedEvent();
 					EventScope eventScope = EventScope.None;
 					string value = array[0].Trim();
-					bool flag3 = Utilities.EnumTryParse<EventScope>(value, out eventScope);
-					if (flag3)
+					if (Utilities.EnumTryParse<EventScope>(value, out eventScope))
 					{
-						simGameForcedEvent2.Scope = eventScope;
+						parsedEvent.Scope = eventScope;
 					}
 					else
 					{
-						string message = string.Format("ForcedEvent.Scope - unable to parse scope [{0}]", value);
-						eventEditorValidationResults.AddValidationMessage(EventEditorValidationMessageType.Error, message);
+						eventEditorValidationResults.AddValidationMessage(EventEditorValidationMessageType.Error, string.Format("ForcedEvent.Scope - unable to parse scope [{0}]", value));
 					}
-					simGameForcedEvent2.EventID = array[1].Trim();
-					bool flag4 = string.IsNullOrEmpty(simGameForcedEvent2.EventID);
-					if (flag4)
+					parsedEvent.EventID = array[1].Trim();
+					if (string.IsNullOrEmpty(parsedEvent.EventID))
 					{
 						eventEditorValidationResults.AddRequiredFieldMessage("EventID", EventEditorValidationMessageType.Error);
 					}
@@ -1260,60 +1184,50 @@ namespace BattleTech
 					{
 						// eventDefList is static and starts empty, so it must be filled before
 						// parsing or every EventID is reported as missing.
-						bool flag5 = !SimGameForcedEvent.eventDefList.Contains(simGameForcedEvent2.EventID);
-						if (flag5)
+						if (!SimGameForcedEvent.eventDefList.Contains(parsedEvent.EventID))
 						{
-							string message2 = string.Format("ForcedEvent.EventID - [{0}] does not seem to exist in the events folder.", simGameForcedEvent2.EventID);
-							eventEditorValidationResults.AddValidationMessage(EventEditorValidationMessageType.Error, message2);
+							eventEditorValidationResults.AddValidationMessage(EventEditorValidationMessageType.Error, string.Format("ForcedEvent.EventID - [{0}] does not seem to exist in the events folder.", parsedEvent.EventID));
 						}
 					}
 					int minDaysWait = 0;
-					string value2 = array[2].Trim();
-					bool flag6 = int.TryParse(value2, out minDaysWait);
-					if (flag6)
+					string minDaysText = array[2].Trim();
+					if (int.TryParse(minDaysText, out minDaysWait))
 					{
-						simGameForcedEvent2.MinDaysWait = minDaysWait;
+						parsedEvent.MinDaysWait = minDaysWait;
 					}
 					else
 					{
-						string message3 = string.Format("ForcedEvent.MinDays - unable to parse int [{0}]", value2);
-						eventEditorValidationResults.AddValidationMessage(EventEditorValidationMessageType.Error, message3);
+						eventEditorValidationResults.AddValidationMessage(EventEditorValidationMessageType.Error, string.Format("ForcedEvent.MinDays - unable to parse int [{0}]", minDaysText));
 					}
 					int maxDaysWait = 0;
-					string value3 = array[3].Trim();
-					bool flag7 = int.TryParse(value3, out maxDaysWait);
-					if (flag7)
+					string maxDaysText = array[3].Trim();
+					if (int.TryParse(maxDaysText, out maxDaysWait))
 					{
-						simGameForcedEvent2.MaxDaysWait = maxDaysWait;
+						parsedEvent.MaxDaysWait = maxDaysWait;
 					}
 					else
 					{
-						string message4 = string.Format("ForcedEvent.MaxDays - unable to parse int [{0}]", value3);
-						eventEditorValidationResults.AddValidationMessage(EventEditorValidationMessageType.Error, message4);
+						eventEditorValidationResults.AddValidationMessage(EventEditorValidationMessageType.Error, string.Format("ForcedEvent.MaxDays - unable to parse int [{0}]", maxDaysText));
 					}
 					int probability = 0;
-					string value4 = array[4].Trim();
-					bool flag8 = int.TryParse(value4, out probability);
-					if (flag8)
+					string probabilityText = array[4].Trim();
+					if (int.TryParse(probabilityText, out probability))
 					{
-						simGameForcedEvent2.Probability = probability;
+						parsedEvent.Probability = probability;
 					}
 					else
 					{
-						string message5 = string.Format("ForcedEvent.Probability - unable to parse int [{0}]", value4);
-						eventEditorValidationResults.AddValidationMessage(EventEditorValidationMessageType.Error, message5);
+						eventEditorValidationResults.AddValidationMessage(EventEditorValidationMessageType.Error, string.Format("ForcedEvent.Probability - unable to parse int [{0}]", probabilityText));
 					}
-					bool flag9 = !eventEditorValidationResults.HasErrors();
-					if (flag9)
+					if (!eventEditorValidationResults.HasErrors())
 					{
-						simGameForcedEvent = simGameForcedEvent2;
+						simGameForcedEvent = parsedEvent;
 					}
 					validationResults.AddRange(eventEditorValidationResults);
 				}
 				else
 				{
-					string message6 = string.Format("ForcedEvent must have 5 fields. [{0}]", line);
-					validationResults.AddValidationMessage(EventEditorValidationMessageType.Error, message6);
+					validationResults.AddValidationMessage(EventEditorValidationMessageType.Error, string.Format("ForcedEvent must have 5 fields. [{0}]", line));
 				}
 			}
 			return simGameForcedEvent;
