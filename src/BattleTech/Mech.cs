@@ -205,46 +205,46 @@ namespace BattleTech
 		{
 			get
 			{
-				float num = 0f;
+				float movePenalty = 0f;
 				if (this.IsOverheated)
 				{
-					num += Combat.Constants.MoveConstants.OverheatedMovePenalty;
+					movePenalty += Combat.Constants.MoveConstants.OverheatedMovePenalty;
 				}
-				LocationDamageLevel locationDamageLevel = this.GetLocationDamageLevel(ChassisLocations.LeftLeg);
-				LocationDamageLevel locationDamageLevel2 = this.GetLocationDamageLevel(ChassisLocations.RightLeg);
-				if (locationDamageLevel > LocationDamageLevel.Functional)
+				LocationDamageLevel leftLegDamage = this.GetLocationDamageLevel(ChassisLocations.LeftLeg);
+				LocationDamageLevel rightLegDamage = this.GetLocationDamageLevel(ChassisLocations.RightLeg);
+				if (leftLegDamage > LocationDamageLevel.Functional)
 				{
 					// Destroyed is tested before the red and yellow levels, so a lost leg takes
 					// only the destroyed penalty.
 					if (this.IsLocationDestroyed(ChassisLocations.LeftLeg))
 					{
-						num += Combat.Constants.MoveConstants.LegDestroyedPenalty;
+						movePenalty += Combat.Constants.MoveConstants.LegDestroyedPenalty;
 					}
-					else if (locationDamageLevel > LocationDamageLevel.Penalized)
+					else if (leftLegDamage > LocationDamageLevel.Penalized)
 					{
-						num += Combat.Constants.MoveConstants.LegDamageRedPenalty;
+						movePenalty += Combat.Constants.MoveConstants.LegDamageRedPenalty;
 					}
 					else
 					{
-						num += Combat.Constants.MoveConstants.LegDamageYellowPenalty;
+						movePenalty += Combat.Constants.MoveConstants.LegDamageYellowPenalty;
 					}
 				}
-				if (locationDamageLevel2 > LocationDamageLevel.Functional)
+				if (rightLegDamage > LocationDamageLevel.Functional)
 				{
 					if (this.IsLocationDestroyed(ChassisLocations.RightLeg))
 					{
-						num += Combat.Constants.MoveConstants.LegDestroyedPenalty;
+						movePenalty += Combat.Constants.MoveConstants.LegDestroyedPenalty;
 					}
-					else if (locationDamageLevel2 > LocationDamageLevel.Penalized)
+					else if (rightLegDamage > LocationDamageLevel.Penalized)
 					{
-						num += Combat.Constants.MoveConstants.LegDamageRedPenalty;
+						movePenalty += Combat.Constants.MoveConstants.LegDamageRedPenalty;
 					}
 					else
 					{
-						num += Combat.Constants.MoveConstants.LegDamageYellowPenalty;
+						movePenalty += Combat.Constants.MoveConstants.LegDamageYellowPenalty;
 					}
 				}
-				return Mathf.Max(Combat.Constants.MoveConstants.MinMoveSpeed, 1f - num);
+				return Mathf.Max(Combat.Constants.MoveConstants.MinMoveSpeed, 1f - movePenalty);
 			}
 		}
 
@@ -956,32 +956,32 @@ namespace BattleTech
 		/// </summary>
 		public LocationDamageLevel UpdateLocationDamageLevel(ChassisLocations location, string sourceID, int stackItemUID)
 		{
-			LocationDamageLevel locationDamageLevel = this.GetLocationDamageLevel(location);
-			float num = 1f - this.GetCurrentStructure(location) / this.GetMaxStructure(location);
-			LocationDamageLevel locationDamageLevel2 = locationDamageLevel;
-			if (num >= 1f)
+			LocationDamageLevel previousDamageLevel = this.GetLocationDamageLevel(location);
+			float structureLost = 1f - this.GetCurrentStructure(location) / this.GetMaxStructure(location);
+			LocationDamageLevel newDamageLevel = previousDamageLevel;
+			if (structureLost >= 1f)
 			{
-				locationDamageLevel2 = LocationDamageLevel.Destroyed;
+				newDamageLevel = LocationDamageLevel.Destroyed;
 			}
-			else if (num >= 0.71f)
+			else if (structureLost >= 0.71f)
 			{
-				locationDamageLevel2 = LocationDamageLevel.NonFunctional;
+				newDamageLevel = LocationDamageLevel.NonFunctional;
 			}
-			else if (num >= 0.41f)
+			else if (structureLost >= 0.41f)
 			{
-				locationDamageLevel2 = LocationDamageLevel.Penalized;
+				newDamageLevel = LocationDamageLevel.Penalized;
 			}
 			else
 			{
-				locationDamageLevel2 = LocationDamageLevel.Functional;
+				newDamageLevel = LocationDamageLevel.Functional;
 			}
-			if (locationDamageLevel2 != locationDamageLevel)
+			if (newDamageLevel != previousDamageLevel)
 			{
-				this.StatCollection.ModifyStat<LocationDamageLevel>(sourceID, stackItemUID, this.GetStringForStructureDamageLevel(location), StatCollection.StatOperation.Set, locationDamageLevel2, -1, true);
+				this.StatCollection.ModifyStat<LocationDamageLevel>(sourceID, stackItemUID, this.GetStringForStructureDamageLevel(location), StatCollection.StatOperation.Set, newDamageLevel, -1, true);
 			}
 			// Returns the level from before the update, and callers compare it with a fresh
 			// GetLocationDamageLevel to detect a change.
-			return locationDamageLevel;
+			return previousDamageLevel;
 		}
 
 		public bool IsLocationDestroyed(ChassisLocations location)
@@ -1030,7 +1030,7 @@ namespace BattleTech
 		public MechComponent GetComponentInSlot(ChassisLocations location, int index)
 		{
 			List<MechComponent> list = new List<MechComponent>();
-			int num = 0;
+			int slotsFilled = 0;
 			using (List<MechComponent>.Enumerator enumerator = this.allComponents.GetEnumerator())
 			{
 				while (enumerator.MoveNext())
@@ -1041,7 +1041,7 @@ namespace BattleTech
 						for (int i = 0; i < mechComponent.inventorySize; i++)
 						{
 							list.Add(mechComponent);
-							num++;
+							slotsFilled++;
 						}
 					}
 				}
@@ -1111,17 +1111,17 @@ namespace BattleTech
 			for (int i = 0; i < this.allComponents.Count; i++)
 			{
 				MechComponent mechComponent = this.allComponents[i];
-				foreach (KeyValuePair<string, string> keyValuePair2 in mechComponent.StatCollection.GetStatKeyValues())
+				foreach (KeyValuePair<string, string> componentStat in mechComponent.StatCollection.GetStatKeyValues())
 				{
 					// Keys include the component index so components with the same name don't
 					// collide.
-					this.statsGatherer.Add(string.Format("MechComponentStatCollection {0} {1} {2}", i, mechComponent.Name, keyValuePair2.Key), keyValuePair2.Value);
+					this.statsGatherer.Add(string.Format("MechComponentStatCollection {0} {1} {2}", i, mechComponent.Name, componentStat.Key), componentStat.Value);
 				}
 			}
 			// Reads the pilot's stats, so a pilot must be set.
-			foreach (KeyValuePair<string, string> keyValuePair3 in this.pilot.StatCollection.GetStatKeyValues())
+			foreach (KeyValuePair<string, string> pilotStat in this.pilot.StatCollection.GetStatKeyValues())
 			{
-				this.statsGatherer.Add("MechPilotStatCollection " + keyValuePair3.Key, keyValuePair3.Value);
+				this.statsGatherer.Add("MechPilotStatCollection " + pilotStat.Key, pilotStat.Value);
 			}
 			return this.statsGatherer.GetDictionary();
 		}
@@ -1156,17 +1156,17 @@ namespace BattleTech
 		public override int GetEvasivePipsResult(float distMoved, bool isJump, bool isSprint, bool isMelee)
 		{
 			int targetSpeedIndex = Combat.ToHit.GetTargetSpeedIndex(distMoved);
-			int num = (targetSpeedIndex > -1) ? Combat.Constants.ToHit.EvasivePipsMovingTarget[targetSpeedIndex] : 0;
+			int evasivePips = (targetSpeedIndex > -1) ? Combat.Constants.ToHit.EvasivePipsMovingTarget[targetSpeedIndex] : 0;
 			if (isJump)
 			{
-				num++;
+				evasivePips++;
 			}
-			num = Mathf.Min(num, this.statCollection.GetValue<int>("MaxEvasivePips"));
+			evasivePips = Mathf.Min(evasivePips, this.statCollection.GetValue<int>("MaxEvasivePips"));
 			if (distMoved > 12f)
 			{
-				num += this.statCollection.GetValue<int>("EvasivePipsGainedAdditional");
+				evasivePips += this.statCollection.GetValue<int>("EvasivePipsGainedAdditional");
 			}
-			return num;
+			return evasivePips;
 		}
 
 		public int HeatSinkCapacity
@@ -1529,7 +1529,7 @@ namespace BattleTech
 			}
 			// The component uid is the index in the whole inventory, not per type, so uids stay
 			// unique within the mech.
-			int num = 0;
+			int componentIndex = 0;
 			for (int i = 0; i < this.MechDef.Inventory.Length; i++)
 			{
 				MechComponentRef mechComponentRef = this.MechDef.Inventory[i];
@@ -1537,29 +1537,29 @@ namespace BattleTech
 				mechComponentRef.RefreshComponentDef();
 				if (mechComponentRef.ComponentDefType == ComponentType.Weapon)
 				{
-					Weapon weapon = new Weapon(this, Combat, mechComponentRef, num.ToString());
+					Weapon weapon = new Weapon(this, Combat, mechComponentRef, componentIndex.ToString());
 					this.Weapons.Add(weapon);
 					this.allComponents.Add(weapon);
 				}
 				else if (mechComponentRef.ComponentDefType == ComponentType.AmmunitionBox)
 				{
-					AmmunitionBox ammunitionBox = new AmmunitionBox(this, mechComponentRef, num.ToString());
+					AmmunitionBox ammunitionBox = new AmmunitionBox(this, mechComponentRef, componentIndex.ToString());
 					this.ammoBoxes.Add(ammunitionBox);
 					this.allComponents.Add(ammunitionBox);
 				}
 				else if (mechComponentRef.ComponentDefType == ComponentType.JumpJet)
 				{
-					Jumpjet jumpjet = new Jumpjet(this, mechComponentRef, num.ToString());
+					Jumpjet jumpjet = new Jumpjet(this, mechComponentRef, componentIndex.ToString());
 					this.jumpjets.Add(jumpjet);
 					this.allComponents.Add(jumpjet);
 				}
 				else
 				{
-					MechComponent mechComponent = new MechComponent(this, Combat, mechComponentRef, num.ToString());
+					MechComponent mechComponent = new MechComponent(this, Combat, mechComponentRef, componentIndex.ToString());
 					this.miscComponents.Add(mechComponent);
 					this.allComponents.Add(mechComponent);
 				}
-				num++;
+				componentIndex++;
 			}
 			if (AbstractActor.initLogger.IsDebugEnabled)
 			{
@@ -1768,16 +1768,16 @@ namespace BattleTech
 				// SummaryArmorMax and SummaryStructureMax and as the base for HealthAsRatio.
 				this.StartingStructure = this.SummaryStructureCurrent;
 				this.StartingArmor = this.SummaryArmorCurrent;
-				foreach (MechComponent mechComponent2 in this.allComponents)
+				foreach (MechComponent component in this.allComponents)
 				{
-					mechComponent2.InitPassiveSelfEffects();
+					component.InitPassiveSelfEffects();
 				}
 			}
 			else
 			{
-				foreach (MechComponent mechComponent3 in this.allComponents)
+				foreach (MechComponent component in this.allComponents)
 				{
-					mechComponent3.UpdateToAuraIfNeeded();
+					component.UpdateToAuraIfNeeded();
 				}
 			}
 			// LOS points are rebuilt from the chassis on both paths. HighestLOSPosition tracks
@@ -1788,8 +1788,8 @@ namespace BattleTech
 			this.losSourcePositions = new Vector3[this.MechDef.Chassis.LOSSourcePositions.Length];
 			for (int j = 0; j < this.losSourcePositions.Length; j++)
 			{
-				FakeVector3 fakeVector = this.MechDef.Chassis.LOSSourcePositions[j];
-				this.originalLOSSourcePositions[j] = new Vector3(fakeVector.x * scaleMultiplier, fakeVector.y * scaleMultiplier, fakeVector.z * scaleMultiplier);
+				FakeVector3 sourcePoint = this.MechDef.Chassis.LOSSourcePositions[j];
+				this.originalLOSSourcePositions[j] = new Vector3(sourcePoint.x * scaleMultiplier, sourcePoint.y * scaleMultiplier, sourcePoint.z * scaleMultiplier);
 				this.LOSSourcePositions[j] = this.originalLOSSourcePositions[j];
 				if (this.originalLOSSourcePositions[j].y > this.HighestLOSPosition.y)
 				{
@@ -1800,8 +1800,8 @@ namespace BattleTech
 			this.losTargetPositions = new Vector3[this.MechDef.Chassis.LOSTargetPositions.Length];
 			for (int k = 0; k < this.losTargetPositions.Length; k++)
 			{
-				FakeVector3 fakeVector2 = this.MechDef.Chassis.LOSTargetPositions[k];
-				this.originalLOSTargetPositions[k] = new Vector3(fakeVector2.x * scaleMultiplier, fakeVector2.y * scaleMultiplier, fakeVector2.z * scaleMultiplier);
+				FakeVector3 targetPoint = this.MechDef.Chassis.LOSTargetPositions[k];
+				this.originalLOSTargetPositions[k] = new Vector3(targetPoint.x * scaleMultiplier, targetPoint.y * scaleMultiplier, targetPoint.z * scaleMultiplier);
 				this.losTargetPositions[k] = this.originalLOSTargetPositions[k];
 			}
 			this.UpdateLOSPositions();
@@ -1866,14 +1866,14 @@ namespace BattleTech
 				weapon.baseComponentRef.hasPrefabName = true;
 				if (!string.IsNullOrEmpty(weapon.baseComponentRef.prefabName))
 				{
-					Transform attachTransform2 = this.GetAttachTransform(weapon.mechComponentRef.MountedLocation);
-					weapon.InitGameRep(weapon.baseComponentRef.prefabName, attachTransform2, this.LogDisplayName);
+					Transform attachTransform = this.GetAttachTransform(weapon.mechComponentRef.MountedLocation);
+					weapon.InitGameRep(weapon.baseComponentRef.prefabName, attachTransform, this.LogDisplayName);
 					this.GameRep.weaponReps.Add(weapon.weaponRep);
 					string componentMountingPointPrefabName = MechHardpointRules.GetComponentMountingPointPrefabName(this.MechDef, weapon.mechComponentRef);
 					if (!string.IsNullOrEmpty(componentMountingPointPrefabName))
 					{
 						WeaponRepresentation mountingPointRep = Combat.DataManager.PooledInstantiate(componentMountingPointPrefabName, BattleTechResourceType.Prefab, default(Vector3?), default(Quaternion?), null).GetComponent<WeaponRepresentation>();
-						mountingPointRep.Init(this, attachTransform2, true, this.LogDisplayName, weapon.Location);
+						mountingPointRep.Init(this, attachTransform, true, this.LogDisplayName, weapon.Location);
 						this.GameRep.weaponReps.Add(mountingPointRep);
 					}
 				}
@@ -1887,8 +1887,8 @@ namespace BattleTech
 					supportWeapon.baseComponentRef.hasPrefabName = true;
 					if (!string.IsNullOrEmpty(supportWeapon.baseComponentRef.prefabName))
 					{
-						Transform attachTransform3 = this.GetAttachTransform(supportWeapon.mechComponentRef.MountedLocation);
-						supportWeapon.InitGameRep(supportWeapon.baseComponentRef.prefabName, attachTransform3, this.LogDisplayName);
+						Transform attachTransform = this.GetAttachTransform(supportWeapon.mechComponentRef.MountedLocation);
+						supportWeapon.InitGameRep(supportWeapon.baseComponentRef.prefabName, attachTransform, this.LogDisplayName);
 						this.GameRep.miscComponentReps.Add(supportWeapon.weaponRep);
 					}
 				}
@@ -2155,11 +2155,11 @@ namespace BattleTech
 			{
 				return;
 			}
-			float num = (float)this.MaxStability * amt;
-			if (Mathf.Abs(num) > 0.01f)
+			float instability = (float)this.MaxStability * amt;
+			if (Mathf.Abs(instability) > 0.01f)
 			{
 				// The int cast truncates toward zero, so -15.5 applies as -15.
-				this.AddInstability((int)num, source, sourceGUID);
+				this.AddInstability((int)instability, source, sourceGUID);
 			}
 			if (Mech.stabilityLogger.IsLogEnabled)
 			{
@@ -2170,7 +2170,7 @@ namespace BattleTech
 						this.Description.Name,
 						source,
 						amt,
-						num,
+						instability,
 						this._stability,
 						this.MaxStability
 					}));
@@ -2181,7 +2181,7 @@ namespace BattleTech
 					{
 						this.Description.Name,
 						amt,
-						num,
+						instability,
 						this._stability,
 						this.MaxStability
 					}));
@@ -2224,11 +2224,11 @@ namespace BattleTech
 		/// </summary>
 		public float GetMinStability(float oldStability, int numLevelsToDump)
 		{
-			float num = this.MaxStability / (float)Combat.Constants.ResolutionConstants.StabilityLevels;
-			float num2 = oldStability - oldStability % num + 0.01f;
-			num2 -= num * (float)numLevelsToDump;
-			num2 = Mathf.Max(this.MinStability, num2);
-			return Mathf.Min(this.MaxStability, num2);
+			float levelSize = this.MaxStability / (float)Combat.Constants.ResolutionConstants.StabilityLevels;
+			float minStability = oldStability - oldStability % levelSize + 0.01f;
+			minStability -= levelSize * (float)numLevelsToDump;
+			minStability = Mathf.Max(this.MinStability, minStability);
+			return Mathf.Min(this.MaxStability, minStability);
 		}
 
 		/// <summary>
@@ -2331,12 +2331,12 @@ namespace BattleTech
 				attackSequence.FlagAttackDidDamage(this.GUID);
 				Combat.MultiplayerGameVerification.RecordMechDamage(this.GUID, originalHitLoc, hitInfo, aLoc, weapon, totalArmorDamage, hitIndex, impactQuality);
 			}
-			float num = totalArmorDamage;
-			float num2 = directStructureDamage;
+			float remainingDamage = totalArmorDamage;
+			float remainingDirectDamage = directStructureDamage;
 			float currentArmor = this.GetCurrentArmor(aLoc);
 			if (currentArmor > 0f)
 			{
-				float num3 = Mathf.Min(totalArmorDamage, currentArmor);
+				float appliedArmorDamage = Mathf.Min(totalArmorDamage, currentArmor);
 				if (AbstractActor.attackLogger.IsLogEnabled)
 				{
 					AbstractActor.attackLogger.Log(string.Format("SEQ:{0}: WEAP:{1} HITLOC: {2} ({3}) Armor damage: {4}", new object[]
@@ -2345,20 +2345,20 @@ namespace BattleTech
 						hitInfo.attackWeaponIndex,
 						originalHitLoc,
 						aLoc.ToString(),
-						num3
+						appliedArmorDamage
 					}));
 				}
 				if (AbstractActor.damageLogger.IsLogEnabled)
 				{
-					float num4 = currentArmor - num3;
-					AbstractActor.damageLogger.Log(string.Format("==== Armor Damage: {0} / {1} || Now: {2}", num3, currentArmor, num4));
+					float armorLeft = currentArmor - appliedArmorDamage;
+					AbstractActor.damageLogger.Log(string.Format("==== Armor Damage: {0} / {1} || Now: {2}", appliedArmorDamage, currentArmor, armorLeft));
 				}
-				this.ApplyArmorStatDamage(aLoc, num3, hitInfo);
-				num = totalArmorDamage - num3;
+				this.ApplyArmorStatDamage(aLoc, appliedArmorDamage, hitInfo);
+				remainingDamage = totalArmorDamage - appliedArmorDamage;
 			}
 			// Armor absorbed everything and there is no direct structure damage, so the hit ends
 			// here without any passthrough.
-			if (num <= 0f && num2 <= 0f)
+			if (remainingDamage <= 0f && remainingDirectDamage <= 0f)
 			{
 				Combat.MessageCenter.PublishMessage(new TakeDamageMessage(hitInfo.attackerId, this.GUID, totalArmorDamage, aLoc));
 				return true;
@@ -2379,8 +2379,8 @@ namespace BattleTech
 			float currentStructure = this.GetCurrentStructure(chassisLocationFromArmorLocation);
 			if (currentStructure > 0f)
 			{
-				float num5 = Mathf.Min(num, currentStructure);
-				float num6 = currentStructure - num5;
+				float appliedStructureDamage = Mathf.Min(remainingDamage, currentStructure);
+				float structureLeft = currentStructure - appliedStructureDamage;
 				if (AbstractActor.attackLogger.IsLogEnabled)
 				{
 					AbstractActor.attackLogger.Log(string.Format("SEQ:{0}: WEAP:{1} HITLOC: {2} ({3}) Structure damage: {4}", new object[]
@@ -2389,20 +2389,20 @@ namespace BattleTech
 						hitInfo.attackWeaponIndex,
 						originalHitLoc,
 						chassisLocationFromArmorLocation.ToString(),
-						num5
+						appliedStructureDamage
 					}));
 				}
 				if (AbstractActor.damageLogger.IsLogEnabled)
 				{
-					AbstractActor.damageLogger.Log(string.Format("==== Structure Damage: {0} / {1} || Now: {2}", num5, currentStructure, num6));
+					AbstractActor.damageLogger.Log(string.Format("==== Structure Damage: {0} / {1} || Now: {2}", appliedStructureDamage, currentStructure, structureLeft));
 				}
-				this.ApplyStructureStatDamage(chassisLocationFromArmorLocation, num5, hitInfo);
-				num -= num5;
+				this.ApplyStructureStatDamage(chassisLocationFromArmorLocation, appliedStructureDamage, hitInfo);
+				remainingDamage -= appliedStructureDamage;
 				// Direct structure damage is applied after normal overflow and is capped by the
 				// structure still left. For example, structure 8, overflow 3, direct 5: the
 				// overflow takes 3, the direct damage takes the remaining 5, and nothing is left
 				// over.
-				float num7 = Math.Min(num2, num6);
+				float appliedDirectDamage = Math.Min(remainingDirectDamage, structureLeft);
 				if (AbstractActor.attackLogger.IsLogEnabled)
 				{
 					AbstractActor.attackLogger.Log(string.Format("SEQ:{0}: WEAP:{1} HITLOC: {2} ({3}) Structure damage: {4}", new object[]
@@ -2411,35 +2411,35 @@ namespace BattleTech
 						hitInfo.attackWeaponIndex,
 						originalHitLoc,
 						chassisLocationFromArmorLocation.ToString(),
-						num7
+						appliedDirectDamage
 					}));
 				}
 				if (AbstractActor.damageLogger.IsLogEnabled)
 				{
-					AbstractActor.damageLogger.Log(string.Format("==== Structure Damage: {0} / {1} || Now: {2}", num7, num6, num6 - num7));
+					AbstractActor.damageLogger.Log(string.Format("==== Structure Damage: {0} / {1} || Now: {2}", appliedDirectDamage, structureLeft, structureLeft - appliedDirectDamage));
 				}
-				this.ApplyStructureStatDamage(chassisLocationFromArmorLocation, num7, hitInfo);
-				num2 -= num7;
-				num6 -= num7;
+				this.ApplyStructureStatDamage(chassisLocationFromArmorLocation, appliedDirectDamage, hitInfo);
+				remainingDirectDamage -= appliedDirectDamage;
+				structureLeft -= appliedDirectDamage;
 				// A nuke happens only when this hit took the location from positive structure to
 				// zero or less. A location that was already at zero goes to the branch below
 				// instead.
-				if (this.IsLocationDestroyed(chassisLocationFromArmorLocation) && num6 < currentStructure)
+				if (this.IsLocationDestroyed(chassisLocationFromArmorLocation) && structureLeft < currentStructure)
 				{
 					this.NukeStructureLocation(hitInfo, originalHitLoc, chassisLocationFromArmorLocation, vector, damageType);
 				}
 			}
-			else if ((this.IsDead && num > 0f) || num2 > 0f)
+			else if ((this.IsDead && remainingDamage > 0f) || remainingDirectDamage > 0f)
 			{
 				// Structure is already gone here, so nothing more is subtracted. The floatie shows
 				// at least 1, and the leftover still passes through below.
-				this.ShowFloatie(hitInfo.attackerId, MechStructureRules.GetArmorFromChassisLocation(chassisLocationFromArmorLocation), FloatieMessage.MessageNature.StructureDamage, string.Format("{0}", (int)Mathf.Max(1f, num + num2)), Combat.Constants.CombatUIConstants.floatieSizeMedium);
+				this.ShowFloatie(hitInfo.attackerId, MechStructureRules.GetArmorFromChassisLocation(chassisLocationFromArmorLocation), FloatieMessage.MessageNature.StructureDamage, string.Format("{0}", (int)Mathf.Max(1f, remainingDamage + remainingDirectDamage)), Combat.Constants.CombatUIConstants.floatieSizeMedium);
 			}
 			Combat.MessageCenter.PublishMessage(new TakeDamageMessage(hitInfo.attackerId, this.GUID, totalArmorDamage, aLoc));
 			// The passthrough location depends on the attack direction recorded for this hit
 			// index. The original hit location is carried unchanged through every level of
 			// recursion.
-			if (num > 0f || num2 > 0f)
+			if (remainingDamage > 0f || remainingDirectDamage > 0f)
 			{
 				ArmorLocation passthroughLocation = MechStructureRules.GetPassthroughLocation(aLoc, hitInfo.attackDirections[hitIndex]);
 				if (AbstractActor.attackLogger.IsLogEnabled)
@@ -2450,15 +2450,15 @@ namespace BattleTech
 						hitInfo.attackWeaponIndex,
 						originalHitLoc,
 						chassisLocationFromArmorLocation.ToString(),
-						num,
+						remainingDamage,
 						passthroughLocation.ToString()
 					}));
 				}
 				if (AbstractActor.damageLogger.IsLogEnabled)
 				{
-					AbstractActor.damageLogger.Log(string.Format("==== {0} Armor Destroyed: {1} Damage applied to {2}", chassisLocationFromArmorLocation.ToString(), num, passthroughLocation.ToString()));
+					AbstractActor.damageLogger.Log(string.Format("==== {0} Armor Destroyed: {1} Damage applied to {2}", chassisLocationFromArmorLocation.ToString(), remainingDamage, passthroughLocation.ToString()));
 				}
-				return this.DamageLocation(originalHitLoc, hitInfo, passthroughLocation, weapon, num, num2, hitIndex, impactQuality, damageType);
+				return this.DamageLocation(originalHitLoc, hitInfo, passthroughLocation, weapon, remainingDamage, remainingDirectDamage, hitIndex, impactQuality, damageType);
 			}
 			return true;
 		}
@@ -2524,8 +2524,8 @@ namespace BattleTech
 			}
 			// The second cached roll picks the slot as a fraction of the location's slot count.
 			// For example, 6 slots and a roll of 0.75 give (int)4.5 = 4.
-			int num = (int)((float)this.MechDef.GetChassisLocationDef(location).InventorySlots * randomFromCache[1]);
-			MechComponent componentInSlot = this.GetComponentInSlot(location, num);
+			int slotIndex = (int)((float)this.MechDef.GetChassisLocationDef(location).InventorySlots * randomFromCache[1]);
+			MechComponent componentInSlot = this.GetComponentInSlot(location, slotIndex);
 			if (componentInSlot == null)
 			{
 				if (AbstractActor.attackLogger.IsLogEnabled)
@@ -2535,7 +2535,7 @@ namespace BattleTech
 						hitInfo.attackSequenceId,
 						hitInfo.attackWeaponIndex,
 						location.ToString(),
-						num
+						slotIndex
 					}));
 				}
 				return;
@@ -2548,14 +2548,14 @@ namespace BattleTech
 					hitInfo.attackWeaponIndex,
 					location.ToString(),
 					componentInSlot.Name,
-					num
+					slotIndex
 				}));
 			}
-			Weapon weapon2 = componentInSlot as Weapon;
+			Weapon critWeapon = componentInSlot as Weapon;
 			AmmunitionBox ammunitionBox = componentInSlot as AmmunitionBox;
 			Jumpjet jumpjet = componentInSlot as Jumpjet;
 			HeatSinkDef heatSinkDef = componentInSlot.componentDef as HeatSinkDef;
-			bool flag = weapon2 != null;
+			bool isWeapon = critWeapon != null;
 			// DamageLevel here is still the level from before this crit, so these two effects play
 			// only for a component that was already damaged.
 			if (this.GameRep != null)
@@ -2591,7 +2591,7 @@ namespace BattleTech
 			AttackDirector.AttackSequence attackSequence = Combat.AttackDirector.GetAttackSequence(hitInfo.attackSequenceId);
 			if (attackSequence != null)
 			{
-				attackSequence.FlagAttackScoredCrit(this.GUID, weapon2, ammunitionBox);
+				attackSequence.FlagAttackScoredCrit(this.GUID, critWeapon, ammunitionBox);
 			}
 			// Crit ladder: a functional weapon drops to Penalized and any other functional
 			// component goes straight to Destroyed. Anything already damaged but not destroyed
@@ -2600,7 +2600,7 @@ namespace BattleTech
 			ComponentDamageLevel componentDamageLevel = componentInSlot.DamageLevel;
 			if (componentDamageLevel == ComponentDamageLevel.Functional)
 			{
-				if (flag)
+				if (isWeapon)
 				{
 					componentDamageLevel = ComponentDamageLevel.Penalized;
 					Combat.MessageCenter.PublishMessage(new AddSequenceToStackMessage(new ShowActorInfoSequence(this, new Text("{0} CRIT", new object[]
@@ -2653,36 +2653,36 @@ namespace BattleTech
 		{
 			this.statCollection.ModifyStat<float>(hitInfo.attackerId, hitInfo.stackItemUID, this.GetStringForStructureLocation(location), StatCollection.StatOperation.Float_Subtract, damage, -1, true);
 			this.OnStructureDamaged(hitInfo, damage);
-			LocationDamageLevel locationDamageLevel = this.UpdateLocationDamageLevel(location, hitInfo.attackerId, hitInfo.stackItemUID);
-			LocationDamageLevel locationDamageLevel2 = this.GetLocationDamageLevel(location);
-			if (AbstractActor.damageLogger.IsLogEnabled && locationDamageLevel2 != locationDamageLevel)
+			LocationDamageLevel previousDamageLevel = this.UpdateLocationDamageLevel(location, hitInfo.attackerId, hitInfo.stackItemUID);
+			LocationDamageLevel newDamageLevel = this.GetLocationDamageLevel(location);
+			if (AbstractActor.damageLogger.IsLogEnabled && newDamageLevel != previousDamageLevel)
 			{
-				AbstractActor.damageLogger.Log(string.Format("==== {0} Structure Degraded: {1} to {2}", location.ToString(), locationDamageLevel.ToString(), locationDamageLevel2.ToString()));
+				AbstractActor.damageLogger.Log(string.Format("==== {0} Structure Degraded: {1} to {2}", location.ToString(), previousDamageLevel.ToString(), newDamageLevel.ToString()));
 			}
 			// Persistent damage VFX starts only when the level worsens to Penalized or beyond.
-			if (this.GameRep != null && locationDamageLevel2 > locationDamageLevel && locationDamageLevel2 >= LocationDamageLevel.Penalized)
+			if (this.GameRep != null && newDamageLevel > previousDamageLevel && newDamageLevel >= LocationDamageLevel.Penalized)
 			{
 				this.GameRep.PlayPersistentDamageVFX((int)location);
 			}
 			switch (location)
 			{
 			case ChassisLocations.Head:
-				this.ApplyHeadStructureEffects(location, locationDamageLevel, locationDamageLevel2, hitInfo);
+				this.ApplyHeadStructureEffects(location, previousDamageLevel, newDamageLevel, hitInfo);
 				return;
 			case ChassisLocations.LeftArm:
 			case ChassisLocations.RightArm:
-				this.ApplyArmStructureEffects(location, locationDamageLevel, locationDamageLevel2, hitInfo.attackerId, hitInfo.stackItemUID);
+				this.ApplyArmStructureEffects(location, previousDamageLevel, newDamageLevel, hitInfo.attackerId, hitInfo.stackItemUID);
 				return;
 			case ChassisLocations.LeftTorso:
 			case ChassisLocations.RightTorso:
-				this.ApplySideTorsoStructureEffects(location, locationDamageLevel, locationDamageLevel2, hitInfo.attackerId, hitInfo.stackItemUID);
+				this.ApplySideTorsoStructureEffects(location, previousDamageLevel, newDamageLevel, hitInfo.attackerId, hitInfo.stackItemUID);
 				return;
 			case ChassisLocations.CenterTorso:
-				this.ApplyCenterTorsoStructureEffects(location, locationDamageLevel, locationDamageLevel2, hitInfo.attackerId, hitInfo.stackItemUID);
+				this.ApplyCenterTorsoStructureEffects(location, previousDamageLevel, newDamageLevel, hitInfo.attackerId, hitInfo.stackItemUID);
 				return;
 			case ChassisLocations.LeftLeg:
 			case ChassisLocations.RightLeg:
-				this.ApplyLegStructureEffects(location, locationDamageLevel, locationDamageLevel2, hitInfo.attackerId, hitInfo.stackItemUID);
+				this.ApplyLegStructureEffects(location, previousDamageLevel, newDamageLevel, hitInfo.attackerId, hitInfo.stackItemUID);
 				return;
 			default:
 				return;
@@ -2930,11 +2930,11 @@ namespace BattleTech
 					}
 				}
 			}
-			using (List<MechComponent>.Enumerator enumerator2 = this.allComponents.GetEnumerator())
+			using (List<MechComponent>.Enumerator enumerator = this.allComponents.GetEnumerator())
 			{
-				while (enumerator2.MoveNext())
+				while (enumerator.MoveNext())
 				{
-					MechComponent mechComponent = enumerator2.Current;
+					MechComponent mechComponent = enumerator.Current;
 					// Equality, not a bit test as in GetComponentsForLocation, so only components
 					// whose Location is exactly this location are destroyed.
 					if (mechComponent.Location == (int)location)
@@ -3007,24 +3007,23 @@ namespace BattleTech
 		/// </summary>
 		protected override float EvaluateExpectedArmorFromAttackDirection(AttackDirection attackDirection)
 		{
-			float num = 0f;
+			float expectedArmor = 0f;
 			Dictionary<ArmorLocation, int> mechHitTable = Combat.HitLocation.GetMechHitTable(attackDirection, false);
 			if (mechHitTable != null)
 			{
-				float num2 = 0f;
+				float totalWeight = 0f;
 				foreach (ArmorLocation key in mechHitTable.Keys)
 				{
-					int num3 = mechHitTable[key];
-					num2 += (float)num3;
+					totalWeight += (float)mechHitTable[key];
 				}
 				foreach (ArmorLocation location in mechHitTable.Keys)
 				{
-					int num4 = mechHitTable[location];
-					float num5 = this.ArmorForLocation((int)location) * (float)num4 / num2;
-					num += num5;
+					int weight = mechHitTable[location];
+					float weightedArmor = this.ArmorForLocation((int)location) * (float)weight / totalWeight;
+					expectedArmor += weightedArmor;
 				}
 			}
-			return num;
+			return expectedArmor;
 		}
 
 		public Transform GetAttachTransform(ChassisLocations location)
@@ -3197,9 +3196,9 @@ namespace BattleTech
 		/// </summary>
 		public void OnJumpComplete(Vector3 finalPosition, Quaternion finalHeading, int sequenceUID)
 		{
-			float num = Vector3.Distance(base.PreviousPosition, finalPosition);
-			this.AddJumpHeat(num);
-			this.OnAnyMovementComplete(num, finalPosition, finalHeading, sequenceUID, null);
+			float distanceJumped = Vector3.Distance(base.PreviousPosition, finalPosition);
+			this.AddJumpHeat(distanceJumped);
+			this.OnAnyMovementComplete(distanceJumped, finalPosition, finalHeading, sequenceUID, null);
 		}
 
 		private void OnAnyMovementComplete(float distMoved, Vector3 finalPosition, Quaternion finalHeading, int stackItemUID, List<DesignMaskDef> remainingMasks)
@@ -3319,21 +3318,21 @@ namespace BattleTech
 			}
 			string sourceId = (attacker == null) ? "DEBUG" : attacker.GUID;
 			Combat.MessageCenter.PublishMessage(new TakeDamageMessage("DEBUG_DamageLocation", this.GUID, -1f));
-			float num = totalDamage;
+			float remainingDamage = totalDamage;
 			float currentArmor = this.GetCurrentArmor(aLoc);
 			Combat.MessageCenter.PublishMessage(new TakeDamageMessage("DEBUG_DamageLocation", this.GUID, totalDamage, aLoc));
 			if (currentArmor > 0f)
 			{
-				float num2 = Mathf.Min(totalDamage, currentArmor);
+				float armorDamage = Mathf.Min(totalDamage, currentArmor);
 				if (AbstractActor.damageLogger.IsLogEnabled)
 				{
-					float num3 = currentArmor - num2;
-					AbstractActor.damageLogger.Log(string.Format("==== Armor Damage: {0} / {1} || Now: {2}", num2, currentArmor, num3));
+					float armorLeft = currentArmor - armorDamage;
+					AbstractActor.damageLogger.Log(string.Format("==== Armor Damage: {0} / {1} || Now: {2}", armorDamage, currentArmor, armorLeft));
 				}
-				this.ApplyArmorStatDamage(aLoc, num2, default(WeaponHitInfo));
-				num = totalDamage - num2;
+				this.ApplyArmorStatDamage(aLoc, armorDamage, default(WeaponHitInfo));
+				remainingDamage = totalDamage - armorDamage;
 			}
-			if (num <= 0f)
+			if (remainingDamage <= 0f)
 			{
 				return;
 			}
@@ -3341,14 +3340,14 @@ namespace BattleTech
 			float currentStructure = this.GetCurrentStructure(chassisLocationFromArmorLocation);
 			if (currentStructure > 0f)
 			{
-				float num4 = Mathf.Min(num, currentStructure);
+				float structureDamage = Mathf.Min(remainingDamage, currentStructure);
 				if (AbstractActor.damageLogger.IsLogEnabled)
 				{
-					float num5 = currentStructure - num4;
-					AbstractActor.damageLogger.Log(string.Format("==== Structure Damage: {0} / {1} || Now: {2}", num4, currentStructure, num5));
+					float structureLeft = currentStructure - structureDamage;
+					AbstractActor.damageLogger.Log(string.Format("==== Structure Damage: {0} / {1} || Now: {2}", structureDamage, currentStructure, structureLeft));
 				}
-				this.ApplyStructureStatDamage(chassisLocationFromArmorLocation, num4, default(WeaponHitInfo));
-				num -= num4;
+				this.ApplyStructureStatDamage(chassisLocationFromArmorLocation, structureDamage, default(WeaponHitInfo));
+				remainingDamage -= structureDamage;
 				if (this.IsLocationDestroyed(chassisLocationFromArmorLocation))
 				{
 					Vector3 vector = Vector3.one;
@@ -3364,13 +3363,13 @@ namespace BattleTech
 					this.NukeStructureLocation(hitInfo, (int)chassisLocationFromArmorLocation, chassisLocationFromArmorLocation, vector, damageType);
 				}
 			}
-			if (num <= 0f)
+			if (remainingDamage <= 0f)
 			{
 				return;
 			}
 			this.HandleDeath(sourceId);
 			ArmorLocation passthroughLocation = MechStructureRules.GetPassthroughLocation(aLoc, AttackDirection.FromFront);
-			this.DEBUG_DamageLocation(passthroughLocation, num, attacker, damageType);
+			this.DEBUG_DamageLocation(passthroughLocation, remainingDamage, attacker, damageType);
 		}
 
 		/// <summary>
@@ -3400,42 +3399,42 @@ namespace BattleTech
 				return;
 			}
 			int index = UnityEngine.Random.Range(0, list.Count);
-			MechComponent mechComponent2 = list[index];
-			if (mechComponent2 == null)
+			MechComponent critComponent = list[index];
+			if (critComponent == null)
 			{
 				return;
 			}
 			if (AbstractActor.attackLogger.IsLogEnabled)
 			{
-				AbstractActor.attackLogger.Log(string.Format("DEBUG: Critical Hit! Found {0}", mechComponent2.Name));
+				AbstractActor.attackLogger.Log(string.Format("DEBUG: Critical Hit! Found {0}", critComponent.Name));
 			}
-			Weapon weapon = mechComponent2 as Weapon;
-			AmmunitionBox ammunitionBox = mechComponent2 as AmmunitionBox;
-			Jumpjet jumpjet = mechComponent2 as Jumpjet;
-			HeatSinkDef heatSinkDef = mechComponent2.componentDef as HeatSinkDef;
-			bool flag = weapon != null;
+			Weapon weapon = critComponent as Weapon;
+			AmmunitionBox ammunitionBox = critComponent as AmmunitionBox;
+			Jumpjet jumpjet = critComponent as Jumpjet;
+			HeatSinkDef heatSinkDef = critComponent.componentDef as HeatSinkDef;
+			bool isWeapon = weapon != null;
 			if (this.GameRep != null)
 			{
 				WwiseManager.SetSwitch<AudioSwitch_weapon_type>(AudioSwitch_weapon_type.laser_medium, this.GameRep.audioObject);
 				WwiseManager.SetSwitch<AudioSwitch_surface_type>(AudioSwitch_surface_type.mech_critical_hit, this.GameRep.audioObject);
 				WwiseManager.PostEvent<AudioEventList_impact>(AudioEventList_impact.impact_weapon, this.GameRep.audioObject, null, null);
 				WwiseManager.PostEvent<AudioEventList_explosion>(AudioEventList_explosion.explosion_small, this.GameRep.audioObject, null, null);
-				if (jumpjet == null && heatSinkDef == null && ammunitionBox == null && mechComponent2.DamageLevel > ComponentDamageLevel.Functional)
+				if (jumpjet == null && heatSinkDef == null && ammunitionBox == null && critComponent.DamageLevel > ComponentDamageLevel.Functional)
 				{
 					this.GameRep.PlayComponentCritVFX((int)chassisLocationFromArmorLocation);
 				}
-				if (ammunitionBox != null && mechComponent2.DamageLevel > ComponentDamageLevel.Functional)
+				if (ammunitionBox != null && critComponent.DamageLevel > ComponentDamageLevel.Functional)
 				{
 					this.GameRep.PlayVFX((int)chassisLocationFromArmorLocation, Combat.Constants.VFXNames.componentDestruction_AmmoExplosion, true, Vector3.zero, true, -1f);
 				}
 			}
-			ComponentDamageLevel componentDamageLevel = mechComponent2.DamageLevel;
+			ComponentDamageLevel componentDamageLevel = critComponent.DamageLevel;
 			// This ladder differs from CheckForCrit: a functional weapon goes to Misaligned and
 			// other components to Penalized, Misaligned goes to Penalized, and anything else goes
 			// to Destroyed.
 			if (componentDamageLevel == ComponentDamageLevel.Functional)
 			{
-				if (flag)
+				if (isWeapon)
 				{
 					componentDamageLevel = ComponentDamageLevel.Misaligned;
 				}
@@ -3445,7 +3444,7 @@ namespace BattleTech
 				}
 				Combat.MessageCenter.PublishMessage(new AddSequenceToStackMessage(new ShowActorInfoSequence(this, new Text("{0} CRIT", new object[]
 				{
-					mechComponent2.UIName
+					critComponent.UIName
 				}), FloatieMessage.MessageNature.CriticalHit, true)));
 			}
 			else if (componentDamageLevel == ComponentDamageLevel.Misaligned)
@@ -3453,7 +3452,7 @@ namespace BattleTech
 				componentDamageLevel = ComponentDamageLevel.Penalized;
 				Combat.MessageCenter.PublishMessage(new AddSequenceToStackMessage(new ShowActorInfoSequence(this, new Text("{0} CRIT", new object[]
 				{
-					mechComponent2.UIName
+					critComponent.UIName
 				}), FloatieMessage.MessageNature.CriticalHit, true)));
 			}
 			else if (componentDamageLevel != ComponentDamageLevel.Destroyed)
@@ -3461,17 +3460,17 @@ namespace BattleTech
 				componentDamageLevel = ComponentDamageLevel.Destroyed;
 				Combat.MessageCenter.PublishMessage(new AddSequenceToStackMessage(new ShowActorInfoSequence(this, new Text("{0} DESTROYED", new object[]
 				{
-					mechComponent2.UIName
+					critComponent.UIName
 				}), FloatieMessage.MessageNature.ComponentDestroyed, true)));
 			}
 			WeaponHitInfo hitInfo = new WeaponHitInfo(-1, -1, -1, -1, "", "", -1, null, null, null, null, null, null, null, new AttackDirection[]
 			{
 				AttackDirection.FromFront
 			}, null, null, null);
-			mechComponent2.DamageComponent(hitInfo, componentDamageLevel, true);
+			critComponent.DamageComponent(hitInfo, componentDamageLevel, true);
 			if (AbstractActor.attackLogger.IsLogEnabled)
 			{
-				AbstractActor.attackLogger.Log(string.Format("Loc:{0} Critical: {1} new damage state: {2}", chassisLocationFromArmorLocation.ToString(), mechComponent2.Name, componentDamageLevel));
+				AbstractActor.attackLogger.Log(string.Format("Loc:{0} Critical: {1} new damage state: {2}", chassisLocationFromArmorLocation.ToString(), critComponent.Name, componentDamageLevel));
 			}
 		}
 
@@ -3603,8 +3602,8 @@ namespace BattleTech
 		/// </summary>
 		public int CalcJumpHeat(float distJumped)
 		{
-			int num = (int)(distJumped / (float)Combat.Constants.Heat.JumpHeatUnitSize) + 1;
-			return (int)((float)Mathf.Max(Combat.Constants.Heat.JumpHeatMin, num * Combat.Constants.Heat.JumpHeatPerUnit) * Combat.Constants.Heat.GlobalHeatIncreaseMultiplier);
+			int heatUnits = (int)(distJumped / (float)Combat.Constants.Heat.JumpHeatUnitSize) + 1;
+			return (int)((float)Mathf.Max(Combat.Constants.Heat.JumpHeatMin, heatUnits * Combat.Constants.Heat.JumpHeatPerUnit) * Combat.Constants.Heat.GlobalHeatIncreaseMultiplier);
 		}
 
 		public void AddJumpHeat(float distJumped)
@@ -3619,12 +3618,12 @@ namespace BattleTech
 
 		public void AddEngineDamageHeat()
 		{
-			int num = (int)((float)Combat.Constants.Heat.EngineDamageHeat * Combat.Constants.Heat.GlobalHeatIncreaseMultiplier);
+			int engineHeat = (int)((float)Combat.Constants.Heat.EngineDamageHeat * Combat.Constants.Heat.GlobalHeatIncreaseMultiplier);
 			if (Mech.heatLogger.IsLogEnabled)
 			{
-				Mech.heatLogger.Log(string.Format("Mech {0} gains {1} heat from engine damage", this.DisplayName, num));
+				Mech.heatLogger.Log(string.Format("Mech {0} gains {1} heat from engine damage", this.DisplayName, engineHeat));
 			}
-			this._tempHeat += num;
+			this._tempHeat += engineHeat;
 		}
 
 		/// <summary>
@@ -3635,7 +3634,7 @@ namespace BattleTech
 		{
 			if (this.occupiedDesignMask != null && this.occupiedDesignMask.heatPerTurn != 0)
 			{
-				int num = (int)((float)this.occupiedDesignMask.heatPerTurn * Combat.Constants.Heat.GlobalHeatIncreaseMultiplier);
+				int maskHeat = (int)((float)this.occupiedDesignMask.heatPerTurn * Combat.Constants.Heat.GlobalHeatIncreaseMultiplier);
 				if (Mech.heatLogger.IsLogEnabled)
 				{
 					Mech.heatLogger.Log(string.Concat(new object[]
@@ -3643,16 +3642,16 @@ namespace BattleTech
 						"Mech ",
 						this.DisplayName,
 						" gains ",
-						num,
+						maskHeat,
 						" heat from standing in ",
 						this.occupiedDesignMask.Id
 					}));
 				}
-				this._heat += num;
+				this._heat += maskHeat;
 			}
 			if (Combat.MapMetaData.biomeDesignMask != null && Combat.MapMetaData.biomeDesignMask.heatPerTurn != 0)
 			{
-				int num2 = (int)((float)Combat.MapMetaData.biomeDesignMask.heatPerTurn * Combat.Constants.Heat.GlobalHeatIncreaseMultiplier);
+				int biomeHeat = (int)((float)Combat.MapMetaData.biomeDesignMask.heatPerTurn * Combat.Constants.Heat.GlobalHeatIncreaseMultiplier);
 				if (Mech.heatLogger.IsLogEnabled)
 				{
 					Mech.heatLogger.Log(string.Concat(new object[]
@@ -3660,12 +3659,12 @@ namespace BattleTech
 						"Mech ",
 						this.DisplayName,
 						" gains ",
-						num2,
+						biomeHeat,
 						" heat from biome mask ",
 						Combat.MapMetaData.biomeDesignMask.Id
 					}));
 				}
-				this._heat += num2;
+				this._heat += biomeHeat;
 			}
 		}
 
@@ -3721,7 +3720,7 @@ namespace BattleTech
 
 		public bool OverheatWillCauseLocationLoss()
 		{
-			float num = this.DamageFromOverheat();
+			float heatDamage = this.DamageFromOverheat();
 			// The head is not in this list, matching CheckForHeatDamage.
 			List<ChassisLocations> list = new List<ChassisLocations>
 			{
@@ -3736,7 +3735,7 @@ namespace BattleTech
 			for (int i = 0; i < list.Count; i++)
 			{
 				ChassisLocations loc = list[i];
-				if (this.WillStructureDamageDestroyLocation(loc, num))
+				if (this.WillStructureDamageDestroyLocation(loc, heatDamage))
 				{
 					return true;
 				}
@@ -3751,14 +3750,14 @@ namespace BattleTech
 		/// </summary>
 		public bool OverheatWillCauseDeath()
 		{
-			float num = this.DamageFromOverheat();
-			if (this.WillStructureDamageDestroyLocation(ChassisLocations.CenterTorso, num))
+			float heatDamage = this.DamageFromOverheat();
+			if (this.WillStructureDamageDestroyLocation(ChassisLocations.CenterTorso, heatDamage))
 			{
 				return true;
 			}
 			if (this.pilot.TotalHealth - this.pilot.Injuries <= 1)
 			{
-				if (this.WillStructureDamageDestroyLocation(ChassisLocations.LeftTorso, num) || this.WillStructureDamageDestroyLocation(ChassisLocations.RightTorso, num))
+				if (this.WillStructureDamageDestroyLocation(ChassisLocations.LeftTorso, heatDamage) || this.WillStructureDamageDestroyLocation(ChassisLocations.RightTorso, heatDamage))
 				{
 					return true;
 				}
@@ -3789,26 +3788,26 @@ namespace BattleTech
 			if (this.IsOverheated)
 			{
 				Combat.MessageCenter.PublishMessage(new AddSequenceToStackMessage(new ShowActorInfoSequence(this, new Text("HEAT CRITICAL", new object[0]), FloatieMessage.MessageNature.Debuff, true)));
-				float num = this.DamageFromOverheat();
-				if (num > 0.01f)
+				float heatDamage = this.DamageFromOverheat();
+				if (heatDamage > 0.01f)
 				{
 					Combat.MessageCenter.PublishMessage(new AddSequenceToStackMessage(new ShowActorInfoSequence(this, "STRUCTURE DAMAGED", FloatieMessage.MessageNature.Debuff, true)));
 					Combat.MessageCenter.PublishMessage(new ReportMechOverheatedMessage(this));
 					if (Mech.heatLogger.IsLogEnabled)
 					{
-						Mech.heatLogger.Log(string.Format("Mech {0} receives {1} point{2} structure damage to each location from excessive heat", this.DisplayName, num, num > 1.01f ? "s" : ""));
+						Mech.heatLogger.Log(string.Format("Mech {0} receives {1} point{2} structure damage to each location from excessive heat", this.DisplayName, heatDamage, heatDamage > 1.01f ? "s" : ""));
 					}
 					WeaponHitInfo fakeHit = new WeaponHitInfo(stackID, -1, -1, -1, "", "", -1, null, null, null, null, null, null, null, new AttackDirection[]
 					{
 						AttackDirection.FromFront
 					}, null, null, null);
-					this.ApplyHeatDamage(ChassisLocations.LeftArm, fakeHit, num, attackerID == this.GUID);
-					this.ApplyHeatDamage(ChassisLocations.LeftTorso, fakeHit, num, attackerID == this.GUID);
-					this.ApplyHeatDamage(ChassisLocations.CenterTorso, fakeHit, num, attackerID == this.GUID);
-					this.ApplyHeatDamage(ChassisLocations.RightTorso, fakeHit, num, attackerID == this.GUID);
-					this.ApplyHeatDamage(ChassisLocations.RightArm, fakeHit, num, attackerID == this.GUID);
-					this.ApplyHeatDamage(ChassisLocations.LeftLeg, fakeHit, num, attackerID == this.GUID);
-					this.ApplyHeatDamage(ChassisLocations.RightLeg, fakeHit, num, attackerID == this.GUID);
+					this.ApplyHeatDamage(ChassisLocations.LeftArm, fakeHit, heatDamage, attackerID == this.GUID);
+					this.ApplyHeatDamage(ChassisLocations.LeftTorso, fakeHit, heatDamage, attackerID == this.GUID);
+					this.ApplyHeatDamage(ChassisLocations.CenterTorso, fakeHit, heatDamage, attackerID == this.GUID);
+					this.ApplyHeatDamage(ChassisLocations.RightTorso, fakeHit, heatDamage, attackerID == this.GUID);
+					this.ApplyHeatDamage(ChassisLocations.RightArm, fakeHit, heatDamage, attackerID == this.GUID);
+					this.ApplyHeatDamage(ChassisLocations.LeftLeg, fakeHit, heatDamage, attackerID == this.GUID);
+					this.ApplyHeatDamage(ChassisLocations.RightLeg, fakeHit, heatDamage, attackerID == this.GUID);
 				}
 				else
 				{
@@ -3859,17 +3858,17 @@ namespace BattleTech
 		{
 			get
 			{
-				float num = 1f;
+				float multiplier = 1f;
 				if (this.occupiedDesignMask != null && !Mathf.Approximately(this.occupiedDesignMask.heatSinkMultiplier, 1f))
 				{
-					num *= this.occupiedDesignMask.heatSinkMultiplier;
+					multiplier *= this.occupiedDesignMask.heatSinkMultiplier;
 				}
 				if (Combat.MapMetaData.biomeDesignMask != null && !Mathf.Approximately(Combat.MapMetaData.biomeDesignMask.heatSinkMultiplier, 1f))
 				{
-					num *= Combat.MapMetaData.biomeDesignMask.heatSinkMultiplier;
+					multiplier *= Combat.MapMetaData.biomeDesignMask.heatSinkMultiplier;
 				}
-				num *= Combat.Constants.Heat.GlobalHeatSinkMultiplier;
-				return (int)((float)this.HeatSinkCapacity * num);
+				multiplier *= Combat.Constants.Heat.GlobalHeatSinkMultiplier;
+				return (int)((float)this.HeatSinkCapacity * multiplier);
 			}
 		}
 
@@ -3880,10 +3879,10 @@ namespace BattleTech
 		/// </summary>
 		public void ApplyStartupHeatSinks(int stackID)
 		{
-			int num = (int)((float)this.MaxHeat * (1f - Combat.Constants.Heat.StartupSinkRatio));
-			if (num < this._heat)
+			int startupHeatCap = (int)((float)this.MaxHeat * (1f - Combat.Constants.Heat.StartupSinkRatio));
+			if (startupHeatCap < this._heat)
 			{
-				this._heat = num;
+				this._heat = startupHeatCap;
 			}
 			this.HasAppliedHeatSinks = true;
 			Mech.heatLogger.Log(string.Format("Mech {0} sinks to startup heat level; result heat = {1}", this.DisplayName, this._heat));
@@ -3956,8 +3955,8 @@ namespace BattleTech
 		/// </summary>
 		public float GetHeatSinkDissipation()
 		{
-			float num = 0f;
-			num += (float)Combat.Constants.Heat.InternalHeatSinkCount * Combat.Constants.Heat.DefaultHeatSinkDissipationCapacity;
+			float dissipation = 0f;
+			dissipation += (float)Combat.Constants.Heat.InternalHeatSinkCount * Combat.Constants.Heat.DefaultHeatSinkDissipationCapacity;
 			for (int i = 0; i < this.miscComponents.Count; i++)
 			{
 				MechComponent mechComponent = this.miscComponents[i];
@@ -3968,7 +3967,7 @@ namespace BattleTech
 						HeatSinkDef heatSinkDef = mechComponent.componentDef as HeatSinkDef;
 						if (heatSinkDef != null)
 						{
-							num += heatSinkDef.DissipationCapacity;
+							dissipation += heatSinkDef.DissipationCapacity;
 						}
 						else
 						{
@@ -3984,7 +3983,7 @@ namespace BattleTech
 					}
 				}
 			}
-			return num;
+			return dissipation;
 		}
 
 		public void ClampHeatToMinMax()
@@ -4169,28 +4168,28 @@ namespace BattleTech
 		public override void ResolveWeaponDamage(WeaponHitInfo hitInfo, Weapon weapon, MeleeAttackType meleeAttackType)
 		{
 			AttackDirector.AttackSequence attackSequence = Combat.AttackDirector.GetAttackSequence(hitInfo.attackSequenceId);
-			float num;
-			float num2;
+			float damage;
+			float structureDamage;
 			if (weapon.parent == null)
 			{
-				num = weapon.DamagePerShot;
-				num2 = weapon.StructureDamagePerShot;
+				damage = weapon.DamagePerShot;
+				structureDamage = weapon.StructureDamagePerShot;
 			}
 			else
 			{
-				num = weapon.DamagePerShotAdjusted(weapon.parent.occupiedDesignMask);
-				num2 = weapon.StructureDamagePerShotAdjusted(weapon.parent.occupiedDesignMask);
+				damage = weapon.DamagePerShotAdjusted(weapon.parent.occupiedDesignMask);
+				structureDamage = weapon.StructureDamagePerShotAdjusted(weapon.parent.occupiedDesignMask);
 			}
 			LineOfFireLevel lineOfFireLevel = Combat.FindActorByGUID(hitInfo.attackerId).VisibilityCache.VisibilityToTarget(this).LineOfFireLevel;
-			num = GetAdjustedDamage(num, weapon.WeaponCategoryValue, this.occupiedDesignMask, lineOfFireLevel, false);
-			num2 = GetAdjustedDamage(num2, weapon.WeaponCategoryValue, this.occupiedDesignMask, lineOfFireLevel, false);
-			Dictionary<int, float> dictionary = hitInfo.ConsolidateCriticalHitInfo(this.GUID, num);
+			damage = GetAdjustedDamage(damage, weapon.WeaponCategoryValue, this.occupiedDesignMask, lineOfFireLevel, false);
+			structureDamage = GetAdjustedDamage(structureDamage, weapon.WeaponCategoryValue, this.occupiedDesignMask, lineOfFireLevel, false);
+			Dictionary<int, float> dictionary = hitInfo.ConsolidateCriticalHitInfo(this.GUID, damage);
 			foreach (KeyValuePair<int, float> keyValuePair in dictionary)
 			{
 				// A crit is rolled for a location whose armor is now gone, or for any location
 				// when the weapon deals structure damage. Keys 0 and 65536 are skipped here and in
 				// the heat loop below.
-				if (keyValuePair.Key != 0 && keyValuePair.Key != 65536 && (this.ArmorForLocation(keyValuePair.Key) <= 0f || num2 > 0f))
+				if (keyValuePair.Key != (int)ArmorLocation.None && keyValuePair.Key != (int)ArmorLocation.Invalid && (this.ArmorForLocation(keyValuePair.Key) <= 0f || structureDamage > 0f))
 				{
 					ChassisLocations location = MechStructureRules.GetChassisLocationFromArmorLocation((ArmorLocation)keyValuePair.Key);
 					if (!this.IsLocationDestroyed(location))
@@ -4201,18 +4200,18 @@ namespace BattleTech
 			}
 			if (weapon.HeatDamagePerShot > 0f)
 			{
-				bool flag = false;
+				bool anyShotHit = false;
 				for (int i = 0; i < hitInfo.numberOfShots; i++)
 				{
-					if (hitInfo.DidShotHitTarget(this.GUID, i) && hitInfo.ShotHitLocation(i) != 0 && hitInfo.ShotHitLocation(i) != 65536)
+					if (hitInfo.DidShotHitTarget(this.GUID, i) && hitInfo.ShotHitLocation(i) != (int)ArmorLocation.None && hitInfo.ShotHitLocation(i) != (int)ArmorLocation.Invalid)
 					{
-						flag = true;
+						anyShotHit = true;
 						// Heat damage is added per shot that hit, based on that shot's quality,
 						// and goes to the temporary heat pool.
 						this.AddExternalHeat(string.Format("Heat Damage from {0}", weapon.Description.Name), (int)weapon.HeatDamagePerShotAdjusted(hitInfo.hitQualities[i]));
 					}
 				}
-				if (flag && attackSequence != null)
+				if (anyShotHit && attackSequence != null)
 				{
 					attackSequence.FlagAttackDidHeatDamage(this.GUID);
 				}
@@ -4489,34 +4488,34 @@ namespace BattleTech
 		/// </summary>
 		public Vector3 FindBestPositionToMeleeFrom(AbstractActor targetActor, List<PathNode> meleePathNodes)
 		{
-			float num = float.MinValue;
-			int num2 = 0;
-			bool flag = false;
+			float bestScore = float.MinValue;
+			int bestIndex = 0;
+			bool anyUnsafe = false;
 			for (int i = 0; i < meleePathNodes.Count; i++)
 			{
 				Vector3 position = meleePathNodes[i].Position;
 				if (!DynamicLongRangePathfinder.IsLocationSafe(this.Combat, position))
 				{
-					flag = true;
+					anyUnsafe = true;
 					break;
 				}
 			}
 			for (int j = 0; j < meleePathNodes.Count; j++)
 			{
 				PathNode pathNode = meleePathNodes[j];
-				Vector3 position2 = pathNode.Position;
-				if (!flag || DynamicLongRangePathfinder.IsLocationSafe(this.Combat, position2))
+				Vector3 nodePosition = pathNode.Position;
+				if (!anyUnsafe || DynamicLongRangePathfinder.IsLocationSafe(this.Combat, nodePosition))
 				{
-					int rotationIndex = PathingUtil.FloatAngleTo8Angle(PathingUtil.GetAngle(targetActor.CurrentPosition - position2));
-					float num3 = this.EvaluateMeleePosition(targetActor, position2, rotationIndex, pathNode);
-					if (num3 > num)
+					int rotationIndex = PathingUtil.FloatAngleTo8Angle(PathingUtil.GetAngle(targetActor.CurrentPosition - nodePosition));
+					float score = this.EvaluateMeleePosition(targetActor, nodePosition, rotationIndex, pathNode);
+					if (score > bestScore)
 					{
-						num2 = j;
-						num = num3;
+						bestIndex = j;
+						bestScore = score;
 					}
 				}
 			}
-			return meleePathNodes[num2].Position;
+			return meleePathNodes[bestIndex].Position;
 		}
 
 		private float EvaluateMeleePosition(AbstractActor targetActor, Vector3 pos, int rotationIndex, PathNode pathNode)
@@ -4532,13 +4531,13 @@ namespace BattleTech
 		public MechDef ToMechDef()
 		{
 			MechDef mechDef = new MechDef(this.MechDef, null, true);
-			List<LocationLoadoutDef> list = new List<LocationLoadoutDef>();
-			List<MechComponentRef> list2 = new List<MechComponentRef>();
+			List<LocationLoadoutDef> locations = new List<LocationLoadoutDef>();
+			List<MechComponentRef> inventory = new List<MechComponentRef>();
 			foreach (MechComponent mechComponent in this.allComponents)
 			{
 				MechComponentRef mechComponentRef = new MechComponentRef(mechComponent.mechComponentRef, null);
 				mechComponentRef.DamageLevel = mechComponent.DamageLevel;
-				list2.Add(mechComponentRef);
+				inventory.Add(mechComponentRef);
 			}
 			foreach (ChassisLocations chassisLocations in Enum.GetValues(typeof(ChassisLocations)))
 			{
@@ -4560,17 +4559,17 @@ namespace BattleTech
 						case ChassisLocations.MainBody:
 							continue;
 						}
-						float num = 0f;
+						float currentArmor = 0f;
 						// -1 rear armor marks locations without rear armor; only the three torsos
 						// get a real value.
-						float num2 = -1f;
-						float num3 = 0f;
+						float currentRearArmor = -1f;
+						float currentStructure = 0f;
 						// The chassis value is cast to an armor location for front armor. A null
 						// name logs an error and leaves 0.
 						string stringForArmorLocation = this.GetStringForArmorLocation((ArmorLocation)chassisLocations);
 						if (!string.IsNullOrEmpty(stringForArmorLocation))
 						{
-							num = this.statCollection.GetValue<float>(stringForArmorLocation);
+							currentArmor = this.statCollection.GetValue<float>(stringForArmorLocation);
 						}
 						else
 						{
@@ -4579,7 +4578,7 @@ namespace BattleTech
 						string stringForStructureLocation = this.GetStringForStructureLocation(chassisLocations);
 						if (!string.IsNullOrEmpty(stringForStructureLocation))
 						{
-							num3 = this.statCollection.GetValue<float>(stringForStructureLocation);
+							currentStructure = this.statCollection.GetValue<float>(stringForStructureLocation);
 						}
 						else
 						{
@@ -4587,26 +4586,26 @@ namespace BattleTech
 						}
 						if (chassisLocations == ChassisLocations.LeftTorso)
 						{
-							num2 = this.LeftTorsoRearArmor;
+							currentRearArmor = this.LeftTorsoRearArmor;
 						}
 						else if (chassisLocations == ChassisLocations.RightTorso)
 						{
-							num2 = this.RightTorsoRearArmor;
+							currentRearArmor = this.RightTorsoRearArmor;
 						}
 						else if (chassisLocations == ChassisLocations.CenterTorso)
 						{
-							num2 = this.CenterTorsoRearArmor;
+							currentRearArmor = this.CenterTorsoRearArmor;
 						}
 						LocationLoadoutDef locationLoadoutDef = this.MechDef.GetLocationLoadoutDef(chassisLocations);
-						LocationLoadoutDef item = new LocationLoadoutDef(chassisLocations, num, num2, num3, (float)locationLoadoutDef.AssignedArmor, locationLoadoutDef.AssignedRearArmor, LocationDamageLevel.Functional);
-						list.Add(item);
+						LocationLoadoutDef item = new LocationLoadoutDef(chassisLocations, currentArmor, currentRearArmor, currentStructure, (float)locationLoadoutDef.AssignedArmor, locationLoadoutDef.AssignedRearArmor, LocationDamageLevel.Functional);
+						locations.Add(item);
 						break;
 					}
 					break;
 				}
 			}
-			mechDef.SetInventory(list2.ToArray());
-			mechDef.SetLocations(list.ToArray());
+			mechDef.SetInventory(inventory.ToArray());
+			mechDef.SetLocations(locations.ToArray());
 			return mechDef;
 		}
 
