@@ -175,13 +175,13 @@ namespace BattleTech
 			{
 			case MechMortarSequence.SequenceState.Firing:
 			{
-				Vector3 zero = Vector3.zero;
+				Vector3 averagePosition = Vector3.zero;
 				for (int i = 0; i < this.TargetPositions.Count; i++)
 				{
-					zero += this.TargetPositions[i];
+					averagePosition += this.TargetPositions[i];
 				}
-				zero += this.owningActor.CurrentPosition;
-				zero /= (float)this.TargetPositions.Count;
+				averagePosition += this.owningActor.CurrentPosition;
+				averagePosition /= (float)this.TargetPositions.Count;
 				List<Vector3> list = new List<Vector3>(this.TargetPositions);
 				list.Add(this.owningActor.CurrentPosition);
 				float focalDistance = this.focalDistance;
