@@ -4411,7 +4411,7 @@ namespace BattleTech
 			this.statCollection.ModifyStat<float>(sourceID, stackItemID, this.GetStringForStructureLocation(ChassisLocations.Head), StatCollection.StatOperation.Set, 0f, -1, true);
 			foreach (MechComponent mechComponent in this.allComponents)
 			{
-				if (mechComponent.Location == 1)
+				if (mechComponent.Location == (int)ChassisLocations.Head)
 				{
 					mechComponent.DamageComponent(hitInfo, ComponentDamageLevel.Destroyed, false);
 					if (AbstractActor.damageLogger.IsLogEnabled)
