@@ -422,32 +422,32 @@ namespace BattleTech.UI
 				inventoryItemElement = CreateInventoryItem(mechLabItemSlotElement.ComponentRef, copyComponentRef: false, quantity: 1);
 				poolChildController = true;
 			}
-			InventoryItemElement inventoryItemElement2 = null;
-			foreach (InventoryItemElement inventoryItemElement3 in localInventory)
+			InventoryItemElement existingStack = null;
+			foreach (InventoryItemElement stackCandidate in localInventory)
 			{
-				if (inventoryItemElement3.controller != null && inventoryItemElement.controller != null)
+				if (stackCandidate.controller != null && inventoryItemElement.controller != null)
 				{
-					if (inventoryItemElement3.ItemType == inventoryItemElement.ItemType && inventoryItemElement.controller.IsDuplicateContent(inventoryItemElement3.controller) && ParentDropTarget != null && StackQuantities)
+					if (stackCandidate.ItemType == inventoryItemElement.ItemType && inventoryItemElement.controller.IsDuplicateContent(stackCandidate.controller) && ParentDropTarget != null && StackQuantities)
 					{
-						inventoryItemElement2 = inventoryItemElement3;
+						existingStack = stackCandidate;
 						break;
 					}
 				}
-				else if (inventoryItemElement3.ComponentRef != null && inventoryItemElement.ComponentRef != null && inventoryItemElement3.ComponentRef.ComponentDefID == inventoryItemElement.ComponentRef.ComponentDefID && inventoryItemElement3.ComponentRef.DamageLevel == inventoryItemElement.ComponentRef.DamageLevel)
+				else if (stackCandidate.ComponentRef != null && inventoryItemElement.ComponentRef != null && stackCandidate.ComponentRef.ComponentDefID == inventoryItemElement.ComponentRef.ComponentDefID && stackCandidate.ComponentRef.DamageLevel == inventoryItemElement.ComponentRef.DamageLevel)
 				{
-					inventoryItemElement2 = inventoryItemElement3;
+					existingStack = stackCandidate;
 					break;
 				}
 			}
-			if (inventoryItemElement2 != null)
+			if (existingStack != null)
 			{
-				if (inventoryItemElement2.controller != null)
+				if (existingStack.controller != null)
 				{
-					inventoryItemElement2.controller.ModifyQuantity(1);
+					existingStack.controller.ModifyQuantity(1);
 				}
 				else
 				{
-					inventoryItemElement2.ModifyQuantity(1);
+					existingStack.ModifyQuantity(1);
 				}
 				// An element built here from a mech slot that merged into an existing stack is
 				// surplus. Pooling it, or its controller, returns it instead of leaving it
@@ -504,14 +504,14 @@ namespace BattleTech.UI
 			{
 				ListView.Remove(ItemData);
 			}
-			bool flag = true;
+			bool shouldResort = true;
 			// On the salvage screen the list is not re-sorted after a removal, so the remaining
 			// rows keep their current order.
 			if (parentDropTarget != null && parentDropTarget.dropTargetType == MechLabDropTargetType.SalvageScreen)
 			{
-				flag = false;
+				shouldResort = false;
 			}
-			if (flag)
+			if (shouldResort)
 			{
 				ApplySorting();
 			}
@@ -558,13 +558,13 @@ namespace BattleTech.UI
 			{
 				inventoryItemElement.ElementVisible = false;
 			}
-			bool flag = true;
+			bool shouldResort = true;
 			_ = parentDropTarget.dropTargetType;
 			if (parentDropTarget != null && parentDropTarget.dropTargetType == MechLabDropTargetType.SalvageScreen)
 			{
-				flag = false;
+				shouldResort = false;
 			}
-			if (flag)
+			if (shouldResort)
 			{
 				ApplySorting();
 			}
@@ -595,14 +595,14 @@ namespace BattleTech.UI
 				return false;
 			}
 			InventoryItemElement inventoryItemElement = null;
-			foreach (InventoryItemElement inventoryItemElement2 in localInventory)
+			foreach (InventoryItemElement candidate in localInventory)
 			{
 				// Matches on componentDef Description Id only, so damage level is not compared. A
 				// match also needs a controller and stacking enabled, so with StackQuantities off
 				// this always returns false.
-				if (inventoryItemElement2.controller != null && itemData != null && itemData.componentDef.Description.Id == inventoryItemElement2.controller.componentDef.Description.Id && ParentDropTarget != null && StackQuantities)
+				if (candidate.controller != null && itemData != null && itemData.componentDef.Description.Id == candidate.controller.componentDef.Description.Id && ParentDropTarget != null && StackQuantities)
 				{
-					inventoryItemElement = inventoryItemElement2;
+					inventoryItemElement = candidate;
 					break;
 				}
 			}
@@ -1124,25 +1124,25 @@ namespace BattleTech.UI
 		/// </summary>
 		private int SortBy_Name(InventoryDataObject_BASE a, InventoryDataObject_BASE b)
 		{
-			int num = 0;
-			string text = a.GetName();
-			string text2 = b.GetName();
-			if (text == null)
+			int order = 0;
+			string nameA = a.GetName();
+			string nameB = b.GetName();
+			if (nameA == null)
 			{
-				text = "";
+				nameA = "";
 			}
-			if (text2 == null)
+			if (nameB == null)
 			{
-				text2 = "";
+				nameB = "";
 			}
-			num = text.CompareTo(text2);
-			if (num == 0)
+			order = nameA.CompareTo(nameB);
+			if (order == 0)
 			{
-				string text3 = a.GetId();
-				string text4 = b.GetId();
-				num = text3.CompareTo(text4);
+				string idA = a.GetId();
+				string idB = b.GetId();
+				order = idA.CompareTo(idB);
 			}
-			return num;
+			return order;
 		}
 
 		/// <summary>
@@ -1184,63 +1184,63 @@ namespace BattleTech.UI
 		/// </summary>
 		private int SortBy_Damage(InventoryDataObject_BASE a, InventoryDataObject_BASE b)
 		{
-			WeaponDef def = a.weaponDef;
-			WeaponDef def2 = b.weaponDef;
-			if (def == null || def2 == null)
+			WeaponDef weaponA = a.weaponDef;
+			WeaponDef weaponB = b.weaponDef;
+			if (weaponA == null || weaponB == null)
 			{
-				if (def != null)
+				if (weaponA != null)
 				{
 					return -1;
 				}
-				if (def2 != null)
+				if (weaponB != null)
 				{
 					return 1;
 				}
 				return a.GetName().CompareTo(b.GetName());
 			}
-			float num = def.Damage * (float)def.ShotsWhenFired;
-			float num2 = def2.Damage * (float)def2.ShotsWhenFired;
-			return num2.CompareTo(num);
+			float damageA = weaponA.Damage * (float)weaponA.ShotsWhenFired;
+			float damageB = weaponB.Damage * (float)weaponB.ShotsWhenFired;
+			return damageB.CompareTo(damageA);
 		}
 
 		private int SortBy_Range(InventoryDataObject_BASE a, InventoryDataObject_BASE b)
 		{
-			WeaponDef def = a.weaponDef;
-			WeaponDef def2 = b.weaponDef;
-			if (def == null || def2 == null)
+			WeaponDef weaponA = a.weaponDef;
+			WeaponDef weaponB = b.weaponDef;
+			if (weaponA == null || weaponB == null)
 			{
-				if (def != null)
+				if (weaponA != null)
 				{
 					return -1;
 				}
-				if (def2 != null)
+				if (weaponB != null)
 				{
 					return 1;
 				}
 				return a.GetName().CompareTo(b.GetName());
 			}
 			// Longest MaxRange first, with weapons ahead of non-weapons.
-			return def2.MaxRange.CompareTo(def.MaxRange);
+			return weaponB.MaxRange.CompareTo(weaponA.MaxRange);
 		}
 
 		private int SortBy_HeatGenerated(InventoryDataObject_BASE a, InventoryDataObject_BASE b)
 		{
-			WeaponDef def = a.weaponDef;
-			WeaponDef def2 = b.weaponDef;
-			if (def == null || def2 == null)
+			WeaponDef weaponA = a.weaponDef;
+			WeaponDef weaponB = b.weaponDef;
+			if (weaponA == null || weaponB == null)
 			{
-				if (def != null)
+				if (weaponA != null)
 				{
 					return -1;
 				}
-				if (def2 != null)
+				if (weaponB != null)
 				{
 					return 1;
 				}
 				return a.GetName().CompareTo(b.GetName());
 			}
 			// Most heat generated first, with weapons ahead of non-weapons.
-			return def2.HeatGenerated.CompareTo(def.HeatGenerated);
+			return weaponB.HeatGenerated.CompareTo(weaponA.HeatGenerated);
 		}
 
 		/// <summary>
@@ -1248,9 +1248,9 @@ namespace BattleTech.UI
 		/// </summary>
 		private int SortBy_Cost(InventoryDataObject_BASE a, InventoryDataObject_BASE b)
 		{
-			int cBillValue = a.GetCBillValue();
-			int cBillValue2 = b.GetCBillValue();
-			return cBillValue2.CompareTo(cBillValue);
+			int valueA = a.GetCBillValue();
+			int valueB = b.GetCBillValue();
+			return valueB.CompareTo(valueA);
 		}
 
 		/// <summary>
@@ -1259,21 +1259,21 @@ namespace BattleTech.UI
 		/// </summary>
 		private int SortBy_Type(InventoryDataObject_BASE a, InventoryDataObject_BASE b)
 		{
-			WeaponDef def = a.weaponDef;
-			WeaponDef def2 = b.weaponDef;
-			if (def == null || def2 == null)
+			WeaponDef weaponA = a.weaponDef;
+			WeaponDef weaponB = b.weaponDef;
+			if (weaponA == null || weaponB == null)
 			{
-				if (def != null)
+				if (weaponA != null)
 				{
 					return -1;
 				}
-				if (def2 != null)
+				if (weaponB != null)
 				{
 					return 1;
 				}
 				return a.GetItemType().CompareTo(b.GetItemType());
 			}
-			return def.WeaponCategoryValue.CompareTo(def2.WeaponCategoryValue);
+			return weaponA.WeaponCategoryValue.CompareTo(weaponB.WeaponCategoryValue);
 		}
 
 		/// <summary>
@@ -1286,9 +1286,9 @@ namespace BattleTech.UI
 			int result = 0;
 			if (a.salvageDef != null && b.salvageDef != null)
 			{
-				int salvageSortVal = a.salvageDef.GetSalvageSortVal();
-				int salvageSortVal2 = b.salvageDef.GetSalvageSortVal();
-				result = salvageSortVal.CompareTo(salvageSortVal2);
+				int sortValA = a.salvageDef.GetSalvageSortVal();
+				int sortValB = b.salvageDef.GetSalvageSortVal();
+				result = sortValA.CompareTo(sortValB);
 				if (result == 0)
 				{
 					return SortBy_Name(b, a);
