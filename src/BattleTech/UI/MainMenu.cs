@@ -436,18 +436,18 @@ namespace BattleTech.UI
 
 		private void TryLaunchMultiplayer()
 		{
-			bool flag = this._profileManager.IsLoggedIn();
+			bool isLoggedIn = this._profileManager.IsLoggedIn();
 			// A logged-in profile with an empty callsign is unloaded and handled as logged out, so
 			// it goes through the profile popup below.
-			bool flag2 = flag && !string.IsNullOrEmpty(this._profileManager.ActiveSession.Callsign);
-			if (flag && !flag2)
+			bool hasCallsign = isLoggedIn && !string.IsNullOrEmpty(this._profileManager.ActiveSession.Callsign);
+			if (isLoggedIn && !hasCallsign)
 			{
 				this._profileManager.UnloadProfile();
-				flag = false;
+				isLoggedIn = false;
 			}
 			// The browser opens directly only for a logged-in profile whose session is online or
 			// local.
-			if (flag && (this._profileManager.ActiveSession.IsOnline() || this._profileManager.ActiveSession.ProfileType == ProfileType.Local))
+			if (isLoggedIn && (this._profileManager.ActiveSession.IsOnline() || this._profileManager.ActiveSession.ProfileType == ProfileType.Local))
 			{
 				this.LeaveScreenForMultiplayer();
 				return;
@@ -459,7 +459,7 @@ namespace BattleTech.UI
 			}
 			// When logged out but online, the game browser opens once a profile is accepted in the
 			// popup.
-			if (!flag)
+			if (!isLoggedIn)
 			{
 				LazySingletonBehavior<UIManager>.Instance.GetOrCreatePopupModule<ProfileSwitchPopup>("", true).SetAdvanceToMultiplayer(true).SetOnAcceptCallback(new UnityAction(this.LeaveScreenForMultiplayer));
 				return;
@@ -477,8 +477,7 @@ namespace BattleTech.UI
 				GenericPopupBuilder.Create("Please Wait", "Data Loading").Render();
 				return;
 			}
-			string url2 = this.appConstants.ProcessURL(url);
-			Application.OpenURL(url2);
+			Application.OpenURL(this.appConstants.ProcessURL(url));
 		}
 
 		private void ShowSubMenu(MainMenu.SubMenu subMenu)
@@ -507,8 +506,8 @@ namespace BattleTech.UI
 				return;
 			}
 			// The fraction is truncated to a whole percent. For example, 0.375 gives 37.
-			int num = (int)(this.saveStructure.RefreshPercentage * 100f);
-			this.refreshingSavesPercentageText.SetText(string.Format("{0}%", num), new object[0]);
+			int percent = (int)(this.saveStructure.RefreshPercentage * 100f);
+			this.refreshingSavesPercentageText.SetText(string.Format("{0}%", percent), new object[0]);
 		}
 
 		public void LeaveScreenForMultiplayer()
@@ -609,37 +608,37 @@ namespace BattleTech.UI
 			// These are the requirements used if the OS family matches no case below. Since every
 			// reading is below int.MaxValue, every check would then be reported. The Other family
 			// returns before any check.
-			int num = 2147483647;
-			int num2 = 2147483647;
-			int num3 = 2147483647;
-			int num4 = 2147483647;
-			int num5 = 2147483647;
-			int num6 = 2147483647;
+			int minGraphicsMemSize = int.MaxValue;
+			int minGraphicsShaderLevel = int.MaxValue;
+			int minMaxTextureSize = int.MaxValue;
+			int minProcessorCount = int.MaxValue;
+			int minProcessorMHz = int.MaxValue;
+			int minSystemMemorySize = int.MaxValue;
 			switch (SystemInfo.operatingSystemFamily)
 			{
 			case OperatingSystemFamily.MacOSX:
-				num = DebugBridge.MinSpec["mac_graphicsMemSize"];
-				num2 = DebugBridge.MinSpec["mac_graphicsShaderLevel"];
-				num3 = DebugBridge.MinSpec["mac_maxTextureSize"];
-				num4 = DebugBridge.MinSpec["mac_processorCount"];
-				num5 = DebugBridge.MinSpec["mac_processorMHz"];
-				num6 = DebugBridge.MinSpec["mac_systemMemorySize"];
+				minGraphicsMemSize = DebugBridge.MinSpec["mac_graphicsMemSize"];
+				minGraphicsShaderLevel = DebugBridge.MinSpec["mac_graphicsShaderLevel"];
+				minMaxTextureSize = DebugBridge.MinSpec["mac_maxTextureSize"];
+				minProcessorCount = DebugBridge.MinSpec["mac_processorCount"];
+				minProcessorMHz = DebugBridge.MinSpec["mac_processorMHz"];
+				minSystemMemorySize = DebugBridge.MinSpec["mac_systemMemorySize"];
 				break;
 			case OperatingSystemFamily.Linux:
-				num = DebugBridge.MinSpec["lnx_graphicsMemSize"];
-				num2 = DebugBridge.MinSpec["lnx_graphicsShaderLevel"];
-				num3 = DebugBridge.MinSpec["lnx_maxTextureSize"];
-				num4 = DebugBridge.MinSpec["lnx_processorCount"];
-				num5 = DebugBridge.MinSpec["lnx_processorMHz"];
-				num6 = DebugBridge.MinSpec["lnx_systemMemorySize"];
+				minGraphicsMemSize = DebugBridge.MinSpec["lnx_graphicsMemSize"];
+				minGraphicsShaderLevel = DebugBridge.MinSpec["lnx_graphicsShaderLevel"];
+				minMaxTextureSize = DebugBridge.MinSpec["lnx_maxTextureSize"];
+				minProcessorCount = DebugBridge.MinSpec["lnx_processorCount"];
+				minProcessorMHz = DebugBridge.MinSpec["lnx_processorMHz"];
+				minSystemMemorySize = DebugBridge.MinSpec["lnx_systemMemorySize"];
 				break;
 			case OperatingSystemFamily.Windows:
-				num = DebugBridge.MinSpec["win_graphicsMemSize"];
-				num2 = DebugBridge.MinSpec["win_graphicsShaderLevel"];
-				num3 = DebugBridge.MinSpec["win_maxTextureSize"];
-				num4 = DebugBridge.MinSpec["win_processorCount"];
-				num5 = DebugBridge.MinSpec["win_processorMHz"];
-				num6 = DebugBridge.MinSpec["win_systemMemorySize"];
+				minGraphicsMemSize = DebugBridge.MinSpec["win_graphicsMemSize"];
+				minGraphicsShaderLevel = DebugBridge.MinSpec["win_graphicsShaderLevel"];
+				minMaxTextureSize = DebugBridge.MinSpec["win_maxTextureSize"];
+				minProcessorCount = DebugBridge.MinSpec["win_processorCount"];
+				minProcessorMHz = DebugBridge.MinSpec["win_processorMHz"];
+				minSystemMemorySize = DebugBridge.MinSpec["win_systemMemorySize"];
 				break;
 			case OperatingSystemFamily.Other:
 				GenericPopupBuilder.Create("Unknown OS", string.Format("Your OS {0} is not recognized", SystemInfo.operatingSystem)).Render();
@@ -647,61 +646,61 @@ namespace BattleTech.UI
 			}
 			// Each unmet requirement appends one line, in this order. An empty string means the
 			// machine met every listed minimum.
-			string text = "";
-			if (SystemInfo.processorCount < num4)
+			string unmetRequirements = "";
+			if (SystemInfo.processorCount < minProcessorCount)
 			{
-				text += Strings.T("Processor Count: Yours: {0} Required: {1}\n", new object[]
+				unmetRequirements += Strings.T("Processor Count: Yours: {0} Required: {1}\n", new object[]
 				{
 					SystemInfo.processorCount,
-					num4
+					minProcessorCount
 				});
 			}
 			int processorFrequency = this.GetProcessorFrequency();
-			if (processorFrequency < num5)
+			if (processorFrequency < minProcessorMHz)
 			{
-				text += Strings.T("Processor MHz: Yours: ~{0} MHz Required: {1} Mhz\n", new object[]
+				unmetRequirements += Strings.T("Processor MHz: Yours: ~{0} MHz Required: {1} Mhz\n", new object[]
 				{
 					processorFrequency,
-					num5
+					minProcessorMHz
 				});
 			}
-			if (SystemInfo.systemMemorySize < num6)
+			if (SystemInfo.systemMemorySize < minSystemMemorySize)
 			{
-				text += Strings.T("System Memory Size (MB): Yours: {0} Required: {1}\n", new object[]
+				unmetRequirements += Strings.T("System Memory Size (MB): Yours: {0} Required: {1}\n", new object[]
 				{
 					SystemInfo.systemMemorySize,
-					num6
+					minSystemMemorySize
 				});
 			}
-			if (SystemInfo.graphicsShaderLevel < num2)
+			if (SystemInfo.graphicsShaderLevel < minGraphicsShaderLevel)
 			{
-				text += Strings.T("Graphics Shader Level: Yours: {0} Required: {1}\n", new object[]
+				unmetRequirements += Strings.T("Graphics Shader Level: Yours: {0} Required: {1}\n", new object[]
 				{
 					SystemInfo.graphicsShaderLevel,
-					num2
+					minGraphicsShaderLevel
 				});
 			}
-			if (SystemInfo.graphicsMemorySize < num)
+			if (SystemInfo.graphicsMemorySize < minGraphicsMemSize)
 			{
-				text += Strings.T("Graphics Memory Size (MB): Yours: {0} Required: {1}\n", new object[]
+				unmetRequirements += Strings.T("Graphics Memory Size (MB): Yours: {0} Required: {1}\n", new object[]
 				{
 					SystemInfo.graphicsMemorySize,
-					num
+					minGraphicsMemSize
 				});
 			}
-			if (SystemInfo.maxTextureSize < num3)
+			if (SystemInfo.maxTextureSize < minMaxTextureSize)
 			{
-				text += Strings.T("Maximum Texture Size (MB): Yours: {0} Required: {1}\n", new object[]
+				unmetRequirements += Strings.T("Maximum Texture Size (MB): Yours: {0} Required: {1}\n", new object[]
 				{
 					SystemInfo.maxTextureSize,
-					num3
+					minMaxTextureSize
 				});
 			}
 			// The warning popup appears only when at least one requirement was unmet.
-			if (text.Length > 0)
+			if (unmetRequirements.Length > 0)
 			{
-				string text2 = Strings.T("Please consider adjusting your in-game video settings for better performance.");
-				string mainBody = string.Format("{0}\n\n{1}", text2, text);
+				string settingsAdvice = Strings.T("Please consider adjusting your in-game video settings for better performance.");
+				string mainBody = string.Format("{0}\n\n{1}", settingsAdvice, unmetRequirements);
 				GenericPopupBuilder.Create("Min Spec Warning", mainBody).AddFader(new UIColorRef?(LazySingletonBehavior<UIManager>.Instance.UILookAndColorConstants.PopupBackfill), 0f, true).Render();
 			}
 		}
@@ -711,20 +710,20 @@ namespace BattleTech.UI
 			string processorType = SystemInfo.processorType;
 			if (processorType != "n/a")
 			{
-				string[] array = processorType.Split(new char[]
+				string[] parts = processorType.Split(new char[]
 				{
 					'@'
 				});
-				if (array.Length == 2)
+				if (parts.Length == 2)
 				{
-					float num;
+					float gigahertz;
 					// The text after '@' is trimmed and its last three characters are dropped
 					// before parsing as gigahertz, then scaled to MHz. For example, " 3.40GHz"
 					// becomes "3.40", which gives 3400. Any other shape falls through to the
 					// SystemInfo value below.
-					if (float.TryParse(array[1].Trim().Remove(array[1].Trim().Length - 3), out num))
+					if (float.TryParse(parts[1].Trim().Remove(parts[1].Trim().Length - 3), out gigahertz))
 					{
-						return (int)(num * 1000f);
+						return (int)(gigahertz * 1000f);
 					}
 				}
 			}
