@@ -333,32 +333,32 @@ namespace BattleTech.UI
 			}
 			if (newComponentDef.ComponentType == ComponentType.Weapon)
 			{
-				int num = 0;
-				int num2 = 0;
+				int usedHardpoints = 0;
+				int totalHardpoints = 0;
 				WeaponDef weaponDef = newComponentDef as WeaponDef;
 				if (weaponDef.WeaponCategoryValue.IsBallistic)
 				{
-					num = this.currentBallisticCount;
-					num2 = this.totalBallisticHardpoints;
+					usedHardpoints = this.currentBallisticCount;
+					totalHardpoints = this.totalBallisticHardpoints;
 				}
 				else if (weaponDef.WeaponCategoryValue.IsEnergy)
 				{
-					num = this.currentEnergyCount;
-					num2 = this.totalEnergyHardpoints;
+					usedHardpoints = this.currentEnergyCount;
+					totalHardpoints = this.totalEnergyHardpoints;
 				}
 				else if (weaponDef.WeaponCategoryValue.IsMissile)
 				{
-					num = this.currentMissileCount;
-					num2 = this.totalMissileHardpoints;
+					usedHardpoints = this.currentMissileCount;
+					totalHardpoints = this.totalMissileHardpoints;
 				}
 				else if (weaponDef.WeaponCategoryValue.IsSupport)
 				{
-					num = this.currentSmallCount;
-					num2 = this.totalSmallHardpoints;
+					usedHardpoints = this.currentSmallCount;
+					totalHardpoints = this.totalSmallHardpoints;
 				}
 				// The new weapon must fit within the free hardpoints of its category. A weapon in
 				// none of the four categories compares against 0 of 0 and is refused.
-				if (num + 1 > num2)
+				if (usedHardpoints + 1 > totalHardpoints)
 				{
 					this.SetDropErrorMessage("Cannot add {0} to {1}: There are no available {2} hardpoints.", new object[]
 					{
@@ -384,15 +384,15 @@ namespace BattleTech.UI
 			// mech. The count covers the whole active inventory, not just this location.
 			if ((int)newComponentDef.ComponentSubType >= 20 || newComponentDef.ComponentSubType == MechComponentType.ElectronicWarfare)
 			{
-				int num3 = 0;
+				int sameSubtypeCount = 0;
 				foreach (MechComponentRef mechComponentRef in this.mechLab.activeMechInventory)
 				{
 					if (mechComponentRef.Def.ComponentSubType == newComponentDef.ComponentSubType)
 					{
-						num3++;
+						sameSubtypeCount++;
 					}
 				}
-				if (num3 > 0)
+				if (sameSubtypeCount > 0)
 				{
 					if (newComponentDef.ComponentSubType == MechComponentType.ElectronicWarfare || newComponentDef.ComponentSubType == MechComponentType.Prototype_ElectronicWarfare)
 					{
@@ -447,25 +447,25 @@ namespace BattleTech.UI
 			}
 			if (newComponentDef.ComponentType == ComponentType.Weapon)
 			{
-				int num = 0;
+				int totalHardpoints = 0;
 				WeaponDef weaponDef = newComponentDef as WeaponDef;
 				if (weaponDef.WeaponCategoryValue.IsBallistic)
 				{
-					num = this.totalBallisticHardpoints;
+					totalHardpoints = this.totalBallisticHardpoints;
 				}
 				else if (weaponDef.WeaponCategoryValue.IsEnergy)
 				{
-					num = this.totalEnergyHardpoints;
+					totalHardpoints = this.totalEnergyHardpoints;
 				}
 				else if (weaponDef.WeaponCategoryValue.IsMissile)
 				{
-					num = this.totalMissileHardpoints;
+					totalHardpoints = this.totalMissileHardpoints;
 				}
 				else if (weaponDef.WeaponCategoryValue.IsSupport)
 				{
-					num = this.totalSmallHardpoints;
+					totalHardpoints = this.totalSmallHardpoints;
 				}
-				if (num < 1)
+				if (totalHardpoints < 1)
 				{
 					return false;
 				}
@@ -563,46 +563,46 @@ namespace BattleTech.UI
 		/// </summary>
 		public void OnFrontArmorAdd()
 		{
-			int num = Mathf.FloorToInt(this.currentArmor) % 5;
-			if (num == 0)
+			int stepRemainder = Mathf.FloorToInt(this.currentArmor) % 5;
+			if (stepRemainder == 0)
 			{
 				this.ModifyArmor(false, (float)UnityGameInstance.BattleTechGame.MechStatisticsConstants.ARMOR_PER_STEP, true);
 				return;
 			}
-			this.ModifyArmor(false, (float)(5 - num), true);
+			this.ModifyArmor(false, (float)(5 - stepRemainder), true);
 		}
 
 		public void OnFrontArmorSubtract()
 		{
-			int num = Mathf.FloorToInt(this.currentArmor) % 5;
-			if (num == 0)
+			int stepRemainder = Mathf.FloorToInt(this.currentArmor) % 5;
+			if (stepRemainder == 0)
 			{
 				this.ModifyArmor(false, (float)(-(float)UnityGameInstance.BattleTechGame.MechStatisticsConstants.ARMOR_PER_STEP), true);
 				return;
 			}
-			this.ModifyArmor(false, (float)(-(float)num), true);
+			this.ModifyArmor(false, (float)(-(float)stepRemainder), true);
 		}
 
 		public void OnRearArmorAdd()
 		{
-			int num = Mathf.FloorToInt(this.currentRearArmor) % 5;
-			if (num == 0)
+			int stepRemainder = Mathf.FloorToInt(this.currentRearArmor) % 5;
+			if (stepRemainder == 0)
 			{
 				this.ModifyArmor(true, (float)UnityGameInstance.BattleTechGame.MechStatisticsConstants.ARMOR_PER_STEP, true);
 				return;
 			}
-			this.ModifyArmor(true, (float)(5 - num), true);
+			this.ModifyArmor(true, (float)(5 - stepRemainder), true);
 		}
 
 		public void OnRearArmorSubtract()
 		{
-			int num = Mathf.FloorToInt(this.currentRearArmor) % 5;
-			if (num == 0)
+			int stepRemainder = Mathf.FloorToInt(this.currentRearArmor) % 5;
+			if (stepRemainder == 0)
 			{
 				this.ModifyArmor(true, (float)(-(float)UnityGameInstance.BattleTechGame.MechStatisticsConstants.ARMOR_PER_STEP), true);
 				return;
 			}
-			this.ModifyArmor(true, (float)(-(float)num), true);
+			this.ModifyArmor(true, (float)(-(float)stepRemainder), true);
 		}
 
 		public void ModifyArmor(bool isRearArmor, float amount, bool validate = true, bool suppressValidation = false)
@@ -711,16 +711,16 @@ namespace BattleTech.UI
 			this.StripDestroyedComponents();
 			// The missing structure is measured before it is overwritten. For example, 12 of 20
 			// gives a repair order for 8.
-			float num = Mathf.Max(0f, (float)this.chassisLocationDef.InternalStructure - this.loadout.CurrentInternalStructure);
+			float missingStructure = Mathf.Max(0f, (float)this.chassisLocationDef.InternalStructure - this.loadout.CurrentInternalStructure);
 			this.loadout.CurrentInternalStructure = (float)this.chassisLocationDef.InternalStructure;
 			this.structureText.SetText(string.Format("{0} / {1}", (int)this.loadout.CurrentInternalStructure, (int)this.chassisLocationDef.InternalStructure), Array.Empty<object>());
 			this.AutoRepairFixedEquipment();
 			// A repair work order is added only when validating and when structure was actually
 			// missing.
-			if (validate && num > 0f)
+			if (validate && missingStructure > 0f)
 			{
 				this.mechLab.FlagAsModified();
-				this.mechLab.baseWorkOrder.AddSubEntry(this.Sim.CreateMechRepairWorkOrder(this.mechLab.activeMechDef.GUID, this.loadout.Location, (int)num));
+				this.mechLab.baseWorkOrder.AddSubEntry(this.Sim.CreateMechRepairWorkOrder(this.mechLab.activeMechDef.GUID, this.loadout.Location, (int)missingStructure));
 			}
 		}
 
@@ -837,28 +837,28 @@ namespace BattleTech.UI
 			// The frame appears only if the component is permitted here and the location has at
 			// least one hardpoint of the weapon's category. It shows warm grey on the item's
 			// original location, green if the item can be added and red otherwise.
-			bool flag = (cRef.Def.AllowedLocations & this.loadout.Location) > ChassisLocations.None;
-			bool flag2 = true;
+			bool isAllowedLocation = (cRef.Def.AllowedLocations & this.loadout.Location) > ChassisLocations.None;
+			bool hasHardpoint = true;
 			if (wDef != null)
 			{
 				if (wDef.WeaponCategoryValue.IsBallistic)
 				{
-					flag2 = (this.totalBallisticHardpoints > 0);
+					hasHardpoint = (this.totalBallisticHardpoints > 0);
 				}
 				else if (wDef.WeaponCategoryValue.IsEnergy)
 				{
-					flag2 = (this.totalEnergyHardpoints > 0);
+					hasHardpoint = (this.totalEnergyHardpoints > 0);
 				}
 				else if (wDef.WeaponCategoryValue.IsMissile)
 				{
-					flag2 = (this.totalMissileHardpoints > 0);
+					hasHardpoint = (this.totalMissileHardpoints > 0);
 				}
 				else if (wDef.WeaponCategoryValue.IsSupport)
 				{
-					flag2 = (this.totalSmallHardpoints > 0);
+					hasHardpoint = (this.totalSmallHardpoints > 0);
 				}
 			}
-			this.ShowHighlightFrame(flag && flag2, isOriginalLocation ? UIColor.WolfGray : (canBeAdded ? UIColor.Green : UIColor.Red));
+			this.ShowHighlightFrame(isAllowedLocation && hasHardpoint, isOriginalLocation ? UIColor.WolfGray : (canBeAdded ? UIColor.Green : UIColor.Red));
 		}
 
 		public void ShowHighlightFrame(bool shouldShow, UIColor highlightColor = UIColor.Gold)
@@ -913,15 +913,15 @@ namespace BattleTech.UI
 			// Search from the end for the last mounted weapon of the same category and swap only
 			// if the slots still fit once it is gone. For example, 10 of 12 slots used, swapping
 			// out a 2-slot weapon for a 3-slot one gives 10 - 2 + 3 = 11, which fits.
-			bool flag = this.ValidateAdd(mechLabDraggableItem.ComponentRef);
-			if (!flag && mechLabDraggableItem.ComponentRef.ComponentDefType == ComponentType.Weapon && this.loadout.CurrentInternalStructure > 0f)
+			bool canAdd = this.ValidateAdd(mechLabDraggableItem.ComponentRef);
+			if (!canAdd && mechLabDraggableItem.ComponentRef.ComponentDefType == ComponentType.Weapon && this.loadout.CurrentInternalStructure > 0f)
 			{
 				WeaponDef weaponDef = mechLabDraggableItem.ComponentRef.Def as WeaponDef;
 				MechLabItemSlotElement mechLabItemSlotElement = null;
 				for (int i = this.localInventory.Count - 1; i >= 0; i--)
 				{
-					WeaponDef weaponDef2 = this.localInventory[i].ComponentRef.Def as WeaponDef;
-					if (weaponDef2 != null && weaponDef2.WeaponCategoryValue.Equals(weaponDef.WeaponCategoryValue))
+					WeaponDef mountedWeaponDef = this.localInventory[i].ComponentRef.Def as WeaponDef;
+					if (mountedWeaponDef != null && mountedWeaponDef.WeaponCategoryValue.Equals(weaponDef.WeaponCategoryValue))
 					{
 						mechLabItemSlotElement = this.localInventory[i];
 						break;
@@ -931,18 +931,18 @@ namespace BattleTech.UI
 				{
 					this.OnRemoveItem(mechLabItemSlotElement, true);
 					this.mechLab.ForceItemDrop(mechLabItemSlotElement);
-					flag = true;
+					canAdd = true;
 				}
 			}
 			// On failure, show whichever message the last failed check set, then let the panel
 			// handle the drop itself.
-			if (!flag)
+			if (!canAdd)
 			{
 				this.mechLab.ShowDropErrorMessage(this._dropErrorMessage);
 				this.mechLab.OnDrop(eventData);
 				return;
 			}
-			bool flag2 = this.OnAddItem(mechLabDraggableItem, true);
+			bool wasAdded = this.OnAddItem(mechLabDraggableItem, true);
 			// This work order must be built before MountedLocation is overwritten below, because
 			// it takes the item's previous location as its source.
 			if (this.Sim != null)
@@ -950,7 +950,7 @@ namespace BattleTech.UI
 				this.mechLab.baseWorkOrder.AddSubEntry(this.Sim.CreateComponentInstallWorkOrder(this.mechLab.baseWorkOrder.MechID, mechLabDraggableItem.ComponentRef, this.loadout.Location, mechLabDraggableItem.MountedLocation));
 			}
 			mechLabDraggableItem.MountedLocation = this.loadout.Location;
-			this.mechLab.ClearDragItem(flag2);
+			this.mechLab.ClearDragItem(wasAdded);
 			// OnAddItem leaves the hardpoint counts stale, so they are recounted here before the
 			// loadout is validated.
 			this.RefreshHardpointData();
