@@ -317,16 +317,16 @@ namespace BattleTech.UI
             text.AppendLine("The following 'Mechs were found to exceed legal values possibly due to game modifications:");
             text.AppendLine("");
             // At most 10 errors are listed. With 14 invalid mechs, 10 lines appear.
-            int num1 = errorsToDisplay.Keys.Count < 10 ? errorsToDisplay.Keys.Count : 10;
-            int num2 = 0;
+            int shownCount = errorsToDisplay.Keys.Count < 10 ? errorsToDisplay.Keys.Count : 10;
+            int listedCount = 0;
             using (Dictionary<string, Localize.Text>.KeyCollection.Enumerator enumerator = errorsToDisplay.Keys.GetEnumerator())
             {
                 while (enumerator.MoveNext())
                 {
                     string current = enumerator.Current;
                     text.AppendLine(errorsToDisplay[current]);
-                    ++num2;
-                    if (num2 >= num1)
+                    ++listedCount;
+                    if (listedCount >= shownCount)
                         break;
                 }
             }
@@ -382,11 +382,11 @@ namespace BattleTech.UI
                 while (enumerator.MoveNext())
                 {
                     LanceDef current = enumerator.Current;
-                    foreach (LanceDef.Unit current1 in current.LanceUnits)
+                    foreach (LanceDef.Unit unit in current.LanceUnits)
                     {
                         // Only custom lances are rewritten. A lance holding the mech in two slots
                         // is listed twice and is saved twice with the same result.
-                        if (current1.unitId == modifiedMechId)
+                        if (unit.unitId == modifiedMechId)
                             lanceDefList.Add(current);
                     }
                 }
@@ -395,13 +395,13 @@ namespace BattleTech.UI
             {
                 while (enumerator.MoveNext())
                 {
-                    LanceDef current1 = enumerator.Current;
-                    int costToAdd1 = 0;
-                    LanceDef save = current1;
+                    LanceDef lance = enumerator.Current;
+                    int lanceCost = 0;
+                    LanceDef save = lance;
                     if (mechWasDeleted)
                     {
                         List<LanceDef.Unit> unitList = new List<LanceDef.Unit>();
-                        foreach (LanceDef.Unit lanceUnit in current1.LanceUnits)
+                        foreach (LanceDef.Unit lanceUnit in lance.LanceUnits)
                         {
                             // Units with an empty mech id or pilot id, or holding the deleted
                             // mech, are dropped. A four-unit lance with one such unit comes back
@@ -411,7 +411,7 @@ namespace BattleTech.UI
                         }
                         // The new LanceDef keeps the description, and with it the id, so SaveLance
                         // replaces the stored lance rather than adding one.
-                        save = new LanceDef(current1.Description, current1.Difficulty, current1.LanceTags, unitList.ToArray());
+                        save = new LanceDef(lance.Description, lance.Difficulty, lance.LanceTags, unitList.ToArray());
                     }
                     foreach (LanceDef.Unit unit in save.LanceUnits)
                     {
@@ -422,10 +422,10 @@ namespace BattleTech.UI
                             // 5,500,000 and 6,000,000 give 15,500,000.
                             MechDef mechDef = this.allMechs.Find((Predicate<MechDef>) (x => x.Description.Id == unit.unitId));
                             if (mechDef != null)
-                                costToAdd1 += mechDef.Description.Cost;
+                                lanceCost += mechDef.Description.Cost;
                         }
                     }
-                    save.RefreshLanceCost(costToAdd1);
+                    save.RefreshLanceCost(lanceCost);
                     this.SaveLance(save, false);
                 }
             }
@@ -469,10 +469,10 @@ namespace BattleTech.UI
             this.selectedMech = mech;
             // Stock mechs, those without unit_custom, can be copied but not edited or deleted.
             // With no mech selected, all three buttons are disabled.
-            bool flag = mech != null && !mech.MechTags.Contains("unit_custom");
-            this.mechEditBtn.SetState(mech == null || flag ? ButtonState.Disabled : ButtonState.Enabled, false);
+            bool isStock = mech != null && !mech.MechTags.Contains("unit_custom");
+            this.mechEditBtn.SetState(mech == null || isStock ? ButtonState.Disabled : ButtonState.Enabled, false);
             this.mechCopyBtn.SetState(mech == null ? ButtonState.Disabled : ButtonState.Enabled, false);
-            this.mechDeleteBtn.SetState(mech == null || flag ? ButtonState.Disabled : ButtonState.Enabled, false);
+            this.mechDeleteBtn.SetState(mech == null || isStock ? ButtonState.Disabled : ButtonState.Enabled, false);
             this.mechInfoWidget.SetData((SimGameState) null, (MechBayPanel) null, ((IMechLabParent) this).dataManager, this.GetMechElementForMech(mech), true, false);
         }
 
@@ -505,10 +505,10 @@ namespace BattleTech.UI
             this.selectedLance = lance;
             // Stock lances, those without lance_type_custom, can be copied but not edited or
             // deleted. With no lance selected, all three buttons are disabled.
-            bool flag = lance != null && !lance.LanceTags.Contains("lance_type_custom");
-            this.lanceEditBtn.SetState(lance == null || flag ? ButtonState.Disabled : ButtonState.Enabled, false);
+            bool isStock = lance != null && !lance.LanceTags.Contains("lance_type_custom");
+            this.lanceEditBtn.SetState(lance == null || isStock ? ButtonState.Disabled : ButtonState.Enabled, false);
             this.lanceCopyBtn.SetState(lance == null ? ButtonState.Disabled : ButtonState.Enabled, false);
-            this.lanceDeleteBtn.SetState(lance == null || flag ? ButtonState.Disabled : ButtonState.Enabled, false);
+            this.lanceDeleteBtn.SetState(lance == null || isStock ? ButtonState.Disabled : ButtonState.Enabled, false);
             if (this.selectedLance == null)
             {
                 this.RefreshLanceData();
@@ -530,19 +530,19 @@ namespace BattleTech.UI
                         if (mechDef != null && pilotDef != null)
                         {
                             LanceLoadoutSlot loadoutSlot = this.loadoutSlots[index];
-                            GameObject prefab1 = ((IMechLabParent) this).dataManager.PooledInstantiate("uixPrfPanl_LC_MechSlot", BattleTechResourceType.UIModulePrefabs, new Vector3?(), new Quaternion?(), (Transform) null);
-                            GameObject prefab2 = ((IMechLabParent) this).dataManager.PooledInstantiate("uixPrfPanl_SIM_mechWarriorSlot-Element", BattleTechResourceType.UIModulePrefabs, new Vector3?(), new Quaternion?(), (Transform) null);
-                            if (!((UnityEngine.Object) prefab1 == (UnityEngine.Object) null) && !((UnityEngine.Object) prefab2 == (UnityEngine.Object) null))
+                            GameObject mechSlotObject = ((IMechLabParent) this).dataManager.PooledInstantiate("uixPrfPanl_LC_MechSlot", BattleTechResourceType.UIModulePrefabs, new Vector3?(), new Quaternion?(), (Transform) null);
+                            GameObject pilotSlotObject = ((IMechLabParent) this).dataManager.PooledInstantiate("uixPrfPanl_SIM_mechWarriorSlot-Element", BattleTechResourceType.UIModulePrefabs, new Vector3?(), new Quaternion?(), (Transform) null);
+                            if (!((UnityEngine.Object) mechSlotObject == (UnityEngine.Object) null) && !((UnityEngine.Object) pilotSlotObject == (UnityEngine.Object) null))
                             {
-                                LanceLoadoutMechItem component1 = prefab1.GetComponent<LanceLoadoutMechItem>();
-                                SGBarracksRosterSlot component2 = prefab2.GetComponent<SGBarracksRosterSlot>();
+                                LanceLoadoutMechItem mechItem = mechSlotObject.GetComponent<LanceLoadoutMechItem>();
+                                SGBarracksRosterSlot pilotSlot = pilotSlotObject.GetComponent<SGBarracksRosterSlot>();
                                 // The pilot id is built from the lance id and the slot index, so
                                 // each slot gets a distinct id within the lance.
                                 Pilot character = new Pilot(pilotDef, string.Format("{0}_pilot_{1}", (object)this.selectedLance.Description.Id, (object)index), true);
                                 loadoutSlot.SetData((LanceConfiguratorPanel) null, (SimGameState) null, ((IMechLabParent) this).dataManager, false, false, -1f, -1f);
-                                component1.SetData((IMechLabParent) null, ((IMechLabParent) this).dataManager, mechDef, false, false);
-                                component2.InitNoDrag(character, (SimGameState) null, (UnityAction<SGBarracksRosterSlot>) null, false, false, false);
-                                loadoutSlot.SetLockedData(component1, component2, false);
+                                mechItem.SetData((IMechLabParent) null, ((IMechLabParent) this).dataManager, mechDef, false, false);
+                                pilotSlot.InitNoDrag(character, (SimGameState) null, (UnityAction<SGBarracksRosterSlot>) null, false, false, false);
+                                loadoutSlot.SetLockedData(mechItem, pilotSlot, false);
                             }
                         }
                     }
@@ -673,29 +673,29 @@ namespace BattleTech.UI
             for (int index = 0; index < this.lanceElements.Count; ++index)
             {
                 SkirmishLanceElement lanceElement = this.lanceElements[index];
-                bool flag = false;
+                bool isVisible = false;
                 // Cost brackets: up to 15,000,000 is Clash, above that up to 20,000,000 is Battle,
                 // above that up to 25,000,000 is War. A lance costing 18,500,000 therefore shows
                 // under Battle or All, but not under Clash or War.
                 if (lanceElement.lance.Description.Cost <= 15000000 && this.filterEnabledClash)
-                    flag = true;
+                    isVisible = true;
                 if (lanceElement.lance.Description.Cost > 15000000 && lanceElement.lance.Description.Cost <= 20000000 && this.filterEnabledBattle)
-                    flag = true;
+                    isVisible = true;
                 // A lance above 25,000,000 fits no single bracket. It is shown only while all
                 // three bracket flags are set, and only Filter_LanceAll sets all three.
                 if (lanceElement.lance.Description.Cost > 20000000 && lanceElement.lance.Description.Cost <= 25000000 && this.filterEnabledWar)
-                    flag = true;
+                    isVisible = true;
                 else if (lanceElement.lance.Description.Cost > 25000000 && this.filterEnabledClash && (this.filterEnabledBattle && this.filterEnabledWar))
-                    flag = true;
+                    isVisible = true;
                 // The stock toggle hides only non-custom lances. Lances tagged lance_type_custom
                 // pass whatever its state.
-                if (flag && !lanceElement.lance.LanceTags.Contains("lance_type_custom"))
-                    flag = this.filterEnabledStock;
+                if (isVisible && !lanceElement.lance.LanceTags.Contains("lance_type_custom"))
+                    isVisible = this.filterEnabledStock;
                 // Elements were created in ascending cost order, so the cheapest visible lance
                 // becomes the selection. If nothing is visible the selection stays null.
-                if (flag && this.selectedLance == null)
+                if (isVisible && this.selectedLance == null)
                     this.selectedLance = lanceElement.lance;
-                ((Component) lanceElement).gameObject.SetActive(flag);
+                ((Component) lanceElement).gameObject.SetActive(isVisible);
             }
             this.StartCoroutine(this.EndOfFrameScrollBarMovement());
             this.SelectLance(this.selectedLance);
@@ -909,10 +909,10 @@ namespace BattleTech.UI
 
         private bool DeleteLance(string lanceId, bool applySave = true)
         {
-            bool flag = ActiveOrDefaultSettings.CloudSettings.customUnitsAndLances.RemoveLanceDef(lanceId);
-            if (flag && applySave)
+            bool removed = ActiveOrDefaultSettings.CloudSettings.customUnitsAndLances.RemoveLanceDef(lanceId);
+            if (removed && applySave)
                 ActiveOrDefaultSettings.SaveUserSettings();
-            return flag;
+            return removed;
         }
 
         public void OnDeleteMechClicked()
@@ -1006,12 +1006,12 @@ namespace BattleTech.UI
         private void SetCustomMechTags(MechDef mech)
         {
             // Read before Clear so unit_unlocked survives the reset.
-            bool flag = mech.MechTags.Contains("unit_unlocked");
+            bool wasUnlocked = mech.MechTags.Contains("unit_unlocked");
             mech.MechTags.Clear();
             List<string> stringList = new List<string>();
             stringList.Add("unit_custom");
             stringList.Add("unit_release");
-            if (flag)
+            if (wasUnlocked)
                 stringList.Add("unit_unlocked");
             mech.MechTags.AddRange((IEnumerable<string>) stringList);
         }
@@ -1029,10 +1029,10 @@ namespace BattleTech.UI
 
         private bool DeleteMech(string mechId, bool applySave = true)
         {
-            bool flag = ActiveOrDefaultSettings.CloudSettings.customUnitsAndLances.RemoveMechDef(mechId);
-            if (flag && applySave)
+            bool removed = ActiveOrDefaultSettings.CloudSettings.customUnitsAndLances.RemoveMechDef(mechId);
+            if (removed && applySave)
                 ActiveOrDefaultSettings.SaveUserSettings();
-            return flag;
+            return removed;
         }
 
         /// <summary>
