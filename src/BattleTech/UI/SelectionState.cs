@@ -137,17 +137,17 @@ namespace BattleTech.UI
         {
             get
             {
-                bool flag = this.SelectedActor == null;
-                Vector3 vector;
-                if (flag)
+                bool hasNoSelectedActor = this.SelectedActor == null;
+                Vector3 fallBackPos;
+                if (hasNoSelectedActor)
                 {
-                    vector = Vector3.zero;
+                    fallBackPos = Vector3.zero;
                 }
                 else
                 {
-                    vector = this.SelectedActor.CurrentPosition;
+                    fallBackPos = this.SelectedActor.CurrentPosition;
                 }
-                return vector;
+                return fallBackPos;
             }
         }
 
@@ -162,8 +162,8 @@ namespace BattleTech.UI
             protected set
             {
                 this.targetedCombatant = value;
-                bool flag = value != null;
-                if (flag)
+                bool isTargetSet = value != null;
+                if (isTargetSet)
                 {
                     this.HUD.SelectionHandler.NotifyChange(CombatSelectionHandler.SelectionChange.StateData);
                 }
@@ -244,8 +244,8 @@ namespace BattleTech.UI
         {
             for (int i = 0; i < this.AllTargetedCombatants.Count; i++)
             {
-                bool flag = this.AllTargetedCombatants[i] == target;
-                if (flag)
+                bool isMatch = this.AllTargetedCombatants[i] == target;
+                if (isMatch)
                 {
                     return i;
                 }
@@ -307,8 +307,8 @@ namespace BattleTech.UI
             this.AllTargetedCombatants = new List<ICombatant>();
             this.AllPossibleTargets = new List<ICombatant>();
             this.FiringPreview = HUD.FiringPreview;
-            bool flag = this.SelectedActor != null;
-            if (flag)
+            bool hasSelectedActor = this.SelectedActor != null;
+            if (hasSelectedActor)
             {
                 this.AllDetectedEnemies = this.SelectedActor.GetDetectedEnemyUnits();
                 // Dead units and non-enemies are dropped first, then the rest are sorted nearest
@@ -328,8 +328,8 @@ namespace BattleTech.UI
         /// </summary>
         public virtual void OnInactivate()
         {
-            bool flag = this.FromButton != null;
-            if (flag)
+            bool hasFromButton = this.FromButton != null;
+            if (hasFromButton)
             {
                 this.FromButton.ForceInactiveIfEnabled();
             }
@@ -359,8 +359,8 @@ namespace BattleTech.UI
         public virtual void OnResume()
         {
             this.OnAddToStack();
-            bool flag = this.FromButton != null;
-            if (flag)
+            bool hasFromButton = this.FromButton != null;
+            if (hasFromButton)
             {
                 this.FromButton.ForceActive();
             }
@@ -374,13 +374,13 @@ namespace BattleTech.UI
         {
             get
             {
-                bool flag = this.SelectionType == SelectionType.FireMulti;
-                if (flag)
+                bool isMultiFire = this.SelectionType == SelectionType.FireMulti;
+                if (isMultiFire)
                 {
                     return true;
                 }
-                bool flag2 = (this.SelectionType == SelectionType.Melee || this.SelectionType == SelectionType.DFA) && this.TargetedCombatant == null;
-                if (flag2)
+                bool isMeleeWithoutTarget = (this.SelectionType == SelectionType.Melee || this.SelectionType == SelectionType.DFA) && this.TargetedCombatant == null;
+                if (isMeleeWithoutTarget)
                 {
                     return true;
                 }
@@ -402,17 +402,16 @@ namespace BattleTech.UI
         /// </summary>
         public virtual void ProcessMousePos(Vector3 worldPos)
         {
-            bool flag = this.Orders == null && this.ShouldShowWeaponsUI;
-            if (flag)
+            bool showsIndicators = this.Orders == null && this.ShouldShowWeaponsUI;
+            if (showsIndicators)
             {
                 // With a target or a melee candidate, the arcs give way to lines drawn to that
                 // target, and the last argument marks the melee case.
-                bool flag2 = this.HasTarget || this.PotentialMeleeTarget != null;
-                if (flag2)
+                bool hasAnyTarget = this.HasTarget || this.PotentialMeleeTarget != null;
+                if (hasAnyTarget)
                 {
                     WeaponRangeIndicators.Instance.HideFiringArcs();
-                    bool shouldShowTargetingLines = this.ShouldShowTargetingLines;
-                    if (shouldShowTargetingLines)
+                    if (this.ShouldShowTargetingLines)
                     {
                         WeaponRangeIndicators.Instance.UpdateTargetingLines(this.SelectedActor, this.PreviewPos, this.PreviewRot, this.IsPositionLocked, this.TargetedCombatant, this.shouldUseMultiTargetLines, this.AllTargetedCombatants, this.PotentialMeleeTarget != null);
                     }
@@ -422,8 +421,7 @@ namespace BattleTech.UI
                 {
                     // With no target, arcs and vision range follow the previewed position and
                     // rotation.
-                    bool shouldShowFiringArcs = this.ShouldShowFiringArcs;
-                    if (shouldShowFiringArcs)
+                    if (this.ShouldShowFiringArcs)
                     {
                         WeaponRangeIndicators.Instance.UpdateFiringArcs(this.PreviewPos, this.PreviewRot);
                         WeaponRangeIndicators.Instance.ShowFiringArcs();
@@ -432,8 +430,7 @@ namespace BattleTech.UI
                     {
                         WeaponRangeIndicators.Instance.HideFiringArcs();
                     }
-                    bool shouldShowTargetingLines2 = this.ShouldShowTargetingLines;
-                    if (shouldShowTargetingLines2)
+                    if (this.ShouldShowTargetingLines)
                     {
                         WeaponRangeIndicators.Instance.UpdateTargetingLines(this.SelectedActor, this.PreviewPos, this.PreviewRot, this.IsPositionLocked, this.TargetedCombatant, this.shouldUseMultiTargetLines, this.AllTargetedCombatants, false);
                     }
@@ -474,9 +471,8 @@ namespace BattleTech.UI
         /// </summary>
         public virtual bool ProcessPressedButton(string button)
         {
-            bool flag = this.ProcessDoneWithMechButton(button);
             bool result;
-            if (flag)
+            if (this.ProcessDoneWithMechButton(button))
             {
                 result = true;
             }
@@ -491,17 +487,17 @@ namespace BattleTech.UI
         {
             // Ignored once orders exist, so a unit that has already acted cannot also be reserved
             // as done.
-            bool flag = button == "BTN_DoneWithMech" && this.Orders == null;
+            bool isDoneWithMech = button == "BTN_DoneWithMech" && this.Orders == null;
             bool result;
-            if (flag)
+            if (isDoneWithMech)
             {
                 SelectionState.logger.Log("[ProcessDoneWithMechButton] ReserveActorInvocation");
                 ReserveActorInvocation invocation = new ReserveActorInvocation(this.SelectedActor, ReserveActorAction.DONE, this.Combat.TurnDirector.CurrentRound);
                 this.PublishInvocation(this.Combat.MessageCenter, invocation);
                 // In interleaved turns the selection is left unchanged. Otherwise the current unit
                 // is released and the next one is chosen automatically.
-                bool flag2 = !this.Combat.TurnDirector.IsInterleaved;
-                if (flag2)
+                bool isNotInterleaved = !this.Combat.TurnDirector.IsInterleaved;
+                if (isNotInterleaved)
                 {
                     this.HUD.SelectionHandler.DeselectActor(this.HUD.SelectionHandler.SelectedActor);
                     this.HUD.SelectionHandler.AutoSelectActor();
@@ -632,13 +628,13 @@ namespace BattleTech.UI
             this.HUD.ShowFireButton(mode, additionalDetails, this.showHeatWarnings);
             // Only these firing types move the camera onto the target; HideFireButton clears it
             // for the same types.
-            bool flag = this.SelectionType == SelectionType.Fire || this.SelectionType == SelectionType.TargetDetectedEnemy || this.SelectionType == SelectionType.FireMorale;
-            if (flag)
+            bool isTargetingFire = this.SelectionType == SelectionType.Fire || this.SelectionType == SelectionType.TargetDetectedEnemy || this.SelectionType == SelectionType.FireMorale;
+            if (isTargetingFire)
             {
                 CameraControl.Instance.SetTarget(this.TargetedCombatant, false);
             }
-            bool flag2 = this.SelectedActor.GameRep != null;
-            if (flag2)
+            bool hasGameRep = this.SelectedActor.GameRep != null;
+            if (hasGameRep)
             {
                 switch (this.SelectionType)
                 {
@@ -650,8 +646,8 @@ namespace BattleTech.UI
                         break;
                     default:
                     {
-                        bool flag3 = this.TargetedCombatant != null;
-                        if (flag3)
+                        bool hasTargetedCombatant = this.TargetedCombatant != null;
+                        if (hasTargetedCombatant)
                         {
                             this.SelectedActor.GameRep.FaceTarget(true, this.TargetedCombatant, 0.5f, -1, -1, false, null);
                         }
@@ -664,14 +660,14 @@ namespace BattleTech.UI
         protected virtual void HideFireButton(bool cancelTorsoTwist)
         {
             this.HUD.HideFireButton();
-            bool flag = this.SelectionType == SelectionType.Fire || this.SelectionType == SelectionType.TargetDetectedEnemy || this.SelectionType == SelectionType.FireMorale;
-            if (flag)
+            bool isTargetingFire = this.SelectionType == SelectionType.Fire || this.SelectionType == SelectionType.TargetDetectedEnemy || this.SelectionType == SelectionType.FireMorale;
+            if (isTargetingFire)
             {
                 CameraControl.Instance.ClearTargets();
             }
             // Passing false leaves the unit's current facing in place.
-            bool flag2 = cancelTorsoTwist && this.SelectedActor.GameRep != null;
-            if (flag2)
+            bool shouldReturnToNeutral = cancelTorsoTwist && this.SelectedActor.GameRep != null;
+            if (shouldReturnToNeutral)
             {
                 this.SelectedActor.GameRep.ReturnToNeutralFacing(true, 0.5f, -1, -1, null);
             }
@@ -688,8 +684,8 @@ namespace BattleTech.UI
             messageCenter.PublishMessage(invocation);
             messageCenter.RemoveSubscriber(MessageCenterMessageType.InvocationStackSequenceCreated, new ReceiveMessageCenterMessage(this.HandleInvocationStackSequenceCreated));
             // DoneWithMech is exempt because reserving a unit is not expected to produce orders.
-            bool flag = this.Orders == null && this.SelectionType != SelectionType.DoneWithMech;
-            if (flag)
+            bool ordersMissing = this.Orders == null && this.SelectionType != SelectionType.DoneWithMech;
+            if (ordersMissing)
             {
                 Debug.LogError("No Orders assigned from invocation!");
             }
