@@ -32,13 +32,13 @@ namespace BattleTech.UI
 				mechDef.Chassis.Description.Name,
 				mechDef.Chassis.VariantName
 			});
-			int num = 0;
-			int num2 = 0;
+			int workDays = 0;
+			int cBillCost = 0;
 			// MechTech skill divides the day total and is also shown as the rating.
-			int num3 = 1;
+			int mechTechSkill = 1;
 			if (sim != null)
 			{
-				num3 = sim.MechTechSkill;
+				mechTechSkill = sim.MechTechSkill;
 			}
 			// Confirm needs at least one task, except in the rename case below.
 			this.confirmBtnObj.SetActive(baseWorkOrder.SubEntryCount > 0);
@@ -50,11 +50,11 @@ namespace BattleTech.UI
 				WorkOrderEntry workOrderEntry = baseWorkOrder.SubEntries[i];
 				// Days count every sub-entry, while C-Bills and list rows come only from mech lab
 				// entries.
-				num += workOrderEntry.GetCost();
+				workDays += workOrderEntry.GetCost();
 				WorkOrderEntry_MechLab workOrderEntry_MechLab = workOrderEntry as WorkOrderEntry_MechLab;
 				if (workOrderEntry_MechLab != null)
 				{
-					num2 += workOrderEntry_MechLab.GetCBillCost();
+					cBillCost += workOrderEntry_MechLab.GetCBillCost();
 					TaskDetailsElement item = this.CreateWorkItemElement(workOrderEntry_MechLab);
 					item.transform.SetParent(this.listParent, false);
 					this.allWorkItems.Add(item);
@@ -65,21 +65,21 @@ namespace BattleTech.UI
 			this.ApplySorting();
 			// Days are rounded up and never negative. For example, 7 days of work at skill 3 gives
 			// 3 days.
-			num = Mathf.Max(0, Mathf.CeilToInt((float)num / (float)num3));
+			workDays = Mathf.Max(0, Mathf.CeilToInt((float)workDays / (float)mechTechSkill));
 			// With no tasks and renaming allowed, confirm is offered at zero days.
 			if (baseWorkOrder.SubEntryCount < 1 && allowRename)
 			{
 				this.confirmBtnObj.SetActive(true);
 				this.noWorkText.SetText("RENAME 'MECH\nNO OTHER TASKS", Array.Empty<object>());
-				num = 0;
+				workDays = 0;
 			}
 			// One day reads "day"; 0 or 2 read "days".
 			this.costSummaryText.SetText("<color=#DE6729> - {0}</color> / {1} day{2}\nMechTech Rating: {3}", new object[]
 			{
-				SimGameState.GetCBillString(num2),
-				num,
-				(num == 1) ? "" : "s",
-				num3
+				SimGameState.GetCBillString(cBillCost),
+				workDays,
+				(workDays == 1) ? "" : "s",
+				mechTechSkill
 			});
 			this.RefreshWarnings(mechDef, baseWorkOrder);
 			base.ForceRefreshImmediate();
@@ -120,56 +120,56 @@ namespace BattleTech.UI
 			// passed.
 			WorkOrderEntry_MechLab mechLabOverrides = baseWorkOrder as WorkOrderEntry_MechLab;
 			Dictionary<MechValidationType, List<Localize.Text>> mechStats = MechValidationRules.ValidateMechDef(MechValidationLevel.MechLab, this.dataManager, mechDef, mechLabOverrides);
-			List<Localize.Text> validationErrors = MechValidationRules.GetValidationErrors(mechStats, new List<MechValidationType>
+			List<Localize.Text> manifestErrors = MechValidationRules.GetValidationErrors(mechStats, new List<MechValidationType>
 			{
 				MechValidationType.ValidManifest
 			});
-			List<Localize.Text> validationErrors2 = MechValidationRules.GetValidationErrors(mechStats, new List<MechValidationType>
+			List<Localize.Text> overweightErrors = MechValidationRules.GetValidationErrors(mechStats, new List<MechValidationType>
 			{
 				MechValidationType.Overweight
 			});
-			List<Localize.Text> validationErrors3 = MechValidationRules.GetValidationErrors(mechStats, new List<MechValidationType>
+			List<Localize.Text> underweightErrors = MechValidationRules.GetValidationErrors(mechStats, new List<MechValidationType>
 			{
 				MechValidationType.Underweight
 			});
-			List<Localize.Text> validationErrors4 = MechValidationRules.GetValidationErrors(mechStats, new List<MechValidationType>
+			List<Localize.Text> missingWeaponErrors = MechValidationRules.GetValidationErrors(mechStats, new List<MechValidationType>
 			{
 				MechValidationType.WeaponsMissing
 			});
-			List<Localize.Text> validationErrors5 = MechValidationRules.GetValidationErrors(mechStats, new List<MechValidationType>
+			List<Localize.Text> missingAmmoErrors = MechValidationRules.GetValidationErrors(mechStats, new List<MechValidationType>
 			{
 				MechValidationType.AmmoMissing
 			});
-			List<Localize.Text> validationErrors6 = MechValidationRules.GetValidationErrors(mechStats, new List<MechValidationType>
+			List<Localize.Text> unneededAmmoErrors = MechValidationRules.GetValidationErrors(mechStats, new List<MechValidationType>
 			{
 				MechValidationType.AmmoUnneeded
 			});
 			// Slot, hardpoint and jump jet errors share one alert.
-			List<Localize.Text> validationErrors7 = MechValidationRules.GetValidationErrors(mechStats, new List<MechValidationType>
+			List<Localize.Text> inventoryErrors = MechValidationRules.GetValidationErrors(mechStats, new List<MechValidationType>
 			{
 				MechValidationType.InvalidInventorySlots,
 				MechValidationType.InvalidHardpoints,
 				MechValidationType.InvalidJumpjets
 			});
-			List<Localize.Text> validationErrors8 = MechValidationRules.GetValidationErrors(mechStats, new List<MechValidationType>
+			List<Localize.Text> structureDamagedErrors = MechValidationRules.GetValidationErrors(mechStats, new List<MechValidationType>
 			{
 				MechValidationType.StructureDamaged
 			});
-			List<Localize.Text> validationErrors9 = MechValidationRules.GetValidationErrors(mechStats, new List<MechValidationType>
+			List<Localize.Text> structureDestroyedErrors = MechValidationRules.GetValidationErrors(mechStats, new List<MechValidationType>
 			{
 				MechValidationType.StructureDestroyed
 			});
-			this.genericAlert.SetActive(validationErrors.Count > 0);
-			this.overweightAlert.SetActive(validationErrors2.Count > 0);
-			this.underweightAlert.SetActive(validationErrors3.Count > 0);
-			this.missingWeaponAlert.SetActive(validationErrors4.Count > 0);
-			this.noAmmoAlert.SetActive(validationErrors5.Count > 0);
-			this.unneededAmmoAlert.SetActive(validationErrors6.Count > 0);
-			this.inventoryAlert.SetActive(validationErrors7.Count > 0);
-			this.damagedAlert.SetActive(validationErrors8.Count > 0);
-			this.destroyedAlert.SetActive(validationErrors9.Count > 0);
+			this.genericAlert.SetActive(manifestErrors.Count > 0);
+			this.overweightAlert.SetActive(overweightErrors.Count > 0);
+			this.underweightAlert.SetActive(underweightErrors.Count > 0);
+			this.missingWeaponAlert.SetActive(missingWeaponErrors.Count > 0);
+			this.noAmmoAlert.SetActive(missingAmmoErrors.Count > 0);
+			this.unneededAmmoAlert.SetActive(unneededAmmoErrors.Count > 0);
+			this.inventoryAlert.SetActive(inventoryErrors.Count > 0);
+			this.damagedAlert.SetActive(structureDamagedErrors.Count > 0);
+			this.destroyedAlert.SetActive(structureDestroyedErrors.Count > 0);
 			// The container shows whenever any single alert is shown.
-			this.alertContainerObj.SetActive(validationErrors.Count > 0 || validationErrors2.Count > 0 || validationErrors3.Count > 0 || validationErrors4.Count > 0 || validationErrors5.Count > 0 || validationErrors6.Count > 0 || validationErrors7.Count > 0 || validationErrors8.Count > 0 || validationErrors9.Count > 0);
+			this.alertContainerObj.SetActive(manifestErrors.Count > 0 || overweightErrors.Count > 0 || underweightErrors.Count > 0 || missingWeaponErrors.Count > 0 || missingAmmoErrors.Count > 0 || unneededAmmoErrors.Count > 0 || inventoryErrors.Count > 0 || structureDamagedErrors.Count > 0 || structureDestroyedErrors.Count > 0);
 		}
 
 		public void OnConfirm()
