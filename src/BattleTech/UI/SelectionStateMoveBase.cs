@@ -168,17 +168,17 @@ namespace BattleTech.UI
 			}
 			ICombatant combatant = this.TargetedCombatant;
 			// Starting from -1 means "no current target" (or one not in the list) selects index 0.
-			int num = -1;
+			int currentIndex = -1;
 			if (combatant != null)
 			{
-				num = this.AllPossibleTargets.IndexOf(combatant);
+				currentIndex = this.AllPossibleTargets.IndexOf(combatant);
 			}
-			int num2 = num + 1;
-			if (num2 >= this.AllPossibleTargets.Count)
+			int nextIndex = currentIndex + 1;
+			if (nextIndex >= this.AllPossibleTargets.Count)
 			{
-				num2 = 0;
+				nextIndex = 0;
 			}
-			ICombatant target = this.AllPossibleTargets[num2];
+			ICombatant target = this.AllPossibleTargets[nextIndex];
 			this.SetTarget(target);
 			// SetTarget can refuse the target, so this reports true only if the target actually
 			// changed.
@@ -192,19 +192,19 @@ namespace BattleTech.UI
 				return false;
 			}
 			ICombatant combatant = this.TargetedCombatant;
-			int num = -1;
+			int currentIndex = -1;
 			if (combatant != null)
 			{
-				num = this.AllPossibleTargets.IndexOf(combatant);
+				currentIndex = this.AllPossibleTargets.IndexOf(combatant);
 			}
 			// With no current target, -1 - 1 wraps to the last entry; for 3 targets that is index
 			// 2.
-			int num2 = num - 1;
-			if (num2 < 0)
+			int previousIndex = currentIndex - 1;
+			if (previousIndex < 0)
 			{
-				num2 = this.AllPossibleTargets.Count - 1;
+				previousIndex = this.AllPossibleTargets.Count - 1;
 			}
-			ICombatant target = this.AllPossibleTargets[num2];
+			ICombatant target = this.AllPossibleTargets[previousIndex];
 			this.SetTarget(target);
 			return !(combatant == this.TargetedCombatant);
 		}
@@ -216,18 +216,18 @@ namespace BattleTech.UI
 			{
 				return true;
 			}
-			int num = -1;
+			int enemyIndex = -1;
 			// A facing enemy that is not an AbstractActor restarts the cycle at index 0.
 			if (this.FacingEnemy != null && this.FacingEnemy is AbstractActor)
 			{
-				num = this.AllDetectedEnemies.IndexOf(this.FacingEnemy as AbstractActor);
+				enemyIndex = this.AllDetectedEnemies.IndexOf(this.FacingEnemy as AbstractActor);
 			}
-			num++;
-			if (num >= this.AllDetectedEnemies.Count)
+			enemyIndex++;
+			if (enemyIndex >= this.AllDetectedEnemies.Count)
 			{
-				num = 0;
+				enemyIndex = 0;
 			}
-			this.FacingEnemy = this.AllDetectedEnemies[num];
+			this.FacingEnemy = this.AllDetectedEnemies[enemyIndex];
 			return true;
 		}
 
@@ -360,27 +360,27 @@ namespace BattleTech.UI
 				return false;
 			}
 			MessageCenterMessage message = null;
-			// The flag holds whether movement-timed abilities were confirmed. It is passed on to
+			// abilityConsumesFiring holds whether movement-timed abilities were confirmed. It is passed on to
 			// the invocation.
-			bool flag = this.HUD.MechWarriorTray.ConfirmAbilities(AbilityDef.ActivationTiming.ConsumedByMovement);
-			// While the tutorial suppresses the Done button, the flag is also forced true when no
+			bool abilityConsumesFiring = this.HUD.MechWarriorTray.ConfirmAbilities(AbilityDef.ActivationTiming.ConsumedByMovement);
+			// While the tutorial suppresses the Done button, abilityConsumesFiring is also forced true when no
 			// target is reachable from the preview position.
-			if (!flag && this.HUD.MechWarriorTray.DoneWithMechButton.IsTutorialSuppressed)
+			if (!abilityConsumesFiring && this.HUD.MechWarriorTray.DoneWithMechButton.IsTutorialSuppressed)
 			{
 				this.FiringPreview.Recalc(this.SelectedActor, this.PreviewPos, this.PreviewRot, false, false);
 				if (this.FiringPreview.AllPossibleTargets.Count < 1)
 				{
-					flag = true;
+					abilityConsumesFiring = true;
 				}
 			}
 			if (isJump)
 			{
 				ICombatant noTarget = null;
-				message = new MechJumpInvocation(actor, noTarget, flag);
+				message = new MechJumpInvocation(actor, noTarget, abilityConsumesFiring);
 			}
 			else
 			{
-				message = new MechMovementInvocation(actor, flag);
+				message = new MechMovementInvocation(actor, abilityConsumesFiring);
 			}
 			base.PublishInvocation(this.Combat.MessageCenter, message);
 			// Deactivated only after publishing, so the invocation is built from the current
