@@ -527,33 +527,33 @@ namespace BattleTech.UI {
                     damageFilter = this.sim.GetItemCountDamageType(this.storageInventory[i]);
                 }
 
-                int num = int.MinValue;
+                int stockCount = int.MinValue;
                 if (this.IsSimGame) {
-                    num = this.sim.GetItemCount(this.storageInventory[i].Def.Description, this.storageInventory[i].Def.GetType(), damageFilter);
+                    stockCount = this.sim.GetItemCount(this.storageInventory[i].Def.Description, this.storageInventory[i].Def.GetType(), damageFilter);
                 }
                 int damagedCount = 0;
                 if (this.IsSimGame && damageFilter == SimGameState.ItemCountType.DAMAGED_ONLY) {
-                    num -= damagedCount;
+                    stockCount -= damagedCount;
                 }
 
                 // Entries with no stock are set to null rather than removed, so the loop index
                 // stays valid. The nulls are dropped below.
-                if (this.IsSimGame && num <= 0) {
+                if (this.IsSimGame && stockCount <= 0) {
                     this.storageInventory[i] = null;
                 } else {
                     switch (this.storageInventory[i].ComponentDefType) {
                         case ComponentType.Weapon:
-                            ListElementController_InventoryWeapon_NotListView lec = new ListElementController_InventoryWeapon_NotListView();
-                            lec.InitAndCreate(this.storageInventory[i], this.dataManager, this.inventoryWidget, num, false);
-                            this.inventoryWidget.OnAddItem(lec.ItemWidget, false);
+                            ListElementController_InventoryWeapon_NotListView weaponController = new ListElementController_InventoryWeapon_NotListView();
+                            weaponController.InitAndCreate(this.storageInventory[i], this.dataManager, this.inventoryWidget, stockCount, false);
+                            this.inventoryWidget.OnAddItem(weaponController.ItemWidget, false);
                             break;
                         case ComponentType.AmmunitionBox:
                         case ComponentType.HeatSink:
                         case ComponentType.JumpJet:
                         case ComponentType.Upgrade:
-                            ListElementController_InventoryGear_NotListView lec2 = new ListElementController_InventoryGear_NotListView();
-                            lec2.InitAndCreate(this.storageInventory[i], this.dataManager, this.inventoryWidget, num, false);
-                            this.inventoryWidget.OnAddItem(lec2.ItemWidget, false);
+                            ListElementController_InventoryGear_NotListView gearController = new ListElementController_InventoryGear_NotListView();
+                            gearController.InitAndCreate(this.storageInventory[i], this.dataManager, this.inventoryWidget, stockCount, false);
+                            this.inventoryWidget.OnAddItem(gearController.ItemWidget, false);
                             break;
                         // Other component types get no widget but remain in the list.
                         default:
@@ -2307,18 +2307,18 @@ namespace BattleTech.UI {
             foreach (MechComponentRef purchasedComponent in PurchasedItemsFromStore) {
                 switch (purchasedComponent.ComponentDefType) {
                     case ComponentType.Weapon:
-                        ListElementController_InventoryWeapon_NotListView lec = new ListElementController_InventoryWeapon_NotListView();
-                        lec.InitAndCreate(purchasedComponent, this.dataManager, this.inventoryWidget, 1, false);
-                        this.inventoryWidget.OnAddItem(lec.ItemWidget, false);
+                        ListElementController_InventoryWeapon_NotListView weaponController = new ListElementController_InventoryWeapon_NotListView();
+                        weaponController.InitAndCreate(purchasedComponent, this.dataManager, this.inventoryWidget, 1, false);
+                        this.inventoryWidget.OnAddItem(weaponController.ItemWidget, false);
                         this.AddToOriginalStorageIfUnique(purchasedComponent);
                         break;
                     case ComponentType.AmmunitionBox:
                     case ComponentType.HeatSink:
                     case ComponentType.JumpJet:
                     case ComponentType.Upgrade:
-                        ListElementController_InventoryGear_NotListView lec2 = new ListElementController_InventoryGear_NotListView();
-                        lec2.InitAndCreate(purchasedComponent, this.dataManager, this.inventoryWidget, 1, false);
-                        this.inventoryWidget.OnAddItem(lec2.ItemWidget, false);
+                        ListElementController_InventoryGear_NotListView gearController = new ListElementController_InventoryGear_NotListView();
+                        gearController.InitAndCreate(purchasedComponent, this.dataManager, this.inventoryWidget, 1, false);
+                        this.inventoryWidget.OnAddItem(gearController.ItemWidget, false);
                         this.AddToOriginalStorageIfUnique(purchasedComponent);
                         break;
                     default:
@@ -2332,12 +2332,12 @@ namespace BattleTech.UI {
             foreach (MechComponentRef soldItem in SoldItemsFromStore) {
                 switch (soldItem.ComponentDefType) {
                     case ComponentType.Weapon:
-                        ListElementController_InventoryWeapon_NotListView lec = new ListElementController_InventoryWeapon_NotListView();
-                        lec.InitAndFillInSpecificWidget(soldItem, this.sim, this.dataManager, null, 1, false);
+                        ListElementController_InventoryWeapon_NotListView weaponController = new ListElementController_InventoryWeapon_NotListView();
+                        weaponController.InitAndFillInSpecificWidget(soldItem, this.sim, this.dataManager, null, 1, false);
                         // A sold item is taken from the inventory list when it is there. Only when
                         // it is absent does it come off the mech, and only if a location holds it
                         // as temporary.
-                        if (!this.inventoryWidget.RemoveItemData(lec) && this.RemoveItemFromMech(soldItem)) {
+                        if (!this.inventoryWidget.RemoveItemData(weaponController) && this.RemoveItemFromMech(soldItem)) {
                             needToValidate = true;
                         }
                         break;
@@ -2345,9 +2345,9 @@ namespace BattleTech.UI {
                     case ComponentType.HeatSink:
                     case ComponentType.JumpJet:
                     case ComponentType.Upgrade:
-                        ListElementController_InventoryGear_NotListView lec2 = new ListElementController_InventoryGear_NotListView();
-                        lec2.InitAndFillInSpecificWidget(soldItem, this.sim, this.dataManager, null, 1, false);
-                        if (!this.inventoryWidget.RemoveItemData(lec2) && this.RemoveItemFromMech(soldItem)) {
+                        ListElementController_InventoryGear_NotListView gearController = new ListElementController_InventoryGear_NotListView();
+                        gearController.InitAndFillInSpecificWidget(soldItem, this.sim, this.dataManager, null, 1, false);
+                        if (!this.inventoryWidget.RemoveItemData(gearController) && this.RemoveItemFromMech(soldItem)) {
                             needToValidate = true;
                         }
                         break;
