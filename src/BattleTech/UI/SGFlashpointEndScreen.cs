@@ -77,8 +77,8 @@ public class SGFlashpointEndScreen : UIModule
 		flashpointTitle.SetText(theFlashpoint.Def.Description.Name);
 		rewardsPopup.InitializeData(simState, rewardCollection, 0, OnCompleted);
 		List<ResultDescriptionEntry> displayList = simState.BuildSimGameResults(eventResults, simState.Context);
-		int num = PruneResultText(eventResults, ref displayList);
-		payoutCbillText.SetText(SimGameState.GetCBillString(num));
+		int payout = PruneResultText(eventResults, ref displayList);
+		payoutCbillText.SetText(SimGameState.GetCBillString(payout));
 		OtherResults.DisplayData(displayList);
 		MercBoardResults.InitData(null, simState);
 		MercBoardResults.FillInData();
@@ -97,13 +97,13 @@ public class SGFlashpointEndScreen : UIModule
 		}
 		int count = dictionary.Count;
 		FactionResults.InitializeData(simState, count);
-		int num2 = 0;
+		int widgetIndex = 0;
 		foreach (KeyValuePair<string, float> item in dictionary)
 		{
-			FactionValue factionByName2 = FactionEnumeration.GetFactionByName(item.Key);
+			FactionValue faction = FactionEnumeration.GetFactionByName(item.Key);
 			// The int cast truncates toward zero, so 2.7 shows as 2 and -2.7 as -2.
-			FactionResults.SetWidgetData(num2, factionByName2, (int)item.Value);
-			num2++;
+			FactionResults.SetWidgetData(widgetIndex, faction, (int)item.Value);
+			widgetIndex++;
 		}
 		// Accept starts disabled. Enter only clicks it through ClickButtonIfVisible.
 		SetAcceptButtonEnabled(enable: false);
@@ -117,7 +117,7 @@ public class SGFlashpointEndScreen : UIModule
 	/// </summary>
 	private int PruneResultText(SimGameEventResult[] baseResults, ref List<ResultDescriptionEntry> displayList)
 	{
-		int num = 0;
+		int totalFunds = 0;
 		new List<SimGameEventResult>();
 		for (int i = 0; i < baseResults.Length; i++)
 		{
@@ -130,29 +130,29 @@ public class SGFlashpointEndScreen : UIModule
 			{
 				if (simGameEventResult.Stats[j].name == "Funds")
 				{
-					num += int.Parse(simGameEventResult.Stats[j].value);
+					totalFunds += int.Parse(simGameEventResult.Stats[j].value);
 				}
 			}
 		}
 		// Walks backwards so RemoveAt never shifts an entry not yet visited.
-		for (int num2 = displayList.Count - 1; num2 >= 0; num2--)
+		for (int entryIndex = displayList.Count - 1; entryIndex >= 0; entryIndex--)
 		{
-			bool flag = false;
-			bool flag2 = false;
-			if (displayList[num2].Text.ToString(true).IndexOf('¢') != -1)
+			bool isPayout = false;
+			bool isReputation = false;
+			if (displayList[entryIndex].Text.ToString(true).IndexOf('¢') != -1)
 			{
-				flag = true;
+				isPayout = true;
 			}
-			if (displayList[num2].statName.ToLowerInvariant().Contains("reputation"))
+			if (displayList[entryIndex].statName.ToLowerInvariant().Contains("reputation"))
 			{
-				flag2 = true;
+				isReputation = true;
 			}
-			if (flag || flag2)
+			if (isPayout || isReputation)
 			{
-				displayList.RemoveAt(num2);
+				displayList.RemoveAt(entryIndex);
 			}
 		}
-		return num;
+		return totalFunds;
 	}
 
 	public override void ReceiveButtonPress(string button)
