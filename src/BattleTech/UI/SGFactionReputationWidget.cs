@@ -107,7 +107,7 @@ public class SGFactionReputationWidget : MonoBehaviour
 	/// maximum of 30 gives a negative fill of 0.5.
 	/// </summary>
 	public void FillInContractChange(int repChange) {
-		bool flag = !this.CurrentFaction.DoesGainReputation;
+		bool cannotGainReputation = !this.CurrentFaction.DoesGainReputation;
 		if (this.HasFactionDef) {
 			this.factionIcon.sprite = this.CurrentFactionDef.GetSprite();
 			this.SetField(this.factionNameField, string.Format("{0}", (object) this.CurrentFactionDef.Name));
@@ -121,7 +121,7 @@ public class SGFactionReputationWidget : MonoBehaviour
 		}
 		// The score fields filled above are cleared again for factions that cannot gain
 		// reputation.
-		if (flag) {
+		if (cannotGainReputation) {
 			this.SetNoReputationOverlay(true);
 			this.SetField(this.factionScoreField, "");
 			this.SetField(this.factionScoreClassificationField, "");
@@ -133,14 +133,14 @@ public class SGFactionReputationWidget : MonoBehaviour
 			this.SetNoReputationOverlay(false);
 			this.NegativeFill.fillAmount = 0.0f;
 			this.PositiveFill.fillAmount = 0.0f;
-			float num = (float) repChange / this.simState.Constants.Finances.MaxReputationChangeOnAContract;
+			float changeShare = (float) repChange / this.simState.Constants.Finances.MaxReputationChangeOnAContract;
 			// A change of 0 takes the else branch and leaves both fills at 0.
 			if (repChange > 0) {
-				this.PositiveFill.fillAmount = Mathf.Clamp(num, 0.0f, 1f);
+				this.PositiveFill.fillAmount = Mathf.Clamp(changeShare, 0.0f, 1f);
 				this.NegativeFill.fillAmount = 0.0f;
 			} else {
-				num *= -1f;
-				this.NegativeFill.fillAmount = Mathf.Clamp(num, 0.0f, 1f);
+				changeShare *= -1f;
+				this.NegativeFill.fillAmount = Mathf.Clamp(changeShare, 0.0f, 1f);
 				this.PositiveFill.fillAmount = 0.0f;
 			}
 			this.ReputationRatingWidget.RefreshRepLevel();
@@ -152,7 +152,7 @@ public class SGFactionReputationWidget : MonoBehaviour
 	/// </summary>
 	public void RefreshWidget()
 	{
-		bool flag = !this.CurrentFaction.DoesGainReputation;
+		bool cannotGainReputation = !this.CurrentFaction.DoesGainReputation;
 		if ((UnityEngine.Object) this.ReputationRatingWidget != (UnityEngine.Object) null)
 		{
 			this.ReputationRatingWidget.RefreshRepLevel();
@@ -171,7 +171,7 @@ public class SGFactionReputationWidget : MonoBehaviour
 				this.TooltipReference.SetDefaultStateData(stateData);
 			}
 		}
-		if (flag)
+		if (cannotGainReputation)
 		{
 			this.SetNoReputationOverlay(true);
 			this.SetField(this.factionScoreField, "");
@@ -196,14 +196,14 @@ public class SGFactionReputationWidget : MonoBehaviour
 				// The fill is the share of the maximum reputation, e.g. -25 against 100 gives a
 				// negative fill of 0.25. A raw value of 0 goes to the negative bar with an amount
 				// of 0.
-				float num = Mathf.Abs(rawReputation / this.simState.Constants.Story.MaxReputation);
+				float reputationShare = Mathf.Abs(rawReputation / this.simState.Constants.Story.MaxReputation);
 				if (rawReputation > 0f)
 				{
-					this.PositiveFill.fillAmount = num;
+					this.PositiveFill.fillAmount = reputationShare;
 				}
 				else
 				{
-					this.NegativeFill.fillAmount = num;
+					this.NegativeFill.fillAmount = reputationShare;
 				}
 			}
 			// Button state is only refreshed for factions that gain reputation.
@@ -218,21 +218,21 @@ public class SGFactionReputationWidget : MonoBehaviour
 	/// </summary>
 	public void RefreshButtonState()
 	{
-		bool flag = this.simState.IsFactionAlly(this.CurrentFaction, null);
-		bool flag2 = this.simState.IsFactionEnemy(this.CurrentFaction, null);
+		bool isAlly = this.simState.IsFactionAlly(this.CurrentFaction, null);
+		bool isEnemy = this.simState.IsFactionEnemy(this.CurrentFaction, null);
 		if (this.CurrentFaction.CanAlly)
 		{
 			if (this.AllianceButtonObject != null)
 			{
 				this.AllianceButtonObject.SetActive(true);
-				if (flag)
+				if (isAlly)
 				{
 					this.BreakAllianceButton.gameObject.SetActive(true);
 					this.BreakAllianceButton.SetState(ButtonState.Enabled, false);
 					this.EnemyObject.SetActive(false);
 					this.MakeAllianceButton.gameObject.SetActive(false);
 				}
-				else if (flag2)
+				else if (isEnemy)
 				{
 					this.MakeAllianceButton.gameObject.SetActive(false);
 					this.EnemyObject.SetActive(true);
@@ -323,13 +323,13 @@ public class SGFactionReputationWidget : MonoBehaviour
 	{
 		if ((UnityEngine.Object) this.alliedTooltip != (UnityEngine.Object) null && ((IDataItemStore<string>) this.simState.DataManager.BaseDescriptionDefs).Exists("ConceptAllied"))
 		{
-			BaseDescriptionDef item = this.simState.DataManager.BaseDescriptionDefs.Get("ConceptAllied");
-			this.alliedTooltip.SetStateDataForButtonState(ButtonState.Highlighted, TooltipUtilities.GetStateDataFromObject(item));
+			BaseDescriptionDef alliedConcept = this.simState.DataManager.BaseDescriptionDefs.Get("ConceptAllied");
+			this.alliedTooltip.SetStateDataForButtonState(ButtonState.Highlighted, TooltipUtilities.GetStateDataFromObject(alliedConcept));
 		}
 		if ((UnityEngine.Object) this.enemyTooltip != (UnityEngine.Object) null && ((IDataItemStore<string>) this.simState.DataManager.BaseDescriptionDefs).Exists("ConceptEnemy"))
 		{
-			BaseDescriptionDef item2 = this.simState.DataManager.BaseDescriptionDefs.Get("ConceptEnemy");
-			this.enemyTooltip.SetDefaultStateData(TooltipUtilities.GetStateDataFromObject(item2));
+			BaseDescriptionDef enemyConcept = this.simState.DataManager.BaseDescriptionDefs.Get("ConceptEnemy");
+			this.enemyTooltip.SetDefaultStateData(TooltipUtilities.GetStateDataFromObject(enemyConcept));
 		}
 		if ((UnityEngine.Object) this.makeAllianceTooltip != (UnityEngine.Object) null)
 		{
