@@ -101,15 +101,15 @@ namespace BattleTech.UI
                 }
                 sections[def.BackgroundSection].Add(def);
             }
-            SimGameEventResult[] array = new SimGameEventResult[sections.Keys.Count];
+            SimGameEventResult[] sectionResults = new SimGameEventResult[sections.Keys.Count];
             foreach (var idx in sections.Keys)
             {
                 // choices holds UI indexes, which are mapped back here to a position in the
                 // section's list.
-                int num = FindOptionByUIIndex(choiceQuestions[idx], choices[idx]);
-                array[idx] = sections[idx][num].Results;
+                int optionIndex = FindOptionByUIIndex(choiceQuestions[idx], choices[idx]);
+                sectionResults[idx] = sections[idx][optionIndex].Results;
             }
-            results = new List<SimGameEventResult>(array);
+            results = new List<SimGameEventResult>(sectionResults);
             base.Done();
         }
 
@@ -129,16 +129,16 @@ namespace BattleTech.UI
             {
                 if (questionIdx > 0)
                 {
-                    int num;
-                    questionIdx = (num = questionIdx - 1);
+                    int previousIdx;
+                    questionIdx = (previousIdx = questionIdx - 1);
                     // Going back to a choice question pops the background that was added when
                     // leaving it. This keeps playerBackground at one entry per choice question
                     // passed.
-                    if (choiceQuestions.Contains(num) && playerBackground.Count > 0)
+                    if (choiceQuestions.Contains(previousIdx) && playerBackground.Count > 0)
                     {
                         playerBackground.RemoveAt(playerBackground.Count - 1);
                     }
-                    ShowQuestion(questions[num]);
+                    ShowQuestion(questions[previousIdx]);
                 }
                 else
                 {
@@ -240,24 +240,24 @@ namespace BattleTech.UI
                 bool onChoiceQuestion = FindChoiceQuestion(questionIdx) >= 0;
                 if (onChoiceQuestion && BTInput.Instance.DynamicActions["Camera Pan Back"].WasReleased)
                 {
-                    int num = choices[choiceQuestionIdx];
+                    int option = choices[choiceQuestionIdx];
                     int count = questions[choiceQuestions[choiceQuestionIdx]].choices.Count;
                     // Steps forward with wraparound: with 4 options, 3 becomes 0.
-                    num = (num + 1) % count;
-                    SelectOption(num);
+                    option = (option + 1) % count;
+                    SelectOption(option);
                 }
                 else if (onChoiceQuestion && BTInput.Instance.DynamicActions["Camera Pan Forward"].WasReleased)
                 {
-                    int num2 = choices[choiceQuestionIdx];
-                    int count2 = questions[choiceQuestions[choiceQuestionIdx]].choices.Count;
+                    int option = choices[choiceQuestionIdx];
+                    int count = questions[choiceQuestions[choiceQuestionIdx]].choices.Count;
                     // C# % keeps the sign of the dividend, so (0 - 1) % 4 is -1. The check below
                     // turns that into 3.
-                    num2 = (num2 - 1) % count2;
-                    if (num2 < 0)
+                    option = (option - 1) % count;
+                    if (option < 0)
                     {
-                        num2 = count2 - 1;
+                        option = count - 1;
                     }
-                    SelectOption(num2);
+                    SelectOption(option);
                 }
             }
         }
