@@ -84,20 +84,20 @@ namespace BattleTech.UI
 			if (button == "Play")
 			{
 				// If both lances are invalid, only the player lance popup is shown.
-				bool lanceValid = playerLancePreview.LanceValid;
-				bool lanceValid2 = opponentLancePreview.LanceValid;
-				if (lanceValid && lanceValid2)
+				bool playerLanceValid = playerLancePreview.LanceValid;
+				bool opponentLanceValid = opponentLancePreview.LanceValid;
+				if (playerLanceValid && opponentLanceValid)
 				{
 					LaunchMap();
 					return;
 				}
 				AudioEventManager.PlayComputerVO(ComputerVOEvents.Access_Denied, null, null);
-				if (!lanceValid)
+				if (!playerLanceValid)
 				{
 					GenericPopupBuilder.Create("Player Lance Invalid", "Lances must contain at least one 'Mech and MechWarror, and fit the given match size.").AddFader(null, 0f, true).Render();
 					return;
 				}
-				if (!lanceValid2)
+				if (!opponentLanceValid)
 				{
 					GenericPopupBuilder.Create("Opposing Lance Invalid", "Lances must contain at least one 'Mech and MechWarror, and fit the given match size.").AddFader(null, 0f, true).Render();
 					return;
@@ -159,12 +159,12 @@ namespace BattleTech.UI
 			this.stockMechs = new List<MechDef>();
 			loadRequest.AddAllOfTypeLoadRequest<MechDef>(BattleTechResourceType.MechDef, delegate(string id, MechDef mechDef)
 			{
-				MechDef mechDef2 = new MechDef(mechDef, null, true);
-				mechDef2.Refresh();
+				MechDef mechCopy = new MechDef(mechDef, null, true);
+				mechCopy.Refresh();
 				// Mechs tagged unit_unlocked are left out of the stock list.
-				if (MechValidationRules.MechIsValidForSkirmish(mechDef2, false) && !mechDef2.MechTags.Contains("unit_unlocked"))
+				if (MechValidationRules.MechIsValidForSkirmish(mechCopy, false) && !mechCopy.MechTags.Contains("unit_unlocked"))
 				{
-					this.stockMechs.Add(mechDef2);
+					this.stockMechs.Add(mechCopy);
 				}
 			}, new bool?(true));
 			this.allLances = new List<LanceDef>();
@@ -212,7 +212,7 @@ namespace BattleTech.UI
 			this.playerSettings.LastUsedLances.RequestAndRefresh(base.uiManager.dataManager, delegate()
 			{
 				this.maxCBills = MultiplayerMenuOptions.LanceSizeDefDefaultDefinitions[battleValueIdx].MaxCBills;
-				List<int> list = new List<int>();
+				List<int> budgets = new List<int>();
 				// Every budget except the last draws lances from its own bucket and from every
 				// bucket at a lower index. With four budgets, index 2 uses indices 2, 1 and 0,
 				// while index 3 uses only index 3.
@@ -220,23 +220,23 @@ namespace BattleTech.UI
 				{
 					for (int i = battleValueIdx; i >= 0; i--)
 					{
-						list.Add(MultiplayerMenuOptions.LanceSizeDefDefaultDefinitions[i].MaxCBills);
+						budgets.Add(MultiplayerMenuOptions.LanceSizeDefDefaultDefinitions[i].MaxCBills);
 					}
 				}
 				else
 				{
-					list.Add(MultiplayerMenuOptions.LanceSizeDefDefaultDefinitions[battleValueIdx].MaxCBills);
+					budgets.Add(MultiplayerMenuOptions.LanceSizeDefDefaultDefinitions[battleValueIdx].MaxCBills);
 				}
-				List<LanceDef> list2 = new List<LanceDef>();
-				foreach (int key in list)
+				List<LanceDef> lances = new List<LanceDef>();
+				foreach (int key in budgets)
 				{
-					list2.AddRange(this.lancesByBV[key]);
+					lances.AddRange(this.lancesByBV[key]);
 				}
 				// Both panels get the same lance pool and the same saved lance, keyed by budget.
 				// Each keeps its own lastLanceId. The curtain is hidden only after both panels are
 				// set.
-				playerLancePreview.SetData("Player Lance", "Random Lance", uiManager.dataManager, "bf40fd39-ccf9-47c4-94a6-061809681140", HeraldryDef.HeraldyrDef_SinglePlayerSkirmishPlayer1, list2, stockMechs, allPilots, playerSettings.LastUsedLances[CostToUID(maxCBills)], 4, maxCBills, true, false, new UnityAction<LanceDef>(OnLanceUpdated), playerLancePreview.lastLanceId);
-				opponentLancePreview.SetData("Opposing Force", "Unknown Enemy Forces", uiManager.dataManager, "757173dd-b4e1-4bb5-9bee-d78e623cc867", HeraldryDef.HeraldyrDef_SinglePlayerSkirmishPlayer2, list2, stockMechs, allPilots, playerSettings.LastUsedLances[CostToUID(maxCBills)], 4, maxCBills, true, false, new UnityAction<LanceDef>(OnLanceUpdated), opponentLancePreview.lastLanceId);
+				playerLancePreview.SetData("Player Lance", "Random Lance", uiManager.dataManager, "bf40fd39-ccf9-47c4-94a6-061809681140", HeraldryDef.HeraldyrDef_SinglePlayerSkirmishPlayer1, lances, stockMechs, allPilots, playerSettings.LastUsedLances[CostToUID(maxCBills)], 4, maxCBills, true, false, new UnityAction<LanceDef>(OnLanceUpdated), playerLancePreview.lastLanceId);
+				opponentLancePreview.SetData("Opposing Force", "Unknown Enemy Forces", uiManager.dataManager, "757173dd-b4e1-4bb5-9bee-d78e623cc867", HeraldryDef.HeraldyrDef_SinglePlayerSkirmishPlayer2, lances, stockMechs, allPilots, playerSettings.LastUsedLances[CostToUID(maxCBills)], 4, maxCBills, true, false, new UnityAction<LanceDef>(OnLanceUpdated), opponentLancePreview.lastLanceId);
 				LoadingCurtain.Hide(true);
 			});
 		}
@@ -291,18 +291,18 @@ namespace BattleTech.UI
 			LanceConfiguration lanceConfiguration = new LanceConfiguration();
 			for (int i = 0; i < this.playerLancePreview.loadoutSlots.Length; i++)
 			{
-				LanceLoadoutSlot lanceLoadoutSlot = this.playerLancePreview.loadoutSlots[i];
-				if (lanceLoadoutSlot.SelectedMech != null && lanceLoadoutSlot.SelectedPilot != null)
+				LanceLoadoutSlot playerSlot = this.playerLancePreview.loadoutSlots[i];
+				if (playerSlot.SelectedMech != null && playerSlot.SelectedPilot != null)
 				{
-					lanceConfiguration.AddUnit(this.playerLancePreview.playerGUID, lanceLoadoutSlot.SelectedMech.MechDef, lanceLoadoutSlot.SelectedPilot.Pilot.pilotDef);
+					lanceConfiguration.AddUnit(this.playerLancePreview.playerGUID, playerSlot.SelectedMech.MechDef, playerSlot.SelectedPilot.Pilot.pilotDef);
 				}
 			}
 			for (int j = 0; j < this.opponentLancePreview.loadoutSlots.Length; j++)
 			{
-				LanceLoadoutSlot lanceLoadoutSlot2 = this.opponentLancePreview.loadoutSlots[j];
-				if (lanceLoadoutSlot2.SelectedMech != null && lanceLoadoutSlot2.SelectedPilot != null)
+				LanceLoadoutSlot opponentSlot = this.opponentLancePreview.loadoutSlots[j];
+				if (opponentSlot.SelectedMech != null && opponentSlot.SelectedPilot != null)
 				{
-					lanceConfiguration.AddUnit(this.opponentLancePreview.playerGUID, lanceLoadoutSlot2.SelectedMech.MechDef, lanceLoadoutSlot2.SelectedPilot.Pilot.pilotDef);
+					lanceConfiguration.AddUnit(this.opponentLancePreview.playerGUID, opponentSlot.SelectedMech.MechDef, opponentSlot.SelectedPilot.Pilot.pilotDef);
 				}
 			}
 			return lanceConfiguration;
