@@ -14,13 +14,13 @@ namespace BattleTech.UI
 			{
 				while (enumerator.MoveNext())
 				{
-					GameObject gameObject = enumerator.Current;
-					gameObject.SetActive(false);
+					GameObject leftArrow = enumerator.Current;
+					leftArrow.SetActive(false);
 				}
 			}
-			foreach (GameObject gameObject2 in RightArrows)
+			foreach (GameObject rightArrow in RightArrows)
 			{
-				gameObject2.SetActive(false);
+				rightArrow.SetActive(false);
 			}
 			CurrAnimStep = 0;
 			TimePerDay = (float)simState.Constants.Time.DayElapseTimeNormal;
@@ -30,13 +30,13 @@ namespace BattleTech.UI
 		{
 			if (!isMoving)
 			{
-				foreach (GameObject gameObject in LeftArrows)
+				foreach (GameObject leftArrow in LeftArrows)
 				{
-					gameObject.SetActive(false);
+					leftArrow.SetActive(false);
 				}
-				foreach (GameObject gameObject2 in RightArrows)
+				foreach (GameObject rightArrow in RightArrows)
 				{
-					gameObject2.SetActive(false);
+					rightArrow.SetActive(false);
 				}
 				RightSideDiamondAnim.DORewind();
 				LeftSideDiamondAnim.DORewind();
@@ -47,20 +47,20 @@ namespace BattleTech.UI
 
 		public void UpdateAnimation(float elapsedTime)
 		{
-			float num = (float)LeftArrows.Count;
-			float num2 = TimePerDay / num;
+			float arrowCount = (float)LeftArrows.Count;
+			float stepDuration = TimePerDay / arrowCount;
 			// The day is split into one step per arrow. With TimePerDay 4 and 4 arrows, each step
 			// lasts 1 s, so 2.5 s elapsed gives step 2.
-			int num3 = (int)Math.Floor((double)(elapsedTime / num2));
+			int step = (int)Math.Floor((double)(elapsedTime / stepDuration));
 			// A step equal to the arrow count matches no arrow and hides them all; only larger
 			// steps wrap to 0.
-			if (num3 > LeftArrows.Count)
+			if (step > LeftArrows.Count)
 			{
-				num3 = 0;
+				step = 0;
 			}
-			if (CurrAnimStep != num3)
+			if (CurrAnimStep != step)
 			{
-				CurrAnimStep = num3;
+				CurrAnimStep = step;
 				SetAnimStep(CurrAnimStep);
 			}
 		}
@@ -69,14 +69,14 @@ namespace BattleTech.UI
 		{
 			for (int i = 0; i < LeftArrows.Count; i++)
 			{
-				bool flag = false;
+				bool isCurrentStep = false;
 				if (i == step)
 				{
-					flag = true;
+					isCurrentStep = true;
 				}
-				LeftArrows[i].SetActive(flag);
+				LeftArrows[i].SetActive(isCurrentStep);
 				// RightArrows needs at least as many entries as LeftArrows.
-				RightArrows[i].SetActive(flag);
+				RightArrows[i].SetActive(isCurrentStep);
 			}
 		}
 
