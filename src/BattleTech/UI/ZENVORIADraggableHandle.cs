@@ -83,13 +83,13 @@ namespace BattleTech.UI
             RectTransform transform = gameObject.GetComponent<RectTransform>();
             // Each size takes the larger of the layout value and the prefab's rect. For example,
             // width 100, min 80 and preferred 120 give min 100, preferred 120 and sizeDelta 120.
-            Rect rect = new Rect(0f, 0f, Mathf.Max(LayoutUtility.GetMinWidth(this.HandlePrefabTransform), this.HandlePrefabTransform.rect.width), Mathf.Max(LayoutUtility.GetMinHeight(this.HandlePrefabTransform), this.HandlePrefabTransform.rect.height));
-            Rect rect2 = new Rect(0f, 0f, Mathf.Max(LayoutUtility.GetPreferredWidth(this.HandlePrefabTransform), this.HandlePrefabTransform.rect.width), Mathf.Max(LayoutUtility.GetPreferredHeight(this.HandlePrefabTransform), this.HandlePrefabTransform.rect.height));
-            component.minWidth = rect.width;
-            component.minHeight = rect.height;
-            component.preferredWidth = rect2.width;
-            component.preferredHeight = rect2.height;
-            transform.sizeDelta = new Vector2(Mathf.Max(rect.width, rect2.width), Mathf.Max(rect.height, rect2.height));
+            Rect minSize = new Rect(0f, 0f, Mathf.Max(LayoutUtility.GetMinWidth(this.HandlePrefabTransform), this.HandlePrefabTransform.rect.width), Mathf.Max(LayoutUtility.GetMinHeight(this.HandlePrefabTransform), this.HandlePrefabTransform.rect.height));
+            Rect preferredSize = new Rect(0f, 0f, Mathf.Max(LayoutUtility.GetPreferredWidth(this.HandlePrefabTransform), this.HandlePrefabTransform.rect.width), Mathf.Max(LayoutUtility.GetPreferredHeight(this.HandlePrefabTransform), this.HandlePrefabTransform.rect.height));
+            component.minWidth = minSize.width;
+            component.minHeight = minSize.height;
+            component.preferredWidth = preferredSize.width;
+            component.preferredHeight = preferredSize.height;
+            transform.sizeDelta = new Vector2(Mathf.Max(minSize.width, preferredSize.width), Mathf.Max(minSize.height, preferredSize.height));
             gameObject.transform.SetParent(this.GetRootHandleTransform(), true);
             return new DragDropHandle<TData> { 
                 Data = data,
@@ -114,34 +114,34 @@ namespace BattleTech.UI
             {
                 return;
             }
-            List<RaycastResult> list = new List<RaycastResult>();
-            List<IDragDropZone> list2 = new List<IDragDropZone>();
+            List<RaycastResult> raycastResults = new List<RaycastResult>();
+            List<IDragDropZone> zones = new List<IDragDropZone>();
             IDragDropZone zone = null;
             // Hits come back nearest first, and the first zone whose ValidDropZone is true wins.
-            EventSystem.current.RaycastAll(eventData, list);
-            list2.AddRange(from d in from raycast in list select raycast.gameObject.GetComponent<IDragDropZone>() where d != null select d);
-            zone = list2.FirstOrDefault<IDragDropZone>(d => d.ValidDropZone());
+            EventSystem.current.RaycastAll(eventData, raycastResults);
+            zones.AddRange(from d in from raycast in raycastResults select raycast.gameObject.GetComponent<IDragDropZone>() where d != null select d);
+            zone = zones.FirstOrDefault<IDragDropZone>(d => d.ValidDropZone());
             // Fallback: a raycast at each of the handle's four corners accepts a drop when the
             // handle overlaps a zone but the pointer does not. Distinct removes zones hit by more
             // than one corner.
             if (zone == null)
             {
-                list2.Clear();
+                zones.Clear();
                 Vector3[] worldCorners = new Vector3[4];
                 this._handle.HandleTransform.GetWorldCorners(worldCorners);
-                Vector3[] vectorArray2 = worldCorners;
-                for (int i = 0; i < vectorArray2.Length; i++)
+                Vector3[] corners = worldCorners;
+                for (int i = 0; i < corners.Length; i++)
                 {
-                    Vector3 vector = vectorArray2[i];
-                    list.Clear();
+                    Vector3 corner = corners[i];
+                    raycastResults.Clear();
                     PointerEventData cornerEventData = new PointerEventData(EventSystem.current) {
-                        position = vector
+                        position = corner
                     };
-                    EventSystem.current.RaycastAll(cornerEventData, list);
-                    list2.AddRange((from raycast in list where raycast.gameObject.GetComponent<IDragDropZone>() != null select raycast).Select<RaycastResult, IDragDropZone>(raycast => raycast.gameObject.GetComponent<IDragDropZone>()));
+                    EventSystem.current.RaycastAll(cornerEventData, raycastResults);
+                    zones.AddRange((from raycast in raycastResults where raycast.gameObject.GetComponent<IDragDropZone>() != null select raycast).Select<RaycastResult, IDragDropZone>(raycast => raycast.gameObject.GetComponent<IDragDropZone>()));
                 }
-                list2 = list2.Distinct<IDragDropZone>().ToList<IDragDropZone>();
-                zone = list2.FirstOrDefault<IDragDropZone>(d => d.ValidDropZone());
+                zones = zones.Distinct<IDragDropZone>().ToList<IDragDropZone>();
+                zone = zones.FirstOrDefault<IDragDropZone>(d => d.ValidDropZone());
             }
             if (zone == null)
             {
