@@ -1081,26 +1081,26 @@ namespace BattleTech.UI
             // The event's own requirements are tested on the chosen target. Additional
             // requirements use the sim's tags and stats for their own scope and stop at the first
             // failure.
-            bool flag = SimGameState.MeetsRequirements(eventDef.Requirements, tagSet, statCollection, entry);
-            if (flag && eventDef.AdditionalRequirements != null)
+            bool passed = SimGameState.MeetsRequirements(eventDef.Requirements, tagSet, statCollection, entry);
+            if (passed && eventDef.AdditionalRequirements != null)
             {
                 foreach (RequirementDef additionalRequirement in eventDef.AdditionalRequirements)
                 {
-                    TagSet tagSet2 = this.Sim.GetTagsByScope(additionalRequirement.Scope);
-                    StatCollection statCollection2 = this.Sim.GetStatsByScope(additionalRequirement.Scope);
-                    if (!SimGameState.MeetsRequirements(additionalRequirement, tagSet2, statCollection2, entry))
+                    TagSet scopeTags = this.Sim.GetTagsByScope(additionalRequirement.Scope);
+                    StatCollection scopeStats = this.Sim.GetStatsByScope(additionalRequirement.Scope);
+                    if (!SimGameState.MeetsRequirements(additionalRequirement, scopeTags, scopeStats, entry))
                     {
-                        flag = false;
+                        passed = false;
                         break;
                     }
 
-                    if (!flag)
+                    if (!passed)
                         break;
                 }
             }
             // Runs even when the requirements failed, so its log lines always reach the report.
-            bool flag2 = CheckAdditionalObjects(eventDef, entry);
-            if (flag & flag2)
+            bool additionalObjectsMet = CheckAdditionalObjects(eventDef, entry);
+            if (passed & additionalObjectsMet)
             {
                 SimGameForcedEvent simGameForcedEvent = new SimGameForcedEvent();
                 simGameForcedEvent.Scope = scope;
@@ -1108,12 +1108,12 @@ namespace BattleTech.UI
                 simGameForcedEvent.MinDaysWait = 0;
                 simGameForcedEvent.MaxDaysWait = 0;
                 simGameForcedEvent.Probability = 100;
-                // flag now holds whether the sim accepted the event, so a refusal also shows the
+                // passed now holds whether the sim accepted the event, so a refusal also shows the
                 // report.
-                flag = this.Sim.DEBUG_AddSpecialEventAndPopulateAdditionalObjects(simGameForcedEvent, targetPilot, entry);
+                passed = this.Sim.DEBUG_AddSpecialEventAndPopulateAdditionalObjects(simGameForcedEvent, targetPilot, entry);
             }
 
-            if (!flag || !flag2)
+            if (!passed || !additionalObjectsMet)
             {
                 rightText[0].SetText(entry.ToString());
                 failureText.gameObject.SetActive(true);
@@ -1132,8 +1132,8 @@ namespace BattleTech.UI
         {
             if (def.AdditionalObjects.Length == 0)
                 return true;
-            List<Pilot> list = this.Sim.PilotRoster.ToList();
-            List<MechDef> list2 = new List<MechDef>((IEnumerable<MechDef>)this.Sim.ActiveMechs.Values);
+            List<Pilot> pilots = this.Sim.PilotRoster.ToList();
+            List<MechDef> mechs = new List<MechDef>((IEnumerable<MechDef>)this.Sim.ActiveMechs.Values);
             entry.Log("/// Testing Tags and StatCollections for AdditionalObjects ///");
             foreach (SimGameEventObject additionalObject in def.AdditionalObjects)
             {
@@ -1141,7 +1141,7 @@ namespace BattleTech.UI
                 {
                     case EventScope.SecondaryMechWarrior:
                     case EventScope.TertiaryMechWarrior:
-                        foreach (Pilot current in list)
+                        foreach (Pilot current in pilots)
                         {
                             entry.Log(string.Format("/// Testing Tags/Stats on Pilot: {0} ///", (object)current.Name));
                             TagSet tags = current.pilotDef.PilotTags;
@@ -1153,7 +1153,7 @@ namespace BattleTech.UI
                         }
                         break;
                     case EventScope.SecondaryMech:
-                        foreach (MechDef current in list2)
+                        foreach (MechDef current in mechs)
                         {
                             entry.Log(string.Format("/// Testing Tags/Stats on Mech: {0} ///", (object)current.Name));
                             TagSet tags = current.MechTags;
