@@ -50,27 +50,27 @@ namespace BattleTech.UI
         {
             public int Compare(ZENVORIADropdownOptionData x, ZENVORIADropdownOptionData y)
             {
-                int num = 0;
-                int num2 = -1;
-                int num3 = -1;
-                int num4;
-                if ((x != null) && int.TryParse(x.DisplayText.ToString(true), out num4))
+                int result = 0;
+                int xValue = -1;
+                int yValue = -1;
+                int parsedX;
+                if ((x != null) && int.TryParse(x.DisplayText.ToString(true), out parsedX))
                 {
-                    num2 = num4;
+                    xValue = parsedX;
                 }
-                int num5;
-                if ((y != null) && int.TryParse(y.DisplayText.ToString(true), out num5))
+                int parsedY;
+                if ((y != null) && int.TryParse(y.DisplayText.ToString(true), out parsedY))
                 {
-                    num3 = num5;
+                    yValue = parsedY;
                 }
                 // If either side is null, not an integer, or below 1, the two count as equal and
                 // keep no defined order.
-                if ((num2 < 1) || (num3 < 1))
+                if ((xValue < 1) || (yValue < 1))
                 {
-                    return num;
+                    return result;
                 }
-                num = num3.CompareTo(num2);
-                return num;
+                result = yValue.CompareTo(xValue);
+                return result;
             }
         }
     }
