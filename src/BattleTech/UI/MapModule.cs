@@ -141,35 +141,36 @@ namespace BattleTech.UI
             {
                 tagSet.Add("mood_mapTypeArena");
             }
-            List<Mood_MDD> list = new List<Mood_MDD>();
-            Mood_MDD mood_MDD = MetadataDatabase.Instance.GetMood("Baseline");
+            List<Mood_MDD> moods = new List<Mood_MDD>();
+            Mood_MDD baselineMood = MetadataDatabase.Instance.GetMood("Baseline");
             if (currentBiomeSkin == Biome.BIOMESKIN.UNDEFINED || currentBiomeSkin == Biome.BIOMESKIN.generic)
             {
                 Debug.LogWarning($"Invalid biome skin [{currentBiomeSkin}]. Populating mood list with [Baseline].", this);
-                list.Add(mood_MDD);
+                moods.Add(baselineMood);
             }
             else
             {
-                list = MetadataDatabase.Instance.GetSupportedMoodsForBiome(currentBiomeSkin, tagSet);
+                moods = MetadataDatabase.Instance.GetSupportedMoodsForBiome(currentBiomeSkin, tagSet);
             }
             // The lookup can return an empty list. Falling back to Baseline means the mood
             // dropdown always gets at least one option.
-            if (list.Count == 0)
+            if (moods.Count == 0)
             {
                 Debug.LogWarning($"No valid moods were found for biome [{currentBiomeSkin}]. Populating mood list with [Baseline].", this);
-                list.Add(mood_MDD);
+                moods.Add(baselineMood);
             }
-            List<BattleMood> list2 = new List<BattleMood>();
-            foreach (Mood_MDD item in list)
+            List<BattleMood> battleMoods = new List<BattleMood>();
+            foreach (Mood_MDD item in moods)
             {
-                BattleMood battleMood = new BattleMood();
-                battleMood.Name = item.Name;
-                battleMood.FriendlyName = item.FriendlyName;
-                battleMood.Path = "MOOD_PATH_UNSET";
-                BattleMood item2 = battleMood;
-                list2.Add(item2);
+                BattleMood battleMood = new BattleMood
+                {
+                    Name = item.Name,
+                    FriendlyName = item.FriendlyName,
+                    Path = "MOOD_PATH_UNSET"
+                };
+                battleMoods.Add(battleMood);
             }
-            SetBattleMoods(list2.ToArray());
+            SetBattleMoods(battleMoods.ToArray());
         }
 
         public void SetInteractable(bool interactable)
@@ -240,17 +241,17 @@ namespace BattleTech.UI
         /// </summary>
         public int GetDefaultMapSelection(int defaultSelection)
         {
-            int num = 0;
+            int optionIndex = 0;
             ApplicationConstants applicationConstants = UnityGameInstance.BattleTechGame.ApplicationConstants;
             string value = ((!UnityGameInstance.BattleTechGame.NetworkGameInstance.IsNetworkGameActive()) ? applicationConstants.DefaultSinglePlayerMapName : applicationConstants.DefaultMultiplayerMapName);
             foreach (ZENVORIA_Dropdown.OptionData option in mapDropdown.options)
             {
                 if ((option.data as MapAndEncounters).Map.MapName == value)
                 {
-                    defaultSelection = num;
+                    defaultSelection = optionIndex;
                     break;
                 }
-                num++;
+                optionIndex++;
             }
             return defaultSelection;
         }
@@ -281,12 +282,12 @@ namespace BattleTech.UI
             if (mapMoodDropdown.options.Count > 0)
             {
                 // The integer Random.Range excludes its max. With 4 moods this picks 0 to 3.
-                int num = UnityEngine.Random.Range(0, mapMoodDropdown.options.Count);
+                int moodIndex = UnityEngine.Random.Range(0, mapMoodDropdown.options.Count);
                 if (selectDefaultMood)
                 {
-                    num = GetDefaultMoodSelection(num);
+                    moodIndex = GetDefaultMoodSelection(moodIndex);
                 }
-                mapMoodDropdown.value = num;
+                mapMoodDropdown.value = moodIndex;
             }
         }
 
@@ -295,17 +296,17 @@ namespace BattleTech.UI
         /// </summary>
         public int GetDefaultMoodSelection(int defaultSelection)
         {
-            int num = 0;
+            int optionIndex = 0;
             ApplicationConstants applicationConstants = UnityGameInstance.BattleTechGame.ApplicationConstants;
             string value = ((!UnityGameInstance.BattleTechGame.NetworkGameInstance.IsNetworkGameActive()) ? applicationConstants.DefaultSinglePlayerMoodName : applicationConstants.DefaultMultiplayerMoodName);
             foreach (ZENVORIA_Dropdown.OptionData option in mapMoodDropdown.options)
             {
                 if ((option.data as BattleMood).Name == value)
                 {
-                    defaultSelection = num;
+                    defaultSelection = optionIndex;
                     break;
                 }
-                num++;
+                optionIndex++;
             }
             return defaultSelection;
         }
