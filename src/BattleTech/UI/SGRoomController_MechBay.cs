@@ -101,10 +101,10 @@ namespace BattleTech.UI
 				return;
 			}
 			string str = "yang";
-			bool flag = this.simState.CurDropship == DropshipType.Argo && !this.simState.CompanyStats.GetValue<bool>("COMPANY_HasVisitedRoom_MechBay");
-			bool flag2 = false;
-			string text = (!flag) ? ((flag2 ? "_news" : "")) : "_first";
-			string vo = string.Format("enterroom_{0}{1}", str, text);
+			bool isFirstVisit = this.simState.CurDropship == DropshipType.Argo && !this.simState.CompanyStats.GetValue<bool>("COMPANY_HasVisitedRoom_MechBay");
+			bool hasNews = false;
+			string suffix = (!isFirstVisit) ? ((hasNews ? "_news" : "")) : "_first";
+			string vo = string.Format("enterroom_{0}{1}", str, suffix);
 			AudioEventManager.PlayAudioEvent("audioeventdef_simgame_vo_barks", vo, WwiseManager.GlobalAudioObject, null);
 		}
 
@@ -264,8 +264,8 @@ namespace BattleTech.UI
 				// Lights reach full brightness over the first quarter: t 0.1 gives 0.4.
 				while (t <= 1f)
 				{
-					float num = Mathf.Lerp(1f, 0f, t);
-					this.simState.CameraController.postProcess.fade = num;
+					float fade = Mathf.Lerp(1f, 0f, t);
+					this.simState.CameraController.postProcess.fade = fade;
 					t += fadeRate * Time.deltaTime;
 					if (spinRoom)
 					{
@@ -370,19 +370,19 @@ namespace BattleTech.UI
 				{
 					// Fade-in: fade rises from 0 to 1, the spin goes from -2 to 0 degrees, and
 					// lights dim over the last quarter of t.
-					float num2 = Mathf.Lerp(0f, 1f, t);
-					this.simState.CameraController.postProcess.fade = num2;
+					float fade = Mathf.Lerp(0f, 1f, t);
+					this.simState.CameraController.postProcess.fade = fade;
 					t += fadeRate * Time.deltaTime;
 					if (spinRoom)
 					{
-						float y2 = Mathf.SmoothStep(-2f, 0f, t);
-						Quaternion localRotation2 = default(Quaternion);
-						localRotation2.eulerAngles = new Vector3(0f, y2, 0f);
-						this.simState.CameraController.mechLabSpin.transform.localRotation = localRotation2;
+						float y = Mathf.SmoothStep(-2f, 0f, t);
+						Quaternion localRotation = default(Quaternion);
+						localRotation.eulerAngles = new Vector3(0f, y, 0f);
+						this.simState.CameraController.mechLabSpin.transform.localRotation = localRotation;
 						if (this.simState.CameraController.mechBay != null)
 						{
-							float brightness2 = Mathf.Clamp01((1f - t) / 0.25f);
-							this.simState.CameraController.mechBay.SetLightBrightness(brightness2);
+							float brightness = Mathf.Clamp01((1f - t) / 0.25f);
+							this.simState.CameraController.mechBay.SetLightBrightness(brightness);
 						}
 					}
 					yield return null;
