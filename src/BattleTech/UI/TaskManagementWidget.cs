@@ -100,35 +100,35 @@ namespace BattleTech.UI
         public void OnSortUp(TaskManagementElement element)
         {
             // A row's index in allMechElements is also used as its index in mechLabQueue and as
-            // its sibling index, so all three move together. The first row (num = -1) does not
+            // its sibling index, so all three move together. The first row (newIndex = -1) does not
             // move.
-            var num = allMechElements.IndexOf(element) - 1;
-            if (num < 0) return;
+            var newIndex = allMechElements.IndexOf(element) - 1;
+            if (newIndex < 0) return;
             allMechElements.Remove(element);
-            allMechElements.Insert(num, element);
+            allMechElements.Insert(newIndex, element);
 
             // This reorders the list returned by Sim.MechLabQueue, not a display-only copy held
             // here.
             mechLabQueue.Remove(element.Entry);
-            mechLabQueue.Insert(num, element.Entry);
+            mechLabQueue.Insert(newIndex, element.Entry);
 
-            element.transform.SetSiblingIndex(num);
+            element.transform.SetSiblingIndex(newIndex);
             modified = true;
         }
 
         public void OnSortDown(TaskManagementElement element)
         {
-            // The last row cannot move down: for example, with 4 rows, moving row 3 gives num = 4,
+            // The last row cannot move down: for example, with 4 rows, moving row 3 gives newIndex = 4,
             // which is not less than Count.
-            var num = allMechElements.IndexOf(element) + 1;
-            if (num >= allMechElements.Count) return;
+            var newIndex = allMechElements.IndexOf(element) + 1;
+            if (newIndex >= allMechElements.Count) return;
             allMechElements.Remove(element);
-            allMechElements.Insert(num, element);
+            allMechElements.Insert(newIndex, element);
 
             mechLabQueue.Remove(element.Entry);
-            mechLabQueue.Insert(num, element.Entry);
+            mechLabQueue.Insert(newIndex, element.Entry);
 
-            element.transform.SetSiblingIndex(num);
+            element.transform.SetSiblingIndex(newIndex);
             modified = true;
         }
 
