@@ -62,15 +62,15 @@ namespace BattleTech.UI
 				{
 					if (this.TargetedCombatant != null)
 					{
-						int num = selectedActor.WalkHeat;
+						int heat = selectedActor.WalkHeat;
 						for (int i = 0; i < selectedActor.Weapons.Count; i++)
 						{
 							if (selectedActor.Weapons[i].IsEnabled && selectedActor.Weapons[i].WillFire && selectedActor.Weapons[i].WeaponCategoryValue.CanUseInMelee)
 							{
-								num += (int)selectedActor.Weapons[i].HeatGenerated;
+								heat += (int)selectedActor.Weapons[i].HeatGenerated;
 							}
 						}
-						return num;
+						return heat;
 					}
 					if (this.SelectedActor.Pathing.CurrentPath != null && this.SelectedActor.Pathing.CurrentPath.Count > 0)
 					{
@@ -142,8 +142,8 @@ namespace BattleTech.UI
 						this.AllPossibleTargets = GetAllMeleeTargets();
 						this.AllPossibleTargets.Sort(delegate(ICombatant x, ICombatant y)
 						{
-							float num = Vector3.Distance(x.CurrentPosition, this.SelectedActor.CurrentPosition);
-							return num.CompareTo(Vector3.Distance(y.CurrentPosition, this.SelectedActor.CurrentPosition));
+							float distanceX = Vector3.Distance(x.CurrentPosition, this.SelectedActor.CurrentPosition);
+							return distanceX.CompareTo(Vector3.Distance(y.CurrentPosition, this.SelectedActor.CurrentPosition));
 						});
 						this.HUD.InWorldMgr.ShowMeleeTargets(this.AllPossibleTargets, this.PotentialMeleeTarget);
 					}
@@ -288,23 +288,23 @@ namespace BattleTech.UI
 				}
 				this.SelectedActor.Pathing.Update(worldPos, true);
 			}
-			bool flag = this.SelectedActor.Pathing.ResultDestination != this.LastPathDest || updateEverything;
+			bool destinationChanged = this.SelectedActor.Pathing.ResultDestination != this.LastPathDest || updateEverything;
 			this.LastPathDest = this.SelectedActor.Pathing.ResultDestination;
 			// A locked position is recalculated on every update, even when the path destination
 			// did not change.
-			if (flag || this.IsPositionLocked)
+			if (destinationChanged || this.IsPositionLocked)
 			{
 				this.RecalcPossibleTargets();
 				this.FiringPreview.Recalc(this.SelectedActor, this.PreviewPos, this.PreviewRot, true, false);
 				this.ModifyRangeIndicators(true);
 			}
-			if (flag)
+			if (destinationChanged)
 			{
 				this.HUD.WeaponPanel.RefreshInfoForPosition(false);
 			}
 			if (this.Orders == null)
 			{
-				CombatMovementReticle.Instance.UpdateReticle(this.SelectedActor, worldPos, false, this.PotentialMeleeTarget != null, this.HasTarget, flag);
+				CombatMovementReticle.Instance.UpdateReticle(this.SelectedActor, worldPos, false, this.PotentialMeleeTarget != null, this.HasTarget, destinationChanged);
 				return;
 			}
 			this.HideRangeIndicators();
