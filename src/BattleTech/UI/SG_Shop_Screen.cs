@@ -549,13 +549,13 @@ namespace BattleTech.UI
                     {
                         mechPartDef = simState.DataManager.MechDefs.Get( mechPartDefId );
                     }
-                    MechDef mechPartDef2 = new MechDef( mechPartDef, null, true );
-                    mechPartDef2.Refresh();
+                    MechDef mechPartCopy = new MechDef( mechPartDef, null, true );
+                    mechPartCopy.Refresh();
 
-                    if ( mechPartDef2 != null )
+                    if ( mechPartCopy != null )
                     {
                         InventoryDataObject_ShopMechPart newWeaponRef = new InventoryDataObject_ShopMechPart();
-                        newWeaponRef.Init( mechPartDef2, itemDef, shop, simState, dm, targetWidget, itemDef.Count, isSelling, OnItemSelected );
+                        newWeaponRef.Init( mechPartCopy, itemDef, shop, simState, dm, targetWidget, itemDef.Count, isSelling, OnItemSelected );
                         this.inventoryWidget.AddItemToInventory( newWeaponRef, isBulkAdd );
                         newWeaponRef.SetItemDraggable( false );
                     }
@@ -572,12 +572,12 @@ namespace BattleTech.UI
                         {
                             fullMechDef = simState.DataManager.MechDefs.Get( fullMechDefId );
                         }
-                        MechDef fullmechDef2 = new MechDef( fullMechDef, null, true );
-                        fullmechDef2.Refresh();
-                        if ( fullmechDef2 != null )
+                        MechDef fullMechCopy = new MechDef( fullMechDef, null, true );
+                        fullMechCopy.Refresh();
+                        if ( fullMechCopy != null )
                         {
                             InventoryDataObject_ShopFullMech newFullMechRef = new InventoryDataObject_ShopFullMech();
-                            newFullMechRef.Init( fullmechDef2, itemDef, shop, simState, dm, targetWidget, itemDef.Count, isSelling, OnItemSelected );
+                            newFullMechRef.Init( fullMechCopy, itemDef, shop, simState, dm, targetWidget, itemDef.Count, isSelling, OnItemSelected );
                             this.inventoryWidget.AddItemToInventory( newFullMechRef, isBulkAdd );
                             newFullMechRef.SetItemDraggable( false );
                         }
