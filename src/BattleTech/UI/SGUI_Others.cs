@@ -418,23 +418,23 @@ namespace BattleTech.UI {
             burnRate.SetText(burndown.ToString(), new object[] { });
 
             FinancesConstantsDef financeConstants = Sim.Constants.Finances;
-            // value is the burn over BurndownDayLength days, and it is the divisor for the bar.
-            // value2 is the share of the quarter's burndown for the days already gone
+            // windowBurn is the burn over BurndownDayLength days, and it is the divisor for the bar.
+            // burnSoFar is the share of the quarter's burndown for the days already gone
             // (QuarterLength - daysRemaining). Example: burndown 90000, QuarterLength 90,
-            // daysRemaining 60 gives value2 = 1000 * 30 = 30000.
-            float value = (float)burndown * ((float)financeConstants.BurndownDayLength / (float)financeConstants.QuarterLength);
-            float value2 = ((float)burndown / (float)financeConstants.QuarterLength * (float)(financeConstants.QuarterLength - daysRemaining));
+            // daysRemaining 60 gives burnSoFar = 1000 * 30 = 30000.
+            float windowBurn = (float)burndown * ((float)financeConstants.BurndownDayLength / (float)financeConstants.QuarterLength);
+            float burnSoFar = ((float)burndown / (float)financeConstants.QuarterLength * (float)(financeConstants.QuarterLength - daysRemaining));
           
             // Only the bar and the months figure use this reduced amount. The funds label above
             // was already set from the amount passed in. Rounding up means a fraction of a C-Bill
             // counts as spent.
-            money -= Mathf.CeilToInt(value2);
+            money -= Mathf.CeilToInt(burnSoFar);
 
-            // money is an int and value a float, so this is float division. Clamp01 keeps the bar
+            // money is an int and windowBurn a float, so this is float division. Clamp01 keeps the bar
             // within 0..1 when funds are negative or exceed the window. Example: BurndownDayLength
-            // 360 and the numbers above give value 360000; money 200000 - 30000 = 170000 gives a
+            // 360 and the numbers above give windowBurn 360000; money 200000 - 30000 = 170000 gives a
             // fill of about 0.47.
-            float clampedAmt = Mathf.Clamp01(money / value);
+            float clampedAmt = Mathf.Clamp01(money / windowBurn);
             cBillBurnBar.fillAmount = clampedAmt;
 
             // Funds left, measured in quarters of burndown, then scaled to months. Example:
@@ -463,17 +463,17 @@ namespace BattleTech.UI {
         /// </summary>
         public void SetColors(Image bar, LocalizableText status) {
             float value = bar.fillAmount;
-            int num = this.shipStatusEnums.Count - 1;
-            float num2 = value * (float)num;
-            int lowerBoundIdx = Mathf.FloorToInt(num2);
-            int upperBoundIdx = Mathf.CeilToInt(num2);
+            int lastIndex = this.shipStatusEnums.Count - 1;
+            float position = value * (float)lastIndex;
+            int lowerBoundIdx = Mathf.FloorToInt(position);
+            int upperBoundIdx = Mathf.CeilToInt(position);
             lowerBoundIdx = Mathf.Max(lowerBoundIdx, 0);
-            upperBoundIdx = Mathf.Min(upperBoundIdx, num);
+            upperBoundIdx = Mathf.Min(upperBoundIdx, lastIndex);
             float delta = 0f;
             // When the upper index is 0 the fill is 0 and both ends are colour 0, so the delta
             // stays 0.
             if (upperBoundIdx > 0) {
-                delta = Mathf.Clamp01(num2 - (float)lowerBoundIdx);
+                delta = Mathf.Clamp01(position - (float)lowerBoundIdx);
             }
 
             Color startVal = this.shipStatusColors[lowerBoundIdx];
