@@ -474,10 +474,10 @@ namespace BattleTech.UI
             }
 
             SalvageDef salvageDef = this.potentialSalvage[i];
-            SalvageDef salvageDef2 = new SalvageDef(salvageDef);
-            salvageDef2.Count = 1;
+            SalvageDef pickedUnit = new SalvageDef(salvageDef);
+            pickedUnit.Count = 1;
             salvageDef.Count--;
-            this.prioritySalvage.Add(salvageDef2);
+            this.prioritySalvage.Add(pickedUnit);
             // An emptied stack is removed from both the list and the picker at the same index, so
             // later rows shift down together.
             if (salvageDef.Count <= 0)
@@ -490,7 +490,7 @@ namespace BattleTech.UI
                 this.prioritySalvagePicker.ReplaceListItem(true, i, SalvageToString(salvageDef));
             }
 
-            this.prioritySalvagePicker.AddListItem(false, SalvageToString(salvageDef2), false);
+            this.prioritySalvagePicker.AddListItem(false, SalvageToString(pickedUnit), false);
             this.UpdateSalvageCount();
         }
 
@@ -508,13 +508,13 @@ namespace BattleTech.UI
             SalvageDef salvageDef = this.prioritySalvage[i];
             this.prioritySalvagePicker.RemoveListItem(false, i);
             this.prioritySalvage.Remove(salvageDef);
-            SalvageDef salvageDef2 = this.potentialSalvage.Find((SalvageDef x) =>
+            SalvageDef matchingStack = this.potentialSalvage.Find((SalvageDef x) =>
                 x.Description.Id == salvageDef.Description.Id && x.Damaged == salvageDef.Damaged);
-            if (salvageDef2 != null)
+            if (matchingStack != null)
             {
-                salvageDef2.Count++;
-                this.prioritySalvagePicker.ReplaceListItem(true, this.potentialSalvage.IndexOf(salvageDef2),
-                    SalvageToString(salvageDef2));
+                matchingStack.Count++;
+                this.prioritySalvagePicker.ReplaceListItem(true, this.potentialSalvage.IndexOf(matchingStack),
+                    SalvageToString(matchingStack));
             }
             else
             {
