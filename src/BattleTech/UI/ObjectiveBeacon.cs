@@ -247,19 +247,19 @@ namespace BattleTech.UI
 			this.mpb = new MaterialPropertyBlock();
 			
 			this.mpb.SetColor("_Color", this.uiColor);
-			float num;
-			float num2;
-			float num3;
+			float hue;
+			float saturation;
+			float brightness;
 			
-			Color.RGBToHSV(this.uiColor, out num, out num2, out num3);
+			Color.RGBToHSV(this.uiColor, out hue, out saturation, out brightness);
 			
 			// Core colour is a paler, brighter version of the UI colour. For example, HSV (0, 1,
 			// 0.6) becomes (0, 0.5, 0.9).
-			num2 *= 0.5f;
+			saturation *= 0.5f;
 			
-			num3 *= 1.5f;
+			brightness *= 1.5f;
 			
-			this.mpb.SetColor("_CoreColor", Color.HSVToRGB(num, num2, num3));
+			this.mpb.SetColor("_CoreColor", Color.HSVToRGB(hue, saturation, brightness));
 			
 			this.objectiveRenderer.SetPropertyBlock(this.mpb);
 			if (this.crossRenderer != null)
