@@ -103,9 +103,9 @@ namespace BattleTech.UI {
 			int numDaysPassed = UnityGameInstance.BattleTechGame.Simulation.DaysPassed;
 			// The day counter is zero-based: 0 days passed shows "Week 1 - Day 1", and 10 days
 			// passed shows "Week 2 - Day 4".
-			int num = (numDaysPassed / 7) + 1;
-			int num2 = (numDaysPassed % 7) + 1;
-			eventTime.SetText("Week {0} - Day {1}", new object[] { num, num2 });
+			int week = (numDaysPassed / 7) + 1;
+			int day = (numDaysPassed % 7) + 1;
+			eventTime.SetText("Week {0} - Day {1}", new object[] { week, day });
 
 			Sim.RequestItem<Sprite>(evt.Description.Icon, new Action<Sprite>(OnEventSpriteReceived), BattleTechResourceType.Sprite);
 
@@ -201,25 +201,25 @@ namespace BattleTech.UI {
 						// preAlteredTags is read at the same index as Results, so it must run
 						// parallel to the result list.
 						TagSet preAlteredTag = preAlteredTags[i];
-						List<string> list = new List<string>();
-						List<string> list2 = new List<string>();
+						List<string> redundantAdds = new List<string>();
+						List<string> redundantRemovals = new List<string>();
 						// An added tag the target already had, or a removed tag it never had,
 						// changed nothing, so it is dropped from the display.
-						foreach (string text in simGameEventResult.AddedTags) {
-							if (preAlteredTag.Contains(text)) {
-								list.Add(text);
+						foreach (string tag in simGameEventResult.AddedTags) {
+							if (preAlteredTag.Contains(tag)) {
+								redundantAdds.Add(tag);
 							}
 						}
-						foreach (string text2 in simGameEventResult.RemovedTags) {
-							if (!preAlteredTag.Contains(text2)) {
-								list2.Add(text2);
+						foreach (string tag in simGameEventResult.RemovedTags) {
+							if (!preAlteredTag.Contains(tag)) {
+								redundantRemovals.Add(tag);
 							}
 						}
-						if (list.Count > 0) {
-							simGameEventResult.AddedTags.RemoveRange(list);
+						if (redundantAdds.Count > 0) {
+							simGameEventResult.AddedTags.RemoveRange(redundantAdds);
 						}
-						if (list2.Count > 0) {
-							simGameEventResult.RemovedTags.RemoveRange(list2);
+						if (redundantRemovals.Count > 0) {
+							simGameEventResult.RemovedTags.RemoveRange(redundantRemovals);
 						}
 						break;
 				}
