@@ -86,9 +86,9 @@ namespace BattleTech.UI
 
         public void SetAdditionalMessaging(string text)
         {
-            bool flag = !string.IsNullOrEmpty(text);
-            this.additionalMessaging.SetActive(flag);
-            if (flag)
+            bool hasMessage = !string.IsNullOrEmpty(text);
+            this.additionalMessaging.SetActive(hasMessage);
+            if (hasMessage)
                 this.additionalMessagingField.SetText(text);
         }
 
@@ -156,8 +156,8 @@ namespace BattleTech.UI
                         this.btnPrimary.SetState(ButtonState.Disabled);
                         if ((bool)(UnityEngine.Object)this.loadGameTooltip)
                         {
-                            BaseDescriptionDef baseDescriptionDef1 = new BaseDescriptionDef("NOCAMPAIGNSAVES", "Unable to load saves", "There are no campaign saves to load", "");
-                            this.loadGameTooltip.SetStateDataForButtonState(ButtonState.Disabled, Tooltips.TooltipUtilities.GetStateDataFromObject(baseDescriptionDef1));
+                            BaseDescriptionDef noSavesTooltip = new BaseDescriptionDef("NOCAMPAIGNSAVES", "Unable to load saves", "There are no campaign saves to load", "");
+                            this.loadGameTooltip.SetStateDataForButtonState(ButtonState.Disabled, Tooltips.TooltipUtilities.GetStateDataFromObject(noSavesTooltip));
                         }
                     }
                     else
@@ -170,12 +170,12 @@ namespace BattleTech.UI
                     this.Illustration.gameObject.SetActive(true);
                     break;
                 case SGCampaignOutcomeScreen.ScreenMode.VICTORY:
-                    BaseDescriptionDef baseDescriptionDef2;
-                    if (this.uiManager.dataManager.BaseDescriptionDefs.TryGet("CampaignResultsVictory", out baseDescriptionDef2))
+                    BaseDescriptionDef victoryDescription;
+                    if (this.uiManager.dataManager.BaseDescriptionDefs.TryGet("CampaignResultsVictory", out victoryDescription))
                     {
-                        this.Illustration.sprite = this.uiManager.dataManager.SpriteCache.GetSprite(baseDescriptionDef2.Icon);
-                        this.titleField.SetText(baseDescriptionDef2.Name);
-                        this.descriptionField.SetText(baseDescriptionDef2.Details);
+                        this.Illustration.sprite = this.uiManager.dataManager.SpriteCache.GetSprite(victoryDescription.Icon);
+                        this.titleField.SetText(victoryDescription.Name);
+                        this.descriptionField.SetText(victoryDescription.Details);
                         this.SetAdditionalMessaging((string)null);
                     }
                     this.btnPrimary.SetText("Continue");
