@@ -22,22 +22,22 @@ namespace BattleTech.UI
             this.Reset();
             // Each pip stands for two steps. For example, difficulty 5 gives 2.5: two full pips,
             // then one pip filled to 0.5. Difficulty must not exceed twice the pip count.
-            float num1 = (float)((double)difficulty / 2.0);
-            int index1 = 0;
-            for (; index1 < Mathf.FloorToInt(num1); ++index1)
+            float pipFill = (float)((double)difficulty / 2.0);
+            int pipIndex = 0;
+            for (; pipIndex < Mathf.FloorToInt(pipFill); ++pipIndex)
             {
-                UIColorRefTracker pip = this.pips[index1];
+                UIColorRefTracker pip = this.pips[pipIndex];
                 SVGImage component = pip.GetComponent<SVGImage>();
                 component.fillAmount = 1f;
                 pip.SetUIColor(this.activeColor);
             }
             // With an even difficulty no fraction is left, so no partial pip is drawn.
-            if ((double)index1 >= (double)num1)
+            if ((double)pipIndex >= (double)pipFill)
                 return;
-            UIColorRefTracker pip1 = this.pips[index1];
-            SVGImage component1 = pip1.GetComponent<SVGImage>();
-            pip1.SetUIColor(this.activeColor);
-            component1.fillAmount = num1 - (float)index1;
+            UIColorRefTracker partialPip = this.pips[pipIndex];
+            SVGImage partialImage = partialPip.GetComponent<SVGImage>();
+            partialPip.SetUIColor(this.activeColor);
+            partialImage.fillAmount = pipFill - (float)pipIndex;
         }
 
         public void Reset()
