@@ -130,7 +130,7 @@ namespace BattleTech.UI
     {
       // Default status keeps the right edge at 0. Both popup modes pull it in by
       // POPUP_MODE_MARGIN_RIGHT, which is -200 by default.
-      int num = 0;
+      int rightMargin = 0;
       switch (mode)
       {
         case SGCaptainsQuartersStatusScreen.ScreenMode.DefaultStatus:
@@ -140,14 +140,14 @@ namespace BattleTech.UI
           this.SetField(this.HeaderTitle, "Financial Status");
           break;
         case SGCaptainsQuartersStatusScreen.ScreenMode.QuarterlyReport:
-          num = this.POPUP_MODE_MARGIN_RIGHT;
+          rightMargin = this.POPUP_MODE_MARGIN_RIGHT;
           this.FinancialSummary.SetActive(true);
           this.BudgetingSelectionSection.SetActive(false);
           this.BackButton.gameObject.SetActive(false);
           this.SetField(this.HeaderTitle, "Financial Report");
           break;
         case SGCaptainsQuartersStatusScreen.ScreenMode.NextQuarterProjections:
-          num = this.POPUP_MODE_MARGIN_RIGHT;
+          rightMargin = this.POPUP_MODE_MARGIN_RIGHT;
           this.FinancialSummary.SetActive(false);
           this.BudgetingSelectionSection.SetActive(true);
           this.BackButton.gameObject.SetActive(false);
@@ -155,7 +155,7 @@ namespace BattleTech.UI
           break;
       }
       RectTransform rectTransform = (RectTransform)base.representation.transform;
-      rectTransform.offsetMax = new Vector2((float)num, rectTransform.offsetMax.y);
+      rectTransform.offsetMax = new Vector2((float)rightMargin, rectTransform.offsetMax.y);
     }
 
     public void RefreshData(EconomyScale expenditureLevel, bool showMoraleChange = false)
@@ -168,17 +168,17 @@ namespace BattleTech.UI
       this.SetField(this.SectionOneExpenseLevel, string.Format("{0}", expenditureLevel));
       this.SetField(this.SectionTwoExpenseLevel, string.Format("{0}", expenditureLevel));
       this.FinanceWidget.RefreshData(expenditureLevel);
-      int num = this.simState.ExpenditureMoraleValue[expenditureLevel];
+      int moraleChange = this.simState.ExpenditureMoraleValue[expenditureLevel];
       // A plus sign is added only above zero. 5 shows "+5", 0 shows "0", and -3 keeps its own
       // minus as "-3".
-      this.SetField(this.MoraleValueField, string.Format("{0}{1}", (num > 0) ? "+" : "", num));
+      this.SetField(this.MoraleValueField, string.Format("{0}{1}", (moraleChange > 0) ? "+" : "", moraleChange));
 
       if (showMoraleChange)
       {
         int morale = this.simState.Morale;
         // Previews the move from current morale to current morale plus this level's value. Morale
         // itself is not changed here.
-        this.MoralBar.ShowMoraleChange(morale, morale + num);
+        this.MoralBar.ShowMoraleChange(morale, morale + moraleChange);
       }
       else
       {
@@ -267,9 +267,9 @@ namespace BattleTech.UI
     private void ClearListLineItems(Transform container)
     {
       List<GameObject> list = new List<GameObject>();
-      foreach (object obj in container)
+      foreach (object child in container)
       {
-        Transform transform = (Transform)obj;
+        Transform transform = (Transform)child;
         list.Add(transform.gameObject);
       }
       while (list.Count > 0)
