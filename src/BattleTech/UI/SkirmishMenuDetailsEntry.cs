@@ -76,16 +76,16 @@ namespace BattleTech.UI
 			{
 				weaponList[i].gameObject.SetActive(value: false);
 			}
-			int num = 0;
+			int slotIndex = 0;
 			for (int j = 0; j < def.Inventory.Length; j++)
 			{
 				MechComponentRef mechComponentRef = def.Inventory[j];
 				if (mechComponentRef.ComponentDefType == ComponentType.Weapon && !string.IsNullOrEmpty(mechComponentRef.ComponentDefID))
 				{
-					weaponList[num].gameObject.SetActive(value: true);
-					weaponList[num].SetText(PrettifyName(mechComponentRef.ComponentDefID));
-					num++;
-					if (num >= weaponList.Count)
+					weaponList[slotIndex].gameObject.SetActive(value: true);
+					weaponList[slotIndex].SetText(PrettifyName(mechComponentRef.ComponentDefID));
+					slotIndex++;
+					if (slotIndex >= weaponList.Count)
 					{
 						break;
 					}
@@ -101,9 +101,9 @@ namespace BattleTech.UI
 		/// <summary>
 		/// While ready, the entry cannot be clicked.
 		/// </summary>
-		private void OnReadyStatusChange(bool arg0)
+		private void OnReadyStatusChange(bool isReady)
 		{
-			if (arg0)
+			if (isReady)
 			{
 				detailEntryButton.SetState(ButtonState.Unavailable);
 			}
@@ -125,8 +125,8 @@ namespace BattleTech.UI
 			{
 				value = armorVal;
 			}
-			float num = value / maxArmorValue;
-			armorBar.ActivatePips(Mathf.RoundToInt(num * armorBar.PipCount));
+			float armorFraction = value / maxArmorValue;
+			armorBar.ActivatePips(Mathf.RoundToInt(armorFraction * armorBar.PipCount));
 		}
 
 		/// <summary>
