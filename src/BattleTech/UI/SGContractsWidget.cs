@@ -378,12 +378,12 @@ namespace BattleTech.UI
 
         private int ContractCompare(Contract one, Contract two)
         {
-            int comparePriority1 = GetContractComparePriority(one);
-            int comparePriority2 = GetContractComparePriority(two);
+            int priorityOne = GetContractComparePriority(one);
+            int priorityTwo = GetContractComparePriority(two);
 
-            if (comparePriority1 > comparePriority2)
+            if (priorityOne > priorityTwo)
                 return 1;
-            if (comparePriority1 < comparePriority2)
+            if (priorityOne < priorityTwo)
                 return -1;
             return 0;
 
