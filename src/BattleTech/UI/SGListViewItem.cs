@@ -31,22 +31,22 @@ public class SGListViewItem : ListViewItem
 		green = uiColorRefs.GetUIColor(UIColor.Green);
 		grey = uiColorRefs.GetUIColor(UIColor.White);
 		imageParent.SetActive(data.useIcon);
-		int num = this.textItemHeight;
+		int itemHeight = this.textItemHeight;
 		
 		// Counts the optional widgets shown. Each one takes the space of one text column, starting
 		// from the right.
-		int num2 = 0;
+		int widgetCount = 0;
 		if (data.useIcon)
 		{
 			image.sprite = data.icon;
-			num = this.imageItemHeight;
-			num2++;
+			itemHeight = this.imageItemHeight;
+			widgetCount++;
 		}
 
 		progressBarParent.SetActive(data.useProgressBar);
 		if (data.useProgressBar)
 		{
-			num2++;
+			widgetCount++;
 			progressBar.SetValue(data.progressBarValue, data.progressBarMax);
 			progressBar.SetFillStyle(data.fillStyle);
 			progressBar.DrawFillBar();
@@ -54,10 +54,10 @@ public class SGListViewItem : ListViewItem
 		
 		// With one widget (icon or bar) the right text hides; with both, only the left text stays
 		// visible.
-		centerText.gameObject.SetActive(num2 < 2);
-		rightText.gameObject.SetActive(num2 < 1);
+		centerText.gameObject.SetActive(widgetCount < 2);
+		rightText.gameObject.SetActive(widgetCount < 1);
 		RectTransform rectTransform = this.gameObject.transform as RectTransform;
-		rectTransform.sizeDelta = new Vector2(rectTransform.sizeDelta.x, num);
+		rectTransform.sizeDelta = new Vector2(rectTransform.sizeDelta.x, itemHeight);
 		leftText.SetText(data.leftText);
 		leftText.color = this.GetColor(data.leftValue);
 		centerText.SetText(data.centerText);
