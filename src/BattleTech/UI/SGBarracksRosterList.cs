@@ -235,10 +235,10 @@ namespace BattleTech.UI
                     OnSlotSelected(currentRoster[pilotList[0].GUID]);
                 }
                 ForceRefreshImmediate();
-                Action populateComplete2 = populateComplete;
-                if (populateComplete2 != null)
+                Action onPopulateComplete = populateComplete;
+                if (onPopulateComplete != null)
                 {
-                    populateComplete2();
+                    onPopulateComplete();
                 }
             }));
         }
@@ -443,10 +443,10 @@ namespace BattleTech.UI
             }
 
             // The slot object is not cached, because the drag moves it to its new parent.
-            bool num = currentRoster.Remove(slot.Pilot.GUID);
+            bool removed = currentRoster.Remove(slot.Pilot.GUID);
             SetSorting(0);
             ForceRefreshImmediate();
-            return num;
+            return removed;
         }
 
         public bool OnItemGrab(IMechLabDraggableItem item, PointerEventData eventData)
@@ -682,10 +682,10 @@ namespace BattleTech.UI
         /// </summary>
         private void ApplySort(List<SGBarracksRosterSlot> inventory)
         {
-            bool flag = false;
+            bool placeLast = false;
             for (int i = 0; i < inventory.Count; i++)
             {
-                if (flag)
+                if (placeLast)
                 {
                     inventory[i].GameObject.transform.SetAsLastSibling();
                 }
