@@ -114,9 +114,9 @@ public class SGFactionReputationBarAndIcons : MonoBehaviour
 	public void FillInFactionBarAndIcon(int startRep, int endRep)
 	{
 		this.UpdateRepLevelIcons();
-		bool flag = this.DoesCrossReputationBoundary(startRep, endRep);
-		float reputationPercentage = this.simState.GetReputationPercentage(startRep);
-		float num = this.simState.GetReputationPercentage(endRep);
+		bool crossesBoundary = this.DoesCrossReputationBoundary(startRep, endRep);
+		float startPercentage = this.simState.GetReputationPercentage(startRep);
+		float endPercentage = this.simState.GetReputationPercentage(endRep);
 		this.NegativeFill.gameObject.SetActive(true);
 		this.PositiveFill.gameObject.SetActive(true);
 		this.CurrentFill.gameObject.SetActive(true);
@@ -126,7 +126,7 @@ public class SGFactionReputationBarAndIcons : MonoBehaviour
 		{
 			this.NegativeFill.fillAmount = 0f;
 			this.PositiveFill.fillAmount = 0f;
-			this.CurrentFill.fillAmount = reputationPercentage;
+			this.CurrentFill.fillAmount = startPercentage;
 			this.CurrentReputationRating.SetAlpha(1f);
 			this.NextReputationRating.SetAlpha(0.2f);
 		}
@@ -134,9 +134,9 @@ public class SGFactionReputationBarAndIcons : MonoBehaviour
 		{
 			// A rise that reaches the next band fills the positive bar fully and highlights the
 			// next icon instead of the current one.
-			if (flag)
+			if (crossesBoundary)
 			{
-				this.CurrentFill.fillAmount = reputationPercentage;
+				this.CurrentFill.fillAmount = startPercentage;
 				this.PositiveFill.fillAmount = 1f;
 				this.NegativeFill.fillAmount = 0f;
 				this.CurrentReputationRating.SetAlpha(0.2f);
@@ -144,18 +144,18 @@ public class SGFactionReputationBarAndIcons : MonoBehaviour
 			}
 			else
 			{
-				this.CurrentFill.fillAmount = reputationPercentage;
-				this.PositiveFill.fillAmount = num;
+				this.CurrentFill.fillAmount = startPercentage;
+				this.PositiveFill.fillAmount = endPercentage;
 				this.NegativeFill.fillAmount = 0f;
 				this.CurrentReputationRating.SetAlpha(1f);
 				this.NextReputationRating.SetAlpha(0.2f);
 			}
 		}
-		else if (flag)
+		else if (crossesBoundary)
 		{
 			this.CurrentFill.fillAmount = 0f;
 			this.PositiveFill.fillAmount = 0f;
-			this.NegativeFill.fillAmount = reputationPercentage;
+			this.NegativeFill.fillAmount = startPercentage;
 			this.CurrentReputationRating.SetAlpha(0.2f);
 			this.NextReputationRating.SetAlpha(0.2f);
 		}
@@ -163,9 +163,9 @@ public class SGFactionReputationBarAndIcons : MonoBehaviour
 		{
 			// A drop within the band shows the lower end level as current, with the negative fill
 			// behind it marking the lost part.
-			this.CurrentFill.fillAmount = num;
+			this.CurrentFill.fillAmount = endPercentage;
 			this.PositiveFill.fillAmount = 0f;
-			this.NegativeFill.fillAmount = reputationPercentage;
+			this.NegativeFill.fillAmount = startPercentage;
 			this.CurrentReputationRating.SetAlpha(1f);
 			this.NextReputationRating.SetAlpha(0.2f);
 		}
@@ -233,9 +233,9 @@ public class SGFactionReputationBarAndIcons : MonoBehaviour
 		{
 			return false;
 		}
-		SimGameReputation reputation = this.simState.GetReputation((float)startRep);
-		SimGameReputation reputation2 = this.simState.GetReputation((float)endRep);
-		return reputation != reputation2;
+		SimGameReputation startReputation = this.simState.GetReputation((float)startRep);
+		SimGameReputation endReputation = this.simState.GetReputation((float)endRep);
+		return startReputation != endReputation;
 	}
 
 	public void RefreshWidget()
