@@ -974,9 +974,9 @@ namespace BattleTech.UI
                 compareResult = aname.CompareTo(bname);
                 if (compareResult == 0)
                 {
-                    var id = a.controller.GetId();
-                    var id2 = b.controller.GetId();
-                    compareResult = id.CompareTo(id2);
+                    var aId = a.controller.GetId();
+                    var bId = b.controller.GetId();
+                    compareResult = aId.CompareTo(bId);
                 }
             }
             else
@@ -1037,9 +1037,9 @@ namespace BattleTech.UI
             }
 			// Damage per firing is Damage times ShotsWhenFired. For example, 5 × 4 = 20 ranks
 			// above 15 × 1 = 15, and the b-to-a order puts the larger total first in the list.
-			var compareVal1 = (aWepDef.Damage * aWepDef.ShotsWhenFired);
-			var compareVal2 = (bWepDef.Damage * bWepDef.ShotsWhenFired);
-			return compareVal2.CompareTo(compareVal1);
+			var aDamage = (aWepDef.Damage * aWepDef.ShotsWhenFired);
+			var bDamage = (bWepDef.Damage * bWepDef.ShotsWhenFired);
+			return bDamage.CompareTo(aDamage);
 		}
 
 		private int SortBy_Range(InventoryItemElement_NotListView a, InventoryItemElement_NotListView b)
