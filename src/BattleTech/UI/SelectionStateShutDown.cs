@@ -30,8 +30,8 @@ namespace BattleTech.UI
         public override void OnResume()
         {
             base.OnResume();
-            bool flag = !this.HUD.MechWarriorTray.RestartButtonHolder.activeSelf;
-            if (flag)
+            bool isRestartHidden = !this.HUD.MechWarriorTray.RestartButtonHolder.activeSelf;
+            if (isRestartHidden)
             {
                 this.HUD.MechWarriorTray.RestartButtonHolder.SetActive(true);
             }
@@ -48,21 +48,20 @@ namespace BattleTech.UI
         {
             // Restart applies only when no orders exist and the actor is a Mech. In every other
             // case the press falls through to the Done With Mech handling.
-            bool flag = button == "BTN_Restart" && this.Orders == null;
-            if (flag)
+            bool isRestart = button == "BTN_Restart" && this.Orders == null;
+            if (isRestart)
             {
                 Mech mech = this.SelectedActor as Mech;
-                bool flag2 = mech != null;
-                if (flag2)
+                bool isMech = mech != null;
+                if (isMech)
                 {
                     MechStartupInvocation invocation = new MechStartupInvocation(mech);
                     this.PublishInvocation(this.Combat.MessageCenter, invocation);
                     return true;
                 }
             }
-            bool flag3 = base.ProcessDoneWithMechButton(button);
             bool result;
-            if (flag3)
+            if (base.ProcessDoneWithMechButton(button))
             {
                 result = true;
             }

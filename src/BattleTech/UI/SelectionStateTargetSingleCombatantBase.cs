@@ -18,8 +18,8 @@ namespace BattleTech.UI
             set
             {
                 this.target = value;
-                bool flag = value != null;
-                if (flag)
+                bool isTargetSet = value != null;
+                if (isTargetSet)
                 {
                     this.HUD.SelectionHandler.NotifyChange(CombatSelectionHandler.SelectionChange.StateData);
                 }
@@ -48,9 +48,9 @@ namespace BattleTech.UI
         /// </summary>
         public override bool ProcessClickedCombatant(ICombatant combatant)
         {
-            bool flag = !this.CanTargetCombatant(combatant);
+            bool cannotTarget = !this.CanTargetCombatant(combatant);
             bool result;
-            if (flag)
+            if (cannotTarget)
             {
                 result = false;
             }
@@ -80,8 +80,8 @@ namespace BattleTech.UI
         /// </summary>
         public override void BackOut()
         {
-            bool flag = this.Target != null;
-            if (flag)
+            bool hasTarget = this.Target != null;
+            if (hasTarget)
             {
                 this.Target = null;
                 this.HideFireButton(false);
@@ -100,8 +100,8 @@ namespace BattleTech.UI
         /// </summary>
         protected void showTargetingText(string text)
         {
-            bool flag = !this.HUD.MechWarriorTray.TargetedAbilityText.gameObject.activeSelf;
-            if (flag)
+            bool isTextHidden = !this.HUD.MechWarriorTray.TargetedAbilityText.gameObject.activeSelf;
+            if (isTextHidden)
             {
                 this.HUD.MechWarriorTray.TargetedAbilityText.gameObject.SetActive(true);
             }
