@@ -160,13 +160,13 @@ namespace BattleTech.UI {
         public void ManageShopFlyout() {
             FactionValue ownerValue = simState.CurSystem.OwnerValue;
             SimGameReputation reputation = simState.GetReputation(ownerValue);
-            bool flag = true;
+            bool showStore = true;
             // Relies on enum order: LOATHED and anything ranked below it hide the Store.
             if (reputation <= SimGameReputation.LOATHED) {
-                flag = false;
+                showStore = false;
             }
 
-            if (flag) {
+            if (showStore) {
                 AddFlyoutButton("Store", DropshipMenuType.Shop);
             }
         }
@@ -174,14 +174,14 @@ namespace BattleTech.UI {
         public void ManageHiringHallFlyout() {
             FactionValue ownerValue = simState.CurSystem.OwnerValue;
             SimGameReputation reputation = simState.GetReputation(ownerValue);
-            bool flag = true;
+            bool showHiringHall = true;
             if (reputation <= SimGameReputation.LOATHED) {
-                flag = false;
+                showHiringHall = false;
             } else if (simState.CurSystem.AvailablePilots.Count <= 0) {
-                flag = false;
+                showHiringHall = false;
             }
 
-            if (flag) {
+            if (showHiringHall) {
                 AddFlyoutButton("Hiring Hall", DropshipMenuType.HiringHall);
             }
         }
