@@ -612,13 +612,13 @@ namespace BattleTech.UI
                 return result;
             }
 
-            int result2 = b.ChassisDef.Description.Name.CompareTo(a.ChassisDef.Description.Name);
-            if (result2 == 0 && a.MechDef != null && b.MechDef != null)
+            int nameOrder = b.ChassisDef.Description.Name.CompareTo(a.ChassisDef.Description.Name);
+            if (nameOrder == 0 && a.MechDef != null && b.MechDef != null)
             {
-                result2 = b.MechDef.Description.Name.CompareTo(a.MechDef.Description.Name);
+                nameOrder = b.MechDef.Description.Name.CompareTo(a.MechDef.Description.Name);
             }
 
-            return result2;
+            return nameOrder;
         }
 
         /// <summary>
