@@ -332,21 +332,21 @@ namespace BattleTech.UI
 				return;
 			}
 			Contract contract = new Contract(mapView.SelectedEncounter.Map.MapName, mapView.SelectedEncounter.Map.MapPath, mapView.SelectedEncounter.ActiveEncounter.EncounterLayerGUID, mapView.SelectedEncounter.ActiveEncounter.ContractTypeValue, LazySingletonBehavior<UnityGameInstance>.Instance.Game, null, null, false, -1, 0, null);
-			foreach (SkirmishMechEntry item in listView.PlayerLance)
+			foreach (SkirmishMechEntry playerEntry in listView.PlayerLance)
 			{
-				if (item.IsValid())
+				if (playerEntry.IsValid())
 				{
-					contract.Lances.AddUnit("bf40fd39-ccf9-47c4-94a6-061809681140", item.curMechDef, item.curPilotDef);
+					contract.Lances.AddUnit("bf40fd39-ccf9-47c4-94a6-061809681140", playerEntry.curMechDef, playerEntry.curPilotDef);
 				}
 			}
 			// Opposition mechs go under a second fixed team id.
 			if (IsSkirmish)
 			{
-				foreach (SkirmishMechEntry item2 in listView.OppositionLance)
+				foreach (SkirmishMechEntry opponentEntry in listView.OppositionLance)
 				{
-					if (item2.IsValid())
+					if (opponentEntry.IsValid())
 					{
-						contract.Lances.AddUnit("757173dd-b4e1-4bb5-9bee-d78e623cc867", item2.curMechDef, item2.curPilotDef);
+						contract.Lances.AddUnit("757173dd-b4e1-4bb5-9bee-d78e623cc867", opponentEntry.curMechDef, opponentEntry.curPilotDef);
 					}
 				}
 			}
