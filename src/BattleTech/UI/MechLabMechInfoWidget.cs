@@ -277,14 +277,14 @@ namespace BattleTech.UI
 
         private bool IsBannedChar(char c)
         {
-            int num = 0;
-            while (num < this.bannedChars.Length)
+            int index = 0;
+            while (index < this.bannedChars.Length)
             {
-                if (this.bannedChars[num] == c)
+                if (this.bannedChars[index] == c)
                 {
                     return true;
                 }
-                num++;
+                index++;
             }
             return false;
         }
