@@ -331,7 +331,7 @@ namespace BattleTech.UI
         /// </summary>
         protected override void PlayAudioEvent(ButtonState buttonState)
         {
-            bool flag = false;
+            bool played = false;
             string audioEventString = "";
             switch (buttonState)
             {
@@ -347,19 +347,19 @@ namespace BattleTech.UI
 
             if (audioEventString != "NONE")
             {
-                flag = AudioEventManager.PlayAudioEvent("audioeventdef_uiinteractions", audioEventString, null, null);
+                played = AudioEventManager.PlayAudioEvent("audioeventdef_uiinteractions", audioEventString, null, null);
             }
 
             // Only a false result moves on to the next name.
-            if (!flag && parentUIModule != null)
+            if (!played && parentUIModule != null)
             {
                 audioEventString = string.Format("{0}-{1}",
                     ((object) ((object) parentUIModule).GetType()).ToString(),
                     buttonState.ToString());
-                flag = AudioEventManager.PlayAudioEvent("audioeventdef_uiinteractions", audioEventString, null, null);
+                played = AudioEventManager.PlayAudioEvent("audioeventdef_uiinteractions", audioEventString, null, null);
             }
 
-            if (!flag)
+            if (!played)
             {
                 audioEventString = string.Format("Generic-{0}", buttonState.ToString());
                 AudioEventManager.PlayAudioEvent("audioeventdef_uiinteractions", audioEventString, null, null);
