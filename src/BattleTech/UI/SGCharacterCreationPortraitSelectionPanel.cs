@@ -125,11 +125,11 @@ namespace BattleTech.UI
 			// With 0 or 1 presets this loop never runs and the identity order is returned.
 			while(portraitIndexList.Count > 1)
 			{
-				int pop1 = PopRandom(ref portraitIndexList);
-				int pop2 = PopRandom(ref portraitIndexList);
-				int swap = portraitIndices[pop1];
-				portraitIndices[pop1] = portraitIndices[pop2];
-				portraitIndices[pop2] = swap;
+				int firstPick = PopRandom(ref portraitIndexList);
+				int secondPick = PopRandom(ref portraitIndexList);
+				int swap = portraitIndices[firstPick];
+				portraitIndices[firstPick] = portraitIndices[secondPick];
+				portraitIndices[secondPick] = swap;
 			}
 			UnityEngine.Random.state = orig_state;
 			return portraitIndices;
