@@ -190,18 +190,18 @@ public class SGFlashpointEngagementInfoPanel : MonoBehaviour
 		}
 		if (bonusTooltip != null && simState.DataManager.Exists(BattleTechResourceType.BaseDescriptionDef, "ConceptFPBonusReward"))
 		{
-			BaseDescriptionDef def2 = simState.DataManager.BaseDescriptionDefs.Get("ConceptFPBonusReward");
-			bonusTooltip.SetDefaultStateData(TooltipUtilities.GetStateDataFromObject(def2));
+			BaseDescriptionDef def = simState.DataManager.BaseDescriptionDefs.Get("ConceptFPBonusReward");
+			bonusTooltip.SetDefaultStateData(TooltipUtilities.GetStateDataFromObject(def));
 		}
 		if (refitTooltip != null && simState.DataManager.Exists(BattleTechResourceType.BaseDescriptionDef, "ConceptFPConsecutiveDeployment"))
 		{
-			BaseDescriptionDef def3 = simState.DataManager.BaseDescriptionDefs.Get("ConceptFPConsecutiveDeployment");
-			refitTooltip.SetDefaultStateData(TooltipUtilities.GetStateDataFromObject(def3));
+			BaseDescriptionDef def = simState.DataManager.BaseDescriptionDefs.Get("ConceptFPConsecutiveDeployment");
+			refitTooltip.SetDefaultStateData(TooltipUtilities.GetStateDataFromObject(def));
 		}
 		if (tonnageReqTooltip != null && simState.DataManager.Exists(BattleTechResourceType.BaseDescriptionDef, "ConceptFPTonnageRestrictions"))
 		{
-			BaseDescriptionDef def4 = simState.DataManager.BaseDescriptionDefs.Get("ConceptFPTonnageRestrictions");
-			tonnageReqTooltip.SetDefaultStateData(TooltipUtilities.GetStateDataFromObject(def4));
+			BaseDescriptionDef def = simState.DataManager.BaseDescriptionDefs.Get("ConceptFPTonnageRestrictions");
+			tonnageReqTooltip.SetDefaultStateData(TooltipUtilities.GetStateDataFromObject(def));
 		}
 	}
 }
