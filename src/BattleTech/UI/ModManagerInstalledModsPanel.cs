@@ -103,15 +103,15 @@ namespace BattleTech.UI
         /// </summary>
         private void SelectNearestIndex(int index)
         {
-            int num = this.modsList.Count;
-            if (num <= 0)
+            int count = this.modsList.Count;
+            if (count <= 0)
             {
                 this.SelectInstance(null);
                 return;
             }
-            if (index >= num)
+            if (index >= count)
             {
-                index = num - 1;
+                index = count - 1;
             }
             else if (index < 0)
             {
@@ -186,8 +186,8 @@ namespace BattleTech.UI
             {
                 return;
             }
-            int num = this.modsList.SelectedIndex;
-            this.SelectNearestIndex(num);
+            int selectedIndex = this.modsList.SelectedIndex;
+            this.SelectNearestIndex(selectedIndex);
         }
     }
 }
