@@ -55,7 +55,7 @@ public class PreGameCareerModeSettingsTotalScoreDescAndBar : MonoBehaviour
 	public void RefreshInfo(float newMod)
 	{
 
-		float num = 0;
+		float shownModifier = 0;
 		bool attemptedToRaise = false;
 
 		SimGameState simulation = UnityGameInstance.BattleTechGame.Simulation;
@@ -63,12 +63,12 @@ public class PreGameCareerModeSettingsTotalScoreDescAndBar : MonoBehaviour
 		// is shown instead, and the attempted-raise warning is flagged.
 		if (simulation != null && simulation.DifficultySettings.GetRawCareerModifier() < newMod)
 		{
-			num = simulation.DifficultySettings.GetClampCareerModifier();
+			shownModifier = simulation.DifficultySettings.GetClampCareerModifier();
 			attemptedToRaise = true;
 		}
 		else 
 		{
-			num = Mathf.Clamp(newMod, 0.05f, 1f);
+			shownModifier = Mathf.Clamp(newMod, 0.05f, 1f);
 		}
 
 		// At exactly 1 no warning shows. For example, 1.3 with no simulation displays 1.00 and
@@ -85,13 +85,13 @@ public class PreGameCareerModeSettingsTotalScoreDescAndBar : MonoBehaviour
 		this.ShowAboveMaxWarningIcon(aboveMaxWarning);
 
 		// The multiplier range tops out at 1, so the bar fill equals the shown value.
-		float num2 = num / 1f;
+		float fillAmount = shownModifier / 1f;
 
-		this.DifficultyFillBar.fillAmount = num2;
+		this.DifficultyFillBar.fillAmount = fillAmount;
 
 		this.TotalScoreModifierValue.SetText("{0:n2}", new object[]
 			{
-				num
+				shownModifier
 			});
 	}
 
