@@ -67,12 +67,12 @@ namespace BattleTech.UI
 				return;
 			}
 			string str = "farah";
-			bool flag = this.simState.CurDropship == DropshipType.Argo && !this.simState.CompanyStats.GetValue<bool>("COMPANY_HasVisitedRoom_Engineering");
-			bool flag2 = false;
-			// flag2 is always false here, so the suffix is "_first" or empty. First Argo visit:
+			bool isFirstVisit = this.simState.CurDropship == DropshipType.Argo && !this.simState.CompanyStats.GetValue<bool>("COMPANY_HasVisitedRoom_Engineering");
+			bool hasNews = false;
+			// hasNews is always false here, so the suffix is "_first" or empty. First Argo visit:
 			// "enterroom_farah_first"; later: "enterroom_farah".
-			string text = (!flag) ? ((flag2 ? "_news" : "")) : "_first";
-			string vo = string.Format("enterroom_{0}{1}", str, text);
+			string suffix = (!isFirstVisit) ? ((hasNews ? "_news" : "")) : "_first";
+			string vo = string.Format("enterroom_{0}{1}", str, suffix);
 			AudioEventManager.PlayAudioEvent("audioeventdef_simgame_vo_barks", vo, WwiseManager.GlobalAudioObject, null);
 		}
 

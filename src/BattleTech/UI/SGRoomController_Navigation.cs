@@ -75,10 +75,10 @@ namespace BattleTech.UI
 				return;
 			}
 			string str = "sumire";
-			bool flag = this.simState.CurDropship == DropshipType.Argo && !this.simState.CompanyStats.GetValue<bool>("COMPANY_HasVisitedRoom_Navigation");
-			bool flag2 = false;
-			string text = (!flag) ? ((flag2 ? "_news" : "")) : "_first";
-			string vo = string.Format("enterroom_{0}{1}", str, text);
+			bool isFirstVisit = this.simState.CurDropship == DropshipType.Argo && !this.simState.CompanyStats.GetValue<bool>("COMPANY_HasVisitedRoom_Navigation");
+			bool hasNews = false;
+			string suffix = (!isFirstVisit) ? ((hasNews ? "_news" : "")) : "_first";
+			string vo = string.Format("enterroom_{0}{1}", str, suffix);
 			AudioEventManager.PlayAudioEvent("audioeventdef_simgame_vo_barks", vo, WwiseManager.GlobalAudioObject, null);
 		}
 
