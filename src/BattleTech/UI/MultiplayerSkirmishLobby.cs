@@ -991,7 +991,7 @@ namespace BattleTech.UI
         
         private int GetLanceBattleValueByID(string id)
         {
-            int num = 0;
+            int totalCost = 0;
             if (string.IsNullOrEmpty(id) || !((IDataItemStore<string>)_dataManager.LanceDefs).Exists(id))
             {
                 return 0;
@@ -1005,20 +1005,20 @@ namespace BattleTech.UI
                 mechDef = _lancePreview.customMechDefs.Find(x => x.Description.Id == mechName);
                 if (mechDef != null)
                 {
-                    num += mechDef.Description.Cost;
+                    totalCost += mechDef.Description.Cost;
                     continue;
                 }
                 if (stockMechDict
                     .TryGetValue(mechName, out mechDef))
                 {
-                    num += mechDef.Description.Cost;
+                    totalCost += mechDef.Description.Cost;
                     continue;
                 }
                 // A mech that cannot be found adds nothing to the total. An unknown or empty lance
                 // id returns 0.
                 Debug.LogWarning("MultiplayerSkirmishLobby GetLanceBattleValue could not find mechDef " + mechName);
             }
-            return num;
+            return totalCost;
         }
 
         public override bool HandleEscapeKeypress() {
