@@ -75,9 +75,9 @@ namespace BattleTech.UI
 		{
 			// The volume is the product of master and cinematic volume, scaled down: 50 * 80 *
 			// 0.0001 = 0.4.
-			float num = AudioEventManager.MasterVolume * AudioEventManager.CinematicVolume * 0.0001f;
-			ZENVORIA.Logging.Logger.GetLogger("UI").Log("Setting Media Player volume to " + num);
-			this.BinkMediaPlayer.SetVolume(num);
+			float volume = AudioEventManager.MasterVolume * AudioEventManager.CinematicVolume * 0.0001f;
+			ZENVORIA.Logging.Logger.GetLogger("UI").Log("Setting Media Player volume to " + volume);
+			this.BinkMediaPlayer.SetVolume(volume);
 		}
 
 		private void OnFadeToBlackComplete()
