@@ -298,9 +298,9 @@ namespace BattleTech.UI {
 			var def = dm.LanceDefs.Get(id);
 
 			for (int unitIndex = 0; unitIndex < def.LanceUnits.Length; unitIndex++) {
-				var id2 = def.LanceUnits[unitIndex].unitId;
-				if (mechList.ContainsKey(id2)) {
-					runningValue = runningValue + (mechList[id2].Description.Cost);
+				var unitId = def.LanceUnits[unitIndex].unitId;
+				if (mechList.ContainsKey(unitId)) {
+					runningValue = runningValue + (mechList[unitId].Description.Cost);
 				}
 			}
 
