@@ -191,9 +191,9 @@ namespace BattleTech.UI
         /// </summary>
         private void SetValueAndColor(LocalizableText txt, int newVal, int oldVal)
         {
-            bool flag = newVal != oldVal;
+            bool isModified = newVal != oldVal;
             txt.SetText(newVal.ToString(), Array.Empty<object>());
-            txt.color = flag ? this.modifiedValueColor.color : this.standardValueColor.color;
+            txt.color = isModified ? this.modifiedValueColor.color : this.standardValueColor.color;
         }
 
         /// <summary>
