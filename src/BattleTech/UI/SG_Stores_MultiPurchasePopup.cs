@@ -30,15 +30,15 @@ namespace BattleTech.UI
         {
             // Total price is unit cost times quantity, e.g. 2,500 × 3 = 7,500. The second value is
             // the stock left after the sale.
-            int num = costPerUnit * quantityBeingSold;
-            int num2 = maxYouCanSell - quantityBeingSold;
+            int totalPrice = costPerUnit * quantityBeingSold;
+            int stockLeft = maxYouCanSell - quantityBeingSold;
             TitleText.SetText("SELL: {0}", new object[]
             {
                 itemName
             });
             InventoryQuantityText.SetText("{0:n0}", new object[]
             {
-                num2
+                stockLeft
             });
             CurrentQuantityText.SetText("{0:n0}", new object[]
             {
@@ -46,7 +46,7 @@ namespace BattleTech.UI
             });
             DescriptionText.SetText("SELL FOR <color=#F79B26>{0}</color>", new object[]
             {
-                SimGameState.GetCBillString(num)
+                SimGameState.GetCBillString(totalPrice)
             });
             // Buttons are disabled at each bound. With only one unit available, all four step
             // buttons are disabled.
