@@ -17,22 +17,22 @@ namespace BattleTech.UI
 		private void Update()
 		{
 			Vector3 position = Vector3.zero;
-			float num = Time.time - timeLastFloatieShown;
+			float timeSinceLastFloatie = Time.time - timeLastFloatieShown;
 			// At most one queued message is shown per frame, and only once timeBetweenFloaties has
 			// passed since the last one.
-			if (msgQueue.Count > 0 && num > timeBetweenFloaties)
+			if (msgQueue.Count > 0 && timeSinceLastFloatie > timeBetweenFloaties)
 			{
 				FloatieMessage floatieMessage = msgQueue.Dequeue();
 				AddFloatie(floatieMessage.text, floatieMessage.nature);
 			}
 			if (floatieList.Count > 0)
 			{
-				if (num < timeBetweenFloaties)
+				if (timeSinceLastFloatie < timeBetweenFloaties)
 				{
 					// A new floatie slides the stack in: it starts one item height low and rises
 					// over timeBetweenFloaties. With height 30, spacing 0.25 and 0.1 s elapsed,
 					// the offset is -30 * (1 - 0.4) = -18.
-					position.y -= floatieList[0].rectTransform.sizeDelta.y * (1f - num / timeBetweenFloaties);
+					position.y -= floatieList[0].rectTransform.sizeDelta.y * (1f - timeSinceLastFloatie / timeBetweenFloaties);
 				}
 				for (int i = 0; i < floatieList.Count; i++)
 				{
