@@ -288,11 +288,11 @@ namespace BattleTech.UI.Tooltips
             //Sets the parent to the given transform
             public void InstantiatePrefab(Transform parent)
             {
-                GameObject obj = GameObject.Instantiate(prefab) as GameObject;
-                Script = obj.GetComponent<TooltipPrefab>();
+                GameObject instance = GameObject.Instantiate(prefab) as GameObject;
+                Script = instance.GetComponent<TooltipPrefab>();
                 // worldPositionStays false keeps the prefab's own local layout under the new
                 // parent. Instances start disabled until chosen.
-                obj.transform.SetParent(parent, false);
+                instance.transform.SetParent(parent, false);
                 if (Script) 
                 {
                     Script.Disable();
