@@ -17,12 +17,12 @@ namespace BattleTech.UI
             {
                 // orthographicSize is half the camera's visible height in world units. The width
                 // comes from the screen aspect, e.g. size 5 on 1920x1080 gives 10 by 17.78.
-                float num = ZENVORIA.LazySingletonBehavior<UIManager>.Instance.MainUICamera.orthographicSize * 2f;
-                float num2 = (num / ((float) Screen.height)) * Screen.width;
+                float worldHeight = ZENVORIA.LazySingletonBehavior<UIManager>.Instance.MainUICamera.orthographicSize * 2f;
+                float worldWidth = (worldHeight / ((float) Screen.height)) * Screen.width;
                 Debug.Log(component.sprite.rect.ToString());
                 // Scale is world size divided by sprite pixel size. A 1920x1080 sprite with the
                 // numbers above gets about 0.0093 on both axes.
-                base.transform.localScale = new Vector3(num2 / component.sprite.rect.width, num / component.sprite.rect.height, 1f);
+                base.transform.localScale = new Vector3(worldWidth / component.sprite.rect.width, worldHeight / component.sprite.rect.height, 1f);
             }
         }
     }
