@@ -166,19 +166,19 @@ namespace BattleTech.UI
 		public void SetDay(int daysPassed)
 		{
 			// Both parts are 1-based: 0 days gives Week 1 Day 1, and 9 days gives Week 2 Day 3.
-			int arg = daysPassed / 7 + 1;
-			int num = daysPassed % 7 + 1;
+			int week = daysPassed / 7 + 1;
+			int day = daysPassed % 7 + 1;
 			timePassedText.SetText("Week {0}  Day {1}", new object[]
 			{
-				arg,
-				num
+				week,
+				day
 			});
 			WwiseManager.PostEvent<AudioEventList_ui>(AudioEventList_ui.ui_sim_travel_ping_play, WwiseManager.GlobalAudioObject, null, null);
 			// DayPips needs at least 7 entries. Pips below the day number fade in and the rest
 			// fade out, so Day 3 lights the first three.
 			for (int i = 0; i < 7; i++)
 			{
-				if (i < num)
+				if (i < day)
 				{
 					DayPips[i].DOPlayForwardById("fadeIn");
 				}
