@@ -138,10 +138,10 @@ namespace BattleTech.UI
                 return;
             }
             // The callsign change must be checked before the description is overwritten below.
-            bool flag = false;
+            bool callsignChanged = false;
             if (pilot.pilotDef.Description.Callsign != namePanel.callsign.text)
             {
-                flag = true;
+                callsignChanged = true;
             }
             this.pilot.pilotDef.Description.SetFirstName(this.namePanel.firstName.text);
             this.pilot.pilotDef.Description.SetLastName(this.namePanel.lastName.text);
@@ -170,7 +170,7 @@ namespace BattleTech.UI
             }), null, new PortraitManager.PortraitSizes[] { PortraitManager.PortraitSizes.MEDIUM });
             base.Save();
             // The room timeline is refreshed only when the callsign changed.
-            if (flag)
+            if (callsignChanged)
             {
                 LazySingletonBehavior<UnityGameInstance>.Instance.Game.Simulation.RoomManager.RefreshTimeline();
             }
