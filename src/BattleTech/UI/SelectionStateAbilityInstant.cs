@@ -23,9 +23,9 @@ namespace BattleTech.UI
         {
             // The selected actor's GUID is passed as both arguments, so SelectedActor must be set
             // by the time confirm is pressed.
-            bool flag = button == "BTN_FireConfirm";
+            bool isConfirm = button == "BTN_FireConfirm";
             bool result;
-            if (flag)
+            if (isConfirm)
             {
                 this.HideFireButton(false);
                 this.FromButton.ActivateAbility(base.SelectedActor.GUID, base.SelectedActor.GUID);

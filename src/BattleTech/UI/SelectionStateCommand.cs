@@ -122,8 +122,8 @@ namespace BattleTech.UI
         /// </summary>
         public override void OnInactivate()
         {
-            bool flag = this.FromButton != null;
-            if (flag)
+            bool hasFromButton = this.FromButton != null;
+            if (hasFromButton)
             {
                 this.FromButton.ForceInactiveIfEnabled();
             }

@@ -21,9 +21,9 @@ namespace BattleTech.UI
         {
             // The ability is activated on behalf of the local player's team. It is marked complete
             // before OnInactivate runs so the state already reads as complete by then.
-            bool flag = button == "BTN_FireConfirm";
+            bool isConfirm = button == "BTN_FireConfirm";
             bool result;
-            if (flag)
+            if (isConfirm)
             {
                 this.HideFireButton(false);
                 this.FromButton.ActivateCommandAbility(base.Combat.LocalPlayerTeam.GUID);

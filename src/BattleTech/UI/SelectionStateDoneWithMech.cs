@@ -21,9 +21,8 @@ namespace BattleTech.UI
         /// </summary>
         public override bool ProcessPressedButton(string button)
         {
-            bool flag = base.ProcessDoneWithMechButton(button);
             bool result;
-            if (flag)
+            if (base.ProcessDoneWithMechButton(button))
             {
                 this.OnInactivate();
                 result = true;
