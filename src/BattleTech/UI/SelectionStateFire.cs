@@ -327,8 +327,8 @@ namespace BattleTech.UI
 
             ReceiveMessageCenterMessage fcn = delegate (MessageCenterMessage message)
             {
-                var msg2 = message as AddSequenceToStackMessage;
-                this.Orders = msg2.sequence;
+                var sequenceMessage = message as AddSequenceToStackMessage;
+                this.Orders = sequenceMessage.sequence;
             };
 
             this.Combat.MessageCenter.AddSubscriber(MessageCenterMessageType.AddSequenceToStackMessage, fcn);

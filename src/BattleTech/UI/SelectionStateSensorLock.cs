@@ -169,8 +169,8 @@ namespace BattleTech.UI
                 // call, and later messages of that type leave Orders alone.
                 ReceiveMessageCenterMessage fcn = delegate (MessageCenterMessage message)
                 {
-                    var msg2 = message as AddSequenceToStackMessage;
-                    this.Orders = msg2.sequence;
+                    var sequenceMessage = message as AddSequenceToStackMessage;
+                    this.Orders = sequenceMessage.sequence;
                 };
 
                 this.Combat.MessageCenter.AddSubscriber(MessageCenterMessageType.AddSequenceToStackMessage, fcn);
