@@ -114,11 +114,11 @@ namespace BattleTech.UI
 				return;
 			}
 
-			int num = ActiveCustomization.paintPatterns.Length;
+			int patternCount = ActiveCustomization.paintPatterns.Length;
 			int index = ScrollSelector.selectionIdx;
 
 
-			if (index > num)
+			if (index > patternCount)
 			{
 				return;
 			}
