@@ -313,8 +313,8 @@ namespace BattleTech.UI
 					this.sim.UnreadyMech(-1, this.purchasedMech);
 				else if (this.purchasedChassis != null)
 				{
-					MechDef mech1 = new MechDef(this.purchasedChassis.Description, this.purchasedChassis.Description.Id, new MechComponentRef[0], this.sim.DataManager);
-					this.sim.AddMech(-1, mech1, false, true, false, (string)null);
+					MechDef chassisMech = new MechDef(this.purchasedChassis.Description, this.purchasedChassis.Description.Id, new MechComponentRef[0], this.sim.DataManager);
+					this.sim.AddMech(-1, chassisMech, false, true, false, (string)null);
 				}
 				this.Close();
 			}
