@@ -143,14 +143,14 @@ namespace BattleTech.UI.Tooltips
         {
             RectTransform ancestorTransform = TooltipManager.Instance.tooltipCanvasRT;
             Camera UICam = TooltipManager.Instance.UICamera;
-            Vector2 localAncorner1 = new Vector2(0f, 0f);
+            Vector2 localPoint = new Vector2(0f, 0f);
             Vector3[] corners = new Vector3[4];
 
             rect.GetWorldCorners(corners);
             Vector2 originalScreenPoint = RectTransformUtility.WorldToScreenPoint(UICam, corners[corner]);
             RectTransformUtility.ScreenPointToLocalPointInRectangle(ancestorTransform, originalScreenPoint, UICam,
-                out localAncorner1);
-            return localAncorner1;
+                out localPoint);
+            return localPoint;
         }
 
         public virtual void ResizeViewport() { }
