@@ -118,11 +118,11 @@ namespace BattleTech.UI
             // Later siblings draw on top, so the panel is moved after the menu whenever it sits
             // earlier. With the panel at 2 and the menu at 5, the panel is asked for index 6,
             // which places it after the menu.
-            int siblingIndex = base.transform.GetSiblingIndex();
-            int siblingIndex2 = settingsMenu.transform.GetSiblingIndex();
-            if (siblingIndex < siblingIndex2)
+            int panelIndex = base.transform.GetSiblingIndex();
+            int menuIndex = settingsMenu.transform.GetSiblingIndex();
+            if (panelIndex < menuIndex)
             {
-                base.transform.SetSiblingIndex(siblingIndex2 + 1);
+                base.transform.SetSiblingIndex(menuIndex + 1);
             }
         }
     }
