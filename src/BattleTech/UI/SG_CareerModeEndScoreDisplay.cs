@@ -410,16 +410,16 @@ namespace BattleTech.UI
 				Debug.LogError("Difficulty Mode Tooltip Ref for the Career Mode endgame score popup, let Jordan know if you see this");
 				return;
 			}
-			BaseDescriptionDef def = simState.DataManager.BaseDescriptionDefs.Get("TooltipScoreTotalMultiplier");
-			difficultyModTooltip.SetDefaultStateData(TooltipUtilities.GetStateDataFromObject(def));
+			BaseDescriptionDef multiplierDef = simState.DataManager.BaseDescriptionDefs.Get("TooltipScoreTotalMultiplier");
+			difficultyModTooltip.SetDefaultStateData(TooltipUtilities.GetStateDataFromObject(multiplierDef));
 			
 			if (aboveMaxModifierWarningTip == null)
 			{
 				Debug.LogError("Modifier Above Max Warning Tooltip Ref for the Career Mode ingame score tracker diff bar, let Jordan know if you see this");
 				return;
 			}
-			BaseDescriptionDef def2 = simState.DataManager.BaseDescriptionDefs.Get("TooltipScoreModifierAboveMaxValueWarning");
-			aboveMaxModifierWarningTip.SetDefaultStateData(TooltipUtilities.GetStateDataFromObject(def2));
+			BaseDescriptionDef warningDef = simState.DataManager.BaseDescriptionDefs.Get("TooltipScoreModifierAboveMaxValueWarning");
+			aboveMaxModifierWarningTip.SetDefaultStateData(TooltipUtilities.GetStateDataFromObject(warningDef));
 		}
     }
 }

@@ -84,11 +84,11 @@ namespace BattleTech.UI
                 return;
             }
             
-            BaseDescriptionDef baseDef = simState.DataManager.BaseDescriptionDefs.Get("TooltipScoreTotalMultiplier");
-            OverallTooltip.SetDefaultStateData(TooltipUtilities.GetStateDataFromObject(baseDef));
+            BaseDescriptionDef multiplierDef = simState.DataManager.BaseDescriptionDefs.Get("TooltipScoreTotalMultiplier");
+            OverallTooltip.SetDefaultStateData(TooltipUtilities.GetStateDataFromObject(multiplierDef));
             
-            BaseDescriptionDef baseDef2 = simState.DataManager.BaseDescriptionDefs.Get("TooltipScoreModifierAboveMaxValueWarning");
-            AboveMaxModifierWarningTip.SetDefaultStateData(TooltipUtilities.GetStateDataFromObject(baseDef2));
+            BaseDescriptionDef warningDef = simState.DataManager.BaseDescriptionDefs.Get("TooltipScoreModifierAboveMaxValueWarning");
+            AboveMaxModifierWarningTip.SetDefaultStateData(TooltipUtilities.GetStateDataFromObject(warningDef));
         }
 
         public void ShowWarningIcon(bool show)
