@@ -121,9 +121,9 @@ namespace BattleTech.UI
                 {
                     // The second popup only opens after the first Confirm. Cancel at either step
                     // deletes nothing.
-                    GenericPopupBuilder popup2 = GenericPopupBuilder.Create("Are You Really Sure?",
+                    GenericPopupBuilder confirmPopup = GenericPopupBuilder.Create("Are You Really Sure?",
                         "This will delete all the saves associated with this campaign.");
-                    popup2.CancelOnEscape()
+                    confirmPopup.CancelOnEscape()
                         .AddButton("Cancel", BringToFront)
                         .AddButton("Confirm", () =>
                         {

@@ -233,9 +233,9 @@ namespace BattleTech.UI
             }
 
             // Popup: Mods are Needed
-            var popup2 = GenericPopupBuilder.Create(missingModTitle, warningText);
+            var popup = GenericPopupBuilder.Create(missingModTitle, warningText);
          
-            popup2.Render();
+            popup.Render();
         }
 
         private void SetModsMissingOverlay()
