@@ -168,14 +168,14 @@ namespace BattleTech.UI
             }
             var totalCost = cost.HasValue ? cost.Value : defaultCost;
             // With 6 remaining at 4 per day, ceil(1.5) gives 2 days.
-            int num = Mathf.CeilToInt((float)entry.GetRemainingCost() / (float)totalCost);
+            int days = Mathf.CeilToInt((float)entry.GetRemainingCost() / (float)totalCost);
             if (entry.IsCostPaid())
             {
                 this.Time.SetText("Done");
             }
             else
             {
-                this.Time.SetText("{0} Day{1}", (object)num, (num > 1) ? "s" : "");
+                this.Time.SetText("{0} Day{1}", (object)days, (days > 1) ? "s" : "");
             }
         }
 
