@@ -146,9 +146,9 @@ namespace BattleTech.UI
         /// Being ready locks all three buttons. Un-readying enables all three, including clear on
         /// an empty slot.
         /// </summary>
-        private void OnReadyStatusChange(bool arg0)
+        private void OnReadyStatusChange(bool isReady)
         {
-            if (arg0)
+            if (isReady)
             {
                 clearButton.SetState(ButtonState.Unavailable, false);
                 mechButton.SetState(ButtonState.Unavailable, false);
