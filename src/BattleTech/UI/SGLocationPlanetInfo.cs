@@ -36,9 +36,9 @@ namespace BattleTech.UI
 		{
 			this.simState = theSim;
 			LoadRequest loadRequest = this.simState.DataManager.CreateLoadRequest(new Action<LoadRequest>(this.OnImagesLoaded), false);
-			foreach (object obj in Enum.GetValues(typeof(SimGameSpaceController.PlanetType)))
+			foreach (object value in Enum.GetValues(typeof(SimGameSpaceController.PlanetType)))
 			{
-				SimGameSpaceController.PlanetType planetType = (SimGameSpaceController.PlanetType)obj;
+				SimGameSpaceController.PlanetType planetType = (SimGameSpaceController.PlanetType)value;
 				if (planetType != SimGameSpaceController.PlanetType.INVALID_UNSET)
 				{
 					string text = string.Format("planet_climate_{0}", planetType);
