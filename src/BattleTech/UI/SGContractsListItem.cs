@@ -171,8 +171,8 @@ namespace BattleTech.UI
             bool showEnabled = mode == ItemMode.Available;
 
             // Null entries in the serialized lists are skipped.
-            enableObjects.ForEach(obj => { if (obj != null) { obj.SetActive(showEnabled); } });
-            disableObjects.ForEach(obj => { if (obj != null) { obj.SetActive(!showEnabled); } });
+            enableObjects.ForEach(toggledObject => { if (toggledObject != null) { toggledObject.SetActive(showEnabled); } });
+            disableObjects.ForEach(toggledObject => { if (toggledObject != null) { toggledObject.SetActive(!showEnabled); } });
 
             button.SetState(showEnabled ? ButtonState.Enabled : ButtonState.Disabled, false);
         }

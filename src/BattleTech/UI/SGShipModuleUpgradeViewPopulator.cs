@@ -108,10 +108,10 @@ namespace BattleTech.UI
                 overlayObject.SetActive(!isPurchaseEnabled);
             });
 
-            this.UpgradeInProgressElements.ForEach((GameObject obj) =>
+            this.UpgradeInProgressElements.ForEach((GameObject inProgressElement) =>
             {
                 // These are shown while any upgrade is in progress, not only this one.
-                obj.SetActive(sim.CurrentUpgradeEntry != null);
+                inProgressElement.SetActive(sim.CurrentUpgradeEntry != null);
             });
 
             // The cost is scaled by the current expenditure level and rounded to a whole C-Bill
