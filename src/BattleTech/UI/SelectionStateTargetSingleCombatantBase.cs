@@ -110,8 +110,7 @@ namespace BattleTech.UI
 
         protected void hideTargetingText()
         {
-            bool activeSelf = this.HUD.MechWarriorTray.TargetedAbilityText.gameObject.activeSelf;
-            if (activeSelf)
+            if (this.HUD.MechWarriorTray.TargetedAbilityText.gameObject.activeSelf)
             {
                 this.HUD.MechWarriorTray.TargetedAbilityText.gameObject.SetActive(false);
             }
