@@ -14,19 +14,19 @@ namespace BattleTech.UI
         public int Compare(InventoryDataObject_BASE a, InventoryDataObject_BASE b)
         {
             int retval = 0;
-            string name1 = a.GetName();
-            string name2 = b.GetName();
+            string nameA = a.GetName();
+            string nameB = b.GetName();
 
-            if (name1 == null) { name1 = ""; }
-            if (name2 == null) { name2 = ""; }
-            retval = name1.CompareTo(name2);
+            if (nameA == null) { nameA = ""; }
+            if (nameB == null) { nameB = ""; }
+            retval = nameA.CompareTo(nameB);
             
             // fallback to ID to attempt to maintain order
             if (retval == 0)
             {
-                string id1 = a.GetId();
-                string id2 = b.GetId();
-                retval = id1.CompareTo(id2);
+                string idA = a.GetId();
+                string idB = b.GetId();
+                retval = idA.CompareTo(idB);
             }
             return retval;
         }
@@ -74,14 +74,14 @@ namespace BattleTech.UI
                 return -1;
             }
                 
-            string[] arr1 = _re.Split(s1);
-            string[] arr2 = _re.Split(s2);
+            string[] partsOfS1 = _re.Split(s1);
+            string[] partsOfS2 = _re.Split(s2);
 
             int idx = 0;
             // Returns at the first part that differs.
-            while (idx < arr1.Length && idx < arr2.Length)
+            while (idx < partsOfS1.Length && idx < partsOfS2.Length)
             {
-                int result = NaturalStringComparer.PartCompare(arr1[idx], arr2[idx]);
+                int result = NaturalStringComparer.PartCompare(partsOfS1[idx], partsOfS2[idx]);
                 if ( result != 0 )
                 {
                     return result;
