@@ -132,7 +132,7 @@ namespace BattleTech
         public void ReattachReferences(Dictionary<string, EncounterObjectGameLogic> encounterObjectDictionary)
         {
             // No reference is rebound here; the object is only marked dirty.
-            EncounterObjectGameLogic.MakeItDirty2(this);
+            EncounterObjectGameLogic.MakeComponentDirty(this);
         }
 
         /// <summary>

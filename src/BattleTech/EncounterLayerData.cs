@@ -658,7 +658,7 @@ namespace BattleTech
             CompareSpawnPointsForDupeHexes(validationErrors);
 
             isValid = validationErrors.Count == 0;
-            MakeItDirty2(this);
+            MakeComponentDirty(this);
             return validationErrors;
         }
 
@@ -919,7 +919,7 @@ namespace BattleTech
             }
 
             contractAdapter.SaveContract(prompt, fileName);
-            MakeItDirty2(this);
+            MakeComponentDirty(this);
         }
 
         public void ApplyContractOverride(ContractOverride contractOverride, bool fromEditorApplyButton)
@@ -2298,7 +2298,7 @@ namespace BattleTech
             foreach (var unitSpawnPoint in GetComponentsInChildren<UnitSpawnPointGameLogic>(true))
                 unitSpawnPoint.ReattachReferences(encounterObjectDictionary);
 
-            MakeItDirty2(this);
+            MakeComponentDirty(this);
         }
 
         protected void UpdatePlotOverrideEntryList()

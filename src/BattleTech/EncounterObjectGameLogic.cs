@@ -400,7 +400,7 @@ namespace BattleTech
                 encounterObjectDict[this.encounterObjectGuid] = this;
             }
 
-            MakeItDirty2(this);
+            MakeComponentDirty(this);
 
             return responseValidationErrors;
         }
@@ -941,7 +941,7 @@ namespace BattleTech
         {
         }
 
-        public static void MakeItDirty2(Component component)
+        public static void MakeComponentDirty(Component component)
         {
         }
 

@@ -912,7 +912,7 @@ namespace BattleTech
         public void ReattachReferences(Dictionary<string, EncounterObjectGameLogic> encounterObjectDictionary)
         {
             aiOrderList.ReattachReferences(encounterObjectDictionary);
-            MakeItDirty2(this);
+            MakeComponentDirty(this);
         }
 
         public void OnDrawGizmosSelected()

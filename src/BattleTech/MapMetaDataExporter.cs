@@ -678,7 +678,7 @@ namespace BattleTech
 					this.LogMessage(string.Format("--------------------- Encounter [{0}] Export Begin ---------------------", encounterLayerData.name));
 					encounterLayerData.path = MapMetaDataExporter.GetEncounterLayerDataPath(encounterLayerData.name);
 					string path = encounterLayerData.path;
-					EncounterObjectGameLogic.MakeItDirty2(encounterLayerData);
+					EncounterObjectGameLogic.MakeComponentDirty(encounterLayerData);
 					// A layer that fails validation is skipped entirely: no layer file, raycast
 					// file or incline mesh is written for it.
 					if (validate && !this.IsLayerValid(encounterLayerData))

@@ -597,7 +597,7 @@ namespace BattleTech
                 {
                     Debug.Log("Auto correcting ZENVORIA ice plane buildingDefId to [" + buildingdef_SolidIce + "]", this);
                     buildingDefId = buildingdef_SolidIce;
-                    MakeItDirty2(this);
+                    MakeComponentDirty(this);
                 }
                 else
                 {
@@ -791,7 +791,7 @@ namespace BattleTech
 
         public void ReattachReferences(Dictionary<string, EncounterObjectGameLogic> encounterObjectDictionary)
         {
-            MakeItDirty2(this);
+            MakeComponentDirty(this);
         }
 
         public static bool GuidsMatchObjectOrRep(string buildingGuid, string targetGuid)

@@ -486,7 +486,7 @@ namespace BattleTech
 
             this.regionVersion = RegionVersion.VersionTwo;
 
-            EncounterObjectGameLogic.MakeItDirty2( this );
+            EncounterObjectGameLogic.MakeComponentDirty( this );
         }
 
         private static string GetRegionDefIdFromRegionDisplayType( RegionDisplayType regionDisplayType )

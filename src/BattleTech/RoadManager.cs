@@ -61,7 +61,7 @@ namespace BattleTech
 			foreach(CurvyGenerator curvyGenerator in curvyGeneratorList)
 			{
 				curvyGenerator.gameObject.layer = LayerMask.NameToLayer("Obstruction");
-				EncounterObjectGameLogic.MakeItDirty2(curvyGenerator);
+				EncounterObjectGameLogic.MakeComponentDirty(curvyGenerator);
 			}
 
 			CreateMesh[] createMeshList = GetComponentsInChildren<CreateMesh>(true);
@@ -73,19 +73,19 @@ namespace BattleTech
 				foreach(MeshCollider meshCollider in meshColliderList)
 				{
 					meshCollider.gameObject.layer = LayerMask.NameToLayer("Obstruction");
-					EncounterObjectGameLogic.MakeItDirty2(meshCollider);
+					EncounterObjectGameLogic.MakeComponentDirty(meshCollider);
 				}
-				EncounterObjectGameLogic.MakeItDirty2(createMesh);
+				EncounterObjectGameLogic.MakeComponentDirty(createMesh);
 			}
 
 			BuildVolumeMesh[] buildVolumeMeshList = GetComponentsInChildren<BuildVolumeMesh>(true);
 			foreach(BuildVolumeMesh buildVolumeMesh in buildVolumeMeshList)
 			{
 				buildVolumeMesh.gameObject.layer = LayerMask.NameToLayer("Obstruction");
-				EncounterObjectGameLogic.MakeItDirty2(buildVolumeMesh);
+				EncounterObjectGameLogic.MakeComponentDirty(buildVolumeMesh);
 			}
 
-			EncounterObjectGameLogic.MakeItDirty2(obstructionGameLogic);
+			EncounterObjectGameLogic.MakeComponentDirty(obstructionGameLogic);
 		}
 
 		public void RefreshRoads()
@@ -97,7 +97,7 @@ namespace BattleTech
 			{
 				roadSpline.UpdateRoadModel();
 			}
-			EncounterObjectGameLogic.MakeItDirty2(this);
+			EncounterObjectGameLogic.MakeComponentDirty(this);
 		}
 
 		public void UpgradeRoadManager()

@@ -75,7 +75,7 @@ namespace BattleTech
 			extraRoadBit.enabled = enabled;
 
 			
-			EncounterObjectGameLogic.MakeItDirty2(this);
+			EncounterObjectGameLogic.MakeComponentDirty(this);
 			UpdateExtraRoadBitChildObjects();
 		}
 

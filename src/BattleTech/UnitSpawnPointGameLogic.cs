@@ -1049,7 +1049,7 @@ namespace BattleTech
 		public void ReattachReferences(Dictionary<string, EncounterObjectGameLogic> encounterObjectDictionary)
 		{
 			this.aiOrderList.ReattachReferences(encounterObjectDictionary);
-			EncounterObjectGameLogic.MakeItDirty2(this);
+			EncounterObjectGameLogic.MakeComponentDirty(this);
 		}
 
 		public void ApplyContractOverride(UnitSpawnPointOverride unitOverride, Dictionary<string, EncounterObjectGameLogic> encounterObjectDictionary, string lanceName, int index, bool fromEditorApplyButton)

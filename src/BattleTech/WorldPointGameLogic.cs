@@ -64,7 +64,7 @@ namespace BattleTech
             {
                 this.hexPosition.y = vector.Value.y;
             }
-            EncounterObjectGameLogic.MakeItDirty2(this);
+            EncounterObjectGameLogic.MakeComponentDirty(this);
         }
 
         public static Vector3 GetAverageOfPointList(List<WorldPointGameLogic> pointList, Vector3 defaultValue)

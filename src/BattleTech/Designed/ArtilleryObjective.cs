@@ -379,7 +379,7 @@ namespace BattleTech.Designed
             }
 
             // Marks the object dirty so the upgraded fields get written back.
-            EncounterObjectGameLogic.MakeItDirty2(this);
+            EncounterObjectGameLogic.MakeComponentDirty(this);
         }
 
         public void ApplyContractOverride(ArtilleryObjectiveOverride artilleryObjectiveOverride, Dictionary<string, EncounterObjectGameLogic> encounterObjectDictionary)

@@ -65,7 +65,7 @@ namespace BattleTech.Framework
     public void ClearAllObjectives()
     {
       completeObjectiveList.Clear();
-      EncounterObjectGameLogic.MakeItDirty2(this);
+      EncounterObjectGameLogic.MakeComponentDirty(this);
     }
 
     /// <summary>
@@ -110,7 +110,7 @@ namespace BattleTech.Framework
         }
       }
 
-      EncounterObjectGameLogic.MakeItDirty2(this);
+      EncounterObjectGameLogic.MakeComponentDirty(this);
     }
 
     public override TaggedObjectType Type { get { return TaggedObjectType.AutoComplete; } }

@@ -400,7 +400,7 @@ namespace BattleTech.Framework
                     if(building.isObjectiveTarget == false && building.encounterTags.ContainsAll(requiredTagsOnBuilding))
                     {
                         building.isObjectiveTarget = true;
-                        MakeItDirty2(building);
+                        MakeComponentDirty(building);
 
                         string message = string.Format("Building[{0}] was not marked as Objective Target, but this objective targets it. Auto Correcting and marking building as Objective Target.", building.LogDisplayName);
                         this.LogWarning(message);
@@ -968,7 +968,7 @@ namespace BattleTech.Framework
                 {
                     contractObjective = currentContractObjective;
 
-                    MakeItDirty2(this);
+                    MakeComponentDirty(this);
                 }
             }
         }
