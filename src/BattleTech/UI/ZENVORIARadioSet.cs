@@ -79,16 +79,16 @@ namespace BattleTech.UI
             if (this.confirmCB != null && !force)
             {
                 this.confirmCB(button, delegate(){
-                     this.OnRadioButtonSelect2(button, force);
+                     this.ApplyRadioButtonSelection(button, force);
                 });
             }
             else
             {
-                this.OnRadioButtonSelect2(button, force);
+                this.ApplyRadioButtonSelection(button, force);
             }
         }
 
-        private void OnRadioButtonSelect2(ZENVORIAButton button, bool force)
+        private void ApplyRadioButtonSelection(ZENVORIAButton button, bool force)
         {
             if (SelectedButton != null)
             {
