@@ -281,10 +281,10 @@ namespace BattleTech.UI
 			}
 		}
 
-		private string first { get => namePanel.firstName.text; }
-		private string last { get => namePanel.lastName.text; }
-		private string call { get => namePanel.callsign.text; }
-		private BattleTech.Gender g { get => nameAndAppearance.Name.gender; }
+		private string firstName { get => namePanel.firstName.text; }
+		private string lastName { get => namePanel.lastName.text; }
+		private string callsign { get => namePanel.callsign.text; }
+		private BattleTech.Gender gender { get => nameAndAppearance.Name.gender; }
 		/// <summary>
 		/// Every created commander gets the fixed age of 20.
 		/// </summary>
@@ -383,7 +383,7 @@ namespace BattleTech.UI
 		{
 			// All three name fields must be non-empty. Otherwise CreatePilot logs and returns
 			// null.
-			return !string.IsNullOrEmpty(first) && !string.IsNullOrEmpty(last) && !string.IsNullOrEmpty(call);
+			return !string.IsNullOrEmpty(firstName) && !string.IsNullOrEmpty(lastName) && !string.IsNullOrEmpty(callsign);
 		}
 
 		public Pilot CreatePilot()
@@ -403,7 +403,7 @@ namespace BattleTech.UI
 			}
 			// Marks this pilot as the player commander.
 			tags.Add("commander_player");
-			var desc = new HumanDescriptionDef(descriptionId, call, first, last, call, g, BattleTech.FactionEnumeration.GetNoFactionValue(), newAge, details, "");
+			var desc = new HumanDescriptionDef(descriptionId, callsign, firstName, lastName, callsign, gender, BattleTech.FactionEnumeration.GetNoFactionValue(), newAge, details, "");
 			var pilotDef = new PilotDef(
 				desc, 
 				GetPilotStat(SimGameState.GetGunnerySkill(statCollection)),
