@@ -370,7 +370,7 @@ namespace BattleTech {
 		}
 	}
 
-	public static ShopItemType ComponentTypeToStopItemType(ComponentType type)
+	public static ShopItemType ComponentTypeToShopItemType(ComponentType type)
 	{
 		switch (type)
 		{
@@ -425,7 +425,7 @@ namespace BattleTech {
 			float cost = componentRef.Def.Description.Cost;
             ShopDefItem shopDefItem = new ShopDefItem();
             shopDefItem.ID = componentRef.Def.Description.Id;
-            shopDefItem.Type = ComponentTypeToStopItemType(componentRef.Def.ComponentType);
+            shopDefItem.Type = ComponentTypeToShopItemType(componentRef.Def.ComponentType);
             if (undamagedCount > 0)
             {
                 shopDefItem.SellCost = Mathf.FloorToInt(cost * this.Sim.Constants.Finances.ShopSellModifier);
