@@ -333,10 +333,10 @@ namespace BattleTech.Network.Server
             numberOfRequestDataTriggers[statsType] = 0;
         }
 
-        private void DoReport(ReceivedStats statsComparer)
+        private void DoReport(ReceivedStats receivedStats)
         {
-            string sourceKey = statsComparer.SourceOfTruthToken;
-            BaseStatsCompare sourceOfTruth = statsComparer.GetSourceOfTruth();
+            string sourceKey = receivedStats.SourceOfTruthToken;
+            BaseStatsCompare sourceOfTruth = receivedStats.GetSourceOfTruth();
             if (sourceOfTruth == null)
             {
                 Error("Source of truth not found. Can't run report");
@@ -348,12 +348,12 @@ namespace BattleTech.Network.Server
             int currentPhase = sourceOfTruth.currnetPhase;
             int currentSeed = sourceOfTruth.currentSeed;
 
-            StatsCompareResult statsCompareResult = new StatsCompareResult(statsComparer.Age);
+            StatsCompareResult statsCompareResult = new StatsCompareResult(receivedStats.Age);
             // The source of truth is added first, and then every other client except it, so it
             // appears only once in the report.
             statsCompareResult.AddClientData(sourceKey, sourceOfTruth);
 
-            foreach (KeyValuePair<string, BaseStatsCompare> clientEntry in statsComparer.receivedStatCompares)
+            foreach (KeyValuePair<string, BaseStatsCompare> clientEntry in receivedStats.receivedStatCompares)
             {
                 if (clientEntry.Key != sourceKey)
                 {
@@ -367,21 +367,21 @@ namespace BattleTech.Network.Server
             }
 
             // Two files are written: the full comparison and a version with errors only.
-            DebugBridge.WriteStringToDumpBoxFile(string.Format("{0}_{1}_{2}_{3}", currentRound, currentPhase, currentSeed, statsComparer.StatsType.ToString()), ".html", statsCompareResult.ToHTMLString(false));
-            DebugBridge.WriteStringToDumpBoxFile(string.Format("{0}_{1}_{2}_{3}_ERRORS_ONLY", currentRound, currentPhase, currentSeed, statsComparer.StatsType.ToString()), ".html", statsCompareResult.ToHTMLString(true));
+            DebugBridge.WriteStringToDumpBoxFile(string.Format("{0}_{1}_{2}_{3}", currentRound, currentPhase, currentSeed, receivedStats.StatsType.ToString()), ".html", statsCompareResult.ToHTMLString(false));
+            DebugBridge.WriteStringToDumpBoxFile(string.Format("{0}_{1}_{2}_{3}_ERRORS_ONLY", currentRound, currentPhase, currentSeed, receivedStats.StatsType.ToString()), ".html", statsCompareResult.ToHTMLString(true));
         }
 
         /// <summary>
         /// The record is moved out of whichever list holds it and into the list of records
         /// requesting data. Each client is then sent back its own stats compare.
         /// </summary>
-        private void RequestFullData(StatsType compareType, ReceivedStats statsCompaer)
+        private void RequestFullData(StatsType compareType, ReceivedStats receivedStats)
         {
-            Clean(compareType, statsCompaer, false);
+            Clean(compareType, receivedStats, false);
 
-            statComparesRequestingData[compareType].Add(statsCompaer);
+            statComparesRequestingData[compareType].Add(receivedStats);
 
-            foreach (KeyValuePair<string, BaseStatsCompare> kvp in statsCompaer.receivedStatCompares)
+            foreach (KeyValuePair<string, BaseStatsCompare> kvp in receivedStats.receivedStatCompares)
             {
                 NetworkSession session = sessionManager.GetSession(kvp.Key);
                 StatsCompareNetworkMessage message = session.CreateMessage<StatsCompareNetworkMessage>();
@@ -392,13 +392,13 @@ namespace BattleTech.Network.Server
             }
         }
 
-        private void SendDataOK(StatsType compareType, ReceivedStats statsCompaer)
+        private void SendDataOK(StatsType compareType, ReceivedStats receivedStats)
         {
             // The record is removed before the OK messages are sent. It is no longer pending even
             // if a send fails.
-            Clean(compareType, statsCompaer, false);
+            Clean(compareType, receivedStats, false);
             ResetTriggerCount(compareType);
-            foreach (KeyValuePair<string, BaseStatsCompare> kvp in statsCompaer.receivedStatCompares)
+            foreach (KeyValuePair<string, BaseStatsCompare> kvp in receivedStats.receivedStatCompares)
             {
                 NetworkSession session = sessionManager.GetSession(kvp.Key);
                 StatsCompareNetworkMessage message = session.CreateMessage<StatsCompareNetworkMessage>();
