@@ -1,44 +1,33 @@
-using BattleTech.Serialization;
-
 namespace BattleTech
 {
-    /// <summary>
-    /// Both members operate on a GUID held as a string.
-    /// </summary>
-    [SerializableContract("IGuid")]
-    public interface IGuid
-    {
-        string GUID { get; }
-
-        void SetGuid(string newGuid);
-    }
-
-    public interface IAIOrderListContainer
-    {
-        string GetName();
-
-        AIOrderList GetAIOrderList();
-    }
+    using BattleTech.Serialization;
 
     /// <summary>
-    /// Far is 0, so an unset distance defaults to Far.
+    /// Undefined is the implicit zero and so the default for any unset field.
     /// </summary>
-    [SerializableEnum("DialogCameraDistance")]
-    public enum DialogCameraDistance
+    [SerializableEnum("AIMood")]
+    public enum AIMood
     {
-        Far,
-        Medium,
-        Close
+        Undefined,
+        Defensive,
+        Aggressive,
+        SensorLocking,
+        Ruthless,
     }
 
-    /// <summary>
-    /// Default is 0, so an unset height reads as Default.
-    /// </summary>
-    [SerializableEnum("DialogCameraHeight")]
-    public enum DialogCameraHeight
+    [SerializableEnum("AIPersonality")]
+    public enum AIPersonality
     {
-        Default,
-        Low,
-        High
+        Undefined,
+        Disciplined,
+        Aggressive,
+        QAPersonality,
+    }
+
+    [SerializableEnum("AISkillID")]
+    public enum AISkillID
+    {
+        Undefined,
+        Reckless,
     }
 }
