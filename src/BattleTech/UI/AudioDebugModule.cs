@@ -115,7 +115,7 @@ namespace BattleTech.UI {
                     // The switch is set before the event is posted so that the event plays the
                     // chosen line.
                     WwiseManager.SetSwitch<AudioSwitch_dialog_lines_computer_ai>(computerLine, WwiseManager.GlobalAudioObject);
-                    WwiseManager.PostEvent<AudioEventList_vo>(AudioEventList_vo.vo_play_computer_ai, WwiseManager.GlobalAudioObject, this.TestAudioCallback, (object) null);
+                    WwiseManager.PostEvent<AudioEventList_vo>(AudioEventList_vo.vo_play_computer_ai, WwiseManager.GlobalAudioObject, this.TestAudioCallback, null);
 
                 }
             }
@@ -127,7 +127,7 @@ namespace BattleTech.UI {
                 if (!isPlayingTestAudio) {
                     isPlayingTestAudio = true;
                     // Play 'ui_generic_confirm'
-                    WwiseManager.PostEvent<AudioEventList_ui>(AudioEventList_ui.ui_generic_confirm, WwiseManager.GlobalAudioObject, this.TestAudioCallback, (object) null);
+                    WwiseManager.PostEvent<AudioEventList_ui>(AudioEventList_ui.ui_generic_confirm, WwiseManager.GlobalAudioObject, this.TestAudioCallback, null);
                 }
             }
             else if (val == "ambience") {

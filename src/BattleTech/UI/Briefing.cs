@@ -354,13 +354,13 @@ namespace BattleTech.UI
             // at 0.6 floors to 6, and a floor bonus of 2 makes 8.
             if (maxSalv > 0)
             {
-                maxSalv = Mathf.FloorToInt((float)contract.Override.salvagePotential *  contract.PercentageContractSalvage);
+                maxSalv = Mathf.FloorToInt(contract.Override.salvagePotential *  contract.PercentageContractSalvage);
                 maxSalv += Sim.Constants.Finances.ContractFloorSalvageBonus;
             }
 
             // The minimum is a quarter of the maximum, rounded down. A maximum of 8 gives 2, and a
             // maximum of 3 gives 0.
-            int minSalv = Mathf.FloorToInt((float)maxSalv / 4f);
+            int minSalv = Mathf.FloorToInt(maxSalv / 4f);
 
             int diff = contract.Override != null ? contract.Override.GetUIDifficulty() : 0;  // 0 is unspecified
             FactionDef faction = Sim.GetFactionDef(contract.GetTeamFaction("ecc8d4f2-74b4-465d-adf6-84445e5dfc230").Name);

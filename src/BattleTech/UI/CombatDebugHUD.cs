@@ -314,7 +314,7 @@ namespace BattleTech.UI
             // If no head hit occurred, the count is 0. Example: 12345 head hits out of 100000
             // gives 12.345%.
             int headCount = counts.ContainsKey((int)ArmorLocation.Head) ? counts[(int) ArmorLocation.Head] : 0;
-            float percent = (float)headCount / (float)iterations;
+            float percent = headCount / (float)iterations;
             percent *= 100;
             
             Logging.CompatDebug.LogError("Results: head hits " + headCount + "/" + iterations + "; " + percent + "%");
@@ -654,7 +654,7 @@ namespace BattleTech.UI
             else if (combatHUD.SelectedActor != null)
             {
                 Mech targetMech = combatHUD.SelectedActor as Mech;
-                MechRepresentation targetRep = targetMech != null ? targetMech.GameRep as MechRepresentation : null;
+                MechRepresentation targetRep = targetMech != null ? targetMech.GameRep : null;
                 if (targetMech != null)
                 {
                     if (targetMech.IsUnsteady)

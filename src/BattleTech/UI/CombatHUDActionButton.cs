@@ -329,10 +329,10 @@ namespace BattleTech.UI
 				{
 					if (effectData.targetingData.effectTargetType == EffectTargetType.SingleTarget)
 					{
-						return (ICombatant)this.HUD.SelectedTarget;
+						return this.HUD.SelectedTarget;
 					}
 				}
-				return (ICombatant)this.HUD.SelectedActor;
+				return this.HUD.SelectedActor;
 			}
 		}
 

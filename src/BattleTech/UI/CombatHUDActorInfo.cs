@@ -642,7 +642,7 @@ namespace BattleTech.UI
             {
                 // A change in total pips needs a full redraw. When the total is unchanged, only
                 // the current value is updated.
-                if (!Mathf.Approximately((float)this.StealthDisplay.TotalPips, (float)this.displayedActor.StealthPipsTotal))
+                if (!Mathf.Approximately(this.StealthDisplay.TotalPips, this.displayedActor.StealthPipsTotal))
                 {
                     this.StealthDisplay.ShowNewActorStealth(this.displayedActor.StealthPipsCurrent, this.displayedActor.StealthPipsTotal);
                     return;

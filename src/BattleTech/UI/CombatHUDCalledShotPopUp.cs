@@ -329,7 +329,7 @@ namespace BattleTech.UI
 				int weight = keyValuePair.Value;
 				if (keyValuePair.Key.Equals(targetedLocation))
 				{
-					weight = (int)((float)weight * this.HUD.SelectedActor.CalledShotBonusMultiplier);
+					weight = (int)(weight * this.HUD.SelectedActor.CalledShotBonusMultiplier);
 				}
 
 				if (keyValuePair.Key.Equals(location))
@@ -339,7 +339,7 @@ namespace BattleTech.UI
 				totalWeight += weight;
 			}
 
-			var percent = Mathf.RoundToInt((float)locationWeight / (float)totalWeight * 100f);
+			var percent = Mathf.RoundToInt(locationWeight / (float)totalWeight * 100f);
 
 			return $"{percent}%";
 		}
@@ -355,7 +355,7 @@ namespace BattleTech.UI
 				var weight = keyValuePair.Value;
 				if (keyValuePair.Key.Equals(targetedLocation))
 				{
-					weight = (int)((float)weight * this.HUD.SelectedActor.CalledShotBonusMultiplier);
+					weight = (int)(weight * this.HUD.SelectedActor.CalledShotBonusMultiplier);
 				}
 
 				if (keyValuePair.Key.Equals(location))
@@ -365,7 +365,7 @@ namespace BattleTech.UI
 				totalWeight += weight;
 			}
 
-			var percent = Mathf.RoundToInt((float)locationWeight / (float)totalWeight * 100f);
+			var percent = Mathf.RoundToInt(locationWeight / (float)totalWeight * 100f);
 
 			return $"{percent}%";
 		}

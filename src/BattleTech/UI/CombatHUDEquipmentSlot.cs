@@ -41,7 +41,7 @@ namespace BattleTech.UI
                 // The bound input action goes through the same OnClick path as a mouse click,
                 // unless combat input is blocked.
                 if (!this.HUD.SelectionHandler.CombatInputBlocked &&
-                    ((OneAxisInputControl) this.ButtonAction).WasPressed)
+                    this.ButtonAction.WasPressed)
                     this.OnClick();
             }
 
@@ -73,7 +73,7 @@ namespace BattleTech.UI
             {
                 // Each frame lerps from the current colour, not the starting one, so the colour
                 // reaches the target sooner than lerpFraction alone would suggest.
-                float lerpFraction = this.timeSinceColorsChanged / (float) TIME_TO_LERP_COLORS;
+                float lerpFraction = this.timeSinceColorsChanged / TIME_TO_LERP_COLORS;
                 this.Icon.color = Color.Lerp(this.Icon.color, this.iconTargetColor, lerpFraction);
                 if (this.Tooltip != null)
                 {

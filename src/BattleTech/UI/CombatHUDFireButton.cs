@@ -219,17 +219,17 @@ namespace BattleTech.UI
             }
             // Hotkeys work only while the UI root is enabled and combat chat is not active.
             if(this.HUD != null && LazySingletonBehavior<UIManager>.Instance.UIRoot.enabled && (this.HUD.CombatChatModule == null || !this.HUD.CombatChatModule.IsActive)) {
-                if (currentFireMode == FireMode.Reserve && ((OneAxisInputControl)InputManagerExtended.Combat_ReserveAll(BTInput.Instance)).WasPressed)
+                if (currentFireMode == FireMode.Reserve && InputManagerExtended.Combat_ReserveAll(BTInput.Instance).WasPressed)
                 {
                     this.OnClick();
                 }
-                else if (currentFireMode == FireMode.DoneWithAll && ((OneAxisInputControl)InputManagerExtended.Combat_DoneWithMech(BTInput.Instance)).WasPressed)
+                else if (currentFireMode == FireMode.DoneWithAll && InputManagerExtended.Combat_DoneWithMech(BTInput.Instance).WasPressed)
                 {
                     this.OnClick();
                 }
 
                 // Return clicks in any mode whose base state is neither Disabled nor Unavailable.
-                if(((OneAxisInputControl)InputManagerExtended.Key_Return(BTInput.Instance)).WasPressed && this.BaseState != ButtonState.Disabled && this.BaseState != ButtonState.Unavailable) {
+                if(InputManagerExtended.Key_Return(BTInput.Instance).WasPressed && this.BaseState != ButtonState.Disabled && this.BaseState != ButtonState.Unavailable) {
                     this.OnClick();
                 }
             }

@@ -18,7 +18,7 @@ namespace BattleTech.UI
 		{
 			get
 			{
-				return (float)this.displayedMech.OverheatLevel / (float)this.displayedMech.MaxHeat;
+				return this.displayedMech.OverheatLevel / (float)this.displayedMech.MaxHeat;
 			}
 		}
 
@@ -93,7 +93,7 @@ namespace BattleTech.UI
 				}
 				// Excluding the shutdown case means the overheat and shutdown warnings never show
 				// together.
-				bool showOverheatWarning = !showShutdownWarning && this.PredictedTargetLevel > (float)this.displayedMech.OverheatLevel / (float)this.displayedMech.MaxHeat;
+				bool showOverheatWarning = !showShutdownWarning && this.PredictedTargetLevel > this.displayedMech.OverheatLevel / (float)this.displayedMech.MaxHeat;
 				if (this.predictiveOverheatWarning != null)
 				{
 					if (this.predictiveOverheatWarning.activeSelf != showOverheatWarning)
@@ -135,7 +135,7 @@ namespace BattleTech.UI
 
 		protected override float GetPredictedLevel()
 		{
-			return (float)this.GetProjectedHeat(this.displayedMech) / (float)this.displayedMech.MaxHeat;
+			return this.GetProjectedHeat(this.displayedMech) / (float)this.displayedMech.MaxHeat;
 		}
 
 		private int GetProjectedHeat(Mech mech)

@@ -102,14 +102,14 @@ namespace BattleTech.UI
 
         private float GetRatioForHeat(int heatLevel, Mech mech)
         {
-            return Mathf.Clamp01(((float)heatLevel / (float)mech.MaxHeat));
+            return Mathf.Clamp01((heatLevel / (float)mech.MaxHeat));
         }
 
         private float GetInnerRatioForHeat(float heatLevel, Mech mech)
         {
             // Example: heat 60 with OverheatLevel 80 gives 0.75. Heat above OverheatLevel clamps
             // to 1.
-            float heatRatio = Mathf.Clamp01(((float)heatLevel / (float)mech.OverheatLevel));
+            float heatRatio = Mathf.Clamp01(((float)heatLevel / mech.OverheatLevel));
             return heatRatio;
         }
 
@@ -117,16 +117,16 @@ namespace BattleTech.UI
         {
             // Example: OverheatLevel 100 and outer max 175, heat 130 gives 30 / 75 = 0.4. Heat at
             // or below OverheatLevel gives 0.
-            return Mathf.Clamp01((heatLevel - mech.OverheatLevel) / (float)(GetMaxOuterHeatLevel(mech) - mech.OverheatLevel));
+            return Mathf.Clamp01((heatLevel - mech.OverheatLevel) / (GetMaxOuterHeatLevel(mech) - mech.OverheatLevel));
         }
 
         private void RefreshHeatInfo()
         {
-            this.underlyingHeatTarget = (float)DisplayedActor.CurrentHeat;
+            this.underlyingHeatTarget = DisplayedActor.CurrentHeat;
             // Displayed values snap to their targets so a newly shown actor doesn't ease in from
             // the previous actor's heat.
             this.underlyingHeatDisplayed = this.underlyingHeatTarget;
-            this.underlyingPredictionTarget = (float)GetProjectedHeat(this.displayedActor);
+            this.underlyingPredictionTarget = GetProjectedHeat(this.displayedActor);
             this.underlyingPredictionDisplayed = this.underlyingPredictionTarget;
             UpdateHeat(this.displayedActor);
         }
@@ -139,7 +139,7 @@ namespace BattleTech.UI
                 // Only targets change here. UpdateHeat eases the displayed values toward them over
                 // later calls.
                 this.underlyingHeatTarget = this.DisplayedActor.CurrentHeat;
-                this.underlyingPredictionTarget = (float)GetProjectedHeat(this.displayedActor);
+                this.underlyingPredictionTarget = GetProjectedHeat(this.displayedActor);
             }
         }
         public void OnAbilityChanged(MessageCenterMessage message)
@@ -201,7 +201,7 @@ namespace BattleTech.UI
         {
             // The mark shows when either the current or the predicted target exceeds
             // OverheatLevel.
-            if (this.underlyingHeatTarget > (float)mech.OverheatLevel || this.underlyingPredictionTarget > (float)mech.OverheatLevel)
+            if (this.underlyingHeatTarget > mech.OverheatLevel || this.underlyingPredictionTarget > mech.OverheatLevel)
             {
                 Vector3 angles = Vector3.zero;
                 // Example: OverheatLevel 100, MaxHeat 150 and outer max 175 give 50 / 75 ≈ 0.667,
@@ -231,7 +231,7 @@ namespace BattleTech.UI
             {
                 // Recomputed on every call, so changes in selection state show without a heat
                 // message.
-                underlyingPredictionTarget = (float)GetProjectedHeat(mech);
+                underlyingPredictionTarget = GetProjectedHeat(mech);
 
                 const float SPEED = 0.2f;
                 const float SLOW_SPEED = 0.1f;

@@ -192,7 +192,7 @@ namespace BattleTech.UI {
         /// </summary>
         public Vector3 GetInWorldScreenPos(Vector3 worldPos) {
             Vector3 result = CameraControl.Instance.WorldToScreenPoint(worldPos);
-            return result * LazySingletonBehavior<UIManager>.Instance.MainUICamera.orthographicSize / ((float)Screen.height * 0.5f);
+            return result * LazySingletonBehavior<UIManager>.Instance.MainUICamera.orthographicSize / (Screen.height * 0.5f);
         }
 
         public void OnUnitSpawned(MessageCenterMessage message) {
@@ -201,11 +201,11 @@ namespace BattleTech.UI {
             // created.
             AbstractActor abstractActor = this.combat.AllActors.Find((AbstractActor x) => x.GUID == unitSpawnedMessage.affectedObjectGuid);
             if (abstractActor == null) {
-                uiLogger.LogError((object)("Error finding mech by GUID " + unitSpawnedMessage.affectedObjectGuid));
+                uiLogger.LogError("Error finding mech by GUID " + unitSpawnedMessage.affectedObjectGuid);
                 return;
             }
             // We only want to create tick marks for enemy actors. Ticks for our own dudes are on the combat bar itself
-            if ((object)abstractActor.team != (object)this.combat.LocalPlayerTeam) {
+            if (abstractActor.team != this.combat.LocalPlayerTeam) {
                 // The team check uses reference comparison.
                 AddTickMark(abstractActor);
             }
@@ -220,7 +220,7 @@ namespace BattleTech.UI {
         private void AddTickMark(ICombatant combatant) {
 
             foreach (CombatHUDWeaponTickMarks marks in this.WeaponTickMarks) {
-                if ((object)marks.Owner == (object)combatant) {
+                if (marks.Owner == combatant) {
                     return;
                 }
             }
@@ -231,10 +231,10 @@ namespace BattleTech.UI {
                 tickMarks.Init(this.HUD);
                 tickMarks.Owner = combatant;
                 this.WeaponTickMarks.Add(tickMarks);
-                LazySingletonBehavior<UIManager>.Instance.AddInWorldModule((UIModule)tickMarks);
+                LazySingletonBehavior<UIManager>.Instance.AddInWorldModule(tickMarks);
                 tickMarks.GetComponent<Canvas>().overrideSorting = true;
             } else {
-                uiLogger.LogError((object)"Failed to Instantiate CombatHUDWeaponTickMarks");
+                uiLogger.LogError("Failed to Instantiate CombatHUDWeaponTickMarks");
             }
         }
 
@@ -346,7 +346,7 @@ namespace BattleTech.UI {
             numFlag.Init(combat, HUD);
             numFlag.DisplayedCombatant = combatant;
             NumFlags.Add(numFlag);
-            LazySingletonBehavior<UIManager>.Instance.AddInWorldModule((UIModule)numFlag);
+            LazySingletonBehavior<UIManager>.Instance.AddInWorldModule(numFlag);
             numFlag.GetComponent<Canvas>().overrideSorting = true;
 
             // Only show them if we're not in an intro sequence
@@ -363,7 +363,7 @@ namespace BattleTech.UI {
                 floatieAnchor.Init(combat, HUD);
                 floatieAnchor.DisplayedActor = actor;
                 FloatieAnchors.Add(floatieAnchor);
-                LazySingletonBehavior<UIManager>.Instance.AddInWorldModule((UIModule)floatieAnchor);
+                LazySingletonBehavior<UIManager>.Instance.AddInWorldModule(floatieAnchor);
                 floatieAnchor.GetComponent<Canvas>().overrideSorting = true;
             }
 
@@ -372,7 +372,7 @@ namespace BattleTech.UI {
             floatieStackAnchor.Init(combat, HUD);
             floatieStackAnchor.DisplayedCombatant = combatant;
             this.FloatieStacks.Add(floatieStackAnchor);
-            LazySingletonBehavior<UIManager>.Instance.AddInWorldModule((UIModule)floatieStackAnchor);
+            LazySingletonBehavior<UIManager>.Instance.AddInWorldModule(floatieStackAnchor);
             floatieStackAnchor.GetComponent<Canvas>().overrideSorting = true;
 
             // Only show them if we're not in an intro sequence

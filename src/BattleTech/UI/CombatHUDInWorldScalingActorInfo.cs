@@ -132,7 +132,7 @@ namespace BattleTech.UI
             this.ChildUpdateAnyVisLevel();
             // Holding the callouts toggle, or being the selection's info target, forces hover
             // without the mouse.
-            if (((OneAxisInputControl)InputManagerExtended.Combat_ToggleCallouts(BTInput.Instance)).IsPressed || (object)this.displayedCombatant == (object)this.HUD.SelectionHandler.InfoTarget)
+            if (InputManagerExtended.Combat_ToggleCallouts(BTInput.Instance).IsPressed || this.displayedCombatant == this.HUD.SelectionHandler.InfoTarget)
             {
                 this.systemHover = true;
             }
@@ -151,7 +151,7 @@ namespace BattleTech.UI
                 this.timeSinceHover += Time.deltaTime;
                 // With no hover source set, callbacks re-evaluate only after timeToUnHover seconds
                 // (0.1 s by default).
-                if ((double)this.timeSinceHover > (double)this.timeToUnHover)
+                if (this.timeSinceHover > (double)this.timeToUnHover)
                 {
                     this.UpdateHoverState();
                 }
@@ -198,13 +198,13 @@ namespace BattleTech.UI
                 // The attacker stays shown only once its orders are complete.
                 if (anyAttackSequence != null && this.hideDuringAttackSequences)
                 {
-                    if ((object)anyAttackSequence.owningActor == (object)this.DisplayedActor && anyAttackSequence.OrdersAreComplete || anyAttackSequence.targets.Contains(this.DisplayedCombatant))
+                    if (anyAttackSequence.owningActor == this.DisplayedActor && anyAttackSequence.OrdersAreComplete || anyAttackSequence.targets.Contains(this.DisplayedCombatant))
                         return true;
                     return false;
                 }
                 else if (activeState != null)
                 {
-                    if (!activeState.HasTarget || (object)activeState.SelectedActor == (object)this.DisplayedActor || ((object) activeState.TargetedCombatant == (object) this.DisplayedCombatant || activeState.AllTargetedCombatants.Contains(this.DisplayedCombatant)))
+                    if (!activeState.HasTarget || activeState.SelectedActor == this.DisplayedActor || (activeState.TargetedCombatant == this.DisplayedCombatant || activeState.AllTargetedCombatants.Contains(this.DisplayedCombatant)))
                         return true;
                     return false;
                 }
@@ -331,7 +331,7 @@ namespace BattleTech.UI
             PilotableActorRepresentation representation = displayedCombatant == null ? null : this.displayedCombatant.GameRep as PilotableActorRepresentation;
             // While a blip is drawn, the anchor shifts by the blip's offset from the real position
             // so the marker follows the blip.
-            if ((UnityEngine.Object)representation != (UnityEngine.Object)null && representation.BlipDisplayed)
+            if (representation != null && representation.BlipDisplayed)
                 worldPos += -this.displayedCombatant.CurrentPosition + representation.BlipObjectIdentified.transform.position;
             return worldPos;
         }
@@ -341,8 +341,8 @@ namespace BattleTech.UI
             Vector3 worldPos = this.GetWorldPos();
             this.transform.position = this.HUD.GetInWorldScreenPos(worldPos + this.WorldOffset);
             // Distance is measured to the anchor, not to the anchor plus WorldOffset.
-            float cameraDistance = Vector3.Distance(((Component)CameraControl.Instance).transform.position, worldPos);
-            if ((double)cameraDistance > (double)this.MaxDistance)
+            float cameraDistance = Vector3.Distance(CameraControl.Instance.transform.position, worldPos);
+            if ((double)cameraDistance > this.MaxDistance)
             {
                 this.transform.localScale = Vector3.one * this.MinScale;
                 // Scale is already applied, so turning ScaleRepPositionWithZoom off only skips the
@@ -351,7 +351,7 @@ namespace BattleTech.UI
                     return;
                 representation.transform.localPosition = repPositionOriginal * this.MinScale * this.ScaleRepMultiplier;
             }
-            else if ((double)cameraDistance > (double)this.MinDistance)
+            else if ((double)cameraDistance > this.MinDistance)
             {
                 // With the defaults at 217.5 units: (217.5 - 35) / 365 = 0.5, so the scale lerps
                 // from 1.2 toward 0.8 and lands on 1.0. The representation then sits at 1.25 times
@@ -378,7 +378,7 @@ namespace BattleTech.UI
             {
                 // A selected target suppresses hover on every other marker. The selected target's
                 // own marker keeps hover only when AllowTargetedHoverState is set.
-                if (this.HUD.SelectedTarget != null && (!this.AllowTargetedHoverState || (object)this.HUD.SelectedTarget != (object)this.displayedCombatant) || !this.IsHovered)
+                if (this.HUD.SelectedTarget != null && (!this.AllowTargetedHoverState || this.HUD.SelectedTarget != this.displayedCombatant) || !this.IsHovered)
                 {
                     // previousHoverState makes enter and exit fire once per transition, with
                     // remain on each hovered call in between.

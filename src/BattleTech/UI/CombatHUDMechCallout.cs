@@ -115,13 +115,13 @@ public class CombatHUDMechCallout : HBSDOTweenButton
 		}
 		if (HostilityMatrix.IsLocalPlayerFriendly(displayedActor.team))
 		{
-			((Component)HeraldryImageEnemy).gameObject.SetActive(value: false);
-			((Component)HeraldryImagePlayer).gameObject.SetActive(value: true);
+			HeraldryImageEnemy.gameObject.SetActive(value: false);
+			HeraldryImagePlayer.gameObject.SetActive(value: true);
 		}
 		else
 		{
-			((Component)HeraldryImageEnemy).gameObject.SetActive(value: true);
-			((Component)HeraldryImagePlayer).gameObject.SetActive(value: false);
+			HeraldryImageEnemy.gameObject.SetActive(value: true);
+			HeraldryImagePlayer.gameObject.SetActive(value: false);
 		}
 		// The local player's own team always gets FriendlyUI, whatever the hostility matrix says.
 		SetHostilityColor(displayedActor.team.GUID == HUD.Combat.LocalPlayerTeamGuid, HostilityMatrix.GetHostilityOfLocalPlayer(displayedActor.team));

@@ -129,7 +129,7 @@ public class CombatHUDMechTrayArmorHover : MonoBehaviour, IPointerEnterHandler, 
 		ArmorLocation armorLocationFromIndex = HUDMechArmorReadout.GetArmorLocationFromIndex(chassisIndex, isRearArmor, isRearArmor ? Readout.flipRearDisplay : Readout.flipFrontDisplay);
 		// Clicks count only while the fire state asks for a called shot and the readout is
 		// visible.
-		if (Readout.HUD.SelectionHandler.ActiveState is SelectionStateFire selectionStateFire && selectionStateFire.NeedsCalledShot && ((Component)Readout).gameObject.activeSelf)
+		if (Readout.HUD.SelectionHandler.ActiveState is SelectionStateFire selectionStateFire && selectionStateFire.NeedsCalledShot && Readout.gameObject.activeSelf)
 		{
 			if (armorLocationFromIndex == ArmorLocation.None)
 			{

@@ -33,7 +33,7 @@ namespace BattleTech.UI
         {
             get
             {
-                return (UnityEngine.Object)this.HUD != (UnityEngine.Object)null && this.HUD.SelectionHandler.ActiveState != null && (this.HUD.SelectionHandler.ActiveState.FiringPreview.IsValidTarget(this.DisplayedCombatant) && this.HUD.SelectionHandler.ActiveState.Orders == null);
+                return this.HUD != null && this.HUD.SelectionHandler.ActiveState != null && (this.HUD.SelectionHandler.ActiveState.FiringPreview.IsValidTarget(this.DisplayedCombatant) && this.HUD.SelectionHandler.ActiveState.Orders == null);
             }
         }
 
@@ -45,7 +45,7 @@ namespace BattleTech.UI
         {
             get
             {
-                if (this.DisplayedActor != null && this.DisplayedActor.IsAvailableThisPhase && (this.DisplayedActor.team.GUID == this.DisplayedActor.Combat.LocalPlayerTeamGuid && (UnityEngine.Object)this.HUD != (UnityEngine.Object)null))
+                if (this.DisplayedActor != null && this.DisplayedActor.IsAvailableThisPhase && (this.DisplayedActor.team.GUID == this.DisplayedActor.Combat.LocalPlayerTeamGuid && this.HUD != null))
                     return this.HUD.SelectionHandler.ActiveState == null || !this.HUD.SelectionHandler.ActiveState.SelectedActor.HasBegunActivation && this.HUD.SelectionHandler.ActiveState.Orders == null;
                 return false;
             }
@@ -59,7 +59,7 @@ namespace BattleTech.UI
         {
             get
             {
-                if ((UnityEngine.Object)this.HUD != (UnityEngine.Object)null && this.HUD.SelectionHandler.ActiveState != null && ((object)this.HUD.SelectionHandler.ActiveState.TargetedCombatant == (object)this.DisplayedCombatant || (object)this.HUD.SelectionHandler.InfoTarget == (object)this.DisplayedCombatant || ((object)this.HUD.SelectionHandler.ActiveState.SelectedActor == (object)this.DisplayedCombatant && this.HUD.SelectionHandler.ActiveState.TargetedCombatant == null || this.HUD.SelectionHandler.ActiveState.AllTargetedCombatants.Contains(this.DisplayedCombatant))))
+                if (this.HUD != null && this.HUD.SelectionHandler.ActiveState != null && (this.HUD.SelectionHandler.ActiveState.TargetedCombatant == this.DisplayedCombatant || this.HUD.SelectionHandler.InfoTarget == this.DisplayedCombatant || (this.HUD.SelectionHandler.ActiveState.SelectedActor == this.DisplayedCombatant && this.HUD.SelectionHandler.ActiveState.TargetedCombatant == null || this.HUD.SelectionHandler.ActiveState.AllTargetedCombatants.Contains(this.DisplayedCombatant))))
                     return this.HUD.SelectionHandler.ActiveState.Orders == null;
                 return false;
             }
@@ -73,11 +73,11 @@ namespace BattleTech.UI
         {
             if (orders == null)
                 return false;
-            if ((object)orders.owningActor == (object)this.DisplayedCombatant)
+            if (orders.owningActor == this.DisplayedCombatant)
                 return true;
             SensorLockSequence sensorLockSequence = orders as SensorLockSequence;
             if (sensorLockSequence != null)
-                return (object)sensorLockSequence.Target == (object)this.DisplayedCombatant;
+                return sensorLockSequence.Target == this.DisplayedCombatant;
             AttackStackSequence attackStackSequence = orders as AttackStackSequence;
             return attackStackSequence != null && attackStackSequence.targets.Contains(this.DisplayedCombatant);
         }
@@ -118,7 +118,7 @@ namespace BattleTech.UI
         private void OnObjectiveHovered(MessageCenterMessage message)
         {
             // Messages for objectives this flag does not hold are ignored.
-            if ((UnityEngine.Object)this.ObjectiveDisplay == (UnityEngine.Object)null || !this.ObjectiveDisplay.ContainsAnyObjectives)
+            if (this.ObjectiveDisplay == null || !this.ObjectiveDisplay.ContainsAnyObjectives)
                 return;
             ObjectiveHoveredMessage objectiveHoveredMessage = message as ObjectiveHoveredMessage;
             if (!this.ObjectiveDisplay.Contains(objectiveHoveredMessage.affectedObjectGuid))
@@ -128,7 +128,7 @@ namespace BattleTech.UI
 
         private void OnObjectiveUnHovered(MessageCenterMessage message)
         {
-            if ((UnityEngine.Object)this.ObjectiveDisplay == (UnityEngine.Object)null || !this.ObjectiveDisplay.ContainsAnyObjectives)
+            if (this.ObjectiveDisplay == null || !this.ObjectiveDisplay.ContainsAnyObjectives)
                 return;
             ObjectiveUnHoveredMessage objectiveUnHoveredMessage = message as ObjectiveUnHoveredMessage;
             if (!this.ObjectiveDisplay.Contains(objectiveUnHoveredMessage.affectedObjectGuid))
@@ -146,10 +146,10 @@ namespace BattleTech.UI
             base.GetComponentsInChildren<CombatHUDColorizedElementHolder>(true, this.friendOrFoeElements);
             base.Init(Combat, HUD);
             this.ActorInfo = this.GetComponentInChildren<CombatHUDActorInfo>(true);
-            if ((UnityEngine.Object)this.ActorInfo != (UnityEngine.Object)null)
+            if (this.ActorInfo != null)
                 this.ActorInfo.Init(Combat, HUD);
             this.ObjectiveDisplay = this.GetComponentInChildren<CombatHUDObjectiveDisplay>(true);
-            if ((UnityEngine.Object)this.ObjectiveDisplay != (UnityEngine.Object)null)
+            if (this.ObjectiveDisplay != null)
             {
                 this.ObjectiveDisplay.Init();
                 // Starts Unavailable until an objective is added.
@@ -191,7 +191,7 @@ namespace BattleTech.UI
                 }
                 else
                 {
-                    VisibilityLevel visibilityToTargetWithPositionsAndRotations = this.Combat.LOS.GetVisibilityToTargetWithPositionsAndRotations(this.DisplayedActor, this.DisplayedActor.CurrentPosition, (ICombatant)this.HUD.SelectedActor, this.HUD.SelectionHandler.ActiveState.PreviewPos, this.HUD.SelectionHandler.ActiveState.PreviewRot);
+                    VisibilityLevel visibilityToTargetWithPositionsAndRotations = this.Combat.LOS.GetVisibilityToTargetWithPositionsAndRotations(this.DisplayedActor, this.DisplayedActor.CurrentPosition, this.HUD.SelectedActor, this.HUD.SelectionHandler.ActiveState.PreviewPos, this.HUD.SelectionHandler.ActiveState.PreviewRot);
                     int actorMovement = this.HUD.SelectedActor.StealthPipsPreviewFromActorMovement(this.HUD.SelectedActor, this.HUD.SelectionHandler.ActiveState.PreviewPos);
                     // Lit when the selected actor is sensor locked, when this actor would have
                     // full LOS to the preview position, or when it would see a ghost blip and the
@@ -208,11 +208,11 @@ namespace BattleTech.UI
 
         private void UpdateStealthState()
         {
-            if ((UnityEngine.Object)this.ActorInfo.StealthDisplay == (UnityEngine.Object)null || !this.Visible)
+            if (this.ActorInfo.StealthDisplay == null || !this.Visible)
                 return;
             // During another actor's move preview, current pips are compared with the preview.
             // Otherwise both values are current, so no change is shown.
-            if (this.HUD.SelectedActor != null && (object)this.DisplayedActor != (object)this.HUD.SelectedActor && this.HUD.SelectionHandler.ActiveState is SelectionStateMoveBase)
+            if (this.HUD.SelectedActor != null && this.DisplayedActor != this.HUD.SelectedActor && this.HUD.SelectionHandler.ActiveState is SelectionStateMoveBase)
             {
                 int actorMovement = this.DisplayedActor.StealthPipsPreviewFromActorMovement(this.HUD.SelectedActor, this.HUD.SelectionHandler.ActiveState.PreviewPos);
                 this.ActorInfo.StealthDisplay.UpdateStealth(this.DisplayedActor.StealthPipsCurrent, actorMovement,false);
@@ -325,25 +325,25 @@ namespace BattleTech.UI
 
         public void SetGuardedBypass()
         {
-            if ((UnityEngine.Object)this.ActorInfo != (UnityEngine.Object)null)
+            if (this.ActorInfo != null)
                 this.ActorInfo.SetGuardedBypass();
         }
 
         public void SetEvasiveBypass()
         {
-            if ((UnityEngine.Object)this.ActorInfo != (UnityEngine.Object)null)
+            if (this.ActorInfo != null)
                 this.ActorInfo.SetEvasiveBypass();
         }
 
         public void SetGuardedActive()
         {
-            if ((UnityEngine.Object)this.ActorInfo != (UnityEngine.Object)null)
+            if (this.ActorInfo != null)
                 this.ActorInfo.SetGuardedActive();
         }
 
         public void SetEvasiveActive()
         {
-            if ((UnityEngine.Object)this.ActorInfo != (UnityEngine.Object)null)
+            if (this.ActorInfo != null)
                 this.ActorInfo.SetEvasiveActive();
         }
 

@@ -66,7 +66,7 @@ namespace BattleTech.UI
             // The icon is the SVGImage on this same object. Init also empties the list and hides
             // the frame.
             this.icon = this.GetComponent<SVGImporter.SVGImage>();
-            if ((UnityEngine.Object)this.iconFrame != (UnityEngine.Object)null)
+            if (this.iconFrame != null)
                 this.iconFrame.gameObject.SetActive(false);
             this.objectives.Clear();
         }
@@ -82,7 +82,7 @@ namespace BattleTech.UI
             bool hasPrimary = this.objectives.Find((ObjectiveGameLogic x) => x.IsRequiredForPrimaryContractObjective) != null;
             var constants = LazySingletonBehavior<UIManager>.Instance.UILookAndColorConstants;
             this.icon.vectorGraphics = hasPrimary ? constants.ObjectiveIconPrimary : constants.ObjectiveIconSecondary;
-            if ((UnityEngine.Object)this.iconFrame != (UnityEngine.Object)null)
+            if (this.iconFrame != null)
                 this.iconFrame.gameObject.SetActive(hasPrimary);
         }
 

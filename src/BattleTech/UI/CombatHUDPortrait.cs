@@ -311,7 +311,7 @@ namespace BattleTech.UI
                 this.MWStatusWindow.InitForPilot(this.displayedActor, pilot, this.highMoraleAsset, this.lowMoraleAsset);
                 // Filled pips are Health minus Injuries. For example, Health 3 with Injuries 1
                 // shows 2 of 3.
-                this.healthDisplay.ShowNewSummary((float)(pilot.Health - pilot.Injuries), pilot.TotalHealth,
+                this.healthDisplay.ShowNewSummary(pilot.Health - pilot.Injuries, pilot.TotalHealth,
                     pilot.TotalHealth, pilot.Injuries > 0);
             }
 
@@ -445,12 +445,12 @@ namespace BattleTech.UI
             // A rise in total health needs the pips rebuilt. Otherwise they are only refilled.
             if (pilot.TotalHealth > this.maxHealth)
             {
-                this.healthDisplay.ShowNewSummary((float)(pilot.Health - pilot.Injuries), pilot.TotalHealth,
+                this.healthDisplay.ShowNewSummary(pilot.Health - pilot.Injuries, pilot.TotalHealth,
                     pilot.TotalHealth, pilot.Injuries > 0);
             }
             else
             {
-                this.healthDisplay.UpdateSummary((float)(pilot.Health - pilot.Injuries), pilot.TotalHealth,
+                this.healthDisplay.UpdateSummary(pilot.Health - pilot.Injuries, pilot.TotalHealth,
                     pilot.Injuries > 0);
             }
         }

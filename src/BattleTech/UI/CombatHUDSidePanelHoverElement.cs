@@ -48,7 +48,7 @@ namespace BattleTech.UI
     public void OnPointerExit(PointerEventData eventData)
     {
       // Unity's null comparison also treats a destroyed side panel as absent.
-      if (!((Object) this.sidePanel != (Object) null))
+      if (!(this.sidePanel != null))
         return;
       this.sidePanel.StopHovering(this);
     }
@@ -129,7 +129,7 @@ namespace BattleTech.UI
             // Converts the dodge chance to a whole percent for the sprint text, e.g. 0.25 becomes
             // 25.
             int dodgePercent = Mathf.RoundToInt(constants.ResolutionConstants.EvasiveDodgeChance * 100f);
-            this.Description = new Localize.Text(constants.CombatUIConstants.SprintDescription.Details, (object) dodgePercent);
+            this.Description = new Localize.Text(constants.CombatUIConstants.SprintDescription.Details, dodgePercent);
           }
           else
             this.Description = new Localize.Text(constants.CombatUIConstants.SprintDescription.Details);
@@ -168,7 +168,7 @@ namespace BattleTech.UI
           bool usesFury = this.HUD.Combat.EncounterLayerData.SupportedContractTypeValue.UsesFury;
           // Fury contracts always append the fury cost text. Otherwise the appended cost text is
           // the low-morale one, then the high-morale one, then the normal one.
-          this.Description = new Localize.Text("{0}{1}", (object) constants.CombatUIConstants.MoraleAttackDescription.Details, usesFury ? (object) constants.CombatUIConstants.MoraleCostAttackDescriptionFury.Details : (actor.HasLowMorale ? (object) constants.CombatUIConstants.MoraleCostAttackDescriptionLow.Details : (actor.HasHighMorale ? (object) constants.CombatUIConstants.MoraleCostAttackDescriptionHigh.Details : (object) constants.CombatUIConstants.MoraleCostAttackDescription.Details)));
+          this.Description = new Localize.Text("{0}{1}", constants.CombatUIConstants.MoraleAttackDescription.Details, usesFury ? constants.CombatUIConstants.MoraleCostAttackDescriptionFury.Details : (actor.HasLowMorale ? constants.CombatUIConstants.MoraleCostAttackDescriptionLow.Details : (actor.HasHighMorale ? constants.CombatUIConstants.MoraleCostAttackDescriptionHigh.Details : (object) constants.CombatUIConstants.MoraleCostAttackDescription.Details)));
           break;
         case SelectionType.FireMulti:
           this.Title = new Localize.Text(constants.CombatUIConstants.FireMultiDescription.Name);
@@ -186,7 +186,7 @@ namespace BattleTech.UI
             break;
           }
           // Same choice of appended cost as the morale attack, without a fury case.
-          this.Description = new Localize.Text("{0}{1}", (object) constants.CombatUIConstants.MoraleDefendDescription.Details, actor.HasLowMorale ? (object) constants.CombatUIConstants.MoraleCostDefendDescriptionLow.Details : (actor.HasHighMorale ? (object) constants.CombatUIConstants.MoraleCostDefendDescriptionHigh.Details : (object) constants.CombatUIConstants.MoraleCostDefendDescription.Details));
+          this.Description = new Localize.Text("{0}{1}", constants.CombatUIConstants.MoraleDefendDescription.Details, actor.HasLowMorale ? constants.CombatUIConstants.MoraleCostDefendDescriptionLow.Details : (actor.HasHighMorale ? constants.CombatUIConstants.MoraleCostDefendDescriptionHigh.Details : (object) constants.CombatUIConstants.MoraleCostDefendDescription.Details));
           break;
         case SelectionType.ConfirmEject:
           this.Title = new Localize.Text(this.HUD.Combat.Constants.CombatUIConstants.EjectDescription.Name);

@@ -78,7 +78,7 @@ namespace BattleTech.UI
 				this.evasiveDisplay.Init(HUD);
 				// Starts the evasive display at zero, with the length of the
 				// EvasivePipsMovingTarget table as the second value.
-				this.evasiveDisplay.ShowNewActorEvasive(0f, (float)HUD.Combat.Constants.ToHit.EvasivePipsMovingTarget.Length);
+				this.evasiveDisplay.ShowNewActorEvasive(0f, HUD.Combat.Constants.ToHit.EvasivePipsMovingTarget.Length);
 			}
 			this.stealthDisplay = base.GetComponentInChildren<CombatHUDStealthBarPips>(true);
 			if (this.stealthDisplay != null)
@@ -177,7 +177,7 @@ namespace BattleTech.UI
 			this.ClearAllStatuses();
 			if (abstractActor != null)
 			{
-				this.stealthDisplay.ShowNewActorStealth((float)abstractActor.StealthPipsCurrent, (float)abstractActor.StealthPipsCurrent);
+				this.stealthDisplay.ShowNewActorStealth(abstractActor.StealthPipsCurrent, abstractActor.StealthPipsCurrent);
 				this.ShowActorStatuses(abstractActor);
 				Mech mech = abstractActor as Mech;
 				if (mech != null)
@@ -247,7 +247,7 @@ namespace BattleTech.UI
 			this.ShowTerrainIndicator(actor.occupiedDesignMask, false, false);
 			this.ShowTerrainIndicator(actor.Combat.MapMetaData.biomeDesignMask, false, false);
 			this.ShowMoveIndicators(actor);
-			this.ShowStealthIndicators(actor, (float)actor.StealthPipsCurrent);
+			this.ShowStealthIndicators(actor, actor.StealthPipsCurrent);
 		}
 
 		private void ShowMoveIndicators(AbstractActor actor)
@@ -265,7 +265,7 @@ namespace BattleTech.UI
 			{
 				this.ShowEntrenchedIndicator();
 			}
-			this.ShowMoveIndicators(actor, (float)actor.EvasivePipsCurrent);
+			this.ShowMoveIndicators(actor, actor.EvasivePipsCurrent);
 		}
 
 		private void ShowGuardedIndicator(AbstractActor actor, int guardLevel)
@@ -527,7 +527,7 @@ namespace BattleTech.UI
 			// off here. At zero the values are only updated.
 			if (previewStealthPips > 0)
 			{
-				this.stealthDisplay.UpdateStealth((float)target.StealthPipsCurrent, (float)previewStealthPips, false);
+				this.stealthDisplay.UpdateStealth(target.StealthPipsCurrent, previewStealthPips, false);
 				if (!this.stealthDisplay.gameObject.activeSelf)
 				{
 					this.stealthDisplay.gameObject.SetActive(true);
@@ -536,7 +536,7 @@ namespace BattleTech.UI
 			}
 			else
 			{
-				this.stealthDisplay.UpdateStealth((float)target.StealthPipsCurrent, (float)previewStealthPips, false);
+				this.stealthDisplay.UpdateStealth(target.StealthPipsCurrent, previewStealthPips, false);
 			}
 		}
 
@@ -548,7 +548,7 @@ namespace BattleTech.UI
 			}
 			if (previewStealth > 0f)
 			{
-				this.stealthDisplay.UpdateStealth((float)target.StealthPipsCurrent, previewStealth, false);
+				this.stealthDisplay.UpdateStealth(target.StealthPipsCurrent, previewStealth, false);
 				if (!this.stealthDisplay.gameObject.activeSelf)
 				{
 					this.stealthDisplay.gameObject.SetActive(true);
@@ -557,7 +557,7 @@ namespace BattleTech.UI
 			}
 			else
 			{
-				this.stealthDisplay.UpdateStealth((float)target.StealthPipsCurrent, previewStealth, false);
+				this.stealthDisplay.UpdateStealth(target.StealthPipsCurrent, previewStealth, false);
 			}
 		}
 

@@ -681,14 +681,14 @@ namespace BattleTech.UI
                     WeaponSlots[i].DisplayedWeapon = null;
                     if (WeaponSlots[i].transform.parent.gameObject.activeSelf)
                     {
-                        ((Component) WeaponSlots[i].transform.parent).gameObject.SetActive(false);
+                        WeaponSlots[i].transform.parent.gameObject.SetActive(false);
                     }
                 }
                 else
                 {
-                    if (!((Component) WeaponSlots[i].transform.parent).gameObject.activeSelf)
+                    if (!WeaponSlots[i].transform.parent.gameObject.activeSelf)
                     {
-                        ((Component) WeaponSlots[i].transform.parent).gameObject.SetActive(true);
+                        WeaponSlots[i].transform.parent.gameObject.SetActive(true);
                     }
                     if (displayedActor != null)
                     {
@@ -717,33 +717,33 @@ namespace BattleTech.UI
             // working jumpjets.
             if (topIndex > 0)
             {
-                if (!((Component) meleeSlot.transform.parent).gameObject.activeSelf)
+                if (!meleeSlot.transform.parent.gameObject.activeSelf)
                 {
-                    ((Component) meleeSlot.transform.parent).gameObject.SetActive(true);
+                    meleeSlot.transform.parent.gameObject.SetActive(true);
                 }
                 if (displayedActor != null && displayedActor.WorkingJumpjets > 0)
                 {
-                    if (!((Component) dfaSlot.transform.parent).gameObject.activeSelf)
+                    if (!dfaSlot.transform.parent.gameObject.activeSelf)
                     {
-                        ((Component) dfaSlot.transform.parent).gameObject.SetActive(true);
+                        dfaSlot.transform.parent.gameObject.SetActive(true);
                         return;
                     }
                 }
-                else if (((Component) dfaSlot.transform.parent).gameObject.activeSelf)
+                else if (dfaSlot.transform.parent.gameObject.activeSelf)
                 {
-                    ((Component) dfaSlot.transform.parent).gameObject.SetActive(false);
+                    dfaSlot.transform.parent.gameObject.SetActive(false);
                     return;
                 }
             }
             else
             {
-                if (((Component) meleeSlot.transform.parent).gameObject.activeSelf)
+                if (meleeSlot.transform.parent.gameObject.activeSelf)
                 {
-                    ((Component) meleeSlot.transform.parent).gameObject.SetActive(false);
+                    meleeSlot.transform.parent.gameObject.SetActive(false);
                 }
-                if (((Component) dfaSlot.transform.parent).gameObject.activeSelf)
+                if (dfaSlot.transform.parent.gameObject.activeSelf)
                 {
-                    ((Component) dfaSlot.transform.parent).gameObject.SetActive(false);
+                    dfaSlot.transform.parent.gameObject.SetActive(false);
                 }
             }
         }

@@ -23,7 +23,7 @@ namespace BattleTech.UI
         {
             base.OnAddedToHierarchy();
             // The roll starts at the top each time the credits open.
-            if ((UnityEngine.Object)this.scrollRect != (UnityEngine.Object)null)
+            if (this.scrollRect != null)
             {
                 this.scrollRect.verticalNormalizedPosition = 1f;
             }
@@ -32,7 +32,7 @@ namespace BattleTech.UI
         public override void OnVisibilityChange(bool lastVisibility)
         {
             base.OnVisibilityChange(lastVisibility);
-            if ((UnityEngine.Object)this.scrollRect != (UnityEngine.Object)null)
+            if (this.scrollRect != null)
             {
                 this.scrollRect.verticalNormalizedPosition = 1f;
             }
@@ -41,7 +41,7 @@ namespace BattleTech.UI
         protected override void Update()
         {
             base.Update();
-            if ((UnityEngine.Object)this.scrollRect == (UnityEngine.Object)null)
+            if (this.scrollRect == null)
             {
                 return;
             }

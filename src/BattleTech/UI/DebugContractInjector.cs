@@ -507,7 +507,7 @@ namespace BattleTech.UI
             SGDebugReportsPanel reportPanel = FindObjectOfType<SGDebugReportsPanel>();
             if (reportPanel == null)
             {
-                reportPanel = Instantiate(sgDebugReportsPanel) as SGDebugReportsPanel;
+                reportPanel = Instantiate(sgDebugReportsPanel);
                 reportPanel.transform.SetParent(transform.parent);
                 reportPanel.GetComponent<RectTransform>().anchoredPosition = Vector2.zero;
             }

@@ -157,13 +157,13 @@ namespace BattleTech.UI
             var releasedMaps = MetadataDatabase.Instance.GetReleasedMapsAndEncounters(false, true, true);
 
             _mapsFilterDropdown.Clear();
-            ((ZENVORIAListViewCustom<ZENVORIANamedCheckboxListViewItem, ZENVORIADropdownToggleOptionData>)_mapsFilterDropdown).AddRange(releasedMaps.Select(m => new ZENVORIADropdownToggleOptionData(m.Map.FriendlyName, m)).ToList());
+            _mapsFilterDropdown.AddRange(releasedMaps.Select(m => new ZENVORIADropdownToggleOptionData(m.Map.FriendlyName, m)).ToList());
             // All maps selected means Filter Confirm adds no map filter, because the selected
             // count equals the total.
             _mapsFilterDropdown.SelectAll();
 
             _lanceBudgetFilterDropdown.Clear();
-            ((ZENVORIAListViewCustom<ZENVORIANamedCheckboxListViewItem, ZENVORIADropdownToggleOptionData>)_lanceBudgetFilterDropdown).AddRange(MultiplayerMenuOptions.LanceSizeDefDefaultDefinitions.Select(l => new ZENVORIADropdownToggleOptionData(l.DisplayName, l)));
+            _lanceBudgetFilterDropdown.AddRange(MultiplayerMenuOptions.LanceSizeDefDefaultDefinitions.Select(l => new ZENVORIADropdownToggleOptionData(l.DisplayName, l)));
             _lanceBudgetFilterDropdown.SelectAll();
 
             // Filter Confirm adds a filter only for a toggle in the Enabled state, so starting all

@@ -17,7 +17,7 @@ namespace BattleTech.UI
 		/// </summary>
 		protected void SetTweens(ZENVORIAButton indicator, ButtonState state)
 		{
-			if ((Object)indicator != (Object)null && indicator.State != state)
+			if (indicator != null && indicator.State != state)
 			{
 				indicator.SetState(state, true);
 			}

@@ -98,7 +98,7 @@ namespace BattleTech.UI
 			// other two, so at most one is set; readers check Mech, then MechDef, then ChassisDef.
 			set
 			{
-				if ((object)displayedChassisDef != (object)value)
+				if (displayedChassisDef != value)
 				{
 					displayedChassisDef = value;
 					displayedMech = null;
@@ -124,7 +124,7 @@ namespace BattleTech.UI
 			}
 			set
 			{
-				if ((object)displayedMechDef != (object)value)
+				if (displayedMechDef != value)
 				{
 					displayedMechDef = value;
 					displayedMech = null;
@@ -148,7 +148,7 @@ namespace BattleTech.UI
 			}
 			set
 			{
-				if ((object)displayedMech != (object)value)
+				if (displayedMech != value)
 				{
 					displayedMech = value;
 					displayedMechDef = null;
@@ -187,7 +187,7 @@ namespace BattleTech.UI
 			timeSinceStructureDamaged = new float[8];
 			// Without a HUD, a two-colour gradient with 5 stair steps stands in for the look
 			// constants.
-			if ((UnityEngine.Object)HUD != (UnityEngine.Object)null)
+			if (HUD != null)
 			{
 				cachedHUDStructureColors = LazySingletonBehavior<UIManager>.Instance.UILookAndColorConstants.StructureColors;
 				cachedHUDArmorColors = LazySingletonBehavior<UIManager>.Instance.UILookAndColorConstants.ArmorColors;
@@ -244,7 +244,7 @@ namespace BattleTech.UI
 		private void RefreshHoverInfo()
 		{
 			// Does nothing unless both texts and both bars are assigned.
-			if (!((UnityEngine.Object)HoverInfoTextArmor == (UnityEngine.Object)null) && !((UnityEngine.Object)HoverInfoTextStructure == (UnityEngine.Object)null) && !((UnityEngine.Object)base.ArmorBar == (UnityEngine.Object)null) && !((UnityEngine.Object)base.StructureBar == (UnityEngine.Object)null))
+			if (!(HoverInfoTextArmor == null) && !(HoverInfoTextStructure == null) && !(base.ArmorBar == null) && !(base.StructureBar == null))
 			{
 				float currentArmor;
 				float currentStructure;
@@ -368,7 +368,7 @@ namespace BattleTech.UI
 				maxStructure = (currentStructure = displayedChassisDef.Head.InternalStructure + displayedChassisDef.LeftArm.InternalStructure + displayedChassisDef.LeftTorso.InternalStructure + displayedChassisDef.LeftTorso.InternalStructure + displayedChassisDef.CenterTorso.InternalStructure + displayedChassisDef.CenterTorso.InternalStructure + displayedChassisDef.RightTorso.InternalStructure + displayedChassisDef.RightTorso.InternalStructure + displayedChassisDef.RightArm.InternalStructure + displayedChassisDef.LeftLeg.InternalStructure + displayedChassisDef.RightLeg.InternalStructure);
 				isAnyStructureExposed = true;
 			}
-			if ((UnityEngine.Object)base.ArmorBar != (UnityEngine.Object)null && (UnityEngine.Object)base.StructureBar != (UnityEngine.Object)null)
+			if (base.ArmorBar != null && base.StructureBar != null)
 			{
 				base.ArmorBar.ShowNewSummary(currentArmor, maxArmor, false);
 				base.StructureBar.ShowNewSummary(currentStructure, maxStructure, isAnyStructureExposed);
@@ -399,7 +399,7 @@ namespace BattleTech.UI
 			{
 				exposed = true;
 			}
-			if ((UnityEngine.Object)base.ArmorBar != (UnityEngine.Object)null && (UnityEngine.Object)base.StructureBar != (UnityEngine.Object)null)
+			if (base.ArmorBar != null && base.StructureBar != null)
 			{
 				base.ArmorBar.UpdateSummary(currentArmor, false);
 				base.StructureBar.UpdateSummary(currentStructure, exposed);
@@ -856,7 +856,7 @@ namespace BattleTech.UI
 			float flashTime = 1f;
 			Color flashColor = Color.white;
 			Color hoverColor = Color.white;
-			if ((UnityEngine.Object)HUD != (UnityEngine.Object)null)
+			if (HUD != null)
 			{
 				flashTime = LazySingletonBehavior<UIManager>.Instance.UILookAndColorConstants.FlashArmorTime;
 				flashColor = LazySingletonBehavior<UIManager>.Instance.UILookAndColorConstants.ArmorFlash.color;
@@ -942,7 +942,7 @@ namespace BattleTech.UI
 		/// </summary>
 		protected void ShowAttackDirection(AttackDirection shownAttackDirection)
 		{
-			if ((UnityEngine.Object)directionalIndicatorLeftFront != (UnityEngine.Object)null && (UnityEngine.Object)directionalIndicatorLeftRear != (UnityEngine.Object)null && (UnityEngine.Object)directionalIndicatorRightFront != (UnityEngine.Object)null && (UnityEngine.Object)directionalIndicatorRightRear != (UnityEngine.Object)null)
+			if (directionalIndicatorLeftFront != null && directionalIndicatorLeftRear != null && directionalIndicatorRightFront != null && directionalIndicatorRightRear != null)
 			{
 				switch (shownAttackDirection)
 				{

@@ -62,11 +62,11 @@ namespace BattleTech.UI
 
 		private void ResetArmorStructureBars()
 		{
-			if ((Object)ArmorBar != (Object)null)
+			if (ArmorBar != null)
 			{
 				ArmorBar.ShowNewSummary(displayedTurret.SummaryArmorCurrent, displayedTurret.SummaryArmorMax, false);
 			}
-			if ((Object)StructureBar != (Object)null)
+			if (StructureBar != null)
 			{
 				StructureBar.ShowNewSummary(displayedTurret.SummaryStructureCurrent, displayedTurret.SummaryStructureMax, displayedTurret.IsAnyStructureExposed);
 			}
@@ -75,7 +75,7 @@ namespace BattleTech.UI
 
 		private void RefreshHoverInfo()
 		{
-			if ((Object)HoverInfoTextArmor != (Object)null && (Object)HoverInfoTextStructure != (Object)null)
+			if (HoverInfoTextArmor != null && HoverInfoTextStructure != null)
 			{
 				HoverInfoTextArmor.SetText("{0} / {1}", HUDMechArmorReadout.FormatForSummary(displayedTurret.SummaryArmorCurrent), HUDMechArmorReadout.FormatForSummary(displayedTurret.SummaryArmorMax));
 				HoverInfoTextStructure.SetText("{0} / {1}", HUDMechArmorReadout.FormatForSummary(displayedTurret.SummaryStructureCurrent), HUDMechArmorReadout.FormatForSummary(displayedTurret.SummaryStructureMax));
@@ -102,11 +102,11 @@ namespace BattleTech.UI
 			timeSinceStructureDamaged += Time.deltaTime;
 			UILookAndColorConstants constants = LazySingletonBehavior<UIManager>.Instance.UILookAndColorConstants;
 			Color flash = constants.ArmorFlash.color;
-			if ((Object)TurretArmor != (Object)null)
+			if (TurretArmor != null)
 			{
 				UIHelpers.SetImageColor(TurretArmor, Color.Lerp(armorCached, flash, Mathf.Clamp01(1f - timeSinceArmorDamaged / constants.FlashArmorTime)));
 			}
-			if ((Object)TurretStructure != (Object)null)
+			if (TurretStructure != null)
 			{
 				UIHelpers.SetImageColor(TurretStructure, Color.Lerp(structureCached, flash, Mathf.Clamp01(1f - timeSinceStructureDamaged / constants.FlashArmorTime)));
 			}

@@ -166,7 +166,7 @@ namespace BattleTech.UI
 
 		private void ResetArmorStructureBars()
 		{
-			if ((Object)ArmorBar == (Object)null || (Object)StructureBar == (Object)null)
+			if (ArmorBar == null || StructureBar == null)
 			{
 				return;
 			}
@@ -182,7 +182,7 @@ namespace BattleTech.UI
 
 		private void RefreshHoverInfo()
 		{
-			if ((Object)HoverInfoTextArmor == (Object)null || (Object)HoverInfoTextStructure == (Object)null || displayedVehicle == null)
+			if (HoverInfoTextArmor == null || HoverInfoTextStructure == null || displayedVehicle == null)
 			{
 				return;
 			}
@@ -228,7 +228,7 @@ namespace BattleTech.UI
 			float flashTime = 1f;
 			Color flash = Color.white;
 			Color hovered = Color.white;
-			if ((Object)HUD != (Object)null)
+			if (HUD != null)
 			{
 				flashTime = LazySingletonBehavior<UIManager>.Instance.UILookAndColorConstants.FlashArmorTime;
 				flash = LazySingletonBehavior<UIManager>.Instance.UILookAndColorConstants.ArmorFlash.color;

@@ -25,6 +25,6 @@ public class LanceBudgetComparer : IComparer<EnhancedNetworkGameInfo>
         {
             return x.LanceBudgetDef == null ? -1 : 1;
         }
-        return ((NetworkGameSettings)x).LanceBudget.CompareTo(((NetworkGameSettings)y).LanceBudget);
+        return x.LanceBudget.CompareTo(y.LanceBudget);
     }
 }

@@ -81,9 +81,9 @@ namespace BattleTech.UI
 
             // Preloads the placeholder portraits without a callback, so Initialize does not wait
             // for them.
-            BattleTech.Data.LoadRequest loadRequest = this.dataManager.CreateLoadRequest((System.Action<BattleTech.Data.LoadRequest>) null);
-            loadRequest.AddBlindLoadRequest(BattleTechResourceType.Sprite, (string) "random_mech_portrait");
-            loadRequest.AddBlindLoadRequest(BattleTechResourceType.Sprite, (string) "random_pilot");
+            BattleTech.Data.LoadRequest loadRequest = this.dataManager.CreateLoadRequest(null);
+            loadRequest.AddBlindLoadRequest(BattleTechResourceType.Sprite, "random_mech_portrait");
+            loadRequest.AddBlindLoadRequest(BattleTechResourceType.Sprite, "random_pilot");
             loadRequest.ProcessRequests(10U);
 
             SetState(UIState.Enabled);

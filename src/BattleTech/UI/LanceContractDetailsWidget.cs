@@ -75,21 +75,21 @@ namespace BattleTech.UI
         {
             // Init runs lazily on the first populate, because the biome lookup below reads the
             // data manager through uiManager.
-            if ((UnityEngine.Object)uiManager == (UnityEngine.Object)null)
+            if (uiManager == null)
                 this.Init();
             this.SelectedContract = contract;
             // The biome section shows only for biome values above generic and only when the field is
             // wired. Its visibility follows this flag even if no description def is found.
-            bool showBiome = contract.ContractBiome > Biome.BIOMESKIN.generic && (bool)(UnityEngine.Object)this.BiomeField;
+            bool showBiome = contract.ContractBiome > Biome.BIOMESKIN.generic && (bool)this.BiomeField;
             if (showBiome)
             {
                 BaseDescriptionDef baseDef = this.uiManager.dataManager.GetBaseDescriptionDef(contract.ContractBiome);
                 if (baseDef != null)
                 {
                     this.BiomeField.SetText(baseDef.Name);
-                    LC.sim.RequestItem<SVGAsset>(baseDef.Icon, (Action<SVGAsset>)(asset => this.BiomeIcon.vectorGraphics = asset), BattleTechResourceType.SVGAsset);
+                    LC.sim.RequestItem<SVGAsset>(baseDef.Icon, asset => this.BiomeIcon.vectorGraphics = asset, BattleTechResourceType.SVGAsset);
                     BattleTech.UI.Tooltips.ZENVORIATooltipStateData stateData = new BattleTech.UI.Tooltips.ZENVORIATooltipStateData();
-                    stateData.SetObject((object)baseDef);
+                    stateData.SetObject(baseDef);
                     this.BiomeTooltip.SetDefaultStateData(stateData);
                 }
             }
@@ -99,7 +99,7 @@ namespace BattleTech.UI
             // is a different object from the current system.
             bool needToTravel = gameContextObject != LC.sim.CurSystem;
             // The text is filled even when the banner stays hidden.
-            this.ContractLocationField.SetText("This contract requires travel to {0}", (object)gameContextObject.Name);
+            this.ContractLocationField.SetText("This contract requires travel to {0}", gameContextObject.Name);
             this.ContractLocation.SetActive(needToTravel);
             FactionValue teamFaction = contract.GetTeamFaction("ecc8d4f2-74b4-465d-adf6-84445e5dfc230");
             this.EmployerFactionRepIndicator.InitData(teamFaction, LC.sim, true);
@@ -110,18 +110,18 @@ namespace BattleTech.UI
                 this.MetaEmployerFactionName.SetText(factionDef.Name);
                 this.MetaEmployerFactionIcon.sprite = factionDef.GetSprite();
             }
-            if ((bool)(UnityEngine.Object)this.FactionTooltip && factionDef != null)
-                this.FactionTooltip.SetDefaultStateData(BattleTech.UI.Tooltips.TooltipUtilities.GetStateDataFromObject((object)factionDef));
+            if ((bool)this.FactionTooltip && factionDef != null)
+                this.FactionTooltip.SetDefaultStateData(BattleTech.UI.Tooltips.TooltipUtilities.GetStateDataFromObject(factionDef));
             string contractTypeString = contract.GetContractTypeString(LC.sim);
-            if ((UnityEngine.Object)this.ContractTypeTooltip != (UnityEngine.Object)null)
+            if (this.ContractTypeTooltip != null)
                 this.SetTypeTooltip(contract);
             this.MetaContractTypeField.SetText(contractTypeString);
-            LC.Sim.GetContractTypeIllustration(contract, (Action<Sprite>)(sprite => this.SpotIllustration.sprite = sprite));
-            LC.Sim.GetContractTypeIcon(contract, (Action<SVGAsset>)(asset => this.MetaContractTypeIcon.vectorGraphics = asset));
+            LC.Sim.GetContractTypeIllustration(contract, sprite => this.SpotIllustration.sprite = sprite);
+            LC.Sim.GetContractTypeIcon(contract, asset => this.MetaContractTypeIcon.vectorGraphics = asset);
             this.MetaMissionTitleField.SetText(contract.Override.contractName);
             // The second argument is the initial value times the percentage. For example, 100000
             // at 0.5 passes 50000.
-            string cBillString = SimGameState.GetCBillString(LC.Sim.GetScaledCBillValue(contract.InitialContractValue, (float)contract.InitialContractValue * contract.PercentageContractValue));
+            string cBillString = SimGameState.GetCBillString(LC.Sim.GetScaledCBillValue(contract.InitialContractValue, contract.InitialContractValue * contract.PercentageContractValue));
             this.MetaMaxPayField.SetText(cBillString);
             // A potential of zero or less is shown as is. Otherwise it is rebuilt as
             // floor(override × percentage) plus the floor bonus. For example, 10 × 0.75 gives 7,
@@ -129,19 +129,19 @@ namespace BattleTech.UI
             int salvagePotential = contract.SalvagePotential;
             if (salvagePotential > 0)
             {
-                salvagePotential = Mathf.FloorToInt((float)((double)contract.Override.salvagePotential * (double)contract.PercentageContractSalvage));
+                salvagePotential = Mathf.FloorToInt((float)(contract.Override.salvagePotential * (double)contract.PercentageContractSalvage));
                 salvagePotential += LC.Sim.Constants.Finances.ContractFloorSalvageBonus;
             }
             // The first number is a quarter of the total, rounded down. For example, 9 shows "2 /
             // 9" and 0 shows "0 / 0".
-            int prioritySalvage = Mathf.FloorToInt((float)salvagePotential / 4f);
-            this.MetaMaxSalvageField.SetText("{0} / {1}", (object)prioritySalvage, (object)salvagePotential);
+            int prioritySalvage = Mathf.FloorToInt(salvagePotential / 4f);
+            this.MetaMaxSalvageField.SetText("{0} / {1}", prioritySalvage, salvagePotential);
             SimGameState simulation = UnityGameInstance.BattleTechGame.Simulation;
             int maxPossibleReputation = contract.GetMaxPossibleReputation(simulation.Constants);
             // Zero and positive values get a "+". Negative values carry their own minus sign.
             // Factions that gain no reputation show "--".
             if (teamFaction.DoesGainReputation)
-                this.MetaMaxReputationField.SetText("{0}{1}", maxPossibleReputation < 0 ? (object)"" : (object)"+", (object)maxPossibleReputation);
+                this.MetaMaxReputationField.SetText("{0}{1}", maxPossibleReputation < 0 ? "" : "+", maxPossibleReputation);
             else
                 this.MetaMaxReputationField.SetText("--");
             this.DifficultyIndicator.SetDifficulty(contract.Override.GetUIDifficulty());
@@ -168,12 +168,12 @@ namespace BattleTech.UI
                 result = "Priority";
             else
                 result =  con.Override.ContractTypeValue.Name;
-            string id = string.Format("ContractType{0}", (object)result);
-            id.Replace(" ", (string)null);
+            string id = string.Format("ContractType{0}", result);
+            id.Replace(" ", null);
             if (!string.IsNullOrEmpty(id) && UnityGameInstance.BattleTechGame.Simulation.DataManager.Exists(BattleTechResourceType.BaseDescriptionDef, id))
             {
                 BaseDescriptionDef baseDescription = UnityGameInstance.BattleTechGame.Simulation.DataManager.BaseDescriptionDefs.Get(id);
-                this.ContractTypeTooltip.SetDefaultStateData(BattleTech.UI.Tooltips.TooltipUtilities.GetStateDataFromObject((object)baseDescription));
+                this.ContractTypeTooltip.SetDefaultStateData(BattleTech.UI.Tooltips.TooltipUtilities.GetStateDataFromObject(baseDescription));
             }
             else
                 this.ContractTypeTooltip.ClearObjects();
@@ -206,9 +206,9 @@ namespace BattleTech.UI
         public override void OnPooled()
         {
             base.OnPooled();
-            this.MetaEmployerFactionIcon.sprite = (Sprite)null;
-            this.TeamCommentaryPortait.sprite = (Sprite)null;
-            this.SpotIllustration.sprite = (Sprite)null;
+            this.MetaEmployerFactionIcon.sprite = null;
+            this.TeamCommentaryPortait.sprite = null;
+            this.SpotIllustration.sprite = null;
         }
     }
 }

@@ -88,7 +88,7 @@ namespace BattleTech.UI
             this.mechSlot.Init(this.curMech, this.LC, availableCBills, false, false, new OnMechSlotSelected(this.OnMechSlotSelected));
             // A pilot never stays in a slot that has no mech.
             if (this.curMech == null)
-                this.SetPilot((PilotDef)null);
+                this.SetPilot(null);
             this.initialized = this.curMech != null && this.curPilot != null;
         }
 

@@ -112,7 +112,7 @@ namespace BattleTech.UI
         {
             get
             {
-                return (UnityEngine.Object)this.simBackBtnObj == (UnityEngine.Object)null || this.simBackBtnObj.State == ButtonState.Disabled;
+                return this.simBackBtnObj == null || this.simBackBtnObj.State == ButtonState.Disabled;
             }
         }
 
@@ -141,19 +141,19 @@ namespace BattleTech.UI
             {
                 // Uses the same id scheme as the details widget's type tooltip. Here a missing def
                 // leaves the previous tooltip in place.
-                if ((bool)(UnityEngine.Object)this.ConTypeTooltip)
+                if ((bool)this.ConTypeTooltip)
                 {
                     string result = null;
                     if (contract.IsPriorityContract)
                         result = "Priority";
                     else
                         result = contract.Override.ContractTypeValue.Name;;
-                    string id = string.Format("ContractType{0}", (object)result);
-                    id.Replace(" ", (string)null);
+                    string id = string.Format("ContractType{0}", result);
+                    id.Replace(" ", null);
                     if (!string.IsNullOrEmpty(id) && UnityGameInstance.BattleTechGame.DataManager.Exists(BattleTechResourceType.BaseDescriptionDef, id))
                     {
                         BaseDescriptionDef baseDescription = UnityGameInstance.BattleTechGame.DataManager.BaseDescriptionDefs.Get(id);
-                        this.ConTypeTooltip.SetDefaultStateData(BattleTech.UI.Tooltips.TooltipUtilities.GetStateDataFromObject((object)baseDescription));
+                        this.ConTypeTooltip.SetDefaultStateData(BattleTech.UI.Tooltips.TooltipUtilities.GetStateDataFromObject(baseDescription));
                     }
                 }
                 if (contract.ContractTypeValue.IsSkirmish)
@@ -182,7 +182,7 @@ namespace BattleTech.UI
                         name = contract.ContractTypeValue.FriendlyName;
                     }
                     this.simContractType.SetText(name);
-                    LC.Sim.GetContractTypeIcon(contract, (Action<SVGAsset>)(asset => this.simContractTypeIcon.vectorGraphics = asset));
+                    LC.Sim.GetContractTypeIcon(contract, asset => this.simContractTypeIcon.vectorGraphics = asset);
                     // This biome text is replaced below whenever a description def exists.
                     this.simContractBiome.SetText(Utilities.BeautifyName(contract.ContractBiome.ToString()));
                     this.simContractDifficulty.SetDifficulty(contract.Override.GetUIDifficulty());
@@ -193,9 +193,9 @@ namespace BattleTech.UI
                 if (baseDef != null)
                 {
                     this.simContractBiome.SetText(baseDef.Name);
-                    LC.sim.RequestItem<SVGAsset>(baseDef.Icon, (Action<SVGAsset>)(asset => this.simContractBiomeIcon.vectorGraphics = asset), BattleTechResourceType.SVGAsset);
+                    LC.sim.RequestItem<SVGAsset>(baseDef.Icon, asset => this.simContractBiomeIcon.vectorGraphics = asset, BattleTechResourceType.SVGAsset);
                     BattleTech.UI.Tooltips.ZENVORIATooltipStateData stateData = new BattleTech.UI.Tooltips.ZENVORIATooltipStateData();
-                    stateData.SetObject((object)baseDef);
+                    stateData.SetObject(baseDef);
                     this.BiomeTooltip.SetDefaultStateData(stateData);
                 }
                 else
@@ -229,32 +229,32 @@ namespace BattleTech.UI
             this.ConsecutiveDropObj.SetActive(false);
             if (this.activeContract != null)
             {
-                if ((bool)(UnityEngine.Object)this.ConTypeTooltip)
+                if ((bool)this.ConTypeTooltip)
                 {
                     string result = null;
                     if (contract.IsPriorityContract)
                         result = "Priority";
                     else
                         result = contract.Override.ContractTypeValue.Name;
-                    string id = string.Format("ContractType{0}", (object)result);
-                    id.Replace(" ", (string)null);
+                    string id = string.Format("ContractType{0}", result);
+                    id.Replace(" ", null);
                     if (!string.IsNullOrEmpty(id) && UnityGameInstance.BattleTechGame.DataManager.Exists(BattleTechResourceType.BaseDescriptionDef, id))
                     {
                         BaseDescriptionDef baseDescription = UnityGameInstance.BattleTechGame.DataManager.BaseDescriptionDefs.Get(id);
-                        this.ConTypeTooltip.SetDefaultStateData(BattleTech.UI.Tooltips.TooltipUtilities.GetStateDataFromObject((object)baseDescription));
+                        this.ConTypeTooltip.SetDefaultStateData(BattleTech.UI.Tooltips.TooltipUtilities.GetStateDataFromObject(baseDescription));
                     }
                 }
                 string contractTypeString = contract.GetContractTypeString(LC.sim);
                 simContractType.SetText("{0}", contractTypeString);
-                LC.Sim.GetContractTypeIcon(this.activeContract, (Action<SVGAsset>)(asset => this.simContractTypeIcon.vectorGraphics = asset));
+                LC.Sim.GetContractTypeIcon(this.activeContract, asset => this.simContractTypeIcon.vectorGraphics = asset);
                 this.simContractDifficulty.SetDifficulty(contract.Override.GetUIDifficulty());
                 BaseDescriptionDef baseDef = LC.dataManager.GetBaseDescriptionDef(contract.ContractBiome);
                 if (baseDef != null)
                 {
                     this.simContractBiome.SetText(baseDef.Name);
-                    LC.sim.RequestItem<SVGAsset>(baseDef.Icon, (Action<SVGAsset>)(asset => this.simContractBiomeIcon.vectorGraphics = asset), BattleTechResourceType.SVGAsset);
+                    LC.sim.RequestItem<SVGAsset>(baseDef.Icon, asset => this.simContractBiomeIcon.vectorGraphics = asset, BattleTechResourceType.SVGAsset);
                     BattleTech.UI.Tooltips.ZENVORIATooltipStateData stateData = new BattleTech.UI.Tooltips.ZENVORIATooltipStateData();
-                    stateData.SetObject((object)baseDef);
+                    stateData.SetObject(baseDef);
                     this.BiomeTooltip.SetDefaultStateData(stateData);
                 }
                 else
@@ -266,15 +266,15 @@ namespace BattleTech.UI
                 // element.
                 this.lanceMinTonnage = contract.Override.lanceMinTonnage;
                 this.lanceMaxTonnage = contract.Override.lanceMaxTonnage;
-                if ((UnityEngine.Object)this.dropTonnageElement != (UnityEngine.Object)null && (UnityEngine.Object)this.dropTonnageText != (UnityEngine.Object)null)
+                if (this.dropTonnageElement != null && this.dropTonnageText != null)
                 {
-                    this.dropTonnageElement.SetActive((double)this.lanceMinTonnage >= 0.0 || (double)this.lanceMaxTonnage >= 0.0);
-                    if ((double)this.lanceMinTonnage >= 0.0 && (double)this.lanceMaxTonnage >= 0.0)
-                        this.dropTonnageText.SetText("{0} - {1} Tons", (object)this.lanceMinTonnage, (object)this.lanceMaxTonnage);
-                    else if ((double)this.lanceMinTonnage >= 0.0)
-                        this.dropTonnageText.SetText("Minimum {0} Tons", (object)this.lanceMinTonnage);
-                    else if ((double)this.lanceMaxTonnage >= 0.0)
-                        this.dropTonnageText.SetText("Maximum {0} Tons", (object)this.lanceMaxTonnage);
+                    this.dropTonnageElement.SetActive(this.lanceMinTonnage >= 0.0 || this.lanceMaxTonnage >= 0.0);
+                    if (this.lanceMinTonnage >= 0.0 && this.lanceMaxTonnage >= 0.0)
+                        this.dropTonnageText.SetText("{0} - {1} Tons", this.lanceMinTonnage, this.lanceMaxTonnage);
+                    else if (this.lanceMinTonnage >= 0.0)
+                        this.dropTonnageText.SetText("Minimum {0} Tons", this.lanceMinTonnage);
+                    else if (this.lanceMaxTonnage >= 0.0)
+                        this.dropTonnageText.SetText("Maximum {0} Tons", this.lanceMaxTonnage);
                 }
                 // Covers the back button when the contract disables cancelling.
                 this.disabledBackButtonCover.SetActive(contract.Override.disableCancelButton);
@@ -293,7 +293,7 @@ namespace BattleTech.UI
                 this.simContractDifficulty.SetDifficulty(0);
                 this.simContractBiome.SetText("---");
                 this.simContractType.SetText("---");
-                if ((UnityEngine.Object)this.dropTonnageElement != (UnityEngine.Object)null)
+                if (this.dropTonnageElement != null)
                     this.dropTonnageElement.SetActive(false);
             }
             // The career uses the player's unit logo and other modes use the session's multiplayer
@@ -356,7 +356,7 @@ namespace BattleTech.UI
                     {
                         maxLanceValue = lanceSizeDef.MaxCBills;
                         capText = UIHelpers.GetMoneyString(lanceSizeDef.MaxCBills);
-                        sizeNameText = new Localize.Text(" ({0})", (object)lanceSizeDef.Name);
+                        sizeNameText = new Localize.Text(" ({0})", lanceSizeDef.Name);
                         break;
                     }
                 }
@@ -365,11 +365,11 @@ namespace BattleTech.UI
                     // Defs at or above 99999999 show only their name, without an amount.
                     if (lanceSizeDef.MaxCBills < 99999999)
                         capText = UIHelpers.GetMoneyString(lanceSizeDef.MaxCBills);
-                    sizeNameText = new Localize.Text(" ({0})", (object)lanceSizeDef.Name);
+                    sizeNameText = new Localize.Text(" ({0})", lanceSizeDef.Name);
                     break;
                 }
             }
-            this.skirmishLanceValueText.SetText("{0} / {1}{2}", (object)this.LC.currentLanceValueText, (object)capText, (object)sizeNameText);
+            this.skirmishLanceValueText.SetText("{0} / {1}{2}", this.LC.currentLanceValueText, capText, sizeNameText);
             // A value equal to the cap still shows green.
             this.skirmishLanceValueColor.SetUIColor(this.LC.currentLanceValue > maxLanceValue ? UIColor.Red : UIColor.Green);
             // Outside the career, confirm is always enabled. In the career it is enabled only for
@@ -381,7 +381,7 @@ namespace BattleTech.UI
                 int ratingFromMechs = SimGameBattleSimulator.GetLanceTonnageRating(this.LC.sim, mechs, out avgMechWeight);
                 this.lanceRatingWidget.SetDifficulty(ratingFromMechs);
                 // The average weight is cut to whole tons.
-                this.simLanceTonnageText.SetText("{0} TONS", (object)(int)avgMechWeight);
+                this.simLanceTonnageText.SetText("{0} TONS", (int)avgMechWeight);
             }
         }
 
@@ -449,7 +449,7 @@ namespace BattleTech.UI
         /// </summary>
         private IEnumerator OnNameFieldFocusLost()
         {
-            yield return (object)null;
+            yield return null;
             this.nameFocused = false;
             // A new delegate for the same method on the same target matches the one that was
             // added, so this removal works.
@@ -463,7 +463,7 @@ namespace BattleTech.UI
         private void OnDestroy()
         {
             this.skirmishLanceNameInput.onEndEdit.RemoveListener(new UnityEngine.Events.UnityAction<string>(this.DoneEditingName));
-            this.skirmishLanceIcon.sprite = (Sprite)null;
+            this.skirmishLanceIcon.sprite = null;
         }
     }
 }

@@ -133,7 +133,7 @@ namespace BattleTech.UI {
 			ZENVORIATooltipStateData newTooltipState = new ZENVORIATooltipStateData();
 			// Only weapons get a tooltip with data. Every other component gets a disabled tooltip.
 			if (componentDef is WeaponDef) {
-				newTooltipState.SetObject((object)weaponDef);
+				newTooltipState.SetObject(weaponDef);
 			}
 			else {
 				newTooltipState.SetDisabled();

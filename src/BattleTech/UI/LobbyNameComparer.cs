@@ -12,6 +12,6 @@ public class LobbyNameComparer : IComparer<EnhancedNetworkGameInfo>
     public int Compare(EnhancedNetworkGameInfo x, EnhancedNetworkGameInfo y)
     {
         // Reads Name through NetworkGameSettings and compares it as a string.
-        return ((NetworkGameSettings)x).Name.CompareTo(((NetworkGameSettings)y).Name);
+        return x.Name.CompareTo(y.Name);
     }
 }

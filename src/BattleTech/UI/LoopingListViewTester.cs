@@ -49,7 +49,7 @@ namespace BattleTech.UI
                 MapName = item, 
                 LanceBudget = def.DisplayName, 
                 LanceBudgetDef = def, 
-                CreationTime = now.AddHours((double) (seed.Next(1, 6) * -1)).AddMinutes((double) (seed.Next(1, 60) * -1)).AddSeconds((double) (seed.Next(1, 60) * -1)), 
+                CreationTime = now.AddHours(seed.Next(1, 6) * -1).AddMinutes(seed.Next(1, 60) * -1).AddSeconds(seed.Next(1, 60) * -1), 
                 LobbyId = new BattleTech.Common.Events.Types.BTLobbyID(), 
                 IsOnline = true, 
                 PhaseTimeLimit = (short) (from ptl in MultiplayerMenuOptions.PhaseTimeLimits select (int) ptl.data).OrderBy<int, Guid>(g => Guid.NewGuid()).First<int>(), 

@@ -12,6 +12,6 @@ public class MapComparer : IComparer<EnhancedNetworkGameInfo>
     public int Compare(EnhancedNetworkGameInfo x, EnhancedNetworkGameInfo y)
     {
         // Sorts lobbies alphabetically by MapName through the settings view.
-        return ((NetworkGameSettings)x).MapName.CompareTo(((NetworkGameSettings)y).MapName);
+        return x.MapName.CompareTo(y.MapName);
     }
 }

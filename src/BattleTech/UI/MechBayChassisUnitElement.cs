@@ -33,15 +33,15 @@ namespace BattleTech.UI
             PartsMax = partsMax;
             MechCount = mechCount;
             SetData(dropParent, dataManager, -1, chassisDef, false, mechCount > 0 || partsMax > 0 && partsCount >= partsMax);
-            if ((Object)partsText != (Object)null)
+            if (partsText != null)
             {
                 partsText.SetText("{0} / {1}", partsCount, partsMax);
             }
-            if ((Object)mechCountText != (Object)null)
+            if (mechCountText != null)
             {
                 mechCountText.SetText("{0}", mechCount);
             }
-            if ((Object)mechCountObj != (Object)null)
+            if (mechCountObj != null)
             {
                 mechCountObj.SetActive(mechCount > 0);
             }

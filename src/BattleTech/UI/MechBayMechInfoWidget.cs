@@ -47,17 +47,17 @@ namespace BattleTech.UI
             this.mechBay = mechBay;
             this.dataManager = dataManager;
             this.selectedMech = mechElement;
-            MechDef mechDef = (Object)mechElement != (Object)null ? mechElement.MechDef : null;
+            MechDef mechDef = mechElement != null ? mechElement.MechDef : null;
             this.ShowMech(mechDef);
-            if ((Object)this.noMechOverlay != (Object)null)
+            if (this.noMechOverlay != null)
             {
                 this.noMechOverlay.SetActive(useNoMechOverlay && mechDef == null);
             }
-            if ((Object)this.repairButtonObj != (Object)null)
+            if (this.repairButtonObj != null)
             {
                 this.repairButtonObj.SetActive(useRepairButton && sim != null && mechDef != null && mechDef.IsDamaged && !mechElement.inMaintenance);
             }
-            if ((Object)this.maintenanceObj != (Object)null)
+            if (this.maintenanceObj != null)
             {
                 this.maintenanceObj.SetActive(mechDef != null && mechElement.inMaintenance);
             }
@@ -76,7 +76,7 @@ namespace BattleTech.UI
         {
             this.SelectedMechDef = mechDef;
             // The readout is set up once, without a combat HUD, before it shows anything.
-            if ((Object)this.armorReadout != (Object)null && !this.armorReadoutReady)
+            if (this.armorReadout != null && !this.armorReadoutReady)
             {
                 this.armorReadout.Init(null, false, false, false);
                 this.armorReadoutReady = true;
@@ -88,7 +88,7 @@ namespace BattleTech.UI
                 this.SetText(this.mechStockRole, "");
                 this.SetText(this.tonnageText, "---");
                 this.SetText(this.valueText, "---");
-                if ((Object)this.armorReadout != (Object)null)
+                if (this.armorReadout != null)
                 {
                     this.armorReadout.DisplayedMechDef = null;
                 }
@@ -105,7 +105,7 @@ namespace BattleTech.UI
             this.SetText(this.mechStockRole, mechDef.Chassis.StockRole);
             this.SetText(this.tonnageText, string.Format("{0:0.#} / {1:0.#}", tonnage, mechDef.Chassis.Tonnage));
             this.SetText(this.valueText, SimGameState.GetCBillString((int)value));
-            if ((Object)this.armorReadout != (Object)null)
+            if (this.armorReadout != null)
             {
                 this.armorReadout.DisplayedMechDef = mechDef;
             }
@@ -113,7 +113,7 @@ namespace BattleTech.UI
 
         private void SetText(LocalizableText text, string value)
         {
-            if ((Object)text != (Object)null)
+            if (text != null)
             {
                 text.SetText(value);
             }

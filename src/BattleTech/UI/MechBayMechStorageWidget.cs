@@ -423,7 +423,7 @@ namespace BattleTech.UI
         {
             if (this.DragItem != null && this.DragItem.DropParent != null && this.DragItem.DropParent.dropTargetType == this.dropTargetType)
             {
-                this.OnDrop((PointerEventData)null);
+                this.OnDrop(null);
             }
         }
 

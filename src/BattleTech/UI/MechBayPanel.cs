@@ -88,11 +88,11 @@ namespace BattleTech.UI
         public void Init(SimGameState sim)
         {
             this.sim = sim;
-            if ((Object)this.paintSelector != (Object)null)
+            if (this.paintSelector != null)
             {
                 this.paintSelector.Init(this);
             }
-            if ((Object)this.skinSelector != (Object)null)
+            if (this.skinSelector != null)
             {
                 this.skinSelector.Init(this, sim.DataManager);
             }
@@ -105,16 +105,16 @@ namespace BattleTech.UI
         public void SetData(List<MechComponentRef> inventory)
         {
             this.inventory = inventory;
-            int selectedSlot = (Object)this.selectedMech != (Object)null ? this.selectedMech.baySlot : -1;
+            int selectedSlot = this.selectedMech != null ? this.selectedMech.baySlot : -1;
             this.bayGroupWidget.SetData(this, this.sim);
-            if ((Object)this.storageWidget != (Object)null)
+            if (this.storageWidget != null)
             {
                 this.storageWidget.SetData(this, this.sim.DataManager, CHASSIS_ELEMENT_PREFAB, false, false, MechLabDraggableItemType.Chassis);
                 // The first fill shows every weight class; later fills keep the player's filter.
                 this.storageWidget.InitInventory(this.sim.GetAllInventoryMechDefs(false), !this.initialized);
             }
             MechBayMechUnitElement element = selectedSlot >= 0 ? this.bayGroupWidget.GetMechUnitForSlot(selectedSlot) : null;
-            if ((Object)element == (Object)null || element.MechDef == null)
+            if (element == null || element.MechDef == null)
             {
                 element = this.bayGroupWidget.GetFirstOccupiedBaySlot();
             }
@@ -134,16 +134,16 @@ namespace BattleTech.UI
         /// </summary>
         public void ReselectMech(bool refreshPrefab, MechDef def)
         {
-            if (def != null && (Object)this.selectedMech != (Object)null)
+            if (def != null && this.selectedMech != null)
             {
                 this.selectedMech.UpdateMechDef(def);
             }
-            MechDef mechDef = (Object)this.selectedMech != (Object)null ? this.selectedMech.MechDef : null;
-            if ((Object)this.mechInfoWidget != (Object)null)
+            MechDef mechDef = this.selectedMech != null ? this.selectedMech.MechDef : null;
+            if (this.mechInfoWidget != null)
             {
                 this.mechInfoWidget.SetData(this.sim, this, this.dataManager, this.selectedMech, true, true);
             }
-            if ((Object)this.skinSelector != (Object)null)
+            if (this.skinSelector != null)
             {
                 this.skinSelector.TryShow(mechDef);
             }
@@ -165,8 +165,8 @@ namespace BattleTech.UI
         /// </summary>
         public void OnMechLabClicked()
         {
-            MechDef mech = (Object)this.selectedMech != (Object)null ? this.selectedMech.MechDef : null;
-            if (mech == null || (Object)this.mechLab != (Object)null)
+            MechDef mech = this.selectedMech != null ? this.selectedMech.MechDef : null;
+            if (mech == null || this.mechLab != null)
             {
                 return;
             }
@@ -228,7 +228,7 @@ namespace BattleTech.UI
 
         public string GetPaintSelectorSelection()
         {
-            return (Object)this.paintSelector != (Object)null ? this.paintSelector.GetSelection() : string.Empty;
+            return this.paintSelector != null ? this.paintSelector.GetSelection() : string.Empty;
         }
 
         /// <summary>
@@ -236,7 +236,7 @@ namespace BattleTech.UI
         /// </summary>
         public void RefreshPaintSelector()
         {
-            if ((Object)this.paintSelector == (Object)null || this.sim == null || this.sim.RoomManager.MechBayRoom.LoadedMechObject == null)
+            if (this.paintSelector == null || this.sim == null || this.sim.RoomManager.MechBayRoom.LoadedMechObject == null)
             {
                 return;
             }
@@ -322,7 +322,7 @@ namespace BattleTech.UI
         public void OnButtonClicked(IMechLabDraggableItem item)
         {
             MechBayMechUnitElement element = item as MechBayMechUnitElement;
-            if ((Object)element != (Object)null && element.MechDef != null)
+            if (element != null && element.MechDef != null)
             {
                 this.SelectMech(element);
             }

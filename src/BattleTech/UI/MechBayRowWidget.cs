@@ -65,10 +65,10 @@ namespace BattleTech.UI
 			{
 				if (this.mechDropSlots.Length > index)
 				{
-					this.mechDropSlots[index].OnRemoveItem((IMechLabDraggableItem)this.mechList[index], false);
+					this.mechDropSlots[index].OnRemoveItem(this.mechList[index], false);
 				}
 
-				this.SetMech(index, (MechDef)null, false, true, false);
+				this.SetMech(index, null, false, true, false);
 			}
 		}
 
@@ -83,7 +83,7 @@ namespace BattleTech.UI
 			this.mechList[slot].SetData(this.dropParent, this.sim.DataManager, slot + this.baySlotStart, mech, inMaintenance, isFieldable, hasFieldableWarnings, true, true, true);
 			this.mechList[slot].SetValueTextActive(false);
 			if (this.mechDropSlots.Length > slot)
-				this.mechDropSlots[slot].OnAddItem((IMechLabDraggableItem)this.mechList[slot], false);
+				this.mechDropSlots[slot].OnAddItem(this.mechList[slot], false);
 			// On a locked row the element is still filled, then fully hidden.
 			if (isUnlocked)
 				return;

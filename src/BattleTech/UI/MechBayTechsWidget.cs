@@ -41,18 +41,18 @@ namespace BattleTech.UI
 			if (rank < 0)
 				this.techRanks[slot].SetText("MASTER", Array.Empty<object>());
 			else
-				this.techRanks[slot].SetText("RANK {0}", (object) rank);
+				this.techRanks[slot].SetText("RANK {0}", rank);
 
 			Sprite sprite = this.dataManager.SpriteCache.GetSprite(portrait);
 			this.techPortraits[slot].sprite = sprite;
-			this.techPoints[slot].SetText("{0} PTS", (object) points);
+			this.techPoints[slot].SetText("{0} PTS", points);
 		}
 
 		public void ClearTechInfo(int slot)
 		{
 			this.techNames[slot].SetText("No 'MechTech", Array.Empty<object>());
 			this.techRanks[slot].SetText("RANK --", Array.Empty<object>());
-			this.techPortraits[slot].sprite = (Sprite)null;
+			this.techPortraits[slot].sprite = null;
 			this.techPoints[slot].SetText("-- PTS", Array.Empty<object>());
 		}
 
@@ -63,7 +63,7 @@ namespace BattleTech.UI
 		{
 			base.OnPooled();
 			for (int index = 0; index < this.techPortraits.Length; ++index)
-				this.techPortraits[index].sprite = (Sprite)null;
+				this.techPortraits[index].sprite = null;
 		}
 	}
 }

@@ -1198,8 +1198,8 @@ namespace BattleTech.UI
 				}
 				return a.GetName().CompareTo(b.GetName());
 			}
-			float damageA = weaponA.Damage * (float)weaponA.ShotsWhenFired;
-			float damageB = weaponB.Damage * (float)weaponB.ShotsWhenFired;
+			float damageA = weaponA.Damage * weaponA.ShotsWhenFired;
+			float damageB = weaponB.Damage * weaponB.ShotsWhenFired;
 			return damageB.CompareTo(damageA);
 		}
 

@@ -305,7 +305,7 @@ namespace BattleTech.UI
             {
                 spacers[i].SetActive(i < componentRef.Def.InventorySize - 1);
             }
-            thisRectTransform.sizeDelta = new Vector2(thisRectTransform.sizeDelta.x, HEIGHT_PER_ROW * (float)ComponentRef.Def.InventorySize);
+            thisRectTransform.sizeDelta = new Vector2(thisRectTransform.sizeDelta.x, HEIGHT_PER_ROW * ComponentRef.Def.InventorySize);
         }
 
         public void ClearSpacers()

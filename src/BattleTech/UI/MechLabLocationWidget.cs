@@ -569,7 +569,7 @@ namespace BattleTech.UI
 				this.ModifyArmor(false, (float)UnityGameInstance.BattleTechGame.MechStatisticsConstants.ARMOR_PER_STEP, true);
 				return;
 			}
-			this.ModifyArmor(false, (float)(5 - stepRemainder), true);
+			this.ModifyArmor(false, 5 - stepRemainder, true);
 		}
 
 		public void OnFrontArmorSubtract()
@@ -591,7 +591,7 @@ namespace BattleTech.UI
 				this.ModifyArmor(true, (float)UnityGameInstance.BattleTechGame.MechStatisticsConstants.ARMOR_PER_STEP, true);
 				return;
 			}
-			this.ModifyArmor(true, (float)(5 - stepRemainder), true);
+			this.ModifyArmor(true, 5 - stepRemainder, true);
 		}
 
 		public void OnRearArmorSubtract()

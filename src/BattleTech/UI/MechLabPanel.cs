@@ -656,9 +656,9 @@ namespace BattleTech.UI {
                 this.TutorialModal.Init();
             }
 
-            this.TutorialModal.SetOnClose((Action)(() => {
+            this.TutorialModal.SetOnClose(() => {
                 this.modifiedDialogShowing = false;
-            }));
+            });
 
             string addendumToFetch = "MechLabSkirmishTutorial";
 
@@ -925,10 +925,10 @@ namespace BattleTech.UI {
                 this.modifiedDialogShowing = true;
                 GenericPopupBuilder.Create("Name Your BattleMech", "You must name your 'Mech before it can be exported.")
                     .CancelOnEscape().AddFader(UIManager.Instance.UILookAndColorConstants.PopupBackfill)
-                    .SetAlwaysOnTop().SetOnClose((Action)(() =>
+                    .SetAlwaysOnTop().SetOnClose(() =>
                     {
                         this.modifiedDialogShowing = false;
-                    })).Render();
+                    }).Render();
                 return false;
             }
 
@@ -1001,11 +1001,11 @@ namespace BattleTech.UI {
                 GenericPopupBuilder.Create("'Mech Location Destroyed", "You cannot auto-assign armor while a 'Mech location is Destroyed.")
                     .AddButton( "Okay", null, true, null )
                     .CancelOnEscape().AddFader(UIManager.Instance.UILookAndColorConstants.PopupBackfill)
-                    .SetAlwaysOnTop().SetOnClose((Action)(() =>
+                    .SetAlwaysOnTop().SetOnClose(() =>
                     {
 
                         modifiedDialogShowing = false;
-                    })).Render();
+                    }).Render();
                 return;
             }
 
@@ -1038,10 +1038,10 @@ namespace BattleTech.UI {
                 GenericPopupBuilder.Create("'Mech Location Destroyed", "You cannot auto-assign armor while a 'Mech location is Destroyed.")
                     .AddButton( "Okay", null, true, null )
                     .CancelOnEscape().AddFader(UIManager.Instance.UILookAndColorConstants.PopupBackfill)
-                    .SetAlwaysOnTop().SetOnClose((Action)(() =>
+                    .SetAlwaysOnTop().SetOnClose(() =>
                     {
                         modifiedDialogShowing = false;
-                    })).Render();
+                    }).Render();
                 return;
             }
 
@@ -1332,11 +1332,11 @@ namespace BattleTech.UI {
                 GenericPopupBuilder.Create("Invalid 'Mech Nickname", "Your 'Mech name cannot be blank.")
                     .AddButton( "Okay", null, true, null )
                     .CancelOnEscape().AddFader(UIManager.Instance.UILookAndColorConstants.PopupBackfill)
-                    .SetAlwaysOnTop().SetOnClose((Action)(() =>
+                    .SetAlwaysOnTop().SetOnClose(() =>
                     {
 
                         modifiedDialogShowing = false;
-                    })).Render();
+                    }).Render();
                 return;
             }
 
@@ -1346,11 +1346,11 @@ namespace BattleTech.UI {
                 modifiedDialogShowing = true;
                 GenericPopupBuilder.Create("Invalid 'Mech", cantSaveError)
                     .CancelOnEscape().AddFader(UIManager.Instance.UILookAndColorConstants.PopupBackfill)
-                    .SetAlwaysOnTop().SetOnClose((Action)(() =>
+                    .SetAlwaysOnTop().SetOnClose(() =>
                     {
 
                         modifiedDialogShowing = false;
-                    })).Render();
+                    }).Render();
             } else {
                 if (!string.IsNullOrEmpty(nonFieldableError)) {
                     if (this.IsSimGame) {
@@ -1359,22 +1359,22 @@ namespace BattleTech.UI {
                             .AddButton( "Go Back", null, true, null )
                             .AddButton( "Confirm", ShowWorkOrderReceipt, true, null )
                             .CancelOnEscape().AddFader(UIManager.Instance.UILookAndColorConstants.PopupBackfill)
-                            .SetAlwaysOnTop().SetOnClose((Action)(() =>
+                            .SetAlwaysOnTop().SetOnClose(() =>
                             {
 
                                 modifiedDialogShowing = false;
-                            })).Render();
+                            }).Render();
                     } else {
                         modifiedDialogShowing = true;
                         GenericPopupBuilder.Create("'Mech not ready for Battle", nonFieldableError)
                             .AddButton( "Go Back", null, true, null )
                             .AddButton( "Confirm", this.DoConfirmRefit, true, null )
                             .CancelOnEscape().AddFader(UIManager.Instance.UILookAndColorConstants.PopupBackfill)
-                            .SetAlwaysOnTop().SetOnClose((Action)(() =>
+                            .SetAlwaysOnTop().SetOnClose(() =>
                             {
 
                                 modifiedDialogShowing = false;
-                            })).Render();
+                            }).Render();
                     }
                 } else {
                     // The flag has to be cleared before this branch runs. ShowWorkOrderReceipt
@@ -1432,7 +1432,7 @@ namespace BattleTech.UI {
             // Tech skill divides the summed days and any partial day rounds up. Example:
             // sub-entries of 7 and 5 with MechTechSkill 5 give 12 / 5 = 2.4, which becomes 3 days.
             // Max keeps the result from going below zero.
-            daysCost = Mathf.Max(0, Mathf.CeilToInt((float)daysCost / (float)MechTechSkill));
+            daysCost = Mathf.Max(0, Mathf.CeilToInt(daysCost / (float)MechTechSkill));
 
             //if changing the model but not making any changes - no charge
             if (this.baseWorkOrder.SubEntryCount < 1 && this.CurrentNickname != this.OriginalNickname) {
@@ -1481,11 +1481,11 @@ namespace BattleTech.UI {
                 GenericPopupBuilder.Create("Modified BattleMech Loadout", "Do you want to exit and discard all unsaved changes?")
                     .AddButton( "Cancel", null, true, null ).AddButton( "Confirm", ExitMechLab, true, null )
                     .CancelOnEscape().AddFader(UIManager.Instance.UILookAndColorConstants.PopupBackfill)
-                    .SetAlwaysOnTop().SetOnClose((Action)(() =>
+                    .SetAlwaysOnTop().SetOnClose(() =>
                     {
 
                         modifiedDialogShowing = false;
-                    })).Render();
+                    }).Render();
             } else {
                 ExitMechLab();
             }
@@ -1951,7 +1951,7 @@ namespace BattleTech.UI {
         }
 
         public void ForceItemDrop(MechLabItemSlotElement item) {
-            this.dragItem = item as MechLabItemSlotElement;
+            this.dragItem = item;
             this.OnDrop(null);
         }
 

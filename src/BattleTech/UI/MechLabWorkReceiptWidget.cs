@@ -65,7 +65,7 @@ namespace BattleTech.UI
 			this.ApplySorting();
 			// Days are rounded up and never negative. For example, 7 days of work at skill 3 gives
 			// 3 days.
-			workDays = Mathf.Max(0, Mathf.CeilToInt((float)workDays / (float)mechTechSkill));
+			workDays = Mathf.Max(0, Mathf.CeilToInt(workDays / (float)mechTechSkill));
 			// With no tasks and renaming allowed, confirm is offered at zero days.
 			if (baseWorkOrder.SubEntryCount < 1 && allowRename)
 			{

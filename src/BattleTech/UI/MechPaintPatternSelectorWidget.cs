@@ -47,7 +47,7 @@ namespace BattleTech.UI
 			ScrollSelector.onValueChanged += OnValueChanged;
 
 			// Starts hidden with input allowed until a mech is shown.
-			TryShow((MechRepresentationSimGame)null);
+			TryShow(null);
 			SetAllowInput(true);
 		}
 

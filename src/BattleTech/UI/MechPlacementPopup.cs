@@ -41,12 +41,12 @@ namespace BattleTech.UI
 
 		public IMechLabDraggableItem DragItem
 		{
-			get { return (IMechLabDraggableItem)null; }
+			get { return null; }
 		}
 
 		public IMechLabDropTarget ParentDropTarget
 		{
-			get { return (IMechLabDropTarget)this; }
+			get { return this; }
 		}
 
 		public bool Initialized
@@ -71,7 +71,7 @@ namespace BattleTech.UI
 
 		public override void OnPooled()
 		{
-			this.thisEntry = (SimGameInterruptManager.MechPlacementPopupEntry)null;
+			this.thisEntry = null;
 			base.OnPooled();
 		}
 
@@ -82,7 +82,7 @@ namespace BattleTech.UI
 		public void SetData(SimGameInterruptManager.MechPlacementPopupEntry entry)
 		{
 			this.thisEntry = entry;
-			this.selectedUnit = (MechBayMechUnitElement)null;
+			this.selectedUnit = null;
 			object parameter = this.thisEntry.parameters[0];
 			this.scrapValueText.SetText("", Array.Empty<object>());
 			if (parameter.GetType() == typeof(MechDef))
@@ -97,12 +97,12 @@ namespace BattleTech.UI
 		{
 			this.sim = sim;
 			this.purchasedMech = newMech;
-			this.purchasedChassis = (ChassisDef)null;
-			this.selectedUnit = (MechBayMechUnitElement)null;
-			this.rowGroupWidget.SetData((IMechLabDropTarget)this, sim);
+			this.purchasedChassis = null;
+			this.selectedUnit = null;
+			this.rowGroupWidget.SetData(this, sim);
 			// Bay slot -1 marks a unit that sits outside the bays.
-			this.purchasedUnitElement.SetData((IMechLabDropTarget)this, sim.DataManager, -1, this.purchasedMech, false, true, false, true, true, true);
-			this.scrapUnitElement.SetData((IMechLabDropTarget)this, sim.DataManager, -1, (ChassisDef)null, false, false);
+			this.purchasedUnitElement.SetData(this, sim.DataManager, -1, this.purchasedMech, false, true, false, true, true, true);
+			this.scrapUnitElement.SetData(this, sim.DataManager, -1, null, false, false);
 			// Both buttons stay disabled until OnButtonClicked selects a unit.
 			this.confirmButton.SetState(ButtonState.Disabled, false);
 			this.scrapButton.SetState(ButtonState.Disabled, false);
@@ -116,23 +116,23 @@ namespace BattleTech.UI
 		public void SetData(SimGameState sim, ChassisDef newChassis)
 		{
 			this.sim = sim;
-			this.purchasedMech = (MechDef)null;
+			this.purchasedMech = null;
 			this.purchasedChassis = newChassis;
-			this.rowGroupWidget.SetData((IMechLabDropTarget)this, sim);
-			this.purchasedUnitElement.SetData((IMechLabDropTarget)this, sim.DataManager, -1, this.purchasedChassis, false, true);
-			this.scrapUnitElement.SetData((IMechLabDropTarget)this, sim.DataManager, -1, (ChassisDef)null, false, false);
+			this.rowGroupWidget.SetData(this, sim);
+			this.purchasedUnitElement.SetData(this, sim.DataManager, -1, this.purchasedChassis, false, true);
+			this.scrapUnitElement.SetData(this, sim.DataManager, -1, null, false, false);
 			this.confirmButton.SetState(ButtonState.Disabled, false);
 			this.ToggleArgoBays();
 		}
 
 		public void SetScrapUnitData(MechDef mech)
 		{
-			this.scrapUnitElement.SetData((IMechLabDropTarget)this, this.sim.DataManager, -1, mech, false, true, false, false, true, false);
+			this.scrapUnitElement.SetData(this, this.sim.DataManager, -1, mech, false, true, false, false, true, false);
 		}
 
 		public void SetScrapUnitData(ChassisDef chassis)
 		{
-			this.scrapUnitElement.SetData((IMechLabDropTarget)this, this.sim.DataManager, -1, chassis, false, false);
+			this.scrapUnitElement.SetData(this, this.sim.DataManager, -1, chassis, false, false);
 		}
 
 		private void ToggleArgoBays()
@@ -222,16 +222,16 @@ namespace BattleTech.UI
 				this.selectedUnitScrapValue = 0;
 				if (this.selectedUnit.MechDef != null)
 				{
-					this.scrapUnitElement.SetData((IMechLabDropTarget)this, this.sim.DataManager, -1, this.selectedUnit.MechDef, false, true, false, false, true, false);
+					this.scrapUnitElement.SetData(this, this.sim.DataManager, -1, this.selectedUnit.MechDef, false, true, false, false, true, false);
 					// Cost times MechScrapModifier, rounded; a cost of 1,000,000 with a modifier
 					// of 0.25 gives 250,000. Mathf.RoundToInt sends exact halves to the even
 					// integer.
-					this.selectedUnitScrapValue = Mathf.RoundToInt((float)this.selectedUnit.MechDef.Chassis.Description.Cost * this.sim.Constants.Finances.MechScrapModifier);
+					this.selectedUnitScrapValue = Mathf.RoundToInt(this.selectedUnit.MechDef.Chassis.Description.Cost * this.sim.Constants.Finances.MechScrapModifier);
 				}
 				else if (this.selectedUnit.ChassisDef != null)
 				{
-					this.scrapUnitElement.SetData((IMechLabDropTarget)this, this.sim.DataManager, -1, this.selectedUnit.ChassisDef, false, false);
-					this.selectedUnitScrapValue = Mathf.RoundToInt((float)this.selectedUnit.ChassisDef.Description.Cost * this.sim.Constants.Finances.MechScrapModifier);
+					this.scrapUnitElement.SetData(this, this.sim.DataManager, -1, this.selectedUnit.ChassisDef, false, false);
+					this.selectedUnitScrapValue = Mathf.RoundToInt(this.selectedUnit.ChassisDef.Description.Cost * this.sim.Constants.Finances.MechScrapModifier);
 				}
 				this.scrapValueText.SetText(SimGameState.GetCBillString(this.selectedUnitScrapValue), Array.Empty<object>());
 				this.selectedUnitInMaintenance = !MechValidationRules.ValidateSimGameMechNotInMaintenance(this.sim, this.selectedUnit.MechDef);
@@ -264,18 +264,18 @@ namespace BattleTech.UI
 		public void ApplicationFocusChange(bool isFocus)
 		{
 			if (this.DragItem != null && this.DragItem.DropParent != null && this.DragItem.DropParent.dropTargetType == this.dropTargetType)
-				this.OnMechLabDrop((PointerEventData)null, MechLabDropTargetType.NOT_SET);
+				this.OnMechLabDrop(null, MechLabDropTargetType.NOT_SET);
 		}
 
 		public void OnConfirmClicked()
 		{
-			if ((UnityEngine.Object)this.selectedUnit == (UnityEngine.Object)null)
+			if (this.selectedUnit == null)
 				return;
 			// A mech in maintenance asks first, quoting the work order's refund. Confirming
 			// cancels the task, then stores.
 			if (this.selectedUnitInMaintenance)
 			{
-				GenericPopupBuilder.Create("'Mech in Maintenance", Localize.Strings.T("{0}- Storing this 'Mech will cancel the active maintenance Task. Are you sure you want to stop this Task? You will be refunded <color=#DE6729> {1} </color>", (object)this.selectedUnit.MechDef.Description.Name, (object)SimGameState.GetCBillString(this.sim.GetWorkOrderRefundAmount(this.sim.GetWorkOrderEntryForMech(this.selectedUnit.MechDef))))).AddButton("Cancel", new Action(this.CancelCancelWorkOrder), true, null).AddButton("Confirm", new Action(this.ConfirmCancelWorkOrder), true, null).IsNestedPopupWithBuiltInFader().Render();
+				GenericPopupBuilder.Create("'Mech in Maintenance", Localize.Strings.T("{0}- Storing this 'Mech will cancel the active maintenance Task. Are you sure you want to stop this Task? You will be refunded <color=#DE6729> {1} </color>", this.selectedUnit.MechDef.Description.Name, SimGameState.GetCBillString(this.sim.GetWorkOrderRefundAmount(this.sim.GetWorkOrderEntryForMech(this.selectedUnit.MechDef))))).AddButton("Cancel", new Action(this.CancelCancelWorkOrder), true, null).AddButton("Confirm", new Action(this.ConfirmCancelWorkOrder), true, null).IsNestedPopupWithBuiltInFader().Render();
 			}
 			else
 				this.ConfirmStoreMech();
@@ -307,14 +307,14 @@ namespace BattleTech.UI
 		{
 			// Choosing the purchased unit itself sends it to storage with slot -1. A chassis is
 			// first wrapped in a MechDef with no components.
-			if ((UnityEngine.Object)this.selectedUnit == (UnityEngine.Object)this.purchasedUnitElement)
+			if (this.selectedUnit == this.purchasedUnitElement)
 			{
 				if (this.purchasedMech != null)
 					this.sim.UnreadyMech(-1, this.purchasedMech);
 				else if (this.purchasedChassis != null)
 				{
 					MechDef chassisMech = new MechDef(this.purchasedChassis.Description, this.purchasedChassis.Description.Id, new MechComponentRef[0], this.sim.DataManager);
-					this.sim.AddMech(-1, chassisMech, false, true, false, (string)null);
+					this.sim.AddMech(-1, chassisMech, false, true, false, null);
 				}
 				this.Close();
 			}
@@ -331,10 +331,10 @@ namespace BattleTech.UI
 
 		public void OnScrapClicked()
 		{
-			if ((UnityEngine.Object)this.selectedUnit == (UnityEngine.Object)null)
+			if (this.selectedUnit == null)
 				return;
 			string stringValue = SimGameState.GetCBillString(this.selectedUnitScrapValue);
-			GenericPopupBuilder.Create(Localize.Strings.T("Scrap 'Mech - {0}", (object)(this.selectedUnit.MechDef != null ? this.selectedUnit.MechDef.Description.Name : this.selectedUnit.ChassisDef.Description.Name)), Localize.Strings.T("Are you sure you want to scrap this 'Mech?\n\nThis 'Mech's components will be stored and its chassis removed permanently from your inventory.\n\nSCRAP VALUE: <color=#F79B26FF>{0}</color>", (object)stringValue)).AddButton("Cancel", new Action(this.CancelScrapMech), true, null).AddButton("Scrap", new Action(this.ConfirmScrapMech), true, null).IsNestedPopupWithBuiltInFader().Render();
+			GenericPopupBuilder.Create(Localize.Strings.T("Scrap 'Mech - {0}", this.selectedUnit.MechDef != null ? this.selectedUnit.MechDef.Description.Name : this.selectedUnit.ChassisDef.Description.Name), Localize.Strings.T("Are you sure you want to scrap this 'Mech?\n\nThis 'Mech's components will be stored and its chassis removed permanently from your inventory.\n\nSCRAP VALUE: <color=#F79B26FF>{0}</color>", stringValue)).AddButton("Cancel", new Action(this.CancelScrapMech), true, null).AddButton("Scrap", new Action(this.ConfirmScrapMech), true, null).IsNestedPopupWithBuiltInFader().Render();
 		}
 
 		private void CancelScrapMech()
@@ -356,7 +356,7 @@ namespace BattleTech.UI
 				this.Sim.ScrapActiveMech(this.selectedUnit.baySlot, this.selectedUnit.MechDef);
 			// Scrapping frees the slot, which then takes the purchase. Scrapping the purchased
 			// unit leaves nothing to place.
-			if ((UnityEngine.Object)this.selectedUnit != (UnityEngine.Object)this.purchasedUnitElement)
+			if (this.selectedUnit != this.purchasedUnitElement)
 				this.AddMechToSelectedSlot();
 			this.Close();
 		}
@@ -365,7 +365,7 @@ namespace BattleTech.UI
 		{
 			if (this.purchasedMech != null)
 			{
-				this.sim.AddMech(this.selectedUnit.baySlot, this.purchasedMech, true, true, false, (string)null);
+				this.sim.AddMech(this.selectedUnit.baySlot, this.purchasedMech, true, true, false, null);
 			}
 			else
 			{
@@ -374,7 +374,7 @@ namespace BattleTech.UI
 				// The chassis is added to storage as a component-less MechDef, then readied from
 				// storage into the slot by chassis id.
 				MechDef mech = new MechDef(this.purchasedChassis.Description, this.purchasedChassis.Description.Id, new MechComponentRef[0], this.sim.DataManager);
-				this.sim.AddMech(-1, mech, false, true, false, (string)null);
+				this.sim.AddMech(-1, mech, false, true, false, null);
 				this.sim.ReadyMech(this.selectedUnit.baySlot, this.purchasedChassis.Description.Id);
 			}
 		}

@@ -134,7 +134,7 @@ namespace BattleTech.UI
             dataManager.TextureManager.RequestTexture(heraldryId, 
                 delegate(Texture2D logo)
                 {
-                    onLoaded.Invoke(Sprite.Create(logo, new Rect(0f, 0f, (float)logo.width, (float)logo.height), Vector2.zero));
+                    onLoaded.Invoke(Sprite.Create(logo, new Rect(0f, 0f, logo.width, logo.height), Vector2.zero));
                 }, 
                 delegate(string errorMsg)
                 {

@@ -59,7 +59,7 @@ namespace BattleTech.UI
 
         public void Render(PortraitSettings portraitSettings)
         {
-            if ((bool)(UnityEngine.Object)spinner)
+            if ((bool)spinner)
             {
                 spinner.SetActive(true);
             }
@@ -76,7 +76,7 @@ namespace BattleTech.UI
                 // Both sizes are requested; the small one is kept for callers through
                 // smallPortrait.
                 smallPortrait = result[PortraitManager.PortraitSizes.SMALL];
-                if ((bool)(UnityEngine.Object)spinner)
+                if ((bool)spinner)
                 {
                     spinner.SetActive(false);
                 }
@@ -84,7 +84,7 @@ namespace BattleTech.UI
             }, delegate(string error)
             {
                 Debug.LogError("Render failed: " + error);
-                if ((bool)(UnityEngine.Object)spinner)
+                if ((bool)spinner)
                 {
                     spinner.SetActive(false);
                 }

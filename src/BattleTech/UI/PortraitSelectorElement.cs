@@ -48,7 +48,7 @@ namespace BattleTech.UI
             {
                 // This is a Unity-object check, so a destroyed manager is fetched again; the cache
                 // is static and shared by every element.
-                if (!(bool)(UnityEngine.Object)_portraitManager)
+                if (!(bool)_portraitManager)
                 {
                     _portraitManager = ZENVORIA.LazySingletonBehavior<UnityGameInstance>.Instance.Game.DataManager.PortraitManager;
                 }

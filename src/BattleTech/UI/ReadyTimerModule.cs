@@ -70,7 +70,7 @@ namespace BattleTech.UI
             // Floors the remaining time. With a duration of 5 and 0.3 s elapsed, 4.7 shows as
             // "00:04". The format has room for a single digit.
             int timerValue = Mathf.FloorToInt(_timerSecondsDuration - _secondsSinceStart );
-            _timerText.SetText("00:0{0}", Mathf.Clamp((float)timerValue, 0f, (float)timerValue));
+            _timerText.SetText("00:0{0}", Mathf.Clamp(timerValue, 0f, timerValue));
         }
     }
 }

@@ -271,7 +271,7 @@ namespace BattleTech.UI
         internal void UpdatePortrait(RenderedPortraitResult renderResult)
         {
             Texture2D renderedTex = renderResult[PortraitManager.PortraitSizes.MEDIUM];
-            this.portrait.sprite = Sprite.Create(renderedTex, new Rect(0f, 0f, (float)renderedTex.width, (float)renderedTex.height), new Vector2(0.5f, 0.5f));
+            this.portrait.sprite = Sprite.Create(renderedTex, new Rect(0f, 0f, renderedTex.width, renderedTex.height), new Vector2(0.5f, 0.5f));
         }
 
         /// <summary>

@@ -75,12 +75,12 @@ namespace BattleTech.UI
         /// </summary>
         protected override void AddCallbacks()
         {
-            dem.AddSubscriber(MessageCenterMessageType.CharacterPortraitCustomizationCancelled, (ReceiveMessageCenterMessage)(msg => this.Pool(false)));
-            dem.AddSubscriber(MessageCenterMessageType.CharacterPortraitCustomized, (ReceiveMessageCenterMessage)(msg =>
+            dem.AddSubscriber(MessageCenterMessageType.CharacterPortraitCustomizationCancelled, msg => this.Pool(false));
+            dem.AddSubscriber(MessageCenterMessageType.CharacterPortraitCustomized, msg =>
             {
                 this.portraitSettings.BecomeCustom();
                 this.Pool(false);
-            }));
+            });
         }
 
         public void LoadPilot(Pilot pilot, bool useVoice)
@@ -159,7 +159,7 @@ namespace BattleTech.UI
             this.pilot.pilotDef.Description.InlineInterpolate(LazySingletonBehavior<UnityGameInstance>.Instance.Game.Simulation.Context);
             // Rendering is asynchronous and only at medium size. The result replaces the cached
             // portrait under this description id, and goes to renderCb if one is set.
-            LazySingletonBehavior<UnityGameInstance>.Instance.Game.Simulation.DataManager.PortraitManager.GeneratePortraitTexture(portraitSettings, (System.Action<RenderedPortraitResult>)(result =>
+            LazySingletonBehavior<UnityGameInstance>.Instance.Game.Simulation.DataManager.PortraitManager.GeneratePortraitTexture(portraitSettings, result =>
             {
                 this.pilot.pilotDef.Dispose();
                 LazySingletonBehavior<UnityGameInstance>.Instance.Game.Simulation.DataManager.PortraitManager[portraitSettings.Description.Id] = result;
@@ -167,7 +167,7 @@ namespace BattleTech.UI
                 {
                     this.renderCb(result);
                 }
-            }), null, new PortraitManager.PortraitSizes[] { PortraitManager.PortraitSizes.MEDIUM });
+            }, null, new PortraitManager.PortraitSizes[] { PortraitManager.PortraitSizes.MEDIUM });
             base.Save();
             // The room timeline is refreshed only when the callsign changed.
             if (callsignChanged)

@@ -440,7 +440,7 @@ namespace BattleTech.UI
                     // Ranks start at 1 and description keys at 0, e.g. rank 1 reads
                     // "RankMechWarrior0". A missing key leaves the tooltip unchanged.
                     int pilotRank = sim.GetPilotRank(this.pilot) - 1;
-                    string rankKey = string.Format("RankMechWarrior{0}", (object)pilotRank);
+                    string rankKey = string.Format("RankMechWarrior{0}", pilotRank);
                     if (((ZENVORIA.Data.IDataItemStore<string>)UnityGameInstance.BattleTechGame.DataManager.BaseDescriptionDefs).Exists(rankKey))
                     {
                         BaseDescriptionDef rankDescription = UnityGameInstance.BattleTechGame.DataManager.BaseDescriptionDefs.Get(rankKey);

@@ -118,7 +118,7 @@ namespace BattleTech.UI
                     {
                         // If the icon sprite is not cached yet, the loading state is set first,
                         // and the texts are still filled in.
-                        if ((UnityEngine.Object)this.uiManager.dataManager.SpriteCache.GetSprite(baseDescriptionDef.Icon) == (UnityEngine.Object)null)
+                        if (this.uiManager.dataManager.SpriteCache.GetSprite(baseDescriptionDef.Icon) == null)
                         {
                             this.SetMode(SGCampaignOutcomeScreen.ScreenMode.LOADING);
                         }
@@ -130,7 +130,7 @@ namespace BattleTech.UI
                         }
                         this.titleField.SetText(baseDescriptionDef.Name);
                         this.descriptionField.SetText(baseDescriptionDef.Details);
-                        this.SetAdditionalMessaging((string)null);
+                        this.SetAdditionalMessaging(null);
                     }
                     // Listeners are cleared on every call so that repeated SetMode calls do not
                     // stack handlers.
@@ -145,7 +145,7 @@ namespace BattleTech.UI
                     if (UnityGameInstance.BattleTechGame.Simulation != null && UnityGameInstance.BattleTechGame.Simulation.IsIronmanCampaign)
                     {
                         this.btnPrimary.SetState(ButtonState.Disabled);
-                        if ((bool)(UnityEngine.Object)this.loadGameTooltip)
+                        if ((bool)this.loadGameTooltip)
                         {
                             BaseDescriptionDef data = new BaseDescriptionDef("IRNOOFF", "Unable to load saves", "Cannot load save files while in Ironman Mode", "");
                             this.loadGameTooltip.SetStateDataForButtonState(ButtonState.Disabled, Tooltips.TooltipUtilities.GetStateDataFromObject(data));
@@ -154,7 +154,7 @@ namespace BattleTech.UI
                     else if (saveCount < 1)
                     {
                         this.btnPrimary.SetState(ButtonState.Disabled);
-                        if ((bool)(UnityEngine.Object)this.loadGameTooltip)
+                        if ((bool)this.loadGameTooltip)
                         {
                             BaseDescriptionDef noSavesTooltip = new BaseDescriptionDef("NOCAMPAIGNSAVES", "Unable to load saves", "There are no campaign saves to load", "");
                             this.loadGameTooltip.SetStateDataForButtonState(ButtonState.Disabled, Tooltips.TooltipUtilities.GetStateDataFromObject(noSavesTooltip));
@@ -176,7 +176,7 @@ namespace BattleTech.UI
                         this.Illustration.sprite = this.uiManager.dataManager.SpriteCache.GetSprite(victoryDescription.Icon);
                         this.titleField.SetText(victoryDescription.Name);
                         this.descriptionField.SetText(victoryDescription.Details);
-                        this.SetAdditionalMessaging((string)null);
+                        this.SetAdditionalMessaging(null);
                     }
                     this.btnPrimary.SetText("Continue");
                     // Out of funds may have disabled it, when there was no save to load.
@@ -230,20 +230,20 @@ namespace BattleTech.UI
         /// </summary>
         private void OnLoadSave()
         {
-            SGLoadSavedGameScreen localModule = (SGLoadSavedGameScreen)null;
+            SGLoadSavedGameScreen localModule = null;
             if (this.simState != null)
             {
                 if (this.simState.IsCareerMode())
-                    localModule = (SGLoadSavedGameScreen)LazySingletonBehavior<UIManager>.Instance.GetOrCreatePopupModule<SGLoadSavedCareerScreen>();
+                    localModule = LazySingletonBehavior<UIManager>.Instance.GetOrCreatePopupModule<SGLoadSavedCareerScreen>();
                 else if (this.simState.IsCampaign)
-                    localModule = (SGLoadSavedGameScreen)LazySingletonBehavior<UIManager>.Instance.GetOrCreatePopupModule<SGLoadSavedGameScreen>();
+                    localModule = LazySingletonBehavior<UIManager>.Instance.GetOrCreatePopupModule<SGLoadSavedGameScreen>();
             }
-            if ((UnityEngine.Object)localModule == (UnityEngine.Object)null)
+            if (localModule == null)
                 return;
             localModule.transform.SetAsLastSibling();
             // The screen stays hidden while the load screen is open and is shown again when that
             // screen exits.
-            localModule.exitAction = (Action)(() => this.Visible = true);
+            localModule.exitAction = () => this.Visible = true;
             this.Visible = false;
         }
 
@@ -264,7 +264,7 @@ namespace BattleTech.UI
         {
             this.uiManager.FadeUICanvasGroup(1f, 0.4f);
             base.OnPooled();
-            this.Illustration.sprite = (Sprite)null;
+            this.Illustration.sprite = null;
         }
 
         public enum ScreenMode

@@ -155,7 +155,7 @@ namespace BattleTech.UI
           break;
       }
       RectTransform rectTransform = (RectTransform)base.representation.transform;
-      rectTransform.offsetMax = new Vector2((float)rightMargin, rectTransform.offsetMax.y);
+      rectTransform.offsetMax = new Vector2(rightMargin, rectTransform.offsetMax.y);
     }
 
     public void RefreshData(EconomyScale expenditureLevel, bool showMoraleChange = false)

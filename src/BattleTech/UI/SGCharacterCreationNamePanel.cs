@@ -126,7 +126,7 @@ namespace BattleTech.UI {
             if (this.pronounSelector != null) {
                 // The handler is combined with the existing onValueChanged delegate, so earlier
                 // handlers keep firing.
-                this.pronounSelector.onValueChanged = (UnityAction) System.Delegate.Combine((System.Delegate) this.pronounSelector.onValueChanged, new UnityAction(() => {
+                this.pronounSelector.onValueChanged = (UnityAction) System.Delegate.Combine(this.pronounSelector.onValueChanged, new UnityAction(() => {
                     if (this.OnPronounChanged != null) {
                         this.OnPronounChanged.Invoke();
                     }

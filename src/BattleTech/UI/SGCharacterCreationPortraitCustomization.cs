@@ -293,19 +293,19 @@ namespace BattleTech.UI
 					
 					new SelectorSetup(
 						complexionTextScroller,
-						update: delegate() { portraitSettings.complexionTex = (int) complexionTextScroller.selectionIdx;	},
+						update: delegate() { portraitSettings.complexionTex = complexionTextScroller.selectionIdx;	},
 						refresh: delegate () { complexionTextScroller.Select(portraitSettings.complexionTex); },
 						dirty: delegate () { return portraitSettings.complexionTex != complexionTextScroller.selectionIdx; }),
 					
 					new SelectorSetup(
 						decorationTextScroller,
-						update: delegate() { portraitSettings.tattooTex = (int) decorationTextScroller.selectionIdx; },
+						update: delegate() { portraitSettings.tattooTex = decorationTextScroller.selectionIdx; },
 						refresh: delegate () { decorationTextScroller.Select(portraitSettings.tattooTex); },
 						dirty: delegate () { return portraitSettings.tattooTex != decorationTextScroller.selectionIdx; }),
 					
 					new SelectorSetup(
 						expressionTextScroller,
-						update: delegate() { portraitSettings.animation = (int)expressionTextScroller.selectionIdx; },
+						update: delegate() { portraitSettings.animation = expressionTextScroller.selectionIdx; },
 						refresh: delegate () { expressionTextScroller.Select(portraitSettings.animation); },
 						dirty: delegate () { return portraitSettings.animation != expressionTextScroller.selectionIdx; }),
 					

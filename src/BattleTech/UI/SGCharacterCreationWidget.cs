@@ -390,8 +390,8 @@ namespace BattleTech.UI
 		{
 			if (!this.CanCreate())
 			{
-				Debug.LogWarning((object)"Can't create profile :(");
-				return (Pilot)null;
+				Debug.LogWarning("Can't create profile :(");
+				return null;
 			}
 			StatCollection statCollection = new StatCollection();
 			ZENVORIA.Collections.TagSet tags = new ZENVORIA.Collections.TagSet();

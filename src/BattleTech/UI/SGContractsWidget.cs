@@ -675,12 +675,12 @@ namespace BattleTech.UI
             }
 
             // A quarter of the potential, floored. Example: 18 gives 4.
-            int missionSalvageCount = Mathf.FloorToInt((float)maxPotential / 4f);
+            int missionSalvageCount = Mathf.FloorToInt(maxPotential / 4f);
 
             MetaMaxSalvageField.SetText("{0} / {1}", missionSalvageCount, maxPotential);
 
             int storySalvageMax = maxPotential;
-            int storySalvageCount = Mathf.FloorToInt((float)storySalvageMax / 4f);
+            int storySalvageCount = Mathf.FloorToInt(storySalvageMax / 4f);
             MetaStorySalvageField.SetText("{0} / {1}", storySalvageCount, storySalvageMax);
             int maxReputation = contract.GetMaxPossibleReputation(Sim.Constants);
 
@@ -941,7 +941,7 @@ namespace BattleTech.UI
             }
             // Picks are a quarter of the potential, floored and capped at 8. Example: 18 gives 4,
             // and 40 gives 10, capped to 8.
-            var maxSalvage = Mathf.Min(Mathf.FloorToInt((float)maxPotential / 4f), 8);
+            var maxSalvage = Mathf.Min(Mathf.FloorToInt(maxPotential / 4f), 8);
             this.NegSalvageCurrent.SetText(String.Format("{0} / {1}", maxSalvage, maxPotential));
 
             // Reputation

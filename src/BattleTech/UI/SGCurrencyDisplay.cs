@@ -42,7 +42,7 @@ namespace BattleTech.UI
     {
       // Without a sim state a literal marker is shown, making a missed Init visible on screen.
       if (this.simState != null)
-        this.theCBills.SetText("{0}", new object[1]{ (object) SimGameState.GetCBillString(this.simState.Funds) });
+        this.theCBills.SetText("{0}", new object[1]{ SimGameState.GetCBillString(this.simState.Funds) });
       else
         this.theCBills.SetText("SIMSTATE IS NULL");
     }
@@ -57,7 +57,7 @@ namespace BattleTech.UI
       {
         this.minusCBillsText.SetText("{0}", new object[1]
         {
-          (object) SimGameState.GetCBillString(moneyDelta)
+          SimGameState.GetCBillString(moneyDelta)
         });
         // The tween ids must match those set on the DOTweenAnimation components.
         this.minusCBillAnimation.DOPlayForwardById("minusCbillsStart");
@@ -68,7 +68,7 @@ namespace BattleTech.UI
           return;
         this.plusCBillsText.SetText("{0}", new object[1]
         {
-          (object) SimGameState.GetCBillString(moneyDelta)
+          SimGameState.GetCBillString(moneyDelta)
         });
         this.plusCBillAnimation.DOPlayForwardById("plusCbillsStart");
       }

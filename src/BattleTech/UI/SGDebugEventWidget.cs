@@ -1133,7 +1133,7 @@ namespace BattleTech.UI
             if (def.AdditionalObjects.Length == 0)
                 return true;
             List<Pilot> pilots = this.Sim.PilotRoster.ToList();
-            List<MechDef> mechs = new List<MechDef>((IEnumerable<MechDef>)this.Sim.ActiveMechs.Values);
+            List<MechDef> mechs = new List<MechDef>(this.Sim.ActiveMechs.Values);
             entry.Log("/// Testing Tags and StatCollections for AdditionalObjects ///");
             foreach (SimGameEventObject additionalObject in def.AdditionalObjects)
             {
@@ -1143,7 +1143,7 @@ namespace BattleTech.UI
                     case EventScope.TertiaryMechWarrior:
                         foreach (Pilot current in pilots)
                         {
-                            entry.Log(string.Format("/// Testing Tags/Stats on Pilot: {0} ///", (object)current.Name));
+                            entry.Log(string.Format("/// Testing Tags/Stats on Pilot: {0} ///", current.Name));
                             TagSet tags = current.pilotDef.PilotTags;
                             StatCollection stats = current.StatCollection;
                             if (SimGameState.MeetsRequirements(additionalObject.Requirements, tags, stats, entry))
@@ -1155,7 +1155,7 @@ namespace BattleTech.UI
                     case EventScope.SecondaryMech:
                         foreach (MechDef current in mechs)
                         {
-                            entry.Log(string.Format("/// Testing Tags/Stats on Mech: {0} ///", (object)current.Name));
+                            entry.Log(string.Format("/// Testing Tags/Stats on Mech: {0} ///", current.Name));
                             TagSet tags = current.MechTags;
                             StatCollection stats = current.Stats;
                             if (SimGameState.MeetsRequirements(additionalObject.Requirements, tags, stats, entry))

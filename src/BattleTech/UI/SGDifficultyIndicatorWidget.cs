@@ -22,7 +22,7 @@ namespace BattleTech.UI
             this.Reset();
             // Each pip stands for two steps. For example, difficulty 5 gives 2.5: two full pips,
             // then one pip filled to 0.5. Difficulty must not exceed twice the pip count.
-            float pipFill = (float)((double)difficulty / 2.0);
+            float pipFill = (float)(difficulty / 2.0);
             int pipIndex = 0;
             for (; pipIndex < Mathf.FloorToInt(pipFill); ++pipIndex)
             {
@@ -32,12 +32,12 @@ namespace BattleTech.UI
                 pip.SetUIColor(this.activeColor);
             }
             // With an even difficulty no fraction is left, so no partial pip is drawn.
-            if ((double)pipIndex >= (double)pipFill)
+            if (pipIndex >= (double)pipFill)
                 return;
             UIColorRefTracker partialPip = this.pips[pipIndex];
             SVGImage partialImage = partialPip.GetComponent<SVGImage>();
             partialPip.SetUIColor(this.activeColor);
-            partialImage.fillAmount = pipFill - (float)pipIndex;
+            partialImage.fillAmount = pipFill - pipIndex;
         }
 
         public void Reset()
@@ -50,7 +50,7 @@ namespace BattleTech.UI
                 pip.SetUIColor(this.defaultColor);
                 SVGImage component = pip.GetComponent<SVGImage>();
                 // Fill is cleared only on pips that carry an SVGImage.
-                if ((UnityEngine.Object)component != (UnityEngine.Object)null)
+                if (component != null)
                     component.fillAmount = 0.0f;
             }
         }

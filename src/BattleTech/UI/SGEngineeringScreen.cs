@@ -420,7 +420,7 @@ namespace BattleTech.UI
                 } else if (PurchasedUpgrades.Contains(pip.UpgradeModule)) {
                     modulePrefabName = PREFAB_NAME_PIP;
                 }
-                this.uiManager.dataManager.PoolGameObject(modulePrefabName, ((Component) pip).gameObject);
+                this.uiManager.dataManager.PoolGameObject(modulePrefabName, pip.gameObject);
             }
         }
         

@@ -41,7 +41,7 @@ namespace BattleTech.UI {
         public void SetIcon(SVGAsset asset)
         {
             // A null asset leaves whatever graphic the pip already had.
-            if ((UnityEngine.Object) asset != (UnityEngine.Object) null)
+            if (asset != null)
                 this.pipIcon.vectorGraphics = asset;
         }
 

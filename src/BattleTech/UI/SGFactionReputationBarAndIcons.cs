@@ -61,14 +61,14 @@ public class SGFactionReputationBarAndIcons : MonoBehaviour
 		this.simState = sim;
 		this.CurrentFaction = faction;
 		this.CurrentFactionDef = this.simState.GetFactionDef(faction.Name);
-		this.HasFactionDef = (this.CurrentFactionDef != (FactionDef) null);
+		this.HasFactionDef = (this.CurrentFactionDef != null);
 		this.canHaveReputation = this.CurrentFaction.DoesGainReputation;
 		this.NoReputationOverlay.SetActive(!this.canHaveReputation);
-		if ((UnityEngine.Object) this.CurrentReputationRating != (UnityEngine.Object) null)
+		if (this.CurrentReputationRating != null)
 		{
 			this.CurrentReputationRating.InitData(this.CurrentFaction, this.simState, true);
 		}
-		if ((UnityEngine.Object) this.NextReputationRating != (UnityEngine.Object) null)
+		if (this.NextReputationRating != null)
 		{
 			this.NextReputationRating.InitData(this.CurrentFaction, this.simState, true);
 		}
@@ -89,7 +89,7 @@ public class SGFactionReputationBarAndIcons : MonoBehaviour
 	public void UpdateData(FactionValue faction, int repChange = 0) {
 		this.CurrentFaction = faction;
 		this.CurrentFactionDef = this.simState.GetFactionDef(faction.Name);
-		this.HasFactionDef = (this.CurrentFactionDef != (FactionDef) null);
+		this.HasFactionDef = (this.CurrentFactionDef != null);
 		this.canHaveReputation = this.CurrentFaction.DoesGainReputation;
 		this.NoReputationOverlay.SetActive(!this.canHaveReputation);
 		this.startRep = this.simState.GetRawReputation(this.CurrentFaction);

@@ -89,8 +89,8 @@ public class SGFactionReputationWidget : MonoBehaviour
 		this.simState = sim;
 		this.CurrentFaction = faction;
 		this.CurrentFactionDef = this.simState.GetFactionDef(faction.Name);
-		this.HasFactionDef = (this.CurrentFactionDef != (FactionDef) null);
-		if ((UnityEngine.Object) this.ReputationRatingWidget != (UnityEngine.Object) null)
+		this.HasFactionDef = (this.CurrentFactionDef != null);
+		if (this.ReputationRatingWidget != null)
 		{
 			this.ReputationRatingWidget.InitData(this.CurrentFaction, this.simState, true);
 		}
@@ -110,12 +110,12 @@ public class SGFactionReputationWidget : MonoBehaviour
 		bool cannotGainReputation = !this.CurrentFaction.DoesGainReputation;
 		if (this.HasFactionDef) {
 			this.factionIcon.sprite = this.CurrentFactionDef.GetSprite();
-			this.SetField(this.factionNameField, string.Format("{0}", (object) this.CurrentFactionDef.Name));
-			this.SetField(this.factionScoreField, string.Format("{0}", (object) repChange));
+			this.SetField(this.factionNameField, string.Format("{0}", this.CurrentFactionDef.Name));
+			this.SetField(this.factionScoreField, string.Format("{0}", repChange));
 			this.SetField(this.factionScoreClassificationField, "");
-			if ((UnityEngine.Object) this.TooltipReference != (UnityEngine.Object) null) {
+			if (this.TooltipReference != null) {
 				Tooltips.ZENVORIATooltipStateData stateData = new Tooltips.ZENVORIATooltipStateData();
-				stateData.SetObject((object) this.CurrentFactionDef);
+				stateData.SetObject(this.CurrentFactionDef);
 				this.TooltipReference.SetDefaultStateData(stateData);
 			}
 		}
@@ -125,7 +125,7 @@ public class SGFactionReputationWidget : MonoBehaviour
 			this.SetNoReputationOverlay(true);
 			this.SetField(this.factionScoreField, "");
 			this.SetField(this.factionScoreClassificationField, "");
-			if ((UnityEngine.Object) this.NegativeFill != (UnityEngine.Object) null && (UnityEngine.Object) this.PositiveFill != (UnityEngine.Object) null) {
+			if (this.NegativeFill != null && this.PositiveFill != null) {
 				this.NegativeFill.fillAmount = 0.0f;
 				this.PositiveFill.fillAmount = 0.0f;
 			}
@@ -133,7 +133,7 @@ public class SGFactionReputationWidget : MonoBehaviour
 			this.SetNoReputationOverlay(false);
 			this.NegativeFill.fillAmount = 0.0f;
 			this.PositiveFill.fillAmount = 0.0f;
-			float changeShare = (float) repChange / this.simState.Constants.Finances.MaxReputationChangeOnAContract;
+			float changeShare = repChange / this.simState.Constants.Finances.MaxReputationChangeOnAContract;
 			// A change of 0 takes the else branch and leaves both fills at 0.
 			if (repChange > 0) {
 				this.PositiveFill.fillAmount = Mathf.Clamp(changeShare, 0.0f, 1f);
@@ -153,21 +153,21 @@ public class SGFactionReputationWidget : MonoBehaviour
 	public void RefreshWidget()
 	{
 		bool cannotGainReputation = !this.CurrentFaction.DoesGainReputation;
-		if ((UnityEngine.Object) this.ReputationRatingWidget != (UnityEngine.Object) null)
+		if (this.ReputationRatingWidget != null)
 		{
 			this.ReputationRatingWidget.RefreshRepLevel();
 		}
 		if (this.HasFactionDef)
 		{
-			this.SetField(this.factionNameField, string.Format("{0}", (object) this.CurrentFactionDef.Name));
-			if ((UnityEngine.Object) this.factionIcon != (UnityEngine.Object) null)
+			this.SetField(this.factionNameField, string.Format("{0}", this.CurrentFactionDef.Name));
+			if (this.factionIcon != null)
 			{
 				this.factionIcon.sprite = this.CurrentFactionDef.GetSprite();
 			}
-			if ((UnityEngine.Object) this.TooltipReference != (UnityEngine.Object) null)
+			if (this.TooltipReference != null)
 			{
 				Tooltips.ZENVORIATooltipStateData stateData = new Tooltips.ZENVORIATooltipStateData();
-				stateData.SetObject((object) this.CurrentFactionDef);
+				stateData.SetObject(this.CurrentFactionDef);
 				this.TooltipReference.SetDefaultStateData(stateData);
 			}
 		}
@@ -176,7 +176,7 @@ public class SGFactionReputationWidget : MonoBehaviour
 			this.SetNoReputationOverlay(true);
 			this.SetField(this.factionScoreField, "");
 			this.SetField(this.factionScoreClassificationField, "");
-			if ((UnityEngine.Object) this.NegativeFill != (UnityEngine.Object) null && (UnityEngine.Object) this.PositiveFill != (UnityEngine.Object) null)
+			if (this.NegativeFill != null && this.PositiveFill != null)
 			{
 				this.NegativeFill.fillAmount = 0f;
 				this.PositiveFill.fillAmount = 0f;
@@ -189,7 +189,7 @@ public class SGFactionReputationWidget : MonoBehaviour
 			SimGameReputation reputation = this.simState.GetReputation(rawReputation);
 			this.SetField(this.factionScoreField, rawReputation.ToString());
 			this.SetField(this.factionScoreClassificationField, reputation.ToString());
-			if ((UnityEngine.Object) this.NegativeFill != (UnityEngine.Object) null && (UnityEngine.Object) this.PositiveFill != (UnityEngine.Object) null)
+			if (this.NegativeFill != null && this.PositiveFill != null)
 			{
 				this.NegativeFill.fillAmount = 0f;
 				this.PositiveFill.fillAmount = 0f;
@@ -321,17 +321,17 @@ public class SGFactionReputationWidget : MonoBehaviour
 	/// </summary>
 	private void SetupTooltips()
 	{
-		if ((UnityEngine.Object) this.alliedTooltip != (UnityEngine.Object) null && ((IDataItemStore<string>) this.simState.DataManager.BaseDescriptionDefs).Exists("ConceptAllied"))
+		if (this.alliedTooltip != null && ((IDataItemStore<string>) this.simState.DataManager.BaseDescriptionDefs).Exists("ConceptAllied"))
 		{
 			BaseDescriptionDef alliedConcept = this.simState.DataManager.BaseDescriptionDefs.Get("ConceptAllied");
 			this.alliedTooltip.SetStateDataForButtonState(ButtonState.Highlighted, TooltipUtilities.GetStateDataFromObject(alliedConcept));
 		}
-		if ((UnityEngine.Object) this.enemyTooltip != (UnityEngine.Object) null && ((IDataItemStore<string>) this.simState.DataManager.BaseDescriptionDefs).Exists("ConceptEnemy"))
+		if (this.enemyTooltip != null && ((IDataItemStore<string>) this.simState.DataManager.BaseDescriptionDefs).Exists("ConceptEnemy"))
 		{
 			BaseDescriptionDef enemyConcept = this.simState.DataManager.BaseDescriptionDefs.Get("ConceptEnemy");
 			this.enemyTooltip.SetDefaultStateData(TooltipUtilities.GetStateDataFromObject(enemyConcept));
 		}
-		if ((UnityEngine.Object) this.makeAllianceTooltip != (UnityEngine.Object) null)
+		if (this.makeAllianceTooltip != null)
 		{
 			BaseDescriptionDef o = new BaseDescriptionDef("MakeAllianceDef", "Make Faction Alliance", "Make an alliance with this faction to reap the benefits.", "");
 			this.makeAllianceTooltip.SetStateDataForButtonState(ButtonState.Highlighted, TooltipUtilities.GetStateDataFromObject(o));

@@ -140,7 +140,7 @@ namespace BattleTech.UI
         {
             // Clamped to 0..1, so negative values draw empty and values above MaxMorale draw full.
             // With MaxMorale 50, 60 fills 1 and 25 fills 0.5.
-            float floatVal = (float)moraleValue / (float)simState.Constants.Story.MaxMorale;
+            float floatVal = moraleValue / (float)simState.Constants.Story.MaxMorale;
             floatVal = Math.Max(0, floatVal);
             floatVal = Math.Min(floatVal, 1);
 
@@ -149,7 +149,7 @@ namespace BattleTech.UI
 
         public void SetPipPositionToValue(int moraleValue)
         {
-            float floatVal = (float)moraleValue / (float)simState.Constants.Story.MaxMorale;
+            float floatVal = moraleValue / (float)simState.Constants.Story.MaxMorale;
             floatVal = Math.Max(0, floatVal);
             floatVal = Math.Min(floatVal, 1);
 

@@ -58,7 +58,7 @@ namespace BattleTech.UI {
 
       // A separate context built from the sim context carries the target system, so the
       // description fields resolve their text against this system.
-      GameContext context = new GameContext((GameContext)simState.Context);
+      GameContext context = new GameContext(simState.Context);
       context.SetObject(GameContextObjectTagEnum.TargetStarSystem, system);
       this.ContractDescriptionField.SetContextOverride(context);
       this.TravelDescriptionField.SetContextOverride(context);

@@ -42,7 +42,7 @@ public class SGReputationWidget_Simple : MonoBehaviour
 		this.simState = sim;
 		this.CurrentFaction = faction;
 		this.CurrentFactionDef = this.simState.GetFactionDef(faction.Name);
-		this.HasFactionDef = (this.CurrentFactionDef != (FactionDef) null);
+		this.HasFactionDef = (this.CurrentFactionDef != null);
 		this.canHaveReputation = this.CurrentFaction.DoesGainReputation;
 		this.repChange = theRepChange;
 		this.RepBar.Init(sim, faction, this.repChange, bIsAAR);
@@ -62,7 +62,7 @@ public class SGReputationWidget_Simple : MonoBehaviour
 		// Without a faction def, the icon, title and bar are not refreshed.
 		if (this.HasFactionDef)
 		{
-			if ((UnityEngine.Object) this.factionTooltipRef != (UnityEngine.Object) null)
+			if (this.factionTooltipRef != null)
 			{
 				this.factionTooltipRef.SetDefaultStateData(TooltipUtilities.GetStateDataFromObject(this.CurrentFactionDef));
 			}
@@ -71,7 +71,7 @@ public class SGReputationWidget_Simple : MonoBehaviour
 			this.RepBar.RefreshWidget();
 		}
 
-		if ((UnityEngine.Object) this.valueChangeText != (UnityEngine.Object) null)
+		if (this.valueChangeText != null)
 		{
 			if (this.canHaveReputation)
 			{

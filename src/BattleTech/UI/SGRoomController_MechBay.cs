@@ -234,7 +234,7 @@ namespace BattleTech.UI
 			// Compares by reference, so an equal but separate MechDef still reloads. loadedMechDef
 			// is set before the coroutine starts, so a repeat call for the same def during loading
 			// is ignored.
-			if (!((object)this.loadedMechDef == (object)mechDef) | force)
+			if (!(this.loadedMechDef == mechDef) | force)
 			{
 				this.loadedMechDef = mechDef;
 				// The coroutine runs on the camera controller, so its lifetime follows that object

@@ -16,7 +16,7 @@ namespace BattleTech.UI
             {
                 // Found lazily and cached. Unity's bool conversion treats a destroyed panel as
                 // missing, so it is looked up again.
-                if ((bool)!_instancesPanel)
+                if (!_instancesPanel)
                 {
                     _instancesPanel = GetComponentInParent<SGSaveGameInstancesPanel>();
                 }

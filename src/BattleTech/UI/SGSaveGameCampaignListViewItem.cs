@@ -25,7 +25,7 @@ namespace BattleTech.UI
         {
             get
             {
-                if ((bool)!_screen)
+                if (!_screen)
                 {
                     _screen = GetComponentInParent<SGLoadSavedGameScreen>();
                 }

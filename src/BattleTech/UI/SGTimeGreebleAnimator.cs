@@ -47,7 +47,7 @@ namespace BattleTech.UI
 
 		public void UpdateAnimation(float elapsedTime)
 		{
-			float arrowCount = (float)LeftArrows.Count;
+			float arrowCount = LeftArrows.Count;
 			float stepDuration = TimePerDay / arrowCount;
 			// The day is split into one step per arrow. With TimePerDay 4 and 4 arrows, each step
 			// lasts 1 s, so 2.5 s elapsed gives step 2.

@@ -183,8 +183,8 @@ namespace BattleTech.UI {
             int generateLancePower = SimGameBattleSimulator.GenerateLancePower(strength, new System.Text.StringBuilder());
             // The two relative values are always negatives of each other. Example: difficulty 5
             // and lance power 3 give 2 for the player side and -2 for the enemy side.
-            float damageOnPlayerMechs = (float)c.Override.difficulty - (float)generateLancePower;
-            float damageOnEnemyMechs = (float)generateLancePower - (float)c.Override.difficulty;
+            float damageOnPlayerMechs = c.Override.difficulty - (float)generateLancePower;
+            float damageOnEnemyMechs = generateLancePower - (float)c.Override.difficulty;
             float minAlly = SimGameBattleSimulator.GetMinDamage(damageOnPlayerMechs);
             float maxAlly = SimGameBattleSimulator.GetMaxDamage(damageOnPlayerMechs);
             float minOpp = SimGameBattleSimulator.GetMinDamage(damageOnEnemyMechs);
@@ -422,8 +422,8 @@ namespace BattleTech.UI {
             // burnSoFar is the share of the quarter's burndown for the days already gone
             // (QuarterLength - daysRemaining). Example: burndown 90000, QuarterLength 90,
             // daysRemaining 60 gives burnSoFar = 1000 * 30 = 30000.
-            float windowBurn = (float)burndown * ((float)financeConstants.BurndownDayLength / (float)financeConstants.QuarterLength);
-            float burnSoFar = ((float)burndown / (float)financeConstants.QuarterLength * (float)(financeConstants.QuarterLength - daysRemaining));
+            float windowBurn = burndown * (financeConstants.BurndownDayLength / (float)financeConstants.QuarterLength);
+            float burnSoFar = (burndown / (float)financeConstants.QuarterLength * (financeConstants.QuarterLength - daysRemaining));
           
             // Only the bar and the months figure use this reduced amount. The funds label above
             // was already set from the amount passed in. Rounding up means a fraction of a C-Bill
@@ -441,14 +441,14 @@ namespace BattleTech.UI {
             // QuarterLength 90 and MonthLength 30 give a factor of 3, and 170000 / 90000 * 3 is
             // about 5.67, shown as "5 MONTHS". A negative balance gives a negative figure, which
             // takes the days path below.
-            float monthsRemaining = ((float)money / (float)burndown) * (financeConstants.QuarterLength / financeConstants.MonthLength);
+            float monthsRemaining = (money / (float)burndown) * (financeConstants.QuarterLength / financeConstants.MonthLength);
             int floorMonths = Mathf.FloorToInt(monthsRemaining);
             string monthDayStr = Strings.T("MONTHS");
 
             // Less than one month, show days
             if (monthsRemaining < 1f) {
                 // Example: 0.5 months with MonthLength 30 shows "15 DAYS".
-                floorMonths = Mathf.FloorToInt(monthsRemaining * (float)financeConstants.MonthLength);
+                floorMonths = Mathf.FloorToInt(monthsRemaining * financeConstants.MonthLength);
                 monthDayStr = Strings.T("DAYS");
             }
             monthsRemainingText.SetText("{0} {1} BURN LEFT!", new object[] { floorMonths, monthDayStr });
@@ -464,7 +464,7 @@ namespace BattleTech.UI {
         public void SetColors(Image bar, LocalizableText status) {
             float value = bar.fillAmount;
             int lastIndex = this.shipStatusEnums.Count - 1;
-            float position = value * (float)lastIndex;
+            float position = value * lastIndex;
             int lowerBoundIdx = Mathf.FloorToInt(position);
             int upperBoundIdx = Mathf.CeilToInt(position);
             lowerBoundIdx = Mathf.Max(lowerBoundIdx, 0);
@@ -473,7 +473,7 @@ namespace BattleTech.UI {
             // When the upper index is 0 the fill is 0 and both ends are colour 0, so the delta
             // stays 0.
             if (upperBoundIdx > 0) {
-                delta = Mathf.Clamp01(position - (float)lowerBoundIdx);
+                delta = Mathf.Clamp01(position - lowerBoundIdx);
             }
 
             Color startVal = this.shipStatusColors[lowerBoundIdx];

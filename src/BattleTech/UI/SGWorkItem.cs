@@ -157,8 +157,8 @@ namespace BattleTech.UI
 
             // With cost 10 and a milestone of 5, mileStone is ceil(10/5) = 2. With 4 paid, the
             // reticle sits at 0.4 of the timeline.
-            var mileStone = Mathf.CeilToInt((float)entry.GetCost() / (float)costMileStone);
-            var timerReticle = (float)entry.GetCostPaid() / (float)entry.GetCost();
+            var mileStone = Mathf.CeilToInt(entry.GetCost() / (float)costMileStone);
+            var timerReticle = entry.GetCostPaid() / (float)entry.GetCost();
             this.Reticle.anchorMin = this.Reticle.anchorMax = new Vector2(timerReticle,0.5f);
             for (int i = 0; i < HashMarks.Count; i++)
             {
@@ -168,14 +168,14 @@ namespace BattleTech.UI
             }
             var totalCost = cost.HasValue ? cost.Value : defaultCost;
             // With 6 remaining at 4 per day, ceil(1.5) gives 2 days.
-            int days = Mathf.CeilToInt((float)entry.GetRemainingCost() / (float)totalCost);
+            int days = Mathf.CeilToInt(entry.GetRemainingCost() / (float)totalCost);
             if (entry.IsCostPaid())
             {
                 this.Time.SetText("Done");
             }
             else
             {
-                this.Time.SetText("{0} Day{1}", (object)days, (days > 1) ? "s" : "");
+                this.Time.SetText("{0} Day{1}", days, (days > 1) ? "s" : "");
             }
         }
 

@@ -18,7 +18,7 @@ namespace BattleTech.UI
                 // orthographicSize is half the camera's visible height in world units. The width
                 // comes from the screen aspect, e.g. size 5 on 1920x1080 gives 10 by 17.78.
                 float worldHeight = ZENVORIA.LazySingletonBehavior<UIManager>.Instance.MainUICamera.orthographicSize * 2f;
-                float worldWidth = (worldHeight / ((float) Screen.height)) * Screen.width;
+                float worldWidth = (worldHeight / Screen.height) * Screen.width;
                 Debug.Log(component.sprite.rect.ToString());
                 // Scale is world size divided by sprite pixel size. A 1920x1080 sprite with the
                 // numbers above gets about 0.0093 on both axes.

@@ -160,8 +160,8 @@ namespace BattleTech.UI
             }
             
             float AbilityAOE = this.FromButton.Ability.Def.FloatParam1;
-            float AbilityMinRange = (float)this.FromButton.Ability.Def.IntParam1;
-            float AbilityMaxRange = (float)this.FromButton.Ability.Def.IntParam2;
+            float AbilityMinRange = this.FromButton.Ability.Def.IntParam1;
+            float AbilityMaxRange = this.FromButton.Ability.Def.IntParam2;
             bool ShowMinInt = this.FromButton.Ability.Def.ShowIntParam1;
             bool ShowMaxInt = this.FromButton.Ability.Def.ShowIntParam2;
             bool IsMortar = this.FromButton.Ability.Def.Description.Id == "AbilityDef_Mortar_Thumper";
@@ -195,8 +195,8 @@ namespace BattleTech.UI
         protected Vector3 GetValidTargetPosition(Vector3 worldPos)
         {
             Vector3 endPos = new Vector3(worldPos.x, worldPos.y, worldPos.z);
-            float AbilityMinRange = (float)this.FromButton.Ability.Def.IntParam1;
-            float AbilityMaxRange = (float)this.FromButton.Ability.Def.IntParam2;
+            float AbilityMinRange = this.FromButton.Ability.Def.IntParam1;
+            float AbilityMaxRange = this.FromButton.Ability.Def.IntParam2;
             //This can get a worse result if the destination height is off by orders of magnitude from current position.
             float distance = Vector3.Distance(this.SelectedActor.CurrentPosition, worldPos);
             if (distance < AbilityMinRange)

@@ -105,8 +105,8 @@ namespace BattleTech.UI
         {
             float AbilityAOE = this.FromButton.Ability.Def.FloatParam1;
 
-            float AbilityMinRange = (float)this.FromButton.Ability.Def.IntParam1;
-            float AbilityMaxRange = (float)this.FromButton.Ability.Def.IntParam2;
+            float AbilityMinRange = this.FromButton.Ability.Def.IntParam1;
+            float AbilityMaxRange = this.FromButton.Ability.Def.IntParam2;
 
             //This can get a worse result if the destination height is off by orders of magnitude from current position.
             float distance = Vector3.Distance(this.SelectedActor.CurrentPosition, worldPos);

@@ -127,7 +127,7 @@ namespace BattleTech.UI
             // Targets are recalculated from the preview position and rotation, without the two
             // optional checks the false flags disable.
             firingPreview.Recalc(actor, position, rotation, false, false);
-            var immediateTargets = firingPreview.AllImmediateTargets.ConvertAll(x => x as ICombatant);
+            var immediateTargets = firingPreview.AllImmediateTargets.ConvertAll(x => x);
             // Sorted nearest first by 3D distance from the actor's current position, not from the
             // preview position.
             immediateTargets.Sort((x, y) => Vector3.Distance(x.CurrentPosition, actor.CurrentPosition).CompareTo(Vector3.Distance(y.CurrentPosition, actor.CurrentPosition)));

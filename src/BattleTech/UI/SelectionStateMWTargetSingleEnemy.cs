@@ -22,7 +22,7 @@ namespace BattleTech.UI
 			if (button == "BTN_FireConfirm" && this.Target != null)
 			{
 				this.HideFireButton(false);
-				this.FromButton.ActivateAbility(this.SelectedActor.GUID, ((IGuid)this.Target).GUID);
+				this.FromButton.ActivateAbility(this.SelectedActor.GUID, this.Target.GUID);
 				this.isCommandComplete = true;
 				this.OnInactivate();
 				return true;

@@ -80,7 +80,7 @@ namespace BattleTech.UI
                 // The product is truncated toward zero before it is negated. For example, MaxHeat
                 // 150 and ratio 0.33 give 49.5, which becomes 49, and with a heatsink capacity of
                 // 30 the result is -49 + 30 = -19.
-                return -(int)((float)mech.MaxHeat * base.Combat.Constants.Heat.StartupSinkRatio) + mech.AdjustedHeatsinkCapacity;
+                return -(int)(mech.MaxHeat * base.Combat.Constants.Heat.StartupSinkRatio) + mech.AdjustedHeatsinkCapacity;
             }
         }
 

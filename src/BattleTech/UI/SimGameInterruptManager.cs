@@ -287,7 +287,7 @@ namespace BattleTech.UI
 				// The secondary button exists only when an action or a text is given; otherwise
 				// slot 6 holds null. The primary slot is always wrapped, so it closes the entry
 				// even with no primaryAction.
-				func = secondaryAction != null || !string.IsNullOrEmpty(secondaryButtonText) ? () => CallThenClose(secondaryAction) : (Action) null;
+				func = secondaryAction != null || !string.IsNullOrEmpty(secondaryButtonText) ? () => CallThenClose(secondaryAction) : null;
 				parameters.Add(func);
 				parameters.Add(secondaryButtonText);
 			}

@@ -69,7 +69,7 @@ namespace BattleTech.UI
             {
                 // Unity's null check also treats a destroyed module as missing, so it is looked up
                 // again.
-                if (!instance) instance = LazySingletonBehavior<UIManager>.Instance.GetFirstModule<SimGameOptionsMenu>() as SimGameOptionsMenu;
+                if (!instance) instance = LazySingletonBehavior<UIManager>.Instance.GetFirstModule<SimGameOptionsMenu>();
                 return instance;
             }
         }
@@ -235,7 +235,7 @@ namespace BattleTech.UI
             {
                 case "Settings":
                     UIManager manager = LazySingletonBehavior<UIManager>.Instance;
-                    SettingsMenu settings = manager.GetOrCreatePopupModule<SettingsMenu>("", true) as SettingsMenu;
+                    SettingsMenu settings = manager.GetOrCreatePopupModule<SettingsMenu>("", true);
                     settings.transform.SetAsLastSibling();
                     break;
 
@@ -332,15 +332,15 @@ namespace BattleTech.UI
             // Skirmish is checked first: it means no simulation, and career mode needs one.
             if (this.isSkirmish)
             {
-                sgload = LazySingletonBehavior<UIManager>.Instance.GetOrCreatePopupModule<SGLoadSavedSkirmishScreen>("", true) as SGLoadSavedSkirmishScreen;
+                sgload = LazySingletonBehavior<UIManager>.Instance.GetOrCreatePopupModule<SGLoadSavedSkirmishScreen>("", true);
             }
             else if (this.isCareer)
             {
-                sgload = LazySingletonBehavior<UIManager>.Instance.GetOrCreatePopupModule<SGLoadSavedCareerScreen>("", true) as SGLoadSavedCareerScreen;
+                sgload = LazySingletonBehavior<UIManager>.Instance.GetOrCreatePopupModule<SGLoadSavedCareerScreen>("", true);
             }
             else
             {
-                sgload = LazySingletonBehavior<UIManager>.Instance.GetOrCreatePopupModule<SGLoadSavedGameScreen>("", true) as SGLoadSavedGameScreen;
+                sgload = LazySingletonBehavior<UIManager>.Instance.GetOrCreatePopupModule<SGLoadSavedGameScreen>("", true);
             }
 
             // Leaving the load screen recomputes the Load and Save states, since the list of saves

@@ -140,7 +140,7 @@ namespace BattleTech.UI
         {
             get
             {
-                return (IMechLabDraggableItem) null;
+                return null;
             }
         }
 
@@ -148,7 +148,7 @@ namespace BattleTech.UI
         {
             get
             {
-                return (IMechLabDropTarget) this;
+                return this;
             }
         }
 
@@ -180,7 +180,7 @@ namespace BattleTech.UI
         {
             get
             {
-                return (SimGameState) null;
+                return null;
             }
         }
 
@@ -197,7 +197,7 @@ namespace BattleTech.UI
             // Stays false until LanceConfiguratorDataLoaded. The back, tab and action handlers
             // ignore input until then.
             this.initialized = false;
-            this.mechInfoWidget.SetData((SimGameState) null, (MechBayPanel) null, ((IMechLabParent) this).dataManager, (MechBayMechUnitElement) null, false, false);
+            this.mechInfoWidget.SetData(null, null, ((IMechLabParent) this).dataManager, null, false, false);
             this.subMenuOpen = false;
             this.allLances = new List<LanceDef>();
             this.stockLances = new List<LanceDef>();
@@ -207,10 +207,10 @@ namespace BattleTech.UI
             this.customMechs = new List<MechDef>();
             this.allPilotDefs = new List<PilotDef>();
             this.allPilots = new List<Pilot>();
-            this.mechStorageWidget.SetData((IMechLabParent) this, ((IMechLabParent) this).dataManager, "uixPrfPanl_LC_mechUnit-Element", false, true, MechLabDraggableItemType.Mech);
+            this.mechStorageWidget.SetData(this, ((IMechLabParent) this).dataManager, "uixPrfPanl_LC_mechUnit-Element", false, true, MechLabDraggableItemType.Mech);
             // The load starts only once the curtain is visible. The callback is registered before
             // Show is called, and the curtain is hidden again when loading finishes.
-            LoadingCurtain.ExecuteWhenVisible((Action)(() => this.RequestResources()));
+            LoadingCurtain.ExecuteWhenVisible(() => this.RequestResources());
             LoadingCurtain.Show();
         }
 
@@ -223,18 +223,18 @@ namespace BattleTech.UI
             // duplicate entries.
             this.allPilots = new List<Pilot>();
             this.allPilotDefs = new List<PilotDef>();
-            request.AddAllOfTypeLoadRequest<PilotDef>(BattleTechResourceType.PilotDef, (Action<string, PilotDef>)((id, def) =>
+            request.AddAllOfTypeLoadRequest<PilotDef>(BattleTechResourceType.PilotDef, (id, def) =>
             {
                 // Pilots failing the skirmish check are skipped, which leaves them out of both
                 // allPilots and allPilotDefs.
                 if (!MechValidationRules.PilotIsValidForSkirmish(def))
                     return;
                 this.allPilotDefs.Add(def);
-                Pilot pilot = new Pilot(def, string.Format("Pilot_{0}", (object)id), true);
+                Pilot pilot = new Pilot(def, string.Format("Pilot_{0}", id), true);
                 this.allPilots.Add(pilot);
-            }), new bool?(true));
+            }, new bool?(true));
             this.stockMechs = new List<MechDef>();
-            request.AddAllOfTypeLoadRequest<MechDef>(BattleTechResourceType.MechDef, (Action<string, MechDef>)((id, def) =>
+            request.AddAllOfTypeLoadRequest<MechDef>(BattleTechResourceType.MechDef, (id, def) =>
             {
                 // Refresh runs before the validity check so the check sees the refreshed def.
                 // Mechs tagged unit_unlocked never enter the stock list.
@@ -242,14 +242,14 @@ namespace BattleTech.UI
                 if (!MechValidationRules.MechIsValidForSkirmish(def, false) || def.MechTags.Contains("unit_unlocked"))
                     return;
                 this.stockMechs.Add(def);
-            }), new bool?(true));
+            }, new bool?(true));
             this.stockLances = new List<LanceDef>();
-            request.AddAllOfTypeLoadRequest<LanceDef>(BattleTechResourceType.LanceDef, (Action<string, LanceDef>)((id, def) =>
+            request.AddAllOfTypeLoadRequest<LanceDef>(BattleTechResourceType.LanceDef, (id, def) =>
             {
                 if (!MechValidationRules.LanceIsValidForSkirmish(def, false, false))
                     return;
                 this.stockLances.Add(def);
-            }), new bool?(true));
+            }, new bool?(true));
             request.ProcessRequests(10U);
         }
 
@@ -257,8 +257,8 @@ namespace BattleTech.UI
         {
             this.RefreshMechList(true);
             this.RefreshLanceList();
-            this.SelectLance((LanceDef) null);
-            this.SelectMech((MechDef) null);
+            this.SelectLance(null);
+            this.SelectMech(null);
             this.initialized = true;
             // The page animations and canvas group are fetched here, before the toggles below use
             // them.
@@ -298,8 +298,8 @@ namespace BattleTech.UI
             }
             this.allMechs = new List<MechDef>();
             // Stock mechs come before custom mechs in allMechs.
-            this.allMechs.AddRange((IEnumerable<MechDef>) this.stockMechs);
-            this.allMechs.AddRange((IEnumerable<MechDef>) this.customMechs);
+            this.allMechs.AddRange(this.stockMechs);
+            this.allMechs.AddRange(this.customMechs);
             this.mechStorageWidget.InitInventory(this.allMechs, resetFilters);
             foreach (MechBayMechUnitElement current in this.mechStorageWidget.inventory)
             {
@@ -333,7 +333,7 @@ namespace BattleTech.UI
             text.AppendLine("");
             text.AppendLine("You can choose to permanently Delete these 'Mechs or Archive them so that they will appear when the game returns to the modded state they were created in");
             // Archive only saves. Delete clears archived mechs first, then saves.
-            GenericPopupBuilder.Create("The Following 'Mechs are Invalid", text.ToString(true)).IsNestedPopupWithBuiltInFader().AddButton("Archive", new Action(this.OnArchive), true, (InControl.PlayerAction)null).AddButton("Delete", new Action(this.OnDelete), true, (InControl.PlayerAction)null).Render();
+            GenericPopupBuilder.Create("The Following 'Mechs are Invalid", text.ToString(true)).IsNestedPopupWithBuiltInFader().AddButton("Archive", new Action(this.OnArchive), true, null).AddButton("Delete", new Action(this.OnDelete), true, null).Render();
         }
 
         public void OnDelete()
@@ -351,8 +351,8 @@ namespace BattleTech.UI
         {
             this.customLances = ActiveOrDefaultSettings.CloudSettings.customUnitsAndLances.GetValidLances();
             this.allLances = new List<LanceDef>();
-            this.allLances.AddRange((IEnumerable<LanceDef>) this.stockLances);
-            this.allLances.AddRange((IEnumerable<LanceDef>) this.customLances);
+            this.allLances.AddRange(this.stockLances);
+            this.allLances.AddRange(this.customLances);
             // List.Sort is not stable, so lances of equal cost may change order between refreshes.
             // Elements are created in this order, so the list reads cheapest first.
             this.allLances.Sort(new Comparison<LanceDef>(this.SortBy_Cost));
@@ -361,7 +361,7 @@ namespace BattleTech.UI
             while (this.lanceElements.Count > 0)
             {
                 SkirmishLanceElement lanceElement = this.lanceElements[0];
-                ((IMechLabParent) this).dataManager.PoolGameObject("uixPrfPanl_SK_lance-Element", ((Component) lanceElement).gameObject);
+                ((IMechLabParent) this).dataManager.PoolGameObject("uixPrfPanl_SK_lance-Element", lanceElement.gameObject);
                 this.lanceElements.RemoveAt(0);
             }
             using (List<LanceDef>.Enumerator enumerator = this.allLances.GetEnumerator())
@@ -420,7 +420,7 @@ namespace BattleTech.UI
                             // Cost is recomputed as the sum of the unit mechs' Description.Cost. A
                             // mech missing from allMechs adds nothing. Mechs at 4,000,000,
                             // 5,500,000 and 6,000,000 give 15,500,000.
-                            MechDef mechDef = this.allMechs.Find((Predicate<MechDef>) (x => x.Description.Id == unit.unitId));
+                            MechDef mechDef = this.allMechs.Find(x => x.Description.Id == unit.unitId);
                             if (mechDef != null)
                                 lanceCost += mechDef.Description.Cost;
                         }
@@ -444,7 +444,7 @@ namespace BattleTech.UI
                         return current;
                 }
             }
-            return (SkirmishLanceElement) null;
+            return null;
         }
 
         private int SortBy_Cost(LanceDef a, LanceDef b)
@@ -473,27 +473,27 @@ namespace BattleTech.UI
             this.mechEditBtn.SetState(mech == null || isStock ? ButtonState.Disabled : ButtonState.Enabled, false);
             this.mechCopyBtn.SetState(mech == null ? ButtonState.Disabled : ButtonState.Enabled, false);
             this.mechDeleteBtn.SetState(mech == null || isStock ? ButtonState.Disabled : ButtonState.Enabled, false);
-            this.mechInfoWidget.SetData((SimGameState) null, (MechBayPanel) null, ((IMechLabParent) this).dataManager, this.GetMechElementForMech(mech), true, false);
+            this.mechInfoWidget.SetData(null, null, ((IMechLabParent) this).dataManager, this.GetMechElementForMech(mech), true, false);
         }
 
         private MechBayMechUnitElement GetMechElementForMech(MechDef mech)
         {
             if (mech == null)
-                return (MechBayMechUnitElement) null;
+                return null;
             for (int index = 0; index < this.mechStorageWidget.inventory.Count; ++index)
             {
                 MechBayMechUnitElement mechUnitElement = this.mechStorageWidget.inventory[index] as MechBayMechUnitElement;
                 if (mechUnitElement.MechDef == mech)
                     return mechUnitElement;
             }
-            return (MechBayMechUnitElement) null;
+            return null;
         }
 
         public void ClearLance()
         {
-            this.lanceListRadioSet.OnRadioButtonSelected((HBSDOTweenToggle) null, true);
+            this.lanceListRadioSet.OnRadioButtonSelected(null, true);
             for (int i = 0; i < this.loadoutSlots.Length; ++i)
-                this.loadoutSlots[i].SetData((LanceConfiguratorPanel) null, (SimGameState) null, ((IMechLabParent) this).dataManager, false, false, -1f, -1f);
+                this.loadoutSlots[i].SetData(null, null, ((IMechLabParent) this).dataManager, false, false, -1f, -1f);
         }
 
         public void SelectLance(LanceDef lance)
@@ -524,24 +524,24 @@ namespace BattleTech.UI
                     if (lanceUnit != null)
                     {
                         MechDef mechDef = this.GetMechDef(lanceUnit.unitId, lanceUnit.unitSimGameID);
-                        PilotDef pilotDef = (PilotDef) null;
+                        PilotDef pilotDef = null;
                         if (!string.IsNullOrEmpty(lanceUnit.pilotId))
                             pilotDef = this.GetPilotDef(lanceUnit.pilotId);
                         if (mechDef != null && pilotDef != null)
                         {
                             LanceLoadoutSlot loadoutSlot = this.loadoutSlots[index];
-                            GameObject mechSlotObject = ((IMechLabParent) this).dataManager.PooledInstantiate("uixPrfPanl_LC_MechSlot", BattleTechResourceType.UIModulePrefabs, new Vector3?(), new Quaternion?(), (Transform) null);
-                            GameObject pilotSlotObject = ((IMechLabParent) this).dataManager.PooledInstantiate("uixPrfPanl_SIM_mechWarriorSlot-Element", BattleTechResourceType.UIModulePrefabs, new Vector3?(), new Quaternion?(), (Transform) null);
-                            if (!((UnityEngine.Object) mechSlotObject == (UnityEngine.Object) null) && !((UnityEngine.Object) pilotSlotObject == (UnityEngine.Object) null))
+                            GameObject mechSlotObject = ((IMechLabParent) this).dataManager.PooledInstantiate("uixPrfPanl_LC_MechSlot", BattleTechResourceType.UIModulePrefabs, new Vector3?(), new Quaternion?(), null);
+                            GameObject pilotSlotObject = ((IMechLabParent) this).dataManager.PooledInstantiate("uixPrfPanl_SIM_mechWarriorSlot-Element", BattleTechResourceType.UIModulePrefabs, new Vector3?(), new Quaternion?(), null);
+                            if (!(mechSlotObject == null) && !(pilotSlotObject == null))
                             {
                                 LanceLoadoutMechItem mechItem = mechSlotObject.GetComponent<LanceLoadoutMechItem>();
                                 SGBarracksRosterSlot pilotSlot = pilotSlotObject.GetComponent<SGBarracksRosterSlot>();
                                 // The pilot id is built from the lance id and the slot index, so
                                 // each slot gets a distinct id within the lance.
-                                Pilot character = new Pilot(pilotDef, string.Format("{0}_pilot_{1}", (object)this.selectedLance.Description.Id, (object)index), true);
-                                loadoutSlot.SetData((LanceConfiguratorPanel) null, (SimGameState) null, ((IMechLabParent) this).dataManager, false, false, -1f, -1f);
-                                mechItem.SetData((IMechLabParent) null, ((IMechLabParent) this).dataManager, mechDef, false, false);
-                                pilotSlot.InitNoDrag(character, (SimGameState) null, (UnityAction<SGBarracksRosterSlot>) null, false, false, false);
+                                Pilot character = new Pilot(pilotDef, string.Format("{0}_pilot_{1}", this.selectedLance.Description.Id, index), true);
+                                loadoutSlot.SetData(null, null, ((IMechLabParent) this).dataManager, false, false, -1f, -1f);
+                                mechItem.SetData(null, ((IMechLabParent) this).dataManager, mechDef, false, false);
+                                pilotSlot.InitNoDrag(character, null, null, false, false, false);
                                 loadoutSlot.SetLockedData(mechItem, pilotSlot, false);
                             }
                         }
@@ -550,7 +550,7 @@ namespace BattleTech.UI
                 this.RefreshLanceData();
                 SkirmishLanceElement lanceElement = this.FindLanceElement(this.selectedLance.Description.Id);
                 // When the lance has no element in the list, the toggles stay cleared.
-                if (!((UnityEngine.Object) lanceElement != (UnityEngine.Object) null))
+                if (!(lanceElement != null))
                     return;
                 this.lanceListRadioSet.OnRadioButtonSelected(lanceElement.toggleObj, false);
             }
@@ -565,8 +565,8 @@ namespace BattleTech.UI
                 // commas divide by a million. A cost of 18,500,000 shows as ¢18.50M.
                 this.selectedLanceValueCost.SetText("{0}{1}M", new object[2]
                 {
-          (object) '¢',
-          (object) this.selectedLance.Description.Cost.ToString("0,,.00")
+          '¢',
+          this.selectedLance.Description.Cost.ToString("0,,.00")
                 });
                 this.selectedLanceValueType.SetText("UNLIMITED", new object[0]);
                 // The first entry in list order whose MaxCBills is at least the cost names the
@@ -587,7 +587,7 @@ namespace BattleTech.UI
                 this.selectedLanceName.SetText("No Lance Selected", new object[0]);
                 this.selectedLanceValueCost.SetText("{0} --M", new object[1]
                 {
-          (object) '¢'
+          '¢'
                 });
                 this.selectedLanceValueType.SetText("NONE", new object[0]);
             }
@@ -612,13 +612,13 @@ namespace BattleTech.UI
 
         public SkirmishLanceElement CreateLanceElement(LanceDef def)
         {
-            GameObject gameObject = ((IMechLabParent) this).dataManager.PooledInstantiate("uixPrfPanl_SK_lance-Element", BattleTechResourceType.UIModulePrefabs, new Vector3?(), new Quaternion?(), (Transform) null);
+            GameObject gameObject = ((IMechLabParent) this).dataManager.PooledInstantiate("uixPrfPanl_SK_lance-Element", BattleTechResourceType.UIModulePrefabs, new Vector3?(), new Quaternion?(), null);
             SkirmishLanceElement component = gameObject.GetComponent<SkirmishLanceElement>();
-            if ((UnityEngine.Object) component != (UnityEngine.Object) null)
+            if (component != null)
             {
                 component.SetData(this, def);
                 // worldPositionStays false keeps the prefab's local layout values under the list.
-                gameObject.transform.SetParent((Transform) this.allLancesList, false);
+                gameObject.transform.SetParent(this.allLancesList, false);
                 this.lanceElements.Add(component);
                 // Joining the radio set lets ClearLance and SelectLance drive this toggle.
                 component.toggleObj.SetParent(this.lanceListRadioSet);
@@ -669,7 +669,7 @@ namespace BattleTech.UI
         {
             // Cleared first so the selection always comes from the lances left visible by this
             // pass.
-            this.selectedLance = (LanceDef) null;
+            this.selectedLance = null;
             for (int index = 0; index < this.lanceElements.Count; ++index)
             {
                 SkirmishLanceElement lanceElement = this.lanceElements[index];
@@ -695,7 +695,7 @@ namespace BattleTech.UI
                 // becomes the selection. If nothing is visible the selection stays null.
                 if (isVisible && this.selectedLance == null)
                     this.selectedLance = lanceElement.lance;
-                ((Component) lanceElement).gameObject.SetActive(isVisible);
+                lanceElement.gameObject.SetActive(isVisible);
             }
             this.StartCoroutine(this.EndOfFrameScrollBarMovement());
             this.SelectLance(this.selectedLance);
@@ -705,7 +705,7 @@ namespace BattleTech.UI
         {
             // Waits for the end of the frame so the layout reflects the elements just shown or
             // hidden before jumping to the top. A normalized position of 1 is the top.
-            yield return (object) new WaitForEndOfFrame();
+            yield return new WaitForEndOfFrame();
             if (this.lancePageObj.activeInHierarchy)
                 this.lanceScrollbarArea.verticalNormalizedPosition = 1f;
             else if (this.mechPageObj.activeInHierarchy)
@@ -719,33 +719,33 @@ namespace BattleTech.UI
         private MechDef GetMechDef(string mechID, string uniqueID = null)
         {
             if (this.allMechs == null)
-                return (MechDef) null;
+                return null;
             for (int index = 0; index < this.allMechs.Count; ++index)
             {
                 MechDef allMech = this.allMechs[index];
                 if (allMech != null && string.Compare(mechID, allMech.Description.Id) == 0 && (string.IsNullOrEmpty(uniqueID) || string.Compare(uniqueID, allMech.GUID) == 0))
                     return allMech;
             }
-            return (MechDef) null;
+            return null;
         }
 
         private PilotDef GetPilotDef(string id)
         {
             if (this.allPilotDefs == null)
-                return (PilotDef) null;
+                return null;
             for (int index = 0; index < this.allPilotDefs.Count; ++index)
             {
                 if (this.allPilotDefs[index] != null && string.Compare(id, this.allPilotDefs[index].Description.Id) == 0)
                     return this.allPilotDefs[index];
             }
-            return (PilotDef) null;
+            return null;
         }
 
         public void OnBackClicked()
         {
             // Ignored while the mech lab or lance configurator is open, before loading completes,
             // or while a sub-menu is open. The other action handlers use the same guard.
-            if ((UnityEngine.Object) this.mechLab != (UnityEngine.Object) null || (UnityEngine.Object) this.lanceConfig != (UnityEngine.Object) null || (!this.initialized || this.subMenuOpen))
+            if (this.mechLab != null || this.lanceConfig != null || (!this.initialized || this.subMenuOpen))
                 return;
             // Opens the main menu, then pools this panel.
             LazySingletonBehavior<UIManager>.Instance.GetOrCreateUIModule<MainMenu>("", true);
@@ -754,7 +754,7 @@ namespace BattleTech.UI
 
         public void OnLanceTabClicked()
         {
-            if ((UnityEngine.Object) this.mechLab != (UnityEngine.Object) null || (UnityEngine.Object) this.lanceConfig != (UnityEngine.Object) null || (!this.initialized || this.subMenuOpen))
+            if (this.mechLab != null || this.lanceConfig != null || (!this.initialized || this.subMenuOpen))
                 return;
             this.ToggleMechInfo(false);
             this.ToggleLancePreview(true);
@@ -762,7 +762,7 @@ namespace BattleTech.UI
 
         public void OnMechsTabClicked()
         {
-            if ((UnityEngine.Object) this.mechLab != (UnityEngine.Object) null || (UnityEngine.Object) this.lanceConfig != (UnityEngine.Object) null || (!this.initialized || this.subMenuOpen))
+            if (this.mechLab != null || this.lanceConfig != null || (!this.initialized || this.subMenuOpen))
                 return;
             this.ToggleLancePreview(false);
             this.ToggleMechInfo(true);
@@ -770,10 +770,10 @@ namespace BattleTech.UI
 
         public void OnNewLanceClicked()
         {
-            if ((UnityEngine.Object) this.mechLab != (UnityEngine.Object) null || (UnityEngine.Object) this.lanceConfig != (UnityEngine.Object) null || (!this.initialized || this.subMenuOpen))
+            if (this.mechLab != null || this.lanceConfig != null || (!this.initialized || this.subMenuOpen))
                 return;
             this.subMenuOpen = true;
-            this.ConfirmNewLance("Custom Lance", (LanceDef) null);
+            this.ConfirmNewLance("Custom Lance", null);
         }
 
         private void ConfirmNewLance(string lanceName, LanceDef copyLance)
@@ -792,9 +792,9 @@ namespace BattleTech.UI
 
         public void OnDeleteLanceClicked()
         {
-            if ((UnityEngine.Object) this.mechLab != (UnityEngine.Object) null || (UnityEngine.Object) this.lanceConfig != (UnityEngine.Object) null || (!this.initialized || this.subMenuOpen))
+            if (this.mechLab != null || this.lanceConfig != null || (!this.initialized || this.subMenuOpen))
                 return;
-            GenericPopupBuilder.Create("Delete Lance", "Are you sure you want to delete this Lance?").AddButton("Cancel", (System.Action)null, true, (InControl.PlayerAction)null).AddButton("Delete", new System.Action(this.ConfirmDeleteLance), true, (InControl.PlayerAction)null).AddFader(new UIColorRef?(LazySingletonBehavior<UIManager>.Instance.UILookAndColorConstants.PopupBackfill), 0.0f, true).CancelOnEscape().Render();
+            GenericPopupBuilder.Create("Delete Lance", "Are you sure you want to delete this Lance?").AddButton("Cancel", null, true, null).AddButton("Delete", new System.Action(this.ConfirmDeleteLance), true, null).AddFader(new UIColorRef?(LazySingletonBehavior<UIManager>.Instance.UILookAndColorConstants.PopupBackfill), 0.0f, true).CancelOnEscape().Render();
         }
 
         private void ConfirmDeleteLance()
@@ -802,28 +802,28 @@ namespace BattleTech.UI
             this.DeleteLance(this.selectedLance.Description.Id, true);
             this.RefreshLanceList();
             this.ApplyLanceFiltering();
-            this.SelectLance((LanceDef)null);
+            this.SelectLance(null);
         }
 
         public void OnCopyLanceClicked()
         {
-            if ((UnityEngine.Object) this.mechLab != (UnityEngine.Object) null || (UnityEngine.Object) this.lanceConfig != (UnityEngine.Object) null || (!this.initialized || this.subMenuOpen))
+            if (this.mechLab != null || this.lanceConfig != null || (!this.initialized || this.subMenuOpen))
                 return;
             this.subMenuOpen = true;
-            this.ConfirmNewLance(Strings.T("{0} - Copy", (object) this.selectedLance.Description.Name), this.selectedLance);
+            this.ConfirmNewLance(Strings.T("{0} - Copy", this.selectedLance.Description.Name), this.selectedLance);
         }
 
         public void OnEditLanceClicked()
         {
             // subMenuOpen is not checked here because ConfirmNewLance reaches this method after
             // setting it. A null selection is rejected instead.
-            if ((UnityEngine.Object) this.mechLab != (UnityEngine.Object) null || (UnityEngine.Object) this.lanceConfig != (UnityEngine.Object) null || !this.initialized || this.selectedLance == null)
+            if (this.mechLab != null || this.lanceConfig != null || !this.initialized || this.selectedLance == null)
                 return;
             this.subMenuOpen = true;
             this.editLanceId = this.selectedLance.Description.Id;
             this.lanceConfig = this.uiManager.GetOrCreateUIModule<LanceConfiguratorPanel>("", true);
             this.lanceConfig.Visible = true;
-            this.lanceConfig.SetData((SimGameState)null, (Contract)null, "bf40fd39-ccf9-47c4-94a6-061809681140", this.allMechs, this.allPilots, true, true, -1, 4, true, (LanceConfiguration)null, this.GenerateLanceConfigurationFromSelectedLance(), this.selectedLance.Description.Name, new UnityAction(this.OnLanceConfiguratorConfirm), new UnityAction(this.OnLanceConfiguratorCancel));
+            this.lanceConfig.SetData(null, null, "bf40fd39-ccf9-47c4-94a6-061809681140", this.allMechs, this.allPilots, true, true, -1, 4, true, null, this.GenerateLanceConfigurationFromSelectedLance(), this.selectedLance.Description.Name, new UnityAction(this.OnLanceConfiguratorConfirm), new UnityAction(this.OnLanceConfiguratorCancel));
         }
 
         private LanceConfiguration GenerateLanceConfigurationFromSelectedLance()
@@ -831,17 +831,17 @@ namespace BattleTech.UI
             LanceConfiguration lanceConfiguration = new LanceConfiguration();
             for (int index = 0; index < this.selectedLance.LanceUnits.Length; ++index)
             {
-                MechDef mechDef = (MechDef) null;
-                PilotDef pilotDef = (PilotDef) null;
+                MechDef mechDef = null;
+                PilotDef pilotDef = null;
                 if (this.selectedLance.LanceUnits[index] != null)
                 {
                     // Matched on id alone, so the first mech and pilot with that id win. Units
                     // missing either are left out of the configuration.
-                    mechDef = this.allMechs.Find((Predicate<MechDef>) (x => x.Description.Id == this.selectedLance.LanceUnits[index].unitId));
-                    pilotDef = this.allPilotDefs.Find((Predicate<PilotDef>) (x => x.Description.Id == this.selectedLance.LanceUnits[index].pilotId));
+                    mechDef = this.allMechs.Find(x => x.Description.Id == this.selectedLance.LanceUnits[index].unitId);
+                    pilotDef = this.allPilotDefs.Find(x => x.Description.Id == this.selectedLance.LanceUnits[index].pilotId);
                 }
                 if (mechDef != null && pilotDef != null)
-                    lanceConfiguration.AddUnit("bf40fd39-ccf9-47c4-94a6-061809681140", (PilotableActorDef)mechDef, pilotDef);
+                    lanceConfiguration.AddUnit("bf40fd39-ccf9-47c4-94a6-061809681140", mechDef, pilotDef);
             }
             return lanceConfiguration;
         }
@@ -858,7 +858,7 @@ namespace BattleTech.UI
             // ApplyLanceFiltering has already selected the cheapest visible lance. The saved lance
             // is then selected explicitly, and its list element is matched by id even when the
             // current filters hide it.
-            this.SelectLance((LanceDef)null);
+            this.SelectLance(null);
             this.SelectLance(lance);
             this.CloseLanceConfigurator();
         }
@@ -875,13 +875,13 @@ namespace BattleTech.UI
         {
             this.lanceConfig.Visible = false;
             this.lanceConfig.Pool(false);
-            this.lanceConfig = (LanceConfiguratorPanel)null;
+            this.lanceConfig = null;
             this.subMenuOpen = false;
         }
 
         private string GenerateLanceID()
         {
-            return string.Format("lancedef_CUSTOM_{0}", (object)Guid.NewGuid().ToString());
+            return string.Format("lancedef_CUSTOM_{0}", Guid.NewGuid().ToString());
         }
 
         private void SetCustomLanceTags(LanceDef lance)
@@ -893,7 +893,7 @@ namespace BattleTech.UI
             stringList.Add("lance_bracket_skirmish");
             // The bracket tag comes from Description.Cost at the moment of tagging.
             stringList.Add(MechValidationRules.GetLanceBracketTag(lance.Description.Cost));
-            lance.LanceTags.AddRange((IEnumerable<string>) stringList);
+            lance.LanceTags.AddRange(stringList);
         }
 
         private void SaveLance(LanceDef lanceToSave, bool applySave = true)
@@ -917,9 +917,9 @@ namespace BattleTech.UI
 
         public void OnDeleteMechClicked()
         {
-            if ((UnityEngine.Object) this.mechLab != (UnityEngine.Object) null || (UnityEngine.Object) this.lanceConfig != (UnityEngine.Object) null || (!this.initialized || this.subMenuOpen || (this.selectedMech == null || !this.selectedMech.MechTags.Contains("unit_custom"))))
+            if (this.mechLab != null || this.lanceConfig != null || (!this.initialized || this.subMenuOpen || (this.selectedMech == null || !this.selectedMech.MechTags.Contains("unit_custom"))))
                 return;
-            GenericPopupBuilder.Create("Delete 'Mech", "Are you sure you want to delete this 'Mech?").AddButton("Cancel", (System.Action)null, true, (InControl.PlayerAction)null).AddButton("Delete", new System.Action(this.ConfirmDeleteMech), true, (InControl.PlayerAction)null).CancelOnEscape().AddFader(new UIColorRef?(LazySingletonBehavior<UIManager>.Instance.UILookAndColorConstants.PopupBackfill), 0.0f, true).CancelOnEscape().Render();
+            GenericPopupBuilder.Create("Delete 'Mech", "Are you sure you want to delete this 'Mech?").AddButton("Cancel", null, true, null).AddButton("Delete", new System.Action(this.ConfirmDeleteMech), true, null).CancelOnEscape().AddFader(new UIColorRef?(LazySingletonBehavior<UIManager>.Instance.UILookAndColorConstants.PopupBackfill), 0.0f, true).CancelOnEscape().Render();
         }
 
         private void ConfirmDeleteMech()
@@ -933,22 +933,22 @@ namespace BattleTech.UI
             // A single write covers the lance changes and the mech removal, since both ran with
             // applySave false.
             ActiveOrDefaultSettings.SaveUserSettings();
-            this.SelectMech((MechDef)null);
-            this.SelectLance((LanceDef)null);
+            this.SelectMech(null);
+            this.SelectLance(null);
         }
 
         public void OnCopyMechClicked()
         {
-            if ((UnityEngine.Object) this.mechLab != (UnityEngine.Object) null || (UnityEngine.Object) this.lanceConfig != (UnityEngine.Object) null || (!this.initialized || this.subMenuOpen))
+            if (this.mechLab != null || this.lanceConfig != null || (!this.initialized || this.subMenuOpen))
                 return;
             this.subMenuOpen = true;
-            this.ConfirmCopyMech(Strings.T("{0} - Copy", (object) this.selectedMech.Description.Name));
+            this.ConfirmCopyMech(Strings.T("{0} - Copy", this.selectedMech.Description.Name));
         }
 
         private void ConfirmCopyMech(string newName)
         {
-            MechDef simGameMech = new MechDef(this.selectedMech, (string) null, true);
-            simGameMech.RenameMech(newName, this.GenerateMechID(), (string) null);
+            MechDef simGameMech = new MechDef(this.selectedMech, null, true);
+            simGameMech.RenameMech(newName, this.GenerateMechID(), null);
             this.previousSelectedMech = this.selectedMech;
             this.selectedMech = simGameMech;
             this.OnEditMechClicked();
@@ -958,7 +958,7 @@ namespace BattleTech.UI
         {
             // subMenuOpen is not checked here because ConfirmCopyMech sets it before calling this
             // method.
-            if ((UnityEngine.Object) this.mechLab != (UnityEngine.Object) null || (UnityEngine.Object) this.lanceConfig != (UnityEngine.Object) null || !this.initialized)
+            if (this.mechLab != null || this.lanceConfig != null || !this.initialized)
                 return;
             this.subMenuOpen = true;
             this.mechLab = this.uiManager.GetOrCreateUIModule<MechLabPanel>("", true);
@@ -979,7 +979,7 @@ namespace BattleTech.UI
             // One settings write covers the mech and every lance resaved above; all of them were
             // stored with applySave false.
             ActiveOrDefaultSettings.SaveUserSettings();
-            this.SelectMech((MechDef)null);
+            this.SelectMech(null);
             // RefreshMechList rebuilt the inventory, so the mech is looked up again by id and
             // selected from the new elements.
             for (int index = 0; index < this.mechStorageWidget.inventory.Count; ++index)
@@ -993,14 +993,14 @@ namespace BattleTech.UI
         public void OnMechLabCancel()
         {
             this.mechLab.Pool(false);
-            this.mechLab = (MechLabPanel)null;
+            this.mechLab = null;
             this.subMenuOpen = false;
             this.SelectMech(this.previousSelectedMech);
         }
 
         private string GenerateMechID()
         {
-            return string.Format("mechdef_CUSTOM_{0}", (object)Guid.NewGuid().ToString());
+            return string.Format("mechdef_CUSTOM_{0}", Guid.NewGuid().ToString());
         }
 
         private void SetCustomMechTags(MechDef mech)
@@ -1013,7 +1013,7 @@ namespace BattleTech.UI
             stringList.Add("unit_release");
             if (wasUnlocked)
                 stringList.Add("unit_unlocked");
-            mech.MechTags.AddRange((IEnumerable<string>) stringList);
+            mech.MechTags.AddRange(stringList);
         }
 
         private void SaveMech(MechDef mechToSave, bool applySave = true)
@@ -1078,7 +1078,7 @@ namespace BattleTech.UI
         {
             MechBayMechUnitElement mechUnitElement = item as MechBayMechUnitElement;
             // Only mech unit elements change the selection; any other item is ignored.
-            if (!((UnityEngine.Object)mechUnitElement != (UnityEngine.Object)null))
+            if (!(mechUnitElement != null))
                 return;
             this.SelectMech(mechUnitElement.MechDef);
         }
@@ -1100,7 +1100,7 @@ namespace BattleTech.UI
         {
             if (((IMechLabDropTarget)this).DragItem == null || ((IMechLabDropTarget)this).DragItem.DropParent == null || ((IMechLabDropTarget)this).DragItem.DropParent.dropTargetType != ((IMechLabDropTarget)this).dropTargetType)
                 return;
-            ((IMechLabDropTarget)this).OnMechLabDrop((PointerEventData)null, MechLabDropTargetType.NOT_SET);
+            ((IMechLabDropTarget)this).OnMechLabDrop(null, MechLabDropTargetType.NOT_SET);
         }
 
         public override void OnPooled()
@@ -1111,7 +1111,7 @@ namespace BattleTech.UI
             while (this.lanceElements.Count > 0)
             {
                 SkirmishLanceElement lanceElement = this.lanceElements[0];
-                ((IMechLabParent) this).dataManager.PoolGameObject("uixPrfPanl_SK_lance-Element", ((Component) lanceElement).gameObject);
+                ((IMechLabParent) this).dataManager.PoolGameObject("uixPrfPanl_SK_lance-Element", lanceElement.gameObject);
                 this.lanceElements.RemoveAt(0);
             }
             base.OnPooled();
@@ -1123,7 +1123,7 @@ namespace BattleTech.UI
             {
                 // Unity's bool conversion also treats a destroyed ScrollRect as missing, so it is
                 // looked up again.
-                if (!(bool) (UnityEngine.Object) this._scrollRect)
+                if (!(bool) this._scrollRect)
                     this._scrollRect = this.lanceListRadioSet.GetComponentInChildren<ScrollRect>();
                 return this._scrollRect;
             }

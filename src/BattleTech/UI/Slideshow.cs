@@ -53,7 +53,7 @@ namespace BattleTech.UI
 			{
 				// For example, 30 s over 6 slides gives 5 s each. The new duration applies from
 				// the next slide onward.
-				this.slideDuration = scrollTime / (float)this.slides.Count;
+				this.slideDuration = scrollTime / this.slides.Count;
 			}
 		}
 

@@ -121,9 +121,9 @@ namespace BattleTech.UI
             // these reference comparisons.
             foreach (var entry in new List<WorkOrderEntry>(ActiveItems.Keys))
             {
-                if (!Sim.MechLabQueue.Contains(entry) && (object)Sim.TravelOrder != entry &&
-                    !Sim.MedBayQueue.SubEntries.Contains(entry) && (object)Sim.FinancialReportNotification !=
-                    entry && (object)Sim.CurrentUpgradeEntry != entry)
+                if (!Sim.MechLabQueue.Contains(entry) && Sim.TravelOrder != entry &&
+                    !Sim.MedBayQueue.SubEntries.Contains(entry) && Sim.FinancialReportNotification !=
+                    entry && Sim.CurrentUpgradeEntry != entry)
                     RemoveEntry(entry, false);
             }
 

@@ -12,6 +12,6 @@ public class TimerComparer : IComparer<EnhancedNetworkGameInfo>
     public int Compare(EnhancedNetworkGameInfo x, EnhancedNetworkGameInfo y)
     {
         // Shorter PhaseTimeLimit values sort first, giving the turn timer order.
-        return ((NetworkGameSettings)x).PhaseTimeLimit.CompareTo(((NetworkGameSettings)y).PhaseTimeLimit);
+        return x.PhaseTimeLimit.CompareTo(y.PhaseTimeLimit);
     }
 }

@@ -22,7 +22,7 @@ namespace BattleTech.UI
             {
                 // Snaps down to the step below: with 4 steps, 0.6 becomes 0.5. With zero steps the
                 // step is infinite, and lerp becomes 0.
-                lerp -= lerp % (1.0f / (float)numStairSteps);
+                lerp -= lerp % (1.0f / numStairSteps);
             }
 
             float step = 1.0f / (colors.Length - 1);
@@ -52,7 +52,7 @@ namespace BattleTech.UI
 
         public static Localize.Text GetMoneyString(int amount) {
             // Shows the amount in millions to two decimals: 1,250,000 gives ¢1.25m.
-            return new Localize.Text("{0}{1:N2}m", '¢', (((float)amount) / 1000000f));
+            return new Localize.Text("{0}{1:N2}m", '¢', (amount / 1000000f));
         }
     }
 }

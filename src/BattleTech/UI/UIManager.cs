@@ -1180,7 +1180,7 @@ namespace BattleTech.UI
             // A graphic of the game's UI carries the tracker that sets its colour.
             if (part is Graphic) child.AddComponent<UIColorRefTracker>();
             if (part is MonoBehaviour && depth > 1) FillLookups(part, depth - 1);
-            return type == typeof(GameObject) ? (object)child : part;
+            return type == typeof(GameObject) ? child : part;
         }
 
         private void AddModule(UIModule module, UINode node, int depth, bool resort = true)

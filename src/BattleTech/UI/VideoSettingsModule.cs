@@ -161,7 +161,7 @@ namespace BattleTech.UI
         {
             // This previews the slider value live without saving. For example, a slider value of
             // -20 gives a gamma of -0.2.
-            BTCustomRenderer.SetGamma((float) (((float)gammaSlider.Value) / 100.0f));
+            BTCustomRenderer.SetGamma((float) (gammaSlider.Value / 100.0f));
         }
 
         public override void SaveSettings()
@@ -349,7 +349,7 @@ namespace BattleTech.UI
 
             // The slider holds whole hundredths of gamma, so one step is 0.01. The 0.001 tolerance
             // only absorbs float rounding from the divide.
-            if (Mathf.Abs(playerSettings.gamma - ((float)(((float)gammaSlider.Value) / 100.0f))) > 0.001f)
+            if (Mathf.Abs(playerSettings.gamma - ((float)(gammaSlider.Value / 100.0f))) > 0.001f)
             {
                 return true;
             }

@@ -73,17 +73,17 @@ public abstract class ZENVORIABufferedLoopScrollRect<TView, TData> : ZENVORIALoo
 			TView orCreateView = _bufferViews.GetOrCreateView(i);
 			if (isLeading)
 			{
-				((Component)orCreateView).transform.SetSiblingIndex(i);
+				orCreateView.transform.SetSiblingIndex(i);
 			}
 			else
 			{
-				((Component)orCreateView).transform.SetAsLastSibling();
+				orCreateView.transform.SetAsLastSibling();
 			}
 			SetViewVisibility(orCreateView, isVisible: false);
 		}
 		// Moves the start position down by the height of the leading buffer rows, which sit before
 		// the regular views.
-		DefaultY += ContentSize * (float)_buffer;
+		DefaultY += ContentSize * _buffer;
 	}
 
 	/// <summary>
@@ -92,9 +92,9 @@ public abstract class ZENVORIABufferedLoopScrollRect<TView, TData> : ZENVORIALoo
 	/// </summary>
 	protected override void SetViewVisibility(TView view, bool isVisible)
 	{
-		CanvasGroup component = ((Component)view).gameObject.GetComponent<CanvasGroup>();
+		CanvasGroup component = view.gameObject.GetComponent<CanvasGroup>();
 		component.alpha = (isVisible ? 1 : 0);
 		component.blocksRaycasts = isVisible;
-		((HBSDOTweenButton)view).BlockDOTweenAnimations = !isVisible;
+		view.BlockDOTweenAnimations = !isVisible;
 	}
 }

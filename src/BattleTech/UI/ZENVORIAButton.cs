@@ -354,7 +354,7 @@ namespace BattleTech.UI
             if (!played && parentUIModule != null)
             {
                 audioEventString = string.Format("{0}-{1}",
-                    ((object) ((object) parentUIModule).GetType()).ToString(),
+                    parentUIModule.GetType().ToString(),
                     buttonState.ToString());
                 played = AudioEventManager.PlayAudioEvent("audioeventdef_uiinteractions", audioEventString, null, null);
             }

@@ -148,7 +148,7 @@ namespace BattleTech.UI
         {
             base.OnItemAdded(item, data);
             this.AddHighlightFrame(item);
-            ((ZENVORIAButtonBase) item).SetState(ButtonState.Enabled, false);
+            item.SetState(ButtonState.Enabled, false);
         }
 
         /// <summary>
@@ -158,7 +158,7 @@ namespace BattleTech.UI
         {
             
             // If there are no assigned highlight objects.
-            if (this._autoAddHoverAnimation && ((HBSDOTweenButton) item).OnHighlightedTweens.Count == 0)
+            if (this._autoAddHoverAnimation && item.OnHighlightedTweens.Count == 0)
             {
                 // Creat a highlight Frame GameObject
                 GameObject tSubHolder = new GameObject("Highlight Frame", typeof(DOTweenAnimation), typeof(Image),
@@ -208,11 +208,11 @@ namespace BattleTech.UI
                 tweenNormal.targetType = HBSDOTweenTargetType.CanvasGroup;
 
                 // Add Tweens to the list
-                ((HBSDOTweenButton) item).AddTween(tweenHighlighted);
-                ((HBSDOTweenButton) item).AddTween(tweenNormal);
+                item.AddTween(tweenHighlighted);
+                item.AddTween(tweenNormal);
 
                 // Parent it to the dropdown list item
-                tSubHolder.transform.SetParent(((Component) item).transform);
+                tSubHolder.transform.SetParent(item.transform);
 
                 // Set the transform settings
                 tRect.anchoredPosition = Vector2.zero;
@@ -273,7 +273,7 @@ namespace BattleTech.UI
             _lastToggle = Time.fixedTime;
             // Returns every option to Enabled so that a highlight or press left over from the last
             // opening does not show.
-            foreach (var item in Views) ((ZENVORIAButtonBase)item).SetState(ButtonState.Enabled, false);
+            foreach (var item in Views) item.SetState(ButtonState.Enabled, false);
         }
 
 
@@ -288,7 +288,7 @@ namespace BattleTech.UI
             this._dropdownTemplate.DOFade(0, this._fadeOutDuration);
             this.DropdownVisible = false;
             _lastToggle = Time.fixedTime;
-            foreach (var item in Views) ((ZENVORIAButtonBase)item).SetState(ButtonState.Enabled, false);
+            foreach (var item in Views) item.SetState(ButtonState.Enabled, false);
             ScrollToTop();
         }
 
@@ -314,14 +314,14 @@ namespace BattleTech.UI
             // click listeners are replaced so that clicking it toggles the list instead of
             // selecting.
             this._selectedItem = UnityEngine.Object.Instantiate<TView>(this._defaultItem);
-            RectTransform component = ((Component)this._selectedItem).GetComponent<RectTransform>();
+            RectTransform component = this._selectedItem.GetComponent<RectTransform>();
             SetData(this._selectedItem, data);
-            component.SetParent((Transform)this._selectedItemContainer);
+            component.SetParent(this._selectedItemContainer);
             // SetParent with one argument keeps world scale, which changes localScale under a
             // scaled container, so the scale is reset here.
             component.localScale = Vector3.one;
-            ((UnityEventBase)((ZENVORIAButtonBase)this._selectedItem).OnClicked).RemoveAllListeners();
-            ((ZENVORIAButtonBase)this._selectedItem).OnClicked.AddListener(new UnityAction(this.OnDropdownButtonClicked));
+            this._selectedItem.OnClicked.RemoveAllListeners();
+            this._selectedItem.OnClicked.AddListener(new UnityAction(this.OnDropdownButtonClicked));
         }
 
         public void ClearSelection()

@@ -199,7 +199,7 @@ public abstract class ZENVORIAListViewCustom<TView, TData> : ZENVORIADraggableHa
 				containerTransform.SetParent(base.transform, worldPositionStays: true);
 				container.transform.localPosition = Vector3.zero;
 				container.transform.localScale = Vector3.one;
-				((Component)_defaultItem).transform.SetParent(containerTransform, worldPositionStays: true);
+				_defaultItem.transform.SetParent(containerTransform, worldPositionStays: true);
 				container.SetActive(value: false);
 				_initialized = true;
 			}
@@ -208,7 +208,7 @@ public abstract class ZENVORIAListViewCustom<TView, TData> : ZENVORIADraggableHa
 
 	protected virtual IViewDataSource<TView> CreateViewSource()
 	{
-		return RenderViewDataSource<TView>.Create<TView>(((Component)_defaultItem).gameObject, _content);
+		return RenderViewDataSource<TView>.Create<TView>(_defaultItem.gameObject, _content);
 	}
 
 	public virtual TData GetSelectedItem()
@@ -243,10 +243,10 @@ public abstract class ZENVORIAListViewCustom<TView, TData> : ZENVORIADraggableHa
 	protected virtual ScrollRect GetScrollRect()
 	{
 		ScrollRect componentInChildren = GetComponentInChildren<ScrollRect>();
-		if ((UnityEngine.Object)componentInChildren == (UnityEngine.Object)null)
+		if (componentInChildren == null)
 		{
 			componentInChildren = GetComponent<ScrollRect>();
-			if ((UnityEngine.Object)componentInChildren == (UnityEngine.Object)null)
+			if (componentInChildren == null)
 			{
 				return null;
 			}
@@ -311,7 +311,7 @@ public abstract class ZENVORIAListViewCustom<TView, TData> : ZENVORIADraggableHa
 		{
 			return;
 		}
-		RectTransform itemTransform = ((Component)Views[index]).GetComponent<RectTransform>();
+		RectTransform itemTransform = Views[index].GetComponent<RectTransform>();
 		float contentHeight = Mathf.Max(LayoutUtility.GetPreferredHeight(_content), LayoutUtility.GetMinHeight(_content));
 		contentHeight = Mathf.Max(contentHeight, _content.rect.height);
 		float normalizedPosition = Mathf.Min(itemTransform.localPosition.y / contentHeight, 1f);
@@ -357,12 +357,12 @@ public abstract class ZENVORIAListViewCustom<TView, TData> : ZENVORIADraggableHa
 			throw new ArgumentException("The key in RenderView cannot be null.");
 		}
 		TView view = Views.GetOrCreateView(item);
-		((UnityEngine.Events.UnityEventBase)((ZENVORIAButtonBase)view).OnClicked).RemoveAllListeners();
-		((ZENVORIAButtonBase)view).OnClicked.AddListener(delegate
+		view.OnClicked.RemoveAllListeners();
+		view.OnClicked.AddListener(delegate
 		{
 			OnRowClicked(view, item);
 		});
-		((ZENVORIAListViewItem)view).ItemIndex = _items.IndexOf(item);
+		view.ItemIndex = _items.IndexOf(item);
 		SetData(view, item);
 		return view;
 	}
@@ -414,7 +414,7 @@ public abstract class ZENVORIAListViewCustom<TView, TData> : ZENVORIADraggableHa
 	/// </summary>
 	protected virtual void OnRowClicked(TView row, TData data)
 	{
-		if (((ZENVORIAButtonBase)row).State == ButtonState.Disabled || ((ZENVORIAButtonBase)row).State == ButtonState.Unavailable)
+		if (row.State == ButtonState.Disabled || row.State == ButtonState.Unavailable)
 		{
 			return;
 		}
@@ -438,7 +438,7 @@ public abstract class ZENVORIAListViewCustom<TView, TData> : ZENVORIADraggableHa
 		{
 			return;
 		}
-		TData selected = (TData)((_selectedIndex <= -1) ? null : _items[_selectedIndex]);
+		TData selected = (_selectedIndex <= -1) ? null : _items[_selectedIndex];
 		_items.Sort(delegate(TData x, TData y)
 		{
 			return ListViewItemComparer.Compare(x, y);
@@ -486,10 +486,10 @@ public abstract class ZENVORIAListViewCustom<TView, TData> : ZENVORIADraggableHa
 		{
 			TData item = _items[i];
 			TView view = Views[item];
-			((ZENVORIAListViewItem)view).ItemIndex = i;
-			if (((Component)view).transform.GetSiblingIndex() != i)
+			view.ItemIndex = i;
+			if (view.transform.GetSiblingIndex() != i)
 			{
-				((Component)view).transform.SetSiblingIndex(i);
+				view.transform.SetSiblingIndex(i);
 			}
 		}
 	}
@@ -510,11 +510,11 @@ public abstract class ZENVORIAListViewCustom<TView, TData> : ZENVORIADraggableHa
 	protected virtual void SelectItem(TData dataObject)
 	{
 		foreach (TView item in from i in _views
-			where ((ZENVORIAButtonBase)i).State == ButtonState.Selected
+			where i.State == ButtonState.Selected
 			select i)
 		{
-			((ZENVORIAButtonBase)item).SetState(ButtonState.Enabled, true);
-			ShortcutExtensions.DOComplete((Component)item, true);
+			item.SetState(ButtonState.Enabled, true);
+			ShortcutExtensions.DOComplete(item, true);
 		}
 		int selectedIndex = _selectedIndex;
 		if (dataObject == null)
@@ -522,8 +522,8 @@ public abstract class ZENVORIAListViewCustom<TView, TData> : ZENVORIADraggableHa
 			_selectedIndex = -1;
 			if (_selectedIndex != selectedIndex)
 			{
-				((UnityEvent<TData>)SelectionChanged).Invoke((TData)null);
-				((UnityEvent)ValueSelectionChanged).Invoke();
+				SelectionChanged.Invoke(null);
+				ValueSelectionChanged.Invoke();
 			}
 			return;
 		}
@@ -533,16 +533,16 @@ public abstract class ZENVORIAListViewCustom<TView, TData> : ZENVORIADraggableHa
 			_selectedIndex = -1;
 			if (_selectedIndex != selectedIndex)
 			{
-				((UnityEvent<TData>)SelectionChanged).Invoke((TData)null);
-				((UnityEvent)ValueSelectionChanged).Invoke();
+				SelectionChanged.Invoke(null);
+				ValueSelectionChanged.Invoke();
 			}
 			return;
 		}
 		_selectedIndex = index;
 		if (_selectedIndex != selectedIndex)
 		{
-			((UnityEvent<TData>)SelectionChanged).Invoke(SelectedItem);
-			((UnityEvent)ValueSelectionChanged).Invoke();
+			SelectionChanged.Invoke(SelectedItem);
+			ValueSelectionChanged.Invoke();
 		}
 		// Runs even when the index is unchanged, because the loop above cleared the row's Selected
 		// state.
@@ -552,7 +552,7 @@ public abstract class ZENVORIAListViewCustom<TView, TData> : ZENVORIADraggableHa
 	protected virtual void SelectView(TData dataObject)
 	{
 		TView view = _views[dataObject];
-		((ZENVORIAButtonBase)view).SetState(ButtonState.Selected);
+		view.SetState(ButtonState.Selected);
 		OnSelectionChanged(view, dataObject);
 	}
 
@@ -562,7 +562,7 @@ public abstract class ZENVORIAListViewCustom<TView, TData> : ZENVORIADraggableHa
 
 	protected virtual void SetViewVisibility(TView view, bool isVisible)
 	{
-		((Component)view).gameObject.SetActive(isVisible);
+		view.gameObject.SetActive(isVisible);
 	}
 
 	public override void ReceiveDropHandle(TData data)
@@ -600,14 +600,14 @@ public abstract class ZENVORIAListViewCustom<TView, TData> : ZENVORIADraggableHa
 		List<RaycastResult> list = new List<RaycastResult>();
 		EventSystem.current.RaycastAll(eventData, list);
 		TView view = (from item in list.Select((RaycastResult raycast) => raycast.gameObject.GetComponent<TView>())
-			where item != (UnityEngine.Object)null
+			where item != null
 			select item).FirstOrDefault();
 		if (!(view == null))
 		{
 			_currentlyDraggingView = view;
-			int itemIndex = ((ZENVORIAListViewItem)_currentlyDraggingView).ItemIndex;
+			int itemIndex = _currentlyDraggingView.ItemIndex;
 			_currentlyDragging = Items[itemIndex];
-			((ZENVORIAButtonBase)_currentlyDraggingView).SetState(ButtonState.Unavailable);
+			_currentlyDraggingView.SetState(ButtonState.Unavailable);
 			base.OnBeginDrag(eventData);
 		}
 	}
@@ -630,7 +630,7 @@ public abstract class ZENVORIAListViewCustom<TView, TData> : ZENVORIADraggableHa
 		if (EnableDragDrop)
 		{
 			base.OnDropFailed();
-			((ZENVORIAButtonBase)_currentlyDraggingView).SetState(ButtonState.Enabled, true);
+			_currentlyDraggingView.SetState(ButtonState.Enabled, true);
 		}
 	}
 

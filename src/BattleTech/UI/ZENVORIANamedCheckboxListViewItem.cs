@@ -51,9 +51,9 @@ public class ZENVORIANamedCheckboxListViewItem : ZENVORIAListViewItem
 		{
 			_toggled = toggled;
 			RefreshToggleState();
-			((UnityEventBase)_selectionToggle.OnClicked).RemoveAllListeners();
+			_selectionToggle.OnClicked.RemoveAllListeners();
 			_selectionToggle.OnClicked.AddListener(OnSelectionToggle);
-			((UnityEventBase)_selectionToggle.OnDoubleClicked).RemoveAllListeners();
+			_selectionToggle.OnDoubleClicked.RemoveAllListeners();
 			_selectionToggle.OnDoubleClicked.AddListener(OnSelectionToggle);
 		}
 	}

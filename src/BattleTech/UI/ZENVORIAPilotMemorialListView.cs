@@ -25,9 +25,9 @@ public class ZENVORIAPilotMemorialListView : ZENVORIALoopScrollRect<SGMemorialWa
 	/// </summary>
 	protected override void SetData(SGMemorialWallListItem component, Pilot item)
 	{
-		Vector3 position = ((Component)component).transform.position;
+		Vector3 position = component.transform.position;
 		position.z = 0f;
-		((Component)component).transform.position = position;
+		component.transform.position = position;
 		if (item != null)
 		{
 			component.SetupView(item);

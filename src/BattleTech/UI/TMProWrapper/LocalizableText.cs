@@ -879,7 +879,7 @@ namespace BattleTech.UI.TMProWrapper
             // Reference comparison, not string equality. After UpdateTMPText, SetText makes
             // m_localizableText the same object as lastOutputText, so later frames skip the
             // reparse until another Text instance is assigned.
-            if ((object)m_localizableText == lastOutputText)
+            if (m_localizableText == lastOutputText)
             {
                 if (forceRefresh)
                 {

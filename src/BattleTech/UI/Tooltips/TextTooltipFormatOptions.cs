@@ -96,7 +96,7 @@ namespace BattleTech.UI.Tooltips
 		/// </summary>
 		public Color32? Color
 		{
-			get => (colorHasValue) ? color : (Color32?) null;
+			get => (colorHasValue) ? color : null;
 			set
 			{
 				colorHasValue = value != null;
@@ -124,7 +124,7 @@ namespace BattleTech.UI.Tooltips
 
 		public bool? Italic
 		{
-			get => (italicHasValue) ? italic : (bool?) null;
+			get => (italicHasValue) ? italic : null;
 			set
 			{
 				italicHasValue = value != null;
@@ -152,7 +152,7 @@ namespace BattleTech.UI.Tooltips
 
 		public bool? Bold
 		{
-			get => (boldHasValue) ? bold : (bool?) null;
+			get => (boldHasValue) ? bold : null;
 			set
 			{
 				boldHasValue = value != null;
@@ -180,7 +180,7 @@ namespace BattleTech.UI.Tooltips
 
 		public bool? Underline
 		{
-			get => (underlineHasValue) ? underline : (bool?) null;
+			get => (underlineHasValue) ? underline : null;
 			set
 			{
 				underlineHasValue = value != null;
@@ -209,7 +209,7 @@ namespace BattleTech.UI.Tooltips
 
 		public bool? Superscript
 		{
-			get => (superscriptHasValue) ? superscript : (bool?) null;
+			get => (superscriptHasValue) ? superscript : null;
 			set
 			{
 				superscriptHasValue = value != null;
@@ -238,7 +238,7 @@ namespace BattleTech.UI.Tooltips
 
 		public bool? Subscript
 		{
-			get => (subscriptHasValue) ? subscript : (bool?) null;
+			get => (subscriptHasValue) ? subscript : null;
 			set
 			{
 				subscriptHasValue = value != null;
@@ -266,7 +266,7 @@ namespace BattleTech.UI.Tooltips
 
 		public int? Size
 		{
-			get => (sizeHasValue) ? size : (int?) null;
+			get => (sizeHasValue) ? size : null;
 			set
 			{
 				sizeHasValue = value != null;
@@ -294,7 +294,7 @@ namespace BattleTech.UI.Tooltips
 
 		public int? SizeOffset
 		{
-			get => (sizeOffsetHasValue) ? sizeOffset : (int?) null;
+			get => (sizeOffsetHasValue) ? sizeOffset : null;
 			set
 			{
 				sizeOffsetHasValue = value != null;

@@ -288,7 +288,7 @@ namespace BattleTech.UI.Tooltips
             //Sets the parent to the given transform
             public void InstantiatePrefab(Transform parent)
             {
-                GameObject instance = GameObject.Instantiate(prefab) as GameObject;
+                GameObject instance = GameObject.Instantiate(prefab);
                 Script = instance.GetComponent<TooltipPrefab>();
                 // worldPositionStays false keeps the prefab's own local layout under the new
                 // parent. Instances start disabled until chosen.

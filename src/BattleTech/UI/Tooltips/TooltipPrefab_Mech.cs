@@ -61,7 +61,7 @@ namespace BattleTech.UI.Tooltips
                 return false;
             }
             SetHardpointData(mech.Chassis);
-            TonnageField.SetText("{0} Tons", (object)mech.Chassis.Tonnage.ToString());
+            TonnageField.SetText("{0} Tons", mech.Chassis.Tonnage.ToString());
             WeightField.SetText("( Class: {0} )", new object[] { mech.Chassis.weightClass });
             NameField.SetText(mech.Chassis.Description.Name);
             VariantField.SetText("( {0} )", new object[] { mech.Chassis.VariantName });
