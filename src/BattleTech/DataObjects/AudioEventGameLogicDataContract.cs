@@ -88,13 +88,13 @@ namespace BattleTech.DataObjects
             this.encounterObjectGuid1_ = other.encounterObjectGuid1_;
             // Nested messages are mutable, so each one is deep-cloned and the copy shares no state
             // with the source. A null source field stays null.
-            this.EncounterTags1 = other.encounterTags1_ != null ? other.EncounterTags1.Clone() : (NestedClass)null;
-            this.Position1 = other.position1_ != null ? other.Position1.Clone() : (NestedClass)null;
-            this.LocalPosition1 = other.localPosition1_ != null ? other.LocalPosition1.Clone() : (NestedClass)null;
-            this.Rotation1 = other.rotation1_ != null ? other.Rotation1.Clone() : (NestedClass)null;
+            this.EncounterTags1 = other.encounterTags1_ != null ? other.EncounterTags1.Clone() : null;
+            this.Position1 = other.position1_ != null ? other.Position1.Clone() : null;
+            this.LocalPosition1 = other.localPosition1_ != null ? other.LocalPosition1.Clone() : null;
+            this.Rotation1 = other.rotation1_ != null ? other.Rotation1.Clone() : null;
             this.encounterObjectName1_ = other.encounterObjectName1_;
             this.machineBytes1_ = other.machineBytes1_;
-            this.MessageMemory1 = other.messageMemory1_ != null ? other.MessageMemory1.Clone() : (NestedClass)null;
+            this.MessageMemory1 = other.messageMemory1_ != null ? other.MessageMemory1.Clone() : null;
             this.subscribedToSignals1_ = other.subscribedToSignals1_;
             this.subscribedToMessages1_ = other.subscribedToMessages1_;
             this.savedMessageMemory1_ = other.savedMessageMemory1_;
@@ -319,20 +319,20 @@ namespace BattleTech.DataObjects
                 return false;
             // object.Equals treats two nulls as equal and null against an instance as unequal.
             // Otherwise it defers to the nested type's own Equals.
-            if (!object.Equals((object)this.EncounterTags1, (object)other.EncounterTags1))
+            if (!object.Equals(this.EncounterTags1, other.EncounterTags1))
                 return false;
-            if (!object.Equals((object)this.Position1, (object)other.Position1))
+            if (!object.Equals(this.Position1, other.Position1))
                 return false;
-            if (!object.Equals((object)this.LocalPosition1, (object)other.LocalPosition1))
+            if (!object.Equals(this.LocalPosition1, other.LocalPosition1))
                 return false;
-            if (!object.Equals((object)this.Rotation1, (object)other.Rotation1))
+            if (!object.Equals(this.Rotation1, other.Rotation1))
                 return false;
             if (this.EncounterObjectName1 != other.EncounterObjectName1)
                 return false;
             // ByteString overloads != to compare contents, not references.
             if (this.MachineBytes1 != other.MachineBytes1)
                 return false;
-            if (!object.Equals((object)this.MessageMemory1, (object)other.MessageMemory1))
+            if (!object.Equals(this.MessageMemory1, other.MessageMemory1))
                 return false;
             if (this.SubscribedToSignals1 != other.SubscribedToSignals1)
                 return false;
@@ -387,7 +387,7 @@ namespace BattleTech.DataObjects
         [DebuggerNonUserCode]
         public override string ToString()
         {
-            return JsonFormatter.ToDiagnosticString((IMessage)this);
+            return JsonFormatter.ToDiagnosticString(this);
         }
 
         [DebuggerNonUserCode]
@@ -400,73 +400,73 @@ namespace BattleTech.DataObjects
                 // Each tag byte is (field number << 3) | wire type. For example, 1 << 3 | 0 = 8
                 // for a varint, 2 << 3 | 2 = 18 for a length-delimited string, and 14 << 3 | 0 =
                 // 112 for a bool. All of these are below 128, so each fits in one byte.
-                output.WriteRawTag((byte)8);
+                output.WriteRawTag(8);
                 output.WriteInt32(this.AudioEventEntryIndex1);
             }
             if (this.AudioEventEntryText1.Length != 0)
             {
-                output.WriteRawTag((byte)18);
+                output.WriteRawTag(18);
                 output.WriteString(this.AudioEventEntryText1);
             }
             if (this.EncounterObjectGuid1.Length != 0)
             {
-                output.WriteRawTag((byte)26);
+                output.WriteRawTag(26);
                 output.WriteString(this.EncounterObjectGuid1);
             }
             if (this.encounterTags1_ != null)
             {
-                output.WriteRawTag((byte)34);
-                output.WriteMessage((IMessage)this.EncounterTags1);
+                output.WriteRawTag(34);
+                output.WriteMessage(this.EncounterTags1);
             }
             if (this.position1_ != null)
             {
-                output.WriteRawTag((byte)42);
-                output.WriteMessage((IMessage)this.Position1);
+                output.WriteRawTag(42);
+                output.WriteMessage(this.Position1);
             }
             if (this.localPosition1_ != null)
             {
-                output.WriteRawTag((byte)50);
-                output.WriteMessage((IMessage)this.LocalPosition1);
+                output.WriteRawTag(50);
+                output.WriteMessage(this.LocalPosition1);
             }
             if (this.rotation1_ != null)
             {
-                output.WriteRawTag((byte)58);
-                output.WriteMessage((IMessage)this.Rotation1);
+                output.WriteRawTag(58);
+                output.WriteMessage(this.Rotation1);
             }
             if (this.EncounterObjectName1.Length != 0)
             {
-                output.WriteRawTag((byte)66);
+                output.WriteRawTag(66);
                 output.WriteString(this.EncounterObjectName1);
             }
             if (this.MachineBytes1.Length != 0)
             {
-                output.WriteRawTag((byte)74);
+                output.WriteRawTag(74);
                 output.WriteBytes(this.MachineBytes1);
             }
             if (this.messageMemory1_ != null)
             {
-                output.WriteRawTag((byte)82);
-                output.WriteMessage((IMessage)this.MessageMemory1);
+                output.WriteRawTag(82);
+                output.WriteMessage(this.MessageMemory1);
             }
             if (this.SubscribedToSignals1)
             {
-                output.WriteRawTag((byte)88);
+                output.WriteRawTag(88);
                 output.WriteBool(this.SubscribedToSignals1);
             }
             if (this.SubscribedToMessages1)
             {
-                output.WriteRawTag((byte)96);
+                output.WriteRawTag(96);
                 output.WriteBool(this.SubscribedToMessages1);
             }
             if (this.SavedMessageMemory1)
             {
-                output.WriteRawTag((byte)104);
+                output.WriteRawTag(104);
                 output.WriteBool(this.SavedMessageMemory1);
             }
             // This is the last field, so returning early is the same as skipping its write.
             if (!this.BuiltItemRegistry1)
                 return;
-            output.WriteRawTag((byte)112);
+            output.WriteRawTag(112);
             output.WriteBool(this.BuiltItemRegistry1);
         }
 
@@ -484,19 +484,19 @@ namespace BattleTech.DataObjects
             if (this.EncounterObjectGuid1.Length != 0)
                 size += 1 + CodedOutputStream.ComputeStringSize(this.EncounterObjectGuid1);
             if (this.encounterTags1_ != null)
-                size += 1 + CodedOutputStream.ComputeMessageSize((IMessage)this.EncounterTags1);
+                size += 1 + CodedOutputStream.ComputeMessageSize(this.EncounterTags1);
             if (this.position1_ != null)
-                size += 1 + CodedOutputStream.ComputeMessageSize((IMessage)this.Position1);
+                size += 1 + CodedOutputStream.ComputeMessageSize(this.Position1);
             if (this.localPosition1_ != null)
-                size += 1 + CodedOutputStream.ComputeMessageSize((IMessage)this.LocalPosition1);
+                size += 1 + CodedOutputStream.ComputeMessageSize(this.LocalPosition1);
             if (this.rotation1_ != null)
-                size += 1 + CodedOutputStream.ComputeMessageSize((IMessage)this.Rotation1);
+                size += 1 + CodedOutputStream.ComputeMessageSize(this.Rotation1);
             if (this.EncounterObjectName1.Length != 0)
                 size += 1 + CodedOutputStream.ComputeStringSize(this.EncounterObjectName1);
             if (this.MachineBytes1.Length != 0)
                 size += 1 + CodedOutputStream.ComputeBytesSize(this.MachineBytes1);
             if (this.messageMemory1_ != null)
-                size += 1 + CodedOutputStream.ComputeMessageSize((IMessage)this.MessageMemory1);
+                size += 1 + CodedOutputStream.ComputeMessageSize(this.MessageMemory1);
             // A true bool costs 1 tag byte plus 1 value byte.
             if (this.SubscribedToSignals1)
                 size += 2;
@@ -594,22 +594,22 @@ namespace BattleTech.DataObjects
                         // last value read.
                         if (this.encounterTags1_ == null)
                             this.encounterTags1_ = new NestedClass();
-                        input.ReadMessage((IMessage)this.encounterTags1_);
+                        input.ReadMessage(this.encounterTags1_);
                         break;
                     case 42:
                         if (this.position1_ == null)
                             this.position1_ = new NestedClass();
-                        input.ReadMessage((IMessage)this.position1_);
+                        input.ReadMessage(this.position1_);
                         break;
                     case 50:
                         if (this.localPosition1_ == null)
                             this.localPosition1_ = new NestedClass();
-                        input.ReadMessage((IMessage)this.localPosition1_);
+                        input.ReadMessage(this.localPosition1_);
                         break;
                     case 58:
                         if (this.rotation1_ == null)
                             this.rotation1_ = new NestedClass();
-                        input.ReadMessage((IMessage)this.rotation1_);
+                        input.ReadMessage(this.rotation1_);
                         break;
                     case 66:
                         this.EncounterObjectName1 = input.ReadString();
@@ -620,7 +620,7 @@ namespace BattleTech.DataObjects
                     case 82:
                         if (this.messageMemory1_ == null)
                             this.messageMemory1_ = new NestedClass();
-                        input.ReadMessage((IMessage)this.messageMemory1_);
+                        input.ReadMessage(this.messageMemory1_);
                         break;
                     case 88:
                         this.SubscribedToSignals1 = input.ReadBool();
@@ -646,6 +646,6 @@ namespace BattleTech.DataObjects
         /// <summary>
         /// Each parse starts from a fresh default instance built by this factory.
         /// </summary>
-        private static readonly MessageParser<AudioEventGameLogicDataContract> _parser = new MessageParser<AudioEventGameLogicDataContract>((Func<AudioEventGameLogicDataContract>)(() => new AudioEventGameLogicDataContract()));
+        private static readonly MessageParser<AudioEventGameLogicDataContract> _parser = new MessageParser<AudioEventGameLogicDataContract>(() => new AudioEventGameLogicDataContract());
     }
 }

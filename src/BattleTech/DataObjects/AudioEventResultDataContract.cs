@@ -160,7 +160,7 @@ namespace BattleTech.DataObjects
         [DebuggerNonUserCode]
         public override string ToString()
         {
-            return JsonFormatter.ToDiagnosticString((IMessage)this);
+            return JsonFormatter.ToDiagnosticString(this);
         }
 
         [DebuggerNonUserCode]
@@ -170,18 +170,18 @@ namespace BattleTech.DataObjects
             {
                 // The tag is (field << 3) | wire type: 1 << 3 | 2 = 10 for the ID string, and 3 <<
                 // 3 | 0 = 24 for the bool.
-                output.WriteRawTag((byte)10);
+                output.WriteRawTag(10);
                 output.WriteString(this.AudioEventDefID1);
             }
             if (this.AudioEventName1.Length != 0)
             {
-                output.WriteRawTag((byte)18);
+                output.WriteRawTag(18);
                 output.WriteString(this.AudioEventName1);
             }
             // The bool is the last field, so an early return on false only skips its write.
             if (!this.IsMusicEvent1)
                 return;
-            output.WriteRawTag((byte)24);
+            output.WriteRawTag(24);
             output.WriteBool(this.IsMusicEvent1);
         }
 
@@ -239,6 +239,6 @@ namespace BattleTech.DataObjects
             }
         }
 
-        private static readonly MessageParser<AudioEventResultDataContract> _parser = new MessageParser<AudioEventResultDataContract>((Func<AudioEventResultDataContract>)(() => new AudioEventResultDataContract()));
+        private static readonly MessageParser<AudioEventResultDataContract> _parser = new MessageParser<AudioEventResultDataContract>(() => new AudioEventResultDataContract());
     }
 }

@@ -126,11 +126,11 @@ namespace BattleTech.DataObjects
 		public bool Equals(global::BattleTech.DataObjects.PlayerBlockModelDataContract other)
 		{
 			// The object casts make these plain reference checks.
-			if ((object)other == null)
+			if (other == null)
 			{
 				return false;
 			}
-			if ((object)other == this)
+			if (other == this)
 			{
 				return true;
 			}

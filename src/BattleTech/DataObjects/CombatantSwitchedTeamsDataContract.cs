@@ -129,7 +129,7 @@ public sealed class CombatantSwitchedTeamsDataContract : pb::IMessage<CombatantS
 		{
 			return false;
 		}
-		if ((object)other == this)
+		if (other == this)
 		{
 			return true;
 		}

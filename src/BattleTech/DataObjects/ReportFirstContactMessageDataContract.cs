@@ -89,7 +89,7 @@ public sealed class ReportFirstContactMessageDataContract : pb::IMessage<ReportF
 		{
 			return false;
 		}
-		if ((object)other == this)
+		if (other == this)
 		{
 			return true;
 		}

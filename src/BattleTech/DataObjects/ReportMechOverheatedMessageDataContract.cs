@@ -87,7 +87,7 @@ public sealed class ReportMechOverheatedMessageDataContract : pb::IMessage<Repor
 		{
 			return false;
 		}
-		if ((object)other == this)
+		if (other == this)
 		{
 			return true;
 		}

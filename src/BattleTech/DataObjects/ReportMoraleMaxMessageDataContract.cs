@@ -87,7 +87,7 @@ public sealed class ReportMoraleMaxMessageDataContract : pb::IMessage<ReportMora
 		{
 			return false;
 		}
-		if ((object)other == this)
+		if (other == this)
 		{
 			return true;
 		}

@@ -88,7 +88,7 @@ public sealed class SimGameDestroyedMessageDataContract : pb::IMessage<SimGameDe
 		{
 			return false;
 		}
-		if ((object)other == this)
+		if (other == this)
 		{
 			return true;
 		}

@@ -88,7 +88,7 @@ public sealed class SimGameInitializedMessageDataContract : pb::IMessage<SimGame
 		{
 			return false;
 		}
-		if ((object)other == this)
+		if (other == this)
 		{
 			return true;
 		}

@@ -49,7 +49,7 @@ namespace BattleTech.DataObjects
     /// <summary>
     /// A single shared parser whose factory starts each parse from an empty instance.
     /// </summary>
-    private static readonly MessageParser<StatisticEffectDataDataContract> _parser = new MessageParser<StatisticEffectDataDataContract>((System.Func<StatisticEffectDataDataContract>) (() => new StatisticEffectDataDataContract()));
+    private static readonly MessageParser<StatisticEffectDataDataContract> _parser = new MessageParser<StatisticEffectDataDataContract>(() => new StatisticEffectDataDataContract());
 
     [DebuggerNonUserCode]
     public static MessageParser<StatisticEffectDataDataContract> Parser
@@ -67,7 +67,7 @@ namespace BattleTech.DataObjects
       {
         // Looked up by position in the shared descriptor's message list, so 622 must stay in step
         // with where this message sits in that list.
-        return (MessageDescriptor) DataObjectsReflection.Descriptor.MessageTypes[622];
+        return DataObjectsReflection.Descriptor.MessageTypes[622];
       }
     }
 
@@ -100,13 +100,13 @@ namespace BattleTech.DataObjects
       this.modType1_ = other.modType1_;
       // A null sub-message stays null in the copy instead of becoming an empty instance, which
       // keeps Equals true between original and copy.
-      this.AdditionalRules1 = other.additionalRules1_ != null ? other.AdditionalRules1.Clone() : (EnumMember) null;
-      this.TargetCollection1 = other.targetCollection1_ != null ? other.TargetCollection1.Clone() : (EnumMember) null;
-      this.TargetWeaponCategory1 = other.targetWeaponCategory1_ != null ? other.TargetWeaponCategory1.Clone() : (EnumMember) null;
-      this.TargetWeaponType1 = other.targetWeaponType1_ != null ? other.TargetWeaponType1.Clone() : (EnumMember) null;
-      this.TargetAmmoCategory1 = other.targetAmmoCategory1_ != null ? other.TargetAmmoCategory1.Clone() : (EnumMember) null;
-      this.TargetWeaponSubType1 = other.targetWeaponSubType1_ != null ? other.TargetWeaponSubType1.Clone() : (EnumMember) null;
-      this.Operation1 = other.operation1_ != null ? other.Operation1.Clone() : (EnumMember) null;
+      this.AdditionalRules1 = other.additionalRules1_ != null ? other.AdditionalRules1.Clone() : null;
+      this.TargetCollection1 = other.targetCollection1_ != null ? other.TargetCollection1.Clone() : null;
+      this.TargetWeaponCategory1 = other.targetWeaponCategory1_ != null ? other.TargetWeaponCategory1.Clone() : null;
+      this.TargetWeaponType1 = other.targetWeaponType1_ != null ? other.TargetWeaponType1.Clone() : null;
+      this.TargetAmmoCategory1 = other.targetAmmoCategory1_ != null ? other.TargetAmmoCategory1.Clone() : null;
+      this.TargetWeaponSubType1 = other.targetWeaponSubType1_ != null ? other.TargetWeaponSubType1.Clone() : null;
+      this.Operation1 = other.operation1_ != null ? other.Operation1.Clone() : null;
       this.targetAmmoCategoryID1_ = other.targetAmmoCategoryID1_;
       this.targetWeaponCategoryID1_ = other.targetWeaponCategoryID1_;
     }
@@ -317,7 +317,7 @@ namespace BattleTech.DataObjects
         return true;
       // Strings are compared ordinally with ==. object.Equals treats two null sub-messages as
       // equal but null and an empty instance as different.
-      if (this.AppliesEachTick1 != other.AppliesEachTick1 || this.EffectsPersistAfterDestruction1 != other.EffectsPersistAfterDestruction1 || this.StatName1 != other.StatName1 || this.ModValue1 != other.ModValue1 || this.ModType1 != other.ModType1 || !object.Equals((object) this.AdditionalRules1, (object) other.AdditionalRules1) || !object.Equals((object) this.TargetCollection1, (object) other.TargetCollection1) || !object.Equals((object) this.TargetWeaponCategory1, (object) other.TargetWeaponCategory1) || !object.Equals((object) this.TargetWeaponType1, (object) other.TargetWeaponType1) || !object.Equals((object) this.TargetAmmoCategory1, (object) other.TargetAmmoCategory1) || !object.Equals((object) this.TargetWeaponSubType1, (object) other.TargetWeaponSubType1) || !object.Equals((object) this.Operation1, (object) other.Operation1) || this.TargetAmmoCategoryID1 != other.TargetAmmoCategoryID1)
+      if (this.AppliesEachTick1 != other.AppliesEachTick1 || this.EffectsPersistAfterDestruction1 != other.EffectsPersistAfterDestruction1 || this.StatName1 != other.StatName1 || this.ModValue1 != other.ModValue1 || this.ModType1 != other.ModType1 || !object.Equals(this.AdditionalRules1, other.AdditionalRules1) || !object.Equals(this.TargetCollection1, other.TargetCollection1) || !object.Equals(this.TargetWeaponCategory1, other.TargetWeaponCategory1) || !object.Equals(this.TargetWeaponType1, other.TargetWeaponType1) || !object.Equals(this.TargetAmmoCategory1, other.TargetAmmoCategory1) || !object.Equals(this.TargetWeaponSubType1, other.TargetWeaponSubType1) || !object.Equals(this.Operation1, other.Operation1) || this.TargetAmmoCategoryID1 != other.TargetAmmoCategoryID1)
         return false;
       return this.TargetWeaponCategoryID1 == other.TargetWeaponCategoryID1;
     }
@@ -362,7 +362,7 @@ namespace BattleTech.DataObjects
     [DebuggerNonUserCode]
     public override string ToString()
     {
-      return JsonFormatter.ToDiagnosticString((IMessage) this);
+      return JsonFormatter.ToDiagnosticString(this);
     }
 
     [DebuggerNonUserCode]
@@ -373,77 +373,77 @@ namespace BattleTech.DataObjects
       {
         // A tag byte is (field number << 3) | wire type. Bool field 1 is varint type 0: 1<<3|0 =
         // 8.
-        output.WriteRawTag((byte) 8);
+        output.WriteRawTag(8);
         output.WriteBool(this.AppliesEachTick1);
       }
       if (this.EffectsPersistAfterDestruction1)
       {
-        output.WriteRawTag((byte) 16);
+        output.WriteRawTag(16);
         output.WriteBool(this.EffectsPersistAfterDestruction1);
       }
       if (this.StatName1.Length != 0)
       {
         // String field 3 is length-delimited type 2: 3<<3|2 = 26. The string follows as a length
         // prefix plus its UTF-8 bytes.
-        output.WriteRawTag((byte) 26);
+        output.WriteRawTag(26);
         output.WriteString(this.StatName1);
       }
       if (this.ModValue1.Length != 0)
       {
-        output.WriteRawTag((byte) 34);
+        output.WriteRawTag(34);
         output.WriteString(this.ModValue1);
       }
       if (this.ModType1.Length != 0)
       {
-        output.WriteRawTag((byte) 42);
+        output.WriteRawTag(42);
         output.WriteString(this.ModType1);
       }
       if (this.additionalRules1_ != null)
       {
         // Sub-messages are length-delimited too: 6<<3|2 = 50. Up to 14<<3|2 = 114 on the last
         // field, every tag here fits in one byte.
-        output.WriteRawTag((byte) 50);
-        output.WriteMessage((IMessage) this.AdditionalRules1);
+        output.WriteRawTag(50);
+        output.WriteMessage(this.AdditionalRules1);
       }
       if (this.targetCollection1_ != null)
       {
-        output.WriteRawTag((byte) 58);
-        output.WriteMessage((IMessage) this.TargetCollection1);
+        output.WriteRawTag(58);
+        output.WriteMessage(this.TargetCollection1);
       }
       if (this.targetWeaponCategory1_ != null)
       {
-        output.WriteRawTag((byte) 66);
-        output.WriteMessage((IMessage) this.TargetWeaponCategory1);
+        output.WriteRawTag(66);
+        output.WriteMessage(this.TargetWeaponCategory1);
       }
       if (this.targetWeaponType1_ != null)
       {
-        output.WriteRawTag((byte) 74);
-        output.WriteMessage((IMessage) this.TargetWeaponType1);
+        output.WriteRawTag(74);
+        output.WriteMessage(this.TargetWeaponType1);
       }
       if (this.targetAmmoCategory1_ != null)
       {
-        output.WriteRawTag((byte) 82);
-        output.WriteMessage((IMessage) this.TargetAmmoCategory1);
+        output.WriteRawTag(82);
+        output.WriteMessage(this.TargetAmmoCategory1);
       }
       if (this.targetWeaponSubType1_ != null)
       {
-        output.WriteRawTag((byte) 90);
-        output.WriteMessage((IMessage) this.TargetWeaponSubType1);
+        output.WriteRawTag(90);
+        output.WriteMessage(this.TargetWeaponSubType1);
       }
       if (this.operation1_ != null)
       {
-        output.WriteRawTag((byte) 98);
-        output.WriteMessage((IMessage) this.Operation1);
+        output.WriteRawTag(98);
+        output.WriteMessage(this.Operation1);
       }
       if (this.TargetAmmoCategoryID1.Length != 0)
       {
-        output.WriteRawTag((byte) 106);
+        output.WriteRawTag(106);
         output.WriteString(this.TargetAmmoCategoryID1);
       }
       // This is the last field, so returning here only skips its write.
       if (this.TargetWeaponCategoryID1.Length == 0)
         return;
-      output.WriteRawTag((byte) 114);
+      output.WriteRawTag(114);
       output.WriteString(this.TargetWeaponCategoryID1);
     }
 
@@ -466,19 +466,19 @@ namespace BattleTech.DataObjects
       if (this.ModType1.Length != 0)
         size += 1 + CodedOutputStream.ComputeStringSize(this.ModType1);
       if (this.additionalRules1_ != null)
-        size += 1 + CodedOutputStream.ComputeMessageSize((IMessage) this.AdditionalRules1);
+        size += 1 + CodedOutputStream.ComputeMessageSize(this.AdditionalRules1);
       if (this.targetCollection1_ != null)
-        size += 1 + CodedOutputStream.ComputeMessageSize((IMessage) this.TargetCollection1);
+        size += 1 + CodedOutputStream.ComputeMessageSize(this.TargetCollection1);
       if (this.targetWeaponCategory1_ != null)
-        size += 1 + CodedOutputStream.ComputeMessageSize((IMessage) this.TargetWeaponCategory1);
+        size += 1 + CodedOutputStream.ComputeMessageSize(this.TargetWeaponCategory1);
       if (this.targetWeaponType1_ != null)
-        size += 1 + CodedOutputStream.ComputeMessageSize((IMessage) this.TargetWeaponType1);
+        size += 1 + CodedOutputStream.ComputeMessageSize(this.TargetWeaponType1);
       if (this.targetAmmoCategory1_ != null)
-        size += 1 + CodedOutputStream.ComputeMessageSize((IMessage) this.TargetAmmoCategory1);
+        size += 1 + CodedOutputStream.ComputeMessageSize(this.TargetAmmoCategory1);
       if (this.targetWeaponSubType1_ != null)
-        size += 1 + CodedOutputStream.ComputeMessageSize((IMessage) this.TargetWeaponSubType1);
+        size += 1 + CodedOutputStream.ComputeMessageSize(this.TargetWeaponSubType1);
       if (this.operation1_ != null)
-        size += 1 + CodedOutputStream.ComputeMessageSize((IMessage) this.Operation1);
+        size += 1 + CodedOutputStream.ComputeMessageSize(this.Operation1);
       if (this.TargetAmmoCategoryID1.Length != 0)
         size += 1 + CodedOutputStream.ComputeStringSize(this.TargetAmmoCategoryID1);
       if (this.TargetWeaponCategoryID1.Length != 0)
@@ -588,12 +588,12 @@ namespace BattleTech.DataObjects
             case 50:
               if (this.additionalRules1_ == null)
                 this.additionalRules1_ = new EnumMember();
-              input.ReadMessage((IMessage) this.additionalRules1_);
+              input.ReadMessage(this.additionalRules1_);
               continue;
             case 58:
               if (this.targetCollection1_ == null)
                 this.targetCollection1_ = new EnumMember();
-              input.ReadMessage((IMessage) this.targetCollection1_);
+              input.ReadMessage(this.targetCollection1_);
               continue;
           }
         }
@@ -604,17 +604,17 @@ namespace BattleTech.DataObjects
             case 66:
               if (this.targetWeaponCategory1_ == null)
                 this.targetWeaponCategory1_ = new EnumMember();
-              input.ReadMessage((IMessage) this.targetWeaponCategory1_);
+              input.ReadMessage(this.targetWeaponCategory1_);
               continue;
             case 74:
               if (this.targetWeaponType1_ == null)
                 this.targetWeaponType1_ = new EnumMember();
-              input.ReadMessage((IMessage) this.targetWeaponType1_);
+              input.ReadMessage(this.targetWeaponType1_);
               continue;
             case 82:
               if (this.targetAmmoCategory1_ == null)
                 this.targetAmmoCategory1_ = new EnumMember();
-              input.ReadMessage((IMessage) this.targetAmmoCategory1_);
+              input.ReadMessage(this.targetAmmoCategory1_);
               continue;
           }
         }
@@ -625,12 +625,12 @@ namespace BattleTech.DataObjects
             case 90:
               if (this.targetWeaponSubType1_ == null)
                 this.targetWeaponSubType1_ = new EnumMember();
-              input.ReadMessage((IMessage) this.targetWeaponSubType1_);
+              input.ReadMessage(this.targetWeaponSubType1_);
               continue;
             case 98:
               if (this.operation1_ == null)
                 this.operation1_ = new EnumMember();
-              input.ReadMessage((IMessage) this.operation1_);
+              input.ReadMessage(this.operation1_);
               continue;
             case 106:
               this.TargetAmmoCategoryID1 = input.ReadString();

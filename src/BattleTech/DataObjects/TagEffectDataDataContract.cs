@@ -14,7 +14,7 @@ namespace BattleTech.DataObjects
   {
     public const int TagList1FieldNumber = 1;
     private FlattenedArray tagList1_;
-    private static readonly MessageParser<TagEffectDataDataContract> _parser = new MessageParser<TagEffectDataDataContract>((System.Func<TagEffectDataDataContract>) (() => new TagEffectDataDataContract()));
+    private static readonly MessageParser<TagEffectDataDataContract> _parser = new MessageParser<TagEffectDataDataContract>(() => new TagEffectDataDataContract());
 
     [DebuggerNonUserCode]
     public static MessageParser<TagEffectDataDataContract> Parser
@@ -32,7 +32,7 @@ namespace BattleTech.DataObjects
       {
         // Position 623 in the shared descriptor's message list, right after
         // StatisticEffectDataDataContract at 622.
-        return (MessageDescriptor) DataObjectsReflection.Descriptor.MessageTypes[623];
+        return DataObjectsReflection.Descriptor.MessageTypes[623];
       }
     }
 
@@ -55,7 +55,7 @@ namespace BattleTech.DataObjects
       : this()
     {
       // The list is cloned, not shared, so the copy can be changed independently.
-      this.TagList1 = other.tagList1_ != null ? other.TagList1.Clone() : (FlattenedArray) null;
+      this.TagList1 = other.tagList1_ != null ? other.TagList1.Clone() : null;
     }
 
     [DebuggerNonUserCode]
@@ -90,7 +90,7 @@ namespace BattleTech.DataObjects
         return false;
       if (other == this)
         return true;
-      return object.Equals((object) this.TagList1, (object) other.TagList1);
+      return object.Equals(this.TagList1, other.TagList1);
     }
 
     [DebuggerNonUserCode]
@@ -105,7 +105,7 @@ namespace BattleTech.DataObjects
     [DebuggerNonUserCode]
     public override string ToString()
     {
-      return JsonFormatter.ToDiagnosticString((IMessage) this);
+      return JsonFormatter.ToDiagnosticString(this);
     }
 
     [DebuggerNonUserCode]
@@ -114,8 +114,8 @@ namespace BattleTech.DataObjects
       if (this.tagList1_ == null)
         return;
       // Field 1, length-delimited: 1<<3|2 = 10.
-      output.WriteRawTag((byte) 10);
-      output.WriteMessage((IMessage) this.TagList1);
+      output.WriteRawTag(10);
+      output.WriteMessage(this.TagList1);
     }
 
     [DebuggerNonUserCode]
@@ -123,7 +123,7 @@ namespace BattleTech.DataObjects
     {
       int size = 0;
       if (this.tagList1_ != null)
-        size += 1 + CodedOutputStream.ComputeMessageSize((IMessage) this.TagList1);
+        size += 1 + CodedOutputStream.ComputeMessageSize(this.TagList1);
       return size;
     }
 
@@ -155,7 +155,7 @@ namespace BattleTech.DataObjects
         {
           if (this.tagList1_ == null)
             this.tagList1_ = new FlattenedArray();
-          input.ReadMessage((IMessage) this.tagList1_);
+          input.ReadMessage(this.tagList1_);
         }
       }
     }
