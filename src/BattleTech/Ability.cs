@@ -949,7 +949,7 @@ namespace BattleTech
                 // Each ally within FloatParam2 lowers the modifier by FloatParam1, and it is
                 // clamped at 0. Example: 2 allies with 0.25 give 0.5, while 5 allies give -0.25,
                 // which is clamped to 0.
-                float modifier = 1f - (float)nearbyAllies * Def.FloatParam1;
+                float modifier = 1f - nearbyAllies * Def.FloatParam1;
                 if (modifier < 0f)
                 {
                     modifier = 0f;

@@ -60,13 +60,13 @@ namespace BattleTech
 
     public override string GenerateJSONTemplate()
     {
-      return JSONSerializationUtility.ToJSON<AddSequenceToStackMessage>(new AddSequenceToStackMessage((IStackSequence) null));
+      return JSONSerializationUtility.ToJSON<AddSequenceToStackMessage>(new AddSequenceToStackMessage(null));
     }
 
     public static void Publish(MessageCenter messageCenter, IStackSequence sequence)
     {
       AddSequenceToStackMessage message = new AddSequenceToStackMessage(sequence);
-      messageCenter.PublishMessage((MessageCenterMessage) message);
+      messageCenter.PublishMessage(message);
     }
   }
 }

@@ -129,11 +129,11 @@ namespace BattleTech
             // and it is at least half full. With a capacity of 10, 5 rounds gives 0.5 and
             // explodes, while 4 gives 0.4 and does not. The raw stat is read because CurrentAmmo
             // reports 0 once the box is no longer functional.
-            if (!applyEffects || damageLevel == ComponentDamageLevel.Penalized || (damageLevel != ComponentDamageLevel.Destroyed || !this.componentDef.CanExplode) || !((float)this.statCollection.GetValue<int>("CurrentAmmo") / (float)this.ammunitionBoxDef.Capacity >= 0.5f))
+            if (!applyEffects || damageLevel == ComponentDamageLevel.Penalized || (damageLevel != ComponentDamageLevel.Destroyed || !this.componentDef.CanExplode) || !(this.statCollection.GetValue<int>("CurrentAmmo") / (float)this.ammunitionBoxDef.Capacity >= 0.5f))
                 return;
             // The attack sequence may be absent, in which case nothing is flagged.
             this.parent.Combat.AttackDirector.GetAttackSequence(hitInfo.attackSequenceId)?.FlagAttackCausedAmmoExplosion(this.parent.GUID);
-            string text = Localize.Strings.T("{0} EXPLOSION", (object)this.Name);
+            string text = Localize.Strings.T("{0} EXPLOSION", this.Name);
             this.parent.Combat.MessageCenter.PublishMessage(new FloatieMessage(this.parent.GUID, this.parent.GUID, text, FloatieMessage.MessageNature.CriticalHit));
             // Injury depends on a combat constant and on the parent having a pilot.
             if (this.parent.Combat.Constants.PilotingConstants.InjuryFromAmmoExplosion)

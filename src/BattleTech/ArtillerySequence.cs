@@ -126,7 +126,7 @@ namespace BattleTech
 		{
 			// Shake uses the weapon's total damage. For example, 10 per shot times 5 shots gives
 			// 10 × 50 = 500 times the relative mod, plus the absolute mod.
-			CameraControl.Instance.AddCameraShake(10f * (this.ArtilleryWeapon.DamagePerShot * (float)this.ArtilleryWeapon.ShotsWhenFired) * this.Combat.Constants.CombatUIConstants.ScreenShakeRangedDamageRelativeMod + this.Combat.Constants.CombatUIConstants.ScreenShakeRangedDamageAbsoluteMod, 2f, this.TargetPos);
+			CameraControl.Instance.AddCameraShake(10f * (this.ArtilleryWeapon.DamagePerShot * this.ArtilleryWeapon.ShotsWhenFired) * this.Combat.Constants.CombatUIConstants.ScreenShakeRangedDamageRelativeMod + this.Combat.Constants.CombatUIConstants.ScreenShakeRangedDamageAbsoluteMod, 2f, this.TargetPos);
 			this.timeSinceLastSound = 0f;
 			this.timeBetweenSounds = UnityEngine.Random.Range(this.minTimeBetweenExplosions, this.maxTimeBetweenExplosions);
 			GameObject emitter = (this.osd != null) ? this.osd.spawnedObject : null;
@@ -173,7 +173,7 @@ namespace BattleTech
 				// Hits fall off linearly with distance. For example, radius 100, distance 60 and
 				// 10 shots give (1 - 0.6) × 10 = 4 hits, floored to at least 1.
 				float falloff = 1f - distance / this.Radius;
-				int hitCount = (int)((float)this.ArtilleryWeapon.ShotsWhenFired * falloff);
+				int hitCount = (int)(this.ArtilleryWeapon.ShotsWhenFired * falloff);
 				if (hitCount < 1)
 				{
 					hitCount = 1;

@@ -508,7 +508,7 @@ namespace BattleTech
                         AmmunitionBox checkBox = targetActor.ammoBoxes[i];
                         // An ammo type is reported as depleted only when the target has no box of
                         // that category at DamageLevel 0 with ammo left.
-                        if (checkBox.ammoCategoryValue.Equals(box.ammoCategoryValue) && (int)checkBox.DamageLevel == 0 && checkBox.CurrentAmmo > 0)
+                        if (checkBox.ammoCategoryValue.Equals(box.ammoCategoryValue) && checkBox.DamageLevel == 0 && checkBox.CurrentAmmo > 0)
                         {
                             // we know we have a matching ammo type that wasn't damaged
                             typeHasUndamagedBoxes = true;
@@ -1295,7 +1295,7 @@ namespace BattleTech
                 // With no shots fired, this is 0f / 0f, which is NaN. Every comparison with NaN is
                 // false, so neither the majority-hit bonus nor the majority-miss penalty can apply
                 // to such a sequence.
-                get { return (float)attackTotalShotsHit / (float)attackTotalShotsFired; }
+                get { return attackTotalShotsHit / (float)attackTotalShotsFired; }
             }
             public float previousTeamHealthDifference;
             #endregion

@@ -780,7 +780,7 @@ namespace BattleTech
         {
             get
             {
-                return this.Combat.EffectManager.GetAllEffectsTargeting((ICombatant)this).FindAll(new System.Predicate<Effect>((Effect x) => { return x.EffectData.Description.Id.Contains("StatusEffect-TAG") || x.EffectData.Description.Id.Contains("StatusEffect-NARC"); })).Count > 0;
+                return this.Combat.EffectManager.GetAllEffectsTargeting(this).FindAll(new System.Predicate<Effect>((Effect x) => { return x.EffectData.Description.Id.Contains("StatusEffect-TAG") || x.EffectData.Description.Id.Contains("StatusEffect-NARC"); })).Count > 0;
             }
         }
 
@@ -976,7 +976,7 @@ namespace BattleTech
         {
             get
             {
-                List<Effect> allEffectsTargeting = this.Combat.EffectManager.GetAllEffectsTargeting((ICombatant)this);
+                List<Effect> allEffectsTargeting = this.Combat.EffectManager.GetAllEffectsTargeting(this);
                 List<Effect> ecmStealthEffects = allEffectsTargeting.FindAll(x => x.EffectData.effectType == EffectType.StatisticEffect && x.EffectData.targetingData.auraEffectType == AuraEffectType.ECM_GHOST);
                 if (ecmStealthEffects.Count < 1)
                 {
@@ -1053,7 +1053,7 @@ namespace BattleTech
         {
             get
             {
-                List<Effect> allEffectsTargeting = this.Combat.EffectManager.GetAllEffectsTargeting((ICombatant)this);
+                List<Effect> allEffectsTargeting = this.Combat.EffectManager.GetAllEffectsTargeting(this);
                 return allEffectsTargeting.FindAll(x => x.EffectData.effectType == EffectType.StatisticEffect && x.EffectData.Description.Id == "ECMStealth_GhostEffect").Count > 0;
             }
         }
@@ -3140,7 +3140,7 @@ namespace BattleTech
                 }
                 else
                 {
-                    ammoCategoriesToNumTurns[ammoCategoryId] = (float)ammoCategoriesToQuantity[ammoCategoryId] / (float)ammoCategoriesToNumShotsFiredThisRound[ammoCategoryId];
+                    ammoCategoriesToNumTurns[ammoCategoryId] = ammoCategoriesToQuantity[ammoCategoryId] / (float)ammoCategoriesToNumShotsFiredThisRound[ammoCategoryId];
                 }
             }
 

@@ -510,7 +510,7 @@ namespace BattleTech
             Vector3 point = new Vector3(0.0f, -99999.9f, 0.0f);
             for (int index = 0; index < protectedLOSTargetPositions.Length; ++index)
             {
-                if ((double)protectedLOSTargetPositions[index].y > (double)point.y)
+                if (protectedLOSTargetPositions[index].y > (double)point.y)
                 {
                     point = protectedLOSTargetPositions[index];
                 }

@@ -31,7 +31,7 @@ public class CameraAnchorAR : MonoBehaviour {
             return;
         }
 
-        ar = (float)mainCamera.pixelWidth / (float)mainCamera.pixelHeight;
+        ar = mainCamera.pixelWidth / (float)mainCamera.pixelHeight;
 
         // Lerp clamps t, so wider screens hold endRotation and narrower ones hold startRotation.
         // An aspect of 2.0 gives t 0.4, which is 8° with the defaults.

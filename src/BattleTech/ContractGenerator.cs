@@ -24,7 +24,7 @@ public static class ContractGenerator
         // The contract type is looked up by the fixed integer 3.
         ContractTypeValue contractTypeByInt = ContractTypeEnumeration.GetContractTypeByInt(3);
         Contract contract = new Contract(mapName, mapPath, encounterGUID, contractTypeByInt, game, contractOverride,
-            (GameContext)null, false, -1, 0, null);
+            null, false, -1, 0, null);
         contract.Lances.AddUnit("bf40fd39-ccf9-47c4-94a6-061809681140", "mechdef_panther_PNT-9R",
             "pilot_cvs1_bullhorn", UnitType.Mech);
         contract.Lances.AddUnit("bf40fd39-ccf9-47c4-94a6-061809681140", "mechdef_panther_PNT-9R",

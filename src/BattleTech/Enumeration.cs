@@ -50,12 +50,12 @@ namespace BattleTech
 
         IEnumerator IEnumerable.GetEnumerator()
         {
-            return CachedEnumerationValueList.GetEnumerator() as IEnumerator;
+            return CachedEnumerationValueList.GetEnumerator();
         }
 
         public IEnumerator<EnumValueType> GetEnumerator()
         {
-            return CachedEnumerationValueList.GetEnumerator() as IEnumerator<EnumValueType>;
+            return CachedEnumerationValueList.GetEnumerator();
         }
 
 

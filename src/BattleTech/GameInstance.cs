@@ -390,7 +390,7 @@ namespace BattleTech
                 return;
             }
             this.Combat.OnCombatGameDestroyed();
-            this.Combat = (CombatGameState)null;
+            this.Combat = null;
         }
 
         public void Update(float deltaTime)

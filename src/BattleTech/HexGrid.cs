@@ -88,7 +88,7 @@ namespace BattleTech {
 		}
 
 		public Vector3 HexPoint3ToCartesianWorld(HexPoint3 hexPoint) {
-			return this.HexAxialToCartesian(new Vector2((float)hexPoint.q, (float)hexPoint.r));
+			return this.HexAxialToCartesian(new Vector2(hexPoint.q, hexPoint.r));
 		}
 
 		public List<Vector3> GetAdjacentPointsOnGrid(Vector3 cartesianCoords) {
@@ -143,7 +143,7 @@ namespace BattleTech {
 			Vector3 center = HexGrid.HexCubeRound(this.HexAxialToHexCube(this.CartesianToHexAxial(cartesianPoint)));
 			int ringRadius = 1;
 			bool reachedLimit = false;
-			float maxSqrDistance = (float)(radius * radius);
+			float maxSqrDistance = radius * radius;
 			while (!reachedLimit) {
 				int dx = -ringRadius;
 				while (dx <= ringRadius) {

@@ -96,11 +96,11 @@ namespace BattleTech
                     {
                         if (kvp.Key == previousHitLocation)
                         {
-                            customTable.Add(kvp.Key, (int)((float)kvp.Value * originalMultiplier));
+                            customTable.Add(kvp.Key, (int)(kvp.Value * originalMultiplier));
                         }
                         else if ((adjacentLocations & kvp.Key) == kvp.Key)
                         {
-                            customTable.Add(kvp.Key, (int)((float)kvp.Value * adjacentMultiplier));
+                            customTable.Add(kvp.Key, (int)(kvp.Value * adjacentMultiplier));
                         }
                         else
                         {
@@ -243,11 +243,11 @@ namespace BattleTech
                     {
                         if (kvp.Key == previousHitLocation)
                         {
-                            customTable.Add(kvp.Key, (int)((float)kvp.Value * originalMultiplier));
+                            customTable.Add(kvp.Key, (int)(kvp.Value * originalMultiplier));
                         }
                         else if ((adjacentLocations & kvp.Key) == kvp.Key)
                         {
-                            customTable.Add(kvp.Key, (int)((float)kvp.Value * adjacentMultiplier));
+                            customTable.Add(kvp.Key, (int)(kvp.Value * adjacentMultiplier));
                         }
                         else
                         {
@@ -329,7 +329,7 @@ namespace BattleTech
                 T key = kvp.Key;
                 if (key.Equals(bonusLocation))
                 {
-                    maxValidRange += (int)((float)kvp.Value * bonusLocationMultiplier);
+                    maxValidRange += (int)(kvp.Value * bonusLocationMultiplier);
                 }
                 else
                 {
@@ -351,7 +351,7 @@ namespace BattleTech
                     T key = kvp.Key;
                     if (key.Equals(bonusLocation))
                     {
-                        bottomRange += (int)((float)kvp.Value * bonusLocationMultiplier);
+                        bottomRange += (int)(kvp.Value * bonusLocationMultiplier);
                     }
                     else
                     {
@@ -519,15 +519,15 @@ namespace BattleTech
                     }
                     else if (originalLocation == kvp.Key)
                     {
-                        customTable.Add(kvp.Key, (int)((float)kvp.Value * combat.Constants.ToHit.ClusterChanceOriginalLocationMultiplier));
+                        customTable.Add(kvp.Key, (int)(kvp.Value * combat.Constants.ToHit.ClusterChanceOriginalLocationMultiplier));
                     }
                     else if ((adjacentLocations & kvp.Key) == kvp.Key)
                     {
-                        customTable.Add(kvp.Key, (int)((float)kvp.Value * combat.Constants.ToHit.ClusterChanceAdjacentMultiplier));
+                        customTable.Add(kvp.Key, (int)(kvp.Value * combat.Constants.ToHit.ClusterChanceAdjacentMultiplier));
                     }
                     else
                     {
-                        customTable.Add(kvp.Key, (int)((float)kvp.Value * combat.Constants.ToHit.ClusterChanceNonadjacentMultiplier));
+                        customTable.Add(kvp.Key, (int)(kvp.Value * combat.Constants.ToHit.ClusterChanceNonadjacentMultiplier));
                     }
                 }
             }

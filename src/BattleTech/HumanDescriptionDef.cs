@@ -117,7 +117,7 @@ namespace BattleTech
 
         public override string ToString()
         {
-            return string.Format("[HumanDescriptionDef: Id={0}, Name={1}, Details={2}, Icon={3}, FirstName={4}, LastName={5}, Callsign={6}, Gender={7}, Faction={8}, Age={9}]", new object[10]{(object) this.Id, (object) this.Name, (object) this.Details, (object) this.Icon, (object) this.FirstName, (object) this.LastName, (object) this.Callsign, (object)this.Gender, (object) this.FactionValue.Name, (object) this.Age});
+            return string.Format("[HumanDescriptionDef: Id={0}, Name={1}, Details={2}, Icon={3}, FirstName={4}, LastName={5}, Callsign={6}, Gender={7}, Faction={8}, Age={9}]", new object[10]{this.Id, this.Name, this.Details, this.Icon, this.FirstName, this.LastName, this.Callsign, this.Gender, this.FactionValue.Name, this.Age});
         }
 
         public void SetCallsign(string call)

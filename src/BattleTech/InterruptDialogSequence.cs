@@ -70,7 +70,7 @@ namespace BattleTech {
             // DialogSequencePlaying has already been set true above and is reset only in
             // OnComplete.
             if (itemByGuid == null || itemByGuid.conversationContent.contents.Length < 1) {
-                logger.LogWarning((object)("Interrupt Conversation " + dialogueGuid + " had no content! skipping"));
+                logger.LogWarning("Interrupt Conversation " + dialogueGuid + " had no content! skipping");
                 SetState(DialogState.Finished);
                 return;
             }

@@ -43,11 +43,11 @@ namespace BattleTech
 			{
 				for (int outerCellX = (int)outerRect.xMin; outerCellX < outerRect.xMax + 1f; outerCellX++)
 				{
-					Vector2 v = new Vector2((float)outerCellX, (float)outerCellZ);
+					Vector2 v = new Vector2(outerCellX, outerCellZ);
 					if (!innerRect.Contains(v))
 					{
-						int cellX = this.GetXIndex((float)outerCellX);
-						int cellZ = this.GetZIndex((float)outerCellZ);
+						int cellX = this.GetXIndex(outerCellX);
+						int cellZ = this.GetZIndex(outerCellZ);
 						this.GetCellAt(cellX, cellZ).AddTerrainMask(TerrainMaskFlags.DangerousLocation);
 					}
 				}
@@ -67,12 +67,12 @@ namespace BattleTech
 			// radius is in world units and is converted to cells for the circle test. For example,
 			// radius 8 with cellSize 4 gives cellRadius 2, so cells with j*j + i*i <= 4 are
 			// painted.
-			float cellRadius = (float)radius / (float)MapMetaDataExporter.cellSize;
+			float cellRadius = radius / (float)MapMetaDataExporter.cellSize;
 			int cellRadiusSquared = Mathf.RoundToInt(cellRadius * cellRadius);
 			TerrainMaskFlags terrainMaskFlags = (TerrainMaskFlags)removeTerrainMask;
 			// The remove flags are inverted into a keep-mask. Each cell is ANDed with it first and
 			// then ORed with the paint flags, so a flag present in both sets ends up painted.
-			terrainMaskFlags = (TerrainMaskFlags)(~(int)terrainMaskFlags);
+			terrainMaskFlags = ~terrainMaskFlags;
 			// The loops walk one quadrant and mirror it into all four. Cells on the axes are
 			// visited more than once, which is harmless because the AND/OR result is the same each
 			// time.
@@ -118,14 +118,14 @@ namespace BattleTech
 			// The half-cell offset makes truncation pick the nearest cell centre rather than the
 			// cell below. For example, with cellSize 4 and 512 cells, worldX 0 gives t =
 			// 1026/2048, and 512 * t = 256.5, so the index is 256.
-			float t = (worldX + 1024f + (float)MapMetaDataExporter.cellSize * 0.5f) / 2048f;
-			return (int)((float)this.mapTerrainDataCells.GetLength(0) * t);
+			float t = (worldX + 1024f + MapMetaDataExporter.cellSize * 0.5f) / 2048f;
+			return (int)(this.mapTerrainDataCells.GetLength(0) * t);
 		}
 
 		public int GetZIndex(float worldZ)
 		{
-			float t = (worldZ + 1024f + (float)MapMetaDataExporter.cellSize * 0.5f) / 2048f;
-			return (int)((float)this.mapTerrainDataCells.GetLength(1) * t);
+			float t = (worldZ + 1024f + MapMetaDataExporter.cellSize * 0.5f) / 2048f;
+			return (int)(this.mapTerrainDataCells.GetLength(1) * t);
 		}
 
 		public int GetXLimit()
@@ -187,12 +187,12 @@ namespace BattleTech
 			}
 			// This is the inverse of GetXIndex and GetZIndex: index * cellSize - 1024 is the cell
 			// centre. Height is cachedHeight, so UpdateCachedValues must have run first.
-			return new Vector3((float)(index.X * MapMetaDataExporter.cellSize - 1024), this.mapTerrainDataCells[index.Z, index.X].cachedHeight, (float)(index.Z * MapMetaDataExporter.cellSize - 1024));
+			return new Vector3(index.X * MapMetaDataExporter.cellSize - 1024, this.mapTerrainDataCells[index.Z, index.X].cachedHeight, index.Z * MapMetaDataExporter.cellSize - 1024);
 		}
 
 		public float GetLerpedHeightAt(Vector3 worldPos, bool terrainOnly = false)
 		{
-			Vector3 halfCell = new Vector3((float)MapMetaDataExporter.cellSize * 0.5f, 0f, (float)MapMetaDataExporter.cellSize * 0.5f);
+			Vector3 halfCell = new Vector3(MapMetaDataExporter.cellSize * 0.5f, 0f, MapMetaDataExporter.cellSize * 0.5f);
 			// Shifting back half a cell makes the index the lower-left of the four cell centres
 			// that surround worldPos.
 			Point index = this.GetIndex(worldPos - halfCell);
@@ -217,8 +217,8 @@ namespace BattleTech
 			Vector3 cellWorldPos = this.getWorldPos(index);
 			// tX is the fraction of the way from this centre to the next. For example, 1 unit past
 			// the centre with cellSize 4 gives tX = 0.25.
-			float tX = (worldPos.x - cellWorldPos.x) / (float)MapMetaDataExporter.cellSize;
-			float tZ = (worldPos.z - cellWorldPos.z) / (float)MapMetaDataExporter.cellSize;
+			float tX = (worldPos.x - cellWorldPos.x) / MapMetaDataExporter.cellSize;
+			float tZ = (worldPos.z - cellWorldPos.z) / MapMetaDataExporter.cellSize;
 			MapTerrainDataCell baseCell = this.mapTerrainDataCells[index.Z, index.X];
 			MapTerrainDataCell nextXCell = this.mapTerrainDataCells[index.Z, index.X + 1];
 			MapTerrainDataCell nextZCell = this.mapTerrainDataCells[index.Z + 1, index.X];

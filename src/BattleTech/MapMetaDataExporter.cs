@@ -27,7 +27,7 @@ namespace BattleTech
 
 		public static readonly float boxCastOffset = 1000f;
 
-		public static readonly Vector3 boxCastHalfExtents = new Vector3((float)cellSize / 2f, (float)cellSize / 2f, (float)cellSize / 2f);
+		public static readonly Vector3 boxCastHalfExtents = new Vector3(cellSize / 2f, cellSize / 2f, cellSize / 2f);
 
 		public static readonly Vector3 boxCastDirection = Vector3.down;
 
@@ -323,7 +323,7 @@ namespace BattleTech
 			this.mapMetaData.mapTerrainDataCells = new MapTerrainDataCell[(int)terrain.terrainData.size.z / MapMetaDataExporter.cellSize, (int)terrain.terrainData.size.x / MapMetaDataExporter.cellSize];
 			float terrainSizeZ = terrain.terrainData.size.z;
 			float terrainSizeX = terrain.terrainData.size.x;
-			float halfCell = (float)MapMetaDataExporter.cellSize / 2f;
+			float halfCell = MapMetaDataExporter.cellSize / 2f;
 			float centerZ = halfCell;
 			while (centerZ < terrainSizeZ)
 			{
@@ -336,14 +336,14 @@ namespace BattleTech
 					// 4, 8, .... Dividing by cellSize gives indices 0, 1, 2.
 					int x = (int)(centerX - halfCell);
 					int z = (int)(centerZ - halfCell);
-					TerrainValues terrainValues = MapMetaDataExporter.CalculateAverageTerrainValues(terrain, (float)x - halfCell, (float)z - halfCell, MapMetaDataExporter.cellSize, splatMapInfo);
+					TerrainValues terrainValues = MapMetaDataExporter.CalculateAverageTerrainValues(terrain, x - halfCell, z - halfCell, MapMetaDataExporter.cellSize, splatMapInfo);
 					mapTerrainDataCell.terrainHeight = terrainValues.averageHeight;
 					mapTerrainDataCell.terrainSteepness = terrainValues.averageSteepness;
 					mapTerrainDataCell.terrainMask = terrainValues.terrainMaskFlags;
 					this.mapMetaData.mapTerrainDataCells[z / MapMetaDataExporter.cellSize, x / MapMetaDataExporter.cellSize] = mapTerrainDataCell;
-					centerX += (float)MapMetaDataExporter.cellSize;
+					centerX += MapMetaDataExporter.cellSize;
 				}
-				centerZ += (float)MapMetaDataExporter.cellSize;
+				centerZ += MapMetaDataExporter.cellSize;
 			}
 		}
 
@@ -358,7 +358,7 @@ namespace BattleTech
 			int selectedEncounterLayerIndex = component.SelectedEncounterLayerIndex;
 			float terrainSizeZ = terrain.terrainData.size.z;
 			float terrainSizeX = terrain.terrainData.size.x;
-			float halfCell = (float)MapMetaDataExporter.cellSize / 2f;
+			float halfCell = MapMetaDataExporter.cellSize / 2f;
 			Vector3 position = terrain.transform.position;
 			component.UpdateEncounterLayerList();
 			this.mapMetaData.encounterLayerIdentifierList = new List<EncounterLayerIdentifier>();
@@ -395,10 +395,10 @@ namespace BattleTech
 					Dictionary<string, int> regionHitCounts = new Dictionary<string, int>();
 					List<RegionGameLogic> cellRegions = new List<RegionGameLogic>();
 					List<ObstructionGameLogic> cellBuildings = new List<ObstructionGameLogic>();
-					for (float centerZ = halfCell; centerZ < terrainSizeZ; centerZ += (float)MapMetaDataExporter.cellSize)
+					for (float centerZ = halfCell; centerZ < terrainSizeZ; centerZ += MapMetaDataExporter.cellSize)
 					{
 						int zIndex = (int)centerZ / MapMetaDataExporter.cellSize;
-						for (float centerX = halfCell; centerX < terrainSizeX; centerX += (float)MapMetaDataExporter.cellSize)
+						for (float centerX = halfCell; centerX < terrainSizeX; centerX += MapMetaDataExporter.cellSize)
 						{
 							int xIndex = (int)centerX / MapMetaDataExporter.cellSize;
 							MapEncounterLayerDataCell mapEncounterLayerDataCell = new MapEncounterLayerDataCell();
@@ -413,10 +413,10 @@ namespace BattleTech
 								// numbers them 0 to 15 as the hitIndex.
 								for (int k = -MapMetaDataExporter.cellSize / 2; k < MapMetaDataExporter.cellSize / 2; k++)
 								{
-									direction.z = centerZ + (float)k + position.z;
+									direction.z = centerZ + k + position.z;
 									for (int l = -MapMetaDataExporter.cellSize / 2; l < MapMetaDataExporter.cellSize / 2; l++)
 									{
-										direction.x = centerX + (float)l + position.x;
+										direction.x = centerX + l + position.x;
 										RaycastHit[] array = Physics.RaycastAll(direction, Vector3.down);
 										List<ObstructionGameLogic> rayBuildings = new List<ObstructionGameLogic>();
 										for (int m = 0; m < array.Length; m++)
@@ -619,13 +619,13 @@ namespace BattleTech
 				for (int j = 0; j <= cellSize; j++)
 				{
 					sampleCount += 1f;
-					samplePosition.x = (float)j + worldX;
-					samplePosition.z = (float)i + worldZ;
+					samplePosition.x = j + worldX;
+					samplePosition.z = i + worldZ;
 					float sampleHeight = terrain.SampleHeight(samplePosition);
 					result.averageHeight += sampleHeight;
 					// GetSteepness takes normalised 0..1 coordinates relative to the terrain, so
 					// terrain-local x and z are used here rather than the world position.
-					result.averageSteepness += terrain.terrainData.GetSteepness((x + (float)j) / terrain.terrainData.size.x, (z + (float)i) / terrain.terrainData.size.z);
+					result.averageSteepness += terrain.terrainData.GetSteepness((x + j) / terrain.terrainData.size.x, (z + i) / terrain.terrainData.size.z);
 					if (splatMapInfo != null)
 					{
 						TerrainMaskFlags terrainDataAtCoords = splatMapInfo.GetTerrainDataAtCoords(samplePosition);
@@ -641,7 +641,7 @@ namespace BattleTech
 			// boundary width w, the limit is 2048 - w. z is checked against the same limit, so
 			// this only holds for a square terrain.
 			int boundaryLimit = (int)(position.x * -2f) - boundaryWidth;
-			if (x < (float)boundaryWidth || z < (float)boundaryWidth || x > (float)boundaryLimit || z > (float)boundaryLimit)
+			if (x < boundaryWidth || z < boundaryWidth || x > boundaryLimit || z > boundaryLimit)
 			{
 				result.terrainMaskFlags |= TerrainMaskFlags.MapBoundary;
 			}

@@ -130,7 +130,7 @@ namespace BattleTech
 		{
 			get
 			{
-				return this.MechDef as PilotableActorDef;
+				return this.MechDef;
 			}
 		}
 
@@ -1303,7 +1303,7 @@ namespace BattleTech
 			this.SetBattleValue(mDef.Description.Cost);
 			if (additionalTags != null)
 			{
-				this.encounterTags.AddRange((IEnumerable<string>)additionalTags);
+				this.encounterTags.AddRange(additionalTags);
 			}
 			this.Pathing = new Pathing(this);
 			this.JumpPathing = new JumpPathing(this);
@@ -1449,7 +1449,7 @@ namespace BattleTech
 			get
 			{
 				// Divides by 100 when MaxHeat is 0 or less.
-				return (float)this.CurrentHeat / ((this.MaxHeat > 0) ? (float)this.MaxHeat : 100f);
+				return this.CurrentHeat / ((this.MaxHeat > 0) ? this.MaxHeat : 100f);
 			}
 		}
 
@@ -1682,7 +1682,7 @@ namespace BattleTech
 				this.StatCollection.AddStatistic<int>("MaxHeat", Combat.Constants.Heat.MaxHeat);
 				// Truncated. For example, MaxHeat 150 with OverheatLevel 0.6 gives 90, and the
 				// mech is overheated only above 90.
-				this.StatCollection.AddStatistic<int>("OverheatLevel", (int)((float)Combat.Constants.Heat.MaxHeat * Combat.Constants.Heat.OverheatLevel));
+				this.StatCollection.AddStatistic<int>("OverheatLevel", (int)(Combat.Constants.Heat.MaxHeat * Combat.Constants.Heat.OverheatLevel));
 				this.statCollection.AddStatistic<int>("MinHeatNextActivation", -1);
 				this.statCollection.AddStatistic<int>("HeatSinkCapacity", 0);
 				this.StatCollection.AddStatistic<bool>("IgnoreHeatToHitPenalties", false);
@@ -2224,9 +2224,9 @@ namespace BattleTech
 		/// </summary>
 		public float GetMinStability(float oldStability, int numLevelsToDump)
 		{
-			float levelSize = this.MaxStability / (float)Combat.Constants.ResolutionConstants.StabilityLevels;
+			float levelSize = this.MaxStability / Combat.Constants.ResolutionConstants.StabilityLevels;
 			float minStability = oldStability - oldStability % levelSize + 0.01f;
-			minStability -= levelSize * (float)numLevelsToDump;
+			minStability -= levelSize * numLevelsToDump;
 			minStability = Mathf.Max(this.MinStability, minStability);
 			return Mathf.Min(this.MaxStability, minStability);
 		}
@@ -2524,7 +2524,7 @@ namespace BattleTech
 			}
 			// The second cached roll picks the slot as a fraction of the location's slot count.
 			// For example, 6 slots and a roll of 0.75 give (int)4.5 = 4.
-			int slotIndex = (int)((float)this.MechDef.GetChassisLocationDef(location).InventorySlots * randomFromCache[1]);
+			int slotIndex = (int)(this.MechDef.GetChassisLocationDef(location).InventorySlots * randomFromCache[1]);
 			MechComponent componentInSlot = this.GetComponentInSlot(location, slotIndex);
 			if (componentInSlot == null)
 			{
@@ -3014,12 +3014,12 @@ namespace BattleTech
 				float totalWeight = 0f;
 				foreach (ArmorLocation key in mechHitTable.Keys)
 				{
-					totalWeight += (float)mechHitTable[key];
+					totalWeight += mechHitTable[key];
 				}
 				foreach (ArmorLocation location in mechHitTable.Keys)
 				{
 					int weight = mechHitTable[location];
-					float weightedArmor = this.ArmorForLocation((int)location) * (float)weight / totalWeight;
+					float weightedArmor = this.ArmorForLocation((int)location) * weight / totalWeight;
 					expectedArmor += weightedArmor;
 				}
 			}
@@ -3564,7 +3564,7 @@ namespace BattleTech
 		{
 			get
 			{
-				return (int)((float)Combat.Constants.Heat.WalkHeat * Combat.Constants.Heat.GlobalHeatIncreaseMultiplier);
+				return (int)(Combat.Constants.Heat.WalkHeat * Combat.Constants.Heat.GlobalHeatIncreaseMultiplier);
 			}
 		}
 
@@ -3581,7 +3581,7 @@ namespace BattleTech
 		{
 			get
 			{
-				return (int)((float)Combat.Constants.Heat.SprintHeat * Combat.Constants.Heat.GlobalHeatIncreaseMultiplier);
+				return (int)(Combat.Constants.Heat.SprintHeat * Combat.Constants.Heat.GlobalHeatIncreaseMultiplier);
 			}
 		}
 
@@ -3618,7 +3618,7 @@ namespace BattleTech
 
 		public void AddEngineDamageHeat()
 		{
-			int engineHeat = (int)((float)Combat.Constants.Heat.EngineDamageHeat * Combat.Constants.Heat.GlobalHeatIncreaseMultiplier);
+			int engineHeat = (int)(Combat.Constants.Heat.EngineDamageHeat * Combat.Constants.Heat.GlobalHeatIncreaseMultiplier);
 			if (Mech.heatLogger.IsLogEnabled)
 			{
 				Mech.heatLogger.Log(string.Format("Mech {0} gains {1} heat from engine damage", this.DisplayName, engineHeat));
@@ -3634,7 +3634,7 @@ namespace BattleTech
 		{
 			if (this.occupiedDesignMask != null && this.occupiedDesignMask.heatPerTurn != 0)
 			{
-				int maskHeat = (int)((float)this.occupiedDesignMask.heatPerTurn * Combat.Constants.Heat.GlobalHeatIncreaseMultiplier);
+				int maskHeat = (int)(this.occupiedDesignMask.heatPerTurn * Combat.Constants.Heat.GlobalHeatIncreaseMultiplier);
 				if (Mech.heatLogger.IsLogEnabled)
 				{
 					Mech.heatLogger.Log(string.Concat(new object[]
@@ -3651,7 +3651,7 @@ namespace BattleTech
 			}
 			if (Combat.MapMetaData.biomeDesignMask != null && Combat.MapMetaData.biomeDesignMask.heatPerTurn != 0)
 			{
-				int biomeHeat = (int)((float)Combat.MapMetaData.biomeDesignMask.heatPerTurn * Combat.Constants.Heat.GlobalHeatIncreaseMultiplier);
+				int biomeHeat = (int)(Combat.MapMetaData.biomeDesignMask.heatPerTurn * Combat.Constants.Heat.GlobalHeatIncreaseMultiplier);
 				if (Mech.heatLogger.IsLogEnabled)
 				{
 					Mech.heatLogger.Log(string.Concat(new object[]
@@ -3846,7 +3846,7 @@ namespace BattleTech
 		{
 			get
 			{
-				return (int)((float)this.MaxHeat * Combat.Constants.Heat.StartupSinkRatio);
+				return (int)(this.MaxHeat * Combat.Constants.Heat.StartupSinkRatio);
 			}
 		}
 
@@ -3868,7 +3868,7 @@ namespace BattleTech
 					multiplier *= Combat.MapMetaData.biomeDesignMask.heatSinkMultiplier;
 				}
 				multiplier *= Combat.Constants.Heat.GlobalHeatSinkMultiplier;
-				return (int)((float)this.HeatSinkCapacity * multiplier);
+				return (int)(this.HeatSinkCapacity * multiplier);
 			}
 		}
 
@@ -3879,7 +3879,7 @@ namespace BattleTech
 		/// </summary>
 		public void ApplyStartupHeatSinks(int stackID)
 		{
-			int startupHeatCap = (int)((float)this.MaxHeat * (1f - Combat.Constants.Heat.StartupSinkRatio));
+			int startupHeatCap = (int)(this.MaxHeat * (1f - Combat.Constants.Heat.StartupSinkRatio));
 			if (startupHeatCap < this._heat)
 			{
 				this._heat = startupHeatCap;
@@ -3920,7 +3920,7 @@ namespace BattleTech
 		public void AdjustHeatDirectly(float multiplier, int stackID, string attackerGUID)
 		{
 			// Truncated. For example, heat 37 times 0.5 gives 18.
-			this._heat = (int)((float)this._heat * multiplier);
+			this._heat = (int)(this._heat * multiplier);
 			Mech.heatLogger.Log(string.Format("Mech {0} heat multiplied by {1}; result heat = {2}", this.DisplayName, multiplier, this._heat));
 			this.ReconcileHeat(stackID, attackerGUID);
 		}
@@ -3946,7 +3946,7 @@ namespace BattleTech
 			{
 				Mech.heatLogger.Log("Mech " + this.DisplayName + " is past heat threshold 2");
 			}
-			Combat.MessageCenter.PublishMessage(new HeatChangedMessage(this.GUID, (float)this._heat));
+			Combat.MessageCenter.PublishMessage(new HeatChangedMessage(this.GUID, this._heat));
 		}
 
 		/// <summary>
@@ -3956,7 +3956,7 @@ namespace BattleTech
 		public float GetHeatSinkDissipation()
 		{
 			float dissipation = 0f;
-			dissipation += (float)Combat.Constants.Heat.InternalHeatSinkCount * Combat.Constants.Heat.DefaultHeatSinkDissipationCapacity;
+			dissipation += Combat.Constants.Heat.InternalHeatSinkCount * Combat.Constants.Heat.DefaultHeatSinkDissipationCapacity;
 			for (int i = 0; i < this.miscComponents.Count; i++)
 			{
 				MechComponent mechComponent = this.miscComponents[i];

@@ -208,14 +208,14 @@ namespace BattleTech {
                             // All passive effects of one component share one ID built from the
                             // parent GUID and the uid. For example, parent "A1" and uid "7" give
                             // "PassiveEffect_A1_7", so a single ID lookup later cancels them all.
-                            string str = string.Format("PassiveEffect_{0}_{1}", (object)this.parent.GUID, (object)this.uid);
-                            this.ApplyPassiveEffectToTarget(statusEffect, this.parent, (ICombatant)this.parent, str);
+                            string str = string.Format("PassiveEffect_{0}_{1}", this.parent.GUID, this.uid);
+                            this.ApplyPassiveEffectToTarget(statusEffect, this.parent, this.parent, str);
                             // One entry is added per matching status effect, so createdEffectIDs
                             // can hold the same ID more than once.
                             this.createdEffectIDs.Add(str);
                         }
                         else
-                            Debug.LogWarning((object)("InitEffects for " + statusEffect.Description.Id + " has an unsupported effectTargetType: " + (object)statusEffect.targetingData.effectTargetType));
+                            Debug.LogWarning("InitEffects for " + statusEffect.Description.Id + " has an unsupported effectTargetType: " + statusEffect.targetingData.effectTargetType);
                     }
                     // Aura registration does not depend on trigger type. The Contains check keeps
                     // a component from being listed twice when init runs again.
@@ -243,7 +243,7 @@ namespace BattleTech {
                 for (int index = 0; index < this.componentDef.statusEffects.Length; ++index) {
                     EffectData statusEffect = this.componentDef.statusEffects[index];
                     if (statusEffect.targetingData.effectTriggerType == EffectTriggerType.Passive) {
-                        string effectID = string.Format("PassiveEffect_{0}_{1}", (object)this.parent.GUID, (object)this.uid);
+                        string effectID = string.Format("PassiveEffect_{0}_{1}", this.parent.GUID, this.uid);
                         if (statusEffect.targetingData.effectTargetType == EffectTargetType.AllLanceMates) {
                             this.ApplyLanceEffect(statusEffect, this.parent, effectID);
                             this.createdEffectIDs.Add(effectID);
@@ -256,21 +256,21 @@ namespace BattleTech {
         protected virtual void ApplyLanceEffect(EffectData effect, AbstractActor creator, string effectID) {
             // Teams are compared by reference. The list includes the creator itself, so a lance
             // effect also lands on its own unit.
-            List<AbstractActor> abstractActorList = this.combat.AllActors.FindAll((Predicate<AbstractActor>) (x => (object)x.team == (object)creator.team));
+            List<AbstractActor> abstractActorList = this.combat.AllActors.FindAll(x => x.team == creator.team);
             for (int index = 0; index < abstractActorList.Count; ++index)
-                this.ApplyPassiveEffectToTarget(effect, creator, (ICombatant) abstractActorList[index], effectID);
+                this.ApplyPassiveEffectToTarget(effect, creator, abstractActorList[index], effectID);
         }
 
         protected virtual void ApplyPassiveEffectToTarget(EffectData effect, AbstractActor creator, ICombatant target, string effectID) {
             // The effect's source is always this.parent, whatever creator is passed. The duration
             // argument is -1.
-            this.combat.EffectManager.CreateEffect(effect, effectID, -1, (ICombatant) this.parent, target, new WeaponHitInfo(), 0, false);
+            this.combat.EffectManager.CreateEffect(effect, effectID, -1, this.parent, target, new WeaponHitInfo(), 0, false);
         }
 
         public virtual void InitGameRep(string prefabName, Transform parentBone, string parentDisplayName) {
             if (string.IsNullOrEmpty(prefabName))
                 return;
-            GameObject gameObject = this.combat.DataManager.PooledInstantiate(prefabName, BattleTechResourceType.Prefab, new Vector3?(), new Quaternion?(), (Transform) null);
+            GameObject gameObject = this.combat.DataManager.PooledInstantiate(prefabName, BattleTechResourceType.Prefab, new Vector3?(), new Quaternion?(), null);
             this.componentRep = gameObject.GetComponent<ComponentRepresentation>();
             this.componentRep.Init(this.parent, parentBone, true, false, parentDisplayName);
         }
@@ -289,7 +289,7 @@ namespace BattleTech {
                 if (attackSequence != null)
                     attackSequence.FlagAttackCausedAmmoExplosion(this.parent.GUID);
                 string floatieString = Localize.Strings.T("{0} EXPLOSION", new object[1] {
-                    (object) this.Name
+                    this.Name
                 });
                 this.parent.Combat.MessageCenter.PublishMessage(new FloatieMessage(this.parent.GUID, this.parent.GUID, floatieString, FloatieMessage.MessageNature.CriticalHit));
                 if (this.combat.Constants.PilotingConstants.InjuryFromAmmoExplosion) {
@@ -339,10 +339,10 @@ namespace BattleTech {
                 for (int index = 0; index < this.componentDef.statusEffects.Length; ++index) {
                     EffectData statusEffect = this.componentDef.statusEffects[index];
                     if (statusEffect.targetingData.effectTriggerType == EffectTriggerType.Passive) {
-                        string str = string.Format("PassiveEffect_{0}_{1}", (object)this.parent.GUID, (object)this.uid);
+                        string str = string.Format("PassiveEffect_{0}_{1}", this.parent.GUID, this.uid);
                         switch (statusEffect.targetingData.effectTargetType) {
                             case EffectTargetType.Creator:
-                                this.ApplyPassiveEffectToTarget(statusEffect, this.parent, (ICombatant)this.parent, str);
+                                this.ApplyPassiveEffectToTarget(statusEffect, this.parent, this.parent, str);
                                 this.createdEffectIDs.Add(str);
                                 continue;
                             case EffectTargetType.AllLanceMates:
@@ -350,7 +350,7 @@ namespace BattleTech {
                                 this.createdEffectIDs.Add(str);
                                 continue;
                             default:
-                                Debug.LogWarning((object)("InitEffects for " + statusEffect.Description.Id + " has an unsupported effectTargetType: " + (object)statusEffect.targetingData.effectTargetType));
+                                Debug.LogWarning("InitEffects for " + statusEffect.Description.Id + " has an unsupported effectTargetType: " + statusEffect.targetingData.effectTargetType);
                                 continue;
                         }
                     }
@@ -403,7 +403,7 @@ namespace BattleTech {
         /// shape matters.
         /// </summary>
         public virtual string GenerateJSONTemplate() {
-            return JSONSerializationUtility.ToJSON<MechComponent>(new MechComponent((Mech) null, (CombatGameState) null, new MechComponentRef(), "0"));
+            return JSONSerializationUtility.ToJSON<MechComponent>(new MechComponent(null, null, new MechComponentRef(), "0"));
         }
 
         [SerializableMember(SerializationTarget.SaveGame)]
@@ -437,7 +437,7 @@ namespace BattleTech {
                 this.componentDef = this.mechComponentRef.Def;
                 this.location = (int)this.mechComponentRef.MountedLocation;
                 if (this.parent != null) {
-                    Debug.Log((object)this.parent.GetType().ToString());
+                    Debug.Log(this.parent.GetType().ToString());
                     // This cast throws if a mech ref was restored under a parent that is not a
                     // Mech.
                     Mech parent = (Mech)this.parent;

@@ -181,7 +181,7 @@ namespace BattleTech
 					averagePosition += this.TargetPositions[i];
 				}
 				averagePosition += this.owningActor.CurrentPosition;
-				averagePosition /= (float)this.TargetPositions.Count;
+				averagePosition /= this.TargetPositions.Count;
 				List<Vector3> list = new List<Vector3>(this.TargetPositions);
 				list.Add(this.owningActor.CurrentPosition);
 				float focalDistance = this.focalDistance;

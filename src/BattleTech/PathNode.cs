@@ -84,13 +84,13 @@ namespace BattleTech
             }
 
             HexGrid hexGrid = unit.Combat.HexGrid;                
-            Vector2 hexCoords = (Vector2)hexGrid.CartesianToHexAxial(pos);
-            Vector2 hexRound = (Vector2)hexGrid.HexAxialRound(hexCoords);
+            Vector2 hexCoords = hexGrid.CartesianToHexAxial(pos);
+            Vector2 hexRound = hexGrid.HexAxialRound(hexCoords);
 
             for (int i = 0; i < allActors.Count; i++)
             {
                 Vector3 iPos = allActors[i].CurrentIntendedPosition;
-                Vector2 uHexCoords = (Vector2)hexGrid.CartesianToHexAxial(iPos);
+                Vector2 uHexCoords = hexGrid.CartesianToHexAxial(iPos);
                 if (hexGrid.HexAxialRound(uHexCoords) == hexRound)
                 {
                     return true;

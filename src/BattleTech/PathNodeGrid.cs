@@ -110,10 +110,10 @@ namespace BattleTech
 			int cellCountZ = Mathf.CeilToInt(MaxDistance / OneZUnit);
 			for (int x = -cellCountX; x <= cellCountX; x++)
 			{
-				float deltaX = (float)x * OneXUnit;
+				float deltaX = x * OneXUnit;
 				for (int z = -cellCountZ; z <= cellCountZ; z++)
 				{
-					float deltaZ = (float)z * OneZUnit;
+					float deltaZ = z * OneZUnit;
 					Vector3 delta = new Vector3(deltaX, 0, deltaZ);
 					Point index = GetIndexFromDelta(delta);
 					if (( combat.MapMetaData.IsWithinBounds(index) == true ) && ( IsOutOfGrid(index) == false ) && ( pathNodes[index.X, index.Z] != null ))
@@ -244,7 +244,7 @@ namespace BattleTech
 
 			// Start is the centre index, so world positions map to indexes as offsets from it. For
 			// example, a width of 50 gives Start (25, 25).
-			Start = new Point(Mathf.RoundToInt((float)Width * 0.5f), Mathf.RoundToInt((float)Height * 0.5f));
+			Start = new Point(Mathf.RoundToInt(Width * 0.5f), Mathf.RoundToInt(Height * 0.5f));
 
 			StartAngle = beginAngle;
 
@@ -384,12 +384,12 @@ namespace BattleTech
 
 		public Vector3 GetDeltaFromXIndex(int x)
 		{
-			return ((float)(x - Start.X) * Vector3.right) * OneXUnit ;
+			return ((x - Start.X) * Vector3.right) * OneXUnit ;
 		}
 
 		public Vector3 GetDeltaFromZIndex(int z)
 		{
-			return ((float)(z - Start.Z) * Vector3.forward) * OneZUnit ;
+			return ((z - Start.Z) * Vector3.forward) * OneZUnit ;
 		}
 
 		public Vector3 GetDeltaFromIndex(int x, int z)

@@ -549,7 +549,7 @@ namespace BattleTech
                     Texture2D portraitTexture = DataManager.PortraitManager[PortraitSettings.Description.Id][PortraitManager.PortraitSizes.MEDIUM];
                     if (portraitTexture != null)
                     {
-                        cachedSprite = Sprite.Create(portraitTexture, new Rect(0f, 0f, (float)portraitTexture.width, (float)portraitTexture.height), new Vector2(0.5f, 0.5f), 100f, 0u, SpriteMeshType.FullRect, Vector4.zero);
+                        cachedSprite = Sprite.Create(portraitTexture, new Rect(0f, 0f, portraitTexture.width, portraitTexture.height), new Vector2(0.5f, 0.5f), 100f, 0u, SpriteMeshType.FullRect, Vector4.zero);
                     }
                 }
                 else if (!string.IsNullOrEmpty(Description.Icon) && DependenciesLoaded(10u))
@@ -576,7 +576,7 @@ namespace BattleTech
                     Texture2D portraitTexture = DataManager.PortraitManager[PortraitSettings.Description.Id][PortraitManager.PortraitSizes.VERYSMALL];
                     if (portraitTexture != null)
                     {
-                        cachedSpriteThumb = Sprite.Create(portraitTexture, new Rect(0f, 0f, (float)portraitTexture.width, (float)portraitTexture.height), new Vector2(0.5f, 0.5f), 100f, 0u, SpriteMeshType.FullRect, Vector4.zero);
+                        cachedSpriteThumb = Sprite.Create(portraitTexture, new Rect(0f, 0f, portraitTexture.width, portraitTexture.height), new Vector2(0.5f, 0.5f), 100f, 0u, SpriteMeshType.FullRect, Vector4.zero);
                     }
                 }
                 else if (!string.IsNullOrEmpty(Description.Icon) && DependenciesLoaded(10u))
@@ -610,7 +610,7 @@ namespace BattleTech
             // them.
             RenderTexture.ReleaseTemporary(smallRT);
             RenderTexture.ReleaseTemporary(thumbRT);
-            return Sprite.Create(thumbTexture, new Rect(0f, 0f, (float) thumbTexture.width, (float) thumbTexture.height), new Vector2(0.5f, 0.5f), 100f, 0u, SpriteMeshType.FullRect, Vector4.zero);
+            return Sprite.Create(thumbTexture, new Rect(0f, 0f, thumbTexture.width, thumbTexture.height), new Vector2(0.5f, 0.5f), 100f, 0u, SpriteMeshType.FullRect, Vector4.zero);
         }
 
         private Sprite DownsampleSpriteCombat(Sprite oldSprite) {
@@ -624,7 +624,7 @@ namespace BattleTech
             smallTexture.Apply(false, true);
             smallTexture.name = smallTexture.name + oldTexture.name + " Thumb";
             RenderTexture.ReleaseTemporary(smallRT);
-            return Sprite.Create(smallTexture, new Rect(0f, 0f, (float) smallTexture.width, (float) smallTexture.height), new Vector2(0.5f, 0.5f), 100f, 0u, SpriteMeshType.FullRect, Vector4.zero);
+            return Sprite.Create(smallTexture, new Rect(0f, 0f, smallTexture.width, smallTexture.height), new Vector2(0.5f, 0.5f), 100f, 0u, SpriteMeshType.FullRect, Vector4.zero);
         }
 
         public void AddMechKillCount(int kills)

@@ -30,7 +30,7 @@ namespace BattleTech
             float floor = combat.Constants.PilotingConstants.PilotingBaseFloor;
             // With no pilot, skill is taken as 1. Example: floor 0.5 and divisor 20 with Piloting
             // 6 give 0.8.
-            float piloting = pilot == null ? 1.0f : (float)pilot.Piloting;
+            float piloting = pilot == null ? 1.0f : pilot.Piloting;
             float divisor = combat.Constants.PilotingConstants.PilotingDivisor;
             return floor + piloting/divisor;
         }
@@ -176,7 +176,7 @@ namespace BattleTech
         public float GetGutsBaseChance(Pilot pilot)
         {
             float floor = combat.Constants.PilotingConstants.GutsBaseFloor;
-            float guts = pilot == null ? 1.0f : (float) pilot.Guts;
+            float guts = pilot == null ? 1.0f : pilot.Guts;
             float divisor = combat.Constants.PilotingConstants.GutsDivisor;
             return floor + guts / divisor;
         }

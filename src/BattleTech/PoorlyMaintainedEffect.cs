@@ -197,8 +197,8 @@ namespace BattleTech
             {
                 // Int stats are scaled as floats and then truncated: 7 rounds at 0.75 gives 5.25,
                 // stored as 5.
-                float scaledValue = (float)stat.Value<int>() * mod;
-                float scaledDefault = (float)stat.DefaultValue<int>() * mod;
+                float scaledValue = stat.Value<int>() * mod;
+                float scaledDefault = stat.DefaultValue<int>() * mod;
                 if (scaledValue > scaledDefault)
                 {
                     scaledValue = scaledDefault;

@@ -408,7 +408,7 @@ namespace BattleTech
                     // The flag shows when the camera's ground point is within radius of the
                     // region. For example, with radius 50, a distance of 40 shows it and 60 hides
                     // it.
-                    bool isWithinRadius = (double)Vector3.Distance( cameraGroundPoint, Position ) <= (double)radius;
+                    bool isWithinRadius = (double)Vector3.Distance( cameraGroundPoint, Position ) <= radius;
                     regionFlag.Refresh( isWithinRadius );
                 }
             }
@@ -734,7 +734,7 @@ namespace BattleTech
 
             // For example, points (0,0), (6,0) and (0,6) in x,z give (2,2) before the terrain
             // height is sampled.
-            result /= ( float ) regionPoints.Length;
+            result /= regionPoints.Length;
             result.y = Terrain.activeTerrain.SampleHeight(result);
 
             return result;

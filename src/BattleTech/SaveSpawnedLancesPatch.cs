@@ -475,9 +475,9 @@ namespace BattleTech
             foreach (var playerKey in playerKeys)
             foreach (var unit in units.FindAll(x => x.PlayerKey == playerKey))
                 lanceConfig.AddUnit(playerKey,
-                    unit.Unit.unitType == UnitType.Vehicle ? (PilotableActorDef) unit.Unit.VUnit :
-                    unit.Unit.unitType == UnitType.Turret ? (PilotableActorDef) unit.Unit.TUnit :
-                    (PilotableActorDef) unit.Unit.Unit, unit.Unit.Pilot);
+                    unit.Unit.unitType == UnitType.Vehicle ? unit.Unit.VUnit :
+                    unit.Unit.unitType == UnitType.Turret ? unit.Unit.TUnit :
+                    unit.Unit.Unit, unit.Unit.Pilot);
 
             return lanceConfig;
         }

@@ -62,7 +62,7 @@ namespace BattleTech
 
     public override string GenerateJSONTemplate()
     {
-      return JSONSerializationUtility.ToJSON<SequenceCompleteMessage>(new SequenceCompleteMessage((IStackSequence) null));
+      return JSONSerializationUtility.ToJSON<SequenceCompleteMessage>(new SequenceCompleteMessage(null));
     }
   }
 }

@@ -216,7 +216,7 @@ namespace BattleTech {
 		}
 
         // Result is kept between 0 and 1e9 and rounded up.
-        return Mathf.CeilToInt(Mathf.Clamp((float)discountedPrice + reputationAdjustment, 0f, 1E+09f));
+        return Mathf.CeilToInt(Mathf.Clamp(discountedPrice + reputationAdjustment, 0f, 1E+09f));
 	}
 
 	/// <summary>

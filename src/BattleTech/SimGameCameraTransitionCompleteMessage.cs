@@ -30,12 +30,12 @@ namespace BattleTech
 
         public override string ToJSON()
         {
-            return ZENVORIA.Util.JSONSerializationUtility.ToJSON<SimGameCameraTransitionCompleteMessage>((SimGameCameraTransitionCompleteMessage)this);
+            return ZENVORIA.Util.JSONSerializationUtility.ToJSON<SimGameCameraTransitionCompleteMessage>(this);
         }
 
         public override void FromJSON(string json)
         {
-            ZENVORIA.Util.JSONSerializationUtility.FromJSON<SimGameCameraTransitionCompleteMessage>((SimGameCameraTransitionCompleteMessage)this, json);
+            ZENVORIA.Util.JSONSerializationUtility.FromJSON<SimGameCameraTransitionCompleteMessage>(this, json);
         }
 
         /// <summary>

@@ -25,12 +25,12 @@ namespace BattleTech
 
         public override string ToJSON()
         {
-            return ZENVORIA.Util.JSONSerializationUtility.ToJSON<SimGameCharacterClickedMessage>((SimGameCharacterClickedMessage)this);
+            return ZENVORIA.Util.JSONSerializationUtility.ToJSON<SimGameCharacterClickedMessage>(this);
         }
 
         public override void FromJSON(string json)
         {
-            ZENVORIA.Util.JSONSerializationUtility.FromJSON<SimGameCharacterClickedMessage>((SimGameCharacterClickedMessage)this, json);
+            ZENVORIA.Util.JSONSerializationUtility.FromJSON<SimGameCharacterClickedMessage>(this, json);
         }
 
         /// <summary>

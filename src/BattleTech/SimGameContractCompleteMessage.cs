@@ -25,12 +25,12 @@ namespace BattleTech
 
         public override string ToJSON()
         {
-            return ZENVORIA.Util.JSONSerializationUtility.ToJSON<SimGameContractCompleteMessage>((SimGameContractCompleteMessage)this);
+            return ZENVORIA.Util.JSONSerializationUtility.ToJSON<SimGameContractCompleteMessage>(this);
         }
 
         public override void FromJSON(string json)
         {
-            ZENVORIA.Util.JSONSerializationUtility.FromJSON<SimGameContractCompleteMessage>((SimGameContractCompleteMessage)this, json);
+            ZENVORIA.Util.JSONSerializationUtility.FromJSON<SimGameContractCompleteMessage>(this, json);
         }
 
         /// <summary>

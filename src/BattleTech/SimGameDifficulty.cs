@@ -131,7 +131,7 @@ namespace BattleTech
             }
             else
             {
-                save.DifficultyPercentage = ((float)curDifficulty) / ((float)maxDifficulty);
+                save.DifficultyPercentage = curDifficulty / ((float)maxDifficulty);
             }
 
             return save;
@@ -310,7 +310,7 @@ namespace BattleTech
             get
             {
                 // 0 when no enabled setting has a nonzero difficulty value.
-                return (maxDifficulty == 0) ? 0.0f : ((float)(curDifficulty)) / ((float)(maxDifficulty));
+                return (maxDifficulty == 0) ? 0.0f : (curDifficulty) / ((float)(maxDifficulty));
             }
         }
 

@@ -107,7 +107,7 @@ namespace BattleTech
       }
       // Saved by reference under this tracker and the key "preDefinedPilot". Hydrate must read
       // back the same key.
-      simGameSave.GlobalReferences.AddItem<Pilot>((IGuid) this, "preDefinedPilot", this.predefinedPilot);
+      simGameSave.GlobalReferences.AddItem<Pilot>(this, "preDefinedPilot", this.predefinedPilot);
     }
 
     public void Hydrate(SimGameState simGameState, BattleTech.Save.SimGameSave simGameSave)
@@ -121,9 +121,9 @@ namespace BattleTech
       }
       else
       {
-        this.predefinedEvent = (SimGameEventDef) null;
+        this.predefinedEvent = null;
       }
-      this.predefinedPilot = simGameSave.GlobalReferences.GetItem<Pilot>((IGuid) this, "preDefinedPilot");
+      this.predefinedPilot = simGameSave.GlobalReferences.GetItem<Pilot>(this, "preDefinedPilot");
     }
 
     /// <summary>
@@ -157,7 +157,7 @@ namespace BattleTech
         case EventScope.Flashpoint:
           return GameContextObjectTagEnum.TargetFlashpoint;
         default:
-          throw new Exception("Unknown event scope: " + (object) scope);
+          throw new Exception("Unknown event scope: " + scope);
       }
     }
 
@@ -169,14 +169,14 @@ namespace BattleTech
       if (scopeList == null || scopeList.Length == 0)
         return;
       this.validScopes = new List<EventScope>();
-      this.validScopes.AddRange((IEnumerable<EventScope>) scopeList);
+      this.validScopes.AddRange(scopeList);
     }
 
     public void Init(EventScope[] scopeList, float _baseProbability, float _chanceIncrement, SimGameEventDef.SimEventType _eventType, SimGameState simGame)
     {
       this.validScopes = new List<EventScope>();
       if (scopeList != null)
-        this.validScopes.AddRange((IEnumerable<EventScope>) scopeList);
+        this.validScopes.AddRange(scopeList);
       this.baseProbability = _baseProbability;
       this.chanceIncrement = _chanceIncrement;
       this.eventType = _eventType;
@@ -194,7 +194,7 @@ namespace BattleTech
       this.minimumDays = minWaitDays;
       this.maximumDays = maxWaitDays;
       // Compared against a roll from 0 to 100, so this is a percentage.
-      this.baseProbability = (float) probability;
+      this.baseProbability = probability;
       this.useDayTimer = true;
       this.predefinedSecondaryPilotID = _secondaryMechwarriorID;
       this.predefinedTertiaryPilotID = _tertiaryMechWarriorID;
@@ -230,7 +230,7 @@ namespace BattleTech
     private bool OnSuccessfulEventRoll(float randomRoll)
     {
       this.StartEventRecord();
-      this.RecordLog(string.Format("Activated on a roll of {0} against {1}", (object) randomRoll, (object) this.eventChance), SimGameLogLevel.CRITICAL);
+      this.RecordLog(string.Format("Activated on a roll of {0} against {1}", randomRoll, this.eventChance), SimGameLogLevel.CRITICAL);
       this.sim.SetSystemOwnerReputation();
       if (this.predefinedEvent != null)
       {
@@ -251,17 +251,17 @@ namespace BattleTech
           // roster.
           if (this.predefinedEvent.Scope == EventScope.MechWarrior)
           {
-            SimGameEventTracker.log.LogError((object) string.Format("Unable to play event {0} with an empty roster.", (object) this.predefinedEvent.Description.Id));
+            SimGameEventTracker.log.LogError(string.Format("Unable to play event {0} with an empty roster.", this.predefinedEvent.Description.Id));
             this.ResetEventProbability();
             return true;
           }
-          SimGameEventTracker.log.Log((object) string.Format("Playing predefined event {0} with an empty roster.", (object) this.predefinedEvent.Description.Id));
+          SimGameEventTracker.log.Log(string.Format("Playing predefined event {0} with an empty roster.", this.predefinedEvent.Description.Id));
         }
 
         if (this.SetPredefinedContext())
           this.ActivateEvent(this.predefinedEvent, this.predefinedPilot);
         else
-          SimGameEventTracker.log.LogError((object) ("Unable to fill context of predefined event: " + this.predefinedEvent.Description.Id));
+          SimGameEventTracker.log.LogError("Unable to fill context of predefined event: " + this.predefinedEvent.Description.Id);
       }
       else
         this.ActivateRandomEvent();
@@ -284,10 +284,10 @@ namespace BattleTech
         ++this.daysElapsed;
         if (this.daysElapsed < this.minimumDays)
           return false;
-        if (this.daysElapsed < this.maximumDays && (double) randomRoll > (double) this.eventChance)
+        if (this.daysElapsed < this.maximumDays && (double) randomRoll > this.eventChance)
           return false;
       }
-      else if ((double) randomRoll > (double) this.eventChance)
+      else if ((double) randomRoll > this.eventChance)
       {
         if (incrementOnFailure)
           this.eventChance += this.chanceIncrement;
@@ -326,13 +326,13 @@ namespace BattleTech
 
     private SimGameEventTracker.PotentialEvent GetRandomEvent()
     {
-      List<EventDef_MDD> eventDefs = (List<EventDef_MDD>) null;
+      List<EventDef_MDD> eventDefs = null;
       eventDefs = MetadataDatabase.Instance.GetPublishedQualifyingEventDefs(this.validScopes.ToArray(), this.eventType);
 
       if (eventDefs == null || eventDefs.Count <= 0)
-        return (SimGameEventTracker.PotentialEvent) null;
-      this.RecordLog("Potential Events: " + (object) eventDefs.Count);
-      WeightedList<SimGameEventTracker.PotentialEvent> weightedList = new WeightedList<SimGameEventTracker.PotentialEvent>(WeightedListType.WeightedRandom, (List<SimGameEventTracker.PotentialEvent>) null, (List<int>) null, 0);
+        return null;
+      this.RecordLog("Potential Events: " + eventDefs.Count);
+      WeightedList<SimGameEventTracker.PotentialEvent> weightedList = new WeightedList<SimGameEventTracker.PotentialEvent>(WeightedListType.WeightedRandom, null, null, 0);
       List<string> stringList = new List<string>();
       foreach (EventDef_MDD eventDef in eventDefs)
       {
@@ -359,7 +359,7 @@ namespace BattleTech
                 break;
             }
 
-            SimGameEventTracker.PotentialEvent goodEvent = (SimGameEventTracker.PotentialEvent) null;
+            SimGameEventTracker.PotentialEvent goodEvent = null;
             if (this.IsEventValid(scope, eventDef, tags, out goodEvent))
             {
               weightedList.Add(goodEvent, goodEvent.Def.Weight);
@@ -390,7 +390,7 @@ namespace BattleTech
           weightedList.Add(potentialEvent, potentialEvent.Def.Weight);
       }
       if (weightedList.Count <= 0)
-        return (SimGameEventTracker.PotentialEvent) null;
+        return null;
       SimGameEventTracker.PotentialEvent next = weightedList.GetNext<SimGameEventTracker.PotentialEvent>(true);
       // The chosen event joins the rotation and is not picked again until the other eligible
       // events have been used or the rotation resets.
@@ -405,7 +405,7 @@ namespace BattleTech
     /// </summary>
     private bool IsEventValid(EventScope scope, EventDef_MDD evt, List<TagSet> reqList, out SimGameEventTracker.PotentialEvent goodEvent)
     {
-      goodEvent = (SimGameEventTracker.PotentialEvent) null;
+      goodEvent = null;
       int targetCount = 0;
       // Number of targets to try: 1 for Company or Commander, one per living pilot for MechWarrior, one per
       // dead pilot for DeadMechWarrior.
@@ -425,7 +425,7 @@ namespace BattleTech
 
       for (int targetIndex = 0; targetIndex < targetCount; ++targetIndex)
       {
-        Pilot pilot = (Pilot) null;
+        Pilot pilot = null;
         if (scope == EventScope.MechWarrior)
         {
           pilot = this.sim.PilotRoster.GetNext<Pilot>(true);
@@ -435,7 +435,7 @@ namespace BattleTech
           // reqList is reused across pilots, so it is cleared to test only this pilot's tags.
           reqList.Clear();
           reqList.Add(pilot.pilotDef.PilotTags);
-          this.PushRecord(string.Format("Event For {0}", (object) pilot.Callsign));
+          this.PushRecord(string.Format("Event For {0}", pilot.Callsign));
         }
         else if (scope == EventScope.DeadMechWarrior)
         {
@@ -451,7 +451,7 @@ namespace BattleTech
           this.RecordLog("Attempting Event: " + evt.EventDefID, SimGameLogLevel.VERBOSE);
           if (!((IDataItemStore<string>) this.sim.DataManager.SimGameEventDefs).Exists(evt.EventDefID))
           {
-            SimGameEventTracker.log.LogError((object) string.Format("Event {0} cannot be found in manifest. Skipping.", (object) evt.EventDefID));
+            SimGameEventTracker.log.LogError(string.Format("Event {0} cannot be found in manifest. Skipping.", evt.EventDefID));
           }
           else
           {
@@ -460,7 +460,7 @@ namespace BattleTech
             // The pilot under test is placed in the context before the scope's stats are fetched
             // and the requirements checked.
             if (scope == EventScope.MechWarrior)
-              this.sim.Context.SetObject(GameContextObjectTagEnum.TargetMechWarrior, (object) pilot);
+              this.sim.Context.SetObject(GameContextObjectTagEnum.TargetMechWarrior, pilot);
             StatCollection stats = this.sim.GetStatsByScope(scope);
             this.PushRecord(evt.EventDefID);
             if (SimGameState.MeetsRequirements(simGameEventDef.Requirements, reqTags, stats, this.VerboseEntry))
@@ -506,7 +506,7 @@ namespace BattleTech
             else
             {
               this.PopRecord();
-              this.RecordLog(string.Format("Selected final event: {0}. Attempting to fetch additional objects.", (object) simGameEventDef.Description.Id), SimGameLogLevel.CRITICAL);
+              this.RecordLog(string.Format("Selected final event: {0}. Attempting to fetch additional objects.", simGameEventDef.Description.Id), SimGameLogLevel.CRITICAL);
               if (simGameEventDef.AdditionalObjects != null && simGameEventDef.AdditionalObjects.Length != 0)
                 this.RecordLog("Event has additional objects.", SimGameLogLevel.VERBOSE);
 
@@ -523,11 +523,11 @@ namespace BattleTech
                   List<TagSet> tagList = new List<TagSet>();
                   List<StatCollection> statCollectionList = new List<StatCollection>();
                   this.PushRecord("Additional Object");
-                  this.RecordLog("Object Scope: " + (object) addObj.Scope, SimGameLogLevel.VERBOSE);
+                  this.RecordLog("Object Scope: " + addObj.Scope, SimGameLogLevel.VERBOSE);
                   switch (addObj.Scope)
                   {
                     case EventScope.SecondaryMech:
-                      mechDefList.AddRange((IEnumerable<MechDef>) this.sim.ActiveMechs.Values);
+                      mechDefList.AddRange(this.sim.ActiveMechs.Values);
                       // Shuffled so that the first mech meeting the requirements is a random one
                       // rather than always the same.
                       Utilities.Shuffle<MechDef>(mechDefList);
@@ -600,17 +600,17 @@ namespace BattleTech
                   if (addObj.Scope == EventScope.SecondaryMech)
                   {
                     goodEvent.SecondaryMech = mechDefList[chosenIndex];
-                    this.RecordLog(string.Format("Mech {0} has been set as additional object", (object) mechDefList[chosenIndex].Description.Id), SimGameLogLevel.CRITICAL);
+                    this.RecordLog(string.Format("Mech {0} has been set as additional object", mechDefList[chosenIndex].Description.Id), SimGameLogLevel.CRITICAL);
                   }
                   else if (addObj.Scope == EventScope.SecondaryMechWarrior)
                   {
                     goodEvent.SecondaryPilot = pilotList[chosenIndex];
-                    this.RecordLog(string.Format("Pilot {0} has been set as additional object", (object) pilotList[chosenIndex].Description.Id), SimGameLogLevel.CRITICAL);
+                    this.RecordLog(string.Format("Pilot {0} has been set as additional object", pilotList[chosenIndex].Description.Id), SimGameLogLevel.CRITICAL);
                   }
                   else
                   {
                     goodEvent.TertiaryPilot = pilotList[chosenIndex];
-                    this.RecordLog(string.Format("Pilot {0} has been set as additional object", (object) pilotList[chosenIndex].Description.Id), SimGameLogLevel.CRITICAL);
+                    this.RecordLog(string.Format("Pilot {0} has been set as additional object", pilotList[chosenIndex].Description.Id), SimGameLogLevel.CRITICAL);
                   }
                   this.PopRecord();
                 }
@@ -635,20 +635,20 @@ namespace BattleTech
       SimGameEventTracker.PotentialEvent randomEvent = this.GetRandomEvent();
       if (randomEvent == null)
       {
-        SimGameEventTracker.log.LogError((object) string.Format("Unable to find any events of type {0} that meet current requirements.", (object) this.eventType));
+        SimGameEventTracker.log.LogError(string.Format("Unable to find any events of type {0} that meet current requirements.", this.eventType));
       }
       else
       {
         // Every chosen object is put into the context before activation, so the event and its
         // results can resolve them.
         if (randomEvent.Pilot != null)
-          this.sim.Context.SetObject(GameContextObjectTagEnum.TargetMechWarrior, (object) randomEvent.Pilot);
+          this.sim.Context.SetObject(GameContextObjectTagEnum.TargetMechWarrior, randomEvent.Pilot);
         if (randomEvent.SecondaryMech != null)
-          this.sim.Context.SetObject(GameContextObjectTagEnum.SecondaryUnit, (object) randomEvent.SecondaryMech);
+          this.sim.Context.SetObject(GameContextObjectTagEnum.SecondaryUnit, randomEvent.SecondaryMech);
         if (randomEvent.SecondaryPilot != null)
-          this.sim.Context.SetObject(GameContextObjectTagEnum.SecondaryMechWarrior, (object) randomEvent.SecondaryPilot);
+          this.sim.Context.SetObject(GameContextObjectTagEnum.SecondaryMechWarrior, randomEvent.SecondaryPilot);
         if (randomEvent.TertiaryPilot != null)
-          this.sim.Context.SetObject(GameContextObjectTagEnum.TertiaryMechWarrior, (object) randomEvent.TertiaryPilot);
+          this.sim.Context.SetObject(GameContextObjectTagEnum.TertiaryMechWarrior, randomEvent.TertiaryPilot);
         this.ActivateEvent(randomEvent.Def, randomEvent.Pilot);
       }
     }
@@ -678,7 +678,7 @@ namespace BattleTech
           while (enumerator.MoveNext())
           {
             MechDef current = enumerator.Current;
-            objectList.Add((object) current);
+            objectList.Add(current);
           }
         }
 
@@ -690,7 +690,7 @@ namespace BattleTech
           while (enumerator.MoveNext())
           {
             Pilot current = enumerator.Current;
-            objectList.Add((object) current);
+            objectList.Add(current);
           }
         }
 
@@ -701,7 +701,7 @@ namespace BattleTech
         object targetObject = this.sim.Context.GetObject(tag);
         if (targetObject == null)
         {
-          SimGameEventTracker.log.LogError((object) string.Format("Invalid object Scope: {0} | Emum {1}", (object) result.Scope, (object) tag));
+          SimGameEventTracker.log.LogError(string.Format("Invalid object Scope: {0} | Emum {1}", result.Scope, tag));
           return;
         }
         objectList.Add(targetObject);
@@ -731,14 +731,14 @@ namespace BattleTech
           // because only then is the chosen mech used.
           if ((uint)(result.Requirements.Scope - 7) <= 1U || result.Requirements.Scope == EventScope.RandomMech && result.Scope != EventScope.RandomMech)
           {
-            UnityEngine.Debug.LogError((object)("Invalid Requirement Scope: " + (object)result.Requirements.Scope));
+            UnityEngine.Debug.LogError("Invalid Requirement Scope: " + result.Requirements.Scope);
             continue;
           }
           // Every active mech is a candidate, shuffled so the first one meeting the requirements
           // is random. Other requirement scopes test one tag and stat set.
           if (result.Requirements.Scope == EventScope.RandomMech)
           {
-            mechDefList.AddRange((IEnumerable<MechDef>) this.sim.ActiveMechs.Values);
+            mechDefList.AddRange(this.sim.ActiveMechs.Values);
             Utilities.Shuffle<MechDef>(mechDefList);
             using (List<MechDef>.Enumerator enumerator = mechDefList.GetEnumerator())
             {
@@ -765,10 +765,10 @@ namespace BattleTech
           switch (result.Scope)
           {
             case EventScope.Commander:
-              preAlteredTag.AddRange((IEnumerable<string>) this.sim.CommanderTags);
+              preAlteredTag.AddRange(this.sim.CommanderTags);
               break;
             case EventScope.Company:
-              preAlteredTag.AddRange((IEnumerable<string>) this.sim.CompanyTags);
+              preAlteredTag.AddRange(this.sim.CompanyTags);
               break;
             default:
               GameContextObjectTagEnum key = SimGameEventTracker.EventScopeToTag(result.Scope);
@@ -778,17 +778,17 @@ namespace BattleTech
                 Type type = contextObject.GetType();
                 if (type == typeof (StarSystem))
                 {
-                  preAlteredTag.AddRange((IEnumerable<string>) ((StarSystem) contextObject).Tags);
+                  preAlteredTag.AddRange(((StarSystem) contextObject).Tags);
                   break;
                 }
                 if (type == typeof (MechDef))
                 {
-                  preAlteredTag.AddRange((IEnumerable<string>) ((MechDef) contextObject).MechTags);
+                  preAlteredTag.AddRange(((MechDef) contextObject).MechTags);
                   break;
                 }
                 if (type == typeof (Pilot))
                 {
-                  preAlteredTag.AddRange((IEnumerable<string>) ((Pilot) contextObject).pilotDef.PilotTags);
+                  preAlteredTag.AddRange(((Pilot) contextObject).pilotDef.PilotTags);
                   break;
                 }
                 break;
@@ -811,12 +811,12 @@ namespace BattleTech
         // and that mech is set as RandomUnit before applying.
         if (result.Scope != EventScope.RandomMech || matchIndex >= 0)
         {
-          object randomUnit = (object) null;
+          object randomUnit = null;
           // This key is used only when randomUnit is set, and randomUnit is set only for RandomMech.
           GameContextObjectTagEnum key = GameContextObjectTagEnum.TeamTargetsAlly;
           if (result.Scope == EventScope.RandomMech)
           {
-            randomUnit = (object) mechDefList[matchIndex];
+            randomUnit = mechDefList[matchIndex];
             key = GameContextObjectTagEnum.RandomUnit;
           }
           if (randomUnit != null)
@@ -859,13 +859,13 @@ namespace BattleTech
         if (pilot.GUID == guid)
           return pilot;
       }
-      return (Pilot) null;
+      return null;
     }
 
     private bool SetPredefinedContext()
     {
       if (this.predefinedPilot != null)
-        this.sim.Context.SetObject(GameContextObjectTagEnum.TargetMechWarrior, (object) this.predefinedPilot);
+        this.sim.Context.SetObject(GameContextObjectTagEnum.TargetMechWarrior, this.predefinedPilot);
       SimGameEventDef simGameEventDef = this.predefinedEvent; // Event being checked.
       bool needsSecondaryPilot = false;
       bool needsTertiaryPilot = false;
@@ -898,7 +898,7 @@ namespace BattleTech
           switch (additionalObject.Scope)
           {
             case EventScope.SecondaryMech:
-              source.AddRange((IEnumerable<MechDef>) this.sim.ActiveMechs.Values);
+              source.AddRange(this.sim.ActiveMechs.Values);
               Utilities.Shuffle<MechDef>(source);
               using (List<MechDef>.Enumerator enumerator = source.GetEnumerator())
               {
@@ -913,10 +913,10 @@ namespace BattleTech
             // Named pilots come straight from the stored IDs. The continue skips the requirement
             // matching below, which only applies to mechs.
             case EventScope.SecondaryMechWarrior:
-              this.sim.Context.SetObject(GameContextObjectTagEnum.SecondaryMechWarrior, (object) this.GetPredefinedPilotFromID(this.predefinedSecondaryPilotID));
+              this.sim.Context.SetObject(GameContextObjectTagEnum.SecondaryMechWarrior, this.GetPredefinedPilotFromID(this.predefinedSecondaryPilotID));
               continue;
             case EventScope.TertiaryMechWarrior:
-              this.sim.Context.SetObject(GameContextObjectTagEnum.TertiaryMechWarrior, (object) this.GetPredefinedPilotFromID(this.predefinedTertiaryPilotID));
+              this.sim.Context.SetObject(GameContextObjectTagEnum.TertiaryMechWarrior, this.GetPredefinedPilotFromID(this.predefinedTertiaryPilotID));
               continue;
           }
           // First shuffled mech meeting the object's requirements becomes the SecondaryUnit.
@@ -934,7 +934,7 @@ namespace BattleTech
             return false;
           }
           if (additionalObject.Scope == EventScope.SecondaryMech)
-            this.sim.Context.SetObject(GameContextObjectTagEnum.SecondaryUnit, (object) source[chosenIndex]);
+            this.sim.Context.SetObject(GameContextObjectTagEnum.SecondaryUnit, source[chosenIndex]);
         }
       }
       return true;
@@ -985,7 +985,7 @@ namespace BattleTech
           }
           if (chosenIndex < 0)
           {
-            entry.Log(string.Format("Unable to find enough pilots for scope of {0}", (object) additionalObject.Scope));
+            entry.Log(string.Format("Unable to find enough pilots for scope of {0}", additionalObject.Scope));
             return false;
           }
           if (additionalObject.Scope == EventScope.SecondaryMechWarrior)

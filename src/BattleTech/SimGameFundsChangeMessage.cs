@@ -26,12 +26,12 @@ namespace BattleTech
 
         public override string ToJSON()
         {
-            return ZENVORIA.Util.JSONSerializationUtility.ToJSON<SimGameFundsChangeMessage>((SimGameFundsChangeMessage)this);
+            return ZENVORIA.Util.JSONSerializationUtility.ToJSON<SimGameFundsChangeMessage>(this);
         }
 
         public override void FromJSON(string json)
         {
-            ZENVORIA.Util.JSONSerializationUtility.FromJSON<SimGameFundsChangeMessage>((SimGameFundsChangeMessage)this, json);
+            ZENVORIA.Util.JSONSerializationUtility.FromJSON<SimGameFundsChangeMessage>(this, json);
         }
 
         /// <summary>

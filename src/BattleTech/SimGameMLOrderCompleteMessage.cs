@@ -35,12 +35,12 @@ namespace BattleTech
 
         public override string ToJSON()
         {
-            return ZENVORIA.Util.JSONSerializationUtility.ToJSON<SimGameMLOrderCompleteMessage>((SimGameMLOrderCompleteMessage)this);
+            return ZENVORIA.Util.JSONSerializationUtility.ToJSON<SimGameMLOrderCompleteMessage>(this);
         }
 
         public override void FromJSON(string json)
         {
-            ZENVORIA.Util.JSONSerializationUtility.FromJSON<SimGameMLOrderCompleteMessage>((SimGameMLOrderCompleteMessage)this, json);
+            ZENVORIA.Util.JSONSerializationUtility.FromJSON<SimGameMLOrderCompleteMessage>(this, json);
         }
 
         /// <summary>

@@ -30,12 +30,12 @@ namespace BattleTech
 
         public override string ToJSON()
         {
-            return ZENVORIA.Util.JSONSerializationUtility.ToJSON<SimGameMechWarriorPersonnelChangeMessage>((SimGameMechWarriorPersonnelChangeMessage)this);
+            return ZENVORIA.Util.JSONSerializationUtility.ToJSON<SimGameMechWarriorPersonnelChangeMessage>(this);
         }
 
         public override void FromJSON(string json)
         {
-            ZENVORIA.Util.JSONSerializationUtility.FromJSON<SimGameMechWarriorPersonnelChangeMessage>((SimGameMechWarriorPersonnelChangeMessage)this, json);
+            ZENVORIA.Util.JSONSerializationUtility.FromJSON<SimGameMechWarriorPersonnelChangeMessage>(this, json);
         }
 
         /// <summary>

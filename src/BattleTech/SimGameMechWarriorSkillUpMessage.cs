@@ -26,12 +26,12 @@ namespace BattleTech
 
         public override string ToJSON()
         {
-            return ZENVORIA.Util.JSONSerializationUtility.ToJSON<SimGameMechWarriorSkillUpMessage>((SimGameMechWarriorSkillUpMessage)this);
+            return ZENVORIA.Util.JSONSerializationUtility.ToJSON<SimGameMechWarriorSkillUpMessage>(this);
         }
 
         public override void FromJSON(string json)
         {
-            ZENVORIA.Util.JSONSerializationUtility.FromJSON<SimGameMechWarriorSkillUpMessage>((SimGameMechWarriorSkillUpMessage)this, json);
+            ZENVORIA.Util.JSONSerializationUtility.FromJSON<SimGameMechWarriorSkillUpMessage>(this, json);
         }
 
         /// <summary>

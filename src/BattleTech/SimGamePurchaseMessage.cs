@@ -31,7 +31,7 @@ namespace BattleTech
 
     public override string GenerateJSONTemplate()
     {
-      return JSONSerializationUtility.ToJSON<SimGamePurchaseMessage>(new SimGamePurchaseMessage((ShopDefItem) null, 0, SimGamePurchaseMessage.TransactionType.Purchase));
+      return JSONSerializationUtility.ToJSON<SimGamePurchaseMessage>(new SimGamePurchaseMessage(null, 0, SimGamePurchaseMessage.TransactionType.Purchase));
     }
 
     /// <summary>

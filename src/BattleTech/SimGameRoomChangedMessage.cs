@@ -26,12 +26,12 @@ namespace BattleTech
 
         public override string ToJSON()
         {
-            return ZENVORIA.Util.JSONSerializationUtility.ToJSON<SimGameRoomChangedMessage>((SimGameRoomChangedMessage)this);
+            return ZENVORIA.Util.JSONSerializationUtility.ToJSON<SimGameRoomChangedMessage>(this);
         }
 
         public override void FromJSON(string json)
         {
-            ZENVORIA.Util.JSONSerializationUtility.FromJSON<SimGameRoomChangedMessage>((SimGameRoomChangedMessage)this, json);
+            ZENVORIA.Util.JSONSerializationUtility.FromJSON<SimGameRoomChangedMessage>(this, json);
         }
 
         /// <summary>

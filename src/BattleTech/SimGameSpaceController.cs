@@ -256,7 +256,7 @@ namespace BattleTech {
             if ((sim != null)) {
                 SetSystem(sim.Starmap.CurPlanet.System);
             } else {
-                SetSystem((StarSystem) null);
+                SetSystem(null);
             }
         }
 
@@ -618,7 +618,7 @@ namespace BattleTech {
             if (typeFound == true) {
                 Renderer[] renderers = currentPlanet.GetComponentsInChildren<Renderer>();
                 MaterialPropertyBlock propertyBlock = new MaterialPropertyBlock();
-                propertyBlock.SetFloat("_CityLevel", (float) level / 3f);
+                propertyBlock.SetFloat("_CityLevel", level / 3f);
                 propertyBlock.SetColor("_LightsColor", level == 0 ? Color.black : new Color(0.5f, 0.5f, 0.5f, 1f));
                 foreach (Renderer r in renderers) {
                     r.SetPropertyBlock(propertyBlock);

@@ -239,7 +239,7 @@ namespace BattleTech
 
         public bool MeetsRequirements(RequirementDef[] requirements)
         {
-            return requirements == null || requirements.All(r => MeetsRequirements(r, (SimGameReport.ReportEntry)null));
+            return requirements == null || requirements.All(r => MeetsRequirements(r, null));
         }
 
         // ---------------------------------------------------------------- results
@@ -656,7 +656,7 @@ namespace BattleTech
                 }
                 bool numeric = stat.Type == typeof(int) || stat.Type == typeof(float);
                 SimGameStatDescDef.DescriptionType type = stat.set || !numeric ? SimGameStatDescDef.DescriptionType.Set : (SimGameStatDescDef.DescriptionType)Math.Sign(stat.ToSingle());
-                object value = !numeric ? (object)stat.value : (type == SimGameStatDescDef.DescriptionType.Set ? stat.ToSingle() : Math.Abs(stat.ToSingle()));
+                object value = !numeric ? stat.value : (type == SimGameStatDescDef.DescriptionType.Set ? stat.ToSingle() : Math.Abs(stat.ToSingle()));
                 string text = Localize.Strings.T(desc.GetResultString(type, tense), value, duration);
                 entries.Add(new ResultDescriptionEntry(new Localize.Text("{0} {1}", prefix, DataManager.GetTooltipString(stat, text)), context, stat.name));
             }

@@ -28,12 +28,12 @@ namespace BattleTech
 
         public override string ToJSON()
         {
-            return ZENVORIA.Util.JSONSerializationUtility.ToJSON<SimStarSystemChangedMessage>((SimStarSystemChangedMessage)this);
+            return ZENVORIA.Util.JSONSerializationUtility.ToJSON<SimStarSystemChangedMessage>(this);
         }
 
         public override void FromJSON(string json)
         {
-            ZENVORIA.Util.JSONSerializationUtility.FromJSON<SimStarSystemChangedMessage>((SimStarSystemChangedMessage)this, json);
+            ZENVORIA.Util.JSONSerializationUtility.FromJSON<SimStarSystemChangedMessage>(this, json);
         }
 
         /// <summary>

@@ -474,7 +474,7 @@ namespace BattleTech
                 for (var i = 0; i < pixelCount; ++i)
                 {
                     var xCoord = i % texture.width;
-                    var yCoord = Mathf.FloorToInt((float)(i / texture.width)); // intentional integer division
+                    var yCoord = Mathf.FloorToInt(i / texture.width); // intentional integer division
                     SetByteArrayColor(i, texture.GetPixel(xCoord, yCoord));
                 }
             }

@@ -165,7 +165,7 @@ namespace BattleTech
 				return connection;
 			}
 			// The cost is the destination node's own cost, not the cost of this node.
-			cost = (float)starSystemNode.Cost;
+			cost = starSystemNode.Cost;
 			return connection;
 		}
 

@@ -733,7 +733,7 @@ namespace BattleTech
             }
             int value = stat.CurrentValue.Value<int>();
             // Casting to int truncates toward zero: 5 * 1.5f = 7.5, which gives 7.
-            value = (int)((float)value * val);
+            value = (int)(value * val);
             stat.SetValue<int>(value, false);
         }
 
@@ -757,7 +757,7 @@ namespace BattleTech
                 throw new ArgumentException("Int_Divide_Float " + stat.name + "(" + stat.ValueType().ToString() + ") is not of type " + val.GetType().ToString());
             }
             int value = stat.CurrentValue.Value<int>();
-            value = (int)((float)value / val);
+            value = (int)(value / val);
             stat.SetValue<int>(value, false);
         }
 
@@ -781,7 +781,7 @@ namespace BattleTech
                 throw new ArgumentException("Int_Divide_Denom_Float " + stat.name + "(" + stat.ValueType().ToString() + ") is not of type " + val.GetType().ToString());
             }
             int value = stat.CurrentValue.Value<int>();
-            value = (int)(val / (float)value);
+            value = (int)(val / value);
             stat.SetValue<int>(value, false);
         }
 
@@ -838,7 +838,7 @@ namespace BattleTech
                 throw new ArgumentException("Float_Multiply_Int " + stat.name + "(" + stat.ValueType().ToString() + ") is not of type " + val.GetType().ToString());
             }
             float value = stat.CurrentValue.Value<float>();
-            value *= (float)val;
+            value *= val;
             stat.SetValue<float>(value, false);
         }
 
@@ -861,7 +861,7 @@ namespace BattleTech
                 throw new ArgumentException("Float_Divide_Int " + stat.name + "(" + stat.ValueType().ToString() + ") is not of type " + val.GetType().ToString());
             }
             float value = stat.CurrentValue.Value<float>();
-            value /= (float)val;
+            value /= val;
             stat.SetValue<float>(value, false);
         }
 
@@ -884,7 +884,7 @@ namespace BattleTech
                 throw new ArgumentException("Float_Divide_Denom_Int " + stat.name + "(" + stat.ValueType().ToString() + ") is not of type " + val.GetType().ToString());
             }
             float value = stat.CurrentValue.Value<float>();
-            value = (float)val / value;
+            value = val / value;
             stat.SetValue<float>(value, false);
         }
 

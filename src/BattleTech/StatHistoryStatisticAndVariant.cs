@@ -723,7 +723,7 @@ namespace BattleTech
                 return false;
             }
 
-            BitMask bm = new BitMask((int)this.value.Value<int>());
+            BitMask bm = new BitMask(this.value.Value<int>());
             return bm.HasBit(index);
         }
 
@@ -740,7 +740,7 @@ namespace BattleTech
                 return false;
             }
 
-            BitMask bm = new BitMask((int)this.value.Value<int>());
+            BitMask bm = new BitMask(this.value.Value<int>());
             return bm.MatchMask(checkMask);
         }
 

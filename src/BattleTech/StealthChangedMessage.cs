@@ -16,7 +16,7 @@ namespace BattleTech
 		}
 
 		public StealthChangedMessage(string ActorGUID)
-			: base((string)null, ActorGUID)
+			: base(null, ActorGUID)
 		{
 			// -1 stands for "no pip count given", unlike the other constructor, which stores the
 			// caller's value.
@@ -24,7 +24,7 @@ namespace BattleTech
 		}
 
 		public StealthChangedMessage(string ActorGUID, int currentStealthPips)
-			: base((string)null, ActorGUID)
+			: base(null, ActorGUID)
 		{
 			CurrentPips = currentStealthPips;
 		}

@@ -278,7 +278,7 @@ namespace BattleTech
 			// average to (5,0,2).
 			if (count > 1)
 			{
-				averagePosition /= (float)count;
+				averagePosition /= count;
 			}
 			return averagePosition;
 		}
@@ -341,7 +341,7 @@ namespace BattleTech
 				// Each team gets its own spot 9999.9 units out, turned 30 degrees per team index
 				// around the Y axis. Example: index 3 turns 90 degrees, giving (0, 0, -9999.9).
 				// Indices 12 apart share a spot.
-				Quaternion rhs = Quaternion.Euler(0f, 30f * (float)teamIndex, 0f);
+				Quaternion rhs = Quaternion.Euler(0f, 30f * teamIndex, 0f);
 				Vector3 vector = new Vector3(9999.9f, 0f, 0f);
 				return rhs * vector;
 			}
@@ -478,7 +478,7 @@ namespace BattleTech
 			switch (ability.Def.Targeting)
 			{
 			case AbilityDef.TargetingType.CommandInstant:
-				ability.Activate(this, (ICombatant)null);
+				ability.Activate(this, null);
 				break;
 			case AbilityDef.TargetingType.CommandTargetSingleEnemy:
 			{
@@ -939,7 +939,7 @@ namespace BattleTech
 				{
 					total += this.units[i].HealthAsRatio;
 				}
-				total /= (float)this.units.Count;
+				total /= this.units.Count;
 				return total;
 			}
 		}
@@ -981,7 +981,7 @@ namespace BattleTech
 				}
 				// Living guarded units are divided by all units, dead ones included. Example: 2
 				// guarded out of 4 gives 0.5.
-				return (float)guardedCount / (float)this.units.Count;
+				return guardedCount / (float)this.units.Count;
 			}
 		}
 
@@ -1300,7 +1300,7 @@ namespace BattleTech
 				// Only gains are scaled, and losses pass through unchanged. The cast truncates
 				// toward zero. Example: 3 inspired actions with a 0.1 multiplier give 1.3, so +5
 				// becomes 6.
-				amt = (int)((float)amt * this.MoraleMultiplier);
+				amt = (int)(amt * this.MoraleMultiplier);
 			}
 			this.ModifyMorale("", -1, amt);
 		}
@@ -1310,14 +1310,14 @@ namespace BattleTech
 			get
 			{
 				MoraleConstantsDef activeMoraleDef = this.Combat.Constants.GetActiveMoraleDef(this.Combat);
-				return 1f + (float)this.Combat.TurnDirector.NumInspiredActionsTaken * activeMoraleDef.InspirationAccelerationMultiplier;
+				return 1f + this.Combat.TurnDirector.NumInspiredActionsTaken * activeMoraleDef.InspirationAccelerationMultiplier;
 			}
 		}
 
 		public void ModifyMorale(AttackDirector.AttackSequence sequence, int amt)
 		{
 			// Unlike the single-argument overload, this one scales losses as well as gains.
-			amt = (int)((float)amt * this.MoraleMultiplier);
+			amt = (int)(amt * this.MoraleMultiplier);
 			this.ModifyMorale(sequence.id.ToString(), sequence.stackItemUID, amt);
 		}
 

@@ -38,7 +38,7 @@ namespace BattleTech
         {
             get
             {
-                return (IEnumerable<TurretComponentRef>)this.inventory;
+                return this.inventory;
             }
         }
         public TagSet TurretTags { get; private set; }

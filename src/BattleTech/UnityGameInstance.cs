@@ -237,7 +237,7 @@ namespace BattleTech
             systemShutdownHelper.Shutdown();
 
             UnityGameInstance.logger.Log("shutting down steam");
-            UnityEngine.Object.Destroy((UnityEngine.Object)steamManager);
+            UnityEngine.Object.Destroy(steamManager);
             steamManager = null;
 
             UnityGameInstance.logger.Log("quiting application");

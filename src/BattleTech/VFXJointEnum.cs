@@ -6,13 +6,13 @@ namespace BattleTech
     /// </summary>
     public enum VFXJointEnum
     {
-        Head = (int)ChassisLocations.Head,
-        LeftArm = (int)ChassisLocations.LeftArm,
-        LeftTorso = (int)ChassisLocations.LeftTorso,
-        Torso = (int)ChassisLocations.CenterTorso,
-        RightTorso = (int)ChassisLocations.RightTorso,
-        RightArm = (int)ChassisLocations.RightArm,
-        LeftLeg = (int)ChassisLocations.LeftLeg,
-        RightLeg = (int)ChassisLocations.RightLeg,
+        Head = ChassisLocations.Head,
+        LeftArm = ChassisLocations.LeftArm,
+        LeftTorso = ChassisLocations.LeftTorso,
+        Torso = ChassisLocations.CenterTorso,
+        RightTorso = ChassisLocations.RightTorso,
+        RightArm = ChassisLocations.RightArm,
+        LeftLeg = ChassisLocations.LeftLeg,
+        RightLeg = ChassisLocations.RightLeg,
     }
 }

@@ -67,7 +67,7 @@ namespace BattleTech {
         }
 
         public override string ToString() {
-            return string.Format("[ChassisDef: Description={0}, Identifier={1}", (object)this.Description, (object)this.PrefabIdentifier);
+            return string.Format("[ChassisDef: Description={0}, Identifier={1}", this.Description, this.PrefabIdentifier);
         }
 
         public VehicleLocationDef Front {

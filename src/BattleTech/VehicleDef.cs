@@ -32,7 +32,7 @@ namespace BattleTech {
         public VehicleComponentRef imaginaryLaserWeaponRef;
         public IEnumerable<VehicleComponentRef> Inventory {
             get {
-                return (IEnumerable<VehicleComponentRef>)this.inventory;
+                return this.inventory;
             }
         }
 
@@ -390,7 +390,7 @@ namespace BattleTech {
             // The flag is set even when the chassis did not resolve. That case is only logged.
             this.InitializedFromSave = true;
             if (this.Chassis == null) {
-                UnityEngine.Debug.LogError(string.Format("Vehicle Chassis is NULL after INIT FROM SAVE using ID {0}", (object)this.ChassisID));
+                UnityEngine.Debug.LogError(string.Format("Vehicle Chassis is NULL after INIT FROM SAVE using ID {0}", this.ChassisID));
             }
         }
         public override void Hydrate(SerializableReferenceContainer references) {

@@ -442,7 +442,7 @@ namespace BattleTech
             statCollection.AddStatistic<float>("ShortRange", weaponDef.ShortRange);
             statCollection.AddStatistic<float>("MediumRange", weaponDef.MediumRange);
             statCollection.AddStatistic<float>("LongRange", weaponDef.LongRange);
-            statCollection.AddStatistic<float>("HeatGenerated", (float)weaponDef.HeatGenerated);
+            statCollection.AddStatistic<float>("HeatGenerated", weaponDef.HeatGenerated);
             statCollection.AddStatistic<float>("HeatDamageModifier", weaponDef.HeatDamage);
             statCollection.AddStatistic<float>("StructureDamage", weaponDef.StructureDamage);
             statCollection.AddStatistic<float>("CriticalChanceMultiplier", weaponDef.CriticalChanceMultiplier);

@@ -90,7 +90,7 @@ namespace BattleTech
         {
             float cost = this.GetCost();
             float mechTechSkill = UnityGameInstance.BattleTechGame.Simulation.MechTechSkill;
-            return (int)UnityEngine.Mathf.CeilToInt(cost / mechTechSkill);
+            return UnityEngine.Mathf.CeilToInt(cost / mechTechSkill);
         }
 
         public void SetMechDef(MechDef def)

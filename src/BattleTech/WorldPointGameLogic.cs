@@ -81,7 +81,7 @@ namespace BattleTech
             {
                 result += pointList[i].Position;
             }
-            result /= (float)pointList.Count;
+            result /= pointList.Count;
             // Only x and z of the mean matter; y is replaced by terrain height. For (0,5,0) and
             // (10,7,4) the mean is (5,6,2), then y becomes the terrain height at x=5, z=2.
             result.y = Terrain.activeTerrain.SampleHeight(result);

@@ -144,7 +144,7 @@ namespace BattleTech
         /// </summary>
         public float GetDialogueTime()
         {
-            return ((float) this.words.Length / 5.0f) * GetSecondsPerWord();
+            return (this.words.Length / 5.0f) * GetSecondsPerWord();
         }
 
         #endregion

@@ -271,8 +271,8 @@ namespace BattleTech.BinkMedia
                     this.info = new Bink.Info();
                     Bink.GetInfo(this.bink, ref info);
 
-                    binkw = (float)info.Width;
-                    binkh = (float)info.Height;
+                    binkw = info.Width;
+                    binkh = info.Height;
 
                     Bink.Loop(this.bink, (uint)loopCount);
                 }

@@ -98,13 +98,13 @@ namespace BattleTech.Data
                     failed(string.Format("No AssetBundleManager to load {0} of type {1}", id, type));
                     return;
                 }
-                this.AssetBundleManager.RequestAsset<UnityEngine.Object>(type, id, asset => keep(isAsset ? (object)asset : TextOf(type, asset as TextAsset)));
+                this.AssetBundleManager.RequestAsset<UnityEngine.Object>(type, id, asset => keep(isAsset ? asset : TextOf(type, asset as TextAsset)));
                 return;
             }
             if (entry.IsResourcesAsset)
             {
                 UnityEngine.Object asset = Resources.Load(entry.ResourcesLoadPath, assetType);
-                keep(isAsset ? (object)asset : TextOf(type, asset as TextAsset));
+                keep(isAsset ? asset : TextOf(type, asset as TextAsset));
                 return;
             }
             keep(this.ReadFile(type, id, entry.FilePath));
@@ -117,7 +117,7 @@ namespace BattleTech.Data
             {
                 return null;
             }
-            return binaryTypes.Contains(type) ? (object)asset.bytes : asset.text;
+            return binaryTypes.Contains(type) ? asset.bytes : asset.text;
         }
 
         /// <summary>A file's contents as the resource: text for defs, an image or asset otherwise.</summary>
@@ -159,7 +159,7 @@ namespace BattleTech.Data
                 logger.LogError(string.Format("{0} of type {1} can't be read from a plain file", id, type));
                 return null;
             }
-            return binaryTypes.Contains(type) ? (object)File.ReadAllBytes(path) : File.ReadAllText(path);
+            return binaryTypes.Contains(type) ? File.ReadAllBytes(path) : File.ReadAllText(path);
         }
 
         /// <summary>Turns loaded text or bytes into the stored resource: a def for def types, else the text.</summary>

@@ -47,13 +47,13 @@ namespace BattleTech.Designed
             if (objectiveSucceeded.ObjectiveGuid != this.escortObjectiveGuid) 
                 return;
             
-            logger.Log((object) $"Escort completed. Activating defend objective.");
+            logger.Log($"Escort completed. Activating defend objective.");
             
             // Signals are enqueued rather than handled immediately, defend first, then destroy. A
             // second success with the escort GUID would enqueue both again, because nothing here
             // records that they were sent.
-            EncounterLayerParent.EnqueueLoadAwareMessage((MessageCenterMessage) new SignalGameLogic(this.defendUnitChunkGuid, SignalType.Activate));
-            EncounterLayerParent.EnqueueLoadAwareMessage((MessageCenterMessage) new SignalGameLogic(this.destroyXUnitChunkGuid, SignalType.Activate));
+            EncounterLayerParent.EnqueueLoadAwareMessage(new SignalGameLogic(this.defendUnitChunkGuid, SignalType.Activate));
+            EncounterLayerParent.EnqueueLoadAwareMessage(new SignalGameLogic(this.destroyXUnitChunkGuid, SignalType.Activate));
         }
 
         public override List<EncounterObjectValidationEntry> Validate(Dictionary<string, EncounterObjectGameLogic> encounterObjectDict)
@@ -61,11 +61,11 @@ namespace BattleTech.Designed
             List<EncounterObjectValidationEntry> objectValidationEntries = base.Validate(encounterObjectDict);
             
             objectValidationEntries.AddRange(
-                (IEnumerable<EncounterObjectValidationEntry>) this.escortChunk.Validate(encounterObjectDict, (EncounterObjectGameLogic) this, this.DisplayName, "escortChunk"));
+                this.escortChunk.Validate(encounterObjectDict, this, this.DisplayName, "escortChunk"));
             objectValidationEntries.AddRange(
-                (IEnumerable<EncounterObjectValidationEntry>) this.defendXUnitsChunk.Validate(encounterObjectDict, (EncounterObjectGameLogic) this, this.DisplayName, "defendXUnitsChunk"));
+                this.defendXUnitsChunk.Validate(encounterObjectDict, this, this.DisplayName, "defendXUnitsChunk"));
             objectValidationEntries.AddRange(
-                (IEnumerable<EncounterObjectValidationEntry>) this.destroyXUnitsChunk.Validate(encounterObjectDict, (EncounterObjectGameLogic) this, this.DisplayName, "destroyXUnitsChunk"));
+                this.destroyXUnitsChunk.Validate(encounterObjectDict, this, this.DisplayName, "destroyXUnitsChunk"));
             
             return objectValidationEntries;
         }

@@ -86,7 +86,7 @@ namespace BattleTech.Designed {
             progressText.Replace( "[numberOfUnitsToEscort]", this.numberOfUnitsToEscort.ToString() );
             // Float division gives the fraction: 3 of 4 escorted shows as 75 %. Validate demands
             // numberOfUnitsToEscort of at least 1.
-            progressText.Replace( "[percentageComplete]", ((float)this.unitsEscortedSoFar / (float)this.numberOfUnitsToEscort).ToString( "P0", CultureInfo.InvariantCulture ) );
+            progressText.Replace( "[percentageComplete]", (this.unitsEscortedSoFar / (float)this.numberOfUnitsToEscort).ToString( "P0", CultureInfo.InvariantCulture ) );
             return progressText;
         }
 

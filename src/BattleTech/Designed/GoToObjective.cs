@@ -100,7 +100,7 @@ namespace BattleTech.Designed {
 			progressText.Replace( "[escortUnitsRemaining]", this.escortUnitsRemaining.ToString() );
 			progressText.Replace( "[numberOfUnitsForSuccess]", this.numberOfUnitsForSuccess.ToString() );
 			// Float division gives the fraction: 2 of 4 units in the region shows as 50 %.
-			progressText.Replace( "[percentageComplete]", ((float)this.unitsEscortedSoFar / (float)this.numberOfUnitsForSuccess).ToString( "P0", CultureInfo.InvariantCulture ) );
+			progressText.Replace( "[percentageComplete]", (this.unitsEscortedSoFar / (float)this.numberOfUnitsForSuccess).ToString( "P0", CultureInfo.InvariantCulture ) );
 			return progressText;
 		}
 

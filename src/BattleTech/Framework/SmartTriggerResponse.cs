@@ -35,10 +35,10 @@ namespace BattleTech.Framework {
         /// </summary>
         private void OnMessage(MessageCenterMessage message) {
             if (this.Evaluate(message)) {
-                SmartTriggerResponse.logger.Log((object)string.Format("{0} - Conditional passed, sending {1} transmission(s) and firing {2} result(s)", this.designName, this.transmissionList.Count, this.resultList.Count));
+                SmartTriggerResponse.logger.Log(string.Format("{0} - Conditional passed, sending {1} transmission(s) and firing {2} result(s)", this.designName, this.transmissionList.Count, this.resultList.Count));
                 this.triggered = true;
                 if (this.onlyTriggerOnce) {
-                    SmartTriggerResponse.logger.Log((object)string.Format("{0} - Only triggering once.", this.designName));
+                    SmartTriggerResponse.logger.Log(string.Format("{0} - Only triggering once.", this.designName));
                     this.messageMemory.RemoveSubscription(this.inputMessage, this.OnMessage);
                 }
                 this.Transmit(message, SignalType.Activate, this.designName);
@@ -59,7 +59,7 @@ namespace BattleTech.Framework {
                 }
             } catch (Exception ex) {
                 // Logs which response failed, then rethrows so the error still reaches the caller.
-                SmartTriggerResponse.logger.LogError((object)string.Format("SmartTrigger [{0}] caught an exception while trying to evaluate.", this.designName));
+                SmartTriggerResponse.logger.LogError(string.Format("SmartTrigger [{0}] caught an exception while trying to evaluate.", this.designName));
                 SmartTriggerResponse.logger.LogException(ex);
                 throw;
             }

@@ -118,7 +118,7 @@ namespace BattleTech.Framework {
 
         public virtual void Transmit(MessageCenterMessage message, SignalType originalSignalType, string transmittingName) {
             // Signals are sent before results fire, each list in its own order.
-            TriggerResponse.logger.Log((object)("Transmitting " + this.designName + " from " + message.MessageType));
+            TriggerResponse.logger.Log("Transmitting " + this.designName + " from " + message.MessageType);
             if (this.transmissionList != null) {
                 this.transmissionList.Transmit(originalSignalType, transmittingName);
             }

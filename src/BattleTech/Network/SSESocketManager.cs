@@ -29,7 +29,7 @@ namespace BattleTech.Network
       BattleTech.Network.Services.ServicesServerPool serverPool)
     {
       this._messageCenter = messageCenter;
-      this._socketPipeline = (BattleTech.Network.Services.Pipeline.IPipeline) new HTTPPipeline("SSE API Pipeline", serverPool);
+      this._socketPipeline = new HTTPPipeline("SSE API Pipeline", serverPool);
       // Auth is enabled on the pipeline before any socket is created, so every socket built on it
       // gets it.
       BattleTechAuth.Enable(this._socketPipeline);
@@ -47,7 +47,7 @@ namespace BattleTech.Network
     {
       SSESocket sseSocket = new SSESocket(this.CreateUniqueIdentifier(), this._socketPipeline);
       this._runningSockets.Add(sseSocket);
-      return (IManagedSocketEndpoint) sseSocket;
+      return sseSocket;
     }
 
     private string CreateUniqueIdentifier()
@@ -62,22 +62,22 @@ namespace BattleTech.Network
 
     private void SseOnOnStateChanged(EventSource eventSource, States oldState, States newState)
     {
-      UnityEngine.Debug.Log((object) string.Format("State Changed {0} => {1}", (object) oldState, (object) newState));
+      UnityEngine.Debug.Log(string.Format("State Changed {0} => {1}", oldState, newState));
     }
 
     private void SseOnOnClosed(EventSource eventSource)
     {
-      UnityEngine.Debug.Log((object) "SSE Closed...");
+      UnityEngine.Debug.Log("SSE Closed...");
     }
 
     private void SseOnOnMessage(EventSource eventSource, Message message)
     {
-      UnityEngine.Debug.Log((object) ("SSE Message Received: " + message.Data));
+      UnityEngine.Debug.Log("SSE Message Received: " + message.Data);
     }
 
     private void SseOnOnOpen(EventSource eventSource)
     {
-      UnityEngine.Debug.Log((object) "SSE Opened...");
+      UnityEngine.Debug.Log("SSE Opened...");
     }
 
     private void OnGetBattleTechserversResult(GetBattleTechServersResult response)
@@ -87,7 +87,7 @@ namespace BattleTech.Network
         return;
       // First throws on an empty server list.
       ServicesServerInfo infoFromSorter = response.Servers.First<ServicesServerInfo>();
-      this._sse = new ServiceStackEventSource(this._messageCenter, new Uri(string.Format("http{2}://{0}:{1}/event-stream", (object) infoFromSorter.Hostname, (object) infoFromSorter.Port, infoFromSorter.IsSecure ? (object) "s" : (object) string.Empty)));
+      this._sse = new ServiceStackEventSource(this._messageCenter, new Uri(string.Format("http{2}://{0}:{1}/event-stream", infoFromSorter.Hostname, infoFromSorter.Port, infoFromSorter.IsSecure ? "s" : string.Empty)));
       this._sse.OnOpen += new OnGeneralEventDelegate(this.SseOnOnOpen);
       this._sse.OnMessage += new OnMessageDelegate(this.SseOnOnMessage);
       this._sse.OnClosed += new OnGeneralEventDelegate(this.SseOnOnClosed);

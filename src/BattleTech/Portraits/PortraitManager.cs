@@ -1190,7 +1190,7 @@ namespace BattleTech.Portraits
         public ICollection<string> Keys => renderResults.Keys;
 
         public ICollection<RenderedPortraitResult> Values =>
-            (ICollection<RenderedPortraitResult>) renderResults.Values;
+            renderResults.Values;
 
         public int Count => renderResults.Count;
         public bool IsReadOnly => ((ICollection<KeyValuePair<string, RenderedPortraitResult>>) renderResults).IsReadOnly;

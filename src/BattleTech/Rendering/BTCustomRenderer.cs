@@ -1127,7 +1127,7 @@ namespace BattleTech.Rendering
             Shader.SetGlobalVectorArray("_BT_WindZonePos", zonePositions);
             Shader.SetGlobalVectorArray("_BT_WindZoneProps", zoneProps);
             // Sent as a float alongside the two vector arrays.
-            Shader.SetGlobalFloat("_BT_WindZoneCount", (float)BTWindZone.BTWindZoneController.NumZones);
+            Shader.SetGlobalFloat("_BT_WindZoneCount", BTWindZone.BTWindZoneController.NumZones);
         }
 
         public void SetSHCoefficients()

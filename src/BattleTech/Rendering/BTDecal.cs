@@ -263,8 +263,8 @@ namespace BattleTech.Rendering
 			// keyword.
 			if (decalMaterial != null && decalMaterial.IsKeywordEnabled("_TEXTURE_SHEET"))
 			{
-				decalPropertyBlock.SetFloat(Uniforms._SheetXCoord, (float)sheetXCoord);
-				decalPropertyBlock.SetFloat(Uniforms._SheetYCoord, (float)sheetYCoord);
+				decalPropertyBlock.SetFloat(Uniforms._SheetXCoord, sheetXCoord);
+				decalPropertyBlock.SetFloat(Uniforms._SheetYCoord, sheetYCoord);
 			}
 		}
 

@@ -772,14 +772,14 @@ namespace BattleTech.Rendering
 				// Tile counts across the screen: a 1920 wide target with a 64 wide noise texture
 				// gives 30 repeats. The same values go to the material and to global shaders.
 				postProcessMaterial.SetVector(Uniforms._DitheringCoords, new Vector4(
-					(float)source.width / (float)noiseTexture.width,
-					(float)source.height / (float)noiseTexture.height,
+					source.width / (float)noiseTexture.width,
+					source.height / (float)noiseTexture.height,
 					rndOffsetX, rndOffsetY));
 
 				Shader.SetGlobalTexture(Uniforms._DitheringTex, noiseTexture);
 				Shader.SetGlobalVector(Uniforms._DitheringCoords, new Vector4(
-					(float)source.width / (float)noiseTexture.width,
-					(float)source.height / (float)noiseTexture.height,
+					source.width / (float)noiseTexture.width,
+					source.height / (float)noiseTexture.height,
 					rndOffsetX, rndOffsetY));
 
 			Shader.EnableKeyword("_BT_EXPOSURE");

@@ -111,7 +111,7 @@ namespace BattleTech.Rendering
             // ReadPixels copies from RenderTexture.active, so the target must be set first. Apply
             // uploads the pixels before encoding.
             RenderTexture.active = screenshotRT;
-            screenshotTex.ReadPixels(new Rect(0f, 0f, (float)screenshotTex.width, (float)screenshotTex.height), 0, 0);
+            screenshotTex.ReadPixels(new Rect(0f, 0f, screenshotTex.width, screenshotTex.height), 0, 0);
             screenshotTex.Apply();
 
             // Restores screen output. Otherwise the camera keeps rendering into a released

@@ -215,7 +215,7 @@ namespace BattleTech.Rendering
 			// Raw depth lets the filter shader read depth values instead of comparison results.
 			sunlightCommandBuffer.SetShadowSamplingMode (BuiltinRenderTextureType.CurrentActive, ShadowSamplingMode.RawDepth);
 			sunlightCommandBuffer.SetGlobalTexture ("_DirShadowmap", BuiltinRenderTextureType.CurrentActive);
-			sunlightCommandBuffer.Blit ((Texture)null, Uniforms._shTemp0, shadowFilterMaterial, 0);
+			sunlightCommandBuffer.Blit (null, Uniforms._shTemp0, shadowFilterMaterial, 0);
 			sunlightCommandBuffer.Blit (Uniforms._shTemp0, sunlightShadow, shadowFilterMaterial, 1);
 			sunlightCommandBuffer.ReleaseTemporaryRT (Uniforms._shTemp0);
 

@@ -39,8 +39,8 @@ namespace BattleTech.Rendering {
         }
 
         private void SetRT(RenderTexture source) {
-            int width = Mathf.CeilToInt(((float)(source.width)) / tileSize);
-            int height = Mathf.CeilToInt(((float)(source.height)) / tileSize);
+            int width = Mathf.CeilToInt((source.width) / tileSize);
+            int height = Mathf.CeilToInt((source.height) / tileSize);
             // Recreated when the source size changes, the texture is lost, or random write is off.
             // Compute writes need random write, and it must be set before the texture is created.
             if (downsampleRT == null ||

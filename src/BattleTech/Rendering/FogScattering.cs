@@ -548,7 +548,7 @@ namespace BattleTech.Rendering
                 if (quality == 2) {
                     return resolutionDepth;
                 } else if (quality == 1) {
-                    return Mathf.CeilToInt((float)resolutionDepth / 1.5f);
+                    return Mathf.CeilToInt(resolutionDepth / 1.5f);
                 }
                 return resolutionDepth / 2;
             }

@@ -74,7 +74,7 @@ namespace BattleTech.Rendering
         /// </summary>
         private static float TranslateToWorld(int i, int res, int bounds, bool half)
         {
-            float pos = (((float)i / (float)res));
+            float pos = ((i / (float)res));
             if (half == false)
             {
                 pos = (pos * 2f) - 1f;

@@ -102,7 +102,7 @@ namespace BattleTech.Rendering
             MaterialPropertyBlock pblock = new MaterialPropertyBlock();
             // City level is population over 3, so pop 3 gives 1.0 and pop 1 about 0.33. Pop 0 also
             // turns the lights colour black.
-            pblock.SetFloat("_CityLevel", ((float) pop) / 3f);
+            pblock.SetFloat("_CityLevel", pop / 3f);
             pblock.SetColor("_LightsColor", pop == 0 ? Color.black : new Color(0.5f, 0.5f, 0.5f, 1f));
             for (int i = 0; i < planetRenders.Length; i++)
             {

@@ -405,7 +405,7 @@ namespace BattleTech.Rendering
 
             // Caps the frame rate to the display refresh rate, e.g. 144 Hz gives 144 fps.
             // OnDisable lifts the cap.
-            Application.targetFrameRate = Mathf.CeilToInt((float)Screen.currentResolution.refreshRate);
+            Application.targetFrameRate = Mathf.CeilToInt(Screen.currentResolution.refreshRate);
         }
     }
 }

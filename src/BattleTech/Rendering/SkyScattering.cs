@@ -547,8 +547,8 @@ namespace BattleTech.Rendering {
                 for (int yDistance = 0; yDistance < lutHeight; yDistance++) {
                     // Dividing by lutWidth - 1 puts both ends of the range on texels. With 32
                     // texels, xAngle 0 gives 0 and xAngle 31 gives PI.
-                    float theta = (xAngle / ((float)lutWidth - 1f)) * Mathf.PI;
-                    float y = yDistance / ((float)lutHeight - 1f);
+                    float theta = (xAngle / (lutWidth - 1f)) * Mathf.PI;
+                    float y = yDistance / (lutHeight - 1f);
                     // The view axis is flipped. Row 0 gets delta = PI, which is straight down. The
                     // last row gets 0, which is straight up.
                     y = 1f - y;
@@ -585,14 +585,14 @@ namespace BattleTech.Rendering {
         /// </summary>
         private void GenerateTransmittanceLUT(float h) {
             for (int width = 0; width < transLUTWidth; ++width) {
-                float theta = (width / ((float)transLUTWidth - 1f)) * Mathf.PI;
+                float theta = (width / (transLUTWidth - 1f)) * Mathf.PI;
 
                 Vector2 camera_pos = new Vector2(Mathf.Sin(theta), Mathf.Cos(theta));
 
                 Vector2 start_pos = new Vector2(0f, h + skySettings.planetRadius);
                 bool behindPlanet = false;
                 Vector2 outsideHit1, outsideHit2;
-                Vector2 farPoint = start_pos + (camera_pos.normalized * (float)(skySettings.planetRadius + skySettings.atmosphereHeight));
+                Vector2 farPoint = start_pos + (camera_pos.normalized * (skySettings.planetRadius + skySettings.atmosphereHeight));
                 FindLineCircleIntersections(0f, 0f, skySettings.planetRadius + skySettings.atmosphereHeight, start_pos, farPoint, out outsideHit1, out outsideHit2);
                 if (Vector2.Dot(camera_pos.normalized, outsideHit1.normalized) > 0f) {
                     farPoint = outsideHit1;

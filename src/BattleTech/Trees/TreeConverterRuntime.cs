@@ -59,7 +59,7 @@ namespace BattleTech.Trees {
                     continue;
                 }
 
-                proxyTreeInstances[ i ] = Instantiate( treePrototypes[ i ].prefab ) as GameObject;
+                proxyTreeInstances[ i ] = Instantiate( treePrototypes[ i ].prefab );
                 proxyTreeInstances[ i ].hideFlags = HideFlags.DontSave;
             }
             float endTime1 = Time.realtimeSinceStartup;
@@ -92,7 +92,7 @@ namespace BattleTech.Trees {
                 if (proxyTreeInstances[ treeIndex ] == null) {
                     continue;
                 }
-                GameObject prefabInstance = Instantiate(proxyTreeInstances[ treeIndex ]) as GameObject;
+                GameObject prefabInstance = Instantiate(proxyTreeInstances[ treeIndex ]);
                     
                 // place & parent it
                 prefabInstance.transform.position = tiPos;

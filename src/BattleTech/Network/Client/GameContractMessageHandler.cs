@@ -72,14 +72,14 @@ namespace BattleTech.Network.Client
                 // The visible callback is registered before ShowUntil. The launch then runs once
                 // the curtain covers the screen, and the curtain stays up until the interstitial
                 // level reports loaded.
-                LoadingCurtain.ExecuteWhenVisible((Action)(() =>
+                LoadingCurtain.ExecuteWhenVisible(() =>
                 {
                     logger.Log("[GameContractModule] loading curtain visible");
                     // TeamGUID is read when the callback runs, not when the message arrives.
                     LaunchContract(contractMessage.Contract, contractMessage.ContractOverrideId, _networkGameInstance.ActiveSession.TeamGUID);
-                }));
+                });
                 logger.Log("[GameContractModule] showing loading curtain");
-                LoadingCurtain.ShowUntil((Func<bool>)(() => LevelLoader.InterstitialLoaded), false, GameTipManager.GameTipType.General, 0f);
+                LoadingCurtain.ShowUntil(() => LevelLoader.InterstitialLoaded, false, GameTipManager.GameTipType.General, 0f);
             }
             else if (contractMessage.ContractType == ContractMessageType.GameUpdate)
             {

@@ -306,7 +306,7 @@ namespace BattleTech.Network.Server
                 PasswordLocked = !String.IsNullOrEmpty(this.Configuration.PasswordHash),
                 LobbyId = Configuration.LobbyId,
                 PlayerCount = (byte)_sessionManager.GetSessions().Length,
-                MaxPlayerCount = (byte) 2,
+                MaxPlayerCount = 2,
                 HostPlayerId = SessionState.HostPlayerID,
                 ServerVersion = VersionInfo.ProductVersion,
                 MapName = (SessionState.LobbySettings == null || SessionState.LobbySettings.Map == null || SessionState.LobbySettings.Map.Map == null) ? "Unassigned" : SessionState.LobbySettings.Map.Map.FriendlyName,

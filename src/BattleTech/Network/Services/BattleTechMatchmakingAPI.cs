@@ -174,7 +174,7 @@ namespace BattleTech.Network.Services
 							StockMechsOnly = r.Next(0, 2) > 0,
 							RequiresFullLance = r.Next(0, 2) > 0,
 							PasswordLocked = r.Next(0, 2) > 0,
-							MaxPlayerCount = (byte)2,
+							MaxPlayerCount = 2,
 							PlayerCount = (byte)r.Next(1, 3),
 						};
 						randomGames.Add(nwg);

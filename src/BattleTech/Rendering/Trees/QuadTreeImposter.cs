@@ -170,7 +170,7 @@ namespace BattleTech.Rendering.Trees {
                 commandBuf.DrawMesh(imposterGenerateMesh, Matrix4x4.TRS(new Vector3(orthoSize * camPosition, 0, 0), Quaternion.Euler(0, angle, 0), scale),
                     imposterGenerateMaterial, 0, shaderPass);
                 // Each cell turns the mesh another 22.5 degrees.
-                angle -= (360.0f / (float)numAngles);
+                angle -= (360.0f / numAngles);
                 //moves the camera further away for every angle
                 camPosition += 2;
             }

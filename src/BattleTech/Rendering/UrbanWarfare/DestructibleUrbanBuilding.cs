@@ -637,7 +637,7 @@ namespace BattleTech.Rendering.UrbanWarfare
 
                 // Length is the number of rows divided by fps. For example, 90 rows at 30 fps
                 // gives 3 seconds. It is -1 without a position texture.
-                return (float)texPosition.height / (float)fps;
+                return texPosition.height / (float)fps;
             }
         }
 
@@ -1542,7 +1542,7 @@ namespace BattleTech.Rendering.UrbanWarfare
 
             // A size of zero, or a size past the array, falls back to the first entry and logs an
             // error.
-            if ((int)bSize == 0)
+            if (bSize == 0)
             {
                 rubbleName = rubbleChoices[0];
                 Debug.LogError(string.Format("Building size for {0} is not set, defaulting to {1}", gameObject.name, rubbleName));

@@ -67,31 +67,31 @@ namespace BattleTech.Rendering.UrbanWarfare
             // spec, 2 normal, 3 occlusion, 4 height. This matches the 0..4 range of debugPass.
             if (albedoRT != null)
             {
-                Shader.SetGlobalInt("_Pass", (int)0);
+                Shader.SetGlobalInt("_Pass", 0);
                 Graphics.Blit(source, albedoRT, material, 0);
             }
 
             if (specRT != null)
             {
-                Shader.SetGlobalInt("_Pass", (int)1);
+                Shader.SetGlobalInt("_Pass", 1);
                 Graphics.Blit(source, specRT, material, 0);
             }
 
             if (normalRT != null)
             {
-                Shader.SetGlobalInt("_Pass", (int)2);
+                Shader.SetGlobalInt("_Pass", 2);
                 Graphics.Blit(source, normalRT, material, 0);
             }
 
             if (occlusionRT != null)
             {
-                Shader.SetGlobalInt("_Pass", (int)3);
+                Shader.SetGlobalInt("_Pass", 3);
                 Graphics.Blit(source, occlusionRT, material, 0);
             }
 
             if (heightRT != null)
             {
-                Shader.SetGlobalInt("_Pass", (int)4);
+                Shader.SetGlobalInt("_Pass", 4);
                 Graphics.Blit(source, heightRT, material, 0);
             }
 

@@ -595,7 +595,7 @@ namespace BattleTech.Save.SaveGameStructure
             bool instanceStillHasSlots = instanceForSlot.HasSlots();
             if (instanceStillHasSlots == false)
             {
-                Delete((InstanceModel)instanceForSlot);
+                Delete(instanceForSlot);
                 return;
             }
 

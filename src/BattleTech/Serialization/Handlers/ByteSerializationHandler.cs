@@ -29,7 +29,7 @@ namespace BattleTech.Serialization.Handlers
             if (bytes.Length > 0)
             {
                 var type = contractField.InstanceMemberType;
-                object value = type == typeof(byte) || type == typeof(byte?) ? (object)bytes[0] : bytes.ToByteArray();
+                object value = type == typeof(byte) || type == typeof(byte?) ? bytes[0] : bytes.ToByteArray();
                 contractField.InstanceSetter(ref instance, value);
             }
             return DeserializedClassResult.CreateSuccess();

@@ -32,7 +32,7 @@ namespace BattleTech.Serialization.Handlers
 
         public bool Serialize(ProtobufSerialization serializer, DataContractFieldPair contractField, object dataObject, object fieldValue, List<object> processedReferences)
         {
-            object value = contractField.ContractMemberType == typeof(int) ? (object)(int)Convert.ToInt64(fieldValue) : ToEnumMember(fieldValue);
+            object value = contractField.ContractMemberType == typeof(int) ? (int)Convert.ToInt64(fieldValue) : ToEnumMember(fieldValue);
             contractField.ContractSetter(ref dataObject, value);
             return true;
         }
@@ -78,7 +78,7 @@ namespace BattleTech.Serialization.Handlers
                 var mapping = classResolver.ClassMappingTable.FirstOrDefault(c => c.ID == enumMember.EnumType && c.ClassType != null && c.ClassType.IsEnum);
                 type = mapping != null ? mapping.ClassType : null;
             }
-            return type != null ? Enum.ToObject(type, enumMember.Value) : (object)enumMember.Value;
+            return type != null ? Enum.ToObject(type, enumMember.Value) : enumMember.Value;
         }
     }
 }
