@@ -908,11 +908,11 @@ public class AIUtil
         // point, both ends included. A 100 gap with width 30 gives 3 steps and 4 samples, each
         // snapped to the grid.
         int stepCount = Mathf.FloorToInt((farthestPoint - closestPoint).magnitude / unit.Combat.HexGrid.HexWidth);
-        Vector3 stepVector = (farthestPoint - closestPoint) / (float)stepCount;
+        Vector3 stepVector = (farthestPoint - closestPoint) / stepCount;
         float maxDamage = 0f;
         for (int i = 0; i <= stepCount; i++)
         {
-            Vector3 samplePoint = closestPoint + stepVector * (float)i;
+            Vector3 samplePoint = closestPoint + stepVector * i;
             Vector3 gridPoint = unit.Combat.HexGrid.GetClosestPointOnGrid(samplePoint);
             maxDamage = Mathf.Max(CalcExpectedDamageToHostileAtPoints(unit, gridPoint, target, target.CurrentPosition, isInspired, ignoreHitChance, accurateWeaponDmg), maxDamage);
         }

@@ -366,8 +366,8 @@ public class DestructibleObject : MonoBehaviour
         {
             // Resolved lazily from the active terrain and then cached. It stays null while no
             // terrain is active.
-            if ((UnityEngine.Object) _destructionConstantsComponent == (UnityEngine.Object)null 
-                && (UnityEngine.Object) Terrain.activeTerrain != (UnityEngine.Object)null)
+            if (_destructionConstantsComponent == null 
+                && Terrain.activeTerrain != null)
             {
                 _destructionConstantsComponent = Terrain.activeTerrain.GetComponent<DestructionConstants>();
             }
@@ -669,14 +669,14 @@ public class DestructibleObject : MonoBehaviour
             destroyedDecalParent.transform.rotation = gameObject.transform.rotation;
             destroyedDecalParent.transform.SetParent(destructionParent.transform, true);
 
-            if (gameObject.transform.parent != (UnityEngine.Object)null)
+            if (gameObject.transform.parent != null)
             {
                 destructionParent.transform.SetParent(gameObject.transform.parent, true);
                 destructionParent.transform.localScale = Vector3.one;
             }
             else
             {
-                Debug.LogWarning((object)("Destructible Object has no parent! " + gameObject.name));
+                Debug.LogWarning("Destructible Object has no parent! " + gameObject.name);
             }
         }
     }
@@ -728,12 +728,12 @@ public class DestructibleObject : MonoBehaviour
         Transform[] children = obj.GetComponentsInChildren<Transform>();
         if (children.Length == 0)
         {
-            Debug.LogWarning((object)("Vehicle " + obj.name + " has no children!"), (UnityEngine.Object)obj);
+            Debug.LogWarning("Vehicle " + obj.name + " has no children!", obj);
             return false;
         }
         
         DestructibleObject destructibleObject = obj.GetComponent<DestructibleObject>();
-        if (destructibleObject == (UnityEngine.Object)null)
+        if (destructibleObject == null)
         {
             destructibleObject = obj.AddComponent<DestructibleObject>();
         }
@@ -756,7 +756,7 @@ public class DestructibleObject : MonoBehaviour
         // An object that already has a flimsy child is left as it is and counts as set up.
         if (destructibleObject.flimsyChild != null)
         {
-            Debug.Log((object) ("Object " + obj.name + " is already set up as deco style vehicle!"), (UnityEngine.Object) obj);
+            Debug.Log("Object " + obj.name + " is already set up as deco style vehicle!", obj);
             return true;
         }
         
@@ -767,13 +767,13 @@ public class DestructibleObject : MonoBehaviour
         
         BoxCollider boxCollider = obj.GetComponent<BoxCollider>();
         // An existing collider that is not a box is kept, and setup stops with false.
-        if (obj.GetComponent<Collider>() != (UnityEngine.Object) null && boxCollider == (UnityEngine.Object)null)
+        if (obj.GetComponent<Collider>() != null && boxCollider == null)
         {
-            Debug.Log((object) ("Object " + obj.name + " already has a collider, not adding!"));
+            Debug.Log("Object " + obj.name + " already has a collider, not adding!");
             return false;
         }
             
-        if (boxCollider == (UnityEngine.Object) null)
+        if (boxCollider == null)
         {
             boxCollider = obj.AddComponent<BoxCollider>();
         }
@@ -784,15 +784,15 @@ public class DestructibleObject : MonoBehaviour
             Transform child = children[index];
             // The root and the new flimsy child are skipped. Every other descendant is reparented
             // directly under the flimsy child, which flattens the hierarchy.
-            if (!(child == (UnityEngine.Object) obj.transform) && !(child == (UnityEngine.Object) destructibleObject.flimsyChild.transform))
+            if (!(child == obj.transform) && !(child == destructibleObject.flimsyChild.transform))
             {
                 child.SetParent(destructibleObject.flimsyChild.transform);
                 MeshFilter mf = child.gameObject.GetComponent<MeshFilter>();
-                if (!(mf == (UnityEngine.Object) null) && !(mf.sharedMesh == (UnityEngine.Object) null))
+                if (!(mf == null) && !(mf.sharedMesh == null))
                 {
                     mergedBounds.Encapsulate(mf.sharedMesh.bounds);
                     DestructibleObject destructibleChild = child.gameObject.GetComponent<DestructibleObject>();
-                    if (!(destructibleChild == (UnityEngine.Object) null))
+                    if (!(destructibleChild == null))
                     {
                         // Only children with a mesh are flagged as flimsyGroupChild.
                         destructibleChild.flimsyGroupChild = true;
@@ -826,7 +826,7 @@ public class DestructibleObject : MonoBehaviour
         if (isFlimsy)
         {
             rb = GetComponent<Rigidbody>();
-            if (rb == (UnityEngine.Object)null)
+            if (rb == null)
             {
                 rb = gameObject.AddComponent<Rigidbody>();
             }
@@ -850,13 +850,13 @@ public class DestructibleObject : MonoBehaviour
             return;
         }
 
-        if (damagedPrefab != (UnityEngine.Object) null
+        if (damagedPrefab != null
             && destructType != (DestructibleObject.DestructType.flimsyShell)
            )
         {
             SpawnDamagedObject(bake);
 
-            if (damagedInstance != (UnityEngine.Object) null)
+            if (damagedInstance != null)
             {
                 // Kept hidden, with its pieces' snapshots taken, until damage arrives.
                 damagedInstance.gameObject.SetActive(false);
@@ -885,7 +885,7 @@ public class DestructibleObject : MonoBehaviour
             SetUpDestructionParents(bake);
 
             structureGroup = gameObject.GetComponent<StructureGroup>();
-            if (structureGroup == (UnityEngine.Object) null)
+            if (structureGroup == null)
             {
                 structureGroup = gameObject.AddComponent<StructureGroup>();
             }
@@ -910,7 +910,7 @@ public class DestructibleObject : MonoBehaviour
 
             // Glass setup parents its effects under damagedInstance, so it has to follow
             // SpawnDamagedObject.
-            if (glassChild != (UnityEngine.Object) null && glassChild.transform.childCount > 0)
+            if (glassChild != null && glassChild.transform.childCount > 0)
             {
                 SetUpGlassParticles(bake);
             }
@@ -960,12 +960,12 @@ public class DestructibleObject : MonoBehaviour
                 destructibleChildren[i].flimsyStructureParent = this.gameObject;
                 
                 Rigidbody childRb = destructibleChildren[i].gameObject.GetComponent<Rigidbody>();
-                if (childRb == (UnityEngine.Object) null)
+                if (childRb == null)
                 {
                     childRb = (destructibleChildren[i].gameObject.AddComponent<Rigidbody>());
                 }
 
-                if (childRb != (UnityEngine.Object) null)
+                if (childRb != null)
                 {
                     this.flimsyStructureChildren.Add(childRb);
                 }
@@ -975,7 +975,7 @@ public class DestructibleObject : MonoBehaviour
         // Set up destruction parents
         if (destructType == DestructType.flimsyStruct || destructType == DestructType.targetStruct)
         {
-            if (damagedInstance != (UnityEngine.Object) null)
+            if (damagedInstance != null)
             {
                 // The damaged, shell and split objects live under destructionParent, so they
                 // follow it when it is detached and activated.
@@ -983,31 +983,31 @@ public class DestructibleObject : MonoBehaviour
                 damagedInstance.gameObject.transform.localScale = Vector3.one;
             }
 
-            if (shellInstance != (UnityEngine.Object) null)
+            if (shellInstance != null)
             {
                 shellInstance.transform.SetParent(destructionParent.transform);
                 shellInstance.transform.localScale = Vector3.one;
             }
 
-            if (shellSplitInstance != (UnityEngine.Object) null)
+            if (shellSplitInstance != null)
             {
                 shellSplitInstance.gameObject.transform.SetParent(destructionParent.transform);
                 shellSplitInstance.gameObject.transform.localScale = Vector3.one;
             }
             
-            if (glassVfxParent != (UnityEngine.Object) null)
+            if (glassVfxParent != null)
             {
                 glassVfxParent.transform.SetParent(vfxParent.transform);
                 glassVfxParent.transform.localScale = Vector3.one;
             }
 
-            if (collapseFXInstance != (UnityEngine.Object) null)
+            if (collapseFXInstance != null)
             {
                collapseFXInstance.gameObject.transform.SetParent(vfxParent.transform);
                collapseFXInstance.gameObject.transform.localScale = Vector3.one;
             }
 
-            if (destroyedDecalParent != (UnityEngine.Object) null)
+            if (destroyedDecalParent != null)
             {
                 destroyedDecalParent.SetActive(false);
             }
@@ -1016,7 +1016,7 @@ public class DestructibleObject : MonoBehaviour
             // included.
             GetFadeGroupRenderers(bake);
             
-            if (glassMeshObj != (UnityEngine.Object) null)
+            if (glassMeshObj != null)
             {
                 // Requires a parent transform. As a sibling, the glass mesh is not switched off
                 // when DisableRenderers runs on this object.
@@ -1066,19 +1066,19 @@ public class DestructibleObject : MonoBehaviour
         DisableDependentPersistentFX();
         glassDestroyed = true;
         
-        if (glassMeshObj != (UnityEngine.Object) null)
+        if (glassMeshObj != null)
         {
             glassMeshObj.SetActive(false);
         }
 
-        if (glassChild != (UnityEngine.Object) null)
+        if (glassChild != null)
         {
             glassChild.SetActive(false);
         }
 
         if (destructType == DestructType.targetStruct)
         {
-            if (shellInstance != (UnityEngine.Object) null)
+            if (shellInstance != null)
             {
                 shellInstance.SetActive(true);
             }
@@ -1091,7 +1091,7 @@ public class DestructibleObject : MonoBehaviour
                 structureCollapsed = true;
                 isCollapsed = true;
                 DisableCollision();
-                if (structureGroup != (UnityEngine.Object) null)
+                if (structureGroup != null)
                 {
                     if (structureGroup.flimsyChildren != null
                         && structureGroup.flimsyChildren.Length != 0)
@@ -1107,9 +1107,9 @@ public class DestructibleObject : MonoBehaviour
                 {
                     for (int i = 0; i < embeddedFlimsyChildren.Count; i++)
                     {
-                        if (embeddedFlimsyChildren[i] != (UnityEngine.Object)null)
+                        if (embeddedFlimsyChildren[i] != null)
                         {
-                            if (embeddedFlimsyChildren[i].rb != (UnityEngine.Object)null)
+                            if (embeddedFlimsyChildren[i].rb != null)
                             {
                                 embeddedFlimsyChildren[i].rb.isKinematic = true;    
                             }
@@ -1122,7 +1122,7 @@ public class DestructibleObject : MonoBehaviour
                 // children again.
                 flimsyChildrenReleased = true;
 
-                if (destroyedDecalParent != (UnityEngine.Object) null)
+                if (destroyedDecalParent != null)
                 {
                     destroyedDecalParent.SetActive(true);
                 }
@@ -1145,12 +1145,12 @@ public class DestructibleObject : MonoBehaviour
             }
             else
             {
-                if (damagedInstance != (UnityEngine.Object) null)
+                if (damagedInstance != null)
                 {
                     damagedInstance.gameObject.SetActive(true);
                 }
 
-                if (structureFlimsyParent != (UnityEngine.Object) null)
+                if (structureFlimsyParent != null)
                 {
                     structureFlimsyParent.SetActive(true);
                 }
@@ -1188,12 +1188,12 @@ public class DestructibleObject : MonoBehaviour
             // Disable the root object
             gameObject.SetActive(false);
 
-            if (damagedInstance != (UnityEngine.Object) null)
+            if (damagedInstance != null)
             {
                 damagedInstance.gameObject.SetActive(false);
             }
 
-            if (this.structureGroup != (UnityEngine.Object) null)
+            if (this.structureGroup != null)
             {
                 if (this.structureGroup.flimsyChildren != null
                     && this.structureGroup.flimsyChildren.Length != 0)
@@ -1209,9 +1209,9 @@ public class DestructibleObject : MonoBehaviour
             {
                 for (int i = 0; i < embeddedFlimsyChildren.Count; i++)
                 {
-                    if (embeddedFlimsyChildren[i] != (UnityEngine.Object)null)
+                    if (embeddedFlimsyChildren[i] != null)
                     {
-                        if (embeddedFlimsyChildren[i].rb != (UnityEngine.Object)null)
+                        if (embeddedFlimsyChildren[i].rb != null)
                         {
                             embeddedFlimsyChildren[i].rb.isKinematic = true;    
                         }
@@ -1222,7 +1222,7 @@ public class DestructibleObject : MonoBehaviour
             
             flimsyChildrenReleased = true;
 
-            if (destroyedDecalParent != (UnityEngine.Object) null)
+            if (destroyedDecalParent != null)
             {
                 destroyedDecalParent.SetActive(true);
             }
@@ -1234,14 +1234,14 @@ public class DestructibleObject : MonoBehaviour
 
             // Pieces that belong to a larger structure, or are marked dependent, show neither
             // shell nor rubble. Standalone ones show their rubble.
-            if (structureGroupParent != (UnityEngine.Object)null || isDependentFlimsy)
+            if (structureGroupParent != null || isDependentFlimsy)
             {
-                if (shellInstance != (UnityEngine.Object) null)
+                if (shellInstance != null)
                 {
                     shellInstance.SetActive(false);
                 }
                 
-                if (shellSplitInstance != (UnityEngine.Object) null)
+                if (shellSplitInstance != null)
                 {
                     shellSplitInstance.gameObject.SetActive(false);
                 }
@@ -1343,7 +1343,7 @@ public class DestructibleObject : MonoBehaviour
     /// </summary>
     public void LoadGlassBurstPrefabs()
     {
-        if ((UnityEngine.Object)destructionConstantsComponent != (UnityEngine.Object)null)
+        if (destructionConstantsComponent != null)
         {
             if (destructionConstantsComponent.glassBurstPrefabs == null)
             {
@@ -1371,7 +1371,7 @@ public class DestructibleObject : MonoBehaviour
                     glassPrefab = destructionConstantsComponent.glassBurstPrefabs[2];
                 }
 
-                if (glassPrefab != (UnityEngine.Object)null) { return; }
+                if (glassPrefab != null) { return; }
             }
         }
 
@@ -1433,15 +1433,15 @@ public class DestructibleObject : MonoBehaviour
         // Maps world x and z to the 0..1 coordinates that GetInterpolatedHeight expects. It treats
         // the terrain as centred on the world origin and ignores the terrain's own position.
         // Example: a terrain 1000 wide with x = 250 gives (250 + 500) / 1000 = 0.75.
-        float x1 = (float)(((double)x + (double)terrainSize.x * 0.5) / (double)terrainSize.x);
-        float y1 = (float)(((double)y + (double)terrainSize.z * 0.5) / (double)terrainSize.z);
+        float x1 = (float)(((double)x + terrainSize.x * 0.5) / terrainSize.x);
+        float y1 = (float)(((double)y + terrainSize.z * 0.5) / terrainSize.z);
 
         return terrainData.GetInterpolatedHeight(x1, y1);
     }
 
     private float FindGroundHeight(Renderer renderer)
     {
-        if (renderer == (UnityEngine.Object)null) { return -10000f; }
+        if (renderer == null) { return -10000f; }
 
         float x = renderer.bounds.center.x;
         float z = renderer.bounds.center.z;
@@ -1701,7 +1701,7 @@ public class DestructibleObject : MonoBehaviour
             pos = new Vector3(footprintL * modX, 0, footprintW * modZ);
 
             GameObject newParticle = null;
-            if (newParticle == (UnityEngine.Object) null)
+            if (newParticle == null)
             {
                 newParticle = UnityEngine.Object.Instantiate(particles[UnityEngine.Random.Range(1, particles.Count)]);
             }
@@ -1731,7 +1731,7 @@ public class DestructibleObject : MonoBehaviour
             pos = new Vector3(footprintL * modX, 0, footprintW * modZ);
 
             GameObject newRubbleObj = null;
-            if (newRubbleObj == (UnityEngine.Object) null)
+            if (newRubbleObj == null)
             {
                 newRubbleObj = UnityEngine.Object.Instantiate(rubbleList[UnityEngine.Random.Range(1, rubbleList.Count)]);
             }
@@ -1744,15 +1744,15 @@ public class DestructibleObject : MonoBehaviour
         }
 
         // Set up collapse effect
-        if (collapseFXPrefab != (UnityEngine.Object) null)
+        if (collapseFXPrefab != null)
         {
             GameObject collapseFXObjectToChange = null;
-            if (collapseFXObjectToChange == (UnityEngine.Object) null)
+            if (collapseFXObjectToChange == null)
             {
                 collapseFXObjectToChange = UnityEngine.Object.Instantiate(collapseFXPrefab) as GameObject;
             }
 
-            if (collapseFXObjectToChange == (UnityEngine.Object) null)
+            if (collapseFXObjectToChange == null)
             {
                 return;
             }
@@ -1844,12 +1844,12 @@ public class DestructibleObject : MonoBehaviour
     public void SetUpDestroyedDecal(bool bake = false)
     {
         UnityEngine.Object decalPrefab = destructionConstantsComponent.destructionDecalPrefab;
-        if (decalPrefab == (UnityEngine.Object) null)
+        if (decalPrefab == null)
         {
             // Try to load the destruction decal
             decalPrefab = destructionConstantsComponent.LoadDestructionDecal();
             
-            if(decalPrefab == (UnityEngine.Object) null) return;
+            if(decalPrefab == null) return;
         }
 
         // The product of the half-extents divided by 40. Example: extents of 20 by 12 give 240 /
@@ -1869,17 +1869,17 @@ public class DestructibleObject : MonoBehaviour
         for (int i = 0; i < decalsToSpawn; i++)
         {
             GameObject newDecalObj = null;
-            if (newDecalObj == (UnityEngine.Object)null)
+            if (newDecalObj == null)
             {
                 newDecalObj = UnityEngine.Object.Instantiate(decalPrefab) as GameObject;
             }
 
-            if (newDecalObj == (UnityEngine.Object)null)
+            if (newDecalObj == null)
             {
                 return;
             }
 
-            if (destroyedDecalParent != (UnityEngine.Object) null)
+            if (destroyedDecalParent != null)
             {
                 newDecalObj.transform.SetParent(destroyedDecalParent.transform);
                 newDecalObj.transform.localScale = Vector3.one;
@@ -1919,7 +1919,7 @@ public class DestructibleObject : MonoBehaviour
             newDecalObj.transform.localRotation = Quaternion.Euler( rotation );
 
             BTDecalSpawner decalSpawner = newDecalObj.GetComponent<BTDecalSpawner>();
-            if (decalSpawner != (UnityEngine.Object)null)
+            if (decalSpawner != null)
             {
                 decalSpawners.Add(decalSpawner);
             }
@@ -1932,17 +1932,17 @@ public class DestructibleObject : MonoBehaviour
     /// </summary>
     public void SetUpBuildingShell(bool bake = false)
     {
-        if ((UnityEngine.Object)shellInstance == (UnityEngine.Object)null && shellPrefab != (UnityEngine.Object)null)
+        if (shellInstance == null && shellPrefab != null)
         {
             GameObject newShellObj = null;
-            if (newShellObj == (UnityEngine.Object)null)
+            if (newShellObj == null)
             {
                 newShellObj = UnityEngine.Object.Instantiate(shellPrefab) as GameObject;
             }
 
-            if (newShellObj == (UnityEngine.Object)null)
+            if (newShellObj == null)
             {
-                Debug.LogWarning((object)("No damage shell could be spawned for " + this.name + ", but object has shell assigned!"));
+                Debug.LogWarning("No damage shell could be spawned for " + this.name + ", but object has shell assigned!");
                 return;
             }
 
@@ -1953,23 +1953,23 @@ public class DestructibleObject : MonoBehaviour
             
             DestructibleObject destructible = shellInstance.GetComponent<DestructibleObject>();
             
-            if (destructible != (UnityEngine.Object)null)
+            if (destructible != null)
             {
                 Rigidbody shellRb = shellInstance.GetComponent<Rigidbody>();
-                if (shellRb != (UnityEngine.Object)null)
+                if (shellRb != null)
                 {
                     shellRb.isKinematic = true;
                 }
                 
                 shellSplitPrefab = shellInstance.GetComponent<DestructibleObject>().damagedPrefab;
                 
-                if ((UnityEngine.Object)shellSplitPrefab != (UnityEngine.Object)null && (UnityEngine.Object)shellSplitInstance == (UnityEngine.Object)null)
+                if (shellSplitPrefab != null && shellSplitInstance == null)
                 {
                     shellSplitInstance = UnityEngine.Object.Instantiate(shellSplitPrefab);
                 }
 
                 // With no split version, the shell is made non-flimsy so contact never breaks it.
-                if (shellSplitInstance == (UnityEngine.Object)null)
+                if (shellSplitInstance == null)
                 {
                     DestructibleObject shellDest = shellInstance.GetComponent<DestructibleObject>();
                     shellDest.isFlimsy = false;
@@ -2057,7 +2057,7 @@ public class DestructibleObject : MonoBehaviour
         for (int i = 0; i < mfs.Length; i++)
         {
             Mesh m = mfs[i].sharedMesh;
-            if (mfs[i].sharedMesh == (UnityEngine.Object)null)
+            if (mfs[i].sharedMesh == null)
 
             {
                 continue;
@@ -2152,7 +2152,7 @@ public class DestructibleObject : MonoBehaviour
         }
 
         MeshRenderer mrCheck = go.GetComponent<MeshRenderer>();
-        if (mrCheck != (UnityEngine.Object)null)
+        if (mrCheck != null)
         {
             Debug.LogWarning($"Object {go.name} has mesh renderer on parent and should not! Skipping!");
             return false;
@@ -2160,7 +2160,7 @@ public class DestructibleObject : MonoBehaviour
 
         MeshRenderer meshRenderer = go.AddComponent<MeshRenderer>();
         MeshFilter meshFilter = go.GetComponent<MeshFilter>();
-        if (meshFilter != (UnityEngine.Object)null)
+        if (meshFilter != null)
         {
             Debug.LogWarning($"Object {go.name} has mesh filter on parent and should not! Skipping!");
             return false;
@@ -2194,7 +2194,7 @@ public class DestructibleObject : MonoBehaviour
 
 
         // Load the base glass particle
-        if (this.glassMeshObj != (UnityEngine.Object) null)
+        if (this.glassMeshObj != null)
         {
             this.LoadGlassBurstPrefabs();
         }
@@ -2205,9 +2205,9 @@ public class DestructibleObject : MonoBehaviour
         int verticesPerParticle = 500;
 
         // Determine the number of glass systems from the glass mesh vertex count
-        if (this.glassMeshObj != (UnityEngine.Object)null)
+        if (this.glassMeshObj != null)
         {
-            if (this.glassMeshObj != (UnityEngine.Object)null)
+            if (this.glassMeshObj != null)
             {
                 glassMesh = this.glassMeshObj.GetComponent<MeshFilter>().sharedMesh;
             }
@@ -2230,13 +2230,13 @@ public class DestructibleObject : MonoBehaviour
             Debug.LogWarning($"Glass mesh merge failed on {this.name}!");
         }
 
-        if (this.glassMeshObj != (UnityEngine.Object)null)
+        if (this.glassMeshObj != null)
         {
             MeshRenderer meshRenderer = this.glassMeshObj.GetComponent<MeshRenderer>();
 
-            if (this.glassMeshObj != (UnityEngine.Object)null)
+            if (this.glassMeshObj != null)
             {
-                if (meshRenderer != (UnityEngine.Object)null)
+                if (meshRenderer != null)
                 {
                     this.glassRenderer = meshRenderer;
                 }
@@ -2252,7 +2252,7 @@ public class DestructibleObject : MonoBehaviour
             this.glassVfxParent = newGlassVFXParent;
             this.glassVfxParent.SetActive(false);
 
-            if (damagedInstance != (UnityEngine.Object)null)
+            if (damagedInstance != null)
             {
                 this.glassVfxParent.name = $"{this.name}_glassParent";
                 this.glassVfxParent.transform.SetParent(damagedInstance.gameObject.transform);
@@ -2271,16 +2271,16 @@ public class DestructibleObject : MonoBehaviour
             {
                 GameObject newGlassVFX = null;
 
-                if (newGlassVFX == (UnityEngine.Object) null)
+                if (newGlassVFX == null)
                 {
                     newGlassVFX = UnityEngine.Object.Instantiate(glassPrefab) as GameObject;
                 }
 
-                if (newGlassVFX != (UnityEngine.Object) null)
+                if (newGlassVFX != null)
                 {
                     particleSystemToChange = newGlassVFX.GetComponent<ParticleSystem>();
 
-                    if (particleSystemToChange == (UnityEngine.Object)null)
+                    if (particleSystemToChange == null)
                     {
                         Debug.LogError(
                             $"Unable to load particle system on instantiated glass particles for {this.gameObject.name}",
@@ -2297,12 +2297,12 @@ public class DestructibleObject : MonoBehaviour
                     particleSystemToChange.gameObject.transform.rotation = this.gameObject.transform.rotation;
                     
                     // Set combined glass prefab within the destroyed object
-                    if (this.glassVfxParent != (UnityEngine.Object) null)
+                    if (this.glassVfxParent != null)
                     {
                         particleSystemToChange.gameObject.transform.SetParent(this.glassVfxParent.transform);            
                     }
 
-                    if (glassMesh != (UnityEngine.Object) null && particleSystemToChange != (UnityEngine.Object) null)
+                    if (glassMesh != null && particleSystemToChange != null)
                     {
                         ParticleSystem.ShapeModule shapeModule;
                         
@@ -2336,7 +2336,7 @@ public class DestructibleObject : MonoBehaviour
     // Instant kill particles
     private void LoadInstantKillParticlePrefabs()
     {
-        if ((UnityEngine.Object)destructionConstantsComponent != (UnityEngine.Object)null)
+        if (destructionConstantsComponent != null)
         {
             if (destructionConstantsComponent.instantKillParticlePrefabs == null)
             {
@@ -2368,7 +2368,7 @@ public class DestructibleObject : MonoBehaviour
                         destructionConstantsComponent.instantKillParticlePrefabs[2];
                 }
 
-                if (instantKillParticlePrefab != (UnityEngine.Object)null) { return; }
+                if (instantKillParticlePrefab != null) { return; }
             }
         }
 
@@ -2390,26 +2390,26 @@ public class DestructibleObject : MonoBehaviour
     {
         LoadInstantKillParticlePrefabs();
         
-        if (instantKillParticlePrefab != (UnityEngine.Object) null)
+        if (instantKillParticlePrefab != null)
         {
             GameObject newGameObject = null;
-            if (newGameObject == (UnityEngine.Object)null)
+            if (newGameObject == null)
             {
                 newGameObject = UnityEngine.Object.Instantiate(instantKillParticlePrefab) as GameObject;
             }
 
-            if (newGameObject != (UnityEngine.Object)null)
+            if (newGameObject != null)
             {
                 this.instantKillParticleInstance = newGameObject.GetComponent<ParticleSystem>();
             }
 
-            if (this.instantKillParticleInstance != (UnityEngine.Object) null)
+            if (this.instantKillParticleInstance != null)
             {
                 // Adjust to the right location
                 newGameObject.transform.position = this.gameObject.transform.position;
                 newGameObject.transform.rotation = this.gameObject.transform.rotation;
 
-                if (vfxParent != (UnityEngine.Object) null)
+                if (vfxParent != null)
                 {
                     newGameObject.transform.SetParent(vfxParent.transform);
                     newGameObject.transform.localScale = Vector3.one;
@@ -2422,17 +2422,17 @@ public class DestructibleObject : MonoBehaviour
 
     private void SpawnDamagedObject(bool bake = false)
     {
-        if (this.damagedPrefab == (UnityEngine.Object) null)
+        if (this.damagedPrefab == null)
             return;
         
         // An existing instance is reused and only moved. Its scale copies this object's local
         // scale.
-        if (this.damagedInstance == (UnityEngine.Object) null)
+        if (this.damagedInstance == null)
         {
             this.damagedInstance = UnityEngine.Object.Instantiate(this.damagedPrefab);
         }
 
-        if (this.damagedInstance == (UnityEngine.Object) null)
+        if (this.damagedInstance == null)
             return;
         
         // Adjust to the right location
@@ -2448,13 +2448,13 @@ public class DestructibleObject : MonoBehaviour
     /// </summary>
     private void ToggleStaticChild()
     {
-        if (staticChild != (UnityEngine.Object) null)
+        if (staticChild != null)
         {
             thisRenderer.enabled = true;
             UnityEngine.Object.Destroy(staticChild);
         }
 
-        if (staticChildShadowcaster != (UnityEngine.Object) null)
+        if (staticChildShadowcaster != null)
         {
             UnityEngine.Object.Destroy(staticChildShadowcaster);
         }
@@ -2510,7 +2510,7 @@ public class DestructibleObject : MonoBehaviour
 
     public void FadeInDecals()
     {
-        if (destroyedDecalParent != (UnityEngine.Object) null && decalSpawners != null)
+        if (destroyedDecalParent != null && decalSpawners != null)
         {
             destroyedDecalParent.SetActive(true);
         }
@@ -2520,14 +2520,14 @@ public class DestructibleObject : MonoBehaviour
     {
         if (destructType == DestructType.targetStruct)
         {
-            if (collapseFXInstance != (UnityEngine.Object)null)
+            if (collapseFXInstance != null)
             {
                 this.collapseFXInstance.gameObject.SetActive(true);
             }
         }
         else if (destructType == DestructibleObject.DestructType.flimsyStruct)
         {
-            if (this.instantKillParticleInstance != (UnityEngine.Object)null)
+            if (this.instantKillParticleInstance != null)
             {
                 this.instantKillParticleInstance.gameObject.SetActive(true);
                 BattleTech.Rendering.BTCustomRenderer.SetVFXMultiplier(this.instantKillParticleInstance);
@@ -2535,7 +2535,7 @@ public class DestructibleObject : MonoBehaviour
             }
         }
 
-        if (destroyedDecalParent != (UnityEngine.Object) null)
+        if (destroyedDecalParent != null)
         {
             this.FadeInDecals();
         }
@@ -2559,9 +2559,9 @@ public class DestructibleObject : MonoBehaviour
         
         foreach (Rigidbody flimsyCheck in flimsies)
         {
-            if (flimsyCheck == (UnityEngine.Object)null) continue;
+            if (flimsyCheck == null) continue;
 
-            if (flimsyCheck.gameObject == (UnityEngine.Object)null) continue;
+            if (flimsyCheck.gameObject == null) continue;
 
             if (flimsyCheck.gameObject.Equals(null)) continue;
             
@@ -2790,7 +2790,7 @@ public class DestructibleObject : MonoBehaviour
         List<Rigidbody> kinematicEmbeddedFlimsy = new List<Rigidbody>();
         for (int i = 0; i < this.embeddedFlimsyChildren.Count; i++)
         {
-            if (this.embeddedFlimsyChildren[i].rb != (UnityEngine.Object) null)
+            if (this.embeddedFlimsyChildren[i].rb != null)
             {
                 if (this.embeddedFlimsyChildren[i].rb.isKinematic)
                 {
@@ -2805,7 +2805,7 @@ public class DestructibleObject : MonoBehaviour
             }
         }
         
-        if (this.structureGroup != (UnityEngine.Object) null)
+        if (this.structureGroup != null)
         {
             for (int i = 0; i < this.structureGroup.flimsyChildren.Length; i++)
             {
@@ -2834,12 +2834,12 @@ public class DestructibleObject : MonoBehaviour
     {
         try
         {
-            if (this.shellInstance != (UnityEngine.Object) null)
+            if (this.shellInstance != null)
             {
                 shellInstance.SetActive(true);
             }
 
-            if (damagedInstance != (UnityEngine.Object) null)
+            if (damagedInstance != null)
             {
                 damagedInstance.enabled = true;
                 // The damaged instance may sit under inactive parents, so every ancestor is
@@ -2847,7 +2847,7 @@ public class DestructibleObject : MonoBehaviour
                 EnableThisAndAllParentGameObjects(damagedInstance.transform);
             }
 
-            if (structureFlimsyParent != (UnityEngine.Object)null)
+            if (structureFlimsyParent != null)
             {
                 structureFlimsyParent.SetActive(true);
             }
@@ -2860,7 +2860,7 @@ public class DestructibleObject : MonoBehaviour
             {
                 DestroyGlass(forceMagnitude);
                 
-                if (damagedInstance != (UnityEngine.Object)null)
+                if (damagedInstance != null)
                 {
                     DisableRenderers();
                     
@@ -3001,13 +3001,13 @@ public class DestructibleObject : MonoBehaviour
         DisableSetDynamicChildren();
         ToggleStaticChild();
 
-        if (this.physExplodeChildComponent != (UnityEngine.Object)null)
+        if (this.physExplodeChildComponent != null)
         {
             this.physExplodeChildComponent.rsCollapsed = true;
         }
 
         // Replace large pieces with pooled burst particle effects
-        if (this.isLargePiece && destructionConstantsComponent != (UnityEngine.Object)null)
+        if (this.isLargePiece && destructionConstantsComponent != null)
         {
             // Large pieces are hidden and replaced by a pooled burst instead of being simulated.
             // The transform position can still be read after SetActive(false).
@@ -3040,7 +3040,7 @@ public class DestructibleObject : MonoBehaviour
             return;
         }
         
-        if (rb == (UnityEngine.Object) null)
+        if (rb == null)
         {
             Debug.LogWarning("Object " + this.gameObject + " has no rigid body to toggle for simple flimsy collapse!!", this.gameObject);
             return;
@@ -3141,12 +3141,12 @@ public class DestructibleObject : MonoBehaviour
             return;
         }
 
-        if (shellInstance != (UnityEngine.Object) null && shellInstance.gameObject != (UnityEngine.Object) null
+        if (shellInstance != null && shellInstance.gameObject != null
                                                        && !shellInstance.gameObject.Equals(null))
         {
             this.shellInstance.SetActive(true);
             DestructibleObject destructibleShell = shellInstance.GetComponent<DestructibleObject>();
-            if (destructibleShell != (UnityEngine.Object) null)
+            if (destructibleShell != null)
             {
                 destructibleShell.structureCollapsed = true;
             }
@@ -3163,24 +3163,24 @@ public class DestructibleObject : MonoBehaviour
             // Play VFX
             SpawnDamageFX(0f);
 
-            if (shellInstance != (UnityEngine.Object) null && shellInstance.gameObject != (UnityEngine.Object) null
+            if (shellInstance != null && shellInstance.gameObject != null
                                                            && !shellInstance.gameObject.Equals(null))
             {
                 this.shellInstance.SetActive(true);
                 DestructibleObject destructibleShell = shellInstance.GetComponent<DestructibleObject>();
-                if (destructibleShell != (UnityEngine.Object) null)
+                if (destructibleShell != null)
                 {
                     destructibleShell.structureCollapsed = true;
                 }
             }
 
-            if (structureFlimsyParent != (UnityEngine.Object)null)
+            if (structureFlimsyParent != null)
             {
                 structureFlimsyParent.SetActive(true);
             }
 
             // Collapse structure if destroyed
-            if (this.damagedInstance != (UnityEngine.Object) null && damagedInstance.gameObject != null 
+            if (this.damagedInstance != null && damagedInstance.gameObject != null 
                                                                   && !damagedInstance.gameObject.Equals(null))
             {
                 damagedInstance.destructible = this;
@@ -3195,7 +3195,7 @@ public class DestructibleObject : MonoBehaviour
                 if (gameObject == null) { return; }
                 
                 // Check for interconnected structure flimsies
-                if (structureGroup != (UnityEngine.Object) null)
+                if (structureGroup != null)
                 {
                     // With a structure group, its flimsy children fall. Without one, embedded
                     // children are thrown, and only once.
@@ -3213,14 +3213,14 @@ public class DestructibleObject : MonoBehaviour
             }
 
             // Fade away the shell if disabled, and don't fade if shell is static
-            if (shellInstance != (UnityEngine.Object) null && currentDestructionQuality == DestructibleQuality.low)
+            if (shellInstance != null && currentDestructionQuality == DestructibleQuality.low)
             {
                 // At low quality the shell fades out instead of remaining as a ruin.
                 StartCoroutine(FadeRoutine(shellInstance));
             }
 
             // Check for dependent flimsy rubble structures
-            if (flimsyChild != (UnityEngine.Object)null)
+            if (flimsyChild != null)
             {
                 // Dependents are read from flimsyChild at this moment, replacing any list assigned
                 // before.
@@ -3290,12 +3290,12 @@ public class DestructibleObject : MonoBehaviour
 
     public void DisableSetDynamicChildren()
     {
-        if (destructibleFlimsyGroup != (UnityEngine.Object)null)
+        if (destructibleFlimsyGroup != null)
         {
             destructibleFlimsyGroup.StopDynamicChildren();
         }
 
-        if (destructibleGroup != (UnityEngine.Object)null)
+        if (destructibleGroup != null)
         {
             destructibleGroup.StopDynamicChildren();
         }
@@ -3328,7 +3328,7 @@ public class DestructibleObject : MonoBehaviour
         AudioEventManager.SpawnAudioEmitter<AudioEventList_breakable>(flimsyStructInitialImpact, halfwayPoint, false);
         AudioEventManager.SpawnAudioEmitter<AudioEventList_small>(flimsyStructInitialCollapse, halfwayPoint, false);
 
-        if (destructionConstantsComponent != (UnityEngine.Object) null)
+        if (destructionConstantsComponent != null)
         {
             // VFX
             destructionConstantsComponent.PlayPooledDestructionVFX(
@@ -3346,7 +3346,7 @@ public class DestructibleObject : MonoBehaviour
         this.DisableRenderers();
         this.DestroyGlass(forceMagnitude);
         
-        if (damagedInstance != (UnityEngine.Object) null)
+        if (damagedInstance != null)
         {
             damagedInstance.gameObject.SetActive(true);
             // A fixed downward collapse regardless of where the hit came from. The shell and split
@@ -3354,12 +3354,12 @@ public class DestructibleObject : MonoBehaviour
             damagedInstance.FullCollapse(Vector3.down, 100f);
         }
 
-        if (shellInstance != (UnityEngine.Object) null)
+        if (shellInstance != null)
         {
             this.shellInstance.SetActive(false);
         }
         
-        if (this.shellSplitInstance != (UnityEngine.Object) null)
+        if (this.shellSplitInstance != null)
         {
             this.shellSplitInstance.gameObject.SetActive(false);
         }
@@ -3369,13 +3369,13 @@ public class DestructibleObject : MonoBehaviour
 
     public void CollapseStructureDependencies(Vector3 impactPoint, float forceMagnitude, float explodeRadius=50f)
     {
-        if (structureGroup != (UnityEngine.Object)null
+        if (structureGroup != null
             && structureGroup.flimsyChildren != null) 
         {
             for (int i = 0; i < this.structureGroup.flimsyChildren.Length; i++) 
             {	
                 var child = structureGroup.flimsyChildren[i];
-                if (child == (UnityEngine.Object)null) continue;
+                if (child == null) continue;
                 // Skipping collapsed children is what stops the recursion through
                 // InstantCollapseDependentFlimsyStructure.
                 if (child.isCollapsed) continue;
@@ -3404,7 +3404,7 @@ public class DestructibleObject : MonoBehaviour
 
         yield return new WaitForSeconds(collapseWaitTime);
 
-        if (structureGroup != (UnityEngine.Object) null)
+        if (structureGroup != null)
         {
             var children = this.structureGroup.flimsyChildren;
             foreach (DestructibleObject child in children)
@@ -3432,13 +3432,13 @@ public class DestructibleObject : MonoBehaviour
         // collapse effects.
         health = 0f;
         SpawnDamageFX(0f);
-        if (damagedInstance != (UnityEngine.Object) null)
+        if (damagedInstance != null)
         {
             damagedInstance.FullCollapse(Vector3.down, 1, true);
         }
 
         // Check for interconnected structure flimsies
-        if (structureGroup != (UnityEngine.Object) null)
+        if (structureGroup != null)
         {
             CollapseStructureDependencies(impactPoint, impactMagnitude);
         }
@@ -3454,7 +3454,7 @@ public class DestructibleObject : MonoBehaviour
         }
 
         // Fade away the shell if disabled, and don't fade if shell is static
-        if (shellInstance != (UnityEngine.Object) null && currentDestructionQuality == DestructibleQuality.low)
+        if (shellInstance != null && currentDestructionQuality == DestructibleQuality.low)
         {
             StartCoroutine(FadeRoutine(shellInstance));
         }
@@ -3503,7 +3503,7 @@ public class DestructibleObject : MonoBehaviour
             }
             
             
-            if (mergedFlimsyChild != (UnityEngine.Object) null)
+            if (mergedFlimsyChild != null)
             {
                 mergedFlimsyChild.SetActive(false);
                 flimsyChild.SetActive(true);
@@ -3547,7 +3547,7 @@ public class DestructibleObject : MonoBehaviour
                 }
             }
 
-            if (mainCollider != (UnityEngine.Object)null)
+            if (mainCollider != null)
             {
                 mainCollider.enabled = false;
             }
@@ -3563,7 +3563,7 @@ public class DestructibleObject : MonoBehaviour
         // Basic checks
         if (destructType == DestructType.flimsyChild && instantKillFlimsy)
         {
-            if (destructionConstantsComponent != (UnityEngine.Object) null)
+            if (destructionConstantsComponent != null)
             {
                 destructionConstantsComponent.PlayPooledDestructionVFX
                 (
@@ -3578,24 +3578,24 @@ public class DestructibleObject : MonoBehaviour
         }       
 
         // Flimsy structure initial check
-        if (damagedInstance != (UnityEngine.Object)null && !damagedInstance.Equals(null))
+        if (damagedInstance != null && !damagedInstance.Equals(null))
         {
             damagedInstance.gameObject.SetActive(true);
         }
         
-        if (structureFlimsyParent != (UnityEngine.Object)null)
+        if (structureFlimsyParent != null)
         {
             structureFlimsyParent.SetActive(true);
         }
 
-        if (shellInstance != (UnityEngine.Object) null && 
+        if (shellInstance != null && 
             !damagedInstance.Equals(null) && !isDependentFlimsy)
         {
             shellInstance.SetActive(true);
         }
         
         // Check for parent struct being set
-        if (flimsyParent != (UnityEngine.Object) null && !flimsyParent.Equals(null))
+        if (flimsyParent != null && !flimsyParent.Equals(null))
         {
             flimsyParent.SetActive(true);
         }

@@ -32,7 +32,7 @@ internal class GenerateMoveCandidatesNode : LeafBehaviorNode {
                     PathNode node = assumedPath[j];
                     // Jump heat is taken from the straight-line distance to the node, not from a
                     // path length.
-                    if ((float)mech.CalcJumpHeat((node.Position - unit.CurrentPosition).magnitude) + (float)mech.CurrentHeat <= AIUtil.GetAcceptableHeatLevelForMech(mech)) {
+                    if (mech.CalcJumpHeat((node.Position - unit.CurrentPosition).magnitude) + (float)mech.CurrentHeat <= AIUtil.GetAcceptableHeatLevelForMech(mech)) {
                         sampledPath.Add(node);
                     }
                 }

@@ -25,7 +25,7 @@ internal class GenerateSprintMoveTowardTeammatesCandidatesNode : LeafBehaviorNod
         }
 
         // Plain mean of positions, e.g. units at (0,0,0) and (100,0,50) give (50,0,25).
-        Vector3 option = averagePosition * 1f / (float)alliesCount;
+        Vector3 option = averagePosition * 1f / alliesCount;
 
         Vector3 destinationiFyouCan = RegionUtil.MaybeClipMovementDestinationToStayInsideRegion(unit, option);
 
@@ -91,7 +91,7 @@ internal class GenerateNormalMoveTowardTeammatesCandidatesNode : LeafBehaviorNod
             alliesCount += 1;
         }
 
-        Vector3 option = averagePosition * 1f / (float)alliesCount;
+        Vector3 option = averagePosition * 1f / alliesCount;
 
         Vector3 destinationiFyouCan = RegionUtil.MaybeClipMovementDestinationToStayInsideRegion(unit, option);
         {

@@ -92,7 +92,7 @@ internal class AreAnyHostilesInDetectionRangeOfThisUnitNode : LeafBehaviorNode {
 
                 // Sensor range is adjusted against the enemy when it is an actor; other combatants
                 // pass null. The first enemy inside range ends the search.
-                float adjustedSensorRange = unit.Combat.LOS.GetAdjustedSensorRange(unit, (object)enemy is AbstractActor ? enemy as AbstractActor : null);
+                float adjustedSensorRange = unit.Combat.LOS.GetAdjustedSensorRange(unit, enemy is AbstractActor ? enemy as AbstractActor : null);
                 bool isObservable = distanceToTarget < adjustedSensorRange;
 
                 if (isObservable) {

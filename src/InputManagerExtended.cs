@@ -298,7 +298,7 @@ public static class InputManagerExtended
         playerAction = btInput.StaticActions.FindActionBoundTo(bindingSource);
         // The cast to object makes this a plain reference null check, bypassing any == overload on
         // PlayerAction.
-        if ((object)playerAction == null)
+        if (playerAction == null)
             playerAction = btInput.DynamicActions.FindActionBoundTo(bindingSource);
         return playerAction;
     }

@@ -372,7 +372,7 @@ public class MissileEffect : WeaponEffect
 			curveStrength += UnityEngine.Random.Range(5f, 12f);
 			segmentCount += UnityEngine.Random.Range(3, 9);
 		}
-		float segmentFraction = 1f / (float)segmentCount;
+		float segmentFraction = 1f / segmentCount;
 		Vector3 offset = Vector3.up;
 		Vector3 travel = this.endPos - this.startPos;
 		Vector3[] points = new Vector3[segmentCount + 1];
@@ -380,12 +380,12 @@ public class MissileEffect : WeaponEffect
 		float terrainClearance = this.isSRM ? 0f : 25f;
 		for (int i = 1; i < segmentCount; i++)
 		{
-			Vector3 linePoint = Vector3.Lerp(this.startPos, this.endPos, segmentFraction * (float)i);
+			Vector3 linePoint = Vector3.Lerp(this.startPos, this.endPos, segmentFraction * i);
 			float offsetLength = UnityEngine.Random.Range(-curveStrength, curveStrength);
 			offset = Vector3.up * offsetLength;
 			// The random offset is spun around the travel direction. Its downward part is clamped
 			// to 0, so points are only pushed up or sideways.
-			offset = Quaternion.AngleAxis((float)UnityEngine.Random.Range(0, 360), travel) * offset;
+			offset = Quaternion.AngleAxis(UnityEngine.Random.Range(0, 360), travel) * offset;
 			if (offset.y < 0f)
 			{
 				offset.y = 0f;
@@ -430,11 +430,11 @@ public class MissileEffect : WeaponEffect
 		Vector3 endShift = this.endPos - this.parentLauncher.cachedIndirectFireArc[this.parentLauncher.cachedIndirectFireArc.Count - 1];
 		for (int i = 1; i < pointCount - 1; i++)
 		{
-			float fraction = (float)i / (float)(pointCount - 1);
+			float fraction = i / (float)(pointCount - 1);
 			// The cached arc is sampled at fraction. For example, with 10 cached points and
 			// pointCount = 9, i = 3 gives 3.75, which lerps 0.75 of the way from arc[3] to arc[4]. Past the
 			// last segment, the last cached point is used.
-			int arcIndex = Mathf.FloorToInt(fraction * (float)this.parentLauncher.cachedIndirectFireArc.Count);
+			int arcIndex = Mathf.FloorToInt(fraction * this.parentLauncher.cachedIndirectFireArc.Count);
 			int nextArcIndex = arcIndex + 1;
 			Vector3 point;
 			if (nextArcIndex >= this.parentLauncher.cachedIndirectFireArc.Count)
@@ -443,7 +443,7 @@ public class MissileEffect : WeaponEffect
 			}
 			else
 			{
-				point = Vector3.Lerp(this.parentLauncher.cachedIndirectFireArc[arcIndex], this.parentLauncher.cachedIndirectFireArc[nextArcIndex], fraction * (float)this.parentLauncher.cachedIndirectFireArc.Count % 1f);
+				point = Vector3.Lerp(this.parentLauncher.cachedIndirectFireArc[arcIndex], this.parentLauncher.cachedIndirectFireArc[nextArcIndex], fraction * this.parentLauncher.cachedIndirectFireArc.Count % 1f);
 			}
 			// The start and end offsets are blended so the cached arc is shifted to run from this
 			// missile's own start to its own end.
@@ -453,7 +453,7 @@ public class MissileEffect : WeaponEffect
 			// terrain.
 			float offsetLength = UnityEngine.Random.Range(-curveStrength, curveStrength);
 			offset = Vector3.up * offsetLength;
-			offset = Quaternion.AngleAxis((float)UnityEngine.Random.Range(0, 360), travel) * offset;
+			offset = Quaternion.AngleAxis(UnityEngine.Random.Range(0, 360), travel) * offset;
 			point += offset;
 			points[i] = point;
 		}

@@ -89,7 +89,7 @@ public class PPCBranch : MonoBehaviour
 		float length = direction.magnitude;
 		// The cap is twice the even spacing. Clamping to the remaining length keeps points from
 		// passing endPos: length 10 with 10 points caps each step at 2.
-		float maxStep = length / (float)breakCount * 2f;
+		float maxStep = length / breakCount * 2f;
 		float distanceAlong = 0f;
 		direction.Normalize();
 		for (int i = 1; i < breakCount - 1; i++)

@@ -48,7 +48,7 @@ public class PeriodicFxSpawner : MonoBehaviour
         if (vfxPrefab != null)
         {
             vfxInstances = new List<GameObject>();
-            vfxInstances.Add(Instantiate(vfxPrefab as GameObject) as GameObject);
+            vfxInstances.Add(Instantiate(vfxPrefab as GameObject));
             vfxInstances[0].transform.parent = gameObject.transform;
             vfxInstances[0].transform.position = gameObject.transform.position;
             vfxInstances[0].transform.rotation = gameObject.transform.rotation;
@@ -83,7 +83,7 @@ public class PeriodicFxSpawner : MonoBehaviour
             // Starts at 1 because instance 0 was created above.
             for (int i = 1; i < instancesNeeded; i++)
             {
-                vfxInstances.Add(Instantiate(vfxPrefab as GameObject) as GameObject);
+                vfxInstances.Add(Instantiate(vfxPrefab as GameObject));
                 vfxInstances[i].transform.parent = gameObject.transform;
                 vfxInstances[i].transform.position = gameObject.transform.position;
                 vfxInstances[i].transform.rotation = gameObject.transform.rotation;

@@ -20,7 +20,7 @@ public class StampLock : MonoBehaviour
         {
             if(_stampComp == null)
             {
-                _stampComp = this.gameObject.GetComponent<Stamper>() as Stamper;
+                _stampComp = this.gameObject.GetComponent<Stamper>();
             }
 
             return _stampComp;

@@ -61,9 +61,9 @@ namespace NoiseGenerator {
 			int cellY = v / div;
 			int cellZ = w / div;
       Vector3 pos = new Vector3 ( 
-				((float)u) / ((float)div), 
-				((float)v) / ((float)div), 
-				((float)w) / ((float)div));
+				u / ((float)div), 
+				v / ((float)div), 
+				w / ((float)div));
 			// pos is now the offset within the cell, from 0 to 1 on each axis.
 			pos.x -= cellX;
 			pos.y -= cellY;

@@ -3550,7 +3550,7 @@ namespace TScript.Ops
 			// to 0 (All), and input 1 is never read on this path.
 			if (tagName == "null")
 			{
-				return new PilotList(list, (int)0);
+				return new PilotList(list, 0);
 			}
 
 			SimGameState sim = BattleTechGame.Simulation;

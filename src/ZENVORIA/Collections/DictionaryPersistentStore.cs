@@ -147,7 +147,7 @@ namespace ZENVORIA.Collections {
 			bytes [0] = (byte)(value & 0x000000FF);
 			bytes [1] = (byte)((value & 0x0000FF00) >> 8);
 			bytes [2] = (byte)((value & 0x00FF0000) >> 16);
-			bytes [3] = (byte)((value & (long)0xFF000000) >> 24);
+			bytes [3] = (byte)((value & 0xFF000000) >> 24);
 		}
 		private int BytesToInt (byte[] bytes, int offset) {
 			return bytes [offset] 
@@ -435,9 +435,9 @@ namespace ZENVORIA.Collections {
 			
 			byte[] boolByte = new byte[1];
 			if (value) {
-				boolByte [0] = (byte)1;
+				boolByte [0] = 1;
 			} else {
-				boolByte [0] = (byte)0;
+				boolByte [0] = 0;
 			}
 
 			lock (store) {

@@ -382,7 +382,7 @@ namespace ZENVORIA.Collections
 			if (!GetHashCode().Equals(other.GetHashCode()))
 				return false;
 
-			if ((object)this == obj)
+			if (this == obj)
 				return true;
 
 			// Items being null is de-facto empty

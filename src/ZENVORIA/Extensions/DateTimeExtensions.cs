@@ -16,7 +16,7 @@ namespace ZENVORIA.Extensions
 		{
 			DateTime dateTime = new DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc);
 			// The result has Kind Utc.
-			return dateTime.AddSeconds((double)unixTime);
+			return dateTime.AddSeconds(unixTime);
 		}
 	}
 }

@@ -132,7 +132,7 @@ namespace ZENVORIA.Logging
         public static bool GetDefaultLoggerLevel(string name, out LogLevel? level)
         {
             Logger logger = Exists(name);
-            level = logger != null ? logger.defaultLevel : (LogLevel?)null;
+            level = logger != null ? logger.defaultLevel : null;
             return logger != null;
         }
 

@@ -71,7 +71,7 @@ namespace ZENVORIA.Net
             state = QNETDescriptorState.DISCONNECTING;
             if (sndSocket != null)
             {
-                ((IDisposable)sndSocket).Dispose();
+                sndSocket.Dispose();
                 sndSocket = null;
             }
             if (!string.IsNullOrEmpty(reason) && !string.IsNullOrEmpty(Name))

@@ -28,7 +28,7 @@ namespace ZENVORIA.Pooling
 			ParentPrefabPool p = go.GetComponent<ParentPrefabPool>();
 			if (p == null)
 			{
-				p = go.AddComponent<ParentPrefabPool>() as ParentPrefabPool;
+				p = go.AddComponent<ParentPrefabPool>();
 			}
 			p.pool = pool;
 			return p;

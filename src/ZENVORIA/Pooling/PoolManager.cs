@@ -300,7 +300,7 @@ namespace ZENVORIA.Pooling
 			if (!Instance.poolMap.TryGetValue(poolName, out pp))
 			{
 				float startTime = Time.realtimeSinceStartup;
-				instance = Instantiate(prefab) as GameObject;
+				instance = Instantiate(prefab);
 				float endTime = Time.realtimeSinceStartup;
 				// Logs instantiations over 10 ms. For example, 0.025 s is printed as 25ms.
 				if (endTime - startTime > 0.01f)

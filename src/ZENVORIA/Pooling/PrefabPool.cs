@@ -98,7 +98,7 @@ namespace ZENVORIA.Pooling
 			
 			// keep instantiating until we're finished
 			while (count-- > 0) {
-				var go = (GameObject)GameObject.Instantiate (prefab);
+				var go = GameObject.Instantiate (prefab);
 				// Suffix numbers start at 1 and never repeat within this pool, so the third
 				// instance created gets " #3".
 				go.name = go.name + " #" + nextId++;

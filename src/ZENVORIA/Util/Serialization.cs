@@ -110,7 +110,7 @@ namespace ZENVORIA.Util
 			if (type != DataType.INT)
 				throw new SerializationException("Unexpected type: " + type);
 
-			int val = (int)bytes[offset + 1];
+			int val = bytes[offset + 1];
 			val |= bytes[offset + 2] << 8;
 			val |= bytes[offset + 3] << 16;
 			// The top byte shifted by 24 lands in the sign bit, so negative values come back
@@ -163,7 +163,7 @@ namespace ZENVORIA.Util
 
 			// The bits are built in an int and then cast, so 0xFFFFFFFF reads back as
 			// uint.MaxValue.
-			int val = (int)bytes[offset + 1];
+			int val = bytes[offset + 1];
 			val |= bytes[offset + 2] << 8;
 			val |= bytes[offset + 3] << 16;
 			val |= bytes[offset + 4] << 24;
@@ -266,7 +266,7 @@ namespace ZENVORIA.Util
 			if (type != DataType.BYTE)
 				throw new SerializationException("Unexpected type: " + type);
 
-			byte value = (byte)(bytes[offset+1]);
+			byte value = bytes[offset+1];
 			offset += STORAGE_SPACE_BYTE;
 			return value;
 		}
@@ -459,7 +459,7 @@ namespace ZENVORIA.Util
 
 			// The value is assembled as a ulong so shifts past 31 bits work, and the final cast
 			// keeps the bit pattern, including the sign.
-			ulong val = (ulong)bytes[offset + 1];
+			ulong val = bytes[offset + 1];
 			val |= (ulong)bytes[offset + 2] << 8;
 			val |= (ulong)bytes[offset + 3] << 16;
 			val |= (ulong)bytes[offset + 4] << 24;
@@ -516,7 +516,7 @@ namespace ZENVORIA.Util
 			if (type != DataType.ULONG)
 				throw new SerializationException("Unexpected type: " + type);
 
-			ulong val = (ulong)bytes[offset + 1];
+			ulong val = bytes[offset + 1];
 			val |= (ulong)bytes[offset + 2] << 8;
 			val |= (ulong)bytes[offset + 3] << 16;
 			val |= (ulong)bytes[offset + 4] << 24;

@@ -137,7 +137,7 @@ namespace ZENVORIA.Scripting.Reflection {
 			object[] bindingAttrs = type.GetCustomAttributes(typeof(ZENVORIA.Scripting.Attributes.ScriptBinding), true);
 			if(bindingAttrs.Length > 0) {
 				foreach(ZENVORIA.Scripting.Attributes.ScriptBinding bindingAttr in bindingAttrs) {
-					string name = (bindingAttr as ZENVORIA.Scripting.Attributes.ScriptBinding).Name;
+					string name = bindingAttr.Name;
 					// A null Name uses the full type name as prefix. An empty Name adds no prefix
 					// from that attribute; the first non-empty one wins.
 					if(name == null) {
