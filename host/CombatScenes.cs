@@ -360,7 +360,7 @@ namespace Host
                             if (!part || f.Name.StartsWith("this") || f.Name == "parentTransform") continue;
                             GameObject go = SceneChild(prefab, f.Name);
                             go.AddComponent<MeshRenderer>().sharedMaterial = new Material(Shader.Find("BattleTech Mech Standard"));
-                            f.SetValue(rep, f.FieldType == typeof(GameObject) ? go : f.FieldType == typeof(Transform) ? (object)go.transform : go.AddComponent<CapsuleCollider>());
+                            f.SetValue(rep, f.FieldType == typeof(GameObject) ? go : f.FieldType == typeof(Transform) ? go.transform : go.AddComponent<CapsuleCollider>());
                         }
                 }
                 else if (entry.Id.StartsWith("chrPrfWeap_")) prefab.AddComponent<WeaponRepresentation>().vfxTransforms = new[] { prefab.transform };

@@ -43,7 +43,7 @@ namespace Tests
             MechComponentRef laserRef = mechDef.Inventory[0];
             laserRef.DataManager = mechDef.DataManager;
             laserRef.RefreshComponentDef();
-            var laser = new Weapon((Mech)null, null, laserRef, "0");
+            var laser = new Weapon(null, null, laserRef, "0");
             laser.InitStats();
             laser.EnableWeapon();
             var rules = new ToHit(null);

@@ -136,7 +136,7 @@ namespace Services
             SignedIn<ReadFileParadoxAsync>((request, call) =>
             {
                 byte[] data;
-                return call.Account.Files.TryGetValue(request.FilePath, out data) ? (object)data : Refuse(call, 404, new ReadFileParadoxResponse(), "not-found", request.FilePath);
+                return call.Account.Files.TryGetValue(request.FilePath, out data) ? data : Refuse(call, 404, new ReadFileParadoxResponse(), "not-found", request.FilePath);
             });
 
             // The game's services. Logging in turns a sign-in session into a services ticket, which every other call carries.

@@ -44,7 +44,7 @@ namespace UnityEngine
             }
             finally { s_Suspend--; }
             root.RefreshHierarchyState();
-            return original is GameObject ? (Object)root : (Object)map[original];
+            return original is GameObject ? root : (Object)map[original];
         }
 
         static GameObject CloneTree(GameObject src, Dictionary<object, object> map)

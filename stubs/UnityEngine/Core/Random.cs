@@ -38,7 +38,7 @@ namespace UnityEngine
         public static int Range(int min, int max)
         {
             if (max <= min) return min;
-            return (int)(min + (long)(Next() % (uint)((long)max - min)));
+            return (int)(min + (Next() % (uint)((long)max - min)));
         }
         public static Vector2 insideUnitCircle
         {
