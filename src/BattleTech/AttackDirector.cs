@@ -508,7 +508,7 @@ namespace BattleTech
                         AmmunitionBox checkBox = targetActor.ammoBoxes[i];
                         // An ammo type is reported as depleted only when the target has no box of
                         // that category at DamageLevel 0 with ammo left.
-                        if (checkBox.ammoCategoryValue.Equals(box.ammoCategoryValue) && checkBox.DamageLevel == 0 && checkBox.CurrentAmmo > 0)
+                        if (checkBox.ammoCategoryValue.Equals(box.ammoCategoryValue) && checkBox.DamageLevel == ComponentDamageLevel.Functional && checkBox.CurrentAmmo > 0)
                         {
                             // we know we have a matching ammo type that wasn't damaged
                             typeHasUndamagedBoxes = true;

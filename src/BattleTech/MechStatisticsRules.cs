@@ -173,7 +173,7 @@ namespace BattleTech
                     }
                     else if (mechComponentRef.ComponentDefType == ComponentType.JumpJet)
                     {
-                        if ((int)mechComponentRef.DamageLevel < 3) jumpJetCount++;
+                        if (mechComponentRef.DamageLevel < ComponentDamageLevel.NonFunctional) jumpJetCount++;
                     }
                     else if (mechComponentRef.ComponentDefType == ComponentType.HeatSink)
                     {

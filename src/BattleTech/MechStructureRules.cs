@@ -9,7 +9,7 @@ namespace BattleTech
         /// </summary>
         public static ChassisLocations GetChassisLocationFromArmorLocation(ArmorLocation armor)
         {
-            if ((int)armor <= 128)
+            if (armor <= ArmorLocation.RightLeg)
             {
                 return (ChassisLocations)armor;
             }

@@ -791,7 +791,7 @@ namespace BattleTech.Portraits
 
                 // VERYSMALL (64) skips the sharpen pass. Every larger size is sharpened while
                 // copying into output.
-                if ((int)size > 64)
+                if (size > PortraitSizes.VERYSMALL)
                 {
                     Graphics.Blit(render2, output, sharpenMaterial, 0);
                 }

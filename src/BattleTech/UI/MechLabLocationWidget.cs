@@ -382,7 +382,7 @@ namespace BattleTech.UI
 			}
 			// Subtypes numbered 20 or above, along with Electronic Warfare, are limited to one per
 			// mech. The count covers the whole active inventory, not just this location.
-			if ((int)newComponentDef.ComponentSubType >= 20 || newComponentDef.ComponentSubType == MechComponentType.ElectronicWarfare)
+			if (newComponentDef.ComponentSubType >= MechComponentType.Prototype_Generic || newComponentDef.ComponentSubType == MechComponentType.ElectronicWarfare)
 			{
 				int sameSubtypeCount = 0;
 				foreach (MechComponentRef mechComponentRef in this.mechLab.activeMechInventory)

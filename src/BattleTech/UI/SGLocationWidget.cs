@@ -167,7 +167,7 @@ namespace BattleTech.UI
 		public void ManageShopButtonState(StarSystem currSystem)
 		{
 			FactionValue ownerValue = currSystem.OwnerValue;
-			if ((int)this.simState.GetReputation(ownerValue) <= -3)
+			if (this.simState.GetReputation(ownerValue) <= SimGameReputation.LOATHED)
 			{
 				if (currSystem.HasBlackMarketStore() && currSystem.CanUseBlackMarketStore())
 				{
@@ -196,7 +196,7 @@ namespace BattleTech.UI
 		public void ManageHiringButtonState(StarSystem currSystem)
 		{
 			FactionValue ownerValue = currSystem.OwnerValue;
-			if ((int)this.simState.GetReputation(ownerValue) <= -3)
+			if (this.simState.GetReputation(ownerValue) <= SimGameReputation.LOATHED)
 			{
 				this.LowRepHiringOverlay.SetActive(true);
 				this.NothingToBuyHiringOverlay.SetActive(false);
