@@ -213,7 +213,7 @@ namespace BattleTech.UI
     {
 
       // Bit 1 picks the field and bit 0 picks the order, inverted. For example, 2 gives Duration
-      // with (SortOrder)1, and 1 gives SaveTime with (SortOrder)0.
+      // with SortOrder.Descending, and 1 gives SaveTime with SortOrder.Ascending.
       SetSort((SortBy)((sortOptions & (1 << 1)) >> 1), (SortOrder)(1 - (sortOptions & 1)));
     }
 
