@@ -618,9 +618,9 @@ namespace BattleTech {
           int layerMask = 1 << LayerMask.NameToLayer("Terrain") | 1 << LayerMask.NameToLayer("Obstruction") | 1 << LayerMask.NameToLayer("Default") | 1 << LayerMask.NameToLayer("Combatant");
           // Triggers are included.
           RaycastHit[] hits = Physics.RaycastAll(missRay, weapon.MaxRange, layerMask, QueryTriggerInteraction.Collide);
-          // 65536 marks a stray hit, the same value a stray onto the targeted building gets.
+          // ArmorLocation.Invalid marks a stray hit, the same value a stray onto the targeted building gets.
           if (!this.IsMultiplayer && this.FindSecondaryImpactTarget(hits, attacker, initialTarget, attackPosition, out secondaryTargetId, out secondaryHitLocation, out attackDirection, ref result)) {
-            hitLocation = 65536;
+            hitLocation = (int)ArmorLocation.Invalid;
           } else {
             // With no stray, the shot flies 500 past its origin with no location.
             result = missOrigin + missDirection * 500f;
@@ -755,7 +755,7 @@ namespace BattleTech {
         // A stray onto the targeted building stays a hit on it, with no secondary target.
         if (combatant == initialTarget && initialTarget.UnitType == UnitType.Building) {
           impactTargetId = null;
-          impactHitLocation = 65536;
+          impactHitLocation = (int)ArmorLocation.Invalid;
           attackDirection = this.Combat.HitLocation.GetAttackDirection(attackPosition, combatant);
         } else {
           impactTargetId = combatant.GUID;
