@@ -161,9 +161,10 @@ namespace Tests
             finally
             {
                 PlayerPrefs.DeleteKey(key);
-                // The command saved the prefs to disk, where the next start would read the file named.
-                PlayerPrefs.Save();
                 Console.Lock();
+                // The command saved the prefs to disk, where the next start would read the file named and the unlocked
+                // console: they are saved again without either.
+                PlayerPrefs.Save();
                 FreshProcess.ClearStore();
             }
         }
