@@ -73,13 +73,12 @@ namespace BattleTech {
 						
 							if(OwningMech.team.LocalPlayerControlsTeam)
 								AudioEventManager.PlayAudioEvent("audioeventdef_musictriggers_combat", "friendly_mech_restart", null, null);
-					
-
-						// The heat child takes this root GUID so it is grouped under the same
-						// order.
-						this.heatSequence.RootSequenceGUID = RootSequenceGUID;
-						Combat.MessageCenter.PublishMessage(new AddSequenceToStackMessage(heatSequence));
 					}
+
+					// The heat child takes this root GUID so it is grouped under the same
+					// order.
+					this.heatSequence.RootSequenceGUID = RootSequenceGUID;
+					Combat.MessageCenter.PublishMessage(new AddSequenceToStackMessage(heatSequence));
 					break;
 
 				case StartupState.Standing:
