@@ -324,8 +324,6 @@ namespace BattleTech
             OwningMech.ApplyInstabilityReduction(StabilityChangeSource.Falling);
             OwningMech.NeedsInstabilityCheck = true;
             OwningMech.CheckForInstability();
-            OwningMech.NeedsInstabilityCheck = true;
-            OwningMech.CheckForInstability();
             // Death is resolved first, so knockdown applies only to a survivor.
             OwningMech.HandleDeath(attackerGUID);
             if (!OwningMech.IsDead)
