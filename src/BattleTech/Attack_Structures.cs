@@ -169,14 +169,20 @@ namespace BattleTech {
         }
 
         /// <summary>
-        /// Adds the instability once per shot that hit the target. Example: 4 shots, 3 hits,
-        /// instability 5 gives 15.
+        /// Adds the instability once per shot that hit the target, scaled by that hit's quality:
+        /// glancing (or weaker) and solid hits take their own multiplier, others the normal one.
+        /// Example: 4 shots, 3 normal hits, instability 5 and a normal multiplier of 1 give 15.
         /// </summary>
         public float ConsolidateInstability(string targetGUID, float instability, float glancingMultiplier, float normalMultiplier, float solidMultiplier) {
             float totalInstability = 0;
             for (int i = 0; i < numberOfShots; i++) {
                 if (this.DidShotHitTarget(targetGUID, i)) {
-                    totalInstability += instability;
+                    if (hitQualities[i] <= AttackImpactQuality.Glancing)
+                        totalInstability += instability * glancingMultiplier;
+                    else if (hitQualities[i] == AttackImpactQuality.Solid)
+                        totalInstability += instability * solidMultiplier;
+                    else
+                        totalInstability += instability * normalMultiplier;
                 }
             }
             return totalInstability;
