@@ -150,8 +150,14 @@ namespace BattleTech
         {
             this.GUID = stream.GetString();
             this.PhaseCountdown = stream.GetInt();
-            stream.GetBool();
-            stream.GetBool();
+            if (stream.GetBool())
+            {
+                this.OnAddSequence.Load(stream);
+            }
+            if (stream.GetBool())
+            {
+                this.EventSequence.Load(stream);
+            }
             this.CreatedFromAbility = new AbilityDef();
             this.CreatedFromAbility.Load(stream);
 
