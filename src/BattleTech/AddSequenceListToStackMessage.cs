@@ -77,7 +77,7 @@ namespace BattleTech
         {
             base.Load(stream);
             int newLength = stream.GetInt();
-            this.sequences = new IStackSequence[newLength];
+            System.Array.Resize(ref this.sequences, newLength);
             for (int i = 0; i < this.sequences.Length; i++)
             {
                 this.sequences[i].Load(stream);
