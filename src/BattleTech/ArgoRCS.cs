@@ -168,14 +168,13 @@ public class ArgoRCS : MonoBehaviour {
     }
 
     /// <summary>
-    /// Static, so the history is shared by every instance and is sized by the first caller's sample
-    /// count only.
+    /// Each instance keeps its own history, sized by its first call's sample count.
     /// </summary>
-    private static Quaternion[] rotationRegister;
-    private static float[] rotTimeRegister;
-    public static int rotationSamplesTaken;
+    private Quaternion[] rotationRegister;
+    private float[] rotTimeRegister;
+    public int rotationSamplesTaken;
 
-    public static bool AngularAcceleration(out Vector3 vector, Quaternion rotation, int samples)
+    public bool AngularAcceleration(out Vector3 vector, Quaternion rotation, int samples)
     {
         vector = default;
         Vector3 sumVec = Vector3.zero;
