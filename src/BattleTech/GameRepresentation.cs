@@ -537,13 +537,16 @@ namespace BattleTech
 		private float baseWindIntensity;
 
 		/// <summary>
-		/// The wind zone starts hidden.
+		/// The wind zone starts hidden. Its strength is kept as the base that moves blend to.
 		/// </summary>
 		protected void InitWindZone()
 		{
 			if (windZone != null)
 			{
+				baseWindIntensity = windZone.windMain;
 				windZone.gameObject.SetActive(false);
+				Combat.MessageCenter.AddSubscriber(MessageCenterMessageType.ActorMoveBegin, OnMovementBegin);
+				Combat.MessageCenter.AddSubscriber(MessageCenterMessageType.ActorMoveEnd, OnMovementEnd);
 			}
 		}
 
