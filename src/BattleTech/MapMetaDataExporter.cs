@@ -665,7 +665,7 @@ namespace BattleTech
 			{
 				this.mapMetaData.Save(serializationStream);
 			}
-			string terrainDataPath = MapMetaDataExporter.GetTerrainDataPath(null);
+			string terrainDataPath = MapMetaDataExporter.GetTerrainDataPath(UnityGameInstance.BattleTechGame.DataManager);
 			list.Add(Path.GetFileName(terrainDataPath));
 			File.WriteAllBytes(terrainDataPath, array);
 			EncounterLayerParent component = base.GetComponent<EncounterLayerParent>();
