@@ -186,8 +186,9 @@ namespace BattleTech.Rendering
                     mechBounds.Encapsulate(skinnedArray[i].bounds);
                 }
             }           
-            // Encapsulate may shift the centre toward the parts. Resetting it keeps the grown size
-            // but centres the box on the unit's pivot.
+            // Encapsulate may shift the centre toward the parts. The extents grow to the farthest
+            // part on each side of the pivot, so that the box centred on the pivot still holds them.
+            mechBounds.extents = Vector3.Max(mechBounds.max - gameObject.transform.position, gameObject.transform.position - mechBounds.min);
             mechBounds.center = gameObject.transform.position;            
         }
     }
