@@ -123,7 +123,7 @@ namespace BattleTech
 
                 memoryStores.Remove(memoryStore.Name);
 
-                memoryStore.SubscribeToContentsChanged(IndexMemoryStore);
+                memoryStore.UnsubscribeToContentChanged(IndexMemoryStore);
 
                 UnIndexMemoryStore(memoryStore);
 
@@ -168,6 +168,8 @@ namespace BattleTech
 
         bool UnIndexMemoryStore(VersionManifestMemoryStore memoryStore)
         {
+            bool removed = false;
+
             foreach (VersionManifestEntry entry in memoryStore)
             {
                 var resourceType = entry.Type.FromString();
@@ -180,12 +182,12 @@ namespace BattleTech
 
                     if (resourceIndex.TryGetValue(entry.Id, out containingStores))
                     {
-                        return containingStores.Remove(memoryStore);
+                        removed |= containingStores.Remove(memoryStore);
                     }
                 }
             }
 
-            return false;
+            return removed;
         }
 
         /// <summary>
