@@ -158,7 +158,7 @@ namespace BattleTech
 
         public Boolean IsMarik
         {
-            get { return ID == 1000; }
+            get { return ID == 5; }
         }
 
 
