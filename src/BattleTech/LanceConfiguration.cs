@@ -83,7 +83,7 @@ namespace BattleTech
 			{
 				if (!this.lanceConfigurations.ContainsKey(teamDefinition))
 					return new SpawnableUnit[0];
-				return this.lanceConfigurations[teamDefinition].ToArray();
+				return this.lanceConfigurations[teamDefinition].Where(u => u.unitType != UnitType.UNDEFINED).ToArray();
 			}
 		}
 
