@@ -9,7 +9,7 @@ namespace BattleTech.Network.Client
         private readonly BattleTech.Save.ProfileManager _profileManager;
         
 
-        public override string Name => PlayByPostConnectionStrategyName;
+        public override string Name => SignalRConnectionStrategyName;
 
 
         public SignalRConnectionStrategy(ISocketEndpoint playByPostEndpoint,
