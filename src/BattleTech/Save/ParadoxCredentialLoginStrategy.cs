@@ -12,6 +12,7 @@ namespace BattleTech.Save
                 return false;
             // Clears the previous attempt's status before a new session is requested.
             _currentLoginStatus = null;
+            _isLoggingIn = true;
             var response = LoginCrypto.ParadoxSHA256(authenticationDetails.Password);
             Paradox.CreateHAWKSession(authenticationDetails.Email, response);
 

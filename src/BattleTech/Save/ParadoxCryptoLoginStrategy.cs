@@ -13,7 +13,7 @@ namespace BattleTech.Save
         private Callback<GetBasicAccountInformationResponse> m_GetBasicAccountInformationResponse;
 
         protected LoginResult _currentLoginStatus;
-        private bool _isLoggingIn;
+        protected bool _isLoggingIn;
 
         public ParadoxCryptoLoginStrategy() : base()
         {
