@@ -60,7 +60,6 @@ namespace BattleTech.UI
 			}
 			set
             {
-				ItemType = value;
 			}
 		}
 
