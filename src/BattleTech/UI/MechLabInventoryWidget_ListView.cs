@@ -419,8 +419,10 @@ namespace BattleTech.UI
 			if (item.ItemType == MechLabDraggableItemType.MechComponentItem)
 			{
 				MechLabItemSlotElement mechLabItemSlotElement = item as MechLabItemSlotElement;
-				inventoryItemElement = CreateInventoryItem(mechLabItemSlotElement.ComponentRef, copyComponentRef: false, quantity: 1);
-				poolChildController = true;
+				// The component's new data object adds itself to the list view, onto a matching row
+				// where the list stacks; no element comes back to place here.
+				CreateInventoryItem(mechLabItemSlotElement.ComponentRef, copyComponentRef: false, quantity: 1);
+				return true;
 			}
 			InventoryItemElement existingStack = null;
 			foreach (InventoryItemElement stackCandidate in localInventory)
