@@ -49,7 +49,7 @@ namespace Host
         /// The creation's screens: the campaign's questions (each description panel's title, logo and text, three answer
         /// buttons with their texts), the career's choices with the summary beside them (a screen of its own, whose look lies in theirs), name and
         /// appearance (its buttons in the menu of each mode, the portrait list's radio set, the pronoun selector's options on
-        /// its grid), the summary, and the portrait list's element. The buttons that the screens'
+        /// its grid), the summary, the portrait list's element and the portrait's customization. The buttons that the screens'
         /// code clicks itself and the name fields are joined to their handlers (PrefabCalls).
         /// </summary>
         static void AddCharacterCreationPrefabs(Transform assets)
@@ -92,6 +92,13 @@ namespace Host
                 PrefabCalls.Join(button, names, nameof(UIModule.ReceiveButtonPress), press);
             foreach (var field in new[] { names.Name.firstName, names.Name.lastName, names.Name.callsign })
                 PrefabCalls.Join(field, names.Name, nameof(SGCharacterCreationNamePanel.OnInputFieldsUpdated));
+
+            // The portrait's customization: each selector's title a text, as a text selector's option row is.
+            foreach (var scroller in SimScreen(typeof(SGCharacterCreationPortraitCustomization), assets, 3).GetComponentsInChildren<HorizontalScrollSelector>(true))
+            {
+                scroller.headerText.AddComponent<LocalizableText>();
+                if (scroller is HorizontalScrollSelectorText text) text.optionPrototype.AddComponent<LocalizableText>();
+            }
 
             var element = UIManager.BuildWithoutPrefab("uixPrfPanl_portraitSelector-Element", typeof(PortraitSelectorElement), assets, 2);
             var selector = element.GetComponent<PortraitSelectorElement>();

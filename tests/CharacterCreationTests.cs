@@ -52,6 +52,18 @@ namespace Tests
             var portrait = names.GetComponentsInChildren<PortraitSelectorElement>().First(e => !e.IsSelected);
             FrontEnd.Click(portrait.selectorBtn);
             FrontEnd.RunUntil(() => !names.portraitRenderPanel.showingDefaultPortrait && names.portraitSettings == portrait.portraitSettings);
+            // Customize opened twice, each left unchanged by its Back: one cancel each time.
+            int cancels = 0;
+            sim.MessageCenter.AddSubscriber(MessageCenterMessageType.CharacterPortraitCustomizationCancelled, m => cancels++);
+            for (int i = 0; i < 2; i++)
+            {
+                FrontEnd.Click(names.portraitCustomizationButton);
+                var customization = SimGameFront.Screen<SGCharacterCreationPortraitCustomization>();
+                FrontEnd.RunUntil(() => customization.Visible);
+                FrontEnd.Click(customization.backButton);
+                Assert.False(customization.Visible);
+            }
+            Assert.Equal(2, cancels);
             SimGameFront.TypeNames(names, "Jane", "Doe", "");
             Assert.True(Refused(names));
             SimGameFront.Press(KeyCode.Return);

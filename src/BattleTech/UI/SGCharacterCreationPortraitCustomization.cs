@@ -183,13 +183,14 @@ namespace BattleTech.UI
 		public override void Init()
 		{
 			base.Init();
-			backButton.OnClicked.AddListener(delegate ()
-			{
-				ReceiveButtonPress("cancel");
-			});
-			// Keeps repeated Init calls from subscribing to the message center twice.
+			// Keeps repeated Init calls from adding the back button's listener and subscribing to
+			// the message center twice.
 			if (!cbsAdded)
 			{
+				backButton.OnClicked.AddListener(delegate ()
+				{
+					ReceiveButtonPress("cancel");
+				});
 				AddCallbacks();
 				cbsAdded = true;
 			}
