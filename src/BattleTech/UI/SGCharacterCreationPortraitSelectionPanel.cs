@@ -60,7 +60,7 @@ namespace BattleTech.UI
 			{
 				if (!_layoutGroup)
 				{
-					_layoutGroup = scrollRect.GetComponent<RectTransform>();
+					_layoutGroup = verticalLayoutGroup.GetComponent<RectTransform>();
 				}
 
 				return _layoutGroup;
