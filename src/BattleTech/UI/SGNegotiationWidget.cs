@@ -70,8 +70,8 @@ namespace BattleTech.UI {
         }
 
         /// <summary>
-        /// With adjustReputation false, the reputation controls are hidden but reputation still
-        /// counts in TotalValue.
+        /// With adjustReputation false, the reputation controls are hidden and reputation stays
+        /// at 0.
         /// </summary>
         public void Initialize(float maxPrice, float priceAdjustment, float maxSalvage, float maxReputation, bool adjustReputation, UnityAction onAcceptCB , UnityAction onCancelCB) {
             this.maxPrice = maxPrice;
@@ -119,10 +119,11 @@ namespace BattleTech.UI {
             if (inUpdate)
                 return;
 
-            // Reputation takes whatever price and salvage leave. If they exceed 1, reputation
-            // drops to 0 and salvage is cut. For example, with salvage at 0.3 and price raised to
-            // 0.9, salvage becomes 0.1.
-            SetReputation();
+            // With adjustReputation, reputation takes whatever price and salvage leave. If they
+            // exceed 1, reputation drops to 0 and salvage is cut. For example, with salvage at 0.3
+            // and price raised to 0.9, salvage becomes 0.1.
+            if (adjustReputation)
+                SetReputation();
             if (TotalValue() > 1) {
                 inUpdate = true;
                 float newsalvageamt = Mathf.Max(0f, 1 - (priceSlider.value + reputationSlider.value));
@@ -138,8 +139,9 @@ namespace BattleTech.UI {
             if (inUpdate)
                 return;
 
-            // Without adjustReputation, reputation keeps its last value and still takes a share.
-            // With price 0.8 and reputation 0.2, raising salvage to 0.5 pushes price down to 0.3.
+            // With adjustReputation, reputation takes whatever price and salvage leave. Without it,
+            // reputation stays at 0, so price gives way only to salvage: with price 0.8, raising
+            // salvage to 0.5 pushes price down to 0.5.
             if (adjustReputation)
                 SetReputation();
             if (TotalValue() > 1) {
