@@ -530,8 +530,8 @@ namespace BattleTech.UI.Tooltips
 
 		/// <summary>
 		/// Unset attributes write nothing, so with nothing set both strings are empty. Closing tags
-		/// follow the same order as opening ones, e.g. bold and italic give "&lt;b&gt;&lt;i&gt;"
-		/// and "&lt;/b&gt;&lt;/i&gt;".
+		/// come in the reverse order of opening ones, e.g. bold and italic give "&lt;b&gt;&lt;i&gt;"
+		/// and "&lt;/i&gt;&lt;/b&gt;".
 		/// </summary>
 		public void GetFormatString(ref string openFormat, ref string closeFormat)
 		{
@@ -550,14 +550,14 @@ namespace BattleTech.UI.Tooltips
 			openFormat = formatBuilder.ToString();
 			formatBuilder.Length = 0;
 
-			ColorClose();
-			BoldClose();
-			ItalicClose();
-			UnderlineClose();
-			SuperscriptClose();
-			SubscriptClose();
-			SizeClose();
 			SizeOffsetClose();
+			SizeClose();
+			SubscriptClose();
+			SuperscriptClose();
+			UnderlineClose();
+			ItalicClose();
+			BoldClose();
+			ColorClose();
 
 			closeFormat = formatBuilder.ToString();
 			formatBuilder.Length = 0;
