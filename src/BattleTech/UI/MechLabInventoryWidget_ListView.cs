@@ -415,7 +415,6 @@ namespace BattleTech.UI
 		public bool OnAddItem(IMechLabDraggableItem item, bool validate)
 		{
 			InventoryItemElement inventoryItemElement = item as InventoryItemElement;
-			bool poolChildController = false;
 			if (item.ItemType == MechLabDraggableItemType.MechComponentItem)
 			{
 				MechLabItemSlotElement mechLabItemSlotElement = item as MechLabItemSlotElement;
@@ -450,20 +449,6 @@ namespace BattleTech.UI
 				else
 				{
 					existingStack.ModifyQuantity(1);
-				}
-				// An element built here from a mech slot that merged into an existing stack is
-				// surplus. Pooling it, or its controller, returns it instead of leaving it
-				// unparented.
-				if (poolChildController)
-				{
-					if (inventoryItemElement.controller != null)
-					{
-						inventoryItemElement.controller.Pool();
-					}
-					else
-					{
-						dataManager.PoolGameObject(INVENTORY_ITEM_PREFAB, inventoryItemElement.gameObject);
-					}
 				}
 			}
 			else
