@@ -1460,10 +1460,10 @@ public class DestructibleObject : MonoBehaviour
 
         RaycastHit hitInfo = default(RaycastHit);
 
-        int terrainLayerMask = LayerMask.NameToLayer("Terrain");
-        int buildingLayerMask = LayerMask.NameToLayer("Obstruction");
+        int terrainLayerMask = 1 << LayerMask.NameToLayer("Terrain");
+        int buildingLayerMask = 1 << LayerMask.NameToLayer("Obstruction");
 
-        RaycastHit[] hits = Physics.RaycastAll(new Ray(origin, Vector3.down), buildingLayerMask);
+        RaycastHit[] hits = Physics.RaycastAll(new Ray(origin, Vector3.down), Mathf.Infinity, buildingLayerMask);
 
         // A single hit counts only when it is not this object. With several hits, the highest
         // point on any other collider wins. If every hit is this object, hitInfo keeps no collider
@@ -1493,7 +1493,7 @@ public class DestructibleObject : MonoBehaviour
         else
         {
             // Terrain is only tried when the first cast found nothing usable under the pile.
-            hits = Physics.RaycastAll(new Ray(origin, Vector3.down), terrainLayerMask);
+            hits = Physics.RaycastAll(new Ray(origin, Vector3.down), Mathf.Infinity, terrainLayerMask);
             if (hits.Length > 0)
             {
                 terrain = true;
