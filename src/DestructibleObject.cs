@@ -1572,6 +1572,8 @@ public class DestructibleObject : MonoBehaviour
                     continue;
                 }
 
+                renderers.Clear();
+                renderer = null;
                 renderers.AddRange( rubblePile.GetComponentsInChildren<Renderer>() );
                 if (renderers.Count == 0)
                 {
