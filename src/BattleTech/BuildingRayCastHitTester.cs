@@ -86,7 +86,10 @@ namespace BattleTech
                             tmpStart.x = this.transform.position.x + x;
                             ray.direction = Vector3.up;
                             ray.origin = tmpStart;
-                            raycastHits[i].collider.Raycast(ray, out tmpRaycast, raycastHits[i].point.y);
+                            if (raycastHits[i].collider.Raycast(ray, out tmpRaycast, raycastHits[i].point.y))
+                            {
+                                raycastHits[i] = tmpRaycast;
+                            }
                         }
                         
                         if (buildingGameLogic != null)
