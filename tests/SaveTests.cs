@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using BattleTech;
 using BattleTech.Rendering;
 using BattleTech.Save;
 using BattleTech.Save.Core;
@@ -27,6 +28,21 @@ namespace Tests
 
             Assert.Equal((int)Phase.Firing, loaded.GetActiveState());
             Assert.Equal((int)Phase.Moving, loaded.GetPreviousState());
+        }
+
+        [Fact]
+        public void VehicleChassisSavedThroughSerializationStreamLoadsBackItsRadius()
+        {
+            VehicleChassisDef Chassis(float radius) => new VehicleChassisDef(new DescriptionDef("chassis_ap", "Vehicle", "", "", 0, 0f, false, "", "", ""),
+                "vehicle_ap", "ap", 20f, WeightClass.LIGHT, 0, 5, 2, VehicleMovementType.Wheeled, 1f, 1f, 1f, 1f, radius, new VehicleLocationDef[0]);
+            var chassis = Chassis(6.5f);
+            var bytes = new byte[chassis.Size()];
+            chassis.Save(new SerializationStream(bytes));
+
+            var loaded = Chassis(0f);
+            loaded.Load(new SerializationStream(bytes));
+
+            Assert.Equal(6.5f, loaded.Radius);
         }
 
         [Fact]

@@ -254,7 +254,7 @@ namespace BattleTech {
                 ZENVORIA.Util.Serialization.StorageSpaceString(this.movementType.ToString()) + 
                 ZENVORIA.Util.Serialization.STORAGE_SPACE_FLOAT + 
                 ZENVORIA.Util.Serialization.STORAGE_SPACE_FLOAT + ZENVORIA.Util.Serialization.STORAGE_SPACE_FLOAT + 
-                ZENVORIA.Util.Serialization.STORAGE_SPACE_FLOAT + ZENVORIA.Util.Serialization.StorageSpaceString(this.movementCapDefID) + 
+                ZENVORIA.Util.Serialization.STORAGE_SPACE_FLOAT + ZENVORIA.Util.Serialization.STORAGE_SPACE_FLOAT + ZENVORIA.Util.Serialization.StorageSpaceString(this.movementCapDefID) + 
                 ZENVORIA.Util.Serialization.StorageSpaceString(this.pathingCapDefID) + ZENVORIA.Util.Serialization.StorageSpaceString(this.hardpointDataDefID) + localSize;
         }
 
@@ -283,6 +283,7 @@ namespace BattleTech {
             stream.PutFloat(this.VisibilityMultiplier);
             stream.PutFloat(this.SensorRangeMultiplier);
             stream.PutFloat(this.Signature);
+            stream.PutFloat(this.Radius);
             stream.PutString(this.movementCapDefID);
             stream.PutString(this.pathingCapDefID);
             stream.PutString(this.hardpointDataDefID);
@@ -307,6 +308,7 @@ namespace BattleTech {
             this.VisibilityMultiplier = stream.GetFloat();
             this.SensorRangeMultiplier = stream.GetFloat();
             this.Signature = stream.GetFloat();
+            this.Radius = stream.GetFloat();
             this.MovementCapDefID = stream.GetString();
             this.PathingCapDefID = stream.GetString();
             this.HardpointDataDefID = stream.GetString();
