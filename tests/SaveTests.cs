@@ -46,6 +46,19 @@ namespace Tests
         }
 
         [Fact]
+        public void TargetPriorityOrderSavedThroughSerializationStreamKeepsItsTarget()
+        {
+            var order = new UnitTargetPriorityAIOrder(new Mech { GUID = "unit_7" }, 3);
+            var bytes = new byte[order.Size()];
+            order.Save(new SerializationStream(bytes));
+
+            var loaded = new UnitTargetPriorityAIOrder();
+            loaded.Load(new SerializationStream(bytes));
+
+            Assert.Equal(("unit_7", 3), (loaded.TargetUnitGUID, loaded.Priority));
+        }
+
+        [Fact]
         public void UserSettingsWrittenAsSaveBlockReadBackEqualThroughTheirDataContracts()
         {
             var settings = new LocalUserSettings { resolution = "1280x720", gamma = 0.25f, windowed = true, monitorNumber = "TWO",

@@ -27,10 +27,12 @@ namespace BattleTech
 		public int Priority;
 
 		/// <summary>
-		/// Gives an empty string when no unit is set. Validate and Save both rely on this instead
-		/// of touching TargetUnit directly.
+		/// Gives the GUID that Load read when no unit is set, and an empty string when neither is.
+		/// Validate and Save both rely on this instead of touching TargetUnit directly.
 		/// </summary>
-		public string TargetUnitGUID => TargetUnit != null ? TargetUnit.GUID : string.Empty;
+		public string TargetUnitGUID => TargetUnit != null ? TargetUnit.GUID : (loadedTargetUnitGUID ?? string.Empty);
+
+		private string loadedTargetUnitGUID;
 
         public UnitTargetPriorityAIOrder(AbstractActor unit, int priority)
 		{
@@ -68,7 +70,7 @@ namespace BattleTech
 		public override void Load(SerializationStream stream)
 		{
 			base.Load(stream);
-			stream.GetString();
+			loadedTargetUnitGUID = stream.GetString();
 			Priority = stream.GetInt();
 		}
 
