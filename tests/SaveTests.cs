@@ -4,6 +4,7 @@ using BattleTech.Rendering;
 using BattleTech.Save;
 using BattleTech.Save.Core;
 using BattleTech.Serialization;
+using ZENVORIA.Collections;
 using ZENVORIA.FSM;
 using ZENVORIA.Util;
 using Xunit;
@@ -43,6 +44,20 @@ namespace Tests
             loaded.Load(new SerializationStream(bytes));
 
             Assert.Equal(6.5f, loaded.Radius);
+        }
+
+        [Fact]
+        public void OrderBoxSavedThroughSerializationStreamLoadsBackTheOrderAssignedToIt()
+        {
+            var box = new AIOrderBox { CargoVTwo = new TaggedUnitTargetPriorityAIOrder(new TagSet(new[] { "unit_lance" }), 3, true) };
+            var bytes = new byte[box.Size()];
+            box.Save(new SerializationStream(bytes));
+
+            var loaded = new AIOrderBox();
+            loaded.Load(new SerializationStream(bytes));
+
+            var order = Assert.IsType<TaggedUnitTargetPriorityAIOrder>(loaded.CargoVTwo);
+            Assert.Equal((true, 3, true), (order.TargetTagSet.Contains("unit_lance"), order.Priority, order.MustMatchAllTags));
         }
 
         [Fact]

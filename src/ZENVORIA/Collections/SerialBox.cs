@@ -83,15 +83,21 @@ namespace ZENVORIA.Collections {
 		}
 
 		/// <summary>
-		/// Calls SaveSerialBox for its effect on the V2 fields. The size reported is that of
-		/// cargoStream, which is what Save writes.
+		/// Calls SaveSerialBox for its effect on the V2 fields. The size reported is that of the
+		/// cargoStream that Save writes: the cargo's type name and the cargo, as Load reads them.
 		/// </summary>
 		public virtual int Size() {
 			int size = 0;
 			SaveSerialBox();
-			return size + Serialization.StorageSpaceByteArray(this.cargoStream);
+			return size + Serialization.StorageSpaceByteArray(CargoVTwo == null ? 0 : Serialization.StorageSpaceDynamicType(CargoVTwo));
 		}
 		public virtual void Save(SerializationStream stream) {
+			this.cargoStream = new byte[CargoVTwo == null ? 0 : Serialization.StorageSpaceDynamicType(CargoVTwo)];
+			if (CargoVTwo != null) {
+				SerializationStream cargoWriter = new SerializationStream(this.cargoStream);
+				cargoWriter.PutString(CargoVTwo.GetType().FullName);
+				CargoVTwo.Save(cargoWriter);
+			}
 			stream.PutByteArray(this.cargoStream);
 		}
 		/// <summary>
