@@ -1,8 +1,10 @@
 using System.Collections.Generic;
+using BattleTech;
 using BattleTech.Rendering;
 using BattleTech.Save;
 using BattleTech.Save.Core;
 using BattleTech.Serialization;
+using ZENVORIA.Collections;
 using ZENVORIA.FSM;
 using ZENVORIA.Util;
 using Xunit;
@@ -27,6 +29,48 @@ namespace Tests
 
             Assert.Equal((int)Phase.Firing, loaded.GetActiveState());
             Assert.Equal((int)Phase.Moving, loaded.GetPreviousState());
+        }
+
+        [Fact]
+        public void VehicleChassisSavedThroughSerializationStreamLoadsBackItsRadius()
+        {
+            VehicleChassisDef Chassis(float radius) => new VehicleChassisDef(new DescriptionDef("chassis_ap", "Vehicle", "", "", 0, 0f, false, "", "", ""),
+                "vehicle_ap", "ap", 20f, WeightClass.LIGHT, 0, 5, 2, VehicleMovementType.Wheeled, 1f, 1f, 1f, 1f, radius, new VehicleLocationDef[0]);
+            var chassis = Chassis(6.5f);
+            var bytes = new byte[chassis.Size()];
+            chassis.Save(new SerializationStream(bytes));
+
+            var loaded = Chassis(0f);
+            loaded.Load(new SerializationStream(bytes));
+
+            Assert.Equal(6.5f, loaded.Radius);
+        }
+
+        [Fact]
+        public void OrderBoxSavedThroughSerializationStreamLoadsBackTheOrderAssignedToIt()
+        {
+            var box = new AIOrderBox { CargoVTwo = new TaggedUnitTargetPriorityAIOrder(new TagSet(new[] { "unit_lance" }), 3, true) };
+            var bytes = new byte[box.Size()];
+            box.Save(new SerializationStream(bytes));
+
+            var loaded = new AIOrderBox();
+            loaded.Load(new SerializationStream(bytes));
+
+            var order = Assert.IsType<TaggedUnitTargetPriorityAIOrder>(loaded.CargoVTwo);
+            Assert.Equal((true, 3, true), (order.TargetTagSet.Contains("unit_lance"), order.Priority, order.MustMatchAllTags));
+        }
+
+        [Fact]
+        public void TargetPriorityOrderSavedThroughSerializationStreamKeepsItsTarget()
+        {
+            var order = new UnitTargetPriorityAIOrder(new Mech { GUID = "unit_7" }, 3);
+            var bytes = new byte[order.Size()];
+            order.Save(new SerializationStream(bytes));
+
+            var loaded = new UnitTargetPriorityAIOrder();
+            loaded.Load(new SerializationStream(bytes));
+
+            Assert.Equal(("unit_7", 3), (loaded.TargetUnitGUID, loaded.Priority));
         }
 
         [Fact]
