@@ -237,6 +237,22 @@ namespace Tests
         }
 
         [Fact]
+        public void AnObjectiveStatusItemAskingNotInProgressHoldsOnceTheObjectiveIsNoLongerInProgress()
+        {
+            RunInTwoLanceCombat((combat, player, opponent) =>
+            {
+                var objectives = combat.ItemRegistry.GetObjectsOfType(TaggedObjectType.Objective).Cast<BattleTech.Framework.ObjectiveGameLogic>().ToList();
+                SkirmishCombat.DestroyTheEnemy();
+                Assert.Contains(objectives, o => !o.IsInProgress);
+                foreach (var objective in objectives)
+                {
+                    var item = new BattleTech.Framework.ObjectiveStatusEvaluation { objective = new BattleTech.Framework.ObjectiveRef(objective), objectiveStatus = BattleTech.Framework.ObjectiveStatusEvaluationType.NotInProgress };
+                    Assert.Equal(!objective.IsInProgress, item.EvaluateObjectiveStatus(combat));
+                }
+            });
+        }
+
+        [Fact]
         public void ACareerContractDeployedFromItsLanceConfiguratorIsFoughtThroughMissionResultsAndSalvageAndPaysOnTheReturn()
         {
             try

@@ -37,8 +37,7 @@ namespace BattleTech.Framework {
                         return false;
                     }
 
-                // Unlike ObjectiveStatusEvaluation, this class handles NotInProgress as the
-                // negation of IsInProgress.
+                // As in ObjectiveStatusEvaluation, NotInProgress is the negation of IsInProgress.
                 case ObjectiveStatusEvaluationType.NotInProgress:
                     if (!actualObjective.IsInProgress) {
                         reason = $"Objective[{actualObjective.DisplayName}] is NOT in progress.";

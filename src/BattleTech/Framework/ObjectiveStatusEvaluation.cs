@@ -21,11 +21,17 @@ namespace BattleTech.Framework {
             ObjectiveGameLogic actualObjective =
                 combat.ItemRegistry.GetItemByGUID<ObjectiveGameLogic>(objective.EncounterObjectGuid);
 
-            // This switch has no NotInProgress case. That value and Unset fall to the default case
-            // and return false.
+            // Unset falls to the default case and returns false.
             switch (objectiveStatus) {
                 case ObjectiveStatusEvaluationType.InProgress:
                     if (actualObjective.IsInProgress) {
+                        return true;
+                    } else {
+                        return false;
+                    }
+
+                case ObjectiveStatusEvaluationType.NotInProgress:
+                    if (!actualObjective.IsInProgress) {
                         return true;
                     } else {
                         return false;
