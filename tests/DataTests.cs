@@ -70,6 +70,27 @@ namespace Tests
         }
 
         [Fact]
+        public void RebuildAppliesEachMigrationInItsSlotWhenTheNumbersLeaveAGapOrStartAtZero()
+        {
+            string dir = Path.Combine(Path.GetTempPath(), "DataTests_schema_" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(dir);
+            File.WriteAllText(Path.Combine(dir, "baseline.sql"), "CREATE TABLE SchemaUpdate (SchemaUpdateID TEXT, Slot INTEGER, IsDrop TEXT, Name TEXT);");
+            File.WriteAllText(Path.Combine(dir, "schema0_none.sql"), "CREATE TABLE NoSlot (x INTEGER);");
+            File.WriteAllText(Path.Combine(dir, "schema2_second.sql"), "CREATE TABLE Second (x INTEGER);");
+            string db = Path.Combine(dir, "mddb.sqlite");
+            var sqlDB = new ZENVORIA.Data.FileBackedSQLiteDB(ZENVORIA.Logging.Logger.GetLogger("DataTests"), db, Path.Combine(dir, "baseline.sql"), dir);
+
+            sqlDB.Rebuild(false);
+
+            using (var connection = new Mono.Data.Sqlite.SqliteConnection("URI=file:" + db))
+            {
+                connection.Open();
+                Assert.Equal(new[] { "1 second" }, Dapper.SqlMapper.Query<string>(connection, "SELECT Slot || ' ' || Name FROM SchemaUpdate"));
+                Assert.Equal(0L, Dapper.SqlMapper.ExecuteScalar<long>(connection, "SELECT COUNT(*) FROM Second"));
+            }
+        }
+
+        [Fact]
         public void AmmoCategoryQueriesReadTheShippedMetadataDatabase()
         {
             AmmoCategory_MDD notSet = MetadataDatabase.Instance.SelectAmmoCategoryByID(0);

@@ -198,19 +198,18 @@ namespace ZENVORIA.Data
           // The arrays are indexed by the slot digit rather than by file order, so migrations run
           // in slot order whatever order GetFiles returns. A slot with no file stays null and is
           // skipped.
-          string[] allNames = new string[allFiles.Length];
-          string[] allSql = new string[allFiles.Length];
-          string[] dropStatements = new string[allFiles.Length];
+          string[] allNames = new string[10];
+          string[] allSql = new string[10];
+          string[] dropStatements = new string[10];
 
           //arrange the files so that we can put them into their slots, only apply handle the first 10 slots
           foreach (string fileName in allFiles)
           {
             int slot = -1;
             // Index 6 is the character right after "schema", the one the ? in the pattern matched.
-            // A non-digit there skips the file. Example: schema3_foo.sql parses 3 and lands in
-            // slot 2. Slots are expected to run from 1 up to the number of matched files, because
-            // the arrays are only that long.
-            if (!int.TryParse(Path.GetFileName(fileName)[6].ToString(), out slot))
+            // A non-digit or a 0 there skips the file. Example: schema3_foo.sql parses 3 and lands
+            // in slot 2.
+            if (!int.TryParse(Path.GetFileName(fileName)[6].ToString(), out slot) || slot == 0)
               continue;
 
             //we do slots 1-n but the array is 0 to n-1
