@@ -92,10 +92,10 @@ namespace BattleTech
         private System.Collections.Generic.List<AbstractActor> GetEnemyUnitsByVisLevel(VisibilityLevel minVisLevel)
         {
             System.Collections.Generic.List<AbstractActor> detectedUnits = new System.Collections.Generic.List<AbstractActor>();
-            // Friendly actors are included too whenever their cached level reaches the threshold.
+            // Only actors of teams that are enemies of this cache's team are included.
             foreach (var unit in Combat.AllActors)
             {
-                if (CachedVisibilityToTarget(unit).VisibilityLevel >= minVisLevel) { detectedUnits.Add(unit); }
+                if (HostilityMatrix.IsEnemy(TeamGuid, unit.team.GUID) && CachedVisibilityToTarget(unit).VisibilityLevel >= minVisLevel) { detectedUnits.Add(unit); }
             }
             return detectedUnits;
         }
