@@ -19,9 +19,9 @@ public class FixedSizedQueue<T> : Queue<T>
     /// </summary>
     public new void Enqueue(T obj)
     {
-        base.Enqueue(obj);
         lock (syncObject)
         {
+            base.Enqueue(obj);
             while (base.Count > Size)
             {
                 var element = base.Dequeue();
