@@ -429,7 +429,7 @@ namespace BattleTech
 
             if(addendumsManifest.TryGetValue(addendum, out subDictionary) && subDictionary.TryGetValue(type, out typeDictionary))
             {
-                Entries.AddRange(typeDictionary.Values);
+                Entries.AddRange(typeDictionary.Values.Where(entry => !filterByOwnership || contentPackIndex == null || contentPackIndex.IsResourceOwned(entry.Id)));
             }
 
             return Entries.ToArray();
