@@ -54,12 +54,11 @@ public class PeriodicFxSpawner : MonoBehaviour
             vfxInstances[0].transform.rotation = gameObject.transform.rotation;
             particles = new List<ParticleSystem[]>();
             ParticleSystem[] newParts = vfxInstances[0].GetComponentsInChildren<ParticleSystem>();
+            particles.Add(newParts);
             if (newParts.Length == 0)
             {
                 return;
             }
-
-            particles.Add(newParts);
 
             // loop through the parts, get the longest one
             foreach (var particle in particles[0])

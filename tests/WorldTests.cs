@@ -145,5 +145,21 @@ namespace Tests
             Assert.True(sign.rb.isKinematic);
             Assert.Equal(LayerMask.NameToLayer("VFXPhysicsActive"), sign.gameObject.layer);
         }
+
+        [Fact]
+        public void PeriodicSpawnerOfAPrefabWithoutParticlesRunsItsFramesWithoutErrors()
+        {
+            var prefab = new GameObject("puff");
+            var spawnerObject = new GameObject("spawner");
+            spawnerObject.SetActive(false);
+            var spawner = spawnerObject.AddComponent<PeriodicFxSpawner>();
+            spawner.vfxPrefab = prefab;
+            spawner.period = 1f;
+            spawnerObject.SetActive(true);
+
+            EngineLoop.RunFrames(3);
+
+            Assert.Equal(0, EngineLoop.ExceptionCount);
+        }
     }
 }
