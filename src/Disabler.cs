@@ -6,7 +6,10 @@ public class Disabler : MonoBehaviour
  void Update () {
   // GetKeyDown is true only on the frame F9 goes down, so holding the key toggles once.
   if (Input.GetKeyDown(KeyCode.F9)) {
-   gameObject.SetActive(!gameObject.activeSelf);
+   // The object itself stays active, so that this Update still sees the next press; what it holds is hidden and shown.
+   foreach (Transform child in transform) {
+    child.gameObject.SetActive(!child.gameObject.activeSelf);
+   }
   }
  }
 }

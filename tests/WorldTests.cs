@@ -147,6 +147,24 @@ namespace Tests
         }
 
         [Fact]
+        public void DisablerHidesWhatItHoldsOnF9AndShowsItAgainOnTheNextPress()
+        {
+            var overlay = new GameObject("Overlay");
+            var panel = new GameObject("Panel");
+            panel.transform.SetParent(overlay.transform);
+            overlay.AddComponent<Disabler>();
+            EngineLoop.RunFrame();
+
+            Input.PressKey(KeyCode.F9);
+            EngineLoop.RunFrame();
+            Assert.False(panel.activeInHierarchy);
+
+            Input.PressKey(KeyCode.F9);
+            EngineLoop.RunFrame();
+            Assert.True(panel.activeInHierarchy);
+        }
+
+        [Fact]
         public void PeriodicSpawnerOfAPrefabWithoutParticlesRunsItsFramesWithoutErrors()
         {
             var prefab = new GameObject("puff");
