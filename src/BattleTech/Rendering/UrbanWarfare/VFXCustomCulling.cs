@@ -119,9 +119,9 @@ namespace BattleTech.Rendering.UrbanWarfare
 		public void DisableCustomCulling()
 		{
 			isCullingDisabled = true;
-			// Forced past the disabled flag, this leaves every effect paused and its renderer
-			// hidden.
-			Cull( false, 0, true );
+			// Forced past the disabled flag, this leaves every effect playing and its renderer
+			// shown, as in the nearest band.
+			Cull( true, 0, true );
 		}
 
 		#region Culling Callbacks
