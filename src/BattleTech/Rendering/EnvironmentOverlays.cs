@@ -264,25 +264,25 @@ namespace BattleTech.Rendering
             if (edge == null)
             {
                 edge = t.GetComponent<TerrainEdge>();
+            }
 
-                if (edge != null && edge.terrainAlbedo != null && edge.terrainNormal != null)
+            if (edge != null && edge.terrainAlbedo != null && edge.terrainNormal != null)
+            {
+                earlyReturn = true;
+
+                terrainAlbedoTex = edge.terrainAlbedo;
+                terrainNormalTex = edge.terrainNormal;
+
+                if (terrainAlbedoRT.IsCreated())
                 {
-                    earlyReturn = true;
+                    terrainAlbedoRT.DiscardContents();
+                    Destroy(terrainAlbedoRT);
+                }
 
-                    terrainAlbedoTex = edge.terrainAlbedo;
-                    terrainNormalTex = edge.terrainNormal;
-
-                    if (terrainAlbedoRT.IsCreated())
-                    {
-                        terrainAlbedoRT.DiscardContents();
-                        Destroy(terrainAlbedoRT);
-                    }
-
-                    if (terrainNormalRT.IsCreated())
-                    {
-                        terrainNormalRT.DiscardContents();
-                        Destroy(terrainNormalRT);
-                    }
+                if (terrainNormalRT.IsCreated())
+                {
+                    terrainNormalRT.DiscardContents();
+                    Destroy(terrainNormalRT);
                 }
             }
 
