@@ -758,10 +758,9 @@ namespace BattleTech.Rendering
             }
 
 
-            // Besides eight generator albedo textures, this path needs terrainAlbedo[0] already
-            // set, so an array just allocated above fails it and falls through to the terrain
-            // layers.
-            if (generator != null && generator.biome.splatTextures.albedoTextures != null && generator.biome.splatTextures.albedoTextures.Length == 8 && terrainAlbedo.Length == 8 && terrainAlbedo[0] != null && generator.biome.splatTextures.albedoTextures[0] != null)
+            // Eight generator albedo textures, the first of them set, replace the arrays above,
+            // even one just allocated.
+            if (generator != null && generator.biome.splatTextures.albedoTextures != null && generator.biome.splatTextures.albedoTextures.Length == 8 && terrainAlbedo.Length == 8 && generator.biome.splatTextures.albedoTextures[0] != null)
             {
                 Biome.SplatTextures _Splats = generator.biome.splatTextures;
                 terrainAlbedo = _Splats.albedoTextures;
