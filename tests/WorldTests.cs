@@ -145,5 +145,39 @@ namespace Tests
             Assert.True(sign.rb.isKinematic);
             Assert.Equal(LayerMask.NameToLayer("VFXPhysicsActive"), sign.gameObject.layer);
         }
+
+        [Fact]
+        public void DisablerHidesWhatItHoldsOnF9AndShowsItAgainOnTheNextPress()
+        {
+            var overlay = new GameObject("Overlay");
+            var panel = new GameObject("Panel");
+            panel.transform.SetParent(overlay.transform);
+            overlay.AddComponent<Disabler>();
+            EngineLoop.RunFrame();
+
+            Input.PressKey(KeyCode.F9);
+            EngineLoop.RunFrame();
+            Assert.False(panel.activeInHierarchy);
+
+            Input.PressKey(KeyCode.F9);
+            EngineLoop.RunFrame();
+            Assert.True(panel.activeInHierarchy);
+        }
+
+        [Fact]
+        public void PeriodicSpawnerOfAPrefabWithoutParticlesRunsItsFramesWithoutErrors()
+        {
+            var prefab = new GameObject("puff");
+            var spawnerObject = new GameObject("spawner");
+            spawnerObject.SetActive(false);
+            var spawner = spawnerObject.AddComponent<PeriodicFxSpawner>();
+            spawner.vfxPrefab = prefab;
+            spawner.period = 1f;
+            spawnerObject.SetActive(true);
+
+            EngineLoop.RunFrames(3);
+
+            Assert.Equal(0, EngineLoop.ExceptionCount);
+        }
     }
 }
