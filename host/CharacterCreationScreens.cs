@@ -93,12 +93,22 @@ namespace Host
             foreach (var field in new[] { names.Name.firstName, names.Name.lastName, names.Name.callsign })
                 PrefabCalls.Join(field, names.Name, nameof(SGCharacterCreationNamePanel.OnInputFieldsUpdated));
 
-            // The portrait's customization: each selector's title a text, as a text selector's option row is.
-            foreach (var scroller in SimScreen(typeof(SGCharacterCreationPortraitCustomization), assets, 3).GetComponentsInChildren<HorizontalScrollSelector>(true))
+            // The portrait's customization, and the barracks' popup that customizes a pilot with it: each selector's title a
+            // text, as a text selector's option row is, and a text selector's options on a grid, as the pronouns' are.
+            var popup = SimScreen(typeof(SGBarracksMWCustomizationPopup), assets, 3).GetComponent<SGBarracksMWCustomizationPopup>();
+            foreach (var scroller in SimScreen(typeof(SGCharacterCreationPortraitCustomization), assets, 3).GetComponentsInChildren<HorizontalScrollSelector>(true).Concat(popup.GetComponentsInChildren<HorizontalScrollSelector>(true)))
             {
                 scroller.headerText.AddComponent<LocalizableText>();
-                if (scroller is HorizontalScrollSelectorText text) text.optionPrototype.AddComponent<LocalizableText>();
+                if (scroller is HorizontalScrollSelectorText text)
+                {
+                    text.optionPrototype.AddComponent<LocalizableText>();
+                    text.contentRoot.Find("Scroll View/Viewport/Content").gameObject.AddComponent<GridLayoutGroup>();
+                }
             }
+            // The popup's name fields, each telling the panel of its change, as the names screen's do.
+            var popupNames = Get<SGCharacterCreationNamePanel>(popup, "namePanel");
+            foreach (var field in new[] { popupNames.firstName, popupNames.lastName, popupNames.callsign })
+                PrefabCalls.Join(field, popupNames, nameof(SGCharacterCreationNamePanel.OnInputFieldsUpdated));
 
             var element = UIManager.BuildWithoutPrefab("uixPrfPanl_portraitSelector-Element", typeof(PortraitSelectorElement), assets, 2);
             var selector = element.GetComponent<PortraitSelectorElement>();

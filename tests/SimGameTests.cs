@@ -220,6 +220,30 @@ namespace Tests
         }
 
         [Fact]
+        public void TheBarracksCustomizeOpensTheSelectedPilotWhoseNewCallsignItsSaveKeeps()
+        {
+            var sim = SimGameFront.NewCareer();
+            SimGameFront.GoTo(DropshipLocation.BARRACKS, DropshipMenuType.Mechwarrior);
+            var barracks = SimGameFront.Screen<SGBarracksWidget>();
+            SGBarracksRosterSlot Slot() => FrontEnd.UI.GetComponentsInChildren<SGBarracksRosterSlot>(true).FirstOrDefault(s => s.isActiveAndEnabled && s.Pilot == sim.Commander);
+            FrontEnd.RunUntil(() => Slot() != null);
+            barracks.PilotClicked(Slot());
+            // Customize opens the popup on the commander, selected; a new callsign saved by Enter renames him in the roster.
+            barracks.ReceiveButtonPress("Customize");
+            var popup = SimGameFront.Screen<SGBarracksMWCustomizationPopup>();
+            FrontEnd.RunUntil(() => popup.Visible);
+            Assert.Same(sim.Commander, popup.pilot);
+            var names = FrontEnd.Field<SGCharacterCreationNamePanel>(popup, "namePanel");
+            Assert.Equal(sim.Commander.Callsign, names.callsign.text);
+            names.callsign.SetText("Kestrel");
+            SimGameFront.Press(KeyCode.Return);
+            FrontEnd.RunUntil(() => !popup.Visible);
+            Assert.Equal("Kestrel", sim.Commander.Callsign);
+            FrontEnd.RunUntil(() => Slot()?.Pilot.Callsign == "Kestrel");
+            SimGameFront.AssertNoFaults();
+        }
+
+        [Fact]
         public void TheShopBuysAndSellsAndRefusesAPurchaseThatTheFundsCannotCover()
         {
             var sim = SimGameFront.NewCareer();

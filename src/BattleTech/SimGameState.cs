@@ -151,7 +151,7 @@ namespace BattleTech
         }
 
         /// <summary>
-        /// Loads the defs a campaign reads (star systems, factions, pilots, contracts, the cast, the audio events, the descriptions that its tooltips show, the stats' descriptions that results show, the company's heraldry, the character creation's, the starting lance),
+        /// Loads the defs a campaign reads (star systems, factions, pilots, contracts, the cast, the audio events, the descriptions that its tooltips show, the stats' descriptions that results show, the company's heraldry, the character creation's, the pilots' voices, the starting lance),
         /// then goes on; the DataManager's Update finishes the load.
         /// </summary>
         private void LoadCampaignData(Action onLoaded)
@@ -176,6 +176,8 @@ namespace BattleTech
             request.AddAllOfTypeBlindLoadRequest(BattleTechResourceType.BackgroundDef, false);
             request.AddAllOfTypeBlindLoadRequest(BattleTechResourceType.PortraitSettings, false);
             request.AddAllOfTypeBlindLoadRequest(BattleTechResourceType.SimGameStringList, false);
+            // The pilots' voices that the barracks' customization offers.
+            request.AddBlindLoadRequest(BattleTechResourceType.GenderedOptionsListDef, Constants.Pilot.PilotVoices, false);
             foreach (string id in (IsCareerMode() ? Constants.CareerMode.StartingLance : null) ?? Constants.Story.StartingLance ?? new string[0])
             {
                 request.AddBlindLoadRequest(BattleTechResourceType.MechDef, id, false);

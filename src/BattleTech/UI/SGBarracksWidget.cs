@@ -147,7 +147,7 @@ namespace BattleTech.UI
         void CustomizePilot(Pilot selectedPilot)
         {
 
-            UIManager.Instance.GetOrCreatePopupModule<SGBarracksMWCustomizationPopup>();
+            mechWarriorDetails.CustomizePilot();
         }
 
 
