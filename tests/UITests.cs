@@ -342,6 +342,11 @@ namespace Tests
                 video.ReceiveButtonPress("Basic");
                 Assert.DoesNotContain(rows, r => r.gameObject.activeInHierarchy);
                 var custom = Quality().Skip(1).Prepend("CUSTOM").ToArray();
+                // Saved and opened again in the same run: still CUSTOM, the options as chosen.
+                settings.ReceiveButtonPress("Save");
+                FrontEnd.RunUntilSaved();
+                settings = Settings("Video");
+                Assert.Equal(custom, Quality());
                 settings = SaveQuitAndStartAgain(settings);
                 Assert.Equal(custom, Quality());
                 settings.ReceiveButtonPress("Exit");

@@ -194,10 +194,10 @@ namespace BattleTech.UI
             // index to QualitySettings.SetQualityLevel. The order LOW, MEDIUM, HIGH, ULTRA, CUSTOM
             // in InitQualityDropdown has to match both.
             AdvancedGraphicsSettings.OverallQuality oq = (AdvancedGraphicsSettings.OverallQuality) desiredOverallQuality;
+            playerSettings.advancedSettings.CurrentOverallQuality = oq;
             if (oq != AdvancedGraphicsSettings.OverallQuality.CUSTOM)
             {
-                // Set overall quality unless it is custom
-                playerSettings.advancedSettings.CurrentOverallQuality = oq;
+                // Set the engine's quality level unless it is custom
                 QualitySettings.SetQualityLevel(desiredOverallQuality);
             }
 
