@@ -329,8 +329,9 @@ namespace BattleTech.UI
 			selectedPortrait = elementToSelect;
 			customized = false;
 			// Making the element the radio set's default and then resetting is what shows it as
-			// selected. Selecting also discards the customized flag.
-			radioSet.defaultButton = selectedPortrait.selectorBtn;
+			// selected. Selecting also discards the customized flag. A null element (SelectRandom
+			// on an empty list) leaves selectedPortrait null.
+			radioSet.defaultButton = selectedPortrait != null ? selectedPortrait.selectorBtn : null;
 			radioSet.Reset();
 		}
 
