@@ -334,6 +334,10 @@ namespace BattleTech.UI
 			}
 		}
 
+		/// <summary>
+		/// A matching row is returned as the element that the list view draws it with; a row
+		/// outside the drawn window has none, and gives null as no match does.
+		/// </summary>
 		public IMechLabDraggableItem FindEquipmentItem(string simGameUID, string componentID, ComponentDamageLevel damageLevel)
 		{
 			for (int i = 0; i < inventoryData.Count; i++)
@@ -344,7 +348,7 @@ namespace BattleTech.UI
 					InventoryDataObject_InventoryWeapon inventoryDataObject_InventoryWeapon = inventoryData[i] as InventoryDataObject_InventoryWeapon;
 					if (inventoryDataObject_InventoryWeapon != null && (inventoryDataObject_InventoryWeapon.componentRef.SimGameUID == simGameUID || (inventoryDataObject_InventoryWeapon.componentRef.ComponentDefID == componentID && inventoryDataObject_InventoryWeapon.componentRef.DamageLevel == damageLevel)))
 					{
-						return null;
+						return ListView.GetViewFromData(inventoryDataObject_InventoryWeapon);
 					}
 				}
 				else if (itemType == MechLabDraggableItemType.InventoryGear)
@@ -352,7 +356,7 @@ namespace BattleTech.UI
 					InventoryDataObject_InventoryGear inventoryDataObject_InventoryGear = inventoryData[i] as InventoryDataObject_InventoryGear;
 					if (inventoryDataObject_InventoryGear != null && (inventoryDataObject_InventoryGear.componentRef.SimGameUID == simGameUID || (inventoryDataObject_InventoryGear.componentRef.ComponentDefID == componentID && inventoryDataObject_InventoryGear.componentRef.DamageLevel == damageLevel)))
 					{
-						return null;
+						return ListView.GetViewFromData(inventoryDataObject_InventoryGear);
 					}
 				}
 			}
