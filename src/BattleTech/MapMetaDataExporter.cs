@@ -652,6 +652,7 @@ namespace BattleTech
 		{
 			MapMetaDataExporter.SetSceneFlags();
 			this.mapMetaData.mapName = this.mapName;
+			this.mapMetaData.mapTags = new TagSet(this.mapTags);
 			List<string> list = new List<string>();
 			// This resets the force flag so the next export samples the terrain again.
 			if (MapMetaDataExporter.forceSaveMapMetaData)
@@ -740,7 +741,6 @@ namespace BattleTech
 					list.Add(Path.GetFileName(iconCopyPath));
 				}
 			}
-			this.mapMetaData.mapTags = new TagSet(this.mapTags);
 			MapMetaDataExporter.logger.Log("Save Complete", this);
 			return list.ToArray();
 		}
