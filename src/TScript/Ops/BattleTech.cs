@@ -1157,11 +1157,11 @@ namespace TScript.Ops
 
 			op = env.DeclareOp("EffectFunctions", "Set Variable (float)", voidType, SetVariableFloat);
 			op.DeclareInput("floatVar", customType);
-			op.DeclareInput("val", intType);
+			op.DeclareInput("val", floatType);
 
 			op = env.DeclareOp("EffectFunctions", "Set Variable (string)", voidType, SetVariableString);
 			op.DeclareInput("stringVar", customType);
-			op.DeclareInput("val", intType);
+			op.DeclareInput("val", stringType);
 
 			// Input 0 is the variable to add to and input 1 the amount, matching AddToInt.
 			op = env.DeclareOp("Math", "Add To Variable (int)", intType, AddToInt);
